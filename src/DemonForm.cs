@@ -1,0 +1,88 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Owns the effect instances shown during the transformation and toggles them on and off.
+/// </summary>
+public class DemonForm : MonoBehaviour
+{
+  public List<DemonFormEffect> listEffectInfo = new List<DemonFormEffect>();
+  public DemonFormEffect auraEffectInfo = new DemonFormEffect();
+  public DemonFormEffect changeStartEffectInfo = new DemonFormEffect();
+  public DemonFormEffect changeEndEffectInfo = new DemonFormEffect();
+
+  /// <summary>
+  /// Call before any Enable method; until then every cloneObj is null and the toggles do nothing.
+  /// </summary>
+  public void InitDemonFormEffect()
+  {
+    this.SetDemonEffect(this.auraEffectInfo);
+    this.SetDemonEffect(this.changeStartEffectInfo);
+    this.SetDemonEffect(this.changeEndEffectInfo);
+    for (int index = 0; index < this.listEffectInfo.Count; ++index)
+      this.SetDemonEffect(this.listEffectInfo[index]);
+  }
+
+  /// <summary>
+  /// Creates the instance once; a repeat call only hides it again. Without an origin prefab nothing
+  /// happens.
+  /// </summary>
+  public void SetDemonEffect(DemonFormEffect _effect)
+  {
+    if (_effect == null || (Object) _effect.effectObj_origin == (Object) null)
+      return;
+    if ((Object) _effect.cloneObj == (Object) null)
+    {
+      if (_effect != null)
+        _effect.cloneObj = Object.Instantiate<UnityEngine.GameObject>(_effect.effectObj_origin);
+      if ((Object) _effect.cloneObj != (Object) null)
+      {
+        // Without a bone the effect follows this object.
+        if ((Object) _effect.attachBone != (Object) null)
+          _effect.cloneObj.transform.parent = _effect.attachBone;
+        else
+          _effect.cloneObj.transform.parent = this.transform;
+        // Copies the prefab's local pose so the offset is kept under the new parent.
+        _effect.cloneObj.transform.localPosition = _effect.effectObj_origin.transform.localPosition;
+        _effect.cloneObj.transform.localRotation = _effect.effectObj_origin.transform.localRotation;
+        _effect.cloneObj.transform.localScale = _effect.effectObj_origin.transform.localScale;
+      }
+    }
+    // Every instance starts hidden until enabled.
+    _effect.cloneObj.SetActive(false);
+  }
+
+  /// <summary>
+  /// Toggles the aura and list effects only; the start and end effects have their own methods.
+  /// </summary>
+  public void EnableDemonEffect(bool isEnabled)
+  {
+    this.EnableDemonAura(isEnabled);
+    for (int index = 0; index < this.listEffectInfo.Count; ++index)
+    {
+      if (!((Object) this.listEffectInfo[index].cloneObj == (Object) null))
+        this.listEffectInfo[index].cloneObj.SetActive(isEnabled);
+    }
+  }
+
+  public void EnableDemonAura(bool isEnabled)
+  {
+    if (this.auraEffectInfo == null || !((Object) this.auraEffectInfo.cloneObj != (Object) null))
+      return;
+    this.auraEffectInfo.cloneObj.SetActive(isEnabled);
+  }
+
+  public void EnableChangeStartEffect(bool isEnabled)
+  {
+    if (this.changeStartEffectInfo == null || !((Object) this.changeStartEffectInfo.cloneObj != (Object) null))
+      return;
+    this.changeStartEffectInfo.cloneObj.SetActive(isEnabled);
+  }
+
+  public void EnableChangeEndEffect(bool isEnabled)
+  {
+    if (this.changeEndEffectInfo == null || !((Object) this.changeEndEffectInfo.cloneObj != (Object) null))
+      return;
+    this.changeEndEffectInfo.cloneObj.SetActive(isEnabled);
+  }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty MonoBehaviour; it has no fields or handlers of its own.
+/// </summary>
+public class DranetecSdkEventHandler : MonoBehaviour {
+	
+	public DranetecSdkEventHandler()
+	{
+	}
+}

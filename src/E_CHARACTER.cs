@@ -1,0 +1,12 @@
+/// <summary>
+/// Ids are not in declaration order: LONG_SWARD 10101001, Macho 10102001, BOW 10103001, SORCERER
+/// 10104001, SHINMU 10105001.
+/// </summary>
+public enum E_CHARACTER
+{
+	LONG_SWARD = 10101001,
+	BOW = 10103001,
+	SHINMU = 10105001,
+	Macho = 10102001,
+	SORCERER = 10104001,
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds nothing to the base sign-in flow.
+/// </summary>
+public class EntryLoginIOS : EntryLoginBase
+{
+}

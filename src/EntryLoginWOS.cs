@@ -1,0 +1,14 @@
+using UnityEngine;
+
+using RENNOTIA;
+using Network;
+using Newtonsoft.Json;
+using UnityEngine.Rendering.PostProcessing;
+using GameUtility;
+
+/// <summary>
+/// Used in the editor; adds nothing to the base sign-in flow.
+/// </summary>
+public class EntryLoginWOS : EntryLoginBase
+{
+}

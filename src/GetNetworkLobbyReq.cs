@@ -1,0 +1,7 @@
+/// <summary>
+/// Only the lobby id is sent.
+/// </summary>
+public class GetNetworkLobbyReq
+{
+    public int networkLobbyID;
+}

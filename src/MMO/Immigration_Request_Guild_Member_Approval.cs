@@ -1,0 +1,52 @@
+using UnityEngine;
+
+namespace MMO
+{
+    /// <summary>
+    /// Member approval request: header plus an 8-byte user id.
+    /// </summary>
+    public class Request_Guild_Member_Approval : RequestPacket
+    {
+        ulong                   m_nUserIdx;
+
+        public Request_Guild_Member_Approval(WorldMap_CM_Protocol _protocol, ulong m_nUserIdx_)
+        {
+            protocol = _protocol;
+
+            header.m_message = (uint)protocol;
+            
+            header.m_size = 8 + 8;
+
+            m_nUserIdx = m_nUserIdx_;
+
+            packetByte = new byte[header.m_size];
+        }
+
+        public override byte[] PacketEncoder()
+        {
+            int offset = 0;
+
+            offset += SetByteData(GetHeaderByte(), offset);
+            // The id fills bytes 8 through 15 of the 16-byte buffer.
+            offset += SetByteData(Packet_Encoder.GetBytes(m_nUserIdx), offset);
+
+            return packetByte;
+        }
+    }
+
+    /// <summary>
+    /// The reply carries the approved member's record.
+    /// </summary>
+    public class Receive_Guild_Member_Approval : ReceivePacket
+    {
+        public CSPACKET_Guild_Member_Info            m_GuildMemberInfo;
+
+        public Receive_Guild_Member_Approval(WorldMap_SM_Protocol _protocol, byte[] _packetByte) : base(_protocol, _packetByte)
+        {
+            uint offset = 8;
+
+            // Parsed from offset 8.
+            m_GuildMemberInfo = new CSPACKET_Guild_Member_Info(ref offset, _packetByte);
+        }
+    }
+}

@@ -1,0 +1,27 @@
+using System;
+
+namespace MMO
+{
+    /// <summary>
+    /// Tells the other side that its request was accepted. The body holds one friend record.
+    /// </summary>
+    public class Receive_FriendAcceptNotify : ReceivePacket
+    {
+        public CSPACKET_FRIENDINFO m_newfriend;
+
+        public Receive_FriendAcceptNotify()
+        {
+
+        }
+
+        public Receive_FriendAcceptNotify(WorldMap_SM_Protocol _protocol, byte[] _packet) : base(_protocol, _packet)
+        {
+            // The body is one friend record right after the header.
+            UInt32 start_offset = RequestPacket._OFFSET;
+            uint size = CSPACKET_FRIENDINFO._SIZE;
+
+            m_newfriend = new CSPACKET_FRIENDINFO(Packet_Encoder.GetByte(size, start_offset, _packet));
+            start_offset += size;
+        }
+    }
+}

@@ -1,0 +1,27 @@
+using System;
+
+namespace MMO
+{
+    /// <summary>
+    /// Delete reply. It holds the record of the friend who was removed.
+    /// </summary>
+    public class Receive_FriendDelete : ReceivePacket
+    {
+        public CSPACKET_FRIENDINFO m_delFriend;
+
+        public Receive_FriendDelete()
+        {
+
+        }
+
+        public Receive_FriendDelete(WorldMap_SM_Protocol _protocol, byte[] _packet) : base(_protocol, _packet)
+        {
+            // The body is one friend record right after the header.
+            UInt32 start_offset = RequestPacket._OFFSET;
+            uint size = CSPACKET_FRIENDINFO._SIZE;
+
+            m_delFriend = new CSPACKET_FRIENDINFO(Packet_Encoder.GetByte(size, start_offset, _packet));
+            start_offset += size;
+        }
+    }
+}

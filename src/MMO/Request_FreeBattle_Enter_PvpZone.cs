@@ -1,0 +1,29 @@
+using CLIENT;
+using UNITLS_ERROR_CODE;
+
+namespace MMO
+{
+	//난투전 타일 밟아서 난투전 필드 입장
+	public class Request_FreeBattle_Enter_PvpZone : RequestPacket
+	{
+		/// <summary>
+		/// Header-only request; protocol is not assigned here.
+		/// </summary>
+		public Request_FreeBattle_Enter_PvpZone(WorldMap_CM_Protocol _protocol)
+		{
+			header.m_message = (uint)_protocol;
+			header.m_size = Packet_Encoder.BASIC_HEADER_SIZE;
+			packetByte = new byte[header.m_size];
+		}
+
+		public override byte[] PacketEncoder()
+		{
+			int offset = 0;
+
+			//헤더 정보
+			offset += SetByteData(GetHeaderByte(), offset);
+
+			return packetByte;
+		}
+	}
+}//namespace MMO

@@ -1,0 +1,34 @@
+using System;
+using CLIENT;
+using UNITLS_ERROR_CODE;
+
+namespace MMO
+{
+    //작업지시서 2조 1024 GC 제거
+    public class Request_Guild_Member_Attendance : RequestPacket
+    {
+        /// <summary>
+        /// Header-only request; the size is BASIC_HEADER_SIZE with no body.
+        /// </summary>
+        public Request_Guild_Member_Attendance(WorldMap_CM_Protocol _protocol)
+		{
+			protocol = _protocol;
+			header.m_message = (uint)protocol;
+			header.m_size = Packet_Encoder.BASIC_HEADER_SIZE;
+			packetByte = new byte[header.m_size];
+		}
+
+		/// <summary>
+		/// Only the header is written before the buffer is returned.
+		/// </summary>
+		public override byte[] PacketEncoder()
+		{
+			int offset = 0;
+			
+			//헤더 정보
+			offset += SetByteData(GetHeaderByte(), offset);
+
+			return packetByte;
+		}
+    }
+} // namespace MMO

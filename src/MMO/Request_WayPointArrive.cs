@@ -1,0 +1,32 @@
+using UnityEngine;
+
+namespace MMO
+{
+    public class Request_WayPointArrive : RequestPacket
+    {
+        /// <summary>
+        /// As with the move request, the constructor passes the index through byte, keeping only
+        /// its low 8 bits.
+        /// </summary>
+        public uint nWayPointIndex;
+
+        public Request_WayPointArrive(WorldMap_CM_Protocol _protocol, int _WayPointIndex)
+        {
+            header.m_message = (uint)_protocol;
+            // 8 header bytes + 4-byte waypoint index = 12.
+            header.m_size = 12;//Header 4 + 8
+
+            nWayPointIndex = (byte)_WayPointIndex;
+            packetByte = new byte[header.m_size];
+        }
+
+        public override byte[] PacketEncoder()
+        {
+            int index = 0;
+            index += SetByteData(GetHeaderByte(), index);
+            index += SetByteData(Packet_Encoder.GetBytes(nWayPointIndex), index);
+
+            return packetByte;
+        }
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+using UnityEngine.AI;
+
+//! : 사용하지 않은거
+public class OnTriggerIntoAdventure : MonoBehaviour
+{
+}

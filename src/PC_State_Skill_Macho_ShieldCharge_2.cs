@@ -1,0 +1,36 @@
+using UnityEngine;
+
+/// <summary>
+/// Second shield charge. It sets its skill id and state before the base activation reads them.
+/// </summary>
+public class PC_State_Skill_Macho_ShieldCharge_2 : PC_State_Skill_Character
+{
+    #region AbstractState
+
+    public override void ActivateState()
+    {
+        m_skillid = 3302;
+        skillState = E_PC_State.SKILL_MACHO_SHIELDCHARGE;
+
+        base.ActivateState();
+
+    }
+
+    public override void ActivateState(int skillId)
+    {
+        base.ActivateState(skillId);
+    }
+
+    public override void DeactivateState()
+    {
+        base.DeactivateState();
+    }
+
+    public override void UpdateCustom()
+    {
+        base.UpdateCustom();
+
+    }
+    #endregion
+
+}

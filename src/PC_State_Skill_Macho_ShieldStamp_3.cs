@@ -1,0 +1,33 @@
+using UnityEngine;
+
+/// <summary>
+/// Third shield stamp. It sets its skill id and state before the base activation reads them.
+/// </summary>
+public class PC_State_Skill_Macho_ShieldStamp_3 : PC_State_Skill_Character
+{
+    #region AbstractState
+
+    public override void ActivateState()
+    {
+        m_skillid = 3309;
+        skillState = E_PC_State.SKILL_MACHO_SHIELDSTAMP;
+
+        base.ActivateState();
+    }
+
+    public override void ActivateState(int skillId)
+    {
+        base.ActivateState(skillId);
+    }
+
+    public override void DeactivateState()
+    {
+        base.DeactivateState();
+    }
+
+    public override void UpdateCustom()
+    {
+        base.UpdateCustom();
+    }
+    #endregion
+}

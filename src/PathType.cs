@@ -1,0 +1,16 @@
+/// <summary>
+/// Kinds of path targets. Values skip 7–9, so they are not contiguous.
+/// </summary>
+public enum PathType
+{
+	NONE = 0,
+	NPC = 1,
+	PORTAL = 2,
+	WARPGATE = 3,
+	POSITION = 4,
+	PORTAL_FIELD_RAID = 5,
+	PORTAL_FIELD_DUNGEON = 6,
+	SINGLE_DUNGEON = 10,
+	WAYPOINT = 11,
+	ISLAND = 12
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// If sent through JsonMapper, channel_count becomes the JSON key exactly as spelled.
+/// </summary>
+public class ReserveChannel
+{
+    public int channel_count;
+}

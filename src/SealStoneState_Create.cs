@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class SealStoneState_Create : SealStoneState_Abstract
+{
+	public override void ActivateState()
+	{
+		stateMgr.unit.Init();
+		
+		EffectManager.instance.Fetch( EffectType.SEALSTONE_CREATE, "Prefabs/Effect/FX_Map_ProbeAdd", transform.position, transform.rotation, true );
+		// Creation is timed: effect at 0 s, stone visible at 1 s, Idle at 2 s.
+		Invoke("VisibleObject", 1f);
+	}
+
+	public override void CustomUpdate()
+	{
+	}
+
+	public void VisibleObject()
+	{
+		stateMgr.unit.Normal();
+		Invoke("GoToIdle", 1f);
+	}
+	
+	public void GoToIdle()
+	{
+		stateMgr.ChangeState(E_SealStoneState.Idle);
+	}
+}

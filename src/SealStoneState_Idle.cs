@@ -1,0 +1,50 @@
+using UnityEngine;
+
+public class SealStoneState_Idle : SealStoneState_Abstract
+{
+	private GameObject _effect = null;
+	
+	public override void ActivateState()
+	{
+		_effect = EffectManager.instance.Fetch( EffectType.SEALSTONE_IDLE, "Prefabs/Effect/FX_Map_ProbeIdle", transform.position, transform.rotation, true );
+		
+		animator = stateMgr.unit.GetNormalSealStoneAnimator();
+		base.ActivateState();
+	}
+	
+	public override void DeactivateState()
+	{
+		if( null != _effect ) {
+			EffectManager.instance.Release( EffectType.SEALSTONE_IDLE, _effect );
+		}
+		
+		base.DeactivateState();
+	}
+
+	/// <summary>
+	/// A hit in Idle normally changes to Hit first through the manager, so this handler runs only
+	/// when the stone is already in Idle.
+	/// </summary>
+	public override void StateHit(Hit_Data hitData)
+	{
+		base.StateHit(hitData);
+
+		int beforeHP = stateMgr.unit.unit_data.hp;
+
+		float critical = hitData.unitData.GetCriticalDamage();
+		float damage = hitData.unitData.GetDamage(hitData.combo, stateMgr.unit.unit_data, critical, hitData.skill_id);
+
+		stateMgr.unit.unit_data.HitDamage((int)damage);
+
+		if (UI_MonsterInfo.instance != null) UI_MonsterInfo.instance.SetHp(beforeHP, stateMgr.unit.unit_data.hp, stateMgr.unit.unit_data.maxHp, stateMgr.unit.unit_data.unitId);
+		
+		//몬스터 유닛 정보 변경
+		var inGameSwitchMonsterBaseEvent = EventManager.instance.CreateEventRegister<UI_InGameSwtichMonsterInfo.EventParamSwitchMonsterInfo>((uint)EventManager.eEventType.Update,
+																																			(uint)EventManager.eUpdateType.UI_MonsterInformation,
+																																			EventManager.eEventDisseminate.None );
+		
+		UI_InGameSwtichMonsterInfo.EventParamSwitchMonsterInfo inGameSwitchMonsterParam = (UI_InGameSwtichMonsterInfo.EventParamSwitchMonsterInfo)inGameSwitchMonsterBaseEvent.event_param;
+		
+		inGameSwitchMonsterParam.SetInfo( beforeHP, stateMgr.unit.unit_data.hp, stateMgr.unit.unit_data );
+	}
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Skill view mode, either current level or next level.
+/// </summary>
+public enum SkillUpgradeStatusViewType
+{
+	CURRENT = 0,
+	NEXT_LEVEL = 1
+}

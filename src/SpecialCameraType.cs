@@ -1,0 +1,9 @@
+/// <summary>
+/// Special camera kinds; SKILL is zero and is the default value.
+/// </summary>
+public enum SpecialCameraType
+{
+	SKILL = 0,
+	BOSS = 1,
+	VICTORY = 2
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Stage outcomes; Success is zero, so a default value reads as success.
+/// </summary>
+public enum StageResult
+{
+	Success = 0,
+	Fail = 1,
+	Draw = 2
+}

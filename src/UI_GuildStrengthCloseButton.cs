@@ -1,0 +1,21 @@
+using NGUI.Meteor;
+using UnityEngine.UI;
+using UnityEngine;
+using System.Linq.Expressions;
+
+public class UI_GuildStrengthCloseButton : MonoBehaviour
+{
+	private NGUIContainer ui_container;
+	private void Awake()
+	{
+		ui_container = new NGUIContainer(transform);
+		// Finds the button by this GameObject's own name, so the child UIButton must share it.
+		ui_container.GetNGUI<UIButton>(name).onClick.Add(new EventDelegate(() => {
+			{
+				// Both events are raised in this order on every click.
+				EventManager.instance.CreateEventRegister(7, 2, EventManager.eEventDisseminate.None);
+				EventManager.instance.CreateEventRegister(5, 1, EventManager.eEventDisseminate.None);
+			}
+		}));
+	}
+}

@@ -1,0 +1,84 @@
+using UnityEngine;
+
+/// <summary>
+/// Ordeal result screen with both stage-select and lobby exits.
+/// </summary>
+public class UI_InGameResultOrdeal : MonoBehaviour
+{
+	UI_SequenceManager	sequence_manager;
+	NGUIContainer		ui_container;
+
+	const string		BT_EXIT				= "btn_Confirm";
+    const string        BT_LOBBY            = "btn_Exit_lobby";
+
+	void Awake()
+	{
+		sequence_manager = GetComponent<UI_SequenceManager>();
+		ui_container = new NGUIContainer(transform);
+
+		// The confirm button goes back to stage select, not the lobby.
+		ui_container.GetNGUI<UIButton>(BT_EXIT).onClick.Add(new EventDelegate(() =>
+		{
+            EventManager.instance.CreateEventRegister((int)eHashStringTableCategory.COMMON, (int)eHashStringCommon.EVENT_STAGE_SELECT_SCENE_GO, EventManager.eEventDisseminate.None);
+        }));
+
+        ui_container.GetNGUI<UIButton>(BT_LOBBY).onClick.Add(new EventDelegate(() =>
+        {
+            EventManager.instance.CreateEventRegister((int)eHashStringTableCategory.COMMON, (int)eHashStringCommon.EVENT_TO_LOBBY_SCENE, EventManager.eEventDisseminate.None);
+        }));
+
+        RegisterEvent();
+	}
+
+	void RegisterEvent()
+	{
+		EventManager.EventObject			EventCallback = EventManager.instance.CreateEventObject((int)eHashStringTableCategory.COMMON, (int)eHashStringCommon.EVENT_IN_GAME_STATE_CHANGED, gameObject);
+
+		// Shown on entering RESULT and hidden on leaving it; popup open and close events also
+		// toggle it.
+		EventCallback.SetEventFunc(typeof(InGameManager).GetHashCode(), (int)InGameManager.eState.RESULT, EventActivate, true);
+		EventCallback.SetEventFunc(typeof(InGameManager).GetHashCode(), (int)InGameManager.eState.RESULT, EventInActivate, false);
+
+		EventCallback = EventManager.instance.CreateEventObject((int)eHashStringTableCategory.COMMON, (int)eHashStringCommon.EVENT_POPUP_OPEN_FINISHED, gameObject);
+
+		EventCallback.SetEventFunc(typeof(InGameManager).GetHashCode(), (int)InGameManager.eState.BASE, EventActivate, true);
+
+		EventCallback = EventManager.instance.CreateEventObject((int)eHashStringTableCategory.COMMON, (int)eHashStringCommon.EVENT_POPUP_CLOSE_FINISHED, gameObject);
+
+		EventCallback.SetEventFunc(typeof(InGameManager).GetHashCode(), (int)InGameManager.eState.BASE, EventInActivate, true);
+
+        EventManager.EventObject EventCallbackChangeHighLevelItem = EventManager.instance.CreateEventObject((int)eHashStringTableCategory.COMMON, (int)eHashStringCommon.EVENT_CHANGE_STATE_HIGH_LEVEL_ITEM_TOOLTIP, gameObject);
+
+        EventCallbackChangeHighLevelItem.SetEventFunc(typeof(InGameManager).GetHashCode(), (int)InGameManager.eState.BASE, EventChangeToHighLevelItem, true);
+
+    }
+
+	void EventActivate(EventManager.EventParam param_)
+	{
+		gameObject.SetActive(true);
+
+		if (sequence_manager != null)
+		{
+			// A payload of any other type reaches SetData as null.
+			CommonClass.StageResultInfo resultInfo = param_.param as CommonClass.StageResultInfo;
+
+			sequence_manager.SetData(resultInfo, true);
+			sequence_manager.Activate();
+		}
+	}
+
+	void EventInActivate(EventManager.EventParam param_)
+	{
+		gameObject.SetActive(false);
+	}
+
+    void EventChangeToHighLevelItem(EventManager.EventParam param_)
+    {
+        if (sequence_manager == null) return;
+        UI_ResultGetHighRank rankUI = sequence_manager.Instance.GetSuequence(E_Result_Sequence.CHANGE_HIGH_RANK) as UI_ResultGetHighRank;
+        if (rankUI == null) return;
+
+        rankUI.ShowEquipItem_Tooltop();
+        rankUI.ArrangeList();
+    }
+}

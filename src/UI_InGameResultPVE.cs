@@ -1,0 +1,83 @@
+using UnityEngine;
+
+/// <summary>
+/// Single PVE result screen; on showing it also updates the support manager flags.
+/// </summary>
+public class UI_InGameResultPVE : MonoBehaviour
+{
+    UI_SequenceManager	sequence_manager;
+    NGUIContainer		ui_container;
+
+    const string		BT_EXIT				= "btn_EndStage";
+
+    void Awake()
+    {
+        sequence_manager = GetComponent<UI_SequenceManager>();
+        ui_container = new NGUIContainer(transform);
+
+        ui_container.GetNGUI<UIButton>(BT_EXIT).onClick.Add(new EventDelegate(() =>
+        {
+            EventManager.instance.CreateEventRegister((int)eHashStringTableCategory.COMMON, (int)eHashStringCommon.EVENT_STAGE_SELECT_SCENE_GO, EventManager.eEventDisseminate.None);
+        }));
+
+        RegisterEvent();
+    }
+
+    void RegisterEvent()
+    {
+        EventManager.EventObject			EventCallback = EventManager.instance.CreateEventObject((int)eHashStringTableCategory.COMMON, (int)eHashStringCommon.EVENT_IN_GAME_STATE_CHANGED, gameObject);
+
+        // Shown on entering RESULT and hidden on leaving it; popup open and close events also
+        // toggle it.
+        EventCallback.SetEventFunc(typeof(InGameManager).GetHashCode(), (int)InGameManager.eState.RESULT, EventActivate, true);
+        EventCallback.SetEventFunc(typeof(InGameManager).GetHashCode(), (int)InGameManager.eState.RESULT, EventInActivate, false);
+
+        EventCallback = EventManager.instance.CreateEventObject((int)eHashStringTableCategory.COMMON, (int)eHashStringCommon.EVENT_POPUP_OPEN_FINISHED, gameObject);
+
+        EventCallback.SetEventFunc(typeof(InGameManager).GetHashCode(), (int)InGameManager.eState.BASE, EventActivate, true);
+
+        EventCallback = EventManager.instance.CreateEventObject((int)eHashStringTableCategory.COMMON, (int)eHashStringCommon.EVENT_POPUP_CLOSE_FINISHED, gameObject);
+
+        EventCallback.SetEventFunc(typeof(InGameManager).GetHashCode(), (int)InGameManager.eState.BASE, EventInActivate, true);
+
+        EventManager.EventObject EventCallbackChangeHighLevelItem = EventManager.instance.CreateEventObject((int)eHashStringTableCategory.COMMON, (int)eHashStringCommon.EVENT_CHANGE_STATE_HIGH_LEVEL_ITEM_TOOLTIP, gameObject);
+
+        EventCallbackChangeHighLevelItem.SetEventFunc(typeof(InGameManager).GetHashCode(), (int)InGameManager.eState.BASE, EventChangeToHighLevelItem, true);
+
+    }
+
+    void EventActivate(EventManager.EventParam param_)
+    {
+        gameObject.SetActive(true);
+
+        if (sequence_manager != null)
+        {
+            CommonClass.StageResultInfo resultInfo = param_.param as CommonClass.StageResultInfo;
+
+            sequence_manager.SetData(resultInfo, true);
+            sequence_manager.Activate();
+        }
+
+        // These flags are set on every activation, including ones started by popup-open events,
+        // and nothing here clears them on hide.
+        SupportManager.instance.EscapeButtonState = false;
+        // PVE에서만
+        SupportManager.instance.SingleResultIsOpen(true);
+    }
+
+    void EventInActivate(EventManager.EventParam param_)
+    {
+        gameObject.SetActive(false);
+    }
+
+    void EventChangeToHighLevelItem(EventManager.EventParam param_)
+    {
+        if (sequence_manager == null) return;
+        // The tooltip only changes when the sequence has a high-rank step of the expected type.
+        UI_ResultGetHighRank rankUI = sequence_manager.Instance.GetSuequence(E_Result_Sequence.CHANGE_HIGH_RANK) as UI_ResultGetHighRank;
+        if (rankUI == null) return;
+
+        rankUI.ShowEquipItem_Tooltop();
+        rankUI.ArrangeList();
+    }
+}

@@ -1,0 +1,101 @@
+using UnityEngine;
+
+/// <summary>
+/// Row of the special event list; same layout and claim rules as the daily row.
+/// </summary>
+public class UI_MissionStoreType6ScrollViewItem : UI_ScrollItem
+{
+    private const string SPT_ICON1 = "SpriteIcon1";
+    private const string LB_COST1 = "SpriteIcon1/LabelCost";
+    private const string LB_CONDITION1 = "LabelCondition1";
+    private const string LB_CONDITION2 = "LabelCondition2";
+    private const string BT_RECEIVE_REWARD = "ReceiveButton";
+    private const string LB_RECEIVE_REWARD = "ReceiveButton/Label";
+    private const string SPT_DOT = "SpriteDot";
+
+    RES_ShopMissionPackageEntity info;
+
+    NGUIContainer ui_container;
+
+    private void Awake()
+    {            
+        ui_container = new NGUIContainer(transform);
+
+        ui_container.GetNGUI<UISprite>(SPT_ICON1);
+        ui_container.GetNGUI<UILabel>(LB_COST1);
+        ui_container.GetNGUI<UILabel>(LB_CONDITION1);
+        // The click sends the entity currently stored in info.
+        ui_container.GetNGUI<UIButton>(BT_RECEIVE_REWARD).onClick.Add(new EventDelegate(() =>
+        {
+            EventManager.EventParam event_param = EventManager.instance.CreateEventRegister(
+                (uint)EventManager.eEvent.STORE_MISSION_BUTTON,
+                (int)EventManager.eEventFunction.STORE_RECIEVE_MISSION_GIFT).event_param;
+
+            event_param.param = info;
+        }));
+        ui_container.GetNGUI<UILabel>(LB_RECEIVE_REWARD);
+        ui_container.GetNGUI<UISprite>(SPT_DOT);
+    }
+
+    public override void SetScrollItem(object info_)
+    {
+        // Null or other types return early without touching the view.
+        info = info_ as RES_ShopMissionPackageEntity;
+
+        if (info == null)
+        {
+            return;
+        }
+            
+        // Empty name or "0" hides the icon; sprite and size are still set.
+        ui_container.GetNGUI<UISprite>(SPT_ICON1).gameObject.SetActive(!(string.IsNullOrEmpty(info.rewardItemImg1) || info.rewardItemImg1.Equals("0")));
+        CommonMethod.SetSprite(ui_container.GetNGUI<UISprite>(SPT_ICON1), info.rewardItemImg1);
+        UISpriteData atlas_sprite = ui_container.GetNGUI<UISprite>(SPT_ICON1).GetAtlasSprite();
+        if (atlas_sprite != null)
+        {
+            ui_container.GetNGUI<UISprite>(SPT_ICON1).width = atlas_sprite.width;
+            ui_container.GetNGUI<UISprite>(SPT_ICON1).height = atlas_sprite.height;
+        }
+        ui_container.GetNGUI<UILabel>(LB_COST1).text = info.rewardCount1.ToString();
+        ui_container.GetNGUI<UILabel>(LB_CONDITION1).text = CommonMethod.GetLocalText(info.rewardMailTitle);
+
+        RES_ShopPurchasePackageMissionEntity packageMission = StoreData._packet_result.purchasePackageMissionList.Find(x => x.missionId == info.missionPackageId);
+        // Missing progress shows zero progress, a disabled grey button and no dot.
+        if (packageMission == null)
+        {
+            LogMgr.LogWarning(LogEnum.Default, "RES_ShopPurchasePackageMissionEntity is null");
+            ui_container.GetNGUI<UILabel>(LB_RECEIVE_REWARD).text = CommonMethod.GetLocalText("IDS_Mail_Button_003");
+            ui_container.GetNGUI<UILabel>(LB_RECEIVE_REWARD).color = Color.gray;
+            ui_container.GetNGUI<UIButton>(BT_RECEIVE_REWARD).isEnabled = false;
+            ui_container.GetNGUI<UILabel>(LB_CONDITION2).text = "(0/" + info.clearValue + ")";
+            ui_container.GetNGUI<UISprite>(SPT_DOT).gameObject.SetActive(false);
+            return;
+        }
+
+        // OpenBox or later means the reward was already received.
+        bool isGetReward = (packageMission.isComplete >= (int)StoreMissionBoxState.StoreMissionBoxState_OpenBox);
+        // Exact equality only; missionValue above clearValue stays uncleared.
+        bool isClear = (info.clearValue == packageMission.missionValue);
+        ui_container.GetNGUI<UILabel>(LB_RECEIVE_REWARD).text = isGetReward ? CommonMethod.GetLocalText("IDS_Shop_Package_Get_Btn_2") : CommonMethod.GetLocalText("IDS_Mail_Button_003");
+        ui_container.GetNGUI<UILabel>(LB_RECEIVE_REWARD).color = (isClear && (!isGetReward)) ? Color.white : Color.gray;
+        ui_container.GetNGUI<UIButton>(BT_RECEIVE_REWARD).isEnabled = (isClear && (!isGetReward));
+
+        ui_container.GetNGUI<UILabel>(LB_CONDITION2).text = "(" + packageMission.missionValue + "/" + info.clearValue + ")";
+        // Without a SupportManager instance the dot stays hidden.
+        if (SupportManager.instance != null)
+        {
+            ui_container.GetNGUI<UISprite>(SPT_DOT).gameObject.SetActive(SupportManager.instance.GetMissionPackageDotInfoMission((uint)packageMission.packageIdx, (uint)packageMission.missionId));
+        }
+        else
+        {
+            ui_container.GetNGUI<UISprite>(SPT_DOT).gameObject.SetActive(false);
+        }
+
+        base.SetScrollItem(info_);
+    }
+
+    public void OnClickItem()
+    {
+        UI_Common.instance.OpenPopupSimpleItemInfoUI(info.rewardId1, transform);
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+using RENNOTIA;
+using TABLE;
+using MMO;
+
+/// <summary>
+/// Holds no fields or methods, so it adds no behaviour to its object.
+/// </summary>
+public class UI_PanelGuildWarResult : MonoBehaviour {
+
+}

@@ -1,0 +1,89 @@
+using UnityEngine;
+
+/// <summary>
+/// Raid invite panel showing the boss name, icon, description and remaining time for a dungeon ID.
+/// </summary>
+public class UI_PartyMove_Alarm_Raid : MonoBehaviour
+{
+	private void Awake()
+	{
+		if (!this.isInit)
+		{
+			this.InitObjectLink();
+		}
+	}
+
+	/// <summary>
+	/// The lazy InitObjectLink covers calls made before Awake has run on an inactive object.
+	/// </summary>
+	public void InitAlarmInfo(int _dungeonId)
+	{
+		if (!this.isInit)
+		{
+			this.InitObjectLink();
+		}
+		// If the dungeon ID has no localize row, the panel keeps its previous contents.
+		TableDataWorld_BossRaidLocalize data = TableManager.instance.tableDataWorldRaidLocal.GetData(_dungeonId);
+		if (data != null)
+		{
+			if (this.lb_name != null)
+			{
+				this.lb_name.text = CommonMethod.GetLocalText(data.dungeon_name);
+			}
+			if (this.icon_face != null)
+			{
+				CommonMethod.SetSprite(this.icon_face, data.noti_boss_icon_path);
+			}
+			if (this.lb_alarm_desc != null)
+			{
+				this.lb_alarm_desc.text = CommonMethod.GetLocalText(data.noti_boss_alarm_desc);
+			}
+		}
+	}
+
+	public void SetRamainTime(string _time)
+	{
+		if (this.lb_waitTime != null)
+		{
+			this.lb_waitTime.text = CommonMethod.GetLocalText("IDS_Indun_EnterRequest_RequestTimeLimit") + _time;
+		}
+	}
+
+	/// <summary>
+	/// Each child is optional, so a missing child leaves its field null and the setters skip it.
+	/// </summary>
+	private void InitObjectLink()
+	{
+		Transform transform = base.transform.Find("icon_face");
+		if (transform != null)
+		{
+			this.icon_face = transform.GetComponent<UISprite>();
+		}
+		Transform transform2 = base.transform.Find("lb_dungeon_name");
+		if (transform2 != null)
+		{
+			this.lb_name = transform2.GetComponent<UILabel>();
+		}
+		Transform transform3 = base.transform.Find("lb_wait_time");
+		if (transform3 != null)
+		{
+			this.lb_waitTime = transform3.GetComponent<UILabel>();
+		}
+		Transform transform4 = base.transform.Find("lb_alarm_desc");
+		if (transform4 != null)
+		{
+			this.lb_alarm_desc = transform4.GetComponent<UILabel>();
+		}
+		this.isInit = true;
+	}
+
+	private UISprite icon_face;
+
+	private UILabel lb_name;
+
+	private UILabel lb_waitTime;
+
+	private UILabel lb_alarm_desc;
+
+	private bool isInit;
+}

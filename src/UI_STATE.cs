@@ -1,0 +1,33 @@
+public enum UI_STATE : int
+{
+	/// <summary>
+	/// NONE is 0, so the default is no screen; later members are implicit ordinals that shift if
+	/// one is inserted.
+	/// </summary>
+	NONE,
+	SKILL,
+	WORLD_MAP,
+	MAKE_NORMAL_ITEM,
+	MAIL,
+	GACHA_GIFT,
+	MAIN_CATEGORY,
+	MONSTER_COLECTION,
+	MARKET,
+	OPTION,
+	FRIEND,
+	STORE,
+	CHAT,
+	INVEN,
+	ADEVENTURE_STAGE_SELECT,
+	RANK,
+	MEMORY_POINT_POPUP,
+	NICKNAME_TITLE,
+	STORAGE,
+	VEHICLE,
+	UPGRADECLASS,
+	CASTLE_HUNTING_GROUND,
+	CASTLE_AUCTION,
+	COSTUME_STORE,
+	RESTORE,
+	ITEM_COLLECTION_BOOK
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+using LitJson;
+
+/// <summary>
+/// Empty component, kept only as a placeholder type on the object it sits on.
+/// </summary>
+public class UI_SelectMainCharacterManager : MonoBehaviour
+{
+}

@@ -1,0 +1,125 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// Shows an equipped skill book's name and its three bonus stats. With no book, it shows a generic
+/// name and the empty-state object instead.
+/// </summary>
+public class UI_SkillBookInfo : UnityEngine.MonoBehaviour
+{
+	public UILabel skillBook_name;
+
+	public UnityEngine.GameObject obj_group_option;
+
+	public UnityEngine.GameObject obj_none_option;
+
+	public List<UILabel> listOption_title = new List<UILabel>();
+
+	public List<UILabel> listOption_value = new List<UILabel>();
+
+	public void InitSkillBookInfo(SecretBook _skillBook)
+	{
+		bool flag = false;
+		if (_skillBook == null)
+		{
+			this.SetSkillBookName(false, string.Empty);
+			if (this.obj_group_option != null)
+			{
+				this.obj_group_option.SetActive(false);
+			}
+			if (this.obj_none_option != null)
+			{
+				this.obj_none_option.SetActive(true);
+			}
+			return;
+		}
+		flag = true;
+		// A book id missing from the table is displayed the same way as having no book.
+		TableDataSkillSecretBook data = TableManager.instance.tableDataSkillSecretBook.GetData(_skillBook.ID);
+		if (data == null)
+		{
+			flag = false;
+		}
+		if (flag)
+		{
+			this.SetSkillBookName(true, CommonMethod.GetLocalText(data.local_name));
+			TableDataStatusID data2 = TableManager.instance.tableDataStatusID.GetData(data.status_id);
+			// The option rows are filled only when the book's base status id resolves. Each row
+			// also needs its own status id, otherwise that row keeps whatever text it had before.
+			if (data2 != null)
+			{
+				TableDataStatusID data3 = TableManager.instance.tableDataStatusID.GetData(data.status_per_id);
+				if (data3 != null)
+				{
+					// Values are scaled by 0.01 and shown with two decimals. The duration row also
+					// gets the localized seconds suffix appended.
+					string content = CommonMethod.ExchangeToString((float)_skillBook.Percent, data3.type, 0.01f, 2, "IDS_Skill_ui_notation_Rate", 0);
+					this.SetOption(0, CommonMethod.GetLocalText(data.local_status_per_title), content);
+				}
+				TableDataStatusID data4 = TableManager.instance.tableDataStatusID.GetData(data.status_lifeTime_id);
+				if (data4 != null)
+				{
+					string content2 = CommonMethod.ExchangeToString((float)_skillBook.LifeTime, data4.type, 0.01f, 2, string.Empty, 0) + CommonMethod.GetLocalText("IDS_Status_Sec");
+					this.SetOption(1, CommonMethod.GetLocalText(data.local_status_lifeTime_title), content2);
+				}
+				TableDataStatusID data5 = TableManager.instance.tableDataStatusID.GetData(data.status_value_id);
+				if (data5 != null)
+				{
+					string content3 = CommonMethod.ExchangeToString((float)_skillBook.Value, data5.type, 0.01f, 2, string.Empty, 0);
+					this.SetOption(2, CommonMethod.GetLocalText(data.local_status_value_title), content3);
+				}
+			}
+			// The option group is shown even when some rows were skipped.
+			if (this.obj_group_option != null)
+			{
+				this.obj_group_option.SetActive(true);
+			}
+			if (this.obj_none_option != null)
+			{
+				this.obj_none_option.SetActive(false);
+			}
+		}
+		else
+		{
+			this.SetSkillBookName(false, string.Empty);
+			if (this.obj_group_option != null)
+			{
+				this.obj_group_option.SetActive(false);
+			}
+			if (this.obj_none_option != null)
+			{
+				this.obj_none_option.SetActive(true);
+			}
+		}
+	}
+
+	private void SetSkillBookName(bool isEquip, string _name = "")
+	{
+		if (this.skillBook_name == null)
+		{
+			return;
+		}
+		if (isEquip)
+		{
+			this.skillBook_name.text = _name;
+		}
+		else
+		{
+			// Without an equipped book the label shows the localized generic skill book name, and
+			// _name is ignored.
+			this.skillBook_name.text = CommonMethod.GetLocalText("IDS_SkillBook");
+		}
+	}
+
+	private void SetOption(int _index, string _titleName, string _value)
+	{
+		// _index 0 to 2 must exist in both label lists.
+		if (this.listOption_title[_index] != null)
+		{
+			this.listOption_title[_index].text = _titleName;
+		}
+		if (this.listOption_value[_index] != null)
+		{
+			this.listOption_value[_index].text = _value;
+		}
+	}
+}

@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class UI_Status
+{
+	private int status = 0;
+
+	public void SetStatus(int flag_, bool value_) {
+		// Flags 0 to 31 fit the int; larger ones are ignored, though negative values are not
+		// rejected.
+		if(flag_ >= 32)		// 비트연산을 통하여 상태를 저장하기 때문에 32비트까지만 허용
+			return;
+
+		int flag = 1 << flag_;
+		if(value_)
+			status |= flag;
+		else {
+			// Clearing uses the inverted mask so every other bit is kept.
+			flag = ~flag;
+			status &= flag;
+		}
+	}
+
+	public bool GetStatus(int flag_) {
+		int result = status >> flag_;
+		// Only the lowest bit after the shift is tested, so higher flags do not affect the result.
+		return (result & 1) == 1;
+	}
+}

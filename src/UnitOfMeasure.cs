@@ -1,0 +1,8 @@
+public enum UnitOfMeasure
+{
+	/// <summary>
+	/// Metric is 0 and is the default value of this type.
+	/// </summary>
+	Metric,
+	Imperial
+}

@@ -1,0 +1,6 @@
+using CommonClass;
+
+/// <summary>
+/// Callback that fills one slot from one item's data when a scroll list updates.
+/// </summary>
+public delegate void UpdateScrollItemFunc(ItemInfo data, UI_ItemObjectSlot slot);
