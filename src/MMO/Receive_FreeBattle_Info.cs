@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using CLIENT;
-using UNITLS_ERROR_CODE;
 
 namespace MMO
 {

@@ -1,5 +1,3 @@
-using CLIENT;
-using UNITLS_ERROR_CODE;
 #if PLATFORM_WEBGL || UNITY_WEBGL
 using UnityEngine.Networking;
 #endif

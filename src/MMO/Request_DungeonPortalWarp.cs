@@ -1,7 +1,5 @@
 using System;
 using System.Text;
-using CLIENT;
-using UNITLS_ERROR_CODE;
 
 namespace MMO
 {

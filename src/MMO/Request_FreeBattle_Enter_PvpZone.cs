@@ -1,5 +1,3 @@
-using CLIENT;
-using UNITLS_ERROR_CODE;
 
 namespace MMO
 {

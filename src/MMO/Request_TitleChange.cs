@@ -1,6 +1,4 @@
 using System.Text;
-using CLIENT;
-using UNITLS_ERROR_CODE;
 
 namespace MMO
 {

@@ -1,5 +1,4 @@
 using CLIENT;
-using UNITLS_ERROR_CODE;
 
 namespace MMO
 {
