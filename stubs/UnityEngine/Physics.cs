@@ -1,0 +1,65 @@
+// Stand-in for UnityEngine.Physics (no physics world: casts hit nothing; settings are kept).
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Physics
+    {
+        public const int DefaultRaycastLayers = ~(1 << 2);
+
+        private static Vector3 s_Gravity = new Vector3(0f, -9.81f, 0f);
+        private static readonly bool[,] s_IgnoredLayers = new bool[32, 32];
+        private static readonly HashSet<KeyValuePair<Collider, Collider>> s_IgnoredPairs = new HashSet<KeyValuePair<Collider, Collider>>();
+
+        public static Vector3 gravity { get { return s_Gravity; } set { s_Gravity = value; } }
+
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo)
+        {
+            return Raycast(ray.origin, ray.direction, out hitInfo, Mathf.Infinity, DefaultRaycastLayers);
+        }
+
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
+        {
+            return Raycast(ray.origin, ray.direction, out hitInfo, maxDistance, DefaultRaycastLayers);
+        }
+
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
+        {
+            return Raycast(ray.origin, ray.direction, out hitInfo, maxDistance, layerMask);
+        }
+
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
+        {
+            return Raycast(origin, direction, out hitInfo, maxDistance, DefaultRaycastLayers);
+        }
+
+        // There are no shapes to hit.
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask)
+        {
+            hitInfo = new RaycastHit();
+            return false;
+        }
+
+        public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore)
+        {
+            if (layer1 < 0 || layer1 >= 32 || layer2 < 0 || layer2 >= 32) return;
+            s_IgnoredLayers[layer1, layer2] = ignore;
+            s_IgnoredLayers[layer2, layer1] = ignore;
+        }
+
+        public static void IgnoreCollision(Collider collider1, Collider collider2, bool ignore)
+        {
+            KeyValuePair<Collider, Collider> pair = new KeyValuePair<Collider, Collider>(collider1, collider2);
+            KeyValuePair<Collider, Collider> back = new KeyValuePair<Collider, Collider>(collider2, collider1);
+            if (ignore)
+            {
+                s_IgnoredPairs.Add(pair);
+            }
+            else
+            {
+                s_IgnoredPairs.Remove(pair);
+                s_IgnoredPairs.Remove(back);
+            }
+        }
+    }
+}
