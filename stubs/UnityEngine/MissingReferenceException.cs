@@ -1,0 +1,16 @@
+// Stand-in for UnityEngine.MissingReferenceException: thrown when a destroyed object is used.
+using System;
+
+namespace UnityEngine
+{
+    public class MissingReferenceException : Exception
+    {
+        public MissingReferenceException()
+        {
+        }
+
+        public MissingReferenceException(string message) : base(message)
+        {
+        }
+    }
+}
