@@ -1,0 +1,50 @@
+// Stand-in for NGUI's UIPanel: the clipped area that holds widgets; keeps its alpha, depth and clip offset.
+using UnityEngine;
+
+public class UIPanel : UIRect
+{
+	[SerializeField] float mAlpha = 1f;
+	[SerializeField] int mDepth;
+	[SerializeField] Vector2 mClipOffset = Vector2.zero;
+	[SerializeField] Vector4 mClipRange = new Vector4(0f, 0f, 300f, 200f);
+
+	public override float alpha
+	{
+		get { return mAlpha; }
+		set { mAlpha = Mathf.Clamp01(value); }
+	}
+
+	public int depth
+	{
+		get { return mDepth; }
+		set { mDepth = value; }
+	}
+
+	public Vector2 clipOffset
+	{
+		get { return mClipOffset; }
+		set { mClipOffset = value; }
+	}
+
+	// Centre x, y and size z, w of the clipped area in the panel's own space.
+	public Vector4 baseClipRegion
+	{
+		get { return mClipRange; }
+		set { mClipRange = value; }
+	}
+
+	// The clipped area moved by the clip offset.
+	public Vector4 finalClipRegion
+	{
+		get { return new Vector4(mClipRange.x + mClipOffset.x, mClipRange.y + mClipOffset.y, mClipRange.z, mClipRange.w); }
+	}
+
+	// Nothing is drawn, so there is no geometry to rebuild.
+	public void Refresh()
+	{
+	}
+
+	public void SetDirty()
+	{
+	}
+}
