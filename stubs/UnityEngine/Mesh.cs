@@ -1,0 +1,7 @@
+// Stand-in for UnityEngine.Mesh (a mesh asset; no geometry is kept).
+namespace UnityEngine
+{
+    public class Mesh : Object
+    {
+    }
+}
