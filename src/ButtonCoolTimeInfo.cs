@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using DimensionSkillRemove.Common.CommonClass;
 
 /// <summary>
 /// Compares enum keys by value without boxing. The hash is the enum's integer value.

@@ -7,7 +7,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UniversalMobileJoystick;
 using LitJson;
-using UI_Ingame;
 
 
 /*! @brief 카메라 매니저 */

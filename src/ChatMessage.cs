@@ -1,4 +1,4 @@
-using CommonClass;
+using static CommonClass;
 
 /// <summary>
 /// One chat line; which optional groups (item, guild, boss, whisper target) are filled depends on

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using CHAT;
 using System;
-using MessageID;
 using System.Linq;
 using UnityEngine;
 

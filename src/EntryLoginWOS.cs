@@ -4,7 +4,6 @@ using RENNOTIA;
 using Network;
 using Newtonsoft.Json;
 using UnityEngine.Rendering.PostProcessing;
-using GameUtility;
 
 /// <summary>
 /// Used in the editor; adds nothing to the base sign-in flow.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using SimpleJSON;
 using System;
 using System.Text;
 using RENNOTIA;

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using ElvaNia;
 using MMO;
-using GameTable;
 using Debug = UnityEngine.Debug;
 using UnityEngine.SceneManagement;
 

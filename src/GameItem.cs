@@ -1,7 +1,6 @@
 #define ENABLE_LOGS2
 using UnityEngine;
 using System.Collections.Generic;
-using CommonMethodStatic;
 
 /// <summary>
 /// 아이템관련 데이터관리 스크립트. 아이템 습득 및 제거, 

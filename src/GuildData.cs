@@ -1,4 +1,3 @@
-using DATA;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -11,8 +11,9 @@ public abstract class ITableData
     public abstract int reference_id { get; set; }
     public abstract string reference_code { get; set; }
 
-    public abstract ITableData Parse(XmlNode node);
-    public abstract ITableData Parse(string[] node);
+    // A row type overrides the overload its table is read with; the other returns the row unread.
+    public virtual ITableData Parse(XmlNode node) { return this; }
+    public virtual ITableData Parse(string[] node) { return this; }
 }
 
 public class ITableDataResources : ITableData

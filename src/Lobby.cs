@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using GameDB;
 using RENNOTIA;
 using System.Collections.Generic;
 using System.Collections;

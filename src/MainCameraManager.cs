@@ -1,7 +1,6 @@
 #define ENABLE_LOGS2
 using UnityEngine;
 using System.Collections;
-using DLL_Define;
 using RENNOTIA;
 using UniversalMobileJoystick;
 

@@ -2,8 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using MMO;
-using CommonClass;
-using uAssetBundle;
+using static CommonClass;
 
 /// <summary>
 /// Daily-quest and achievement progress lists. Both packet kinds fill the same two lists.

@@ -1,10 +1,6 @@
 using UnityEngine;
 
-using Game.Static.Attribute;
 
-using Game.Table;
-using Game.Table.Action;
-using Game.Event;
 
 /// <summary>
 /// Holds the monster in a stopped idle pose while skill attribute 10008 counts down, then applies

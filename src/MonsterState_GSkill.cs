@@ -1,11 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-using Game.Static.Attribute;
 
-using Game.Table;
-using Game.Table.Action;
-using Game.Event;
 
 /// <summary>
 /// Plays the short or long skill animation, can move toward the target while it plays, and grows

@@ -1,10 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-using Game.Static.Attribute;
-using Game.Table;
-using Game.Table.Action;
-using Game.Event;
 
 /// <summary>
 /// Plays the hit reaction and returns to IDLE when it ends; a dying skill-to-die monster goes to

@@ -1,11 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-using Game.Static.Attribute;
 
-using Game.Table;
-using Game.Table.Action;
-using Game.Event;
 
 /// <summary>
 /// Applies hits without playing a hit animation and leaves once the animation of the previous state

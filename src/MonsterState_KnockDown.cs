@@ -1,11 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-using Game.Static.Attribute;
 
-using Game.Table;
-using Game.Table.Action;
-using Game.Event;
 
 /// <summary>
 /// Knock-down sequence driven through paramKnockDownState: 1 start, 2 loop, 3 end; a hit during the

@@ -1,11 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-using Game.Static.Attribute;
 
-using Game.Table;
-using Game.Table.Action;
-using Game.Event;
 
 /// <summary>
 /// Launch sequence with the same parameter as knock-down but values 10 for the loop and 11 for the

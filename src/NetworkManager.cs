@@ -2,7 +2,6 @@ using System.Net.Sockets;
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Server.ServerClientMsg;
 
 /// <summary>
 /// world server , lobby server 의 dll 을 사용하여 통신

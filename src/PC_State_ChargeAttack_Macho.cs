@@ -1,7 +1,6 @@
 using UnityEngine;
 using NetworkData;
 using System.Collections.Generic;
-using TMatch;
 
 /// <summary>
 /// Charged attack state for the Macho character: the release places an area strike at the target,

@@ -1,6 +1,5 @@
 #define ENABLE_LOGS2
 using UnityEngine;
-using DarkTonic.MasterAudio;
 
 /// <summary>
 /// Swap state: the same Swap clip is played in two phases picked by con.swapFlag, a start phase

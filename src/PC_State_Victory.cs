@@ -1,7 +1,6 @@
 #define ENABLE_LOGS
 using UnityEngine;
 using System.Collections.Generic;
-using DarkTonic.MasterAudio;
 
 /// <summary>
 /// Victory: sets scene lighting per character type, plays the ceremony and then switches the

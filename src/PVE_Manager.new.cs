@@ -1,4 +1,3 @@
-using EventManager_Define;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -6,7 +6,6 @@ using UnityEngine;
 using UnityEngine.AI;
 using UniversalMobileJoystick;
 using NetworkData;
-using UniversalMobileJoystick.Interface;
 
 public class PlayerUnitController2 : UnitController
 {

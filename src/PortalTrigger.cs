@@ -1,8 +1,6 @@
 using System;
 using UnityEngine;
-using ExitGames.Client.Photon;
 using MMO;
-using MT;
 
 // PC와 Trigger사이의 충돌 처리.
 public class PortalTrigger : MonoBehaviour

@@ -1,4 +1,3 @@
-using MainMode.MMO.Network;
 using MMO;
 using UnityEngine;
 

@@ -4,7 +4,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using RENNOTIA;
-using GameDB;
 using MMO;
 using e_Option_QuestProgressType = GameOption.e_Option_QuestProgressType;
 

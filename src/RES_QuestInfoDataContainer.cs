@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using MMO;
-using CodeStage.AntiCheat.ObscuredTypes;
 
 /// <summary>
 /// A quest snapshot filled field by field, since it has no packet constructor.

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using MMO;
-using CodeStage.AntiCheat.ObscuredTypes;
 
 [Serializable]
 public class RES_ShopSaleListDataContainer : RES_BASEEntity

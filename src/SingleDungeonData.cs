@@ -3,9 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using MMO;
-using BodyPart;
-using Skill;
-using CommonClass;
+using static CommonClass;
 using Newtonsoft.Json.Linq;
 using UnityEngine.SceneManagement;
 

@@ -3,7 +3,6 @@ using RENNOTIA;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using ClientCommon;
 
 /// <summary>
 /// Builds skill objects under a per-owner container and reuses them from pools and named children.

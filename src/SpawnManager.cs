@@ -2,11 +2,9 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
-using JetBrains.Annotations;
 using RENNOTIA;
 using UnityEngine.AI;
 using UnityEngine.UI;
-using T202;
 using FrameWork.Event;
 using static EventManager;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using mWeb;
 
 
 public class RES_STAGELIST : RES_BASE

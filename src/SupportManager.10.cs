@@ -1,5 +1,4 @@
 #define ENABLE_LOGS // 로그활성
-using CodeStage.AntiCheat.ObscuredTypes;
 using Newtonsoft.Json.Linq;
 using RENNOTIA;
 using System;

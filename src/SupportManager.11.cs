@@ -10,7 +10,6 @@ using MMO;
 #if ENABLE_LOGS
 using Debug = UnityEngine.Debug;
 #else
-using Debug = SG.InactiveDebug;
 #endif
 
 public partial class SupportManager : MonoBehaviour

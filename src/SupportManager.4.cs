@@ -5,13 +5,9 @@ using UnityEngine;
 using Debug = UnityEngine.Debug;
 using CU = CheckUnsafe;
 #else
-using Debug = FakeDebug;
-using CU = FakeCheckUnsafe;
 #endif
 using LitJson;
-using Cts;
 using RENNOTIA;
-using Server.Core;
 
 #region "Class SupportManager"
 public partial class SupportManager : MonoBehaviour

@@ -1,4 +1,3 @@
-using Boomlagoon.JSON;
 
 /// <summary>
 /// Rank point row; columns are read by literal position 0 to 5 instead of through an enum.

@@ -1,4 +1,3 @@
-using Boomlagoon.JSON;
 
 /// <summary>
 /// Row keyed by two values: the id from column 1 and a second key from column 2.

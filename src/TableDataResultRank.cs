@@ -1,4 +1,3 @@
-using Boomlagoon.JSON;
 
 /// <summary>
 /// Rank reward row: the item, gold and two ruby amounts granted when a result condition is met.

@@ -1,4 +1,3 @@
-using Boomlagoon.JSON;
 
 /// <summary>
 /// Scene metadata: name, group, type, region, music, server node, PK flag and related ids.

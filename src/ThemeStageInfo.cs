@@ -1,5 +1,4 @@
 using RENNOTIA;
-using Tiara.PlayerData;
 
 /// <summary>
 /// A value type, so it must be changed through its storage location. Calling methods on a copy

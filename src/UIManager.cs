@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Tiara.PlayerData;
 
 /// <summary>
 /// The in-game UI hub. It holds the last-awoken instance, the objects hidden during cutscenes,

@@ -1,19 +1,8 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Collections;
-using Kakao;
-using Event_GlobalMap;
-using Event_LocalMap;
-using GemsGame;
 using UnityEngine.EventSystems;
-using GameMessageSpace;
-using QuestMessageSpace;
-using NewServerMessageSpace;
 using UnityEngine.SceneManagement;
-using CBSpace.TABLEDATA;
-using CBSpace.FIELDSCENE;
-using Event_GlobalMap.FieldBosss;
-using Event_GlobalMap.Weather;
 
 public partial class UI_AutoHunting : MonoBehaviour
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using RENNOTIA;
-using StateEvent = TableData.StateEvent;
 
 /// <summary>
 /// Buff panel. Normal buffs sit in up to ten frame slots. Special, party, event and world buffs are

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using MMO;
-using Hero_Party;
 
 /// <summary>
 /// Buff icon on the user info bar: shows a countdown, blinks faster over the last three seconds and

@@ -1,6 +1,5 @@
 using UnityEngine;
 using MMO;
-using Hero_Party;
 
 /// <summary>
 /// Larger icon for special buffs, with a radial fill showing elapsed time and a description

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DimensionSkillRemove.Common.CommonClass;
 
 /// <summary>
 /// Sprite names for button icons. BOW_GUARD and WARRIOR_SKILL3 share the same sprite.

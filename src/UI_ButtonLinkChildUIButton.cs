@@ -1,7 +1,4 @@
 using UnityEngine;
-using DimensionSkillRemove.Common;
-using DimensionSkillRemove.Common.CommonClass;
-using DimensionSkillRemove.Network;
 
 /// <summary>
 /// Mirrors this button's press state onto one child UIButton.

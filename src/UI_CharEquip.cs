@@ -4,8 +4,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using MMO;
-using AllEnum;
-using Tbl;
 
 public class UI_CharEquip : MonoBehaviour
 {

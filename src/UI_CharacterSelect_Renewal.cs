@@ -2,10 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using MMO;
-using gu3;
-using Gpm.Ui;
-using GameEvent;
-using GameEventData;
 
 /// <summary>  
 /// 캐릭터 생성, 선택 화면

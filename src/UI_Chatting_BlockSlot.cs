@@ -1,7 +1,5 @@
 using UnityEngine;
-using UICommon;
 using CHAT;
-using PROTOCOL.GAME;
 
 public class UI_Chatting_BlockSlot : MonoBehaviour
 {

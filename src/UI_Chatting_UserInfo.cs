@@ -3,8 +3,6 @@ using UnityEngine.UI;
 using System.Collections.Generic;
 using MMO;
 using UnityEngine.SceneManagement;
-using SGPacket;
-using Shared;
 
 /// <summary>
 /// Info panel with a 3D preview of the character. Each model id's preview object is created once

@@ -1,7 +1,5 @@
-using KRPCS;
 using LitJson;
 using MMO;
-using RedDotData;
 using RENNOTIA;
 using System;
 using System.Collections;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Spine.Unity;
 
 /// <summary>
 /// Panel after death linking to upgrade screens; each button is wired by path and method name, and

@@ -2,10 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using CBSpace.TABLEDATA;
-using CurvedUIGraphic;
-using PUBG;
-using CBSpace.GameData;
 
 public class UI_Device_Info : MonoBehaviour
 {

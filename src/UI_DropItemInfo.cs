@@ -1,7 +1,5 @@
 using UnityEngine;
 using RENNOTIA;
-using GameTable;
-using Tiara.ActionChart;
 
 public class UI_DropItemInfo : MonoBehaviour
 {

@@ -1,8 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using DragonsCrownGame;
-using WebNetLib;
 
 /// <summary>
 /// Start countdown built from five numbered sprites, so counts run from 1 to 5.

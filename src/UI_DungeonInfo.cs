@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using DragonsCrownGame;
-using WebNetLib;
 
 /// <summary>
 /// In-dungeon clock that lowers the clear rank as time passes and warns once before time runs out.

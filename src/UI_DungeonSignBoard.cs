@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using SubEventPopup;
 using MMO;
 using System;
 using UnityEngine.SceneManagement;

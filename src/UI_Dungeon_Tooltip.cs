@@ -1,5 +1,4 @@
 using UnityEngine;
-using DragonsCrownGame;
 
 /// <summary>
 /// Tooltip hooks for a dungeon id; every entry point is currently empty apart from marking the

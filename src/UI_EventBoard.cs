@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System;
 using MMO;
 using RENNOTIA;
-using Mobile.PaybackEvent;
-using Mobile;
 
 /// <summary>
 /// Event board popup. It builds one panel and one depth button per live event from the table

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using MMO;
-using PROTOCOL.GAME;
 
 /// <summary>
 /// One payment mission row: progress text, a claim button whose look follows the slot status, and a

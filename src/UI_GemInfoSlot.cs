@@ -4,7 +4,6 @@
 
 using UnityEngine;
 using LitJson;
-using TBCEnum;
 
 public class UI_GemInfoSlot : MonoBehaviour
 {

@@ -1,4 +1,3 @@
-using NGUI.Meteor;
 using UnityEngine.UI;
 using UnityEngine;
 using System.Linq.Expressions;

@@ -1,5 +1,3 @@
-using DG.Tweening;
-using NGUI.Meteor;
 using System.Linq.Expressions;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using GameMessage;
 
 public static class UI_GuildWarData
 {

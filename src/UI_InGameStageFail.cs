@@ -1,5 +1,4 @@
 using UnityEngine;
-using GaldeNor.Table;
 
 /// <summary>
 /// Fail panel that also opens the adventure-fail popup, whose close raises the exit event.

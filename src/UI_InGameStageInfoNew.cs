@@ -1,7 +1,4 @@
 using UnityEngine;
-using GaldeNor.Network;
-using GaldeNor.Table;
-using GaldeNor.Resource;
 
 /// <summary>
 /// Stage name label, shown when UI_SET_STAGE_INFO arrives.

@@ -1,8 +1,7 @@
 using System;
 using System.Collections.Generic;
-using CommonClass;
+using static CommonClass;
 using MMO;
-using TableData;
 using UnityEngine;
 
 /// <summary>

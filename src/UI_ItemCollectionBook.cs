@@ -1,8 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using RENNOTIA;
-using CodeStage.AntiCheat.ObscuredTypes;
-using CommonClass;
+using static CommonClass;
 
 /// <summary>
 /// Collection book screen: builds a three-level category tree from the collection book table, shows

@@ -1,5 +1,5 @@
 using UnityEngine;
-using CommonClass;
+using static CommonClass;
 
 /// <summary>
 /// One entry of the collection book: a root, top or bottom category row, or an item slot, chosen by

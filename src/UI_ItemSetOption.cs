@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using CommonClass;
+using static CommonClass;
 using UnityEngine;
 
 /// <summary>

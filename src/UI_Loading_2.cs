@@ -1,7 +1,6 @@
 #define ENABLE_LOGS2
 
 using System.Collections;
-using GameDB;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;

@@ -4,7 +4,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using CommonClass;
+using static CommonClass;
 using RENNOTIA;
 using MMO;
 

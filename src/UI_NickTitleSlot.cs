@@ -1,9 +1,4 @@
 using UnityEngine;
-using DALTETEC;
-using ProtocolBuffers;
-using PROJECT.Common;
-using PROJECT.ServerData;
-using PROJECT.UIHelper;
 
 /// <summary>
 /// One row in the earned-title list; shows a title's name, how to earn it or its effect, and

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Utility;
 
 #region 눈씻고 찾아도 없는 업적관련 UI
 /// <summary>

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Utility;
 
 #region HideMenu_outside 공지사항 워닝(상단)   방송창 Notice/Panel_CenterNotice
 /// <summary>

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Utility;
-using NGUI;
 
 
 #region 경험치 관련 UI HideMenu_outside

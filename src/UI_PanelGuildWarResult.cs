@@ -1,6 +1,5 @@
 using UnityEngine;
 using RENNOTIA;
-using TABLE;
 using MMO;
 
 /// <summary>

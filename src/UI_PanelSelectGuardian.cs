@@ -2,8 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using RENNOTIA;
-using GameTable;
-using Tiara.ActionChart;
 
 /// <summary>
 /// A popup for picking a companion character for story stages from the player's own characters,

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using CommonClass;
+using static CommonClass;
 using System;
 
 public class UI_PanelSellItem : MonoBehaviour

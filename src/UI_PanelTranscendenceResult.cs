@@ -1,6 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
-using CommonClass;
+using static CommonClass;
 using UnityEngine;
 
 public class UI_PanelTranscendenceResult : MonoBehaviour

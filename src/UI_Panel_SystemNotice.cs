@@ -1,8 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Utility;
-using NGUI;
 
 #region HideMenu_outside 높음 시스템 알림창
 /// <summary>

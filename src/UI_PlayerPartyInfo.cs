@@ -1,7 +1,5 @@
 using UnityEngine;
 using RENNOTIA;
-using GameTable;
-using Tiara.ActionChart;
 
 /// <summary>
 /// A party member slot. An empty slot shows only the background frame.

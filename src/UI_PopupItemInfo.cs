@@ -1,5 +1,4 @@
 using MMO;
-using NetworkDefine;
 using UnityEngine;
 
 public class UI_PopupItemInfo : UI_PoupItemBase

@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using MMO;
-using Global;
 using System.Linq;
-using Card;
 
 // 별도 조회만 분리해서 만들어논 클래스.
 public class UI_Popup_UserInfo_Detail : MonoBehaviour

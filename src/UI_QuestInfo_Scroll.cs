@@ -2,10 +2,8 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using uAssetBundle;
 using MMO;
-using CommonClass;
-using StringTable;
+using static CommonClass;
 
 /// <summary>
 /// Detail popup for one quest scroll. SetScrollData fills every section from a QuestInfo, and the

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using RENNOTIA;
 using MMO;
-using CodeStage.AntiCheat.ObscuredTypes;
 
 /// <summary>
 /// UI Quest 전체 관리

@@ -1,4 +1,3 @@
-using BackEnd;
 using UnityEngine;
 
 /// <summary>

@@ -1,10 +1,8 @@
-using BestHTTP;
 using Newtonsoft.Json;
 using RENNOTIA;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using TBBundleData;
 using UnityEngine;
 
 public class UI_SeasonRewardPopuop : MonoBehaviour

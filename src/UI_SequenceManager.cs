@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using CommonClass;
+using static CommonClass;
 using System;
 using Newtonsoft.Json;
 

@@ -2,9 +2,8 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using System.Collections;
 using System.Collections.Generic;
-using CommonClass;
+using static CommonClass;
 using MMO;
-using UI;
 
 public class UI_SkillManagement : MonoBehaviour
 {

@@ -1,6 +1,4 @@
 using UnityEngine;
-using StageData;
-using SRDebugger.Services.Implementation;
 using System.Collections.Generic;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using StageData;
 
 /// <summary>
 /// One floor row, showing label, status, frame, lock art and first-clear reward for a single

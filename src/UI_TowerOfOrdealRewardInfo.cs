@@ -1,5 +1,4 @@
 using UnityEngine;
-using DimensionSkillRemove.Common;
 
 /// <summary>
 /// Fills one reward slot of the trial tower: background, icon, grade tag, name, grade corner
@@ -44,10 +43,10 @@ public class UI_TowerOfOrdealRewardInfo : MonoBehaviour
 	{
 		// Equip ids are converted by CommonMethod.GetItemID before any lookup, because the table
 		// stores them scaled by ten; every later lookup uses the converted id.
-		var _tableType = (DimensionSkillRemove.Common.ProductType)type_;
+		var _tableType = (ProductType)type_;
 		switch (_tableType)
 		{
-			case DimensionSkillRemove.Common.ProductType.Equip:
+			case ProductType.Equip:
 				// SimpleEquip 테이블에 itemID 값이 *10 되어있음
 				id_ = CommonMethod.GetItemID(id_);
 				break;
@@ -55,27 +54,27 @@ public class UI_TowerOfOrdealRewardInfo : MonoBehaviour
 
 		if (sprite_Grade_bg)
 		{
-			CommonMethod.SetSprite(sprite_Grade_bg, GameItem.instance.GetItemIconPath(_tableType, id_, DimensionSkillRemove.Common.CommonClass.ItemInfo.IconProperty.Background, DimensionSkillRemove.Common.CommonClass.ItemInfo.IconSize.Big));
+			CommonMethod.SetSprite(sprite_Grade_bg, GameItem.instance.GetItemIconPath(_tableType, id_, CommonClass.ItemInfo.IconProperty.Background, CommonClass.ItemInfo.IconSize.Big));
 		}
 
 		// Equip, UpgradeItem and SecretBook show the grade tag and a grade-coloured name. Every
 		// other product type hides the grade tag.
-		if (_tableType == DimensionSkillRemove.Common.ProductType.Equip)
+		if (_tableType == ProductType.Equip)
 		{
 			if (sprite_icon)
 			{
-				CommonMethod.SetSprite(sprite_icon, GameItem.instance.GetItemIconPath(_tableType, id_, DimensionSkillRemove.Common.CommonClass.ItemInfo.IconProperty.Icon, DimensionSkillRemove.Common.CommonClass.ItemInfo.IconSize.Big));
+				CommonMethod.SetSprite(sprite_icon, GameItem.instance.GetItemIconPath(_tableType, id_, CommonClass.ItemInfo.IconProperty.Icon, CommonClass.ItemInfo.IconSize.Big));
 			}
 
 			sprite_bg_gradeText.gameObject.SetActive(true);
 			SetGrade(GameItem.instance.GetItemGrade(_tableType, id_));
 			SetName(true, GameItem.instance.GetItemName(_tableType, id_), GameItem.instance.GetItemGrade(_tableType, id_) );
 		}
-		else if (_tableType == DimensionSkillRemove.Common.ProductType.UpgradeItem || _tableType == DimensionSkillRemove.Common.ProductType.SecretBook)
+		else if (_tableType == ProductType.UpgradeItem || _tableType == ProductType.SecretBook)
 		{
 			if (sprite_icon)
 			{
-				CommonMethod.SetSprite(sprite_icon, GameItem.instance.GetItemIconPath(_tableType, id_, DimensionSkillRemove.Common.CommonClass.ItemInfo.IconProperty.Icon, DimensionSkillRemove.Common.CommonClass.ItemInfo.IconSize.Big));
+				CommonMethod.SetSprite(sprite_icon, GameItem.instance.GetItemIconPath(_tableType, id_, CommonClass.ItemInfo.IconProperty.Icon, CommonClass.ItemInfo.IconSize.Big));
 			}
 
 			sprite_bg_gradeText.gameObject.SetActive(true);
@@ -99,7 +98,7 @@ public class UI_TowerOfOrdealRewardInfo : MonoBehaviour
 				{
 					if (sprite_icon)
 					{
-						CommonMethod.SetSprite(sprite_icon, GameItem.instance.GetItemIconPath(_tableType, id_, DimensionSkillRemove.Common.CommonClass.ItemInfo.IconProperty.Icon, DimensionSkillRemove.Common.CommonClass.ItemInfo.IconSize.Big));
+						CommonMethod.SetSprite(sprite_icon, GameItem.instance.GetItemIconPath(_tableType, id_, CommonClass.ItemInfo.IconProperty.Icon, CommonClass.ItemInfo.IconSize.Big));
 					}
 				}
 			}
@@ -107,7 +106,7 @@ public class UI_TowerOfOrdealRewardInfo : MonoBehaviour
 			{
 				if (sprite_icon)
 				{
-					CommonMethod.SetSprite(sprite_icon, GameItem.instance.GetItemIconPath(_tableType, id_, DimensionSkillRemove.Common.CommonClass.ItemInfo.IconProperty.Icon, DimensionSkillRemove.Common.CommonClass.ItemInfo.IconSize.Big));
+					CommonMethod.SetSprite(sprite_icon, GameItem.instance.GetItemIconPath(_tableType, id_, CommonClass.ItemInfo.IconProperty.Icon, CommonClass.ItemInfo.IconSize.Big));
 				}
 			}
 

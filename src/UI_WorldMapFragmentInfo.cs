@@ -1,5 +1,4 @@
 using System.Collections;
-using ProtoBuf;
 using MMO;
 using UnityEngine;
 

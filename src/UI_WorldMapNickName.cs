@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using GameDB;
 
 /// <summary>
 /// Floating name tag that follows a world Transform. It has a normal layout under "Base" and a raid

@@ -1,5 +1,5 @@
 using UnityEngine;
-using CommonClass;
+using static CommonClass;
 
 /// <summary>
 /// Shows a dropped item's name and icon, then after showTime seconds rises 150 units and fades out.

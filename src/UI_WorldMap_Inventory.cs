@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using RENNOTIA;
 using System.Collections;
 using System;
-using CommonClass;
+using static CommonClass;
 
 public class UI_WorldMap_Inventory : MonoBehaviour
 {

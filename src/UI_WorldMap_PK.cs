@@ -2,7 +2,6 @@ using UnityEngine;
 using MMO;
 using System.Collections.Generic;
 using System;
-using ProtoBuf;
 
 /// <summary>
 /// PK mode window. It shows the current mode, state and point, plus the last five fights, newest

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
-using WhiteCat;
 
 public class UI_WorldQuest_Manager : MonoBehaviour
 {

@@ -1,14 +1,13 @@
-using CommonClass;
+using static CommonClass;
 using MMO;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
-using Tooltip;
-using UI_Common;
+using static UI_Common;
 using UnityEngine;
-using WorldMap;
-using CommonMethod = CommonClass.CommonMethod;
+using static CommonMethod;
 using Debug = UnityEngine.Debug;
+using e_Option_QuestProgressType = GameOption.e_Option_QuestProgressType;
 
 public class UI_WorldQuest_Slot : MonoBehaviour
 {

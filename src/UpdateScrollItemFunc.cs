@@ -1,4 +1,4 @@
-using CommonClass;
+using static CommonClass;
 
 /// <summary>
 /// Callback that fills one slot from one item's data when a scroll list updates.

@@ -1,5 +1,5 @@
 using UnityEngine;
-using Trivial;
+using System;
 
 /// <summary>
 /// Warrior skill that moves forward and hits every tracked target hitCount times over the length of

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using RENNOTIA;
 using MMO;
-using qcg.data;
 using System;
 using UnityEngine.SceneManagement;
 using Network;

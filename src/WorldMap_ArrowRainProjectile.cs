@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using GameDefine;
 
 /// <summary>
 /// World map arrow rain effect. It plays at the controller's target and gathers living monsters

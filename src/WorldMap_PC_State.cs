@@ -1,7 +1,4 @@
-using Data;
-using Heart;
 using MMO;
-using Common.Utils.LitJson;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@
 
 using MMO;
 using RENNOTIA;
-using StageLib;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;

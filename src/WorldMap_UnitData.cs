@@ -1,10 +1,6 @@
 using UnityEngine;
-using GameSystem;
 using System.Collections;
-using Pathfinding;
 using System.Collections.Generic;
-using EnemyDropNameSpace;
-using GameMessage.Private;
 
 /// <summary>
 /// Client-side state for a unit on the open-world map. Base speeds and skill slots are set by

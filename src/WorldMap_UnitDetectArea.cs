@@ -1,4 +1,3 @@
-using GameSystem;
 using UnityEngine;
 using System.Collections.Generic;
 

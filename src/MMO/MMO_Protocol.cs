@@ -9,6 +9,7 @@ namespace MMO
     /// </summary>
     public enum WorldMap_CM_Protocol
     {
+        UnKnown = 0,
         /// <summary>
         /// Most codes fall in 0x0002A000..0x0002EFFF; FIELD_CM_ADDCHEATKEY is the one member
         /// outside that range. FIELD_CM_CHEATKEY is BASE + 1.

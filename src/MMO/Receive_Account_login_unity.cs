@@ -1,4 +1,3 @@
-using ClientCommon;
 namespace MMO
 {
     public class Receive_Account_login_unity : ReceivePacket

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using MMO;
-using ClientCommon;
 namespace MMO
 {
     public class Receive_Event_Info : ReceivePacket

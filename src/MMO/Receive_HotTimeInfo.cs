@@ -1,4 +1,3 @@
-using ClientCommon;
 using System.Collections.Generic;
 
 namespace MMO

@@ -6,7 +6,6 @@ using System.Security.Cryptography;
 using System.Text;
 using LitJson;
 using Troschuetz.Random;
-using ENUM_SPACE;
 
 namespace Network
 {

@@ -1,5 +1,3 @@
-using Network.Defines;
-using Network.Packet.Defines;
 using SuperSocket.ClientEngine;
 using System;
 using System.Net;

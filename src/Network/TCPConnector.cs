@@ -5,8 +5,6 @@ using System.Text;
 
 using System.Net;
 using System.Net.Sockets;
-using Network.Defines;
-using Network.Packet.Defines;
 
 namespace Network
 {

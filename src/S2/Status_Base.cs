@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using MMO;
-using MMO.Status;
 
 namespace S2
 {
