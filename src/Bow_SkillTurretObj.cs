@@ -3,14 +3,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-public enum E_SkillTurretState
-{
-    START,
-    IDLE,
-    ATTACK,
-    END
-}
-
 /// <summary>
 /// Summoned arrow turret driven by a four-state machine. Offline it picks the nearest target in its
 /// weapon area; on the world map it only fires for queued server strike packets.

@@ -32,7 +32,7 @@ public class ChatMessage
     public int m_bossId;    // 보스ID
     public string m_monsterthumbnail_path;  // 보스 Thumbnail Path  
 
-    public ItemInfo item_info;          // 아이템 정보
+    public CommonClass.ItemInfo item_info;          // 아이템 정보
     public int m_registNo;
 
     /// <summary>

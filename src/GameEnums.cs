@@ -608,12 +608,6 @@ public enum E_StoreItemType
     Costume
 }
 
-public enum E_TABLE_EXTENSION
-{
-    CSV,
-    XML
-}
-
 /// <summary>
 /// Starts at 1, so the default value 0 is not a named tag.
 /// </summary>
@@ -621,24 +615,6 @@ public enum E_TagDefine
 {
     PLAYER = 1,
     ENEMY
-}
-
-public enum E_Trap_EffectAttackSequence
-{
-    NONE,
-    ATTACK_ONCE,
-    ATTACK_CONTINUING,
-    STOP_IDLE_ATTACKONCE,
-    STOP_IDLE_ATTACK_CONTINUING
-}
-
-public enum E_Trap_EffectRreadySequence
-{
-    NONE,
-    READY_ONCE,
-    READY_AUTORELEASE,
-    READY_MAINTAIN,
-    READY_MAINTAIN_RELEASE
 }
 
 public enum E_UIResultDungeon

@@ -624,7 +624,7 @@ public class SingleDungeonData : MonoBehaviour
 
 		// The ticket id is used both as the item's second argument and as the int argument that
 		// follows; its quantity becomes the inventory count.
-		ItemInfo itemInfo = new ItemInfo(
+		CommonClass.ItemInfo itemInfo = new CommonClass.ItemInfo(
 		(int)GameItem.instance.GetItemType_ProductType((int)_basicInfo.sInfo.nDungeonTicketItemID),
 		_basicInfo.sInfo.nDungeonTicketItemID,
 		(int)_basicInfo.sInfo.nDungeonTicketItemID, (int)_basicInfo.sInfo.nDungeonTicketItemQty
@@ -643,7 +643,7 @@ public class SingleDungeonData : MonoBehaviour
     {
         NetworkData.UserInfo.instance.SetDungeonPlayCount(SingleDungeonType.DAYDUNGEON, _basicInfo.sInfo.nFreePlayCount, _basicInfo.sInfo.nFreePlayReset);
 
-		ItemInfo itemInfo = new ItemInfo(
+		CommonClass.ItemInfo itemInfo = new CommonClass.ItemInfo(
 		(int)GameItem.instance.GetItemType_ProductType((int)_basicInfo.sInfo.nDungeonTicketItemID),
 		_basicInfo.sInfo.nDungeonTicketItemID,
 		(int)_basicInfo.sInfo.nDungeonTicketItemID, (int)_basicInfo.sInfo.nDungeonTicketItemQty
@@ -662,7 +662,7 @@ public class SingleDungeonData : MonoBehaviour
         SetCharacterStatus(new CharacterStatus(_basicInfo.sInfo.sCharacterInfo));
         NetworkData.UserInfo.instance.SetDungeonPlayCount(SingleDungeonType.TRIALTOWER, _basicInfo.sInfo.nFreePlayCount, _basicInfo.sInfo.nFreePlayReset);
 
-		ItemInfo itemInfo = new ItemInfo(
+		CommonClass.ItemInfo itemInfo = new CommonClass.ItemInfo(
             (int)GameItem.instance.GetItemType_ProductType((int)_basicInfo.sInfo.nDungeonTicketItemID),
             _basicInfo.sInfo.nDungeonTicketItemID,
 		    (int)_basicInfo.sInfo.nDungeonTicketItemID, (int)_basicInfo.sInfo.nDungeonTicketItemQty
@@ -680,7 +680,7 @@ public class SingleDungeonData : MonoBehaviour
         SetCharacterStatus(new CharacterStatus(_basicInfo.sInfo.sCharacterInfo));
         NetworkData.UserInfo.instance.SetDungeonPlayCount(SingleDungeonType.SEALSTONE, _basicInfo.sInfo.nFreePlayCount, _basicInfo.sInfo.nFreePlayReset);
 
-		ItemInfo itemInfo = new ItemInfo(
+		CommonClass.ItemInfo itemInfo = new CommonClass.ItemInfo(
             (int)GameItem.instance.GetItemType_ProductType((int)_basicInfo.sInfo.nDungeonTicketItemID),
             _basicInfo.sInfo.nDungeonTicketItemID,
 		    (int)_basicInfo.sInfo.nDungeonTicketItemID, (int)_basicInfo.sInfo.nDungeonTicketItemQty
@@ -998,7 +998,7 @@ public class SingleDungeonData : MonoBehaviour
                         SetCharacterData(_receive.sCharSub, _receive.listCharSub, _receive.listSkillSub);
 
 						NetworkData.UserInfo.instance.SetDungeonPlayCount(SingleDungeonType.STORY, _receive.sInfo.nFreePlayCount, _receive.sInfo.nFreePlayReset);
-						ItemInfo itemInfo = new ItemInfo(
+						CommonClass.ItemInfo itemInfo = new CommonClass.ItemInfo(
 						(int)GameItem.instance.GetItemType_ProductType((int)_receive.sInfo.nDungeonTicketItemID),
 						_receive.sInfo.nDungeonTicketItemID,
 						(int)_receive.sInfo.nDungeonTicketItemID, (int)_receive.sInfo.nDungeonTicketItemQty);
@@ -1057,7 +1057,7 @@ public class SingleDungeonData : MonoBehaviour
 
 						NetworkData.UserInfo.instance.SetDungeonPlayCount(SingleDungeonType.DAYDUNGEON, _receive.sInfo.nFreePlayCount, _receive.sInfo.nFreePlayReset);
 
-						ItemInfo itemInfo = new ItemInfo(
+						CommonClass.ItemInfo itemInfo = new CommonClass.ItemInfo(
 						(int)GameItem.instance.GetItemType_ProductType((int)_receive.sInfo.nDungeonTicketItemID),
 						_receive.sInfo.nDungeonTicketItemID,
 						(int)_receive.sInfo.nDungeonTicketItemID, (int)_receive.sInfo.nDungeonTicketItemQty);
@@ -1114,7 +1114,7 @@ public class SingleDungeonData : MonoBehaviour
 
 						NetworkData.UserInfo.instance.SetDungeonPlayCount(SingleDungeonType.TRIALTOWER, _receive.sInfo.nFreePlayCount, _receive.sInfo.nFreePlayReset);
 
-						ItemInfo itemInfo = new ItemInfo(
+						CommonClass.ItemInfo itemInfo = new CommonClass.ItemInfo(
 						(int)GameItem.instance.GetItemType_ProductType((int)_receive.sInfo.nDungeonTicketItemID),
 						_receive.sInfo.nDungeonTicketItemID,
 						(int)_receive.sInfo.nDungeonTicketItemID, (int)_receive.sInfo.nDungeonTicketItemQty);
@@ -1176,7 +1176,7 @@ public class SingleDungeonData : MonoBehaviour
 
 						NetworkData.UserInfo.instance.SetDungeonPlayCount(SingleDungeonType.SEALSTONE, _receive.sInfo.nFreePlayCount, _receive.sInfo.nFreePlayReset);
 
-						ItemInfo itemInfo = new ItemInfo(
+						CommonClass.ItemInfo itemInfo = new CommonClass.ItemInfo(
 						(int)GameItem.instance.GetItemType_ProductType((int)_receive.sInfo.nDungeonTicketItemID),
 						_receive.sInfo.nDungeonTicketItemID,
 						(int)_receive.sInfo.nDungeonTicketItemID, (int)_receive.sInfo.nDungeonTicketItemQty);

@@ -368,7 +368,7 @@ public class UI_Inventory : MonoBehaviour
     }
 
     #region data
-    public List<ItemInfo> SortListData()
+    public List<CommonClass.ItemInfo> SortListData()
     {
         return UI_CharManagement.instance.SortListData((int)curInvenTab);
     }
@@ -645,7 +645,7 @@ public class UI_Inventory : MonoBehaviour
         // Kinds 0 to 7 inclusive are queried, and the best item found for each kind is collected.
         for (int i = 0; i <= 7; i++)
         {
-            ItemInfo info = UI_CharManagement.instance.Find_HighRankItem(UI_CharManagement.instance.select_quick_equip, (ItemKind)i);
+            CommonClass.ItemInfo info = UI_CharManagement.instance.Find_HighRankItem(UI_CharManagement.instance.select_quick_equip, (ItemKind)i);
             // A unique_id of 0 or less counts as nothing to equip for that kind.
             if (info != null && info.unique_id > 0)
             {

@@ -401,7 +401,7 @@ public class UI_ItemCollectionBook : MonoBehaviour {
 	/// The popup is shown before it is filled. Name, header and stats are skipped when the base
 	/// item row is missing, while the slot is always set.
 	/// </summary>
-	private void OpenItemPopup(ItemInfo iteminfo) {
+	private void OpenItemPopup(CommonClass.ItemInfo iteminfo) {
 		popupItemInfo.gameObject.SetActive (true);
 		SetItemPopupItemSlot (iteminfo);
 
@@ -415,7 +415,7 @@ public class UI_ItemCollectionBook : MonoBehaviour {
 		SupportManager.instance.OpenUIPopup (UI_POPUP_STATE.ITEM_COLLECTIONBOOK_ITEM_INFO_POPUP, new EventDelegate (CloseItemInfoPopupEvent), null);
 	}
 
-	private void SetItemPopupItemSlot(ItemInfo iteminfo) {
+	private void SetItemPopupItemSlot(CommonClass.ItemInfo iteminfo) {
 		if (popupItemInfo != null) {
 			Transform findTransform = popupItemInfo.Find ("Frame/ItemObjectSlot");
 			if (findTransform != null) {
@@ -451,7 +451,7 @@ public class UI_ItemCollectionBook : MonoBehaviour {
 		}
 	}
 
-	private void SetItemPopupStatus(ItemInfo iteminfo, TableDataBaseItem tableData) {
+	private void SetItemPopupStatus(CommonClass.ItemInfo iteminfo, TableDataBaseItem tableData) {
 		if (popupItemInfo != null) {
 			Transform findTransform = popupItemInfo.Find ("Frame/Group_EquipInfo/LB_Status");
 			if (findTransform != null) {
@@ -521,7 +521,7 @@ public class UI_ItemCollectionBook : MonoBehaviour {
 	}
 
 	public void ItemInfoListItemClick(int itemIdx) {
-		ItemInfo iteminfo = new ItemInfo (itemIdx);
+		CommonClass.ItemInfo iteminfo = new CommonClass.ItemInfo (itemIdx);
 		if (iteminfo != null) {
 			OpenItemPopup (iteminfo);
 		}

@@ -479,8 +479,8 @@ public class UI_Market : MonoBehaviour
     private List<CategoryItemData> lstItemData = null;
     private List<GameObject> lstSearchItemListObj = null;
 
-    private List<ItemInfo> listInvenInfo = null;
-    private ItemInfo CurrItemInfo = null;
+    private List<CommonClass.ItemInfo> listInvenInfo = null;
+    private CommonClass.ItemInfo CurrItemInfo = null;
     private ItemCategory curInventabType = ItemCategory.ARMS;
 
     private int REGISTER_ITEM_COUNT = 0;
@@ -545,7 +545,7 @@ public class UI_Market : MonoBehaviour
         lstCategoryData = new List<CategoryData>();
         lstItemData = new List<CategoryItemData>();
         SearchBoxInfo = new SearchBoxData();
-        listInvenInfo = new List<ItemInfo>();
+        listInvenInfo = new List<CommonClass.ItemInfo>();
         lstSearchItemListObj = new List<GameObject>();
         CategorySortType = true;
         SearchBoxInfo.Sort = 0;
@@ -2379,19 +2379,19 @@ public class UI_Market : MonoBehaviour
         CSPACKET_AUCTION_SOLDITEM_INFO data = (CSPACKET_AUCTION_SOLDITEM_INFO)event_param.param;
         currSoldItemData = data;
 
-        ItemInfo Tmp_InfoData = new ItemInfo();
+        CommonClass.ItemInfo Tmp_InfoData = new CommonClass.ItemInfo();
 
         if (data.countItemInfo.item_id.Equals(0) == false)
         {
-            Tmp_InfoData = new ItemInfo(data.countItemInfo);
+            Tmp_InfoData = new CommonClass.ItemInfo(data.countItemInfo);
         }
         else if (data.equipItemInfo.nItemId.Equals(0) == false)
         {
-            Tmp_InfoData = new ItemInfo(data.equipItemInfo);
+            Tmp_InfoData = new CommonClass.ItemInfo(data.equipItemInfo);
         }
         else if (data.skillbookItemInfo.nItemId.Equals(0) == false)
         {
-            Tmp_InfoData = new ItemInfo(data.skillbookItemInfo);
+            Tmp_InfoData = new CommonClass.ItemInfo(data.skillbookItemInfo);
         }
 
         ItemInfoData Tmp_Data2 = new ItemInfoData();
@@ -2551,7 +2551,7 @@ public class UI_Market : MonoBehaviour
         return listInvenInfo.Count;
     }
 
-    private void SetSlotData(ItemInfo itemInfo, UI_ItemObjectSlot slot)
+    private void SetSlotData(CommonClass.ItemInfo itemInfo, UI_ItemObjectSlot slot)
     {
         slot.SettingSlot(CHAR_MANAGEMENT_TAB.REINFORCE);
         slot.SetSlotData(itemInfo, curSlotSize);
@@ -2562,7 +2562,7 @@ public class UI_Market : MonoBehaviour
 
     private void SortListData(ItemCategory tabType)
     {
-        List<ItemInfo> _infos = UI_CharManagement.instance.SortListData((int)tabType);
+        List<CommonClass.ItemInfo> _infos = UI_CharManagement.instance.SortListData((int)tabType);
         listInvenInfo.Clear();
         for (int i = 0; i < _infos.Count; i++)
         {
@@ -3066,19 +3066,19 @@ public class UI_Market : MonoBehaviour
         CSPACKET_AUCTION_ITEM_INFO data = (CSPACKET_AUCTION_ITEM_INFO)event_param.param;
         currBuyItemData = data;
 
-        ItemInfo Tmp_InfoData = new ItemInfo();
+        CommonClass.ItemInfo Tmp_InfoData = new CommonClass.ItemInfo();
 
         if (data.countItemInfo.item_id.Equals(0) == false)
         {
-            Tmp_InfoData = new ItemInfo(data.countItemInfo);
+            Tmp_InfoData = new CommonClass.ItemInfo(data.countItemInfo);
         }
         else if (data.equipItemInfo.nItemId.Equals(0) == false)
         {
-            Tmp_InfoData = new ItemInfo(data.equipItemInfo);
+            Tmp_InfoData = new CommonClass.ItemInfo(data.equipItemInfo);
         }
         else if (data.skillbookItemInfo.nItemId.Equals(0) == false)
         {
-            Tmp_InfoData = new ItemInfo(data.skillbookItemInfo);
+            Tmp_InfoData = new CommonClass.ItemInfo(data.skillbookItemInfo);
         }
 
         ItemInfoData Tmp_Data2 = new ItemInfoData();
@@ -3137,14 +3137,14 @@ public class UI_Market : MonoBehaviour
         if (data == null)
             return;
 
-        ItemInfo TmpItemInfo = null;
+        CommonClass.ItemInfo TmpItemInfo = null;
         if (data.sinfo.equipItemInfo.itemID.Equals(0) == false)
         {
-            TmpItemInfo = new ItemInfo(data.sinfo.equipItemInfo);
+            TmpItemInfo = new CommonClass.ItemInfo(data.sinfo.equipItemInfo);
         }
         else if( data.sinfo.skillbookItemInfo.nID.Equals( 0 ) == false )
         {
-            TmpItemInfo = new ItemInfo( data.sinfo.skillbookItemInfo );
+            TmpItemInfo = new CommonClass.ItemInfo( data.sinfo.skillbookItemInfo );
         }
         GameItem.instance.AddInventoryItemData( TmpItemInfo );
 

@@ -12,6 +12,9 @@ public enum PVE_READY_STATE
     PVE_BATTLE_READY,         // 랭킹전&승급전 캐릭터 표시
 }
 
+/// <summary>
+/// Holds the nickname, model and enemy info view for one side shown before a battle.
+/// </summary>
 public class PVE_ReadyObject
 {
     public GameObject modelObject = null;      // 캐릭터 모델
@@ -20,6 +23,10 @@ public class PVE_ReadyObject
     public int modelId;                        // 캐릭터 ID
 }
 
+/// <summary>
+/// One challenge character's summary. char_skill is an array and is null when the struct is
+/// default.
+/// </summary>
 public struct PVE_ChallengeCharactersData
 {
     public long         char_guid;
@@ -29,6 +36,9 @@ public struct PVE_ChallengeCharactersData
     public int[]        char_skill;
 }
 
+/// <summary>
+/// Team entry data for a rank challenge; isMyTeam marks the player's own side.
+/// </summary>
 public class PVE_ChallengeReadyInfo
 {
     public long user_idx = 0;

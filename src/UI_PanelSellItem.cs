@@ -658,7 +658,7 @@ public class UI_PanelSellItem : MonoBehaviour
             return;
         }
 
-        List<CommonClass.ItemInfo> ListSortTypeItem = new List<ItemInfo>();
+        List<CommonClass.ItemInfo> ListSortTypeItem = new List<CommonClass.ItemInfo>();
 
         List<int> list_parts_Item = new List<int>();
         List<int> list_grade = new List<int>();
@@ -782,7 +782,7 @@ public class UI_PanelSellItem : MonoBehaviour
 
         // The list is sorted before it is cut, so CompareItem_Sell decides which items are kept
         // when the limit is reached.
-        ListSortTypeItem.Sort((ItemInfo left_, ItemInfo right_) =>
+        ListSortTypeItem.Sort((CommonClass.ItemInfo left_, CommonClass.ItemInfo right_) =>
         {
             return GameItem.instance.CompareItem_Sell(left_, right_);
         });

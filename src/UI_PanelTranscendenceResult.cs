@@ -61,7 +61,7 @@ public class UI_PanelTranscendenceResult : MonoBehaviour
     // #value
     private bool isInit = false;
     private bool isResult = false;
-    private ItemInfo currentItem;
+    private CommonClass.ItemInfo currentItem;
 
 
     // Awake
@@ -339,7 +339,7 @@ public class UI_PanelTranscendenceResult : MonoBehaviour
     /// <param name="addOptionValue">추가된 옵션 수치</param>
     /// <param name="socketCount">추가된 홈 갯수</param>
     /// <param name="type">초월 타입</param>
-    public void OpenPopup(int result, ItemInfo item, int addOptionId, int addOptionValue, int socketCount, Transcendence_Type type, ItemInfo afterItem)
+    public void OpenPopup(int result, CommonClass.ItemInfo item, int addOptionId, int addOptionValue, int socketCount, Transcendence_Type type, CommonClass.ItemInfo afterItem)
     {
         // Open
         SupportManager.instance.OpenUIPopup(UI_POPUP_STATE.TRANSCENDENCE_RESULT, new EventDelegate(ClosePopup), null);
@@ -567,7 +567,7 @@ public class UI_PanelTranscendenceResult : MonoBehaviour
     }
 	
 	// ## Enchant Group
-	private void SetEnchantGroup( ItemInfo beforeItem, ItemInfo afterItem )
+	private void SetEnchantGroup( CommonClass.ItemInfo beforeItem, CommonClass.ItemInfo afterItem )
 	{
         if (currentItem == null)
         {

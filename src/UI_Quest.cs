@@ -10,14 +10,6 @@ public enum eQuestPageType
 	END
 }
 
-public enum eQuestHudType
-{
-	NONE = -1,
-	UP,
-	DOWN,
-	END
-}
-
 /// <summary>
 /// Links a quest id to an episode table row and a HUD position; HUD type is NONE unless given.
 /// </summary>

@@ -479,7 +479,7 @@ public class UI_QuestInfo_Scroll : MonoBehaviour {
 
             string iconPath = GameItem.instance.GetItemIconPath(ProductType.MaterialItem,
                                questInfo.QuestScroll.directMoveTicketID,
-                               ItemInfo.IconProperty.Icon, ItemInfo.IconSize.Small);
+                               CommonClass.ItemInfo.IconProperty.Icon, CommonClass.ItemInfo.IconSize.Small);
             CommonMethod.SetSprite(spt_buttonDirectMove, iconPath);
 
             ChangeButton(tran_btn_left, true);

@@ -2,22 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The explicit values identify each result step; keep them stable if steps are reordered or added.
-/// </summary>
-public enum E_Result_Sequence
-{
-    LevelUp = 0,
-    Item = 1,
-    Kill = 2,
-    Battle = 3,
-    VVictory = 4,
-    VDefeat = 5,
-    ResultCharacter = 6,
-    RebirthPointResult = 7,
-    FieldInfo = 8
-}
-
-/// <summary>
 /// Base for one step of the battle result screen; subclasses override only the SetData overloads
 /// they use, and the rest do nothing.
 /// </summary>

@@ -2058,7 +2058,7 @@ public class UI_SkillManagement : MonoBehaviour
         CommonMethod.CreateEventOpenTooltip(title);
     }
 
-    public void Complete_SkillSecretBookInfo(List<ItemInfo> _listData)
+    public void Complete_SkillSecretBookInfo(List<CommonClass.ItemInfo> _listData)
     {
         List<SecretBook> _list = new List<SecretBook>();
 
@@ -2081,7 +2081,7 @@ public class UI_SkillManagement : MonoBehaviour
     {
         // The equipped item is marked equipped, attached to the skill in user data, and removed
         // from the selectable book list.
-        ItemInfo info = GameItem.instance.GetInventoryItem((long)_result.info.item_DB_index);
+        CommonClass.ItemInfo info = GameItem.instance.GetInventoryItem((long)_result.info.item_DB_index);
         if (info != null)
         {
             GameItem.instance.SetInventoryItem_EquipInfo((long)_result.info.item_DB_index, true);
@@ -2092,7 +2092,7 @@ public class UI_SkillManagement : MonoBehaviour
         }
 
         // The item unequipped by the swap, if any, goes back into the book list as equipped=false.
-        ItemInfo beforeInfo = GameItem.instance.GetInventoryItem((long)_result.info.unEquipItem_DB_index);
+        CommonClass.ItemInfo beforeInfo = GameItem.instance.GetInventoryItem((long)_result.info.unEquipItem_DB_index);
         if (beforeInfo != null)
         {
             GameItem.instance.SetInventoryItem_EquipInfo((long)_result.info.unEquipItem_DB_index, false);
@@ -2106,7 +2106,7 @@ public class UI_SkillManagement : MonoBehaviour
 
     public void Complete_UnEquipSkillSecretBook_MMO(MMO.Receive_Inven_SkillBook_UnEquipItem _result)
     {
-        ItemInfo info = GameItem.instance.GetInventoryItem((long)_result.info.item_DB_index);
+        CommonClass.ItemInfo info = GameItem.instance.GetInventoryItem((long)_result.info.item_DB_index);
         if (info != null)
         {
             GameItem.instance.SetInventoryItem_EquipInfo((long)_result.info.item_DB_index, false);

@@ -76,8 +76,8 @@ public class UI_WorldMap_FieldDrop_Item : MonoBehaviour
         int itemGrade = GameItem.instance.GetItemGrade(itemType, itemID) - 1;
         Color gardeColor = GameItem.instance.GetItemGradeColor(itemGrade);
 
-        string colorText = GameItem.instance.GetItemIconPath(itemType, _item.itemID, ItemInfo.IconProperty.GradeName, ItemInfo.IconSize.Small);
-        string itemNameText = GameItem.instance.GetItemIconPath(itemType, _item.itemID, ItemInfo.IconProperty.ItemName, ItemInfo.IconSize.Small);
+        string colorText = GameItem.instance.GetItemIconPath(itemType, _item.itemID, CommonClass.ItemInfo.IconProperty.GradeName, CommonClass.ItemInfo.IconSize.Small);
+        string itemNameText = GameItem.instance.GetItemIconPath(itemType, _item.itemID, CommonClass.ItemInfo.IconProperty.ItemName, CommonClass.ItemInfo.IconSize.Small);
 
         string itemName = "[[##]" + colorText + "]" + itemNameText;
         // Material items drop the grade colour tag and show only the name.

@@ -337,7 +337,7 @@ public class UI_WorldMap_Inventory : MonoBehaviour
 		int preLevel														= (int)_open.level;
 		int curLevel														= NetworkData.UserInfo.instance.GetLevel();
 
-		List<ItemInfo> 	itemInfolist										= new List<ItemInfo>();
+		List<CommonClass.ItemInfo> 	itemInfolist										= new List<CommonClass.ItemInfo>();
 
 		GameItem.instance.AddInventoryItemData(_open.lst_equip, ref itemInfolist );
 		GameItem.instance.AddInventoryItemData(_open.lst_countItemInfo, ref itemInfolist );
@@ -346,12 +346,12 @@ public class UI_WorldMap_Inventory : MonoBehaviour
 		if(_open.addGold > 0)
 		{
 			// Gold and experience are shown as reward entries through these fixed item ids.
-			itemInfolist.Add( new ItemInfo(0, 50000001, 50000001, (int)_open.addGold));
+			itemInfolist.Add( new CommonClass.ItemInfo(0, 50000001, 50000001, (int)_open.addGold));
 		}
 
 		if(_open.addExp > 0)
 		{
-			itemInfolist.Add( new ItemInfo(0, 50000006, 50000006, (int)_open.addExp));
+			itemInfolist.Add( new CommonClass.ItemInfo(0, 50000006, 50000006, (int)_open.addExp));
 		}
 
 

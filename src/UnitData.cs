@@ -4,14 +4,6 @@ using System;
 using System.Collections.Generic;
 
 /// <summary>
-/// Numeric values are fixed from zero in declaration order, so adding a member anywhere but the end
-/// shifts every value after it.
-/// </summary>
-public enum UnitDataType
-{
-    MONSTER = 0, PLAYER, AI_PLAYER
-}
-/// <summary>
 /// Per-unit combat state for heroes, AI heroes and monsters: stats and resources, skill tables and
 /// prefabs, special-skill gauges, cooldowns and timed status effects. Most members are public and
 /// are written by the controllers on the same GameObject.

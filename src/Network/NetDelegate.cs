@@ -1,9 +1,5 @@
 namespace Network
 {
-    public interface INetDelegate
-    {
-        CmdResult Execute(string json, bool bLoadingCircleHide = true);
-    }
     //! 커멘드매니저에 등록 실행함수 타입 (예)SuccessFunc
     public class NetDelegate<T> : INetDelegate
     {

@@ -2,12 +2,6 @@ using System;
 
 namespace Network
 {
-    public interface INetFunction
-    {
-        bool IsExpired();
-        void TimeOut();
-        void Execute(string json, bool bLoadingCircleHide = true);
-    }
 //실사용함수
     public class NetFunction<T> : INetFunction
     {
