@@ -285,5 +285,6 @@ public enum PVE_Battle_State
 	PLAY = 0,
 	WIN,
 	LOSE,
-	DRAW
+	DRAW,
+	None = PLAY // PVE_Manager's name for "no result yet"
 }
