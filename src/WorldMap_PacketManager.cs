@@ -139,10 +139,10 @@ public class WorldMap_PacketManager : MonoBehaviour {
 
     #region Send / Receive
     /// <summary>
-    /// Sending world map protocol.
+    /// Sending world map protocol. Generic, because some callers name the request type.
     /// </summary>
     /// <param name="_packet">Request protocol</param>
-    public void SendPacket(RequestPacket _packet)
+    public void SendPacket<T>(T _packet) where T : RequestPacket
     {
         bool send = Network.ClientNetwork.Instance.SendWorldMapGamePacket(_packet);
         if (!send)
