@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
 
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -74,7 +73,8 @@ public class WorldMap_PacketManager : MonoBehaviour {
     /// </summary>
     private static bool                         socketJoined;
 
-    private bool                                isReconnect;        //재접속 체크인 여부
+    private bool                                isReconnect;        // next check-in is a reconnect
+    private bool                                isDisconnected;     // the last disconnect was asked for
     private bool                                isApplicationReload;
     private bool                                worldMapSceneChanged;
 
@@ -109,7 +109,7 @@ public class WorldMap_PacketManager : MonoBehaviour {
 
     private void OnDestroy()
     {
-        // 씬 전환 중, instance = null
+        // A destroyed manager (scene change) leaves no instance behind.
         if (instance == this)
         {
             instance = null;
@@ -234,7 +234,7 @@ public class WorldMap_PacketManager : MonoBehaviour {
                     }
                 }
                 break;
-            // 로그인 서버 준비 완료 - 클라이언트 버전 체크
+            // Login server ready: the client version is checked first.
             case WorldMap_SM_Protocol.SM_ACCOUNT_SERVER_READY:
                 {
                     if (EntryManager.instance != null)
@@ -255,7 +255,7 @@ public class WorldMap_PacketManager : MonoBehaviour {
                     }
                 }
                 break;
-            // 서버 리스트
+            // World (server) list.
             case WorldMap_SM_Protocol.SM_WORLD_INFOS:
                 {
                     Receive_World_infos _receive = _packet as Receive_World_infos;
@@ -269,7 +269,7 @@ public class WorldMap_PacketManager : MonoBehaviour {
                     }
                 }
                 break;
-            // 대기열
+            // Login wait queue.
             case WorldMap_SM_Protocol.SM_WAITQUEUE_INFO:
                 {
                     Receive_Waitqueue_info _receive = _packet as Receive_Waitqueue_info;
@@ -279,7 +279,7 @@ public class WorldMap_PacketManager : MonoBehaviour {
                     }
                 }
                 break;
-            // 월드 접속 정보 - 로그인 성공
+            // World connect info: the login succeeded.
             case WorldMap_SM_Protocol.SM_WORLD_CONNECT_INFO:
                 {
                     Receive_World_connect_info _receive = _packet as Receive_World_connect_info;
@@ -372,12 +372,15 @@ public class WorldMap_PacketManager : MonoBehaviour {
         }
 
         sendCheckout = false;
+        isDisconnected = false;
         socketJoined = true;
         Network.ClientNetwork.Instance.WorldMap_Join(GetWorldMapIP(), NetworkManager.instance.worldMap_Lobby_Port);
     }
 
     public void Disconnect()
     {
+        isDisconnected = true;
+
         if (socketJoined)
         {
             Network.ClientNetwork.Instance.WorldMap_Disconnect();
@@ -403,7 +406,7 @@ public class WorldMap_PacketManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// 소켓 초기화후 기본 연결 인증 과정을 실행한다.
+    /// Resets the socket retry state, then rejoins and checks in again as a reconnect.
     /// </summary>
     public void DefaultReconnect()
     {
@@ -643,7 +646,7 @@ public class WorldMap_PacketManager : MonoBehaviour {
     /// </summary>
     private void OnApplicationPause(bool _paused)
     {
-        if (_paused || sendCheckout || !socketJoined || NetworkManager.instance.session_entity == null)
+        if (_paused || sendCheckout || isDisconnected || !socketJoined || NetworkManager.instance.session_entity == null)
         {
             return;
         }
