@@ -1,0 +1,50 @@
+using UnityEngine;
+
+/// <summary>
+/// One equipment slot of a character's equipment view: it keeps the item equipped there and shows
+/// it through the item slot under it (empty when there is none).
+/// </summary>
+public class UI_EquipItemSlot : MonoBehaviour
+{
+	public CommonClass.ItemInfo itemInfo;
+	// Set by the costume shop on the slots that show its try-on items.
+	public bool IsCostumeShopCheck;
+
+	public void SetSlot(CommonClass.ItemInfo _item)
+	{
+		itemInfo = _item;
+		UI_ItemObjectSlot slot = GetComponentInChildren<UI_ItemObjectSlot>(true);
+		if (slot == null)
+		{
+			return;
+		}
+		if (_item == null)
+		{
+			slot.SetEmptySlot();
+		}
+		else
+		{
+			slot.SetSlotData(_item);
+		}
+	}
+
+	/// <summary>The leader character's equipment: shown, not handled.</summary>
+	public void SetSlot_LeaderChar(CommonClass.ItemInfo _item)
+	{
+		SetSlot(_item);
+		UI_ItemObjectSlot slot = GetComponentInChildren<UI_ItemObjectSlot>(true);
+		if (slot != null)
+		{
+			slot.SetViewOnly(true);
+		}
+	}
+
+	public void SetChecker(bool _isShow)
+	{
+		UI_ItemObjectSlot slot = GetComponentInChildren<UI_ItemObjectSlot>(true);
+		if (slot != null)
+		{
+			slot.ShowSelectMark(_isShow);
+		}
+	}
+}
