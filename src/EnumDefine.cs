@@ -859,6 +859,7 @@ public enum e_Option_QuestProgressType
 {
 	HUNTING_PRIORITY,		// 사냥 진행
 	MISSION_PRIORITY,		// 임무 진행
+	BATTLE = HUNTING_PRIORITY,	// QuestGuideManager's name for hunting first (배틀우선)
 }
 
 public enum e_Skill_Rune_Type

@@ -5,7 +5,6 @@ using System.Collections;
 using System.Collections.Generic;
 using RENNOTIA;
 using MMO;
-using e_Option_QuestProgressType = GameOption.e_Option_QuestProgressType;
 
 /// <summary>
 /// Quest

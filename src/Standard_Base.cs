@@ -67,15 +67,6 @@ public class GameOption : MonoBehaviour {
 
     public int autoBattleType = 1; // 1 : 캐릭터 주위, 2 : 캐릭터 시선 방향
     public int BattleType = 1; // 1 : 기본공격, 2 : 무조건 스킬사용
-
-    // BattleType as quest progress: 0 hunting (battle) first, 1 quest first (SetBattleType 0/1).
-    public enum e_Option_QuestProgressType
-    {
-        HUNTING_PRIORITY = 0,
-        MISSION_PRIORITY = 1,
-        BATTLE = HUNTING_PRIORITY,
-    }
-
     public int Grpahics_option = 0; // 0 : 낮음, 1 : 보통, 2 : 높음
     public int Shadow_option = 0; // 0 : 낮음, 1 : 보통, 2 : 높음
     public int effectDrawType = 3; // 0: 모두안보이기, 1 : 시전자만 보이기, 2 : 모두보이기

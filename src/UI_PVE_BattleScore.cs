@@ -286,5 +286,6 @@ public enum PVE_Battle_State
 	WIN,
 	LOSE,
 	DRAW,
-	None = PLAY // PVE_Manager's name for "no result yet"
+	None = PLAY, // PVE_Manager's name for "no result yet"
+	KEEP = PLAY  // InGamePVE's name for the same
 }

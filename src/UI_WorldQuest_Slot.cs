@@ -7,7 +7,6 @@ using static UI_Common;
 using UnityEngine;
 using static CommonMethod;
 using Debug = UnityEngine.Debug;
-using e_Option_QuestProgressType = GameOption.e_Option_QuestProgressType;
 
 public class UI_WorldQuest_Slot : MonoBehaviour
 {
