@@ -10,5 +10,12 @@ namespace UnityEngine
 
         // No shape is simulated: the bounds are the point where the collider sits.
         public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
+
+        // There is no shape to hit.
+        public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
+        {
+            hitInfo = new RaycastHit();
+            return false;
+        }
     }
 }

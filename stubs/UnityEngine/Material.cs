@@ -72,6 +72,8 @@ namespace UnityEngine
         public void SetFloat(string name, float value) { Set(name, value); }
         public void SetInt(string name, int value) { Set(name, (float)value); }
         public void SetTexture(string name, Texture value) { Set(name, value); }
+        public void SetTextureOffset(string name, Vector2 value) { Set(name + "_ST.offset", value); }
+        public void SetTextureScale(string name, Vector2 value) { Set(name + "_ST.scale", value); }
 
         public Color GetColor(string name)
         {

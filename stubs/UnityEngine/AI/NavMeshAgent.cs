@@ -21,6 +21,8 @@ namespace UnityEngine.AI
         private ObstacleAvoidanceType m_ObstacleAvoidanceType = ObstacleAvoidanceType.HighQualityObstacleAvoidance;
         private NavMeshPath m_Path = new NavMeshPath();
         private Vector3 m_Destination;
+        private bool m_AutoBraking = true;
+        private int m_AvoidancePriority = 50;
 
         public float speed { get { return m_Speed; } set { m_Speed = value; } }
         public float angularSpeed { get { return m_AngularSpeed; } set { m_AngularSpeed = value; } }
@@ -33,6 +35,13 @@ namespace UnityEngine.AI
         public int areaMask { get { return m_AreaMask; } set { m_AreaMask = value; } }
         public ObstacleAvoidanceType obstacleAvoidanceType { get { return m_ObstacleAvoidanceType; } set { m_ObstacleAvoidanceType = value; } }
         public bool isStopped { get; set; }
+        public bool autoBraking { get { return m_AutoBraking; } set { m_AutoBraking = value; } }
+        public float baseOffset { get; set; }
+        public int avoidancePriority { get { return m_AvoidancePriority; } set { m_AvoidancePriority = value; } }
+
+        // Nothing walks by itself, so the agent stays where its transform is.
+        public Vector3 velocity { get; set; }
+        public Vector3 nextPosition { get { return transform.position; } set { transform.position = value; } }
 
         // The open plane is everywhere, so an active agent is always on it.
         public bool isOnNavMesh { get { return isActiveAndEnabled; } }
@@ -76,6 +85,12 @@ namespace UnityEngine.AI
             m_Destination = path.LastCorner;
             m_Path.SetStraight(transform.position, path.LastCorner);
             return true;
+        }
+
+        public bool CalculatePath(Vector3 targetPosition, NavMeshPath path)
+        {
+            if (!isOnNavMesh) return false;
+            return NavMesh.CalculatePath(transform.position, targetPosition, m_AreaMask, path);
         }
 
         public void ResetPath()
