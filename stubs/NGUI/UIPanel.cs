@@ -39,6 +39,41 @@ public class UIPanel : UIRect
 		get { return new Vector4(mClipRange.x + mClipOffset.x, mClipRange.y + mClipOffset.y, mClipRange.z, mClipRange.w); }
 	}
 
+	// The size of the clipped area.
+	public Vector2 GetViewSize()
+	{
+		return new Vector2(mClipRange.z, mClipRange.w);
+	}
+
+	// How far content spanning min..max (in the panel's space) must move so that it covers the
+	// clipped area, or, when smaller than the area, lies inside it.
+	public Vector3 CalculateConstrainOffset(Vector2 min, Vector2 max)
+	{
+		Vector4 clip = finalClipRegion;
+		float x = ConstrainAxis(min.x, max.x, clip.x - clip.z * 0.5f, clip.x + clip.z * 0.5f);
+		float y = ConstrainAxis(min.y, max.y, clip.y - clip.w * 0.5f, clip.y + clip.w * 0.5f);
+		return new Vector3(x, y, 0f);
+	}
+
+	static float ConstrainAxis(float contentMin, float contentMax, float viewMin, float viewMax)
+	{
+		if (contentMax - contentMin >= viewMax - viewMin)
+		{
+			if (contentMin > viewMin)
+				return viewMin - contentMin;
+			if (contentMax < viewMax)
+				return viewMax - contentMax;
+		}
+		else
+		{
+			if (contentMin < viewMin)
+				return viewMin - contentMin;
+			if (contentMax > viewMax)
+				return viewMax - contentMax;
+		}
+		return 0f;
+	}
+
 	// Nothing is drawn, so there is no geometry to rebuild.
 	public void Refresh()
 	{

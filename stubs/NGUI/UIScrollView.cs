@@ -43,6 +43,39 @@ public class UIScrollView : MonoBehaviour
 			p.clipOffset = p.clipOffset - new Vector2(relative.x, relative.y);
 	}
 
+	// The bounds are worked out anew on each read, so there is nothing to forget.
+	public void InvalidateBounds()
+	{
+	}
+
+	// Moves the content back inside its limits (along the scroll view's movement); false if it was inside.
+	public bool RestrictWithinBounds(bool instant)
+	{
+		UIPanel p = panel;
+		if ((object)p == null)
+			return false;
+		Bounds b = bounds;
+		Vector3 constraint = p.CalculateConstrainOffset(b.min, b.max);
+		if (movement == Movement.Horizontal)
+			constraint.y = 0f;
+		else if (movement == Movement.Vertical)
+			constraint.x = 0f;
+		if (constraint.sqrMagnitude <= 0.1f)
+			return false;
+		if (instant)
+		{
+			SpringPanel sp = GetComponent<SpringPanel>();
+			if ((object)sp != null)
+				sp.enabled = false;
+			MoveRelative(constraint);
+		}
+		else
+		{
+			SpringPanel.Begin(gameObject, transform.localPosition + constraint, 13f);
+		}
+		return true;
+	}
+
 	// Scrolls back to the start: the content's top (vertical) or left (horizontal) edge at the view's edge.
 	public void ResetPosition()
 	{
