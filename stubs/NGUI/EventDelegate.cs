@@ -68,7 +68,16 @@ public class EventDelegate
 		if ((object)target != null && !string.IsNullOrEmpty(methodName))
 		{
 			for (Type type = target.GetType(); type != null && mMethod == null; type = type.BaseType)
-				mMethod = type.GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+			{
+				foreach (MethodInfo mi in type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if (mi.Name == methodName)
+					{
+						mMethod = mi;
+						break;
+					}
+				}
+			}
 		}
 		int count = mMethod != null ? mMethod.GetParameters().Length : 0;
 		mParameters = new Parameter[count];
@@ -100,7 +109,8 @@ public class EventDelegate
 			mCachedCallback();
 			return true;
 		}
-		if ((object)mTarget == null || mMethod == null)
+		// A destroyed target is no longer called.
+		if (mTarget == null || mMethod == null)
 			return false;
 		object[] args = null;
 		ParameterInfo[] infos = mMethod.GetParameters();

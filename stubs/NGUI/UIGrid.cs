@@ -54,7 +54,7 @@ public class UIGrid : MonoBehaviour
 			int x = maxPerLine > 0 ? i % maxPerLine : i;
 			int y = maxPerLine > 0 ? i / maxPerLine : 0;
 			Transform t = list[i];
-			t.localPosition = new Vector3(cellWidth * x, -cellHeight * y, t.localPosition.z);
+			t.localPosition = new Vector3(cellWidth * x, y == 0 ? 0f : -cellHeight * y, t.localPosition.z);
 		}
 	}
 }

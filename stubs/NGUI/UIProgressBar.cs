@@ -14,7 +14,6 @@ public class UIProgressBar : UIWidgetContainer
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 
 	[SerializeField] protected float mValue = 1f;
-	[SerializeField] protected UIWidget mFG;
 
 	// The value, snapped to the steps if there are any.
 	public float value
@@ -32,11 +31,7 @@ public class UIProgressBar : UIWidgetContainer
 			float after = this.value;
 			if (before == after)
 				return;
-			UIBasicSprite fill = mFG as UIBasicSprite;
-			if ((object)fill != null)
-				fill.fillAmount = after;
-			if (current != null)
-				return;
+			UIProgressBar last = current;
 			current = this;
 			try
 			{
@@ -44,7 +39,7 @@ public class UIProgressBar : UIWidgetContainer
 			}
 			finally
 			{
-				current = null;
+				current = last;
 			}
 		}
 	}
