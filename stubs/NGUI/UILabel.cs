@@ -74,35 +74,35 @@ public class UILabel : UIWidget
 	// Labels of a fixed width wrap their lines at that width.
 	public Vector2 printedSize
 	{
-		get
+		get { return Measure(mOverflow != Overflow.ResizeFreely); }
+	}
+
+	Vector2 Measure(bool wrap)
+	{
+		string plain = sEncoding.Replace(mText ?? "", "");
+		if (plain.Length == 0)
+			return Vector2.zero;
+		string[] lines = plain.Replace("\r", "").Split('\n');
+		int perLine = 0;
+		if (wrap && mFontSize > 0)
+			perLine = Mathf.Max(1, mWidth / mFontSize);
+		int count = 0;
+		int longest = 0;
+		for (int i = 0; i < lines.Length; i++)
 		{
-			string plain = sEncoding.Replace(mText ?? "", "");
-			string[] lines = plain.Replace("\r", "").Split('\n');
-			int perLine = 0;
-			if (mOverflow != Overflow.ResizeFreely && mFontSize > 0)
-				perLine = Mathf.Max(1, mWidth / mFontSize);
-			int count = 0;
-			int longest = 0;
-			for (int i = 0; i < lines.Length; i++)
+			int len = lines[i].Length;
+			if (perLine > 0 && len > perLine)
 			{
-				int len = lines[i].Length;
-				if (perLine > 0 && len > perLine)
-				{
-					count += (len + perLine - 1) / perLine;
-					longest = Mathf.Max(longest, perLine);
-				}
-				else
-				{
-					count += 1;
-					longest = Mathf.Max(longest, len);
-				}
+				count += (len + perLine - 1) / perLine;
+				longest = Mathf.Max(longest, perLine);
 			}
-			float w = longest * mFontSize;
-			float h = count * mFontSize + (count - 1) * mSpacingY;
-			if (plain.Length == 0)
-				h = 0f;
-			return new Vector2(w, h);
+			else
+			{
+				count += 1;
+				longest = Mathf.Max(longest, len);
+			}
 		}
+		return new Vector2(longest * mFontSize, count * mFontSize + (count - 1) * mSpacingY);
 	}
 
 	void FitToText()
@@ -111,12 +111,17 @@ public class UILabel : UIWidget
 			AssumeNaturalSize();
 	}
 
-	// Sizes the label to its printed text (a label that resizes its height keeps its width).
+	// Sizes the label to its text on unwrapped lines (a label that resizes its height keeps its
+	// width and takes the height of its wrapped lines).
 	public void AssumeNaturalSize()
 	{
-		Vector2 size = printedSize;
-		if (mOverflow != Overflow.ResizeHeight)
-			mWidth = Mathf.RoundToInt(size.x);
+		if (mOverflow == Overflow.ResizeHeight)
+		{
+			mHeight = Mathf.RoundToInt(Measure(true).y);
+			return;
+		}
+		Vector2 size = Measure(false);
+		mWidth = Mathf.RoundToInt(size.x);
 		mHeight = Mathf.RoundToInt(size.y);
 	}
 
