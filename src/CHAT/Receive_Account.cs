@@ -41,6 +41,7 @@ namespace CHAT
     /// </summary>
     public class RequestPacket
     {
+        protected const int mHeaderSize = 8;   // m_size(4) + m_message(4)
         public Chat_CM_Protocol protocol;
         protected PACKETHEADER header;
         protected int headerSize;

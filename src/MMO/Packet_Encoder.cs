@@ -16,6 +16,25 @@ namespace MMO
 /// </summary>
 public static class Packet_Encoder
 {
+    // 패킷 헤더 크기: m_size(4) + m_message(4)
+    public const int BASIC_HEADER_SIZE = 8;
+
+    // 값 하나의 바이트 크기
+    public const int _ByteSize = 1;
+    public const int _UShortSize = 2;
+    public const int _UIntSize = 4;
+    public const int _UInt64Size = 8;
+    public const int SHORT_SIZE = 2;
+    public const int INT_SIZE = 4;
+    public const int LONG_SIZE = 8;
+
+    // 랭킹 목록 한 줄의 필드 크기 (이름은 UTF-16, 끝의 NUL 포함: 닉네임 16+1자, 길드명 24+1자)
+    public const int _RankUInt16Size = 2;
+    public const int _RankUInt32Size = 4;
+    public const int _RankUInt64Size = 8;
+    public const int _RankNickNameSize = 34;
+    public const int _RankGuildNameSize = 50;
+
 #region encode packet section
     /// <summary>
     /// UTF-8 with no length prefix and no terminator. The caller must send the byte count

@@ -5,6 +5,13 @@ namespace MMO
 {
 	public class ReceivePacket
 	{
+		// 패킷 헤더 크기: m_size(4) + m_message(4) = 8 byte, 본문은 여기서 시작한다.
+		public const int DEFAULT_INDEX = 8;
+		protected const int HeaderSize = 8;
+		protected const int SizeOfHeader = 8;
+		protected const int PACKET_RECEIVE_HEADER_SIZE = 8;
+		protected const int protocolOffsetSize = 8;
+
 		protected PACKETHEADER header;
 
 		public WorldMap_SM_Protocol protocol;

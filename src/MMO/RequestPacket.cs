@@ -5,6 +5,13 @@ namespace MMO
 {
 	public class RequestPacket
 	{
+		// 패킷 헤더 크기: m_size(4) + m_message(4) = 8 byte
+		public const int _OFFSET = 8;
+		public const int HeaderSize = 8;
+		protected const int SizeOfHeader = 8;
+		protected const int PACKET_REQUEST_HEADER_SIZE = 8;
+		protected const int CommonHeaderSize = 8;
+
 		public WorldMap_CM_Protocol protocol;
 		
 		protected PACKETHEADER header;
