@@ -10,6 +10,7 @@ public enum PVE_READY_STATE
     PVE_RANKING,              // 랭킹전
     PVE_CHALLENGE_TIER_UP,    // 승급전
     PVE_BATTLE_READY,         // 랭킹전&승급전 캐릭터 표시
+    READY = NONE,             // PVE_Data's start value: no battle type chosen yet
 }
 
 /// <summary>
