@@ -71,7 +71,7 @@ public class UI_CharManagement : MonoBehaviour
     [HideInInspector]
     public eITEM_POPUP_TYPE detailPopupState = eITEM_POPUP_TYPE.NONE;
     [HideInInspector]
-    public eINVEN_PACKET_SEND_TYPE sendType;
+    public eINVEN_PACKET_SEND_TYPE sendType = eINVEN_PACKET_SEND_TYPE.NONE;
 
     public CHAR_MANAGEMENT_TAB CurTap { get; private set; }
 
@@ -845,10 +845,18 @@ public class UI_CharManagement : MonoBehaviour
             RefreshEquip();
             UI_PopupItemInfo popup = GetDetailPopup();
             if (popup != null && sendType == eINVEN_PACKET_SEND_TYPE.EQUIP)
-                popup.NetworkComplete(sendType);
+                NetworkComplete(popup);
             else
                 RefreshInventory();
         }
+    }
+
+    // The popup that sent the request finishes it; the request is then done.
+    private void NetworkComplete(UI_PopupItemInfo _popup)
+    {
+        eINVEN_PACKET_SEND_TYPE type = sendType;
+        sendType = eINVEN_PACKET_SEND_TYPE.NONE;
+        _popup.NetworkComplete(type);
     }
 
     public void Complete_UnEquip(Receive_EquipItem_UnEquip _packet)
@@ -860,7 +868,7 @@ public class UI_CharManagement : MonoBehaviour
             RefreshEquip();
             UI_PopupItemInfo popup = GetDetailPopup();
             if (popup != null && sendType == eINVEN_PACKET_SEND_TYPE.TAKEOFF)
-                popup.NetworkComplete(sendType);
+                NetworkComplete(popup);
             else
                 RefreshInventory();
         }
@@ -1076,7 +1084,7 @@ public class UI_CharManagement : MonoBehaviour
 
         UI_PopupItemInfo popup = GetDetailPopup();
         if (popup != null && sendType == eINVEN_PACKET_SEND_TYPE.CHANGE_RANDOMOPTION)
-            popup.NetworkComplete(sendType);
+            NetworkComplete(popup);
         else if (panel_itemChangeOption != null && item != null && item.equip_item != null)
             panel_itemChangeOption.UpdateOptionData(item.equip_item.RandomAbility);
 
