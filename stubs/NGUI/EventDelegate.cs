@@ -50,8 +50,6 @@ public class EventDelegate
 	MethodInfo mMethod;
 	Parameter[] mParameters;
 
-	public bool oneShot;
-
 	public EventDelegate()
 	{
 	}
@@ -83,9 +81,6 @@ public class EventDelegate
 		mParameters = new Parameter[count];
 	}
 
-	public MonoBehaviour target { get { return mTarget; } }
-	public string methodName { get { return mMethodName; } }
-
 	// One slot per argument of the named method.
 	public Parameter[] parameters
 	{
@@ -95,11 +90,6 @@ public class EventDelegate
 				mParameters = new Parameter[0];
 			return mParameters;
 		}
-	}
-
-	public bool isValid
-	{
-		get { return mCachedCallback != null || ((object)mTarget != null && mMethod != null); }
 	}
 
 	public bool Execute()
@@ -158,7 +148,7 @@ public class EventDelegate
 		return mMethodName == null ? 0 : mMethodName.GetHashCode();
 	}
 
-	// Runs every delegate of the list (a copy, so a callback may change the list); one-shot delegates leave it.
+	// Runs every delegate of the list (a copy, so a callback may change the list).
 	public static void Execute(List<EventDelegate> list)
 	{
 		if (list == null)
@@ -166,12 +156,8 @@ public class EventDelegate
 		EventDelegate[] copy = list.ToArray();
 		for (int i = 0; i < copy.Length; i++)
 		{
-			EventDelegate del = copy[i];
-			if (del == null)
-				continue;
-			del.Execute();
-			if (del.oneShot)
-				list.Remove(del);
+			if (copy[i] != null)
+				copy[i].Execute();
 		}
 	}
 
@@ -190,27 +176,15 @@ public class EventDelegate
 		return del;
 	}
 
+	// Adds the delegate unless the list holds an equal one.
 	public static void Add(List<EventDelegate> list, EventDelegate del)
 	{
-		Add(list, del, del != null && del.oneShot);
-	}
-
-	public static void Add(List<EventDelegate> list, EventDelegate del, bool oneShot)
-	{
-		if (list == null || del == null)
+		if (list == null || del == null || list.Contains(del))
 			return;
-		if (list.Contains(del))
-			return;
-		del.oneShot = oneShot;
 		list.Add(del);
 	}
 
 	public static EventDelegate Add(List<EventDelegate> list, Callback callback)
-	{
-		return Add(list, callback, false);
-	}
-
-	public static EventDelegate Add(List<EventDelegate> list, Callback callback, bool oneShot)
 	{
 		if (list == null)
 			return null;
@@ -218,28 +192,7 @@ public class EventDelegate
 			if (d != null && d.Equals(callback))
 				return d;
 		EventDelegate del = new EventDelegate(callback);
-		del.oneShot = oneShot;
 		list.Add(del);
 		return del;
-	}
-
-	public static bool Remove(List<EventDelegate> list, Callback callback)
-	{
-		if (list == null)
-			return false;
-		for (int i = 0; i < list.Count; i++)
-		{
-			if (list[i] != null && list[i].Equals(callback))
-			{
-				list.RemoveAt(i);
-				return true;
-			}
-		}
-		return false;
-	}
-
-	public static bool Remove(List<EventDelegate> list, EventDelegate del)
-	{
-		return list != null && list.Remove(del);
 	}
 }

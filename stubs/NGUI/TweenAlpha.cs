@@ -18,7 +18,7 @@ public class TweenAlpha : UITweener
 		}
 	}
 
-	public float value
+	float value
 	{
 		get
 		{

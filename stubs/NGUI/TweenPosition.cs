@@ -6,7 +6,7 @@ public class TweenPosition : UITweener
 	public Vector3 from;
 	public Vector3 to;
 
-	public Vector3 value
+	Vector3 value
 	{
 		get { return transform.localPosition; }
 		set { transform.localPosition = value; }

@@ -6,7 +6,7 @@ public class TweenRotation : UITweener
 	public Vector3 from;
 	public Vector3 to;
 
-	public Quaternion value
+	Quaternion value
 	{
 		get { return transform.localRotation; }
 		set { transform.localRotation = value; }

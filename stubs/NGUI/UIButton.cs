@@ -4,8 +4,6 @@ using UnityEngine;
 
 public class UIButton : UIButtonColor
 {
-	public static UIButton current;
-
 	public List<EventDelegate> onClick = new List<EventDelegate>();
 
 	[SerializeField] string mNormalSprite;
@@ -100,15 +98,6 @@ public class UIButton : UIButtonColor
 	{
 		if (!isEnabled)
 			return;
-		UIButton before = current;
-		current = this;
-		try
-		{
-			EventDelegate.Execute(onClick);
-		}
-		finally
-		{
-			current = before;
-		}
+		EventDelegate.Execute(onClick);
 	}
 }

@@ -14,7 +14,6 @@ public class UICamera : MonoBehaviour
 	static readonly Dictionary<int, MouseOrTouch> mTouches = new Dictionary<int, MouseOrTouch>();
 
 	public static Camera currentCamera;
-	public static GameObject hoveredObject;
 	public static GameObject selectedObject;
 
 	public LayerMask eventReceiverMask = -1;
@@ -70,7 +69,6 @@ public class UICamera : MonoBehaviour
 	// screen and no point hits one.
 	public static bool Raycast(Vector3 inPos)
 	{
-		hoveredObject = null;
 		return false;
 	}
 

@@ -10,11 +10,6 @@ public class UICenterOnChild : MonoBehaviour
 
 	[System.NonSerialized] GameObject mCenteredObject;
 
-	public GameObject centeredObject
-	{
-		get { return mCenteredObject; }
-	}
-
 	UIScrollView scrollView
 	{
 		get { return NGUITools.FindInParents<UIScrollView>(transform); }

@@ -4,8 +4,6 @@ using UnityEngine;
 
 public class UIEventTrigger : MonoBehaviour
 {
-	public static UIEventTrigger current;
-
 	public List<EventDelegate> onClick = new List<EventDelegate>();
 	public List<EventDelegate> onPress = new List<EventDelegate>();
 	public List<EventDelegate> onRelease = new List<EventDelegate>();
@@ -15,16 +13,7 @@ public class UIEventTrigger : MonoBehaviour
 	{
 		if (!enabled)
 			return;
-		UIEventTrigger before = current;
-		current = this;
-		try
-		{
-			EventDelegate.Execute(list);
-		}
-		finally
-		{
-			current = before;
-		}
+		EventDelegate.Execute(list);
 	}
 
 	void OnClick()

@@ -4,8 +4,6 @@ using UnityEngine;
 
 public class UIInput : MonoBehaviour
 {
-	public static UIInput current;
-
 	public UILabel label;
 	public int characterLimit;
 	public List<EventDelegate> onSubmit = new List<EventDelegate>();
@@ -55,15 +53,6 @@ public class UIInput : MonoBehaviour
 
 	void Run(List<EventDelegate> list)
 	{
-		UIInput before = current;
-		current = this;
-		try
-		{
-			EventDelegate.Execute(list);
-		}
-		finally
-		{
-			current = before;
-		}
+		EventDelegate.Execute(list);
 	}
 }

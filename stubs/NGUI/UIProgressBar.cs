@@ -6,8 +6,6 @@ public class UIProgressBar : UIWidgetContainer
 {
 	public delegate void OnDragFinished();
 
-	public static UIProgressBar current;
-
 	public OnDragFinished onDragFinished;
 	public Transform thumb;
 	public int numberOfSteps;
@@ -31,16 +29,7 @@ public class UIProgressBar : UIWidgetContainer
 			float after = this.value;
 			if (before == after)
 				return;
-			UIProgressBar last = current;
-			current = this;
-			try
-			{
-				EventDelegate.Execute(onChange);
-			}
-			finally
-			{
-				current = last;
-			}
+			EventDelegate.Execute(onChange);
 		}
 	}
 

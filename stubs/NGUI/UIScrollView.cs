@@ -35,7 +35,7 @@ public class UIScrollView : MonoBehaviour
 	}
 
 	// Moves the content by relative: the panel moves, its clip region the other way, so the content stays put on the screen's side.
-	public void MoveRelative(Vector3 relative)
+	internal void MoveRelative(Vector3 relative)
 	{
 		transform.localPosition += relative;
 		UIPanel p = panel;

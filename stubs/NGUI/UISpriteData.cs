@@ -2,8 +2,6 @@
 public class UISpriteData
 {
 	public string name = "Sprite";
-	public int x;
-	public int y;
 	public int width;
 	public int height;
 }

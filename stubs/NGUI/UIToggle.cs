@@ -4,8 +4,6 @@ using UnityEngine;
 
 public class UIToggle : UIWidgetContainer
 {
-	public static UIToggle current;
-
 	static readonly List<UIToggle> list = new List<UIToggle>();
 
 	public int group;
@@ -76,15 +74,6 @@ public class UIToggle : UIWidgetContainer
 		mIsActive = state;
 		if (!notify)
 			return;
-		UIToggle before = current;
-		current = this;
-		try
-		{
-			EventDelegate.Execute(onChange);
-		}
-		finally
-		{
-			current = before;
-		}
+		EventDelegate.Execute(onChange);
 	}
 }

@@ -12,8 +12,6 @@ public abstract class UITweener : MonoBehaviour
 		EaseInOut,
 	}
 
-	public static UITweener current;
-
 	public Method method = Method.Linear;
 	public AnimationCurve animationCurve;
 	public float delay;
@@ -72,18 +70,9 @@ public abstract class UITweener : MonoBehaviour
 		mFactor = Mathf.Clamp01(mFactor);
 		Sample(mFactor, true);
 		enabled = false;
-		UITweener before = current;
-		current = this;
-		try
-		{
-			EventDelegate.Execute(onFinished);
-			if ((object)eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished))
-				eventReceiver.SendMessage(callWhenFinished, this, SendMessageOptions.DontRequireReceiver);
-		}
-		finally
-		{
-			current = before;
-		}
+		EventDelegate.Execute(onFinished);
+		if ((object)eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished))
+			eventReceiver.SendMessage(callWhenFinished, this, SendMessageOptions.DontRequireReceiver);
 	}
 
 	public void SetOnFinished(EventDelegate.Callback del)

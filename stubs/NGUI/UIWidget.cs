@@ -84,7 +84,7 @@ public class UIWidget : UIRect
 	}
 
 	// Where the pivot sits inside the rectangle: x 0 left .. 1 right, y 0 bottom .. 1 top.
-	public Vector2 pivotOffset
+	protected Vector2 pivotOffset
 	{
 		get
 		{
