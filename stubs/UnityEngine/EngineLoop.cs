@@ -114,6 +114,7 @@ namespace UnityEngine
             SceneManagement.SceneManager.ResetScenes();
             Time.ResetTime();
             PlayerPrefs.ResetCache();
+            Resources.ResetCache();
         }
 
         public static void ApplicationPause(bool paused)

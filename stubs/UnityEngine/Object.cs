@@ -6,7 +6,7 @@ namespace UnityEngine
 {
     public class Object
     {
-        static int s_NextInstanceID = 1;
+        static int s_NextInstanceID;
 
         [NonSerialized] internal int m_InstanceID;
         [NonSerialized] internal bool m_Destroyed;
@@ -14,7 +14,12 @@ namespace UnityEngine
 
         public Object()
         {
-            m_InstanceID = s_NextInstanceID++;
+            m_InstanceID = NewInstanceID();
+        }
+
+        internal static int NewInstanceID()
+        {
+            return System.Threading.Interlocked.Increment(ref s_NextInstanceID);
         }
 
         public string name

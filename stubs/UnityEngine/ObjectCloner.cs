@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 
 // The engine's [Serializable]/[NonSerialized] rules read the same metadata flags as the obsolete formatter.
 #pragma warning disable SYSLIB0050
@@ -134,14 +133,7 @@ namespace UnityEngine
 
         static object NewInstance(Type type)
         {
-            try
-            {
-                return Activator.CreateInstance(type, true);
-            }
-            catch (MissingMethodException)
-            {
-                return RuntimeHelpers.GetUninitializedObject(type);
-            }
+            return AssetFiles.NewObject(type);
         }
 
         static bool IsMarkedSerializable(Type t)
