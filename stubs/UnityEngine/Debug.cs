@@ -3,7 +3,7 @@ using System;
 
 namespace UnityEngine
 {
-    public static partial class Debug
+    public static class Debug
     {
         static readonly object s_Lock = new object();
 
@@ -77,6 +77,10 @@ namespace UnityEngine
         public static void LogException(Exception exception, Object context)
         {
             Write("Exception", exception);
+        }
+
+        public static void DrawLine(Vector3 start, Vector3 end, Color color)
+        {
         }
 
         public static void Break()
