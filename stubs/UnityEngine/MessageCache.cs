@@ -23,7 +23,7 @@ namespace UnityEngine
                 if (s_Cache.TryGetValue(key, out found))
                     return found;
             }
-            for (Type t = type; t != null && t != typeof(Object) && t != typeof(object); t = t.BaseType)
+            for (Type t = type; t != null && !IsEngineBase(t); t = t.BaseType)
             {
                 foreach (MethodInfo m in t.GetMethods(Flags))
                 {
@@ -46,9 +46,11 @@ namespace UnityEngine
             return found;
         }
 
-        internal static bool Has(Object target, string name)
+        // The engine's own base classes hold no script messages.
+        static bool IsEngineBase(Type t)
         {
-            return FindMethod(target.GetType(), name, 0) != null;
+            return t == typeof(object) || t == typeof(Object) || t == typeof(Component) || t == typeof(Behaviour)
+                || t == typeof(MonoBehaviour) || t == typeof(ScriptableObject);
         }
 
         // Calls a parameterless message; a message that returns IEnumerator runs as a coroutine.
