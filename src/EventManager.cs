@@ -6,7 +6,7 @@ using System.Collections.Generic;
 /// Singleton hub that is not a MonoBehaviour. It dispatches only when something calls Update, here
 /// EventSystemObject once per frame.
 /// </summary>
-public class EventManager
+public partial class EventManager
 {
     public enum eEventDisseminate
     {
@@ -34,6 +34,9 @@ public class EventManager
     /// </summary>
     public class Event
     {
+        // Main key of the in-game events (InGameManager); the same number as RootEventObject.InGame.
+        public const int InGame = (int)RootEventObject.InGame;
+
         public int main_key;
         public int sub_key;
         public eEventDisseminate event_disseminate;

@@ -1297,7 +1297,7 @@ public class GameItem : MonoBehaviour
 		// Raised after the whole list is loaded so the collection notice reflects the final state.
 		if (SupportManager.instance.IsMainCategoryCollectionBookDot() == true)
 		{
-			EventManager.tEventRegisterData tEventRegisterData = EventManager.instance.CreateEventRegister((int)NoticeType.COLLECTION, (int)GuideManager.eTYPE.COLLECTION_BOOK, EventManager.eEventDisseminate.None);
+			EventManager.Event tEventRegisterData = EventManager.instance.CreateEventRegister((int)NoticeType.COLLECTION, (int)GuideManager.eTYPE.COLLECTION_BOOK, EventManager.eEventDisseminate.None);
 			tEventRegisterData.event_param.param = NoticeType.COLLECTION_BOOK;
 		}
 	}

@@ -88,6 +88,26 @@ public class InGameManager : MonoBehaviour
 
         OpenPlayCountUI = 59,
         ClosePlayCountUI = 60,
+
+        // The same events under the names the result and stage screens use.
+        INIT = GameInitialize,
+        UI_REFRESH_MONSTER_HP_BAR = MonsterHit,
+        UI_SET_SCORE = SetScore,
+        UI_SET_STAGE_INFO = SetStageInfo,
+        UI_TO_HIGH_RANK_ITEM = ChangeToHighLevelItem,
+        UI_BUTTON_EXIT = ClickedButtonExit,
+        UI_BUTTON_GOTO_LOBBY = ClickedButtonLobby,
+        UI_BUTTON_REPEAT = ClickedButtonRepeat,
+        UI_BUTTON_NEXT = ClickedButtonNext,
+        UI_OPEN_STAGE_CLEAR = OpenStageClearUI,
+        UI_CLOSE_STAGE_CLEAR = CloseStageClearUI,
+        UI_OPEN_STAGE_RESULT_END = OpenStageResultUI,
+        UI_CLOSE_STAGE_RESULT_END = CloseStageResultUI,
+        UI_OPEN_STAGE_DRAW = OpenStageDrawUI,
+        UI_CLOSE_STAGE_DRAW = CloseStageDrawUI,
+        UI_OPEN_STAGE_FAIL = OpenStageFailUI,
+        UI_CLOSE_STAGE_FAIL = CloseStageFailUI,
+        UI_SET_TEXT_RESULT = SetResultUI,
     }
 
     public enum InGameState : int
@@ -100,6 +120,19 @@ public class InGameManager : MonoBehaviour
         Finish = 5,
         SwapAvailable = 6,
         OpendStageResultInfoUI = 7,
+
+        // INIT is the state that always holds; RESULT holds while the stage result info is open.
+        INIT = Default,
+        RESULT = OpendStageResultInfoUI,
+    }
+
+    /// <summary>
+    /// InGameState under the names the result screens use.
+    /// </summary>
+    public enum eState : int
+    {
+        BASE = InGameState.Default,
+        RESULT = InGameState.OpendStageResultInfoUI,
     }
 
     public enum InGameStatus : int

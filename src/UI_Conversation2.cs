@@ -663,7 +663,7 @@ public class UI_Conversation2 : MonoBehaviour
         this.SetConversation(_data.group_id);
         this.gameObject.SetActive(true);
 
-        EventManager.EventRegister<UI_InGame.EventParamUIIngamePlayAlpha> _event_alpha = EventManager.instance.CreateEventRegister<UI_InGame.EventParamUIIngamePlayAlpha>((int)EventManager.eEventRegister.UI_INGAME, (int)EventManager.eEventEventObject.INGAME_PLAY_ALPHA, EventManager.eEventDisseminate.None);
+        EventManager.Event _event_alpha = EventManager.instance.CreateEventRegister<UI_InGame.EventParamUIIngamePlayAlpha>((int)EventManager.eEventRegister.UI_INGAME, (int)EventManager.eEventEventObject.INGAME_PLAY_ALPHA, EventManager.eEventDisseminate.None);
         UI_InGame.EventParamUIIngamePlayAlpha _setting = _event_alpha.event_param as UI_InGame.EventParamUIIngamePlayAlpha;
         _setting.SetInfo(true, 0.1f);
 
@@ -696,7 +696,7 @@ public class UI_Conversation2 : MonoBehaviour
 
         this.gameObject.SetActive(false);
 
-        EventManager.EventRegister<UI_InGame.EventParamUIIngamePlayAlpha> _event_alpha = EventManager.instance.CreateEventRegister<UI_InGame.EventParamUIIngamePlayAlpha>((int)EventManager.eEventRegister.UI_INGAME, (int)EventManager.eEventEventObject.INGAME_PLAY_ALPHA, EventManager.eEventDisseminate.None);
+        EventManager.Event _event_alpha = EventManager.instance.CreateEventRegister<UI_InGame.EventParamUIIngamePlayAlpha>((int)EventManager.eEventRegister.UI_INGAME, (int)EventManager.eEventEventObject.INGAME_PLAY_ALPHA, EventManager.eEventDisseminate.None);
         UI_InGame.EventParamUIIngamePlayAlpha _setting = _event_alpha.event_param as UI_InGame.EventParamUIIngamePlayAlpha;
         _setting.SetInfo(false, 0.5f);
 
@@ -739,7 +739,7 @@ public class UI_Conversation2 : MonoBehaviour
 
         this.gameObject.SetActive(false);
 
-        EventManager.EventRegister<UI_InGame.EventParamUIIngamePlayAlpha> _event_alpha = EventManager.instance.CreateEventRegister<UI_InGame.EventParamUIIngamePlayAlpha>((int)EventManager.eEventRegister.UI_INGAME, (int)EventManager.eEventEventObject.INGAME_PLAY_ALPHA, EventManager.eEventDisseminate.None);
+        EventManager.Event _event_alpha = EventManager.instance.CreateEventRegister<UI_InGame.EventParamUIIngamePlayAlpha>((int)EventManager.eEventRegister.UI_INGAME, (int)EventManager.eEventEventObject.INGAME_PLAY_ALPHA, EventManager.eEventDisseminate.None);
         UI_InGame.EventParamUIIngamePlayAlpha _setting = _event_alpha.event_param as UI_InGame.EventParamUIIngamePlayAlpha;
         _setting.SetInfo(false, 0.5f);
 

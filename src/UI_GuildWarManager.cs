@@ -39,6 +39,26 @@ public class UI_GuildWarManager : MonoBehaviour
 		GuildLeader = 19,
 	}
 
+	/// <summary>
+	/// The UIState ids under the names the guild war panels use; they are joined into the state
+	/// lists of EventObject.SetEventFunc ("1,!17"), so they are plain numbers.
+	/// </summary>
+	public static class EVENT_STATE
+	{
+		public const int OPEN_PANEL = (int)UIState.IsOpen;
+		public const int SET_MY_GUILD_STATE = (int)UIState.Mywar_field;
+		public const int SET_OPPENENT_GUILD_STATE = (int)UIState.Enemy_field;
+		public const int OPEN_ALLOCATE_PANEL = (int)UIState.AllocatePanel_open;
+		public const int SET_PANEL_FRONT = (int)UIState.Mywar_allocate;
+		public const int SET_PANEL_OPPONENT = (int)UIState.Enemy_allocate;
+		public const int TOWER_LIST = (int)UIState.DefAllocate_Tower;
+		public const int MERCENARY_LIST = (int)UIState.DefAllocate_Soldier;
+		public const int REGISTERED_NO = (int)UIState.DefAllocate_Maintenance;
+		public const int START_WAR = (int)UIState.DefAllocate_Battle;
+		public const int SET_PANEL_STATUS = (int)UIState.CombatSituationPanel_Open;
+		public const int GET_AUTHORITY = (int)UIState.GuildLeader;
+	}
+
 	private enum UIEvent
 	{
 		/// <summary>

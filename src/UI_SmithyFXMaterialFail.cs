@@ -54,7 +54,7 @@ public class UI_SmithyFXMaterialFail : MonoBehaviour
 		yield return new WaitForSeconds(time_);
 		// The slot refresh is requested before hiding, since deactivating the object stops its
 		// coroutines.
-		EventManager.EventRegister event_register = EventManager.instance.CreateEventRegister((byte)EventManager.eEventGroup.Smithy, (byte)EventManager.SmithyEventType.TryUpdateSmithyItemSlot, EventManager.eEventDisseminate.None);
+		EventManager.Event event_register = EventManager.instance.CreateEventRegister((byte)EventManager.eEventGroup.Smithy, (byte)EventManager.SmithyEventType.TryUpdateSmithyItemSlot, EventManager.eEventDisseminate.None);
 		gameObject.SetActive(false);
 	}
 

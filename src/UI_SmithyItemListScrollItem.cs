@@ -20,7 +20,7 @@ public class UI_SmithyItemListScrollItem : UI_ScrollItem
         // share that name.
         ui_container.GetNGUI<UIButton>(transform.name).onClick.Add(new EventDelegate(() =>
             {
-                EventManager.EventRegister event_register = EventManager.instance.CreateEventRegister((byte)EventManager.eEventGroup.Smithy, (byte)EventManager.SmithyEventType.ItemClick, EventManager.eEventDisseminate.None);
+                EventManager.Event event_register = EventManager.instance.CreateEventRegister((byte)EventManager.eEventGroup.Smithy, (byte)EventManager.SmithyEventType.ItemClick, EventManager.eEventDisseminate.None);
                 // The item is read at click time, so the value reflects the latest SetScrollItem,
                 // possibly null.
                 event_register.event_param.param = item;

@@ -21,7 +21,7 @@ public class UI_SmithyItemSelectType : MonoBehaviour
 		ui_container.GetNGUI<UISprite>(SPT_SELECTED);
 		ui_container.GetNGUI<UIButton>(BT_ITEM_SELECT_TYPE).onClick.Add(new EventDelegate(() =>
         {
-			EventManager.EventRegister event_register = EventManager.instance.CreateEventRegister((byte)EventManager.eEventGroup.Smithy, (byte)EventManager.SmithyEventType.SelectItemType, EventManager.eEventDisseminate.None);
+			EventManager.Event event_register = EventManager.instance.CreateEventRegister((byte)EventManager.eEventGroup.Smithy, (byte)EventManager.SmithyEventType.SelectItemType, EventManager.eEventDisseminate.None);
             // The click sends only the category; the selection highlight changes when the next
             // update event arrives.
             event_register.event_param.param = item_type;

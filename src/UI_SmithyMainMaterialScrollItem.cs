@@ -15,7 +15,7 @@ public class UI_SmithyMainMaterialScrollItem : UI_ScrollItem
 
         ui_container.GetNGUI<UIButton>(transform.name).onClick.Add(new EventDelegate(() =>
             {
-                EventManager.EventRegister event_register = EventManager.instance.CreateEventRegister((byte)EventManager.eEventGroup.Smithy, (byte)EventManager.SmithyEventType.MainMaterialSelectItem, EventManager.eEventDisseminate.None);
+                EventManager.Event event_register = EventManager.instance.CreateEventRegister((byte)EventManager.eEventGroup.Smithy, (byte)EventManager.SmithyEventType.MainMaterialSelectItem, EventManager.eEventDisseminate.None);
                 event_register.event_param.param = main_material;
             }));
 

@@ -64,6 +64,34 @@ public class UI_SmithyManager : MonoBehaviour
 	/// are offset by one, so always cast the SmithyStatus member, never the SmithyState value, when
 	/// touching status.
 	/// </summary>
+	/// <summary>
+	/// Smithy events under the names the panels use: DEFINE is the main key (GLOBALEVENT.SMITHY),
+	/// the others are SmithyEvent ids.
+	/// </summary>
+	public enum E_EVENT
+	{
+		DEFINE = GLOBALEVENT.SMITHY,
+		REFRESH = SmithyEvent.Refresh,
+		INITIALIZE = SmithyEvent.Initialize,
+		ITEM_PRODUCTION_OPENED = SmithyEvent.OpenedProductionPanel,
+		GO_FORWARD_TWEEN = SmithyEvent.PanelForward,
+		GO_REVERSE_TWEEN = SmithyEvent.PanelReverse,
+		DEFINE__SET_MATERIAL_INFO = SmithyEvent.SetSelectedMaterial,
+		ITEM_PRODUCTION_REFRESH = SmithyEvent.SetProductionItemInfo,
+		DIALOGUE_PAUSE_SETUP = SmithyEvent.SetBubbleSpeech,
+	}
+
+	/// <summary>
+	/// SmithyState under the names the panels use.
+	/// </summary>
+	public enum E_PANEL
+	{
+		NONE = SmithyState.Default,
+		SPECIAL_ITEM_LIST = SmithyState.OpenedSpecialItemList,
+		ITEM_TYPE_LIST = SmithyState.OpenedSelectItemTypeList,
+		ITEM_PRODUCTION = SmithyState.OpenedProductionPanel,
+	}
+
 	public enum SmithyState
 	{
 		Default = 0,

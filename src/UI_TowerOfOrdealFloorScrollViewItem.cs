@@ -179,7 +179,7 @@ public class UI_TowerOfOrdealFloorScrollViewItem : MonoBehaviour
 
     public void CreateEventOnClicked()
     {
-        EventManager.EventRegister evt_register = EventManager.instance.CreateEventRegister((int)UI_TowerOfOrdealManager.GROUP.MAIN,
+        EventManager.Event evt_register = EventManager.instance.CreateEventRegister((int)UI_TowerOfOrdealManager.GROUP.MAIN,
             (int)UI_TowerOfOrdealManager.TowerOfOrealEvent.ClickedFloorScollItem, EventManager.eEventDisseminate.None);
 
         // The param is the floor this row was last given, and it is null before the first

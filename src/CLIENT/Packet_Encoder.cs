@@ -6,6 +6,6 @@ namespace CLIENT
     /// </summary>
     public static class Packet_Encoder
     {
-        public const int BASIC_HEADER_SIZE = MMO.Packet_Encoder.BASIC_HEADER_SIZE;
+        public const int BASIC_HEADER_SIZE = 8;     // m_size(4) + m_message(4), as MMO.Packet_Encoder
     }
 }

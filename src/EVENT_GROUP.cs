@@ -1,0 +1,9 @@
+/// <summary>
+/// Event main keys of the sealed memory and costume shop screens.
+/// Numbers as in EventManager.Keys.cs.
+/// </summary>
+public enum EVENT_GROUP
+{
+    EventGroup_SealedMemory = 83,
+    PANEL = 245,
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Event main keys of the mail and notice screens.
+/// Numbers as in EventManager.Keys.cs.
+/// </summary>
+public static class EventFeature
+{
+    public const int UI_Mail = 323;
+    public const int UI_Platform_Notice = 353;
+}

@@ -1,0 +1,44 @@
+/// <summary>
+/// Event sub keys of the mail and in-game screens.
+/// Numbers as in EventManager.Keys.cs.
+/// </summary>
+public static class EventID
+{
+    public const int UI = 16;
+    public const int EM_UI_Common_MMO_Post_Delete_Packet_Received = 63;
+    public const int EM_UI_Common_MMO_Post_List_Packet_Received = 64;
+    public const int EM_UI_Common_MMO_Post_Read_Packet_Received = 65;
+    public const int EM_UI_Common_MMO_Post_Send_Msg_Packet_Received = 66;
+    public const int EM_UI_Common_MMO_Reward_Packet_Received = 67;
+    public const int Event_InGame_AttachMonsterHP = 86;
+    public const int Event_InGame_DetachMonsterHP = 87;
+    public const int Event_InGame_EnablePlayUI = 88;
+    public const int Event_InGame_Initialize = 89;
+    public const int Event_InGame_PlayAlpha = 90;
+    public const int Event_InGamePopup_ResultRevicveCancel = 91;
+    public const int Event_InGamePopup_ResultReviveOK = 92;
+    public const int Event_InGame_RevivalRefreshOff = 93;
+    public const int Event_InGame_RevivalRefreshOn = 94;
+    public const int Event_InGame_SetTeamStatus = 95;
+    public const int ShortCut_ClickedMail = 275;
+    public const int UI_Common_ClickedClosePanelMail = 296;
+    public const int UI_Mail_ClickedDeleteButton = 324;
+    public const int UI_Mail_ClickedReceiveAll = 325;
+    public const int UI_Mail_ClickedReceiveButton = 326;
+    public const int UI_Mail_ClickedReplyButton = 327;
+    public const int UI_Mail_ClickedScrollItem = 328;
+    public const int UI_Mail_ClickedTab = 329;
+    public const int UI_Mail_ClickedWriteMail = 330;
+    public const int UI_Mail_CloseReadMail = 331;
+    public const int UI_Mail_DescriptState = 332;
+    public const int UI_Mail_DirtyMark_Red = 333;
+    public const int UI_Mail_InitScroll = 334;
+    public const int UI_Mail_MailCountChange = 335;
+    public const int UI_Mail_MailCountSetting = 336;
+    public const int UI_Mail_MailSubPopupOn = 337;
+    public const int UI_Mail_OpenReadMail = 338;
+    public const int UI_Mail_ScrollEnd = 339;
+    public const int UI_Mail_SetScroll = 340;
+    public const int UI_Mail_SetTab = 341;
+    public const int UI_Platform_Notice_ResetDirtyMark = 354;
+}

@@ -1,0 +1,649 @@
+/// <summary>
+/// The event keys that the screens hand to CreateEventObject and CreateEventRegister (main key and
+/// sub key). The screens name the same key under several names; every name of this file, and of
+/// EventID, EventFeature, EVENT_GROUP, GLOBALEVENT, EventTable and EventDefine, has one number
+/// for the same word (case and underscores aside), so a sender and a receiver that use the same
+/// word meet. Keys passed without a cast are int constants, the others enums.
+/// </summary>
+public partial class EventManager
+{
+    public enum EVENT
+    {
+        UI = 16,
+    }
+
+    public enum EVENT_CATEGORY
+    {
+        TYPE_SUPPORT = 293,
+    }
+
+    public enum EVENT_INDEX_SUPPORT
+    {
+        GRADE_GUIDE_SETINFO_SCROLLVIEW = 126,
+    }
+
+    public static class EVENT_TYPE
+    {
+        public const int UI = 16;
+    }
+
+    public enum EVENT_UI
+    {
+        USERINFO_REGISTERBUFFICON = 22,
+    }
+
+    public enum E_Type
+    {
+        UI = 16,
+    }
+
+    public static class EventCategory
+    {
+        public const int CATEGORY_TOUCH = 29;
+    }
+
+    public static class EventDistributor
+    {
+        public const int GuildScrollItem = 145;
+    }
+
+    public enum EventFuncType
+    {
+        FUNC_UI_COMMON_FIRST_CHECK = 121,
+    }
+
+    public static class EventGroup
+    {
+        public const int Local = 207;
+    }
+
+    public enum EventHandlerID
+    {
+        ID_NULL = 189,
+    }
+
+    public enum EventID
+    {
+        CONTENT_CLOSE_POPUP_SIMPLE_ITEM = 43,
+        CONTENT_CLOSE_POPUP_STAGESTART = 44,
+        CONTENT_CLOSE_POPUP_TWO_BTN = 45,
+        CONTENT_CLOSE_POPUP_TWO_BTN_COST = 46,
+        CONTENT_CLOSE_POPUP_UNLOCK = 47,
+        CONTENT_OPEN_PANEL_UNLOCK = 48,
+        CONTENT_OPEN_POPUP_SIMPLE_ITEM = 49,
+        CONTENT_OPEN_POPUP_STAGESTART = 50,
+        CONTENT_OPEN_POPUP_TWO_BTN = 51,
+        CONTENT_OPEN_POPUP_TWO_BTN_COST = 52,
+        CONTENT_OPEN_POPUP_UNLOCK = 53,
+    }
+
+    public static class EventReceiver
+    {
+        public const int GuildScrollItem = 145;
+        public const int GuildScrollItem_Button_ApproveJoin = 146;
+        public const int GuildScrollItem_Button_Demotion = 147;
+        public const int GuildScrollItem_Button_Deportation = 148;
+        public const int GuildScrollItem_Button_Mandate = 149;
+        public const int GuildScrollItem_Button_Promotion = 150;
+        public const int GuildScrollItem_Button_RejectJoin = 151;
+        public const int GuildScrollItem_Button_ShowDetail = 152;
+        public const int GuildScrollItem_UpdateScrollView = 153;
+    }
+
+    public enum EventReceiverType
+    {
+        ES_SUPPORT = 68,
+    }
+
+    public static class EventType
+    {
+        public const int ET_OUTGAME = 69;
+        public const int Event_UI = 120;
+        public const int OnSmithyEvent = 234;
+        public const int SealedMemory = 267;
+        public const int TOOLTIP = 288;
+        public const int TOOLTIP_EXCEPTION = 289;
+        public const int TUTORIAL = 290;
+    }
+
+    public enum EventTypeCharacter
+    {
+        RegisetShowRevivalCountDown = 8,
+    }
+
+    public enum EventTypeIngameUI
+    {
+        SetActiveScore = 10,
+        SetLocalPlayerAlpha = 11,
+        SetThemes = 12,
+    }
+
+    public enum EventType_SealedMemory
+    {
+        EVENT_MEMORY_CLICKED_SELECT_THEME = 102,
+        EVENT_MEMORY_CLICKED_THEME_REWARD = 103,
+        EVENT_MEMORY_INIT = 104,
+        EVENT_MEMORY_ON_CLICKED_THEME_STAGE = 105,
+        EVENT_MEMORY_PANEL_REWARD_CLOSE = 106,
+        EVENT_MEMORY_PANEL_REWARD_OPEN = 107,
+        EVENT_MEMORY_PANEL_STAGE_LIST_UPDATE = 108,
+        EVENT_MEMORY_PANEL_UPDATE = 109,
+        EVENT_MEMORY_REWARD_CLOSE_BUTTON = 110,
+        EVENT_MEMORY_REWARD_USING_BUTTON = 111,
+        EVENT_MEMORY_SELECTED_THEME = 112,
+        EVENT_MEMORY_STAGE_RESULT_CLEAR_BEGIN = 113,
+        EVENT_MEMORY_STAGE_RESULT_CLEAR_END = 114,
+        EVENT_MEMORY_STAGE_RESULT_OPEN_BEGIN = 115,
+        EVENT_MEMORY_STAGE_RESULT_OPEN_END = 116,
+        EVENT_MEMORY_STAGE_RESULT_REWARD_END = 117,
+        EVENT_MEMORY_STAGE_REWARD_BEGIN = 118,
+    }
+
+    public enum ID
+    {
+        OPEN_EXCEPTION_TUTORIAL = 239,
+    }
+
+    public static class InGame_UI
+    {
+        public const int Single_D_Exit = 277;
+        public const int Single_D_Quit = 278;
+    }
+
+    public enum Order
+    {
+        HUD_UI_MANAGER = 179,
+        HUD_UI_MANAGER_Character_Rune = 180,
+        HUD_UI_MANAGER_Character_Rune_Clicked = 181,
+        HUD_UI_MANAGER_Character_Rune_Select = 182,
+        HUD_UI_MANAGER_Character_Skill = 183,
+        HUD_UI_MANAGER_Character_Skill_Clicked = 184,
+        HUD_UI_MANAGER_Character_Skill_Init = 185,
+        HUD_UI_MANAGER_Character_Skill_Select = 186,
+        HUD_UI_MANAGER_Rune_Clicked = 187,
+        HUD_UI_MANAGER_Skill_Clicked = 188,
+    }
+
+    public enum OutGameEvent
+    {
+        OE_OPEN_BIG_UI = 228,
+        OE_OPEN_DETAIL_INFO_POPUP = 229,
+        OE_REMOVE_RESTORE_ITEM = 230,
+    }
+
+    public static class PopupArea
+    {
+        public const int VisibleSmithUI = 369;
+    }
+
+    public enum RootEventObject
+    {
+        InGame = 194,
+    }
+
+    public enum SCENE_EVENT_ID
+    {
+        ON_CLOSE = 231,
+        ON_OPEN = 233,
+    }
+
+    public enum SmithyEvent
+    {
+        ItemProduceStart = 3,
+        ItemProduceEnd = 204,
+        ItemProduceForce = 205,
+    }
+
+    public enum SmithyEventType
+    {
+        ItemClick = 1,
+        ItemProduceFail = 2,
+        ItemProduceStart = 3,
+        ItemUpdate = 4,
+        MainMaterialScrollViewSet = 6,
+        MainMaterialSelectItem = 7,
+        SelectItemType = 9,
+        Start = 14,
+        TryUpdateSmithyItemSlot = 15,
+    }
+
+    public enum UIType
+    {
+        Store = 281,
+    }
+
+    public enum UIWindowEvent
+    {
+        UIEvent_EventBoardDepth0 = 297,
+    }
+
+    public enum UI_EVENT_ID
+    {
+        HERO_PANEL_CLOSE_RUNE_SKILLINFO = 177,
+        HERO_PANEL_OPEN_RUNE_SKILLINFO = 178,
+    }
+
+    public enum eCategory
+    {
+        clientLogic = 34,
+    }
+
+    public static class eClientEvent
+    {
+        public const int ONE_STRING = 232;
+    }
+
+    public enum eCommand
+    {
+        E_CMD_TOWEROFORDEAL = 58,
+    }
+
+    public enum eEvenType
+    {
+        Parent_Control = 246,
+        UIObject = 343,
+    }
+
+    public static class eEvent
+    {
+        public const int USER_INFO_DETAIL_CLOSE = 17;
+        public const int USER_INFO_DETAIL_OPEN = 18;
+        public const int EVENT_MARKET_BUY_ITEM_REQUEST = 96;
+        public const int EVENT_MARKET_CATEGORY_ITEM_BUY = 97;
+        public const int EVENT_MARKET_CATEGORY_LIST_ITEM = 98;
+        public const int EVENT_MARKET_ITEM_INFO = 99;
+        public const int EVENT_MARKET_LIST_ITEM_SOLD = 100;
+        public const int EVENT_MARKET_LIST_ITEM_SUB = 101;
+        public const int NOTICE = 227;
+        public const int OTHER_CHAR_COL__AUTO_FALSE = 242;
+        public const int OTHER_CHAR_COL__STORY = 243;
+        public const int STORE_MISSION_BUTTON = 284;
+        public const int STORE_MISSION_TAP = 285;
+    }
+
+    public enum eEventBeHaveClass
+    {
+        UI = 16,
+    }
+
+    public static class eEventCategory
+    {
+        public const int UI = 16;
+        public const int Fieled = 19;
+        public const int InGameUI = 201;
+    }
+
+    public enum eEventChannel
+    {
+        GUILD_MEMBER_UPDATE = 142,
+        NAME_CHANGE_SUCCESS = 226,
+        UI_POPUP_ATTANDANCE_CLOSE = 356,
+        UI_POPUP_ATTANDANCE_OPEN = 357,
+        UI_POPUP_EVENT_CLOSE = 358,
+        UI_POPUP_EVENT_OPEN = 359,
+        UI_POPUP_VICTORY_CLOSE = 360,
+        UI_POPUP_VICTORY_OPEN = 361,
+    }
+
+    public enum eEventClassification
+    {
+        OUT_GAME = 244,
+    }
+
+    public static class eEventEntry
+    {
+        public const int COMMON_UPDATE_RENDER_VIEW = 42;
+        public const int GUILD_CREATE_GUILD_CLICKED_CLOSE = 130;
+        public const int GUILD_CREATE_GUILD_CLICKED_CREATE_GUILD = 131;
+        public const int GUILD_CREATE_GUILD_INFO_REFRESH = 132;
+        public const int GUILD_CREATE_GUILD_INPUT_NAME = 133;
+        public const int GUILD_CREATE_GUILD_INPUT_NOTICE = 134;
+        public const int GUILD_DETAIL_INFO_CLICKED_APPLY_JOIN = 135;
+        public const int GUILD_DETAIL_INFO_CLICKED_CLOSE = 136;
+        public const int GUILD_DETAIL_INFO_CLICKED_REGISTER_ENJOY_SEARCH = 137;
+        public const int GUILD_OPEN_SELECT_GUILD_ICON = 143;
+        public const int GUILD_SEARCH_REFRESH_LIST_ENJOY = 158;
+        public const int GUILD_SELECT_OPTION_CLICKED_BUTTON = 159;
+        public const int GUILD_SELECT_OPTION_REFRESH = 160;
+        public const int GUILD_SET_PANEL_FOR_TYPE = 163;
+        public const int POPUP_OPEN = 251;
+        public const int REFRESH_VIEW = 264;
+    }
+
+    public enum eEventEventObject
+    {
+        INGAME_PLAY_ALPHA = 20,
+        INGAME = 194,
+        INGAME_CONVERSATION = 196,
+        INGAME_CONVERSATION_CLOSE = 197,
+    }
+
+    public enum eEventFunction
+    {
+        EVENT_COMMON = 82,
+        STORE_INIT = 282,
+        STORE_INIT_VIEW_ITEM = 283,
+        STORE_RECIEVE_MISSION_GIFT = 286,
+    }
+
+    public static class eEventGlobalType
+    {
+        public const int ClickCancelApplingGuild = 30;
+        public const int ClickGuildCheckToEnterWarButton = 31;
+        public const int ClickGuildDropOutButton = 32;
+        public const int ClickSendMessageToAllButton = 33;
+        public const int CloseGuildSearchOption = 39;
+        public const int CloseSelectGuildIcon = 41;
+        public const int CreateGuild = 54;
+        public const int GuildApprovalType = 128;
+        public const int Refresh = 263;
+        public const int ResultSelectGuildIcon = 266;
+        public const int SetEnterWar = 268;
+        public const int SetGuildName = 269;
+        public const int SetNoMyGuildInfo = 270;
+        public const int SetPanel = 271;
+        public const int SetSelectGuildIcon = 272;
+        public const int ShowGuildManagement = 276;
+        public const int UpdateGuildInfo = 365;
+        public const int UpdateScrollView = 368;
+    }
+
+    public enum eEventGroup
+    {
+        Smithy = 13,
+        WINDOW = 371,
+    }
+
+    public enum eEventID
+    {
+        EVENTBOARD_CHANGE_DAY = 71,
+        EVENTBOARD_CHANGE_INFO = 72,
+        EVENTBOARD_CLOSE = 73,
+        EVENTBOARD_CLOSE_BEGIN_UPDATE = 74,
+        EVENTBOARD_COMPLETE = 75,
+        EVENTBOARD_OPEN = 76,
+        EVENTBOARD_OPEN_BEGIN_UPDATE = 77,
+        EVENTBOARD_SELECT_DEPTH = 78,
+        EVENTBOARD_TABLE_INFO = 79,
+        EVENTBOARD_UPDATE_INFO = 80,
+        EVENTBOARD_UPDATE_SERVERINFO = 81,
+        WINDOW_ACHIEVEMENT_CLOSE = 372,
+        WINDOW_ACHIEVEMENT_OPEN = 373,
+        WINDOW_COMBATPOWER_APPEAR = 374,
+        WINDOW_COMBATPOWER_CLOSE = 375,
+        WINDOW_NOTICE_CLOSE = 376,
+        WINDOW_NOTICE_CLOSE_1 = 377,
+        WINDOW_NOTICE_OPEN = 378,
+        WINDOW_NOTICE_OPEN_1 = 379,
+        WINDOW_RANDOMBOSS_CLOSE = 380,
+        WINDOW_RANDOMBOSS_OPEN = 381,
+    }
+
+    public enum eEventIndexer
+    {
+        UI3_GuildStrengthManagementPanel = 294,
+    }
+
+    public enum eEventKind
+    {
+        EVENT_UI = 120,
+    }
+
+    public enum eEventLayerType
+    {
+        Layer3 = 206,
+    }
+
+    public static class eEventLocalObject
+    {
+        public const int GuildManager = 141;
+    }
+
+    public enum eEventMode
+    {
+        AI_MODE = 23,
+        GUILD_CLOSE_MEMBER_DETAIL_PANEL = 129,
+        GUILD_INPUT_SEARCH_KEYWORD = 138,
+        GUILD_JOIN_APPROVED = 139,
+        GUILD_MANAGEMENT_CLOSE = 140,
+        GUILD_OPEN_SELECT_GUILD_ICON = 143,
+        GUILD_SAVE_SETING_AND_CLOSE = 144,
+        GUILD_SEARCH_FINISH_SCROLLING = 154,
+        GUILD_SEARCH_FOR = 155,
+        GUILD_SEARCH_OPTION_TEXT = 156,
+        GUILD_SEARCH_REACH_SCROLL_END_POINT = 157,
+        GUILD_SET_MANAGEMENT_PANEL = 161,
+        GUILD_SET_MANAGEMENT_PANEL_BY_CACHE = 162,
+        GUILD_SET_SEARCH_PANEL = 164,
+        GUILD_UI_MESSAGE_INPUT = 165,
+        GUILD_UPDATE_GUILD_INFO = 166,
+        GUILD_UPDATE_MEMBER_BUTTON = 167,
+        GUILD_UPDATE_SCROLLVIEW = 168,
+        GUILD_UPDATE_SEARCH_PANEL = 169,
+        GUILD_USER_DATA = 170,
+    }
+
+    public enum eEventModule_Connect
+    {
+        UI = 16,
+    }
+
+    public enum eEventMsgID_Parent_Control
+    {
+        UI_Panel_GuildInfo_Message_MemberList = 349,
+        UI_Panel_GuildInfo_Message_OnUpdateScrollView = 350,
+    }
+
+    public enum eEventMsgID_UIObject
+    {
+        UI_PanelGuildInfo_ClickDemotion = 344,
+        UI_PanelGuildInfo_ClickDeportation = 345,
+        UI_PanelGuildInfo_ClickedApproveJoin = 346,
+        UI_PanelGuildInfo_ClickedRejectJoin = 347,
+        UI_PanelGuildInfo_ClickPromotion = 348,
+        UI_PanelGuildInfo_ScrollItem_Clicked = 351,
+        UI_PanelGuildInfo_ShowDetail = 352,
+    }
+
+    public enum eEventNetWork
+    {
+        GameStart_MarketClose = 125,
+        Market_BuyItem = 209,
+        Market_BuyItemSuccess = 210,
+        Market_CategoryListItemClick = 211,
+        Market_IteminfoPopup = 212,
+        Market_RegisterSuccess = 213,
+        Market_ReRegisterSuccess = 214,
+        Market_SearchByNickNameSuccess = 215,
+        Market_SearchCategoryReq = 216,
+        Market_SearchCategorySuccess = 217,
+        Market_SearchMineSellSuccess = 218,
+        Market_SearchMineSoldSuccess = 219,
+        Market_SelllistReset = 220,
+        Market_SoldItemReq = 221,
+        Market_SoldItemSucess = 222,
+        Market_UnRegisterReq = 223,
+        Market_UnRegisterSuccess = 224,
+    }
+
+    public enum eEventObjectCategoryAll
+    {
+        LOBBY = 5,
+    }
+
+    public enum eEventObjectType
+    {
+        POPUP_BLOCK = 249,
+        POPUP_NONE_BLOCK = 250,
+    }
+
+    public static class eEventPerformer
+    {
+        public const int GUILDWAR_MANAGER = 171;
+        public const int UI_GUILD_WAR_ALLOCATE_COMPLETE = 299;
+        public const int UI_GUILD_WAR_ALLOCATED_GENERAL = 300;
+        public const int UI_GUILD_WAR_ALLOCATED_TOWER = 301;
+        public const int UI_GUILD_WAR_AUTO_ALLOCATE = 302;
+        public const int UI_GUILD_WAR_FINISH = 303;
+        public const int UI_GUILD_WAR_MANAGER = 304;
+        public const int UI_GUILD_WAR_MERCENARY_SCROLL = 305;
+        public const int UI_GUILD_WAR_MERCENARY_SCROLL_ITEM = 306;
+        public const int UI_GUILD_WAR_PANEL = 307;
+        public const int UI_GUILD_WAR_PANEL_DEFENCE = 308;
+        public const int UI_GUILD_WAR_PANEL_DETAIL_ALLOCATED = 309;
+        public const int UI_GUILD_WAR_PANEL_DETAIL_ALLOCATED_ENEMY = 310;
+        public const int UI_GUILD_WAR_PANEL_SELECT_GENERAL = 311;
+        public const int UI_GUILD_WAR_PANEL_STATE = 312;
+        public const int UI_GUILD_WAR_PANEL_STATE_SWITCH = 313;
+        public const int UI_GUILD_WAR_PANEL_STATE_TIME = 314;
+        public const int UI_GUILD_WAR_POPUP_MERCENARY_SELECT = 315;
+        public const int UI_GUILD_WAR_REGISTERED_TOWER = 316;
+        public const int UI_GUILD_WAR_STATE_CHANGE = 317;
+        public const int UI_GUILD_WAR_SWITCH_GUILD = 318;
+    }
+
+    public enum eEventRegister
+    {
+        UI_INGAME = 322,
+    }
+
+    public static class eEventRegisterType
+    {
+        public const int DISSEMINATE = 57;
+    }
+
+    public enum eEventState
+    {
+        None = 0,
+    }
+
+    public enum eEventSubType1
+    {
+        Game_Pause_AC_Visible_Status = 124,
+    }
+
+    public enum eEventTriggerType
+    {
+        DeathMonster = 55,
+    }
+
+    public static class eEventType
+    {
+        public const int UI = 16;
+        public const int AREA_NAME_POPUP_OPEN = 24;
+        public const int CLOSE_COMBINE_RESULT = 35;
+        public const int CLOSE_DEFEAT_POPUP = 36;
+        public const int CLOSE_DETAILITEM_POPUP = 37;
+        public const int CLOSE_LEVELUP_POPUP = 40;
+        public const int Event = 70;
+        public const int EVENT_GUILD = 84;
+        public const int Event_Info = 85;
+        public const int EventType_World = 119;
+        public const int Game_Pause_AC_Visible = 123;
+        public const int GUI = 127;
+        public const int InGame_Play_AlphaCanvas = 198;
+        public const int InGame_Play_Info = 199;
+        public const int InGame_Result_TypeB = 200;
+        public const int OPEN_COMBINE_RESULT = 235;
+        public const int OPEN_DEFEAT_POPUP = 236;
+        public const int OPEN_DETAILITEM_POPUP = 237;
+        public const int OPEN_LEVELUP_POPUP = 241;
+        public const int PLAY_COUNT_CHANGE = 248;
+        public const int UI_ACTIVE = 295;
+        public const int UI_FADE_OUT = 298;
+        public const int UI_InGame = 322;
+        public const int UI_OBJECT = 343;
+        public const int UI_PopupArea = 355;
+        public const int UI_RELATION = 362;
+        public const int Update = 364;
+        public const int WayOfAsceticism = 370;
+    }
+
+    public enum eFieledFuncID
+    {
+        UpdateTimer = 21,
+    }
+
+    public enum eGameEvent
+    {
+        GE_IN_GAME_UI = 194,
+    }
+
+    public static class eGroupIndex
+    {
+        public const int InGameCharacter = 195;
+        public const int InGameUI = 201;
+    }
+
+    public enum eInGame
+    {
+        STORE = 281,
+    }
+
+    public static class eMajorEventDefine
+    {
+        public const int EMED_AUCTION_END_SUCCESS = 59;
+        public const int EMED_CHANGESTUFF = 60;
+        public const int EMED_SUCCESIS_ENTER_GUILDARREST = 61;
+        public const int EMED_UPDATE_SHOP = 62;
+    }
+
+    public enum ePriority
+    {
+        Lv2 = 208,
+    }
+
+    public enum eProtocol
+    {
+        IndicatorDemonForm = 191,
+        IndicatorNormalForm = 192,
+        IndicatorRefresh = 193,
+        MonsterUpdateIndicator = 225,
+        PcUpdateIndicator = 247,
+        ReleaseUIDamage = 265,
+        UnRegistryHitObjectAni = 363,
+    }
+
+    public enum eSubEventType
+    {
+        INIT_POPUP = 202,
+    }
+
+    public static class eType
+    {
+        public const int GAME_GRAPHIC = 122;
+    }
+
+    public enum eUIEvent
+    {
+        GuildWar_UI_ClosePanelCombatSituation = 172,
+        GuildWar_UI_PanelBattleField = 173,
+        GuildWar_UI_PanelCombatSituation = 174,
+        GuildWar_UI_PanelField = 175,
+        GuildWar_UI_PanelInvation = 176,
+        TUTORIAL_UI_HERO = 291,
+        TUTORIAL_UPGRADE_UI_HERO = 292,
+        UI_HERO_CHANGE_PANEL_1 = 319,
+        UI_HERO_CHANGE_PANEL_2 = 320,
+        UI_HERO_UPGRADE = 321,
+    }
+
+    public enum eUIFuncID
+    {
+        InGamePlayAlpha = 20,
+    }
+
+    public enum eUpdateType
+    {
+        StageUI_KillSealStone = 279,
+        UI_MonsterInformation = 342,
+    }
+
+    public enum outGameEvent
+    {
+        CLOSE_DIRECT_GET_ITEM = 38,
+        IMMEDIATELY_EQUIP_ITEM_CANCEL = 190,
+        OPEN_DIRECT_GET_ITEM = 238,
+        OPEN_IMMEDIATELY_EQUIP_ITEM = 240,
+    }
+}
