@@ -5,7 +5,7 @@ namespace UnityEngine
 {
     public class Physics
     {
-        public const int DefaultRaycastLayers = ~(1 << 2);
+        private const int DefaultRaycastLayers = ~(1 << 2);
 
         private static Vector3 s_Gravity = new Vector3(0f, -9.81f, 0f);
         private static readonly bool[,] s_IgnoredLayers = new bool[32, 32];
@@ -16,11 +16,6 @@ namespace UnityEngine
         public static bool Raycast(Ray ray, out RaycastHit hitInfo)
         {
             return Raycast(ray.origin, ray.direction, out hitInfo, Mathf.Infinity, DefaultRaycastLayers);
-        }
-
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
-        {
-            return Raycast(ray.origin, ray.direction, out hitInfo, maxDistance, DefaultRaycastLayers);
         }
 
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
