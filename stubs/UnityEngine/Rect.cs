@@ -19,50 +19,39 @@ namespace UnityEngine
             m_Height = height;
         }
 
-        public Rect(Vector2 position, Vector2 size)
-        {
-            m_XMin = position.x;
-            m_YMin = position.y;
-            m_Width = size.x;
-            m_Height = size.y;
-        }
-
         public float x { get { return m_XMin; } set { m_XMin = value; } }
         public float y { get { return m_YMin; } set { m_YMin = value; } }
         public float width { get { return m_Width; } set { m_Width = value; } }
         public float height { get { return m_Height; } set { m_Height = value; } }
 
-        public Vector2 position
+        // Moving one edge keeps the opposite edge where it is.
+        public float xMin
         {
-            get { return new Vector2(m_XMin, m_YMin); }
-            set { m_XMin = value.x; m_YMin = value.y; }
+            get { return m_XMin; }
+            set { float oldXMax = xMax; m_XMin = value; m_Width = oldXMax - m_XMin; }
         }
 
-        public Vector2 size
+        public float yMin
         {
-            get { return new Vector2(m_Width, m_Height); }
-            set { m_Width = value.x; m_Height = value.y; }
+            get { return m_YMin; }
+            set { float oldYMax = yMax; m_YMin = value; m_Height = oldYMax - m_YMin; }
         }
 
-        public Vector2 center
+        public float xMax
         {
-            get { return new Vector2(m_XMin + m_Width / 2f, m_YMin + m_Height / 2f); }
-            set { m_XMin = value.x - m_Width / 2f; m_YMin = value.y - m_Height / 2f; }
+            get { return m_Width + m_XMin; }
+            set { m_Width = value - m_XMin; }
         }
 
-        public float xMin { get { return Math.Min(m_XMin, m_XMin + m_Width); } }
-        public float xMax { get { return Math.Max(m_XMin, m_XMin + m_Width); } }
-        public float yMin { get { return Math.Min(m_YMin, m_YMin + m_Height); } }
-        public float yMax { get { return Math.Max(m_YMin, m_YMin + m_Height); } }
+        public float yMax
+        {
+            get { return m_Height + m_YMin; }
+            set { m_Height = value - m_YMin; }
+        }
 
         public bool Contains(Vector2 point)
         {
             return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
-        }
-
-        public bool Contains(Vector3 point)
-        {
-            return Contains(new Vector2(point.x, point.y));
         }
 
         public static bool operator ==(Rect lhs, Rect rhs) { return lhs.Equals(rhs); }
