@@ -80,7 +80,6 @@ namespace UnityEngine
         public void SetBool(string name, bool value) { m_Parameters[StringToHash(name)] = value; }
         public void SetBool(int id, bool value) { m_Parameters[id] = value; }
 
-        public float GetFloat(string name) { return GetFloat(StringToHash(name)); }
         public int GetInteger(string name) { return GetInteger(StringToHash(name)); }
         public bool GetBool(string name) { return GetBool(StringToHash(name)); }
 
@@ -107,11 +106,6 @@ namespace UnityEngine
             Play(stateName, -1, float.NegativeInfinity);
         }
 
-        public void Play(string stateName, int layer)
-        {
-            Play(stateName, layer, float.NegativeInfinity);
-        }
-
         public void Play(string stateName, int layer, float normalizedTime)
         {
             Play(StringToHash(stateName), layer, normalizedTime);
@@ -120,11 +114,6 @@ namespace UnityEngine
         public void Play(int stateNameHash)
         {
             Play(stateNameHash, -1, float.NegativeInfinity);
-        }
-
-        public void Play(int stateNameHash, int layer)
-        {
-            Play(stateNameHash, layer, float.NegativeInfinity);
         }
 
         // A normalized time of -Infinity starts the state from its beginning unless it is already playing.

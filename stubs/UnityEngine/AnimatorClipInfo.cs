@@ -1,15 +1,9 @@
-// Stand-in for UnityEngine.AnimatorClipInfo (a clip an Animator state plays, with its weight).
+// Stand-in for UnityEngine.AnimatorClipInfo (a clip an Animator state plays).
 namespace UnityEngine
 {
     public struct AnimatorClipInfo
     {
-        private readonly AnimationClip m_Clip;
-
-        internal AnimatorClipInfo(AnimationClip clip)
-        {
-            m_Clip = clip;
-        }
-
-        public AnimationClip clip { get { return m_Clip; } }
+        // No clips are loaded.
+        public AnimationClip clip { get { return null; } }
     }
 }

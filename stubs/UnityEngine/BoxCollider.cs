@@ -13,7 +13,6 @@ namespace UnityEngine
     {
         private float m_Radius = 0.5f;
 
-        public Vector3 center { get; set; }
         public float radius { get { return m_Radius; } set { m_Radius = value; } }
     }
 

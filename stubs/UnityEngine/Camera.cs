@@ -13,13 +13,10 @@ namespace UnityEngine
     {
         private float m_FieldOfView = 60f;
         private float m_NearClipPlane = 0.3f;
-        private float m_FarClipPlane = 1000f;
         private int m_CullingMask = -1;
         private CameraClearFlags m_ClearFlags = CameraClearFlags.Skybox;
 
         public float fieldOfView { get { return m_FieldOfView; } set { m_FieldOfView = value; } }
-        public float nearClipPlane { get { return m_NearClipPlane; } set { m_NearClipPlane = value; } }
-        public float farClipPlane { get { return m_FarClipPlane; } set { m_FarClipPlane = value; } }
         public int cullingMask { get { return m_CullingMask; } set { m_CullingMask = value; } }
         public CameraClearFlags clearFlags { get { return m_ClearFlags; } set { m_ClearFlags = value; } }
         public float depth { get; set; }

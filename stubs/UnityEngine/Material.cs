@@ -36,7 +36,6 @@ namespace UnityEngine
         public int renderQueue { get { return m_RenderQueue; } set { m_RenderQueue = value; } }
 
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-        public Texture mainTexture { get { return Get("_MainTex") as Texture; } set { Set("_MainTex", value); } }
 
         private object Get(string name)
         {
@@ -81,17 +80,6 @@ namespace UnityEngine
             if (v is Color) return (Color)v;
             if (v is Vector4) return (Vector4)v;
             return new Color(0f, 0f, 0f, 0f);
-        }
-
-        public float GetFloat(string name)
-        {
-            object v = Get(name);
-            return v is float ? (float)v : 0f;
-        }
-
-        public int GetInt(string name)
-        {
-            return (int)GetFloat(name);
         }
 
         public void EnableKeyword(string keyword)

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.ParticleSystem and its main module (nothing is emitted: keeps its settings and whether it was told to play).
+// Stand-in for UnityEngine.ParticleSystem and its main module (nothing is emitted: keeps its settings).
 namespace UnityEngine
 {
     public class ParticleSystem : Component
@@ -7,7 +7,6 @@ namespace UnityEngine
         private bool m_Loop = true;
         private float m_StartDelayMultiplier;
         private bool m_PlayOnAwake = true;
-        private bool m_Playing;
 
         public struct MainModule
         {
@@ -25,37 +24,18 @@ namespace UnityEngine
 
         public MainModule main { get { return new MainModule(this); } }
         public bool playOnAwake { get { return m_PlayOnAwake; } set { m_PlayOnAwake = value; } }
-        public bool isPlaying { get { return m_Playing; } }
 
+        // Nothing is emitted.
         public void Play()
         {
-            Play(true);
         }
 
         public void Play(bool withChildren)
         {
-            m_Playing = true;
-            if (withChildren) ForChildren(true);
         }
 
         public void Stop()
         {
-            Stop(true);
-        }
-
-        public void Stop(bool withChildren)
-        {
-            m_Playing = false;
-            if (withChildren) ForChildren(false);
-        }
-
-        private void ForChildren(bool play)
-        {
-            ParticleSystem[] systems = GetComponentsInChildren<ParticleSystem>();
-            for (int i = 0; i < systems.Length; i++)
-            {
-                if ((object)systems[i] != this) systems[i].m_Playing = play;
-            }
         }
     }
 }

@@ -24,8 +24,6 @@ namespace UnityEngine
             m_Format = format;
         }
 
-        public int depth { get { return m_Depth; } set { m_Depth = value; } }
-        public RenderTextureFormat format { get { return m_Format; } set { m_Format = value; } }
 
         // Hands out a released texture of the same description when there is one, else a new one.
         public static RenderTexture GetTemporary(int width, int height, int depthBuffer, RenderTextureFormat format)

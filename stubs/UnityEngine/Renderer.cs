@@ -14,9 +14,6 @@ namespace UnityEngine
         public int sortingOrder { get; set; }
         public bool receiveShadows { get; set; }
 
-        // No mesh is measured: the bounds are the point where the renderer sits.
-        public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
-
         public Material[] sharedMaterials
         {
             get { return (Material[])m_Materials.Clone(); }

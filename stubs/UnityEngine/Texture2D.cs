@@ -3,10 +3,5 @@ namespace UnityEngine
 {
     public class Texture2D : Texture
     {
-        public Texture2D(int width, int height)
-        {
-            this.width = width;
-            this.height = height;
-        }
     }
 }

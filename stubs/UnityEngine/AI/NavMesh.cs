@@ -8,7 +8,7 @@ namespace UnityEngine.AI
         // Every point is on the open plane.
         public static bool SamplePosition(Vector3 sourcePosition, out NavMeshHit hit, float maxDistance, int areaMask)
         {
-            hit = new NavMeshHit(sourcePosition, 0f, true);
+            hit = new NavMeshHit(sourcePosition);
             return true;
         }
 
@@ -21,14 +21,14 @@ namespace UnityEngine.AI
         // Nothing blocks the way: the ray reaches its target.
         public static bool Raycast(Vector3 sourcePosition, Vector3 targetPosition, out NavMeshHit hit, int areaMask)
         {
-            hit = new NavMeshHit(targetPosition, Vector3.Distance(sourcePosition, targetPosition), false);
+            hit = new NavMeshHit(targetPosition);
             return false;
         }
 
         // The open plane has no edge.
         public static bool FindClosestEdge(Vector3 sourcePosition, out NavMeshHit hit, int areaMask)
         {
-            hit = new NavMeshHit(sourcePosition, Mathf.Infinity, false);
+            hit = new NavMeshHit(sourcePosition);
             return false;
         }
     }

@@ -3,7 +3,6 @@ namespace UnityEngine.AI
 {
     public enum ObstacleAvoidanceType
     {
-        NoObstacleAvoidance = 0,
         LowQualityObstacleAvoidance = 1,
         HighQualityObstacleAvoidance = 4
     }
