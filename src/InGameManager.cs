@@ -131,8 +131,8 @@ public class InGameManager : MonoBehaviour
     /// </summary>
     public enum eState : int
     {
-        BASE = InGameState.Default,
-        RESULT = InGameState.OpendStageResultInfoUI,
+        BASE = (int)InGameState.Default,
+        RESULT = (int)InGameState.OpendStageResultInfoUI,
     }
 
     public enum InGameStatus : int

@@ -70,15 +70,15 @@ public class UI_SmithyManager : MonoBehaviour
 	/// </summary>
 	public enum E_EVENT
 	{
-		DEFINE = GLOBALEVENT.SMITHY,
-		REFRESH = SmithyEvent.Refresh,
-		INITIALIZE = SmithyEvent.Initialize,
-		ITEM_PRODUCTION_OPENED = SmithyEvent.OpenedProductionPanel,
-		GO_FORWARD_TWEEN = SmithyEvent.PanelForward,
-		GO_REVERSE_TWEEN = SmithyEvent.PanelReverse,
-		DEFINE__SET_MATERIAL_INFO = SmithyEvent.SetSelectedMaterial,
-		ITEM_PRODUCTION_REFRESH = SmithyEvent.SetProductionItemInfo,
-		DIALOGUE_PAUSE_SETUP = SmithyEvent.SetBubbleSpeech,
+		DEFINE = (int)GLOBALEVENT.SMITHY,
+		REFRESH = (int)SmithyEvent.Refresh,
+		INITIALIZE = (int)SmithyEvent.Initialize,
+		ITEM_PRODUCTION_OPENED = (int)SmithyEvent.OpenedProductionPanel,
+		GO_FORWARD_TWEEN = (int)SmithyEvent.PanelForward,
+		GO_REVERSE_TWEEN = (int)SmithyEvent.PanelReverse,
+		DEFINE__SET_MATERIAL_INFO = (int)SmithyEvent.SetSelectedMaterial,
+		ITEM_PRODUCTION_REFRESH = (int)SmithyEvent.SetProductionItemInfo,
+		DIALOGUE_PAUSE_SETUP = (int)SmithyEvent.SetBubbleSpeech,
 	}
 
 	/// <summary>
@@ -86,10 +86,10 @@ public class UI_SmithyManager : MonoBehaviour
 	/// </summary>
 	public enum E_PANEL
 	{
-		NONE = SmithyState.Default,
-		SPECIAL_ITEM_LIST = SmithyState.OpenedSpecialItemList,
-		ITEM_TYPE_LIST = SmithyState.OpenedSelectItemTypeList,
-		ITEM_PRODUCTION = SmithyState.OpenedProductionPanel,
+		NONE = (int)SmithyState.Default,
+		SPECIAL_ITEM_LIST = (int)SmithyState.OpenedSpecialItemList,
+		ITEM_TYPE_LIST = (int)SmithyState.OpenedSelectItemTypeList,
+		ITEM_PRODUCTION = (int)SmithyState.OpenedProductionPanel,
 	}
 
 	public enum SmithyState
