@@ -15,7 +15,7 @@ public class Chat_PacketManager : MonoBehaviour {
     /// </summary>
     public int                                  chatPort { get; private set; }
 
-    private string                              editorchatIP = "192.168.150.150";
+    [SerializeField] private string             editorchatIP = "192.168.150.150";
 	/// <summary>
 	/// Both address fields are copied into chatIP and chatPort in Awake, but ChatJoin replaces them
 	/// with the values from NetworkManager.

@@ -121,7 +121,7 @@ public class EntryAssetBunddle : EntryComponentBase
 		yield return new WaitForSeconds(1f);
 		SetDownLoadingLabel(EntryManager.GetLocalize("IDS_System_Loading_Downloading"));
 		yield return null;
-		yield return assetBundleManager.DownloadPatchConfigFile("http://203.0.113.10:15000/AssetBundles/Service/PatchConfig.Json");
+		yield return assetBundleManager.DownloadPatchConfigFile(GameSetting.GetInstance().patchConfigUrl);
 		yield return assetBundleManager.DownloadVersionFile(GameSetting.GetInstance().GetConnectAssetbundleURL());
 		SetDownLoadingLabel(EntryManager.GetLocalize("IDS_System_Loading_Complete"));
 		yield return null;

@@ -40,7 +40,7 @@ public class GameSetting : ScriptableObject
     /// One entry per CONNECT_SERVER_ID in enum order. DEV_SERVER and NAVER_KOREA point at the same
     /// address.
     /// </summary>
-    private string[] serverUrlList = 
+    [SerializeField] private string[] serverUrlList = 
     {
         "http://192.168.150.250:42151",               // 1.DEV_CLIENT
         "http://203.0.113.26:40151",                  // 2.DEV_KOREA (감마)
@@ -57,7 +57,7 @@ public class GameSetting : ScriptableObject
 #endregion
 
 #region Asset URL
-    private string[] assetBundleUrlList = 
+    [SerializeField] private string[] assetBundleUrlList = 
     {
         "http://203.0.113.26:15000",                  // 1.DEV_CLIENT
         "http://203.0.113.26:15000",                  // 2.DEV_KOREA (감마)
@@ -81,6 +81,7 @@ public class GameSetting : ScriptableObject
     public LOGO_TYPE logoType;
     public e_Game_language language;
     public string assetbundleUrlSubPath = string.Empty;
+    public string patchConfigUrl = "http://203.0.113.10:15000/AssetBundles/Service/PatchConfig.Json";
     public bool showLogo = true;
     public bool useDevLogin = true;
     public bool useServerUserID = false;

@@ -73,9 +73,9 @@ public class NetworkManager : MonoBehaviour
         }
     }
 
-    private string editorUrl = "http://203.0.113.10:6336";
+    [SerializeField] private string editorUrl = "http://203.0.113.10:6336";
 
-    private string mobileUrl = "http://203.0.113.10:6336";
+    [SerializeField] private string mobileUrl = "http://203.0.113.10:6336";
     public string deviceToken { get; set; }
 
     public string mainLobbySeverIP;   //메인로비서버 IP.(변경안됨.)
@@ -119,7 +119,7 @@ public class NetworkManager : MonoBehaviour
     public bool isreconnet;
 	public string cookie = string.Empty;
 	public RES_NTAuthResultEntity nt_auth_result;
-    private string pingAddress = string.Empty;
+    [SerializeField] private string pingAddress = "8.8.8.8";
     private float waitingTime = 10f;
 
     private void Awake()
@@ -172,11 +172,10 @@ public class NetworkManager : MonoBehaviour
 
     IEnumerator PingCheck()
     {
-        // Checks run only once a chat server address is set, though the ping goes to a fixed
-        // address rather than to it.
+        // Checks run only once a chat server address is set, though the ping goes to pingAddress
+        // (serialized, 8.8.8.8 unless the scene sets it) rather than to it.
         if (string.IsNullOrEmpty(mobileChatIP) == false)
         {
-            pingAddress = "8.8.8.8";
             ping = new UnityEngine.Ping(pingAddress);
             pingStartTime = Time.timeSinceLevelLoad;
 
