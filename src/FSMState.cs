@@ -23,3 +23,23 @@ public interface ITuple
     string ToString(System.Text.StringBuilder sb);
     int Size { get; }
 }
+
+/// <summary>
+/// Event keys named FSMState by the screens that use them.
+/// Numbers as in EventManager.Keys.cs.
+/// </summary>
+public enum FSMState
+{
+    WorldField = 323,
+    Guild = 455,
+    EventBoard = 550,
+    Inventory = 613,
+    TradeAuction = 614,
+    Make = 615,
+    PVP = 616,
+    CostumeShop = 617,
+    Shop = 618,
+    GuildexWar_Ready = 619,
+    GuildWar = 620,
+    TradeGuildFields = 621,
+}

@@ -1,0 +1,19 @@
+/// <summary>
+/// Event keys named EVENT_OBJECT by the screens that use them.
+/// Numbers as in EventManager.Keys.cs.
+/// </summary>
+public static class EVENT_OBJECT
+{
+    public const int UI_NORMALMAKEITEM = 582;
+
+    public enum TYPE
+    {
+        UI_IO_EVENT = 631,
+        SYSTEM_EVENT = 632,
+        STORE_EVENT = 633,
+        IO_SYSTEM_EVENT = 634,
+        GAME_IO_EVENT = 635,
+        NETWORK_IO_EVENT = 636,
+        PROTOCOL_EVENT = 637,
+    }
+}

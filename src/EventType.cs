@@ -1,0 +1,13 @@
+/// <summary>
+/// Event keys named EventType by the screens that use them.
+/// Numbers as in EventManager.Keys.cs.
+/// </summary>
+public static class EventType
+{
+    public const int UI = 16;
+    public const int BATTLE = 594;
+    public const int CID_OpenPopup_UIGuildWar = 603;
+    public const int GUILDWARLOBBY = 604;
+    public const int TIMER = 605;
+    public const int RES_SHOP_LOAD = 606;
+}

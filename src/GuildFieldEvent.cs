@@ -1,0 +1,8 @@
+/// <summary>
+/// Event keys named GuildFieldEvent by the screens that use them.
+/// Numbers as in EventManager.Keys.cs.
+/// </summary>
+public enum GuildFieldEvent
+{
+    GUILD_DONATION = 558,
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Event keys named LOCAL_EVENT by the screens that use them.
+/// Numbers as in EventManager.Keys.cs.
+/// </summary>
+public enum LOCAL_EVENT
+{
+    NETWORK_EVENT_CHARACTER_SELECT_ADD_CHARACTER_FAIL = 590,
+    NETWORK_EVENT_CHARACTER_SELECT_CHANGE_CHARACTER_FAIL = 591,
+}

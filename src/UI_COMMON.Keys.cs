@@ -1,0 +1,17 @@
+/// <summary>
+/// Event keys named UI_COMMON by the screens that use them.
+/// Numbers as in EventManager.Keys.cs.
+/// </summary>
+public enum UI_COMMON
+{
+    TITLEPOPUPONEBUTTON_OPEN = 445,
+    TITLEPOPUPONEBUTTON_CLOSE = 446,
+    TITLEPOPUPTWOBUTTON_OPEN = 447,
+    TITLEPOPUPTWOBUTTON_CLOSE = 448,
+    TITLEPOPUP_TWO_BUTTON_WITH_ITEM_OPEN = 449,
+    TITLEPOPUP_TWO_BUTTON_WITH_ITEM_CLOSE = 450,
+    TOOLTIP_OPEN = 451,
+    TOOLTIP_CLOSE = 452,
+    TOOLTIP_MANUAL_OPEN = 453,
+    TOOLTIP_MANUAL_CLOSE = 454,
+}

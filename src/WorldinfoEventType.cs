@@ -1,0 +1,15 @@
+/// <summary>
+/// Event keys named WorldinfoEventType by the screens that use them.
+/// Numbers as in EventManager.Keys.cs.
+/// </summary>
+public enum WorldinfoEventType
+{
+    POST_DELETE = 63,
+    POST_LIST = 64,
+    POST_READ = 65,
+    POST_SEND_MESSAGE = 66,
+    POST_RECEIVE = 67,
+    MAIN_BLUEARROW_REFRESH = 457,
+    SHOW_CHAR_NAME_CHANGE_POPUP = 458,
+    UPDATE_BATTLE_PORWER = 459,
+}

@@ -1,0 +1,12 @@
+/// <summary>
+/// Event keys named eEventType by the screens that use them.
+/// Numbers as in EventManager.Keys.cs.
+/// </summary>
+public static class eEventType
+{
+    public const int WINDOW = 371;
+    public const int RESET_UI_TEMP_COUNT = 607;
+    public const int Account_UI_Visible = 608;
+    public const int GuildStrengthManagement = 609;
+    public const int EVENT_UI_COMMON = 610;
+}
