@@ -49,12 +49,6 @@ public class UIButtonColor : UIWidgetContainer
 		}
 	}
 
-	public State state
-	{
-		get { return mState; }
-		set { SetState(value, false); }
-	}
-
 	// Takes the state and gives the target widget the state's colour (at once: nothing is animated).
 	public virtual void SetState(State state, bool instant)
 	{
