@@ -340,7 +340,7 @@ public class AlarmMessageManager : MonoBehaviour
 		case eAlarmGroup.ALARM_OVERHUNT:
 			if (UI_QuestAlarm_Over.instance != null)
 			{
-				UI_QuestAlarm_Over.instance.Visible(isVisible: true);
+				UI_QuestAlarm_Over.instance.Visible(true);
 			}
 			break;
 		case eAlarmGroup.ALARM_NPC_SMITH:
@@ -358,7 +358,7 @@ public class AlarmMessageManager : MonoBehaviour
 		case eAlarmGroup.ALARM_RAID_INVITE:
 			if (UI_PartyMove_Alarm.instance != null)
 			{
-				UI_PartyMove_Alarm.instance.SetVisible_PopUpRaid(isVisible: true);
+				UI_PartyMove_Alarm.instance.SetVisible_PopUpRaid(true);
 			}
 			break;
 		case eAlarmGroup.ALARM_GUEST_LEVELUP:
@@ -394,7 +394,7 @@ public class AlarmMessageManager : MonoBehaviour
 		case eAlarmGroup.ALARM_OVERHUNT:
 			if (UI_QuestAlarm_Over.instance != null)
 			{
-				UI_QuestAlarm_Over.instance.Visible(isVisible: false);
+				UI_QuestAlarm_Over.instance.Visible(false);
 			}
 			break;
 		case eAlarmGroup.ALARM_NPC_SMITH:
@@ -412,7 +412,7 @@ public class AlarmMessageManager : MonoBehaviour
 		case eAlarmGroup.ALARM_RAID_INVITE:
 			if (UI_PartyMove_Alarm.instance != null)
 			{
-				UI_PartyMove_Alarm.instance.SetVisible_PopUpRaid(isVisible: false);
+				UI_PartyMove_Alarm.instance.SetVisible_PopUpRaid(false);
 			}
 			break;
 		case eAlarmGroup.CENTER_EPISODE:
@@ -464,7 +464,7 @@ public class AlarmMessageManager : MonoBehaviour
 
 	public void EndPopup_LevelUp()
 	{
-		CommonMethod.CreateEventControllInputLimitation(active: false);
+		CommonMethod.CreateEventControllInputLimitation(false);
 	}
 
 	/// <summary>

@@ -195,6 +195,11 @@ public static class CommonMethod
 		return returnValue;
 	}
 
+	public static string ToLocalizeString( this string id )
+	{
+		return GetLocalText( id );
+	}
+
 	public static string GetLocalText( int id )
 	{
 		string returnValue = string.Empty;
@@ -246,7 +251,7 @@ public static class CommonMethod
 		return returnValue;
 	}
 
-	public static string GetLocalText( string id , string[] values ) 
+	public static string GetLocalText( string id , params string[] values ) 
 	{
 		string returnValue = string.Empty;
 		TableDataLocalize localData = TableManager.instance.tableLocalize.GetData( id );
@@ -1954,7 +1959,7 @@ public static class CommonMethod
 	}
 
 	// 타이틀 팝업.
-	public static void CreateEventOpenTitlePopup_OneBtn( string content_, string _title, UICommonEvent.OnClickConfirm onConfirm, UICommonEvent.OnClickCancel onCancel = null, string _label_button = null ) 
+	public static void CreateEventOpenTitlePopup_OneBtn( string content_, string _title, UICommonEvent.OnClickConfirm onConfirm = null, UICommonEvent.OnClickCancel onCancel = null, string _label_button = null ) 
 	{
 		EventManager.Event temp_event = EventManager.instance.CreateEvent( (int)EventManager.EventType.TOOLTIP ,
 		                                                                  (int)UI_Common.EventTooltip.OPEN_POPUP_TITLE_ONEBTN ,
@@ -1976,7 +1981,7 @@ public static class CommonMethod
 	}
 
 	// X버튼 설정하고 싶으면 날려.
-	public static void CreateEventOpenTitlePopup_OneBtn( string content_, string _title, bool _visbleCancelButton, UICommonEvent.OnClickConfirm onConfirm, UICommonEvent.OnClickCancel onCancel = null, string _label_button = null ) 
+	public static void CreateEventOpenTitlePopup_OneBtn( string content_, string _title, bool _visbleCancelButton, UICommonEvent.OnClickConfirm onConfirm = null, UICommonEvent.OnClickCancel onCancel = null, string _label_button = null ) 
 	{
 		EventManager.Event temp_event = EventManager.instance.CreateEvent( (int)EventManager.EventType.TOOLTIP ,
 		                                                                  (int)UI_Common.EventTooltip.OPEN_POPUP_TITLE_ONEBTN ,

@@ -530,7 +530,7 @@ public class NavController : MonoBehaviour
 				ClassManager.Release(ref curr_point);
 			}
 			remainDistance = 0f;
-			UI_AutoHunting.instance.Display(display: false);
+			UI_AutoHunting.instance.Display(false);
 			if (NetworkData.UserInfo.instance.IsAutoPilot())
 			{
 				switch (_eStatus)

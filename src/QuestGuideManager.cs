@@ -3878,7 +3878,7 @@ public class QuestGuideManager : MonoBehaviour
 
             if (PathGuideManager.instance != null)
             {
-                PointInfo findPathed = PathGuideManager.instance.NextPathPoint(questInfo, isUserForceGoto: bUserForceReturnHunt);
+                PointInfo findPathed = PathGuideManager.instance.NextPathPoint(questInfo, _UserForceReturnHunt: bUserForceReturnHunt);
                 // A zero position means no path point was found.
                 if (findPathed.position != Vector3.zero && instance != null)
                 {
@@ -3894,7 +3894,7 @@ public class QuestGuideManager : MonoBehaviour
         {
             if (PathGuideManager.instance != null)
             {
-                PointInfo findPathed = PathGuideManager.instance.NextPathPoint(questInfo, isUserForceGoto: bUserForceReturnHunt);
+                PointInfo findPathed = PathGuideManager.instance.NextPathPoint(questInfo, _UserForceReturnHunt: bUserForceReturnHunt);
                 if (findPathed.position != Vector3.zero && instance != null)
                 {
                     PathGuideManager.instance.PathFind_Start(findPathed);

@@ -329,25 +329,25 @@ public class UI_CollectionBook : MonoBehaviour
 	{
 		CreateEventState();
 		EventManager.EventObject eventObject = EventManager.instance.CreateEventObject(21, 102, base.gameObject);
-		eventObject.SetEventFunc(typeof(UI_CollectionBook).GetHashCode(), 0, AreaListItemClick, closable_: true);
+		eventObject.SetEventFunc(typeof(UI_CollectionBook).GetHashCode(), 0, AreaListItemClick, true);
 		eventObject = EventManager.instance.CreateEventObject(21, 103, base.gameObject);
-		eventObject.SetEventFunc(typeof(UI_CollectionBook).GetHashCode(), 0, SubAreaListItemClick, closable_: true);
+		eventObject.SetEventFunc(typeof(UI_CollectionBook).GetHashCode(), 0, SubAreaListItemClick, true);
 		eventObject = EventManager.instance.CreateEventObject(21, 104, base.gameObject);
-		eventObject.SetEventFunc(typeof(UI_CollectionBook).GetHashCode(), 0, ItemInfoClick, closable_: true);
+		eventObject.SetEventFunc(typeof(UI_CollectionBook).GetHashCode(), 0, ItemInfoClick, true);
 		eventObject = EventManager.instance.CreateEventObject(21, 105, base.gameObject);
-		eventObject.SetEventFunc(typeof(UI_CollectionBook).GetHashCode(), 0, MoveClick, closable_: true);
+		eventObject.SetEventFunc(typeof(UI_CollectionBook).GetHashCode(), 0, MoveClick, true);
 		eventObject = EventManager.instance.CreateEventObject(21, 106, base.gameObject);
-		eventObject.SetEventFunc(typeof(UI_CollectionBook).GetHashCode(), 0, LevelUpClick, closable_: true);
+		eventObject.SetEventFunc(typeof(UI_CollectionBook).GetHashCode(), 0, LevelUpClick, true);
 		eventObject = EventManager.instance.CreateEventObject(21, 107, base.gameObject);
-		eventObject.SetEventFunc(typeof(UI_CollectionBook).GetHashCode(), 0, MonsterDataLoadSuccess, closable_: true);
+		eventObject.SetEventFunc(typeof(UI_CollectionBook).GetHashCode(), 0, MonsterDataLoadSuccess, true);
 		eventObject = EventManager.instance.CreateEventObject(21, 108, base.gameObject);
-		eventObject.SetEventFunc(typeof(UI_CollectionBook).GetHashCode(), 0, LevelUpSuccess, closable_: true);
+		eventObject.SetEventFunc(typeof(UI_CollectionBook).GetHashCode(), 0, LevelUpSuccess, true);
 		eventObject = EventManager.instance.CreateEventObject(21, 110, base.gameObject);
-		eventObject.SetEventFunc(typeof(UI_CollectionBook).GetHashCode(), 0, ItemUseSuccess, closable_: true);
+		eventObject.SetEventFunc(typeof(UI_CollectionBook).GetHashCode(), 0, ItemUseSuccess, true);
 		eventObject = EventManager.instance.CreateEventObject(21, 109, base.gameObject);
-		eventObject.SetEventFunc(typeof(UI_CollectionBook).GetHashCode(), 0, GroupRewardSuccess, closable_: true);
+		eventObject.SetEventFunc(typeof(UI_CollectionBook).GetHashCode(), 0, GroupRewardSuccess, true);
 		eventObject = EventManager.instance.CreateEventObject(21, 184, base.gameObject);
-		eventObject.SetEventFunc(typeof(UI_CollectionBook).GetHashCode(), 0, OpenMonsterInfo, closable_: true);
+		eventObject.SetEventFunc(typeof(UI_CollectionBook).GetHashCode(), 0, OpenMonsterInfo, true);
 	}
 
 	private void CreateEventState()
@@ -1413,9 +1413,9 @@ public class UI_CollectionBook : MonoBehaviour
 		if (ItemSlot != null)
 		{
 			ItemSlot.SetSlotData(item, ItemSlotSize.Small);
-			ItemSlot.SetViewOnly(isViewOnly: true);
-			ItemSlot.SetItemCount(IsShowCount: false, 0L, ItemSlotSize.Big);
-			ItemSlot.SetTrade(SetTrade: false);
+			ItemSlot.SetViewOnly(true);
+			ItemSlot.SetItemCount(false, 0L, ItemSlotSize.Big);
+			ItemSlot.SetTrade(false);
 			ItemSlot.SetItemSubName(false, string.Empty);
 		}
 		PopupDataSetting(item, _lstCollectionBook[idx].TbInfo.MonsterId);
@@ -1609,7 +1609,7 @@ public class UI_CollectionBook : MonoBehaviour
 
 	public void AllRegistClick()
 	{
-		CommonMethod.CreateEventOpenTitlePopup_OneBtn(msg: CommonMethod.GetLocalText("IDS_Message_Dogam_Start"), title: CommonMethod.GetLocalText("IDS_Button_CollectAll"), onClickConfirm: delegate
+		CommonMethod.CreateEventOpenTitlePopup_OneBtn(content_: CommonMethod.GetLocalText("IDS_Message_Dogam_Start"), _title: CommonMethod.GetLocalText("IDS_Button_CollectAll"), onConfirm: delegate
 		{
 			// The chain restarts from the first held item each time the confirm button is pressed.
 			sendPacketCount = 0;

@@ -127,22 +127,22 @@ public class UI_PopupItemInfo : UI_PoupItemBase
 			// from type_.
 			if (popupType.Equals(eITEM_POPUP_TYPE.MARKET))
 			{
-				statusInfo.SetAddValue(isValue: false);
+				statusInfo.SetAddValue(false);
 			}
 			else if (type_ == eITEM_POPUP_TYPE.SELECT && UI_CharManagement.instance.detailPopupState == eITEM_POPUP_TYPE.COMPARE)
 			{
 				if (item.equip_job == UI_CharManagement.instance.curCharId)
 				{
-					statusInfo.SetAddValue(isValue: true);
+					statusInfo.SetAddValue(true);
 				}
 				else
 				{
-					statusInfo.SetAddValue(isValue: false);
+					statusInfo.SetAddValue(false);
 				}
 			}
 			else
 			{
-				statusInfo.SetAddValue(isValue: false);
+				statusInfo.SetAddValue(false);
 			}
 		}
 		// Costumes have no random options or gems, so those panels are hidden. Their dim states
@@ -655,7 +655,7 @@ public class UI_PopupItemInfo : UI_PoupItemBase
 		}
 		else
 		{
-			CommonMethod.CreateEventOpenTitlePopup_OneBtn(CommonMethod.GetLocalText("IDS_Disassemble_Error"), CommonMethod.GetLocalText("IDS_Disassemble_Item"), ignoreTitleTextIsEmpty: false, null, null, CommonMethod.GetLocalText("IDS_System_Button_Accept"));
+			CommonMethod.CreateEventOpenTitlePopup_OneBtn(CommonMethod.GetLocalText("IDS_Disassemble_Error"), CommonMethod.GetLocalText("IDS_Disassemble_Item"), false, null, null, CommonMethod.GetLocalText("IDS_System_Button_Accept"));
 		}
 	}
 

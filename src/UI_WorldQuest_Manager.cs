@@ -639,8 +639,8 @@ public class UI_WorldQuest_Manager : MonoBehaviour
                             }
                         }
                         else if (QuestGuideManager.instance.Exception_TutorialProceed(qInfo)) {
-                            QuestGuideManager.instance.Naigation_Stop(eSTATUSPLAYER_AUTOPILOT.EVENT_CLICK, qInfo.QuestID, bStopWindowDialog:false);
-                            questSlot.OnClickedQuest(false, displayFx:false);
+                            QuestGuideManager.instance.Naigation_Stop(eSTATUSPLAYER_AUTOPILOT.EVENT_CLICK, qInfo.QuestID, false);
+                            questSlot.OnClickedQuest(false, false);
                         }
                     }
                 }

@@ -2736,7 +2736,7 @@ public partial class Worldmap_PC_State : MonoBehaviour
 
         if (unitData.unitId == GlobalDefine.GameDefine.Unit.SORCERER_ID)
         {
-            GameObject rollEffect = controller.FetchEffect(EffectType.SORCERER_ROLL, transform.position, transform.rotation, effectAutoRelease: true);
+            GameObject rollEffect = controller.FetchEffect(EffectType.SORCERER_ROLL, transform.position, transform.rotation, _isAutoRelease: true);
             // The decoy collider is spawned only when the roll effect itself could be fetched.
             if (rollEffect != null)
             {
