@@ -156,7 +156,7 @@ public class CharacterManager : MonoBehaviour
 			// With one fighter or none, there is nothing to swap to, so the swap button is hidden.
 			if (SingleDungeonData.instance.dicStatus.Count <= 1)
 			{
-				EventManager.instance.CreateEventRegister((uint)ObjState_Main.GameObject, (uint)ObjEvent_Main.SetSwapButtonVisible).event_param.param = false;
+				EventManager.instance.CreateEventRegister((int)ObjState_Main.GameObject, (int)ObjEvent_Main.SetSwapButtonVisible).event_param.param = false;
 
 				GameObject ui_joystick = GameObject.Find("UI_Joystick");
 				if (ui_joystick != null)
@@ -196,7 +196,7 @@ public class CharacterManager : MonoBehaviour
 		if (UI_UserInfo.instance != null)
 			UI_UserInfo.instance.SetCurrentUnitInfoData();
 
-		EventManager.instance.CreateEventRegister((uint)ObjState_Main.GameObject, (uint)ObjEvent_Main.SetCurrentUnitInfoData).event_param.param = null;
+		EventManager.instance.CreateEventRegister((int)ObjState_Main.GameObject, (int)ObjEvent_Main.SetCurrentUnitInfoData).event_param.param = null;
 
 		CharacterInfo curInfo = GetCurrentCharacterInfo();
 		if (curInfo != null)
@@ -247,7 +247,7 @@ public class CharacterManager : MonoBehaviour
 		if (UI_UserInfo.instance != null)
 			UI_UserInfo.instance.SetCurrentUnitInfoData();
 
-		EventManager.instance.CreateEventRegister((uint)ObjState_Main.GameObject, (uint)ObjEvent_Main.SetCurrentUnitInfoData).event_param.param = null;
+		EventManager.instance.CreateEventRegister((int)ObjState_Main.GameObject, (int)ObjEvent_Main.SetCurrentUnitInfoData).event_param.param = null;
 
 		CharacterInfo curInfo = GetCurrentCharacterInfo();
 		if (curInfo != null)
@@ -332,7 +332,7 @@ public class CharacterManager : MonoBehaviour
 		{
 			// When no status exists the fighter is initialised at level 0, and parts and effects
 			// are left unset.
-			unitdata.Initialize(id, 0);
+			unitdata.Initialize(id, 0, nick_name_);
 			return;
 		}
 
@@ -694,8 +694,8 @@ public class CharacterManager : MonoBehaviour
 			UI_UserInfo.instance.EnableSwapButton(false);
 			UI_UserInfo.instance.ChangeProfile(E_CHARACTER.SHINMU);
 		}
-		EventManager.instance.CreateEventRegister((uint)ObjState_Main.GameObject, (uint)ObjEvent_Main.SetSwapButtonActive).event_param.param = false;
-		EventManager.instance.CreateEventRegister((uint)ObjState_Main.GameObject, (uint)ObjEvent_Main.SetProfile).event_param.param = E_CHARACTER.SHINMU;
+		EventManager.instance.CreateEventRegister((int)ObjState_Main.GameObject, (int)ObjEvent_Main.SetSwapButtonActive).event_param.param = false;
+		EventManager.instance.CreateEventRegister((int)ObjState_Main.GameObject, (int)ObjEvent_Main.SetProfile).event_param.param = E_CHARACTER.SHINMU;
 		if (UI_Shinmu.instance != null)
 		{
 			// The revert is scheduled by method name through Invoke. Renaming DeactivateShinmu
@@ -729,7 +729,7 @@ public class CharacterManager : MonoBehaviour
 		{
 			UI_UserInfo.instance.EnableSwapButton(true);
 		}
-		EventManager.instance.CreateEventRegister((uint)ObjState_Main.GameObject, (uint)ObjEvent_Main.SetSwapButtonActive).event_param.param = true;
+		EventManager.instance.CreateEventRegister((int)ObjState_Main.GameObject, (int)ObjEvent_Main.SetSwapButtonActive).event_param.param = true;
 		CharacterInfo info = GetCurrentCharacterInfo();
 		if (info != null)
 		{
@@ -738,7 +738,7 @@ public class CharacterManager : MonoBehaviour
 			{
 				UI_UserInfo.instance.ChangeProfile(info.e_character);
 			}
-			EventManager.instance.CreateEventRegister((uint)ObjState_Main.GameObject, (uint)ObjEvent_Main.SetProfile).event_param.param = info.e_character;
+			EventManager.instance.CreateEventRegister((int)ObjState_Main.GameObject, (int)ObjEvent_Main.SetProfile).event_param.param = info.e_character;
 		}
 	}
 
@@ -777,7 +777,7 @@ public class CharacterManager : MonoBehaviour
         {
             if (UI_UserInfo.instance != null)
                 UI_UserInfo.instance.Swap(fromInfo.e_character, toInfo.e_character);
-            EventManager.instance.CreateEventRegisterReturnParam<UI_InGameUserInfo.EventParamSwap>((uint)ObjState_Main.GameObject, (uint)ObjEvent_Main.StartSwapMotion_UI).SetInfo(fromInfo.e_character, toInfo.e_character);
+            EventManager.instance.CreateEventRegisterReturnParam<UI_InGameUserInfo.EventParamSwap>((int)ObjState_Main.GameObject, (int)ObjEvent_Main.StartSwapMotion_UI).SetInfo(fromInfo.e_character, toInfo.e_character);
         }
     }
 
@@ -945,7 +945,7 @@ public class CharacterManager : MonoBehaviour
 		}
 
 		// 스왑버튼 비활성화
-		EventManager.instance.CreateEventRegister((uint)ObjState_Main.GameObject, (uint)ObjEvent_Main.SetSwapButtonVisible).event_param.param = false;
+		EventManager.instance.CreateEventRegister((int)ObjState_Main.GameObject, (int)ObjEvent_Main.SetSwapButtonVisible).event_param.param = false;
 
 		GameObject ui_joystick = GameObject.Find("UI_Joystick");
 		if (ui_joystick == null)
@@ -955,7 +955,7 @@ public class CharacterManager : MonoBehaviour
 		if(ui_inGameUserInfo != null) { ui_inGameUserInfo.VisibleSwap(false); }
 
 		// 스왑버튼 비활성화
-		EventManager.instance.CreateEventRegister((uint)ObjState_Main.GameObject, (uint)ObjEvent_Main.SetSwapButtonVisible).event_param.param = false;
+		EventManager.instance.CreateEventRegister((int)ObjState_Main.GameObject, (int)ObjEvent_Main.SetSwapButtonVisible).event_param.param = false;
 
 		// 악마화 버튼 초기화
 		if (UI_Shinmu.instance != null)
@@ -1108,7 +1108,7 @@ public class CharacterManager : MonoBehaviour
 		CreateEnemyCharacter_PVE();
 
 		// 스왑버튼 비활성화
-		EventManager.instance.CreateEventRegister((uint)ObjState_Main.GameObject, (uint)ObjEvent_Main.SetSwapButtonVisible).event_param.param = false;
+		EventManager.instance.CreateEventRegister((int)ObjState_Main.GameObject, (int)ObjEvent_Main.SetSwapButtonVisible).event_param.param = false;
 
 		GameObject ui_joystick = GameObject.Find("UI_Joystick");
 		if (ui_joystick == null)
@@ -1118,7 +1118,7 @@ public class CharacterManager : MonoBehaviour
 		ui_inGameUserInfo.VisibleSwap(false);
 
 		// 스왑버튼 비활성화
-		EventManager.instance.CreateEventRegister((uint)ObjState_Main.GameObject, (uint)ObjEvent_Main.SetSwapButtonVisible).event_param.param = false;
+		EventManager.instance.CreateEventRegister((int)ObjState_Main.GameObject, (int)ObjEvent_Main.SetSwapButtonVisible).event_param.param = false;
 
 		// 악마화 버튼 초기화
 		if(UI_Shinmu.instance != null)
@@ -1407,7 +1407,7 @@ public class CharacterManager : MonoBehaviour
 		}
 		else
 		{
-			unitdata.Initialize(id, 0);
+			unitdata.Initialize(id, 0, nick_name_);
 			return;
 		}
 

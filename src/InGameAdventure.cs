@@ -49,11 +49,11 @@ public class InGameAdventure : InGameBase
         ingamemanager.SetLimitTime(TableManager.instance.tableDataStageResult.GetData(Main.stageId).clear_grade_3);
         ingamemanager.SetScore(3);
 
-        EventManager.instance.CreateEventRegister<UI_InGame.EventParamUIIngamePlayAlpha>(
+        EventManager.instance.CreateEventRegisterT<UI_InGame.EventParamUIIngamePlayAlpha>(
             UI_InGame.emitter
             , UI_InGame.event_type.alpha
             , EventManager.eEventDisseminate.None
-        ).event_param.SetInfo(true, 0.1f);
+        ).SetInfo(true, 0.1f);
 
         StageEventInfo _cur = TableManager.instance.stageEventBaseData.GetStageEventData(Main.stageId);
         var _uptheme = CommonMethod.GetLocalText(_cur.ingame_uptheme);
@@ -91,11 +91,11 @@ public class InGameAdventure : InGameBase
     {
         base.GameStart();
 
-        EventManager.instance.CreateEventRegister<UI_InGame.EventParamUIIngamePlayAlpha>(
+        EventManager.instance.CreateEventRegisterT<UI_InGame.EventParamUIIngamePlayAlpha>(
             UI_InGame.emitter
             , UI_InGame.event_type.alpha
             , EventManager.eEventDisseminate.None
-        ).event_param.SetInfo(false, 0.5f);
+        ).SetInfo(false, 0.5f);
     }
 
     public override void GamePause()

@@ -74,11 +74,11 @@ public class InGameGuildWar : InGameBase
     {
         StageEventInfo _cur = TableManager.instance.stageEventBaseData.GetStageEventData(Main.stageId);
         var _uptheme = UI_GuildWarData.GetClickedMember().nick_name;
-        EventManager.instance.CreateEventRegister<UI_InGame.EventParamUIIngamePlayAlpha>(
+        EventManager.instance.CreateEventRegisterT<UI_InGame.EventParamUIIngamePlayAlpha>(
             UI_InGame.emitter
             , UI_InGame.event_type.alpha
             , EventManager.eEventDisseminate.None
-        ).event_param.SetInfo(true, 0.1f);
+        ).SetInfo(true, 0.1f);
         EventManager.instance.CreateEventRegister(
             UI_InGame.emitter
             , UI_InGame.event_type.stage_info
@@ -97,11 +97,11 @@ public class InGameGuildWar : InGameBase
 
         base.GameStart();
 
-        EventManager.instance.CreateEventRegister<UI_InGame.EventParamUIIngamePlayAlpha>(
+        EventManager.instance.CreateEventRegisterT<UI_InGame.EventParamUIIngamePlayAlpha>(
             UI_InGame.emitter
             , UI_InGame.event_type.alpha
             , EventManager.eEventDisseminate.None
-        ).event_param.SetInfo(false, 0.5f);
+        ).SetInfo(false, 0.5f);
     }
     public override void CalculateTime()
     {

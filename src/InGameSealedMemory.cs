@@ -49,10 +49,10 @@ public class InGameSealedMemory : InGameBase
 		ingamemanager.SetLimitTime(TableManager.instance.tableDataStageResultSeal.GetData(Main.stageId).clear_grade_03);
 		ingamemanager.SetScore(3);
 
-		(EventManager.instance.CreateEventRegister<UI_InGame.EventParamUIIngamePlayAlpha>(
+		(EventManager.instance.CreateEventRegisterT<UI_InGame.EventParamUIIngamePlayAlpha>(
 			EventManager.eGroupIndex.InGameUI,
 			(byte)EventManager.EventTypeIngameUI.SetLocalPlayerAlpha,
-			EventManager.eEventDisseminate.None)).event_param.SetInfo(true, 0.1f);
+			EventManager.eEventDisseminate.None)).SetInfo(true, 0.1f);
 
 		var stageEventInfo = TableManager.instance.stageEventBaseData.GetStageEventData(Main.stageId);
 
@@ -69,10 +69,10 @@ public class InGameSealedMemory : InGameBase
 	public override void GameStart()
 	{
 		base.GameStart();
-		(EventManager.instance.CreateEventRegister<UI_InGame.EventParamUIIngamePlayAlpha>(
+		(EventManager.instance.CreateEventRegisterT<UI_InGame.EventParamUIIngamePlayAlpha>(
 		   EventManager.eGroupIndex.InGameUI,
 		   (byte)EventManager.EventTypeIngameUI.SetLocalPlayerAlpha,
-		   EventManager.eEventDisseminate.None)).event_param.SetInfo(false, 0.5f);
+		   EventManager.eEventDisseminate.None)).SetInfo(false, 0.5f);
 	}
 
 	public override void GamePause()

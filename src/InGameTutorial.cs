@@ -41,10 +41,10 @@ public class InGameTutorial : InGameBase
 	{
 		base.GameStart();
 
-		(EventManager.instance.CreateEventRegister<UI_InGame.EventParamUIIngamePlayAlpha>(
+		(EventManager.instance.CreateEventRegisterT<UI_InGame.EventParamUIIngamePlayAlpha>(
 		   EventManager.eGroupIndex.InGameUI,
 		   (byte)EventManager.EventTypeIngameUI.SetLocalPlayerAlpha,
-		   EventManager.eEventDisseminate.None)).event_param.SetInfo(false, 0.5f);
+		   EventManager.eEventDisseminate.None)).SetInfo(false, 0.5f);
 	}
 
 	public override void GamePause()

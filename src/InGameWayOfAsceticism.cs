@@ -46,10 +46,10 @@ public class InGameWayOfAsceticism : InGameBase
 		ingamemanager.SetScore(0);
 
 		EventManager.instance.CreateEventRegister(EventManager.eGroupIndex.InGameUI, (byte)EventManager.EventTypeIngameUI.SetActiveScore, EventManager.eEventDisseminate.None).event_param.param = false;
-		(EventManager.instance.CreateEventRegister<UI_InGame.EventParamUIIngamePlayAlpha>(
+		(EventManager.instance.CreateEventRegisterT<UI_InGame.EventParamUIIngamePlayAlpha>(
 			EventManager.eGroupIndex.InGameUI,
 			(byte)EventManager.EventTypeIngameUI.SetLocalPlayerAlpha,
-			EventManager.eEventDisseminate.None)).event_param.SetInfo(true, 0.1f);
+			EventManager.eEventDisseminate.None)).SetInfo(true, 0.1f);
 
 		var stageEventInfo = TableManager.instance.stageEventBaseData.GetStageEventData(Main.stageId);
 
@@ -66,10 +66,10 @@ public class InGameWayOfAsceticism : InGameBase
 	public override void GameStart()
 	{
 		base.GameStart();
-		(EventManager.instance.CreateEventRegister<UI_InGame.EventParamUIIngamePlayAlpha>(
+		(EventManager.instance.CreateEventRegisterT<UI_InGame.EventParamUIIngamePlayAlpha>(
 		   EventManager.eGroupIndex.InGameUI,
 		   (byte)EventManager.EventTypeIngameUI.SetLocalPlayerAlpha,
-		   EventManager.eEventDisseminate.None)).event_param.SetInfo(false, 0.5f);
+		   EventManager.eEventDisseminate.None)).SetInfo(false, 0.5f);
 	}
 
 	public override void GamePause()

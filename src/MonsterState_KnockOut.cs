@@ -110,7 +110,7 @@ public class MonsterState_KnockOut : MonsterState_Abstract
             UI_MonsterInfo.instance.SetHp(beforeHp, unitData.hp, this.unitData.maxHp, unitData.monster_type);
         
         // Raises the monster info switch event with HP before and after this hit.
-        var temp_ = EventManager.instance.CreateEventRegister<UI_InGameSwtichMonsterInfo.EventParamSwitchMonsterInfo>(11, 10, EventManager.eEventDisseminate.None).event_param;
+        var temp_ = EventManager.instance.CreateEventRegisterT<UI_InGameSwtichMonsterInfo.EventParamSwitchMonsterInfo>(11, 10, EventManager.eEventDisseminate.None);
         temp_.SetInfo(beforeHp, unitData.hp, unitData);
         if (0 >= unitData.hp)
         {

@@ -59,8 +59,8 @@ public class SealStoneState_BrokenHit : SealStoneState_Abstract
 		if (UI_MonsterInfo.instance != null) UI_MonsterInfo.instance.SetHp(beforeHP, stateMgr.unit.unit_data.hp, stateMgr.unit.unit_data.maxHp, stateMgr.unit.unit_data.unitId);
 		
 		//몬스터 유닛 정보 변경
-		var inGameSwitchMonsterBaseEvent = EventManager.instance.CreateEventRegister<UI_InGameSwtichMonsterInfo.EventParamSwitchMonsterInfo>((uint)EventManager.eEventType.Update,
-																																			(uint)EventManager.eUpdateType.UI_MonsterInformation,
+		var inGameSwitchMonsterBaseEvent = EventManager.instance.CreateEventRegister<UI_InGameSwtichMonsterInfo.EventParamSwitchMonsterInfo>((int)EventManager.eEventType.Update,
+																																			(int)EventManager.eUpdateType.UI_MonsterInformation,
 																																			EventManager.eEventDisseminate.None );
 		
 		UI_InGameSwtichMonsterInfo.EventParamSwitchMonsterInfo inGameSwitchMonsterParam = (UI_InGameSwtichMonsterInfo.EventParamSwitchMonsterInfo)inGameSwitchMonsterBaseEvent.event_param;

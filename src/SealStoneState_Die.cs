@@ -13,7 +13,7 @@ public class SealStoneState_Die : SealStoneState_Abstract
 	private void Die_()
 	{
 		// The kill event is raised before the stone is released to the spawner.
-		EventManager.instance.CreateEventRegister( (uint)EventManager.eEventType.Update, (uint)EventManager.eUpdateType.StageUI_KillSealStone, EventManager.eEventDisseminate.None );
+		EventManager.instance.CreateEventRegister( (int)EventManager.eEventType.Update, (int)EventManager.eUpdateType.StageUI_KillSealStone, EventManager.eEventDisseminate.None );
 		stateMgr.unit.Die();
 	}
 }

@@ -268,7 +268,7 @@ public partial class UI_AutoHunting : MonoBehaviour
                 CommonMethod.CreateEventOpenPopupTwoButtonCost(CommonMethod.GetLocalText("IDS_System_Chat_Notice_001"),
                     CommonMethod.GetLocalText("IDS_Quest_DirectMove"), 
                     _Data.directMoveTicketFee, 
-                    (uint)_Data.directMoveTicketID, 
+                    (int)_Data.directMoveTicketID, 
                     CommonMethod.GetLocalText("IDS_QuestInfo_Title_DirectMove"),
                     Request_DirectMove,null, 
                     UI_Common.CostType.MATERIALITEM);
@@ -282,7 +282,7 @@ public partial class UI_AutoHunting : MonoBehaviour
                     CommonMethod.CreateEventOpenPopupTwoButtonCost(CommonMethod.GetLocalText("IDS_System_Chat_Notice_001"),
                         CommonMethod.GetLocalText("IDS_Quest_DirectMove"),
                         _SData.directMoveTicketFee,
-                        (uint)_SData.directMoveTicketID,
+                        (int)_SData.directMoveTicketID,
                         CommonMethod.GetLocalText("IDS_QuestInfo_Title_DirectMove"),
                         Request_DirectMove, null,
                         UI_Common.CostType.MATERIALITEM);

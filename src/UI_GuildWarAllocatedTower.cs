@@ -71,7 +71,7 @@ public class UI_GuildWarAllocatedTower : MonoBehaviour
 
 	public void CreateEventOnClick()
 	{
-		EventManager.Event<EventManager.EventParam> e = EventManager.instance.CreateEventRegister<EventManager.EventParam>(
+		EventManager.Event e = EventManager.instance.CreateEventRegister<EventManager.EventParam>(
 			8/*GuildWar*/,
 			10,
 			EventManager.eEventDisseminate.None

@@ -105,7 +105,7 @@ public class UI_GuildWarFieldScrollItemUserInfo : MonoBehaviour
 
 	public void CreateEventOnClick()
 	{
-		EventManager.Event<EventManager.EventParam> e = EventManager.instance.CreateEventRegister<EventManager.EventParam>(
+		EventManager.Event e = EventManager.instance.CreateEventRegister<EventManager.EventParam>(
 			8/*GuildWar*/,
 			1,
 			EventManager.eEventDisseminate.None

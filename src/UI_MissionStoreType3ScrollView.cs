@@ -14,7 +14,7 @@ public class UI_MissionStoreType3ScrollView : UI_ScrollView<UI_MissionStoreType3
 
         base.Start();
 
-        EventManager.EventObject event_object = EventManager.instance.CreateEventObject((uint)EventManager.eEvent.STORE_MISSION_TAP, (int)EventManager.eEventFunction.STORE_INIT_VIEW_ITEM, gameObject);
+        EventManager.EventObject event_object = EventManager.instance.CreateEventObject((int)EventManager.eEvent.STORE_MISSION_TAP, (int)EventManager.eEventFunction.STORE_INIT_VIEW_ITEM, gameObject);
         // Every typed list subscribes to the same event and filters by packageType, so only the
         // matching list rebuilds.
         event_object.SetEventFunc(typeof(UI_StoreManager).GetHashCode(), (int)EventManager.eEventFunction.STORE_INIT, param_ =>

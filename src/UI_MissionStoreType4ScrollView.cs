@@ -13,7 +13,7 @@ public class UI_MissionStoreType4ScrollView : UI_ScrollView<UI_MissionStoreType4
 
         base.Start();
 
-        EventManager.EventObject event_object = EventManager.instance.CreateEventObject((uint)EventManager.eEvent.STORE_MISSION_TAP, (int)EventManager.eEventFunction.STORE_INIT_VIEW_ITEM, gameObject);
+        EventManager.EventObject event_object = EventManager.instance.CreateEventObject((int)EventManager.eEvent.STORE_MISSION_TAP, (int)EventManager.eEventFunction.STORE_INIT_VIEW_ITEM, gameObject);
         // All typed lists share this event, each ignores entities of other types.
         event_object.SetEventFunc(typeof(UI_StoreManager).GetHashCode(), (int)EventManager.eEventFunction.STORE_INIT, param_ =>
         {

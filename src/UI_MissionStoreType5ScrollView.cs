@@ -13,7 +13,7 @@ public class UI_MissionStoreType5ScrollView : UI_ScrollView<UI_MissionStoreType5
 
         base.Start();
 
-        EventManager.EventObject event_object = EventManager.instance.CreateEventObject((uint)EventManager.eEvent.STORE_MISSION_TAP, (int)EventManager.eEventFunction.STORE_INIT_VIEW_ITEM, gameObject);
+        EventManager.EventObject event_object = EventManager.instance.CreateEventObject((int)EventManager.eEvent.STORE_MISSION_TAP, (int)EventManager.eEventFunction.STORE_INIT_VIEW_ITEM, gameObject);
         // Shared event for every typed list; filtering is done by packageType.
         event_object.SetEventFunc(typeof(UI_StoreManager).GetHashCode(), (int)EventManager.eEventFunction.STORE_INIT, param_ =>
         {

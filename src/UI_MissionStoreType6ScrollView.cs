@@ -14,7 +14,7 @@ public class UI_MissionStoreType6ScrollView : UI_ScrollView<UI_MissionStoreType6
         column_limit = 2;
         base.Start();
 
-        EventManager.EventObject event_object = EventManager.instance.CreateEventObject((uint)EventManager.eEvent.STORE_MISSION_TAP, (int)EventManager.eEventFunction.STORE_INIT_VIEW_ITEM, gameObject);
+        EventManager.EventObject event_object = EventManager.instance.CreateEventObject((int)EventManager.eEvent.STORE_MISSION_TAP, (int)EventManager.eEventFunction.STORE_INIT_VIEW_ITEM, gameObject);
         event_object.SetEventFunc(typeof(UI_StoreManager).GetHashCode(), (int)EventManager.eEventFunction.STORE_INIT, param_ =>
         {
             RES_ShopMissionPackageEntity param = param_.param as RES_ShopMissionPackageEntity;

@@ -28,7 +28,7 @@ public class UI_MissionStoreType6ScrollViewItem : UI_ScrollItem
         ui_container.GetNGUI<UIButton>(BT_RECEIVE_REWARD).onClick.Add(new EventDelegate(() =>
         {
             EventManager.EventParam event_param = EventManager.instance.CreateEventRegister(
-                (uint)EventManager.eEvent.STORE_MISSION_BUTTON,
+                (int)EventManager.eEvent.STORE_MISSION_BUTTON,
                 (int)EventManager.eEventFunction.STORE_RECIEVE_MISSION_GIFT).event_param;
 
             event_param.param = info;
