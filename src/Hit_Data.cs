@@ -10,7 +10,7 @@ public struct Hit_Data
     /// <summary>
     /// combo starts at 1 and isKnock at 0; the parameterless default leaves combo at 0.
     /// </summary>
-    public Hit_Data(UnitData data, UnityEngine.GameObject obj, int skillID, bool backHold = false)
+    public Hit_Data(UnitData data, UnityEngine.GameObject obj = null, int skillID = 0, bool backHold = false)
 	{
         this.unitData = data;
         this.obj = obj;

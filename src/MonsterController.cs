@@ -497,7 +497,7 @@ public class MonsterController : UnitController
             if (null != UI_MonsterInfo.instance)
                 UI_MonsterInfo.instance.SetHp(oldhp, unitData.hp, unitData.maxHp, unitData.monster_type);
             //몬스터 체력바 갱신
-            EventManager.EventParam evp_temp = EventManager.instance.CreateEventRegister<UI_InGameSwtichMonsterInfo.EventParamSwitchMonsterInfo>((int)EventManager.eEventModule_Connect.UI, (int)UI.Task.UI_MonsterSwitch_InGameBoss, 
+            EventManager.Event evp_temp = EventManager.instance.CreateEventRegister<UI_InGameSwtichMonsterInfo.EventParamSwitchMonsterInfo>((int)EventManager.eEventModule_Connect.UI, (int)UI.Task.UI_MonsterSwitch_InGameBoss, 
                                                 EventManager.eEventDisseminate.None);
             UI_InGameSwtichMonsterInfo.EventParamSwitchMonsterInfo param = (UI_InGameSwtichMonsterInfo.EventParamSwitchMonsterInfo)evp_temp.event_param;
             param.SetInfo(oldhp, unitData.hp, unitData); // 깎이기 전, 현재 hp값 전달
@@ -508,7 +508,7 @@ public class MonsterController : UnitController
             if (null != UI_MonsterInfo.instance)
                 UI_MonsterInfo.instance.SetHp(oldhp, oldhp, unitData.maxHp, unitData.monster_type);
             //몬스터 체력바 갱신
-            EventManager.EventParam evp_temp = EventManager.instance.CreateEventRegister<UI_InGameSwtichMonsterInfo.EventParamSwitchMonsterInfo>((int)EventManager.eEventModule_Connect.UI, (int)UI.Task.UI_MonsterSwitch_InGameBoss,
+            EventManager.Event evp_temp = EventManager.instance.CreateEventRegister<UI_InGameSwtichMonsterInfo.EventParamSwitchMonsterInfo>((int)EventManager.eEventModule_Connect.UI, (int)UI.Task.UI_MonsterSwitch_InGameBoss,
                                                 EventManager.eEventDisseminate.None);
             UI_InGameSwtichMonsterInfo.EventParamSwitchMonsterInfo param = (UI_InGameSwtichMonsterInfo.EventParamSwitchMonsterInfo)evp_temp.event_param;
             param.SetInfo(oldhp, oldhp, unitData); // 배리어가 닳지 않으므로 현재 hp값 대신 최근 hp값 전달
@@ -932,7 +932,7 @@ public class MonsterController : UnitController
         if (null != UI_MonsterInfo.instance)
             UI_MonsterInfo.instance.SetHp(oldHp, unitData.hp, unitData.maxHp, unitData.monster_type);
         //몬스터 체력바 갱신
-        EventManager.EventParam evp_temp = EventManager.instance.CreateEventRegister<UI_InGameSwtichMonsterInfo.EventParamSwitchMonsterInfo>((int)EventManager.eEventModule_Connect.UI, (int)UI.Task.UI_MonsterSwitch_InGameBoss, 
+        EventManager.Event evp_temp = EventManager.instance.CreateEventRegister<UI_InGameSwtichMonsterInfo.EventParamSwitchMonsterInfo>((int)EventManager.eEventModule_Connect.UI, (int)UI.Task.UI_MonsterSwitch_InGameBoss, 
                                             EventManager.eEventDisseminate.None);
         UI_InGameSwtichMonsterInfo.EventParamSwitchMonsterInfo param = (UI_InGameSwtichMonsterInfo.EventParamSwitchMonsterInfo)evp_temp.event_param;
         param.SetInfo(oldHp, unitData.hp, unitData);    // 깎이기 전, 현재 hp값 전달
@@ -998,7 +998,7 @@ public class MonsterController : UnitController
         if (null != UI_MonsterInfo.instance)
             UI_MonsterInfo.instance.SetHp(oldHp, unitData.hp, unitData.maxHp, unitData.monster_type);
         //몬스터 체력바 갱신
-        EventManager.EventParam evp_temp = EventManager.instance.CreateEventRegister<UI_InGameSwtichMonsterInfo.EventParamSwitchMonsterInfo>((int)EventManager.eEventModule_Connect.UI, (int)UI.Task.UI_MonsterSwitch_InGameBoss,
+        EventManager.Event evp_temp = EventManager.instance.CreateEventRegister<UI_InGameSwtichMonsterInfo.EventParamSwitchMonsterInfo>((int)EventManager.eEventModule_Connect.UI, (int)UI.Task.UI_MonsterSwitch_InGameBoss,
                                             EventManager.eEventDisseminate.None);
         UI_InGameSwtichMonsterInfo.EventParamSwitchMonsterInfo param = (UI_InGameSwtichMonsterInfo.EventParamSwitchMonsterInfo)evp_temp.event_param;
         param.SetInfo(oldHp, unitData.hp, unitData);    // 깎이기 전, 현재 hp값 전달

@@ -68,7 +68,7 @@ public class PC_State_Skill_Rain : PC_AbstractState
 
         // Release is timed to the particle length; the hit loop below ends when that release
         // deactivates the object.
-        Invoke("ReleaseFxSkillRain", fxRain.GetParticleSystemDuration());
+        Invoke("ReleaseFxSkillRain", GlobalUtil.GetParticleSystemDuration(fxRain));
         
         // Skill 3201's collider radius sets the hit range for every tick.
         float distance = unitData.dic_skillInfo[3201].colliderRadius;

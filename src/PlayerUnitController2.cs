@@ -686,7 +686,7 @@ public class PlayerUnitController2 : UnitController
 			if(null != UIManager.instance)
 				uiDamage.transform.parent = UIManager.instance.parent_damage;
 
-			var _event = EventManager.instance.CreateEventRegister( 
+			EventManager.instance.CreateEventRegister( 
 				(int)EventManager.eCategory.clientLogic, (int)EventManager.eProtocol.ReleaseUIDamage, EventManager.instance.CreateEventParam().SetInfo(uiDamage), true, EventManager.eEventDisseminate.None);
 
 			uiDamage.transform.localScale = Vector3.one;
@@ -729,7 +729,7 @@ public class PlayerUnitController2 : UnitController
 			if(null != UIManager.instance)
 				uiDamage.transform.parent = UIManager.instance.parent_damage;
 
-			var _event = EventManager.instance.CreateEventRegister( 
+			EventManager.instance.CreateEventRegister( 
 				(int)EventManager.eCategory.clientLogic, (int)EventManager.eProtocol.ReleaseUIDamage, EventManager.instance.CreateEventParam().SetInfo(uiDamage), true, EventManager.eEventDisseminate.None);
 
 			uiDamage.transform.localScale = Vector3.one;
@@ -790,7 +790,7 @@ public class PlayerUnitController2 : UnitController
 			if(null != UIManager.instance)
 				uiDamage.transform.parent = UIManager.instance.parent_damage;
 
-			var _event = EventManager.instance.CreateEventRegister( 
+			EventManager.instance.CreateEventRegister( 
 				(int)EventManager.eCategory.clientLogic, (int)EventManager.eProtocol.ReleaseUIDamage, EventManager.instance.CreateEventParam().SetInfo(uiDamage), true, EventManager.eEventDisseminate.None);
 
 			//생성된 UI_Damage 좌표 설정해주고 마지막에 플레이 해준다.
@@ -1283,7 +1283,7 @@ public class PlayerUnitController2 : UnitController
 			if(null != UIManager.instance)
 				uiDamage.transform.parent = UIManager.instance.parent_damage;
 			
-			var _event = EventManager.instance.CreateEventRegister( 
+			EventManager.instance.CreateEventRegister( 
 				(int)EventManager.eCategory.clientLogic, (int)EventManager.eProtocol.ReleaseUIDamage, EventManager.instance.CreateEventParam().SetInfo(uiDamage), true, EventManager.eEventDisseminate.None);
 
 			uiDamage.transform.localScale = Vector3.one;

@@ -108,7 +108,7 @@ public class UI_Damage : MonoBehaviour {
             return CommonMethod.GetLocalText(localize, _damage.ToString());
     }
 
-    public void SetDamage(int damage, E_PoolObjectType damtype, bool _immune, bool _isUser = false)
+    public void SetDamage(int damage, E_PoolObjectType damtype, bool _immune = false, bool _isUser = false)
     {
         // Zero damage shows the immune text or the invincible text and skips the icon reset.
         if( _immune && damage == 0 )
