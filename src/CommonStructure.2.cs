@@ -230,7 +230,7 @@ public class CharacterStatus
                 {
                     for (int k = 0; k < _data.m_listSkillBook.Count; k++)
                     {
-                        if (temp.SecretBookID == _data.m_listSkillBook[k].nSkillBookIdx)
+                        if (temp.SecretBookID == (long)_data.m_listSkillBook[k].nSkillBookIdx)
                         {
                             CommonClass.ItemInfo secretTemp = new CommonClass.ItemInfo(_data.m_listSkillBook[k]);
                             if (secretTemp != null)

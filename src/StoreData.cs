@@ -244,7 +244,7 @@ public static class StoreData
     {
         // Expects a full shop result to be loaded already, since _packet_result is read without a
         // null check.
-        RES_ShopPurchasePackageEntity package = _packet_result.purchasePackageEntity.Find(x => x.idx == result_.m_nPackageIdx);
+        RES_ShopPurchasePackageEntity package = _packet_result.purchasePackageEntity.Find(x => x.idx == (long)result_.m_nPackageIdx);
         if (package == null)
         {
             LogMgr.Log(LogEnum.Default, "구매 이력이 없는 패키지가 보상완료 되었습니다.");
@@ -289,7 +289,7 @@ public static class StoreData
         RES_ShopPurchasePackageEntity targetPackage = null;
         for (int i = 0; i < result_.listPackage.Count; ++i)
         {
-            targetPackage = _packet_result.purchasePackageEntity.Find(x => x.idx == result_.listPackage[i].nPackageIdx);
+            targetPackage = _packet_result.purchasePackageEntity.Find(x => x.idx == (long)result_.listPackage[i].nPackageIdx);
             if (targetPackage == null)
             {
                 _packet_result.purchasePackageEntity.Add(new RES_ShopPurchasePackageEntity(result_.listPackage[i]));

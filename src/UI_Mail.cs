@@ -455,7 +455,7 @@ public class UI_Mail : MonoBehaviour
             return;
 
         // 클릭된 PostIdx와 postEntity의 PostIdx를 비교하여 찾아냄
-        var resPostEntity = lst_data.Find(x => x.postIdx == _received_packet.sInfo.nPostIdx);
+        var resPostEntity = lst_data.Find(x => x.postIdx == (long)_received_packet.sInfo.nPostIdx);
 
         if (resPostEntity == null)
         {
@@ -658,7 +658,7 @@ public class UI_Mail : MonoBehaviour
                     {
                         // The gauge shows experience earned within the current level. For example,
                         // a total_value of 1200 with a table value of 1000 gives 200.
-                        long expValue = exp.total_value - TableManager.instance.lst_levelExp[level];
+                        long expValue = (long)exp.total_value - TableManager.instance.lst_levelExp[level];
 
                         // 여기랑 / 패널 / 공통에서만 얘 설정해줌.
                         UI_PanelEXP.instance.SetEXPGauge(expValue, NetworkData.UserInfo.instance.data.LeaderCharater, (int)_received_packet.level);
@@ -708,7 +708,7 @@ public class UI_Mail : MonoBehaviour
             for (int i = 0; i < _received_packet.lstPostIdx.Count; ++i)
             {
                 // postIdx를 찾는다.
-                refPost = lst_data.Find(x => x.postIdx == _received_packet.lstPostIdx[i]);
+                refPost = lst_data.Find(x => x.postIdx == (long)_received_packet.lstPostIdx[i]);
                 // nullpoint 예걸
                 if (refPost != null)
                 {

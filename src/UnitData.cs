@@ -2115,7 +2115,7 @@ public class UnitData : MonoBehaviour
     /// added to the unit's own. If requested, it is hidden again after its particle duration. The
     /// pooled object is reused, so a second call moves the running instance.
     /// </summary>
-    public void SetActiveSkill(int skillID, Vector3 pos, Quaternion rot, bool st, bool isAutoRelease = true)
+    public void SetActiveSkill(int skillID, Vector3 pos, Quaternion rot, bool st = true, bool isAutoRelease = true)
     {
         if (!dic_skillPrefab.ContainsKey(skillID))
         {

@@ -274,7 +274,7 @@ public partial class WorldMap_FieldManager : MonoBehaviour {
                             // level. Level 0 or a level past the table skips the gauge.
                             int levelIndex = packet.heroInfo.level - 1;
                             if ((levelIndex >= 0) && (TableManager.instance.lst_levelExp != null) && (levelIndex < TableManager.instance.lst_levelExp.Count)) {
-                                long experience = packet.detailInfo.charTotalExp - TableManager.instance.lst_levelExp[levelIndex];
+                                long experience = (long)packet.detailInfo.charTotalExp - TableManager.instance.lst_levelExp[levelIndex];
                                 UI_PanelEXP.instance.SetEXPGauge(experience, (int)packet.heroInfo.character, packet.heroInfo.level);
                             }
                         }

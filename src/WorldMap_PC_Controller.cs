@@ -1583,7 +1583,7 @@ public class WorldMap_PC_Controller : PlayerUnitController2
 	/// The warp flag also freezes move packets, and the code is kept so a failed warp packet can
 	/// release it.
 	/// </summary>
-	public void SetIsWarp(bool _isWarp,int packetCode)
+	public void SetIsWarp(bool _isWarp,int packetCode = 0)
 	{
 		isWarp = _isWarp;
 		moveStop = _isWarp;
