@@ -788,7 +788,7 @@ public class InGameManager : MonoBehaviour
             return;
         }
 
-        int currWealth = NetworkData.UserInfo.instance.GetGoods((WealthType)nextRevival.wealthID);
+        int currWealth = (int)NetworkData.UserInfo.instance.GetGoods((WealthType)nextRevival.wealthID);
         // With enough goods, a confirm/cancel cost popup opens; otherwise a single-button notice
         // opens, and its button acts as the cancel choice.
         if (currWealth >= nextRevival.value)

@@ -150,12 +150,12 @@ public class RES_PostEntity : RES_BASEEntity
 	// constructor
 	public RES_PostEntity( MMO.CSPACKET_POST_INFO mmo_packet_)
 	{
-		postIdx = mmo_packet_.nPostIdx;
+		postIdx = (long)mmo_packet_.nPostIdx;
 		sendIdx = 0;
 		// string.Copy throws on null, so the packet must always carry a sender nickname and
 		// message, even if empty.
 		senderNick = string.Copy(mmo_packet_.wstrSendernickName);
-		senderCharType = mmo_packet_.nSenderCharType;
+		senderCharType = (int)mmo_packet_.nSenderCharType;
 		guildIdx = 0;
 		guildName = string.Empty;
 		guildMarkId = 0;
@@ -169,9 +169,9 @@ public class RES_PostEntity : RES_BASEEntity
 		// regDate is the local receive time in UTC, not a server value, so two loads of the same
 		// mail differ.
 		regDate = DateTime.UtcNow;
-		itemType = mmo_packet_.nItemType;
-		itemId = mmo_packet_.nItemID;
-		itemValue = mmo_packet_.nItemValue;
+		itemType = (short)mmo_packet_.nItemType;
+		itemId = (int)mmo_packet_.nItemID;
+		itemValue = (int)mmo_packet_.nItemValue;
 		postRead = mmo_packet_.nPostRead;
 
 		isNew = false;

@@ -29,7 +29,7 @@ public class RES_PostTypeCountEntity
 	public RES_PostTypeCountEntity(MMO.CSPACKET_POST_NEW_INFO new_info_)
 	{
 		postType = new_info_.nPostType;
-		totCount = new_info_.nPostQty;
+		totCount = (int)new_info_.nPostQty;
 	}
 		
 	/// <summary>

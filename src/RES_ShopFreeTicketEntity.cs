@@ -39,8 +39,8 @@ public class RES_ShopFreeTicketEntity
 	// constructor
 	public RES_ShopFreeTicketEntity(MMO.CSPACKET_SHOP_FREETICKET free_ticket_)
 	{
-		ticketId = free_ticket_.nTicketID;
-		ticketValue = free_ticket_.nTicketValue;
+		ticketId = (int)free_ticket_.nTicketID;
+		ticketValue = (int)free_ticket_.nTicketValue;
 		// Unix seconds to DateTime. Example: 3600 gives 1970-01-01 01:00. A zero time yields the
 		// epoch, not DateTime.MinValue as in the parameterless constructor.
 		useTime = new DateTime(1970, 1, 1).AddSeconds(free_ticket_.nTicketUseTime);

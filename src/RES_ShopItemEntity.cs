@@ -214,7 +214,7 @@ public class RES_ShopItemEntity
 	// constructor
 	public RES_ShopItemEntity(MMO.CSPACKET_SHOP_TBL_SHOP shop_)
 	{
-		shopId = shop_.nID;
+		shopId = (int)shop_.nID;
 		category = shop_.nCategory;
 		goodsOder = shop_.nGoods_Order;
 		// Sale window in Unix seconds. Example: nStartDay 0 gives 1970-01-01, which differs from
@@ -228,16 +228,16 @@ public class RES_ShopItemEntity
 		goodsDesc = shop_.m_strGoodsDesc;
 		goodsStringDesc = shop_.m_strGoodsStringDesc;
 		productItemType = shop_.nProduct_ItemType;
-		sellItemId = shop_.nSell_Item_Id;
-		sellItemCount = shop_.nSell_Item_Count;
-		mileage = shop_.nMileage;
-		freeResetTime = shop_.m_nFree_ResetTime;
+		sellItemId = (int)shop_.nSell_Item_Id;
+		sellItemCount = (int)shop_.nSell_Item_Count;
+		mileage = (int)shop_.nMileage;
+		freeResetTime = (int)shop_.m_nFree_ResetTime;
 		freeCount = shop_.m_nFree_Count;
 		freeCoolTime = shop_.m_nFree_CoolTime;
-		materialItemId = shop_.m_nMaterialItem_ID;
+		materialItemId = (int)shop_.m_nMaterialItem_ID;
 		materialItemCount = shop_.m_nMaterialItem_Count;
-		wealthType = shop_.m_nWealth_Type;
-		wealthValue = shop_.m_nWealth_Value;
+		wealthType = (int)shop_.m_nWealth_Type;
+		wealthValue = (int)shop_.m_nWealth_Value;
 		saleCost = shop_.m_nSale_Cost;
 		goodsImage = shop_.m_strGoodsImage;
 		playOpenScene = shop_.m_nPlayOpenScene;

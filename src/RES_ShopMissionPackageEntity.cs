@@ -167,27 +167,27 @@ public class RES_ShopMissionPackageEntity
 	// constructor
 	public RES_ShopMissionPackageEntity(MMO.CSPACKET_SHOP_TBL_MISSIONPACKAGE mission_package_)
 	{
-		missionPackageId = mission_package_.m_nMissionPackageId;
+		missionPackageId = (int)mission_package_.m_nMissionPackageId;
 		packageType = mission_package_.m_nPackageType;
 		missionNum = mission_package_.m_nMissionNum;
 		korName = mission_package_.m_wstrKorName;
 		desc = mission_package_.m_wstrQDesc;
-		missionMinId = mission_package_.m_nMissionMinId;
-		missionMaxId = mission_package_.m_nMissionMaxId;
+		missionMinId = (int)mission_package_.m_nMissionMinId;
+		missionMaxId = (int)mission_package_.m_nMissionMaxId;
 		clearType = mission_package_.m_nClearType;
 		clearValue = mission_package_.m_nClearValue;
 		// The three reward arrays must each hold at least three entries, or indexing throws
 		// IndexOutOfRangeException. Slot n maps to index n-1, and m_nRewardType feeds productIdN.
 		productId1 = mission_package_.m_nRewardType[0];
-		rewardId1 = mission_package_.m_nRewardItemID[0];
-		rewardCount1 = mission_package_.m_nRewardCount[0];
+		rewardId1 = (int)mission_package_.m_nRewardItemID[0];
+		rewardCount1 = (int)mission_package_.m_nRewardCount[0];
 		productId2 = mission_package_.m_nRewardType[1];
-		rewardId2 = mission_package_.m_nRewardItemID[1];
-		rewardCount2 = mission_package_.m_nRewardCount[1];
+		rewardId2 = (int)mission_package_.m_nRewardItemID[1];
+		rewardCount2 = (int)mission_package_.m_nRewardCount[1];
 		productId3 = mission_package_.m_nRewardType[2];
-		rewardId3 = mission_package_.m_nRewardItemID[2];
-		rewardCount3 = mission_package_.m_nRewardCount[2];
-		rewardGetType = mission_package_.m_nReward_Get_Type;
+		rewardId3 = (int)mission_package_.m_nRewardItemID[2];
+		rewardCount3 = (int)mission_package_.m_nRewardCount[2];
+		rewardGetType = (int)mission_package_.m_nReward_Get_Type;
 		// Image and mail strings are stored as given; a null in the packet stays null.
 		rewardItemImg1 = mission_package_.m_wstrRewardItemImg1;
 		rewardItemImg2 = mission_package_.m_wstrRewardItemImg2;

@@ -309,7 +309,7 @@ public class RES_ShopPackageGoodsEntity
 
 	public RES_ShopPackageGoodsEntity(CSPACKET_SHOP_TBL_PACKAGEGOODS goodes_)
 	{
-		id = goodes_.nID;
+		id = (int)goodes_.nID;
 		category = goodes_.nCategory;
 		packageOrder = goodes_.m_nPackage_Order;
 		name = goodes_.m_wstrName;
@@ -317,45 +317,45 @@ public class RES_ShopPackageGoodsEntity
 		// Each goods array must have at least seven entries or the constructor throws
 		// IndexOutOfRangeException. Slot n reads index n-1, so goodsType7 comes from
 		// m_nGoods_Type[6].
-		goodsType1 = goodes_.m_nGoods_Type[0];
-		goodsValue1 = goodes_.m_nGoods_Value[0];
-		goodsCount1 = goodes_.m_nGoods_Count[0];
-		goodsType2 = goodes_.m_nGoods_Type[1];
-		goodsValue2 = goodes_.m_nGoods_Value[1];
-		goodsCount2 = goodes_.m_nGoods_Count[1];
-		goodsType3 = goodes_.m_nGoods_Type[2];
-		goodsValue3 = goodes_.m_nGoods_Value[2];
-		goodsCount3 = goodes_.m_nGoods_Count[2];
-		goodsType4 = goodes_.m_nGoods_Type[3];
-		goodsValue4 = goodes_.m_nGoods_Value[3];
-		goodsCount4 = goodes_.m_nGoods_Count[3];
-		goodsType5 = goodes_.m_nGoods_Type[4];
-		goodsValue5 = goodes_.m_nGoods_Value[4];
-		goodsCount5 = goodes_.m_nGoods_Count[4];
-		goodsType6 = goodes_.m_nGoods_Type[5];
-		goodsValue6 = goodes_.m_nGoods_Value[5];
-		goodsCount6 = goodes_.m_nGoods_Count[5];
-		goodsType7 = goodes_.m_nGoods_Type[6];
-		goodsValue7 = goodes_.m_nGoods_Value[6];
-		goodsCount7 = goodes_.m_nGoods_Count[6];
-		mileage = goodes_.m_nMileage;
-		wealthType = goodes_.m_nWealth_Type;
-		wealthValue = goodes_.m_nWealth_Value;
+		goodsType1 = (int)goodes_.m_nGoods_Type[0];
+		goodsValue1 = (int)goodes_.m_nGoods_Value[0];
+		goodsCount1 = (int)goodes_.m_nGoods_Count[0];
+		goodsType2 = (int)goodes_.m_nGoods_Type[1];
+		goodsValue2 = (int)goodes_.m_nGoods_Value[1];
+		goodsCount2 = (int)goodes_.m_nGoods_Count[1];
+		goodsType3 = (int)goodes_.m_nGoods_Type[2];
+		goodsValue3 = (int)goodes_.m_nGoods_Value[2];
+		goodsCount3 = (int)goodes_.m_nGoods_Count[2];
+		goodsType4 = (int)goodes_.m_nGoods_Type[3];
+		goodsValue4 = (int)goodes_.m_nGoods_Value[3];
+		goodsCount4 = (int)goodes_.m_nGoods_Count[3];
+		goodsType5 = (int)goodes_.m_nGoods_Type[4];
+		goodsValue5 = (int)goodes_.m_nGoods_Value[4];
+		goodsCount5 = (int)goodes_.m_nGoods_Count[4];
+		goodsType6 = (int)goodes_.m_nGoods_Type[5];
+		goodsValue6 = (int)goodes_.m_nGoods_Value[5];
+		goodsCount6 = (int)goodes_.m_nGoods_Count[5];
+		goodsType7 = (int)goodes_.m_nGoods_Type[6];
+		goodsValue7 = (int)goodes_.m_nGoods_Value[6];
+		goodsCount7 = (int)goodes_.m_nGoods_Count[6];
+		mileage = (int)goodes_.m_nMileage;
+		wealthType = (int)goodes_.m_nWealth_Type;
+		wealthValue = (int)goodes_.m_nWealth_Value;
 		packageImage = goodes_.m_wstrPackageImage;
 		// bgImage reads m_wstrGBImage; use that field name when mapping.
 		bgImage = goodes_.m_wstrGBImage;
 		onOff = goodes_.m_nOnOff;
-		missionPackageId = goodes_.m_nMission_Package_Id;
+		missionPackageId = (int)goodes_.m_nMission_Package_Id;
 		// Unix seconds to DateTime. Example: 1000000000 gives 2001-09-09 01:46:40. Zero gives the
 		// 1970 epoch rather than DateTime.MinValue.
 		startSalesDate = new DateTime(1970, 1, 1).AddSeconds(goodes_.m_nStart_Sales_Date);
         endSalesDate = new DateTime(1970, 1, 1).AddSeconds(goodes_.m_nEnd_Sales_Date);
-		packageTag = goodes_.m_nPackage_Tag;
-		purchaseId = goodes_.m_nPurchase_Id;
+		packageTag = (int)goodes_.m_nPackage_Tag;
+		purchaseId = (int)goodes_.m_nPurchase_Id;
 		repurchaseType = goodes_.m_nRepurchaseType;
 		repurchaseDay = goodes_.m_nRepurchaseDay;
-		limitUserType = goodes_.m_nLimit_User_Type;
-		limitUserDate = goodes_.m_nLimit_User_Date;
+		limitUserType = (int)goodes_.m_nLimit_User_Type;
+		limitUserDate = (int)goodes_.m_nLimit_User_Date;
 		buyType = goodes_.m_nBuyType;
 		rewardMailTitle = goodes_.m_strReward_Mail_Title;
 		rewardMailDesc = goodes_.m_strReward_Mail_Desc;

@@ -76,7 +76,7 @@ public class RES_ShopPurchaseIdEntity
 	// constructor
 	public RES_ShopPurchaseIdEntity(MMO.CSPACKET_SHOP_TBL_PURCHASEID purchase_id_)
 	{
-		tableId = purchase_id_.m_nId;
+		tableId = (int)purchase_id_.m_nId;
 		shopId = purchase_id_.m_nShop_ID;
 		name = purchase_id_.m_wstrName;
 		cashAOS = purchase_id_.m_nCash_AOS;

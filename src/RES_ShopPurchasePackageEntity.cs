@@ -27,7 +27,7 @@ public class RES_ShopPurchasePackageEntity
     /// </summary>
     public RES_ShopPurchasePackageEntity(  CSPACKET_SHOP_PURCHASEPACKAGE purchase_package_ )
     {
-        idx             = purchase_package_.nPackageIdx;
+        idx             = (long)purchase_package_.nPackageIdx;
         packageId       = (int)purchase_package_.nPackageId;
         maxCount        = purchase_package_.nMaxValue;
         currentCount    = purchase_package_.nCurValue;
@@ -40,8 +40,8 @@ public class RES_ShopPurchasePackageEntity
 
     public RES_ShopPurchasePackageEntity(  CSPACKET_SHOPPACKAGEINFO info_ )
     {
-        idx             = info_.nPackageIdx;
-        charIdx         = info_.nCharIdx;
+        idx             = (long)info_.nPackageIdx;
+        charIdx         = (long)info_.nCharIdx;
         packageId       = (int)info_.nPackageId;
         maxCount        = info_.nMaxValue;
         currentCount    = info_.nCurValue;

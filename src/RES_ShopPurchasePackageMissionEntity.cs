@@ -22,7 +22,7 @@ public class RES_ShopPurchasePackageMissionEntity
     /// </summary>
     public RES_ShopPurchasePackageMissionEntity(  CSPACKET_SHOP_PURCHASEPACKAGEMISSION purchase_package_mission_ )
     {
-        packageIdx      = purchase_package_mission_.nPackageIdx;
+        packageIdx      = (long)purchase_package_mission_.nPackageIdx;
         missionId       = (int)purchase_package_mission_.nMissonId;
         // The explicit casts narrow the packet values to int.
         missionValue    = (int)purchase_package_mission_.nMissionValue;
@@ -34,7 +34,7 @@ public class RES_ShopPurchasePackageMissionEntity
 
     public RES_ShopPurchasePackageMissionEntity(  CSPACKET_SHOPMISSIONINFO info_ )
     {
-        packageIdx      = info_.nPackageIdx;
+        packageIdx      = (long)info_.nPackageIdx;
         missionId       = (int)info_.nMissonId;
         missionValue    = (int)info_.nMissionValue;
         isComplete      = info_.nIsComplete;

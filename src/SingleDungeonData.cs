@@ -809,7 +809,7 @@ public class SingleDungeonData : MonoBehaviour
                     if (_receive != null)
                     {
                         WealthType wealth = (WealthType)_receive.wealth_id;
-                        long count = _receive.final_value;
+                        long count = (long)_receive.final_value;
 
 
 

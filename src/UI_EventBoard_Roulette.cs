@@ -249,7 +249,7 @@ public class UI_EventBoard_Roulette : MonoBehaviour
 
         // The server's final mileage replaces the local value before the label reads it.
         NetworkData.UserInfo.instance.SetGoods(WealthType.Mileage, rouletteResultItem.mileageFinal);
-        MileageSetting(rouletteResultItem.mileageFinal);
+        MileageSetting((long)rouletteResultItem.mileageFinal);
 
         ShowTooltipResultItem((int)rouletteResultItem.rouletteID);
 

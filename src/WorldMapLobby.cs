@@ -962,7 +962,7 @@ public class WorldMapLobby : MonoBehaviour
                         // If the leaver is the local player, the whole party view is reset;
                         // otherwise only that member is removed. The host is updated in both
                         // cases.
-                        if (UI_Party_mmo.instance.IsLocalPlayer(recv.partyMemberKey))
+                        if (UI_Party_mmo.instance.IsLocalPlayer((long)recv.partyMemberKey))
                         {
                             UI_Party_mmo.instance.Reset_PartyMember((ePARTYLEAVE_TYPE)recv.reson);
                         }
