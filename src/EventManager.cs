@@ -842,7 +842,7 @@ public partial class EventManager
     /// Dispatches at once rather than queuing, so receivers run before this returns and the event
     /// is back in the pool afterwards.
     /// </summary>
-    public void CreateEventRegister(int main_key_, int sub_key_, EventParam param_, bool force_, eEventDisseminate event_disseminate_ = eEventDisseminate.None)
+    public void CreateEventRegister(int main_key_, int sub_key_, EventParam param_, bool force_ = false, eEventDisseminate event_disseminate_ = eEventDisseminate.None)
     {
         Event event_ = CreateEvent(main_key_, sub_key_, event_disseminate_);
         event_.event_param = param_;

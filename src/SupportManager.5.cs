@@ -630,7 +630,7 @@ public partial class SupportManager : MonoBehaviour
     {
         if(UI_WorldQuest_Info.instance != null && UI_WorldQuest_Info.instance.IsQuestInfo)
         {
-            instance.CloseUI(UI_POPUP_STATE.QUEST_INFO);
+            instance.CloseUI((int)UI_POPUP_STATE.QUEST_INFO);
         }
 
         if(IsSupport())
@@ -693,7 +693,7 @@ public partial class SupportManager : MonoBehaviour
             WayAniState = true;
             wayPointPopupObject.twCom.PlayReverse();
 
-            instance.CloseUI(UI_POPUP_STATE.WAY_POINT);
+            instance.CloseUI((int)UI_POPUP_STATE.WAY_POINT);
         }
     }
 
@@ -892,7 +892,7 @@ public partial class SupportManager : MonoBehaviour
         
         wayPointPopupObject.twCom.PlayReverse();
 
-        instance.CloseUI(UI_POPUP_STATE.WAY_POINT);
+        instance.CloseUI((int)UI_POPUP_STATE.WAY_POINT);
     }
 
     /// <summary>

@@ -336,7 +336,7 @@ public class UI_CharacterSelect_3D : MonoBehaviour
 
     public void NickNamePopupBack()
     {
-        SupportManager.instance.CloseUI(UI_POPUP_STATE.NONE);
+        SupportManager.instance.CloseUI((int)UI_POPUP_STATE.NONE);
     }
 
     /// <summary>

@@ -370,7 +370,7 @@ public class UI_GuildDonation : MonoBehaviour
 
     public void OnClickCloseButton()
     {
-        SupportManager.instance.CloseUI(UI_POPUP_STATE.NONE);
+        SupportManager.instance.CloseUI((int)UI_POPUP_STATE.NONE);
     }
     private void CloseEvent()
     {

@@ -286,7 +286,7 @@ public class UI_Mail : MonoBehaviour
         gameObject.SetActive(false);
 
 		if ( SupportManager.instance != null )
-			SupportManager.instance.CloseUI( UI_STATE.NONE );
+			SupportManager.instance.CloseUI( (int)UI_STATE.NONE );
     }
 
     private void CloseEvent()

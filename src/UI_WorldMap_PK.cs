@@ -371,7 +371,7 @@ public class UI_WorldMap_PK : MonoBehaviour
 	public void OnClickClose()
 	{
 		Destroy(gameObject);
-		SupportManager.instance.CloseUI(UI_POPUP_STATE.NONE);
+		SupportManager.instance.CloseUI((int)UI_POPUP_STATE.NONE);
 	}
 
 	public void CloseEvent()

@@ -3740,7 +3740,7 @@ public partial class WorldMap_FieldManager : MonoBehaviour {
                         PacketProcessResult.RecvResult(MMO.WorldMap_SM_Protocol.SM_GUILD_WAR_CANCEL.ToString(), packet);
                         if (WorldMap_PacketManager.instance) { WorldMap_PacketManager.instance.SendPacket(new MMO.Request_Guild_War_Status(MMO.WorldMap_CM_Protocol.CM_GUILD_WAR_STATUS)); }
                         EventManager.instance.CreateEventRegister((int)FSMState.GuildexWar_Ready, 0);
-                        CommonMethod.CreateEventOpenGuildWarNotice((GuildWarState)((MMO.Receive_GuildWarInfo)_packet).guild_war_state);
+                        CommonMethod.CreateEventOpenGuildWarNotice((int)((MMO.Receive_GuildWarInfo)_packet).guild_war_state);
                     }
                 }
                 break;
@@ -3827,7 +3827,7 @@ public partial class WorldMap_FieldManager : MonoBehaviour {
                     LogMgr.Log(LogEnum.GuildLobby, "SM_GUILD_WAR_INFO : {0}", ((MMO.Receive_GuildWarInfo)_packet).guild_war_state);
                     if (WorldMap_PacketManager.instance) { WorldMap_PacketManager.instance.SendPacket(new MMO.Request_Guild_War_Status(MMO.WorldMap_CM_Protocol.CM_GUILD_WAR_STATUS)); }
                     EventManager.instance.CreateEventRegister((int)FSMState.GuildexWar_Ready, 0);
-                    CommonMethod.CreateEventOpenGuildWarNotice((GuildWarState)((MMO.Receive_GuildWarInfo)_packet).guild_war_state);
+                    CommonMethod.CreateEventOpenGuildWarNotice((int)((MMO.Receive_GuildWarInfo)_packet).guild_war_state);
                 }
                 break;
             case MMO.WorldMap_SM_Protocol.SM_GUILD_WAR_USER_WIN_LOSE: { //SM_GUILD_USER_WIN_LOSE 대전 종료 정보
