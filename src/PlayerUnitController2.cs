@@ -485,7 +485,7 @@ public class PlayerUnitController2 : UnitController
 			TableDataSkillLevelUp<int> data = TableManager.instance.tableSkillLevelUp.GetData(unitData.specialActionID, 1);
 			if (data == null)
 			{
-				data = TableManager.instance.tableSkillLevelUp.GetData(unitData.specialActionID);
+				data = TableManager.instance.tableSkillLevelUp.GetData(unitData.specialActionID, 0);
 				if (data == null)
 				{
 					LogMgr.LogWarning(LogEnum.Default, string.Format("[PlayerUnitController2 : BtnEventDodge] Not Found Skill Data. ID {0}", unitData.specialActionID));
@@ -523,7 +523,7 @@ public class PlayerUnitController2 : UnitController
 			if( stateMgr.state == E_PC_State.ROLL ) {
 				TableDataSkillLevelUp<int> data = TableManager.instance.tableSkillLevelUp.GetData (unitData.specialActionID, 1);
 				if (data == null) {
-					data = TableManager.instance.tableSkillLevelUp.GetData (unitData.specialActionID);
+					data = TableManager.instance.tableSkillLevelUp.GetData (unitData.specialActionID, 0);
 					if (data == null) {
 						LogMgr.LogWarning (LogEnum.Default, string.Format("[PlayerUnitController2 : BtnEventDodgeForMacho] Not Found Skill Data. ID {0}", unitData.specialActionID));
 					}

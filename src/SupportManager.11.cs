@@ -933,7 +933,7 @@ public partial class SupportManager : MonoBehaviour
     {
         if (GameItem.instance != null)
         {
-            GameItem.instance.RemoveInventoryItemData(receiveInvenEquipDisassemble.nItemDBIndex);
+            GameItem.instance.RemoveInventoryItemData((long)receiveInvenEquipDisassemble.nItemDBIndex);
         }
 
         List<CommonClass.ItemInfo> listPopup = new List<CommonClass.ItemInfo>();

@@ -11,7 +11,7 @@ public partial class SupportManager : MonoBehaviour
 		{
 			// The shop stays closed until quest 11023's reward has been taken. During the tutorial
 			// this check is skipped.
-			QuestNodeInfo _QuestNodeInfo = QuestGuideManager.instance.FindQuest_ID(11023, false, default(bool?));
+			QuestNodeInfo _QuestNodeInfo = QuestGuideManager.instance.FindQuest_ID(11023);
 			if (_QuestNodeInfo == null)
 			{
 				LogMgr.Log(LogEnum.Default, "Error", new object[0]);

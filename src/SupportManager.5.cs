@@ -438,7 +438,7 @@ public partial class SupportManager : MonoBehaviour
         // Confirm and cancel both just close the UI.
         CommonMethod.CreateEventOpenTitlePopup_OneBtn(desc, title, true, new UICommonEvent.OnClickConfirm((SubPopupClose)), new UICommonEvent.OnClickCancel((SubPopupClose)));
         
-        OpenUIPopup(UI_POPUP_STATE.WORLDMAP_MOVE);
+        OpenUIPopup(UI_POPUP_STATE.WORLDMAP_MOVE, null);
     }
 
     void SubPopupClose()

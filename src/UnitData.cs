@@ -3680,6 +3680,12 @@ public class UnitData : MonoBehaviour
         return false;
 	}
 
+    public void ClearSpecialSkillCharge()
+    {
+        for (int i = 0; i < special_skillAmount.Length; i++)
+            ClearSpecialSkillCharge(i);
+    }
+
     /// <summary>
     /// After a special skill the gauge is emptied and the icon reset. curPossibleSkill stays on the
     /// special ID until the next charge check sets it again.

@@ -33,7 +33,7 @@ namespace MMO
 		{
 			// The header is written at the start of packetByte, and the buffer allocated in the
 			// constructor is what gets returned.
-			SetByteData(GetHeaderByte());
+			SetByteData(GetHeaderByte(), 0);
 
 			return packetByte;
 		}
@@ -84,7 +84,7 @@ namespace MMO
 		}
 		public override byte[] PacketEncoder()
 		{
-			SetByteData(GetHeaderByte());
+			SetByteData(GetHeaderByte(), 0);
 
 			return packetByte;
 		}
