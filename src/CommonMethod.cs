@@ -270,7 +270,7 @@ public static class CommonMethod
 		return returnValue;
 	}
 
-	public static string GetLocalTextDirect( string localize , string[] values ) 
+	public static string GetLocalTextDirect( string localize , params string[] values ) 
 	{
 		string returnValue = string.Empty;
 		if ( localize.Length == 0 ) return returnValue;
@@ -2567,7 +2567,7 @@ public static class CommonMethod
 		                                                                   EventManager.eEventDisseminate.None );
 	}
 
-	public static void CreateEventOpenPopupDetailItem( BaseEquipItem _info, Vector3 _popupPos, List<ItemKind> _listEquipSetTypes, UICommonEvent.OnClickConfirm onConfirm = null )
+	public static void CreateEventOpenPopupDetailItem( BaseEquipItem _info, Vector3 _popupPos, List<ItemKind> _listEquipSetTypes = null, UICommonEvent.OnClickConfirm onConfirm = null )
 	{
 		EventManager.Event temp_event = EventManager.instance.CreateEvent( (int)EventManager.EventType.TOOLTIP ,
 		                                                                  (int)UI_Common.EventTooltip.OPEN_POPUP_DETAILITEM,

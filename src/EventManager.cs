@@ -873,7 +873,7 @@ public partial class EventManager
         return event_.event_param as T;
     }
 
-    public Event CreateEvent(int main_key_, int sub_key_, eEventDisseminate event_disseminate_)
+    public Event CreateEvent(int main_key_, int sub_key_, eEventDisseminate event_disseminate_ = eEventDisseminate.None)
     {
         Event event_;
         if (0 < lst_waiting_event.Count)

@@ -84,7 +84,7 @@ public class HitAndHealSKill_World : SkillObject
         {
             hitTime = 0f;
 
-            EffectManager.instance.Fetch(_blasteffecttpye, transform.position); // 폭발 이펙트
+            EffectManager.instance.Fetch(_blasteffecttpye, transform.position, Quaternion.identity); // 폭발 이펙트
             // Released on the first tick, so the object lasts about one movetime.
             EffectManager.instance.Release(_myeffecttpye, gameObject);
 

@@ -112,7 +112,7 @@ public class HitAndHealSkill : SkillObject
         {
             hitTime = 0f;
             Hit_Data new_data = new Hit_Data(unitData, gameObject, skillId);
-            EffectManager.instance.Fetch(_blasteffecttpye, transform.position); // 폭발 이펙트
+            EffectManager.instance.Fetch(_blasteffecttpye, transform.position, Quaternion.identity); // 폭발 이펙트
 
             // The caster's tag decides the sides: a player caster hits enemies and gadgets and
             // heals players, an enemy caster does the reverse without touching gadgets.

@@ -426,7 +426,7 @@ public class UI_Chatting : MonoBehaviour
         if( !Network.ClientNetwork.Instance.Chat_IsConnect() )
         {
             string notice_msg = CommonMethod.GetLocalText( "IDS_Chat_ServerNotConnect" );
-            ChatMessage connectMsg_temp = UI_Chatting.instance.chat_manager.CreateChatData_SystemNotice( notice_msg );
+            ChatMessage connectMsg_temp = UI_Chatting.instance.chat_manager.CreateChatData_SystemNotice( notice_msg, e_chat_notice_alarm_type.SYSTEM_NOTICE );
             UI_Chatting.instance.chat_manager.RegisterQueueChatMessage( connectMsg_temp );
             return;
         }

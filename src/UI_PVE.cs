@@ -470,7 +470,7 @@ public class UI_PVE : MonoBehaviour
         var partsscript = obj.modelObject.GetComponent<PlayerParts>();
         if (partsscript)
         {
-            List<BaseEquipItem> equips = _status.GetCurrentCharEquipInfo();
+            uint[] equips = _status.GetCurrentCharEquipInfo();
             partsscript.InitCharacterParts(equips , _status.ID);
         }
 

@@ -3066,7 +3066,7 @@ public class UnitData : MonoBehaviour
 							// Assumes a child named after the barrier's skill ID exists under the
 							// effect parent.
 							nodeTransform.gameObject.SetActive(false);
-							EffectManager.instance.Fetch(EffectType.MONSTER_BARRIER_CRUSH, skillEffectParent.position);
+							EffectManager.instance.Fetch(EffectType.MONSTER_BARRIER_CRUSH, skillEffectParent.position, Quaternion.identity);
 						}
 
                         if (m_unitstate_skill != null)

@@ -4554,7 +4554,7 @@ public class WorldMap_PC_Controller : PlayerUnitController2
 		{
             float fUIYValue = -0.2f;
             Vector3 _posAdd = new Vector3(0.1f, fUIYValue, 0.0f);
-            uiDamage = PoolManager.instance.Fetch(E_PoolObjectType.UI_RACE, UI_Camera.GetCurrentCamera().ScreenToWorldPoint(Camera.main.WorldToScreenPoint(transform.position + _posAdd)));
+            uiDamage = PoolManager.instance.Fetch(E_PoolObjectType.UI_RACE, UI_Camera.GetCurrentCamera().ScreenToWorldPoint(Camera.main.WorldToScreenPoint(transform.position + _posAdd)), Quaternion.identity);
         }
 
 		if(uiDamage != null)
@@ -4628,7 +4628,7 @@ public class WorldMap_PC_Controller : PlayerUnitController2
 		GameObject uiDamage = null;
         if (IsEffectVisible() == true)
         {
-            uiDamage = PoolManager.instance.Fetch(_type, UI_Camera.GetCurrentCamera().ScreenToWorldPoint(Camera.main.WorldToScreenPoint(transform.position)));
+            uiDamage = PoolManager.instance.Fetch(_type, UI_Camera.GetCurrentCamera().ScreenToWorldPoint(Camera.main.WorldToScreenPoint(transform.position)), Quaternion.identity);
         }
 
         if(uiDamage != null)
