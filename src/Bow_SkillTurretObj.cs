@@ -212,7 +212,7 @@ public class Bow_SkillTurretObj : UnitController
             if (playercontroller == null)
                 continue;
 
-            playercontroller.TargetStrike(new WorldMap_MonsterManager.WorldMap_HitInfo(packet, 1));
+            playercontroller.TargetStrike(new WorldMap_MonsterManager.WorldMap_HitInfo(packet, 1, 0));
             playercontroller.ObjectHitForce();
         }
     }
@@ -273,7 +273,7 @@ public class Bow_SkillTurretObj : UnitController
         fireCount = 1;
         accumTime_attack = 0.0f;
 
-        target = weaponArea.GetShortDistanceTargetTransform(transform.position, angleOfAttack);
+        target = weaponArea.GetShortDistanceTargetTransform(transform, angleOfAttack);
     }
 
     private void Deactivate_Attack()
@@ -287,7 +287,7 @@ public class Bow_SkillTurretObj : UnitController
         // to a pool.
         if (target == null || target.gameObject.activeSelf == false)
         {
-            target = weaponArea.GetShortDistanceTargetTransform(transform.position, angleOfAttack);
+            target = weaponArea.GetShortDistanceTargetTransform(transform, angleOfAttack);
         }
 
         if (target != null)
@@ -307,7 +307,7 @@ public class Bow_SkillTurretObj : UnitController
                 accumTime_attack = 0.0f;
                 fireCount = 0;
 
-                target = weaponArea.GetShortDistanceTargetTransform(transform.position, angleOfAttack);
+                target = weaponArea.GetShortDistanceTargetTransform(transform, angleOfAttack);
                 if (target == null)
                 {
                     SetState(E_SkillTurretState.IDLE);

@@ -2041,7 +2041,7 @@ Debug.LogWarning( "Release All Monster" );
 		public bool isSound;
 		public bool isShowInfo;
 
-		public WorldMap_HitInfo_Detail( CSPACKET_NORMALSTRUCK _normalHit, uint _attackerID, bool _isSound, bool _isShowInfo, int _sectionMaxHit )
+		public WorldMap_HitInfo_Detail( CSPACKET_NORMALSTRUCK _normalHit, uint _attackerID, bool _isSound, bool _isShowInfo = false, int _sectionMaxHit = 1 )
 		{
 			attackerID	= _attackerID;
 			objectID	= _normalHit.objectID;
@@ -2058,7 +2058,7 @@ Debug.LogWarning( "Release All Monster" );
 			isShowInfo	= _isShowInfo;
 		}
 
-		public WorldMap_HitInfo_Detail( CSPACKET_SKILLSTRUCK _skillHit, uint _attackerID, bool _isSound, bool _isShowInfo, int _sectionMaxHit )
+		public WorldMap_HitInfo_Detail( CSPACKET_SKILLSTRUCK _skillHit, uint _attackerID, bool _isSound, bool _isShowInfo = false, int _sectionMaxHit = 1 )
 		{
 			attackerID	= _attackerID;
 			objectID	= _skillHit.objectID;
@@ -2072,7 +2072,7 @@ Debug.LogWarning( "Release All Monster" );
 			isShowInfo	= _isShowInfo;
 		}
 
-		public WorldMap_HitInfo_Detail( CSPACKET_ARCHER_ATTACK _normalAttack, uint _attackerID, bool _isSound, bool _isShowInfo, int _sectionMaxHit )
+		public WorldMap_HitInfo_Detail( CSPACKET_ARCHER_ATTACK _normalAttack, uint _attackerID, bool _isSound, bool _isShowInfo = false, int _sectionMaxHit = 1 )
 		{
 			attackerID	= _attackerID;
 			objectID	= _normalAttack.targetID;
@@ -2086,7 +2086,7 @@ Debug.LogWarning( "Release All Monster" );
 			isShowInfo  = _isShowInfo;
 		}
 
-		public WorldMap_HitInfo_Detail( CSPACKET_ARCHER_SKILL_TARGET _skillHit, uint _attackerID, bool _isSound, bool _isShowInfo, int _sectionMaxHit )
+		public WorldMap_HitInfo_Detail( CSPACKET_ARCHER_SKILL_TARGET _skillHit, uint _attackerID, bool _isSound, bool _isShowInfo = false, int _sectionMaxHit = 1 )
 		{
 			attackerID	= _attackerID;
 			objectID	= _skillHit.targetID;
