@@ -3185,7 +3185,7 @@ public class GameItem : MonoBehaviour
         return new_item_id;
     }
 
-    public string GetItemOptionText(int _id, float _value, bool _add_option_name, bool _isSign)
+    public string GetItemOptionText(int _id, float _value, bool _add_option_name = true, bool _isSign = true)
     {
         string item_option_text = string.Empty;
 

@@ -227,7 +227,7 @@ public partial class SupportManager : MonoBehaviour
         FriendButtonCh = true;
     }
 
-    public void FriendFindSuccess(string Nickname, int Leader, int CharacterLv, int IsApply)
+    public void FriendFindSuccess(string Nickname, int Leader, int CharacterLv, int IsApply = 0)
     {
         ListClear(FriendPage.SEARCH_LIST);
 

@@ -77,7 +77,7 @@ public class UI_Buff : MonoBehaviour {
     /// If an entry with the same status id already exists, it is refreshed, and hidden entries are
     /// re-shown instead of duplicated. Otherwise a new icon is created.
     /// </summary>
-    public void RegisterBuffIcon( int _id, float _lifeTime, float value, string _buffMessage)
+    public void RegisterBuffIcon( int _id, float _lifeTime, float value, string _buffMessage = "")
     {
         bool isOverlap = false;
 

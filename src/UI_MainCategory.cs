@@ -748,7 +748,7 @@ public class UI_MainCategory : MonoBehaviour
 	}
 
 	// 상위패널에서 quest 시 Tween 애니매이션 되고 종료하기 위해
-	public void Exit_MainCategory(bool _shortcutClick)
+	public void Exit_MainCategory(bool _shortcutClick = false)
 	{
 		if (!this.gameObject.activeSelf)
 			return;

@@ -120,7 +120,7 @@ public class UI_QuestEpisode_Slot : MonoBehaviour
 	/// With _play the scale tween restarts from its start values each time; without it the tween is
 	/// stopped and the check is shown as it is.
 	/// </summary>
-	public void SetCheck(bool _check, bool _play)
+	public void SetCheck(bool _check, bool _play = false)
 	{
 		if(spt_check == null || tweenScale_check == null)
 			return;

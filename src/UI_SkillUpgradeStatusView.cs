@@ -35,7 +35,7 @@ public class UI_SkillUpgradeStatusView : MonoBehaviour
     /// <param name="_type"></param>
     /// <param name="_id"></param>
     /// <param name="_lv"></param>
-    public void InitStatusView_ActiveDamage(SkillUpgradeStatusViewType _type, int _id, int _lv, bool _isTitle)
+    public void InitStatusView_ActiveDamage(SkillUpgradeStatusViewType _type, int _id, int _lv, bool _isTitle = false)
     {
         if (obj_groupTitle)
             obj_groupTitle.SetActive(_isTitle);
@@ -225,7 +225,7 @@ public class UI_SkillUpgradeStatusView : MonoBehaviour
     /// <param name="_type"></param>
     /// <param name="_id"></param>
     /// <param name="_lv"></param>
-    public void InitStatusView_Rune( SkillUpgradeStatusViewType _type, int _id, int _lv, bool _isTitle )
+    public void InitStatusView_Rune( SkillUpgradeStatusViewType _type, int _id, int _lv, bool _isTitle = false )
     {
         if (obj_groupTitle)
             obj_groupTitle.SetActive(_isTitle);
@@ -291,7 +291,7 @@ public class UI_SkillUpgradeStatusView : MonoBehaviour
     /// _runeIndex picks which rune of the level row's runeID array is shown. It must be within that
     /// array's range for both the current and the next level. Rune level 1 is always read.
     /// </summary>
-    public void InitStatusView_Passive( SkillUpgradeStatusViewType _type, int _passiveId, int _lv, int _runeIndex, bool _isTitle )
+    public void InitStatusView_Passive( SkillUpgradeStatusViewType _type, int _passiveId, int _lv, int _runeIndex, bool _isTitle = false )
     {
         if( obj_groupTitle )
             obj_groupTitle.SetActive( _isTitle );

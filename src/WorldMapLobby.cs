@@ -225,7 +225,7 @@ public class WorldMapLobby : MonoBehaviour
         if( null != UI_WorldMiniMap.instance )
         {
             UI_WorldMiniMap.instance.SetZoneNumber(0);
-            UI_WorldMiniMap.instance.UpdateSafeZone();
+            UI_WorldMiniMap.instance.UpdateSafeZone(true);
         }
     }
 
@@ -1571,7 +1571,7 @@ public class WorldMapLobby : MonoBehaviour
                     {
                         if( null != SupportManager.instance )
                         {
-                            SupportManager.instance.ApplySuccess();
+                            SupportManager.instance.ApplySuccess(true);
                         }
                     }
                 }
