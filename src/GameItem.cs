@@ -806,7 +806,7 @@ public class GameItem : MonoBehaviour
     /// <summary>
     /// 카테고리에 상관없이 특정 종류의 아이팀 호출
     /// </summary>
-    public List<CommonClass.ItemInfo> GetFindItems_Kind(ItemKind _kind, bool _isIgnore_equip)
+    public List<CommonClass.ItemInfo> GetFindItems_Kind(ItemKind _kind, bool _isIgnore_equip = true)
     {
         List<CommonClass.ItemInfo> lst = new List<CommonClass.ItemInfo>();
         if (dicCategoryItems == null)
@@ -1050,7 +1050,7 @@ public class GameItem : MonoBehaviour
     /// <summary>
     /// 카테고리안에서 특정 ITEM_TYPE 의 ITEM 개수 반활 
     /// </summary>
-    public int GetItemCount(ProductType _type, int _table_id, bool _isIgnore_equip, bool ignoreLockItem = true)
+    public int GetItemCount(ProductType _type, int _table_id, bool _isIgnore_equip = true, bool ignoreLockItem = true)
     {
         int _count = 0;
         if (dicCategoryItems == null)

@@ -344,7 +344,7 @@ public class NavController : MonoBehaviour
 	/// Chases a target position with the caller's speed and uses the attack range as stopping
 	/// distance, bypassing the point queue.
 	/// </summary>
-	public void NavStart(Vector3 _targetPos, float _moveSpeed, float _attackArea)
+	public void NavStart(Vector3 _targetPos, float _moveSpeed, float _attackArea = 0f)
 	{
 		bool useFreeCamera = GlobalUtil.GetUseFreeCamera();
 		WorldMap_PC_Controller component = base.gameObject.GetComponent<WorldMap_PC_Controller>();

@@ -86,7 +86,7 @@ public partial class SupportManager : MonoBehaviour
         }
     }    
 
-    public void RejectSuccess(List<FriendSimpleInfo> lst)
+    public void RejectSuccess(List<FriendSimpleInfo> lst = null)
     {
         ListClear(FriendPage.WAIT_LIST);
 

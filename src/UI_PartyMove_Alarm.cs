@@ -449,7 +449,7 @@ public class UI_PartyMove_Alarm : MonoBehaviour
 		}
 	}
 
-	public void Received_Reject(float _waitTime)
+	public void Received_Reject(float _waitTime = 2.0f)
 	{
 		string text = CommonMethod.GetLocalText("IDS_Party_Msg_Reject");
 		CommonMethod.CreateEventOpenTooltip(text);

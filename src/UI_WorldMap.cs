@@ -933,7 +933,7 @@ public class UI_WorldMap : MonoBehaviour
         private set;
     }
 
-    public void OpenDungeonSignBoard(int _dungeonID, float _limitSec, bool _isAutoRelease)
+    public void OpenDungeonSignBoard(int _dungeonID, float _limitSec, bool _isAutoRelease = false)
     {
         // A dungeon ID of 0 creates no board. It only clears a stored positive dungeon ID and
         // shows that raid's closing tooltip, and only if the localize row exists.

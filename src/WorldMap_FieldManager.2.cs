@@ -45,7 +45,7 @@ public partial class WorldMap_FieldManager : MonoBehaviour {
 
                         // The quest guide may be waiting for this response. Without this call it
                         // would stay blocked after a failed request.
-                        QuestGuideManager.instance.SetWaitResponseServer();
+                        QuestGuideManager.instance.SetWaitResponseServer(false);
 
                         WorldMap_PC_Controller playerController = GetLocalPlayerController();
                         if (null != playerController) {
@@ -65,7 +65,7 @@ public partial class WorldMap_FieldManager : MonoBehaviour {
 
                         Packet_ErrorMessage.Receive_Error(packet);
 
-                        QuestGuideManager.instance.SetWaitResponseServer();
+                        QuestGuideManager.instance.SetWaitResponseServer(false);
 
                         WorldMap_PC_Controller playerController = GetLocalPlayerController();
                         if (null != playerController) {
@@ -82,7 +82,7 @@ public partial class WorldMap_FieldManager : MonoBehaviour {
                             SupportManager.instance.netCheck = false;
 
                         Packet_ErrorMessage.ReceiveError3(packet);
-                        QuestGuideManager.instance.SetWaitResponseServer();
+                        QuestGuideManager.instance.SetWaitResponseServer(false);
 
                         WorldMap_PC_Controller playerController = GetLocalPlayerController();
                         if (null != playerController) {
@@ -241,7 +241,7 @@ public partial class WorldMap_FieldManager : MonoBehaviour {
                                     if (UI_PartyAlarm_mmo.instance != null) { UI_PartyAlarm_mmo.instance.DisplayAlarm_Dungeon(true, instance.dungeonID); }
                                 }
                                 else {
-                                    if (UI_DungeonManager.instance != null) { UI_DungeonManager.instance.InitContribution(); }
+                                    if (UI_DungeonManager.instance != null) { UI_DungeonManager.instance.InitContribution(0, 0, 0); }
                                 }
                             }
                         }

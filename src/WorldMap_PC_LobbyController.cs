@@ -1744,7 +1744,7 @@ public class WorldMap_PC_LobbyController : PC_LobbyController
 		VehicleManager vehicleManager = GlobalUtil.GetVehicleManager();
 		if (vehicleManager != null)
 		{
-			Transform vehicleObj = vehicleManager.LoadVehicle(transform, _id);
+			Transform vehicleObj = vehicleManager.LoadVehicle(transform, _id, unitData.unitId);
 
 			// position
 			if (isRide)

@@ -1256,7 +1256,7 @@ public partial class Worldmap_PC_State : MonoBehaviour
         isNext = false;
     }
     /// <summary> Use this to Next Click Attack Button </summary>
-    public void BtnAttack(GameObject obj)
+    public void BtnAttack(GameObject obj = null)
     {
         // Use This to Check ChargePacket
         if (watingAttackPacket == true)
@@ -1509,7 +1509,7 @@ public partial class Worldmap_PC_State : MonoBehaviour
         return targetObjectID;
     }
     /// <summary> Use this to Next Click Attack Button </summary>
-    public void BtnLongAttack(GameObject obj)
+    public void BtnLongAttack(GameObject obj = null)
     {
         // Use This to Check ChargePacket
         if (watingAttackPacket == true)
@@ -2116,7 +2116,7 @@ public partial class Worldmap_PC_State : MonoBehaviour
         isNext = false;
     }
     /// <summary> Use this to Next Click Attack Button </summary>
-    public void BtnBTypeAttack(GameObject _obj)
+    public void BtnBTypeAttack(GameObject _obj = null)
     {
         // Use This to Check ChargePacket
         if (watingAttackPacket == true)
