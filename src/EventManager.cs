@@ -545,6 +545,11 @@ public partial class EventManager
         }
     }
 
+    public EventObject CreateEventObject(int main_key_, GameObject game_object_)
+    {
+        return CreateEventObject(main_key_, 0, game_object_);
+    }
+
     public EventObject CreateEventObject(int main_key_, int sub_key_, GameObject game_object_)
     {
         EventObject event_object_ = CreateEventObject();
@@ -832,6 +837,18 @@ public partial class EventManager
         }
 
         dic_waiting_event_param[type_.Name].Add(register_event_param_);
+    }
+
+    /// <summary>
+    /// A lone key is the main key, as in ReleaseEventObject(int); the sub key is 0.
+    /// </summary>
+    public Event CreateEventRegister(int main_key_, eEventDisseminate event_disseminate_ = eEventDisseminate.None)
+    {
+        return instance.CreateEventRegister<EventParam>(main_key_, 0, event_disseminate_);
+    }
+    public Event CreateEventRegister<T>(int main_key_, eEventDisseminate event_disseminate_ = eEventDisseminate.None) where T : EventParam, new()
+    {
+        return instance.CreateEventRegister<T>(main_key_, 0, event_disseminate_);
     }
 
     public Event CreateEventRegister(int main_key_, int sub_key_, eEventDisseminate event_disseminate_ = eEventDisseminate.None)
