@@ -79,8 +79,8 @@ public class UI_EventBoard_GuildMission : MonoBehaviour
         {
             // The callbacks are re-bound on each reset; the item count always reads
             // _list_mission.Count.
-            listSV_Mission.OnUpdateItem = new System.Action<int, GameObject>(this.OnUpdateMissionSlot);
-            listSV_Mission.OnGetItemCount = new Func<int>(OnGetMissionSlotCount);
+            listSV_Mission.OnUpdateItem = this.OnUpdateMissionSlot;
+            listSV_Mission.OnGetItemCount = OnGetMissionSlotCount;
             listSV_Mission.Init(false);
         }
     }

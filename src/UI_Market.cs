@@ -84,9 +84,9 @@ public class UI_Market : MonoBehaviour
 
         public bool IsDone = false;
 
-        public CSPACKET_AUCTION_MYITEM_INFO netDataMy = null;
-        public CSPACKET_AUCTION_ITEM_INFO netData = null;
-        public CSPACKET_AUCTION_SOLDITEM_INFO netDataSold = null;
+        public CSPACKET_AUCTION_MYITEM_INFO netDataMy;
+        public CSPACKET_AUCTION_ITEM_INFO netData;
+        public CSPACKET_AUCTION_SOLDITEM_INFO netDataSold;
     }
 
     //재화표시 라벨

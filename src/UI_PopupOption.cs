@@ -672,7 +672,7 @@ public class UI_PopupOption : MonoBehaviour {
 			ui_container.GetNGUI<UIToggle>(EFFECT_MIDDLE).startsActive = false;
 			ui_container.GetNGUI<UIToggle>(EFFECT_HIGH).startsActive = false;
 			ui_container.GetNGUI<UIToggle>(EFFECT_DRAW_GUILD).startsActive = false;
-			switch(GameOption.instance.GetEffectDrawType())
+			switch((EffectDrawType)GameOption.instance.GetEffectDrawType())
 			{
 			case EffectDrawType.ALL:
 				ui_container.GetNGUI<UIToggle>(EFFECT_LOW).startsActive = true;

@@ -1157,7 +1157,7 @@ public class UI_Rank_Board : MonoBehaviour
 		{
 			return;
 		}
-		if (_selectDepth._eRankDepth1_Char == eRankDepth1_Char.NONE)
+		if (_selectDepth._eRankDepth1_Char == global::eRankDepth1_Char.NONE)
 		{
 			this.tran_depth1_char.gameObject.SetActive(false);
 			return;

@@ -809,7 +809,7 @@ public class UI_WorldQuest_Slot : MonoBehaviour
 
                         UI_QuestInfo_Scroll.instance.SetScrollData(findScroll._qinfo, findScroll._qinfo.eQuestType);
 
-                        E_SceneType eSceneType = GlobalUtil.GetApplicationLoaded_SceneType();
+                        eSceneType = GlobalUtil.GetApplicationLoaded_SceneType();
                         switch (eSceneType)
                         {
                             case E_SceneType.FIELD:

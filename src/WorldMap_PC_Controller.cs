@@ -5423,7 +5423,7 @@ public class WorldMap_PC_Controller : PlayerUnitController2
 		}
 		// ---------------------------
 
-		WorldMap_DungeonInfo _info = new WorldMap_DungeonInfo(_dungeonID, _dungeonType);
+		WorldMap_DungeonInfo _info = new WorldMap_DungeonInfo(_dungeonID, _dungeonType, false);
 
 		if(!partyDungeonInfo.ContainsKey(_dungeonID))
 		{
