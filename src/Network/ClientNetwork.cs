@@ -451,7 +451,7 @@ namespace Network
         }
 
         // temporary code
-        public bool Request<T>(REQ_BASE packet, NetCommandEvent<T> res, bool showWaitingImage = true, float waitForSeconds = 0.0f)
+        public bool Request<T>(REQ_BASE packet, NetCommandEvent<T> res, bool showWaitingImage = true, float waitForSeconds = 0.0f) where T : RES_BASEEntity, new()
         {   
             if (NetworkManager.instance.UseNetwork)
             {
@@ -505,7 +505,7 @@ namespace Network
         }
 
         // temporary code
-        public IEnumerator RequestEnumerator<T>(REQ_BASE packet, NetCommandEvent<T> res, bool showWaitingImage = true, float waitForSeconds = 0.0f)
+        public IEnumerator RequestEnumerator<T>(REQ_BASE packet, NetCommandEvent<T> res, bool showWaitingImage = true, float waitForSeconds = 0.0f) where T : RES_BASEEntity, new()
         {
             if (NetworkManager.instance.UseNetwork)
             {
