@@ -326,26 +326,27 @@ public partial class EventManager
         STORE_RECIEVE_MISSION_GIFT = 286,
     }
 
+    // The guild screen's events (UI_GuildManager.GuildEvent) under the names its panels use.
     public static class eEventGlobalType
     {
-        public const int ClickCancelApplingGuild = 30;
-        public const int ClickGuildCheckToEnterWarButton = 31;
-        public const int ClickGuildDropOutButton = 32;
-        public const int ClickSendMessageToAllButton = 33;
-        public const int CloseGuildSearchOption = 39;
-        public const int CloseSelectGuildIcon = 41;
-        public const int CreateGuild = 54;
-        public const int GuildApprovalType = 128;
-        public const int Refresh = 263;
-        public const int ResultSelectGuildIcon = 266;
-        public const int SetEnterWar = 268;
-        public const int SetGuildName = 269;
-        public const int SetNoMyGuildInfo = 270;
-        public const int SetPanel = 271;
-        public const int SetSelectGuildIcon = 272;
-        public const int ShowGuildManagement = 276;
-        public const int UpdateGuildInfo = 365;
-        public const int UpdateScrollView = 368;
+        public const int ClickCancelApplingGuild = 19;    // UI_GuildManager.GuildEvent.ClickedCancelApplingGuild
+        public const int ClickGuildCheckToEnterWarButton = 23;    // UI_GuildManager.GuildEvent.ClickedCheckToEnterWarButton
+        public const int ClickGuildDropOutButton = 22;    // UI_GuildManager.GuildEvent.ClickedGuildDropOutButton
+        public const int ClickSendMessageToAllButton = 21;    // UI_GuildManager.GuildEvent.ClickedSendMessageToAllButton
+        public const int CloseGuildSearchOption = 82;    // UI_GuildManager.GuildEvent.ClickedSearchOptionPanelCloseButton
+        public const int CloseSelectGuildIcon = 84;    // UI_GuildManager.GuildEvent.ClickedSelectGuildIconPanelCloseButton
+        public const int CreateGuild = 31;    // UI_GuildManager.GuildEvent.SetCreateGuildPanelInfo
+        public const int GuildApprovalType = 90;    // UI_GuildManager.GuildEvent.MMO_Guild_Approval_Exist_Info
+        public const int Refresh = 2;    // UI_GuildManager.GuildEvent.Refresh
+        public const int ResultSelectGuildIcon = 47;    // UI_GuildManager.GuildEvent.ClickedResultInSelectGuildIconPanel
+        public const int SetEnterWar = 26;    // UI_GuildManager.GuildEvent.SetEnterWar
+        public const int SetGuildName = 30;    // UI_GuildManager.GuildEvent.SetGuildName
+        public const int SetNoMyGuildInfo = 18;    // UI_GuildManager.GuildEvent.SetNoGuildInfo
+        public const int SetPanel = 20;    // UI_GuildManager.GuildEvent.SetGuildInfo
+        public const int SetSelectGuildIcon = 46;    // UI_GuildManager.GuildEvent.SetSelectGuildIconPanel
+        public const int ShowGuildManagement = 36;    // UI_GuildManager.GuildEvent.SetGuildManagementPanel
+        public const int UpdateGuildInfo = 5;    // UI_GuildManager.GuildEvent.UpdateGuildInfo
+        public const int UpdateScrollView = 4;    // UI_GuildManager.GuildEvent.UpdateScrollView
     }
 
     public enum eEventGroup
@@ -396,7 +397,7 @@ public partial class EventManager
 
     public static class eEventLocalObject
     {
-        public const int GuildManager = 141;
+        public const int GuildManager = 5;     // UI_GuildManager's event group
     }
 
     public enum eEventMode

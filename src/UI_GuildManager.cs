@@ -95,6 +95,51 @@ public class UI_GuildManager : MonoBehaviour
 		EnjoySearch
 	}
 
+	// The GuildState ids (the states CreateEventState registers) under the names the guild panels use.
+	public const int E_SET_PANEL = (int)GuildState.Guild;
+	public const int E_SET_NO_MY_GUILD_INFO = (int)GuildState.Guild;
+	public const int E_SET_SELECT_GUILD_ICON = (int)GuildState.Guild;
+	public const int E_SET_ENTER_WAR = (int)GuildState.Guild;
+	public const int E_SET_GUILD_NAME = (int)GuildState.Guild;
+	public const int E_GUILD_INFO = (int)GuildState.Guild;
+	public const int E_UPDATE_GUILD_INFO = (int)GuildState.Guild;
+	public const int E_UPDATE_SCROLL_VIEW = (int)GuildState.Guild;
+	public const int E_REFRESH_MY_GUILD = (int)GuildState.Joined;
+	public const int E_REFRESH_MY_GUILD_MANAGEMENT = (int)GuildState.ManageMent;
+	public const int E_REFRESH_MY_GUILD_AUTHORITY_NOT_MASTER = (int)GuildState.GuildMember;
+	public const int E_REFRESH_NO_MY_GUILD = (int)GuildState.NoJoined;
+	public const int E_REFRESH_NO_MY_GUILD_INFO = (int)GuildState.NoJoined;
+	public const int E_REFRESH_SELECT_GUILD_ICON = (int)GuildState.SelectGuildIcon;
+	public const int E_REFRESH_SEARCH_OPTION = (int)GuildState.SearchOption;
+
+	public enum eSubEventType
+	{
+		FUNC_CREATE_GUILD = (int)GuildState.CreateGuild,
+		FUNC_SEARCH = (int)GuildState.GuildSearch,
+		FUNC_SEARCH_OPTION_SET = (int)GuildState.SearchOption,
+		FUNC_DETAIL_INFO = (int)GuildState.GuildDetailInfo,
+		FUNC_ENJOY_SEARCH = (int)GuildState.EnjoySearch,
+		DETIAL_SET_JOIN = (int)GuildState.GuildJoined,
+		DETIAL_SET_NO_JOIN = (int)GuildState.GuildNoJoined,
+	}
+
+	public enum DisplayInfoMode
+	{
+		None = (int)GuildState.Guild,
+		Guild = (int)GuildState.ManageMent,
+		GuildMember = (int)GuildState.ShowGuildMemberList,
+		JoinApplied = (int)GuildState.ShowAppliedJoinList,
+		Search = (int)GuildState.GuildSearch,
+		Member = (int)GuildState.ShowMemberInfo,
+	}
+
+	public enum DefineObjectIndex
+	{
+		MemberManagementPanel = (int)GuildState.ManageMent,
+		ScrollView = (int)GuildState.ShowGuildMemberList,
+		InfoPanel = (int)GuildState.ShowMemberInfo,
+	}
+
 	public enum GuildEvent
 	{
 		Open,
