@@ -674,7 +674,8 @@ public enum eSHOW_LOG_LEVEL
 	NONE,
 	ERROR,
 	WARRING,
-	ALL
+	ALL,
+	WARNING = WARRING
 }
 
 public enum eSLOT_INDEX
