@@ -11,6 +11,7 @@ namespace MMO
 		protected const int SizeOfHeader = 8;
 		protected const int PACKET_RECEIVE_HEADER_SIZE = 8;
 		protected const int protocolOffsetSize = 8;
+		protected const int INDEX_BASE_PACKET = 8;
 
 		protected PACKETHEADER header;
 

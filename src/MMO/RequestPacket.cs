@@ -11,6 +11,7 @@ namespace MMO
 		protected const int SizeOfHeader = 8;
 		protected const int PACKET_REQUEST_HEADER_SIZE = 8;
 		protected const int CommonHeaderSize = 8;
+		protected const int INDEX_BASE_PACKET = 8;
 
 		public WorldMap_CM_Protocol protocol;
 		
