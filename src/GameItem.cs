@@ -806,7 +806,7 @@ public class GameItem : MonoBehaviour
     /// <summary>
     /// 카테고리에 상관없이 특정 종류의 아이팀 호출
     /// </summary>
-    public List<CommonClass.ItemInfo> GetFindItems_Kind(ItemKind _kind, bool _isIgnore_equip = true)
+    public List<CommonClass.ItemInfo> GetFindItems_Kind(ItemKind _kind, bool _isIgnore_equip = false)
     {
         List<CommonClass.ItemInfo> lst = new List<CommonClass.ItemInfo>();
         if (dicCategoryItems == null)
