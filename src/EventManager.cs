@@ -545,6 +545,11 @@ public partial class EventManager
         }
     }
 
+    public EventObject CreateEventObject(int main_key_, GameObject game_object_)
+    {
+        return CreateEventObject(main_key_, 0, game_object_);
+    }
+
     public EventObject CreateEventObject(int main_key_, int sub_key_, GameObject game_object_)
     {
         EventObject event_object_ = CreateEventObject();
@@ -834,6 +839,18 @@ public partial class EventManager
         dic_waiting_event_param[type_.Name].Add(register_event_param_);
     }
 
+    /// <summary>
+    /// A lone key is the main key, as in ReleaseEventObject(int); the sub key is 0.
+    /// </summary>
+    public Event CreateEventRegister(int main_key_, eEventDisseminate event_disseminate_ = eEventDisseminate.None)
+    {
+        return instance.CreateEventRegister<EventParam>(main_key_, 0, event_disseminate_);
+    }
+    public Event CreateEventRegister<T>(int main_key_, eEventDisseminate event_disseminate_ = eEventDisseminate.None) where T : EventParam, new()
+    {
+        return instance.CreateEventRegister<T>(main_key_, 0, event_disseminate_);
+    }
+
     public Event CreateEventRegister(int main_key_, int sub_key_, eEventDisseminate event_disseminate_ = eEventDisseminate.None)
     {
         return instance.CreateEventRegister<EventParam>(main_key_, sub_key_, event_disseminate_);
@@ -842,7 +859,7 @@ public partial class EventManager
     /// Dispatches at once rather than queuing, so receivers run before this returns and the event
     /// is back in the pool afterwards.
     /// </summary>
-    public void CreateEventRegister(int main_key_, int sub_key_, EventParam param_, bool force_, eEventDisseminate event_disseminate_ = eEventDisseminate.None)
+    public void CreateEventRegister(int main_key_, int sub_key_, EventParam param_, bool force_ = false, eEventDisseminate event_disseminate_ = eEventDisseminate.None)
     {
         Event event_ = CreateEvent(main_key_, sub_key_, event_disseminate_);
         event_.event_param = param_;
@@ -873,7 +890,7 @@ public partial class EventManager
         return event_.event_param as T;
     }
 
-    public Event CreateEvent(int main_key_, int sub_key_, eEventDisseminate event_disseminate_)
+    public Event CreateEvent(int main_key_, int sub_key_, eEventDisseminate event_disseminate_ = eEventDisseminate.None)
     {
         Event event_;
         if (0 < lst_waiting_event.Count)

@@ -2115,7 +2115,7 @@ public class UnitData : MonoBehaviour
     /// added to the unit's own. If requested, it is hidden again after its particle duration. The
     /// pooled object is reused, so a second call moves the running instance.
     /// </summary>
-    public void SetActiveSkill(int skillID, Vector3 pos, Quaternion rot, bool st, bool isAutoRelease = true)
+    public void SetActiveSkill(int skillID, Vector3 pos, Quaternion rot, bool st = true, bool isAutoRelease = true)
     {
         if (!dic_skillPrefab.ContainsKey(skillID))
         {
@@ -3066,7 +3066,7 @@ public class UnitData : MonoBehaviour
 							// Assumes a child named after the barrier's skill ID exists under the
 							// effect parent.
 							nodeTransform.gameObject.SetActive(false);
-							EffectManager.instance.Fetch(EffectType.MONSTER_BARRIER_CRUSH, skillEffectParent.position);
+							EffectManager.instance.Fetch(EffectType.MONSTER_BARRIER_CRUSH, skillEffectParent.position, Quaternion.identity);
 						}
 
                         if (m_unitstate_skill != null)
@@ -3679,6 +3679,12 @@ public class UnitData : MonoBehaviour
 
         return false;
 	}
+
+    public void ClearSpecialSkillCharge()
+    {
+        for (int i = 0; i < special_skillAmount.Length; i++)
+            ClearSpecialSkillCharge(i);
+    }
 
     /// <summary>
     /// After a special skill the gauge is emptied and the icon reset. curPossibleSkill stays on the

@@ -225,7 +225,7 @@ public class WorldMapLobby : MonoBehaviour
         if( null != UI_WorldMiniMap.instance )
         {
             UI_WorldMiniMap.instance.SetZoneNumber(0);
-            UI_WorldMiniMap.instance.UpdateSafeZone();
+            UI_WorldMiniMap.instance.UpdateSafeZone(true);
         }
     }
 
@@ -962,7 +962,7 @@ public class WorldMapLobby : MonoBehaviour
                         // If the leaver is the local player, the whole party view is reset;
                         // otherwise only that member is removed. The host is updated in both
                         // cases.
-                        if (UI_Party_mmo.instance.IsLocalPlayer(recv.partyMemberKey))
+                        if (UI_Party_mmo.instance.IsLocalPlayer((long)recv.partyMemberKey))
                         {
                             UI_Party_mmo.instance.Reset_PartyMember((ePARTYLEAVE_TYPE)recv.reson);
                         }
@@ -1571,7 +1571,7 @@ public class WorldMapLobby : MonoBehaviour
                     {
                         if( null != SupportManager.instance )
                         {
-                            SupportManager.instance.ApplySuccess();
+                            SupportManager.instance.ApplySuccess(true);
                         }
                     }
                 }

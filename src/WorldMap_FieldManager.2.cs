@@ -45,7 +45,7 @@ public partial class WorldMap_FieldManager : MonoBehaviour {
 
                         // The quest guide may be waiting for this response. Without this call it
                         // would stay blocked after a failed request.
-                        QuestGuideManager.instance.SetWaitResponseServer();
+                        QuestGuideManager.instance.SetWaitResponseServer(false);
 
                         WorldMap_PC_Controller playerController = GetLocalPlayerController();
                         if (null != playerController) {
@@ -65,7 +65,7 @@ public partial class WorldMap_FieldManager : MonoBehaviour {
 
                         Packet_ErrorMessage.Receive_Error(packet);
 
-                        QuestGuideManager.instance.SetWaitResponseServer();
+                        QuestGuideManager.instance.SetWaitResponseServer(false);
 
                         WorldMap_PC_Controller playerController = GetLocalPlayerController();
                         if (null != playerController) {
@@ -82,7 +82,7 @@ public partial class WorldMap_FieldManager : MonoBehaviour {
                             SupportManager.instance.netCheck = false;
 
                         Packet_ErrorMessage.ReceiveError3(packet);
-                        QuestGuideManager.instance.SetWaitResponseServer();
+                        QuestGuideManager.instance.SetWaitResponseServer(false);
 
                         WorldMap_PC_Controller playerController = GetLocalPlayerController();
                         if (null != playerController) {
@@ -241,7 +241,7 @@ public partial class WorldMap_FieldManager : MonoBehaviour {
                                     if (UI_PartyAlarm_mmo.instance != null) { UI_PartyAlarm_mmo.instance.DisplayAlarm_Dungeon(true, instance.dungeonID); }
                                 }
                                 else {
-                                    if (UI_DungeonManager.instance != null) { UI_DungeonManager.instance.InitContribution(); }
+                                    if (UI_DungeonManager.instance != null) { UI_DungeonManager.instance.InitContribution(0, 0, 0); }
                                 }
                             }
                         }
@@ -274,7 +274,7 @@ public partial class WorldMap_FieldManager : MonoBehaviour {
                             // level. Level 0 or a level past the table skips the gauge.
                             int levelIndex = packet.heroInfo.level - 1;
                             if ((levelIndex >= 0) && (TableManager.instance.lst_levelExp != null) && (levelIndex < TableManager.instance.lst_levelExp.Count)) {
-                                long experience = packet.detailInfo.charTotalExp - TableManager.instance.lst_levelExp[levelIndex];
+                                long experience = (long)packet.detailInfo.charTotalExp - TableManager.instance.lst_levelExp[levelIndex];
                                 UI_PanelEXP.instance.SetEXPGauge(experience, (int)packet.heroInfo.character, packet.heroInfo.level);
                             }
                         }
@@ -3740,7 +3740,7 @@ public partial class WorldMap_FieldManager : MonoBehaviour {
                         PacketProcessResult.RecvResult(MMO.WorldMap_SM_Protocol.SM_GUILD_WAR_CANCEL.ToString(), packet);
                         if (WorldMap_PacketManager.instance) { WorldMap_PacketManager.instance.SendPacket(new MMO.Request_Guild_War_Status(MMO.WorldMap_CM_Protocol.CM_GUILD_WAR_STATUS)); }
                         EventManager.instance.CreateEventRegister((int)FSMState.GuildexWar_Ready, 0);
-                        CommonMethod.CreateEventOpenGuildWarNotice((GuildWarState)((MMO.Receive_GuildWarInfo)_packet).guild_war_state);
+                        CommonMethod.CreateEventOpenGuildWarNotice((int)((MMO.Receive_GuildWarInfo)_packet).guild_war_state);
                     }
                 }
                 break;
@@ -3827,7 +3827,7 @@ public partial class WorldMap_FieldManager : MonoBehaviour {
                     LogMgr.Log(LogEnum.GuildLobby, "SM_GUILD_WAR_INFO : {0}", ((MMO.Receive_GuildWarInfo)_packet).guild_war_state);
                     if (WorldMap_PacketManager.instance) { WorldMap_PacketManager.instance.SendPacket(new MMO.Request_Guild_War_Status(MMO.WorldMap_CM_Protocol.CM_GUILD_WAR_STATUS)); }
                     EventManager.instance.CreateEventRegister((int)FSMState.GuildexWar_Ready, 0);
-                    CommonMethod.CreateEventOpenGuildWarNotice((GuildWarState)((MMO.Receive_GuildWarInfo)_packet).guild_war_state);
+                    CommonMethod.CreateEventOpenGuildWarNotice((int)((MMO.Receive_GuildWarInfo)_packet).guild_war_state);
                 }
                 break;
             case MMO.WorldMap_SM_Protocol.SM_GUILD_WAR_USER_WIN_LOSE: { //SM_GUILD_USER_WIN_LOSE 대전 종료 정보

@@ -1583,7 +1583,7 @@ public class WorldMap_PC_Controller : PlayerUnitController2
 	/// The warp flag also freezes move packets, and the code is kept so a failed warp packet can
 	/// release it.
 	/// </summary>
-	public void SetIsWarp(bool _isWarp,int packetCode)
+	public void SetIsWarp(bool _isWarp,int packetCode = 0)
 	{
 		isWarp = _isWarp;
 		moveStop = _isWarp;
@@ -4554,7 +4554,7 @@ public class WorldMap_PC_Controller : PlayerUnitController2
 		{
             float fUIYValue = -0.2f;
             Vector3 _posAdd = new Vector3(0.1f, fUIYValue, 0.0f);
-            uiDamage = PoolManager.instance.Fetch(E_PoolObjectType.UI_RACE, UI_Camera.GetCurrentCamera().ScreenToWorldPoint(Camera.main.WorldToScreenPoint(transform.position + _posAdd)));
+            uiDamage = PoolManager.instance.Fetch(E_PoolObjectType.UI_RACE, UI_Camera.GetCurrentCamera().ScreenToWorldPoint(Camera.main.WorldToScreenPoint(transform.position + _posAdd)), Quaternion.identity);
         }
 
 		if(uiDamage != null)
@@ -4628,7 +4628,7 @@ public class WorldMap_PC_Controller : PlayerUnitController2
 		GameObject uiDamage = null;
         if (IsEffectVisible() == true)
         {
-            uiDamage = PoolManager.instance.Fetch(_type, UI_Camera.GetCurrentCamera().ScreenToWorldPoint(Camera.main.WorldToScreenPoint(transform.position)));
+            uiDamage = PoolManager.instance.Fetch(_type, UI_Camera.GetCurrentCamera().ScreenToWorldPoint(Camera.main.WorldToScreenPoint(transform.position)), Quaternion.identity);
         }
 
         if(uiDamage != null)
@@ -5423,7 +5423,7 @@ public class WorldMap_PC_Controller : PlayerUnitController2
 		}
 		// ---------------------------
 
-		WorldMap_DungeonInfo _info = new WorldMap_DungeonInfo(_dungeonID, _dungeonType);
+		WorldMap_DungeonInfo _info = new WorldMap_DungeonInfo(_dungeonID, _dungeonType, false);
 
 		if(!partyDungeonInfo.ContainsKey(_dungeonID))
 		{
