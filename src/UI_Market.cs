@@ -2443,11 +2443,11 @@ public class UI_Market : MonoBehaviour
             {
                 string path = Tmp_Table2.IconImage;
 
-                if (Tmp_Table.value == (int)MMO_CORE.WealthType.Cash)
+                if (Tmp_Table.value == (int)WealthType.Cash)
                 {
                     path = "UI/prefab/ATL_Common/indicator_money_icon_3";
                 }
-                else if (Tmp_Table.value == (int)MMO_CORE.WealthType.Crystal)
+                else if (Tmp_Table.value == (int)WealthType.Crystal)
                 {
                     path = "UI/prefab/ATL_Common/indicator_money_icon_2";
                 }
@@ -2663,11 +2663,11 @@ public class UI_Market : MonoBehaviour
             {
                 string path = Tmp_Table2.IconImage;
 
-                if(Tmp_Table.value == (int)MMO_CORE.WealthType.Cash)
+                if(Tmp_Table.value == (int)WealthType.Cash)
                 {
                     path = "UI/prefab/ATL_Common/indicator_money_icon_3";
                 }
-                else if(Tmp_Table.value == (int)MMO_CORE.WealthType.Crystal)
+                else if(Tmp_Table.value == (int)WealthType.Crystal)
                 {
                     path = "UI/prefab/ATL_Common/indicator_money_icon_2";
                 }

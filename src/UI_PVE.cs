@@ -1567,13 +1567,13 @@ public class UI_PVE : MonoBehaviour
             string item_icon = string.Empty;                //재화 아이콘
             // Daily rows show gold and weekly rows show green ruby. Rows of any other type get
             // value 0 and no icon.
-            if (data.resultType == (int)PVP_RESULT_TYPE.DAY)
+            if (data.resultType == (int)PVE_REWARD_TYPE.DAY)
             {
                 rankValue = data.resultGoldValue;
                 item_localize = CommonMethod.GetLocalText("IDS_CommonIcon_Gold");
                 item_icon = "UI/prefab/Item_BG/item_wealth_01";
             }
-            else if (data.resultType == (int)PVP_RESULT_TYPE.WEEK)
+            else if (data.resultType == (int)PVE_REWARD_TYPE.WEEK)
             {
                 rankValue = data.resultGreenRubyValue;
                 item_localize = CommonMethod.GetLocalText("Wealth_name_1");
@@ -1610,15 +1610,15 @@ public class UI_PVE : MonoBehaviour
         // 시즌 보상은 순위를 역정렬해서 재입력하므로 별도로 입력.
         foreach (var iter in TableManager.instance.tableDataResultRankSeason)
         {
-            if (dicResultRank.ContainsKey((int)PVP_RESULT_TYPE.SEASON) == true)
+            if (dicResultRank.ContainsKey((int)PVE_REWARD_TYPE.SEASON) == true)
             {
-                dicResultRank[(int)PVP_RESULT_TYPE.SEASON].Add(iter.Value.reference_id, iter.Value);
+                dicResultRank[(int)PVE_REWARD_TYPE.SEASON].Add(iter.Value.reference_id, iter.Value);
             }
             else
             {
                 Dictionary<int, TableDataResultRankSeason> newRewardRank = new Dictionary<int, TableDataResultRankSeason>();
                 newRewardRank.Add(iter.Value.reference_id, iter.Value);
-                dicResultRank.Add((int)PVP_RESULT_TYPE.SEASON, newRewardRank);
+                dicResultRank.Add((int)PVE_REWARD_TYPE.SEASON, newRewardRank);
             }
 
 

@@ -1963,7 +1963,7 @@ public class UI_WorldQuest_Info : MonoBehaviour
 	void ClickedConfirm_Charge()
 	{
 		// If the cost is more than the gold held, a popup offers the shop and no request is sent.
-		if ((NetworkData.UserInfo.instance.GetGoods(MMO.WealthType.Gold) - this.renewalGold) < 0)
+		if ((NetworkData.UserInfo.instance.GetGoods(WealthType.Gold) - this.renewalGold) < 0)
 		{
 			string title = CommonMethod.GetLocalText("IDS_QuestInfo_GradeRenewal_Charge");
 			CommonMethod.CreateEventOpenTitlePopup_OneBtn(
