@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using MMO;
+using NetworkData;
 using Debug = UnityEngine.Debug;
 using UnityEngine.SceneManagement;
 

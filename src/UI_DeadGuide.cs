@@ -1,4 +1,5 @@
 using UnityEngine;
+using NetworkData;
 
 /// <summary>
 /// Panel after death linking to upgrade screens; each button is wired by path and method name, and

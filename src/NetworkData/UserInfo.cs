@@ -11,6 +11,18 @@ namespace NetworkData
 /// </summary>
 public class UserInfo
 {
+    // 직업 단계 (Character.JobStep): 1 is the first job
+    public enum CharacterJobType
+    {
+        FIRST_JOB = 1,
+    }
+
+    // 시련의 탑 종류: the tab index SupportManager.OnClickTowerOfOrdeal takes (int, default 0)
+    public static class ETowerOfOrdealType
+    {
+        public const int Type_Basic = 0;
+    }
+
     private static UserInfo instance_;
 
     public static UserInfo instance
