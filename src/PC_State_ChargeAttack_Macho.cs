@@ -1,6 +1,7 @@
 using UnityEngine;
 using NetworkData;
 using System.Collections.Generic;
+using Param = EventManager.EventParam;
 
 /// <summary>
 /// Charged attack state for the Macho character: the release places an area strike at the target,
