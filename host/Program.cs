@@ -15,6 +15,7 @@ namespace Host
         const float FramesPerSecond = 30f;
 
         static string s_SceneFolder;
+        static volatile bool s_Stop;
 
         // dotnet run --project host [-- frames]: runs until Application.Quit, or for that many frames.
         public static int Main(string[] args)
@@ -32,6 +33,12 @@ namespace Host
             if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("GAME_DATA_PATH")))
                 Application.dataPath = Path.Combine(root, "data");
 
+            // Ctrl+C closes the player as its window would: the loop ends and OnApplicationQuit is sent.
+            Console.CancelKeyPress += delegate (object sender, ConsoleCancelEventArgs e)
+            {
+                e.Cancel = true;
+                s_Stop = true;
+            };
             SceneManager.sceneLoaded += OnSceneLoaded;
             SceneManager.LoadScene(FirstScene);
 
@@ -39,7 +46,7 @@ namespace Host
             Stopwatch clock = Stopwatch.StartNew();
             for (int frame = 0; frames < 0 || frame < frames; frame++)
             {
-                if (EngineLoop.IsQuitting)
+                if (EngineLoop.IsQuitting || s_Stop)
                     break;
                 EngineLoop.Frame(frameTime);
                 // Keeps to 30 frames a second of real time, so that waits on sockets and downloads last as long as on a device.
