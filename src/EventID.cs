@@ -1,6 +1,6 @@
 /// <summary>
-/// Event sub keys of the mail and in-game screens.
-/// Numbers as in EventManager.Keys.cs.
+/// Event sub keys of the mail and in-game screens. The in-game ones are InGameManager.InGameEvent's
+/// numbers (sent under EventGroup.InGame); the others as in EventManager.Keys.cs.
 /// </summary>
 public static class EventID
 {
@@ -10,16 +10,16 @@ public static class EventID
     public const int EM_UI_Common_MMO_Post_Read_Packet_Received = 65;
     public const int EM_UI_Common_MMO_Post_Send_Msg_Packet_Received = 66;
     public const int EM_UI_Common_MMO_Reward_Packet_Received = 67;
-    public const int Event_InGame_AttachMonsterHP = 86;
-    public const int Event_InGame_DetachMonsterHP = 87;
-    public const int Event_InGame_EnablePlayUI = 88;
-    public const int Event_InGame_Initialize = 89;
-    public const int Event_InGame_PlayAlpha = 90;
-    public const int Event_InGamePopup_ResultRevicveCancel = 91;
-    public const int Event_InGamePopup_ResultReviveOK = 92;
-    public const int Event_InGame_RevivalRefreshOff = 93;
-    public const int Event_InGame_RevivalRefreshOn = 94;
-    public const int Event_InGame_SetTeamStatus = 95;
+    public const int Event_InGame_AttachMonsterHP = 31;    // InGameManager.InGameEvent.AttachMonsterHP
+    public const int Event_InGame_DetachMonsterHP = 32;    // InGameManager.InGameEvent.DetachMonsterHP
+    public const int Event_InGame_EnablePlayUI = 19;    // InGameManager.InGameEvent.SetEnableUI
+    public const int Event_InGame_Initialize = 1;    // InGameManager.InGameEvent.GameInitialize
+    public const int Event_InGame_PlayAlpha = 18;    // InGameManager.InGameEvent.SetUIAlpha
+    public const int Event_InGamePopup_ResultRevicveCancel = 37;    // InGameManager.InGameEvent.ClickedButtonRevivalGiveUp
+    public const int Event_InGamePopup_ResultReviveOK = 36;    // InGameManager.InGameEvent.ClickedButtonRevival
+    public const int Event_InGame_RevivalRefreshOff = 57;    // InGameManager.InGameEvent.CloseDecisionRevival
+    public const int Event_InGame_RevivalRefreshOn = 56;    // InGameManager.InGameEvent.OpenDecisionRevival
+    public const int Event_InGame_SetTeamStatus = 15;    // InGameManager.InGameEvent.SetTeamStatus
     public const int ShortCut_ClickedMail = 275;
     public const int UI_Common_ClickedClosePanelMail = 296;
     public const int UI_Mail_ClickedDeleteButton = 324;

@@ -108,6 +108,9 @@ public class InGameManager : MonoBehaviour
         UI_OPEN_STAGE_FAIL = OpenStageFailUI,
         UI_CLOSE_STAGE_FAIL = CloseStageFailUI,
         UI_SET_TEXT_RESULT = SetResultUI,
+
+        // The always-true state id (InGameState.Default) under the name the timer and user info use.
+        Game = 0,
     }
 
     public enum InGameState : int
@@ -133,6 +136,12 @@ public class InGameManager : MonoBehaviour
     {
         BASE = (int)InGameState.Default,
         RESULT = (int)InGameState.OpendStageResultInfoUI,
+    }
+
+    // State ids the in-game timer waits on: the stage time runs while the stage is started.
+    public enum E_InGameFuncID : int
+    {
+        StageTime = (int)InGameState.Started,
     }
 
     public enum InGameStatus : int

@@ -846,6 +846,29 @@ public class UI_Common : MonoBehaviour
         MAIN = EventManager.EventType.TOOLTIP,
     }
 
+    // UI_Common's only state (CommonState.Default, always true) under the names the popups use.
+    public enum e_UI_State
+    {
+        UI_POPUP = (int)CommonState.Default,
+    }
+
+    public enum EVENT_SUBCODE
+    {
+        RESULT_OK = (int)CommonState.Default,
+    }
+
+    public enum UI_COMMON_EVENT
+    {
+        BACK_BUTTON = (int)CommonState.Default,
+    }
+
+    // Tooltip events of the tutorial exception (main key EventManager.EventType.TOOLTIP_EXCEPTION).
+    public enum EventTooltipException
+    {
+        OPEN_EXCEPTION_TUTORIAL,
+        CLOSE_EXCEPTION_TUTORIAL,
+    }
+
     public enum CommonState
     {
         Default = 0,

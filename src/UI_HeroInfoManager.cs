@@ -118,6 +118,12 @@ public class stRunePanelInfo
 /// </summary>
 public class UI_HeroInfoManager : MonoBehaviour 
 {
+	// State ids of the hero screen: its only state is EventManager.eEventState.None (always true).
+	public enum UI_HERO_EVENT_ID
+	{
+		UI_PANEL_HERO = (int)EventManager.eEventState.None,
+	}
+
 	static EventManager.SetState SetEventAble;
 
 	/// <summary>

@@ -6,6 +6,27 @@ using System.Collections.Generic;
 /// </summary>
 public class UI_InGame : MonoBehaviour
 {
+	// The in-game UI events under the names the stage scripts use: sent under the in-game main key,
+	// with InGameManager.InGameEvent's numbers.
+	public const int emitter = EventGroup.InGame;
+
+	public static class event_type
+	{
+		public const int visible_play_time = 13;     // SetTimer
+		public const int stage_info = 16;            // SetStageInfo
+		public const int alpha = EventID.Event_InGame_PlayAlpha;
+		public const int lock_input = EventID.Event_InGame_EnablePlayUI;
+		public const int char_input = EventID.Event_InGame_EnablePlayUI;
+		public const int action = EventID.Event_InGame_EnablePlayUI;
+	}
+
+	public enum eEventSubType
+	{
+		Set_Game_StageInfo_Info = event_type.stage_info,
+		Set_Game_StageInfo_Info_Visible = event_type.stage_info,
+		Set_Alpha = event_type.alpha,
+	}
+
 	private NGUIContainer ui_container = null;
 	private const string TA_UI = "UI";
 	

@@ -7,6 +7,12 @@ using System;
 /// </summary>
 public class UI_InGameResultTypeB : MonoBehaviour
 {
+	// Sub key of the event InGameOrdeal sends to move the result to the next floor.
+	public enum eEventSubType
+	{
+		SetInfo_NextFloor = 0,
+	}
+
 	private UI_SequenceManager sequence_manager;
 
 	private NGUIContainer ui_container;

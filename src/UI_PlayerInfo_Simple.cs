@@ -145,7 +145,7 @@ public class UI_PlayerInfo_Simple : MonoBehaviour
 		// invite.
 		bool	isHost				= true;
 
-		if( UI_Party_mmo.instance != null && UI_Party_mmo.instance.state != UI_Party_mmo.eState.NONE && UI_Party_mmo.instance.GetPartyMemberCount() > 0 )
+		if( UI_Party_mmo.instance != null && UI_Party_mmo.instance.state != PARTY_STATE.NONE && UI_Party_mmo.instance.GetPartyMemberCount() > 0 )
 		{
 			// 파티 가입된 상태
 			isHost					= UI_Party_mmo.instance.IsHost();
