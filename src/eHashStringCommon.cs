@@ -4,17 +4,17 @@
 /// </summary>
 public enum eHashStringCommon
 {
-    EVENT_IN_GAME_STATE_CHANGED = (int)InGameManager.InGameEvent.GameRefresh,
-    EVENT_IN_GAME_STATE_CHANGED_RESULT = (int)InGameManager.InGameEvent.OpenStageResultUI,
-    EVENT_IN_GAME_STATE_CHANGED_BASE = (int)InGameManager.InGameEvent.CloseStageResultUI,
-    EVENT_POPUP_OPEN_FINISHED = (int)InGameManager.InGameEvent.OpenResultPanel,
-    EVENT_POPUP_CLOSE_FINISHED = (int)InGameManager.InGameEvent.CloseResultPanel,
-    EVENT_CHANGE_STATE_HIGH_LEVEL_ITEM_TOOLTIP = (int)InGameManager.InGameEvent.ChangeToHighLevelItem,
-    EVENT_OPEN_TICKET_PLAY_COUNT = (int)InGameManager.InGameEvent.OpenPlayCountUI,
-    EVENT_CLOSE_TICKET_PLAY_COUNT = (int)InGameManager.InGameEvent.ClosePlayCountUI,
-    EVENT_END_SINGLE_STAGE_GAVE_UP = (int)InGameManager.InGameEvent.ClickedButtonGiveUp,
-    EVENT_STAGE_SELECT_SCENE_GO = (int)InGameManager.InGameEvent.ClickedButtonExit,
-    EVENT_TO_LOBBY_SCENE = (int)InGameManager.InGameEvent.ClickedButtonLobby,
-    EVENT_OPEN_POPUP_CONFIRM = (int)InGameManager.InGameEvent.ClickedButtonPause,
-    EVENT_POPUP_CLOSE_BY_SELF = (int)InGameManager.InGameEvent.ClickedButtonContinue,
+    EVENT_IN_GAME_STATE_CHANGED = 0,    // InGameManager.InGameEvent.GameRefresh
+    EVENT_IN_GAME_STATE_CHANGED_RESULT = 48,    // InGameManager.InGameEvent.OpenStageResultUI
+    EVENT_IN_GAME_STATE_CHANGED_BASE = 49,    // InGameManager.InGameEvent.CloseStageResultUI
+    EVENT_POPUP_OPEN_FINISHED = 44,    // InGameManager.InGameEvent.OpenResultPanel
+    EVENT_POPUP_CLOSE_FINISHED = 45,    // InGameManager.InGameEvent.CloseResultPanel
+    EVENT_CHANGE_STATE_HIGH_LEVEL_ITEM_TOOLTIP = 33,    // InGameManager.InGameEvent.ChangeToHighLevelItem
+    EVENT_OPEN_TICKET_PLAY_COUNT = 59,    // InGameManager.InGameEvent.OpenPlayCountUI
+    EVENT_CLOSE_TICKET_PLAY_COUNT = 60,    // InGameManager.InGameEvent.ClosePlayCountUI
+    EVENT_END_SINGLE_STAGE_GAVE_UP = 35,    // InGameManager.InGameEvent.ClickedButtonGiveUp
+    EVENT_STAGE_SELECT_SCENE_GO = 38,    // InGameManager.InGameEvent.ClickedButtonExit
+    EVENT_TO_LOBBY_SCENE = 39,    // InGameManager.InGameEvent.ClickedButtonLobby
+    EVENT_OPEN_POPUP_CONFIRM = 42,    // InGameManager.InGameEvent.ClickedButtonPause
+    EVENT_POPUP_CLOSE_BY_SELF = 43,    // InGameManager.InGameEvent.ClickedButtonContinue
 }

@@ -6,17 +6,17 @@ namespace EventManager_Define
     /// </summary>
     public enum InGameEventObject
     {
-        Timer = (int)InGameManager.InGameEvent.SetTimer,
-        Swap = (int)InGameManager.InGameEvent.Swap,
-        VisibleSwap = (int)InGameManager.InGameEvent.SetSwapVisible,
-        EnableSwapButton = (int)InGameManager.InGameEvent.SetEnableSwapButton,
-        SetCurrentUnitInfoData = (int)InGameManager.InGameEvent.SetCurrentUnitInfoData,
-        SetHP = (int)InGameManager.InGameEvent.SetUserInfoHP,
-        SetHP_Sub = (int)InGameManager.InGameEvent.SetUserInfoHP_Sub,
-        RegisterBuffIcon = (int)InGameManager.InGameEvent.RegisterBuff,
-        UnRegisterBuffIcon = (int)InGameManager.InGameEvent.UnRegisterBuff,
-        ChangeProfile = (int)InGameManager.InGameEvent.ChangeProfile,
-        ChangeProfileDemonForm = (int)InGameManager.InGameEvent.ChangeProfileDemonForm,
-        UpdateBattlePower = (int)InGameManager.InGameEvent.UpdateBattlePower,
+        Timer = 13,    // InGameManager.InGameEvent.SetTimer
+        Swap = 20,    // InGameManager.InGameEvent.Swap
+        VisibleSwap = 21,    // InGameManager.InGameEvent.SetSwapVisible
+        EnableSwapButton = 22,    // InGameManager.InGameEvent.SetEnableSwapButton
+        SetCurrentUnitInfoData = 23,    // InGameManager.InGameEvent.SetCurrentUnitInfoData
+        SetHP = 24,    // InGameManager.InGameEvent.SetUserInfoHP
+        SetHP_Sub = 25,    // InGameManager.InGameEvent.SetUserInfoHP_Sub
+        RegisterBuffIcon = 26,    // InGameManager.InGameEvent.RegisterBuff
+        UnRegisterBuffIcon = 27,    // InGameManager.InGameEvent.UnRegisterBuff
+        ChangeProfile = 28,    // InGameManager.InGameEvent.ChangeProfile
+        ChangeProfileDemonForm = 29,    // InGameManager.InGameEvent.ChangeProfileDemonForm
+        UpdateBattlePower = 30,    // InGameManager.InGameEvent.UpdateBattlePower
     }
 }
