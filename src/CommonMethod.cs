@@ -881,7 +881,7 @@ public static class CommonMethod
 		
 		E_SceneType sceneType = GlobalUtil.GetApplicationLoaded_SceneType( _nextSceneName );
 		
-		RENNOTIA.ResourceManager.instance.AllDeletePool();
+		ResourceManager.instance.AllDeletePool();
 		
 		if( _isShowLoadPage ) 
 		{
@@ -1252,7 +1252,7 @@ public static class CommonMethod
 	{
 		NetworkData.UserInfo.instance.SetCurrentQuestID(-1);
 		CommonMethod.LoadLevel( "Login", true );
-		MMO.NetworkManager.instance.isreconnet = false;
+		NetworkManager.instance.isreconnet = false;
 	}
 
 	public static string GetBuffMessage( int _buffID , float[] _value )

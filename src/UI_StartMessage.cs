@@ -112,7 +112,7 @@ public class UI_StartMessage : MonoBehaviour
         // Ordeal stages put the floor value from the trial table in front of the localized theme
         // text.
         case E_StageEventType.ORDEAL:
-            TableData.TableDataStageResultTrial data = TableManager.instance.tableDataStageResultTrial.GetData(Main.stageId);
+            TableDataStageResultTrial data = TableManager.instance.tableDataStageResultTrial.GetData(Main.stageId);
             name = data.Floor + name;
             break;
         }

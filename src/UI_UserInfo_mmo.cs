@@ -73,7 +73,7 @@ public class UI_UserInfo_mmo : MonoBehaviour
         lbl_attackPower = this.obj_gaugebar.transform.Find("lbl_AttackPower").GetComponent<UILabel>();
 
         // Profile
-        TableData_Resources resourceData;
+        ITableDataResources resourceData;
         // Each class's portrait comes from the resource table; the literal name is used only when
         // the table has no row for that id.
         dic_characterName.Add(E_CHARACTER.BOW, (resourceData=TableManager.instance.tableResources.GetData(10103001))!=null? resourceData.spriteName : "character_profile_001_big");

@@ -1706,7 +1706,7 @@ public class UI_WorldQuest_Info : MonoBehaviour
 	{
 		if((questInfo.QuestMMO != null) && (questInfo.QuestMMO.helper_id > 0))
 		{
-			CommonMethod.CallHelper((MMO.HelperType)questInfo.QuestMMO.helper_id);
+			CommonMethod.CallHelper((HelperType)questInfo.QuestMMO.helper_id);
 		}
 	}
 	
