@@ -4,5 +4,5 @@
 /// </summary>
 public enum SUPPORT_SPEICAL_EVENT_TYPE
 {
-    LIMIT_PURCHASE = (int)SupportManager.SpecialEventBuffType.PURCHASELIMIT_INIT,
+    LIMIT_PURCHASE = 2,
 }
