@@ -152,7 +152,8 @@ public enum E_Monster_Attack_Type
 {
     None,
     Short,
-    Long
+    Long,
+    COLLIDER
 }
 
 public enum E_Monster_Hit_Type

@@ -31,7 +31,7 @@ public class MonsterState_TowerIdle : MonsterState_TowerAbstract
 
 		// Collider-type attackers get no idle effect, and DeactivateState applies the same check
 		// before releasing it.
-		if (battleAttribute.attackType != E_AttackType.COLLIDER)
+		if (battleAttribute.attackType != E_Monster_Attack_Type.COLLIDER)
         {
 			effect = EffectManager.instance.Fetch(EffectType.TOWER_IDEL, transform.position, Quaternion.identity, false);
 
@@ -59,7 +59,7 @@ public class MonsterState_TowerIdle : MonsterState_TowerAbstract
 	{
 		base.DeactivateState();
 
-		if (battleAttribute.attackType != E_AttackType.COLLIDER)
+		if (battleAttribute.attackType != E_Monster_Attack_Type.COLLIDER)
         {
 			EffectManager.instance.Release(EffectType.TOWER_IDEL, effect);
 		}

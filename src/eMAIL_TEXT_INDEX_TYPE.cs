@@ -1,0 +1,30 @@
+/// <summary>
+/// Text index of a post entry (RES_PostEntity.postTextIdx), the row id of the mail path table
+/// that gives the title and body templates.
+/// </summary>
+public enum eMAIL_TEXT_INDEX_TYPE
+{
+	ITEM_MALL = 1,
+	ITEM_TUTORIAL = 2,
+	ITEM_IAP = 3,
+	ITEM_ACHIEVE = 4,
+	ITEM_OPENCHAPTER = 5,
+	ITEM_GUILD_ATTENDANCE = 6,
+	ITEM_GUILD_REPLY = 7,
+	ITEM_GUILD_GREETING = 8,
+	ITEM_GUILD_PRESENT = 9,
+	ITEM_GUILD_RECOMMENDATION = 10,
+	ITEM_GIFTBOX = 11,
+	ITEM_SUPPORT_AFTER_JOIN = 12,
+	ITEM_EVENT = 13,
+	ITEM_COMPENSATION = 14,
+	ITEM_COUPON = 15,
+	ITEM_MARBLEGIFT = 16,
+	ITEM_RANKING_REWARD = 17,
+	ITEM_PVP_REWARD = 18,
+	ITEM_RAID_REWARD = 19,
+	ITEM_GUILDWAR_REWARD = 20,
+	STOLEN_MONEY = 21,
+	PVP_CLOSING = 22,
+	NOTICE = 23,
+}
