@@ -292,7 +292,7 @@ public class PC_State_Skill_Character : PC_AbstractState
         if (con.isAutoChar == false)
         {
             // 자동 캐릭터의 경우 무적일 때 UI를 갱신하지 않는다.
-            EventDispacherParams _event_params = EventManager.instance.CreateEventRegister(EventDefine.EventTypes.ui, (int)EventDefine.UIEvent.Debuff, EventManager.eEventDisseminate.None);
+            EventManager.Event _event_params = EventManager.instance.CreateEventRegister(EventDefine.EventTypes.ui, (int)EventDefine.UIEvent.Debuff, EventManager.eEventDisseminate.None);
             _event_params.event_param.param = this.gameObject;
         }
         else
@@ -300,7 +300,7 @@ public class PC_State_Skill_Character : PC_AbstractState
             if (Main.stageType == E_StageEventType.STORY)
             {
                 // 플레이어인 경우 무적 여부에 따라서 UI 갱신
-                EventDispacherParams _event_params = EventManager.instance.CreateEventRegister(EventDefine.EventTypes.ui, (int)EventDefine.UIEvent.AutoDebuff, EventManager.eEventDisseminate.None);
+                EventManager.Event _event_params = EventManager.instance.CreateEventRegister(EventDefine.EventTypes.ui, (int)EventDefine.UIEvent.AutoDebuff, EventManager.eEventDisseminate.None);
                 _event_params.event_param.param = this.gameObject;
             }
         }

@@ -1,0 +1,8 @@
+/// <summary>
+/// Event main keys named EventCacheKey by the user info popup.
+/// Numbers as in EventManager.Keys.cs; words that file lacks are numbered from 2001.
+/// </summary>
+public enum EventCacheKey
+{
+    GLOBAL_ACTION = 2041,
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Event sub keys of the user info popup, under EventCacheKey.GLOBAL_ACTION.
+/// Numbers as in EventManager.Keys.cs; words that file lacks are numbered from 2001.
+/// </summary>
+public enum EventGlobal
+{
+    GE_POPUP_USER_INFO_OPEN = 2042,
+    GE_POPUP_USER_INFO_CLOSE = 2043,
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Event main keys named EventGroups by the network manager.
+/// Numbers as in EventManager.Keys.cs; words that file lacks are numbered from 2001.
+/// </summary>
+public enum EventGroups
+{
+    EventGroupUI = 2044,
+}

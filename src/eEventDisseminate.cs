@@ -1,0 +1,9 @@
+/// <summary>
+/// Event sub keys the guild data sends under eEventDelegate main keys (not EventManager.eEventDisseminate, the spreading mode).
+/// Numbers as in EventManager.Keys.cs; words that file lacks are numbered from 2001.
+/// </summary>
+public enum eEventDisseminate
+{
+    Group = 2049,
+    Popup = 2050,
+}
