@@ -1,8 +1,7 @@
 /// <summary>
-/// Event main keys named EventGroup by the in-game screens (passed without a cast).
-/// Numbers as in EventManager.Keys.cs; words that file lacks are numbered from 2001.
+/// Event main keys named EventGroup by the in-game screens; InGame is EventManager.Event.InGame.
 /// </summary>
 public static class EventGroup
 {
-    public const int InGame = 194;
+    public const int InGame = EventManager.Event.InGame;
 }

@@ -1,8 +1,7 @@
 /// <summary>
-/// Event main keys of the in-game result and pause screens.
-/// Numbers as in EventManager.Keys.cs; words that file lacks are numbered from 2001.
+/// Event main keys of the in-game popups; COMMON is the in-game key (EventManager.Event.InGame).
 /// </summary>
 public enum eHashStringTableCategory
 {
-    COMMON = 547,
+    COMMON = EventManager.Event.InGame,
 }
