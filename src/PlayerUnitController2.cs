@@ -485,7 +485,7 @@ public class PlayerUnitController2 : UnitController
 			TableDataSkillLevelUp<int> data = TableManager.instance.tableSkillLevelUp.GetData(unitData.specialActionID, 1);
 			if (data == null)
 			{
-				data = TableManager.instance.tableSkillLevelUp.GetData(unitData.specialActionID);
+				data = TableManager.instance.tableSkillLevelUp.GetData(unitData.specialActionID, 0);
 				if (data == null)
 				{
 					LogMgr.LogWarning(LogEnum.Default, string.Format("[PlayerUnitController2 : BtnEventDodge] Not Found Skill Data. ID {0}", unitData.specialActionID));
@@ -523,7 +523,7 @@ public class PlayerUnitController2 : UnitController
 			if( stateMgr.state == E_PC_State.ROLL ) {
 				TableDataSkillLevelUp<int> data = TableManager.instance.tableSkillLevelUp.GetData (unitData.specialActionID, 1);
 				if (data == null) {
-					data = TableManager.instance.tableSkillLevelUp.GetData (unitData.specialActionID);
+					data = TableManager.instance.tableSkillLevelUp.GetData (unitData.specialActionID, 0);
 					if (data == null) {
 						LogMgr.LogWarning (LogEnum.Default, string.Format("[PlayerUnitController2 : BtnEventDodgeForMacho] Not Found Skill Data. ID {0}", unitData.specialActionID));
 					}
@@ -686,7 +686,7 @@ public class PlayerUnitController2 : UnitController
 			if(null != UIManager.instance)
 				uiDamage.transform.parent = UIManager.instance.parent_damage;
 
-			var _event = EventManager.instance.CreateEventRegister( 
+			EventManager.instance.CreateEventRegister( 
 				(int)EventManager.eCategory.clientLogic, (int)EventManager.eProtocol.ReleaseUIDamage, EventManager.instance.CreateEventParam().SetInfo(uiDamage), true, EventManager.eEventDisseminate.None);
 
 			uiDamage.transform.localScale = Vector3.one;
@@ -729,7 +729,7 @@ public class PlayerUnitController2 : UnitController
 			if(null != UIManager.instance)
 				uiDamage.transform.parent = UIManager.instance.parent_damage;
 
-			var _event = EventManager.instance.CreateEventRegister( 
+			EventManager.instance.CreateEventRegister( 
 				(int)EventManager.eCategory.clientLogic, (int)EventManager.eProtocol.ReleaseUIDamage, EventManager.instance.CreateEventParam().SetInfo(uiDamage), true, EventManager.eEventDisseminate.None);
 
 			uiDamage.transform.localScale = Vector3.one;
@@ -790,7 +790,7 @@ public class PlayerUnitController2 : UnitController
 			if(null != UIManager.instance)
 				uiDamage.transform.parent = UIManager.instance.parent_damage;
 
-			var _event = EventManager.instance.CreateEventRegister( 
+			EventManager.instance.CreateEventRegister( 
 				(int)EventManager.eCategory.clientLogic, (int)EventManager.eProtocol.ReleaseUIDamage, EventManager.instance.CreateEventParam().SetInfo(uiDamage), true, EventManager.eEventDisseminate.None);
 
 			//생성된 UI_Damage 좌표 설정해주고 마지막에 플레이 해준다.
@@ -1283,7 +1283,7 @@ public class PlayerUnitController2 : UnitController
 			if(null != UIManager.instance)
 				uiDamage.transform.parent = UIManager.instance.parent_damage;
 			
-			var _event = EventManager.instance.CreateEventRegister( 
+			EventManager.instance.CreateEventRegister( 
 				(int)EventManager.eCategory.clientLogic, (int)EventManager.eProtocol.ReleaseUIDamage, EventManager.instance.CreateEventParam().SetInfo(uiDamage), true, EventManager.eEventDisseminate.None);
 
 			uiDamage.transform.localScale = Vector3.one;
