@@ -45,7 +45,7 @@ public class UI_StageScore : MonoBehaviour
 	{
 		if (this.isPlayTime)
 		{
-			if (Main.mode_type == E_MODE_TYPE.STAGE)
+			if (Main.mode_type == eStageModeType.Normal)
 			{
 				// Elapsed time comes from the system clock, so it is not affected by the game's
 				// time scale.

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
+using UnityEngine.SceneManagement.BeginingNotice;
 
 public class UI_WorldQuest_Manager : MonoBehaviour
 {
