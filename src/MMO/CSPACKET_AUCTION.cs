@@ -4,6 +4,7 @@ namespace MMO {
 	//------------------------------------------------------------------------
 	/* 장터 등록 정보 */
 	public struct CSPACKET_AUCTION_REGISTER_INFO {
+		public const int PACKET_SIZE = (int)PacketSize.SIZE_AUCTION_REGISTER_INFO; // 8 + 4 + 2 + 1 + 4
 		/// <summary>
 		/// Layout is 8+4+2+1+4 = 19 bytes, with the price starting at offset 15.
 		/// </summary>
@@ -49,6 +50,7 @@ namespace MMO {
 	//------------------------------------------------------------------------
 	/* 장터 등록 결과 */
 	public struct CSPACKET_AUCTION_REGISTER_RLT {
+		public const int PACKET_SIZE = (int)PacketSize.SIZE_AUCTION_REGISTER_RLT; // 8 + 8 + 4 + 2
 		/// <summary>
 		/// 22 bytes: two 8-byte indexes, a 4-byte DB number and a 2-byte quantity.
 		/// </summary>
@@ -86,6 +88,7 @@ namespace MMO {
 	//------------------------------------------------------------------------
 	/* 장터 재등록 요청 */
 	public struct CSPACKET_AUCTION_REREGISTER_INFO {
+		public const int PACKET_SIZE = 8 + 1;
 		public UInt64	nAuctionIdx;	// 장터에 등록된 Index
 		public bool		bNeedPassword;	// 비밀번호 필요?
 
@@ -110,6 +113,7 @@ namespace MMO {
 	//------------------------------------------------------------------------
 	/* 장터 재등록 결과 */
 	public struct CSPACKET_AUCTION_REREGISTER_RLT {
+		public const int PACKET_SIZE = 8;
 		public UInt64	nAuctionIdx;	// 장터에 등록된 Index
 
 		public	CSPACKET_AUCTION_REREGISTER_RLT( byte[] packet ) {
@@ -126,6 +130,7 @@ namespace MMO {
 	//------------------------------------------------------------------------
 	/* 장터 등록 내역 취소 (등록 취소, 판매 완료 정산) */
 	public struct CSPACKET_AUCTION_UNREGISTER_INFO {
+		public const int PACKET_SIZE = 8;
 		public UInt64 nAuctionIdx;	// 장터에 등록된 Index
 
 		public	CSPACKET_AUCTION_UNREGISTER_INFO( byte[] packet ) {
@@ -256,6 +261,7 @@ namespace MMO {
 	//------------------------------------------------------------------------
 	/* 경매장 아이템 정보 */
 	public struct CSPACKET_AUCTION_ITEM_INFO {
+		public const int PACKET_SIZE = (int)PacketSize.SIZE_AUCTION_ITEM_INFO; // 8 + 6 + 68 + 10 + 34 + 4 + 8 + 1
 		/// <summary>
 		/// Blocks in order: 8 index, 6 count info, 68 equip info, 10 skill book info, 34 nickname,
 		/// 4 price, 8 expiry, 1 flag, giving 139 bytes. Each block is passed on as a copied slice
@@ -324,6 +330,7 @@ namespace MMO {
 	//------------------------------------------------------------------------
 	/* 경매장 등록 아이템 정보(판매자) */
 	public struct CSPACKET_AUCTION_MYITEM_INFO {
+		public const int PACKET_SIZE = (int)PacketSize.SIZE_AUCTION_MYITEM_INFO; // 139 + 4
 		/// <summary>
 		/// Same layout as the listing info above with a 4-byte password appended, giving 143 bytes.
 		/// </summary>
@@ -393,6 +400,7 @@ namespace MMO {
 	//------------------------------------------------------------------------
 	/* 경매장 판매/구매 아이템 정보(정산) */
 	public struct CSPACKET_AUCTION_SOLDITEM_INFO {
+		public const int PACKET_SIZE = (int)PacketSize.SIZE_AUCTION_SOLDITEM_INFO; // 8 + 6 + 68 + 10 + 1 + 34 + 34 + 4 + 1
 		/// <summary>
 		/// Here the one-byte bMySell comes after the three item blocks, not after the index as the
 		/// field order would suggest. Total length is 8+6+68+10+1+34+34+4+1 = 166 bytes.
@@ -468,6 +476,7 @@ namespace MMO {
 	//------------------------------------------------------------------------
 	/* 아이템 종류로 장터 검색 */
 	public struct CSPACKET_AUCTION_SEARCH_INFO {
+		public const int PACKET_SIZE = (int)PacketSize.SIZE_AUCTION_SEARCH; // 4 + 1 + 4
 		public UInt32	nItemNameID;
 		/// <summary>
 		/// 9 bytes: 4-byte id, 1-byte order, 4-byte page.
@@ -500,6 +509,7 @@ namespace MMO {
 	//------------------------------------------------------------------------
 	/* 유저명으로 장터 검색 */
 	public struct CSPACKET_AUCTION_SEARCH_BYNICK_INFO {
+		public const int PACKET_SIZE = (int)PacketSize.SIZE_AUCTION_SEARCH_BYNICK; // 34 + 1 + 4
 		public string	wstrNickName;
 		public byte		nOrderBy;	// eAUCTION_ORDER_INDEX
 		public UInt32	nPage;
@@ -532,6 +542,7 @@ namespace MMO {
 	//------------------------------------------------------------------------
 	/* 자신이 판매/구매 목록 요청 */
 	public struct CSPACKET_AUCTION_SEARCH_MINE_SELL_INFO {
+		public const int PACKET_SIZE = 4;
 		public UInt32	nPage;
 
 		public	CSPACKET_AUCTION_SEARCH_MINE_SELL_INFO( byte[] packet ) {
@@ -550,6 +561,7 @@ namespace MMO {
 	//------------------------------------------------------------------------
 	/* 자신이 판매/구매 목록 요청 */
 	public struct CSPACKET_AUCTION_SEARCH_MINE_SOLD_INFO {
+		public const int PACKET_SIZE = 4;
 		public UInt32	nPage;
 
 		public	CSPACKET_AUCTION_SEARCH_MINE_SOLD_INFO( byte[] packet ) {
@@ -567,6 +579,7 @@ namespace MMO {
 	//------------------------------------------------------------------------
 	/* 지정 아이템 검색 결과 */
 	public struct CSPACKET_AUCTION_SEARCH_RLT {
+		public const int PACKET_SIZE = 4 + 4;
 		public UInt32	nTotalPage;
 		public UInt32	nPage;
 		
@@ -589,6 +602,7 @@ namespace MMO {
 	//------------------------------------------------------------------------
 	/* 지정 아이템 검색 결과(내판매목록요청) */
 	public struct CSPACKET_AUCTION_SEARCH_MINE_SELL_RLT {
+		public const int PACKET_SIZE = 4 + 4 + 2 + 2;
 		public UInt32	nTotalPage;
 		public UInt32	nPage;
 		/// <summary>
@@ -626,6 +640,7 @@ namespace MMO {
 	//------------------------------------------------------------------------
 	/* 지정 아이템 검색 결과(내판매목록요청) */
 	public struct CSPACKET_AUCTION_SEARCH_MINE_SOLD_RLT {
+		public const int PACKET_SIZE = 4 + 4 + 2 + 2 + 2;
 		public UInt32	nTotalPage;
 		public UInt32	nPage;
 		public UInt16	nRecentSoldItemQuy;			// 최근 판매된 수량(3일)
@@ -664,6 +679,7 @@ namespace MMO {
 	//------------------------------------------------------------------------
 	/* 아이템 구매 요청 정보 */
 	public struct CSPACKET_AUCTION_BUY_INFO {
+		public const int PACKET_SIZE = 8 + 4;
 		public UInt64	nAuctionIdx;	// 고유 번호
 		public UInt32	nPassword;		// 비밀번호(있는 경우)
 
@@ -686,6 +702,7 @@ namespace MMO {
 	//------------------------------------------------------------------------
 	/* 아이템 구매 결과 정보 */
 	public struct CSPACKET_AUCTION_BUY_RLT {
+		public const int PACKET_SIZE = (int)PacketSize.SIZE_AUCTION_BUY_RLT; // 8 + 79 + 6 + 19
 		/// <summary>
 		/// Unlike the listing structs, the equip block (79 bytes) comes before the count block (6
 		/// bytes) here, followed by a 19-byte skill book block. The total is 8+79+6+19 = 112 bytes.
@@ -724,6 +741,7 @@ namespace MMO {
 	//------------------------------------------------------------------------
 	/* 아이템 정산 요청 정보 */
 	public struct CSPACKET_AUCTION_SETTLEUP_INFO {
+		public const int PACKET_SIZE = 8;
 		public UInt64	nAuctionIdx;	// 고유 번호
 
 		public	CSPACKET_AUCTION_SETTLEUP_INFO( byte[] packet ) {
@@ -740,6 +758,7 @@ namespace MMO {
 	//------------------------------------------------------------------------
 	/* 아이템 정산 결과 정보 */
 	public struct CSPACKET_AUCTION_SETTLEUP_RLT {
+		public const int PACKET_SIZE = 8 + 8;
 		/// <summary>
 		/// 16 bytes: two 8-byte values, with the second read reusing size 8.
 		/// </summary>

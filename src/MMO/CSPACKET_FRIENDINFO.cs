@@ -4,6 +4,7 @@ namespace MMO {
 	//------------------------------------------------------------------------
 	/* 나의 친구 정보 */
 	public struct CSPACKET_FRIENDINFO {
+		public const int _SIZE = (int)PacketSize.SIZE_FRIEND_INFO; // 34 + 4 + 4 + 1 + 8
 		/// <summary>
 		/// Layout is 34-byte name, 4, 4, 1, 8, giving 51 bytes.
 		/// </summary>

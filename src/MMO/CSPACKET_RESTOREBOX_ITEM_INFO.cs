@@ -6,6 +6,7 @@ namespace MMO
     /* 복구 상자 아이템 정보 */
     public struct CSPACKET_RESTOREBOX_ITEM_INFO
     {
+        public const int PACKET_SIZE = (int)PacketSize.SIZE_RESTOREBOX_ITEM_INFO; // 8 + 4 + 1 + 1 + 1 + 1 + 8
         /// <summary>
         /// Fields are read in declaration order from offset 0, so reordering a field here changes
         /// the wire layout. The record is 8+4+1+1+1+1+8 = 24 bytes.

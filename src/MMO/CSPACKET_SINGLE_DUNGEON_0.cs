@@ -159,6 +159,7 @@ public struct	CSPACKET_SINGLE_DUNGEON_GROW_CHAR_SUMMARY_INFO
 /// /////////////////////////////////////////////
 public struct	CSPACKET_SINGLE_DUNGEON_GROW_CHAR_INFO
 {
+	public const int Size = (int)PacketSize.SIZE_SINGLE_DUNGEON_GROW_CHAR_INFO; // 4 + 8 + 2 + 4 + 4 + 4 * 4 + 1 + 4 * 3 + 4 * 4 + 4
 	public	uint					nCharacter;				// 케릭터 코드
 	public	ulong					nTotalExp;				// 누적경험치
 	public	ushort					nCharacterLevel;		// 케릭터 레벨

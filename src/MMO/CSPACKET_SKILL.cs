@@ -40,6 +40,7 @@ namespace MMO {
 	//------------------------------------------------------------------------
 	/* 스킬 정보 */
 	public struct CSPACKET_SKILLINFO {
+		public const int Size = (int)PacketSize.SIZE_SKILL_INFO; // 4 + 4 + 3 * 8 + 4 + 4 + 4 + 8
 		/// <summary>
 		/// Layout: 4+4, then 3 runes of 8 bytes, then 4+4+4+8, giving 56 bytes in all.
 		/// </summary>

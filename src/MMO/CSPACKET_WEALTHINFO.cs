@@ -4,6 +4,7 @@ namespace MMO {
 	//------------------------------------------------------------------------
 	/* 재화 정보 */
 	public struct	CSPACKET_WEALTHINFO {
+		public const int _SIZE = (int)PacketSize.SIZE_WEALTHINFO; // 4 + 8 + 8
 		/// <summary>
 		/// 20 bytes: a 4-byte id followed by two 8-byte values.
 		/// </summary>

@@ -260,6 +260,7 @@ namespace MMO
     /// </summary>
     public struct CSPACKET_BUFFINFO
     {
+        public const int PACKET_SIZE = (int)PacketSize.SIZE_BUFFINFO; // 4 + 8 + 8 + 2 + 4 + 10 * 4 + 4
         public uint objectID;
         public vector2 pos, dir;
         public ushort buffID;
@@ -348,6 +349,7 @@ namespace MMO
     /// </summary>
     public struct CSPACKET_SPECIALBUFFINFO
     {
+        public const int PACKET_SIZE = (int)PacketSize.SIZE_SPECIALBUFF_INFO; // 2 + 4 + 4
         public ushort buffID;
         public uint AffectTime;
         public int fValue;
@@ -572,6 +574,7 @@ namespace MMO
 
     public struct CSPACKET_PARTYMEMBERINFO
     {
+        public const int _SIZE = (int)PacketSize.SIZE_PARTY_MEMBERINFO; // 8 + 34 + 4 * 4
         public ulong partyMemberKey;
         public string nickName;
         public uint charType;
@@ -719,6 +722,7 @@ namespace MMO
 
     public struct CSPACKET_PARTYCALLED
     {
+        public const int _SIZE = sizeof(ulong);
         public ulong partyUserKey;
 
         public CSPACKET_PARTYCALLED(byte[] b)

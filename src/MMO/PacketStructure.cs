@@ -6,6 +6,7 @@ namespace MMO
     /// </summary>
     public struct CSPACKET_SINGLE_DUNGEON_COMBAT_START_RESULT
     {
+        public const int Size = (int)PacketSize.SIZE_SINGLE_DUNGEON_COMBAT_START_RESULT; // 8 + 8 + 1 + 1 + 4 + 2
         public ulong nStartTocken;
         public ulong nRivalUserIdx;
         public byte nFreePlayCount;

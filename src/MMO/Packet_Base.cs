@@ -245,6 +245,7 @@ namespace MMO
 	// 체력, 공격력 등의 스테이터,변경 되는 오브젝트
 	public struct CSPACKET_STATUS_INFO
 	{
+		public const int Size = (int)PacketSize.SIZE_STATUS_INFO, _SIZE = Size; // 2 + 4
 		public ushort status_id;
 		public float value;
 
@@ -278,6 +279,7 @@ namespace MMO
 	// 스테이터스창 통합
 	public struct CSPACKET_HERO_STATWINDOW_ALLINFO
 	{
+		public const int _SIZE = (int)PacketSize.SIZE_HERO_STATWINDOW_ALLINFO; // 8 + 8 + 2 + 2
 		public ushort strength;
 		public ushort dexterity;
 		public ushort intelligence;
@@ -332,6 +334,7 @@ namespace MMO
 	// 스테이터스 스탯
 	public struct CSPACKET_HEROINFO_STAT
 	{
+		public const int _SIZE = (int)PacketSize.SIZE_HEROINFO_STAT; // 4 * 2
 		public ushort strength;
 		public ushort dexterity;
 		public ushort intelligence;
@@ -365,6 +368,7 @@ namespace MMO
 	// 장비 아이템
 	public struct CSPACKET_EQUIPITEMINFO
 	{
+		public const int Size = (int)PacketSize.SIZE_EQUIPITEMINFO, _SIZE = Size, PACKET_SIZE = Size; // 79
 		// 아이템 기본 정보
 		public ulong uniqueID;  // 인덱스
 		public uint itemID;  // 아이템 아이디
@@ -518,6 +522,7 @@ namespace MMO
 	// 장비 착용 해제
 	public struct CSPACKET_EQUIPITEM_UNEQUIP_INFO
 	{
+		public const int _SIZE = (int)PacketSize.SIZE_INVEN_EQUIPITEM_UNEQUIP_INFO; // 1 + 1
 		public byte equip_set;  // 어떤 set인지
 		public byte equip_type;  // 어떤 슬롯 번호 착용 중인지
 
@@ -539,6 +544,7 @@ namespace MMO
 
 	public struct CSPACKET_EQUIPITEM_UNEQUIP_RLT
 	{
+		public const int _SIZE = (int)PacketSize.SIZE_INVEN_EQUIPITEM_UNEQUIP_RLT; // 1 + 1
 		public byte equip_set;  // 어떤 set인지
 		public byte equip_type;  // 어떤 슬롯 번호 착용 중인지
 
@@ -558,6 +564,7 @@ namespace MMO
 	// 장비창 착용
 	public struct CSPACKET_INVEN_EQUIP_EQUIP_INFO
 	{
+		public const int _SIZE = (int)PacketSize.SIZE_INVEN_EQUIP_EQUIP_INFO; // 8 + 1 + 1
 		public ulong item_DB_index;  // 착용하려는 아이템 인덱스
 		public byte equip_set;   // 몇번째 설정 슬롯에 착용하는지
 		public byte equip_type;  // 착용 슬롯 번호
@@ -584,6 +591,7 @@ namespace MMO
 
 	public struct CSPACKET_INVEN_EQUIP_EQUIP_RLT
 	{
+		public const int _SIZE = (int)PacketSize.SIZE_INVEN_EQUIP_EQUIP_RLT; // 8 + 1 + 1
 		public ulong item_DB_index;  // 착용하려는 아이템 인덱스
 		public byte equip_set;   // 몇번째 설정 슬롯에 착용하는지
 		public byte equip_type;  // 착용 슬롯 번호
@@ -608,6 +616,7 @@ namespace MMO
 	// 자동 착용
 	public struct CSPACKET_INVEN_EQUIP_AUTOEQUIP_INFO
 	{
+		public const int _SIZE = (int)PacketSize.SIZE_INVEN_EQUIP_AUTO_EQUIP_INFO; // 1 + 8 * 8
 		public byte equip_set;   // 몇번째 설정 슬롯에 착용하는지
 		public ulong[] item_DB_index;  // 착용하려는 아이템 인덱스
 
@@ -633,6 +642,7 @@ namespace MMO
 
 	public struct CSPACKET_INVEN_EQUIP_AUTOEQUIP_RLT
 	{
+		public const int _SIZE = (int)PacketSize.SIZE_INVEN_EQUIP_AUTO_EQUIP_RLT; // 1 + 8 * 8
 		public byte equip_set;   // 몇번째 설정 슬롯에 착용하는지
 		public ulong[] item_DB_index;  // 착용하려는 아이템 인덱스
 
@@ -1072,6 +1082,7 @@ namespace MMO
 	// 통합 아이템 행동
 	public struct CSPACKET_INVEN_COUNT_INFO
 	{
+		public const int Size = (int)PacketSize.SIZE_INVEN_COUNT_INFO, _SIZE = Size, PACKET_SIZE = Size; // 4 + 2
 		public uint item_id; // 아이템 ID
 		public ushort item_qty; // 수량
 
@@ -1291,6 +1302,7 @@ namespace MMO
 	// 인벤토리 창 시작시 전송 정보
 	public struct CSPACKET_SKILLBOOKITEMINFO
 	{
+		public const int Size = (int)PacketSize.SIZE_SKILLBOOK_INFO, _SIZE = Size, PACKET_SIZE = Size; // 8 + 4 + 2 + 2 + 2 + 1
 		/// <summary>
 		/// Unlike CSPACKET_SKILLBOOK, the percent, life time and value fields here are 2 bytes
 		/// each, so the two layouts cannot share a parser.

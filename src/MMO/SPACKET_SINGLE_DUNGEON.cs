@@ -440,6 +440,7 @@ public struct CSPACKET_SINGLE_DUNGEON_ENDLESS_FINISH_INFO {
 
 [StructLayoutAttribute(LayoutKind.Sequential)]
 public struct CSPACKET_SINGLE_DUNGEON_ENDLESS_FINISH_RESULT {
+	public const int Size = (int)PacketSize.SIZE_SINGLE_DUNGEON_ENDLESS_FINISH_RESULT; // 4 + 2 + 1 + 4 + 2 + 1 + 1 + 4 + 2 + 8 * 4 + 4
 	public uint					nStageID; // [UInt] 스테이지 ID
 	public ushort				nStageClearTime; // [Short] 스테이지 클리어 시간
 	public byte					nIsStageClear; // [Char] 스테이지 클리어 여부
@@ -529,6 +530,7 @@ public struct CSPACKET_SINGLE_DUNGEON_ENDLESS_FINISH_RESULT {
 // 기억 던전 정보
 [StructLayoutAttribute(LayoutKind.Sequential)]
 public struct CSPACKET_SINGLE_DUNGEON_MEMORY_INFO {
+	public const int Size = (int)PacketSize.SIZE_SINGLE_DUNGEON_MEMORY_INFO; // 1 + 1 + 4 + 2 + 71
 	public byte					nFreePlayCount; // [Char] 무료 플레이 카운트
 	public byte					nFreePlayReset; // [Char] 무료 플레이 초기화 여부
 	public uint					nDungeonTicketItemID; // [UInt] 던전 입장권 아이템 ID
@@ -568,6 +570,7 @@ public struct CSPACKET_SINGLE_DUNGEON_MEMORY_INFO {
 // 기억 던전 테마 스테이지 정보
 [StructLayoutAttribute(LayoutKind.Sequential)]
 public struct CSPACKET_SINGLE_DUNGEON_MEMORY_STAGE_INFO {
+	public const int Size = (int)PacketSize.SIZE_SINGLE_DUNGEON_MEMORY_STAGE_INFO; // 4 + 1
 	public uint					nStageID; // [UInt] 스테이지 ID
 	public byte					nGrade; // [Char] 등급
 
@@ -595,6 +598,7 @@ public struct CSPACKET_SINGLE_DUNGEON_MEMORY_STAGE_INFO {
 // 기억 던전 테마 완료 보상 요청
 [StructLayoutAttribute(LayoutKind.Sequential)]
 public struct CSPACKET_SINGLE_DUNGEON_MEMORY_THEME_REWARD_INFO {
+	public const int Size = (int)PacketSize.SIZE_SINGLE_DUNGEON_MEMORY_THEME_REWARD_INFO; // 2
 	public ushort				nThemeID;
 	
 	/// <summary>
@@ -614,6 +618,7 @@ public struct CSPACKET_SINGLE_DUNGEON_MEMORY_THEME_REWARD_INFO {
 
 [StructLayoutAttribute(LayoutKind.Sequential)]
 public struct CSPACKET_SINGLE_DUNGEON_MEMORY_THEME_REWARD_RESULT {
+	public const int Size = (int)PacketSize.SIZE_SINGLE_DUNGEON_MEMORY_THEME_REWARD_RESULT; // 2
 	public ushort				nThemeID; // [Short] 테마 ID
 	
 	/// <summary>
@@ -636,6 +641,7 @@ public struct CSPACKET_SINGLE_DUNGEON_MEMORY_THEME_REWARD_RESULT {
 // 기억 던전 시작 요청
 [StructLayoutAttribute(LayoutKind.Sequential)]
 public struct CSPACKET_SINGLE_DUNGEON_MEMORY_START_INFO {
+	public const int Size = (int)PacketSize.SIZE_SINGLE_DUNGEON_MEMORY_START_INFO; // 4
 	public uint					nStageID; // [UInt] 스테이지 ID
 	
 	public CSPACKET_SINGLE_DUNGEON_MEMORY_START_INFO(byte[] packet){
@@ -651,6 +657,7 @@ public struct CSPACKET_SINGLE_DUNGEON_MEMORY_START_INFO {
 
 [StructLayoutAttribute(LayoutKind.Sequential)]
 public struct CSPACKET_SINGLE_DUNGEON_MEMORY_START_RESULT {
+	public const int Size = (int)PacketSize.SIZE_SINGLE_DUNGEON_MEMORY_START_RESULT; // 8 + 4 + 1 + 1 + 4 + 2
 	public ulong				nStartTocken; // [ULong] 토큰
 	public uint					nStageID; // [UInt] 스테이지 ID
 	public byte					nFreePlayCount; // [Char] 무료 플레이 카운트
@@ -732,6 +739,7 @@ public struct CSPACKET_SINGLE_DUNGEON_MEMORY_FINISH_INFO {
 
 [StructLayoutAttribute(LayoutKind.Sequential)]
 public struct CSPACKET_SINGLE_DUNGEON_MEMORY_FINISH_RESULT {
+	public const int Size = (int)PacketSize.SIZE_SINGLE_DUNGEON_MEMORY_FINISH_RESULT; // 4 + 1 + 2 + 1 + 4 + 2 + 1 + 1 + 4 + 2 + 8 * 4 + 2 + 2
 	public uint					nStageID; // [UInt] 스테이지 ID
 	public byte					nStageClearGrade; // [Char] 스테이지 클리어 등급
 	public ushort				nStageClearTime; // [Short] 스테이지 클리어 시간
@@ -830,6 +838,7 @@ public struct CSPACKET_SINGLE_DUNGEON_MEMORY_FINISH_RESULT {
 // 전투 의 탑 정보
 [StructLayoutAttribute(LayoutKind.Sequential)]
 public struct CSPACKET_SINGLE_DUNGEON_COMBAT_INFO {
+	public const int Size = (int)PacketSize.SIZE_SINGLE_DUNGEON_COMBAT_INFO; // 63 + 71 * 4
 	public byte					nFreePlayCount; // [Char] 무료 플레이 카운트
 	public byte					nFreePlayReset; // [Char] 무료 플레이 초기화 여부
 	public uint					nDungeonTicketItemID; // [UInt] 던전 입장권 아이템 ID
@@ -952,6 +961,7 @@ public struct CSPACKET_SINGLE_DUNGEON_COMBAT_INFO {
 // 전투의 탑 상대 정보 요청
 [StructLayoutAttribute(LayoutKind.Sequential)]
 public struct CSPACKET_SINGLE_DUNGEON_COMBAT_RIVAL_INFO {
+	public const int Size = (int)PacketSize.SIZE_SINGLE_DUNGEON_COMBAT_RIVAL_INFO; // 8 + 4 + 8 + 8 + 2 + 34 + 71 * 4
 	public ulong				nUserIdx; // [ULong] 유저 고유번호
 	public uint					nBaseCharType; // [UInt] 기본 캐릭터 타입
 	public ulong				nCombatRank; // [ULong] 전투의 탑 순위
