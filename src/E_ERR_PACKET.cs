@@ -10,6 +10,7 @@ public enum E_ERR_PACKET
     /// Zero is the only success value; every other member is a failure code.
     /// </summary>
     ERR_SUCCESS = 0,
+    OKAY = ERR_SUCCESS,
     /// <summary>
     /// Account codes start at 1900 and count up by one: the next member is 1901 and the last
     /// implicit one in this run is 1912.

@@ -10,6 +10,8 @@ using Newtonsoft.Json;
 [Serializable]
 public class RES_GuildMemberEntity
 {
+    public enum Grade { Member = 0, Master = 2 }  // memberGrade: 0 member, 1 sub leader, 2 leader (GuildPosion)
+
     public RES_GuildMemberEntity()
     {
         guildIdx = 0;

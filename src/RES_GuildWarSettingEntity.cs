@@ -9,6 +9,8 @@ using Newtonsoft.Json;
 [Serializable]
 public class RES_GuildWarSettingEntity
 {
+    public enum EWarUnitType { GUARDIAN_UNIT_TYPE = 1, TOWER_UNIT_TYPE = 2, MERCENARY_UNIT_TYPE = 3 }  // as e_guild_war_unit_type
+
     public RES_GuildWarSettingEntity()
     {
         guildIdx = 0;

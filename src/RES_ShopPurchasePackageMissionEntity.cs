@@ -7,6 +7,8 @@ using MMO;
 [System.Serializable]
 public class RES_ShopPurchasePackageMissionEntity
 {
+    public enum COMPLETE { NOT_RECEIVED = 1 }  // isComplete: 1 and up once the mission is done
+
     public RES_ShopPurchasePackageMissionEntity()
     {
         packageIdx      = 0;
