@@ -373,7 +373,8 @@ namespace MMO
         CM_GAME_FINISH_TUTORIAL = 0x0002E9D6,
 
         // The same protocols under the names some requests use.
-        CM_HERO_INFO_LOBBY = LOBBY_CM_HERO_INFO,
+        CM_HERO_INFO = FIELD_CM_ZONE_HEROINFO,
+        CM_HERO_INFO_LOBBY = LOBBY_CM_MAP_HEROINFO,
         WORLDMAPFIELD_CM_ACCOUNT_CHECKOUT = FIELD_CM_ACCOUNT_CHECKOUT,
         WORLDMAPLOBBY_CM_ACCOUNT_CHECKOUT = LOBBY_CM_ACCOUNT_CHECKOUT,
         CM_PARTY_DELEGATE = FIELD_CM_PARTY_DELEGATE,
@@ -431,6 +432,5 @@ namespace MMO
         /// it picks up new members only when they are placed before it.
         /// </summary>
         ACT_END_ENUM,
-
     }
 }
