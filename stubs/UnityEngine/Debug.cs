@@ -7,11 +7,6 @@ namespace UnityEngine
     {
         static readonly object s_Lock = new object();
 
-        public static bool isDebugBuild
-        {
-            get { return true; }
-        }
-
         static void Write(string kind, object message)
         {
             string text = message == null ? "Null" : message.ToString();
@@ -29,22 +24,12 @@ namespace UnityEngine
             Write(null, message);
         }
 
-        public static void Log(object message, Object context)
-        {
-            Write(null, message);
-        }
-
         public static void LogFormat(string format, params object[] args)
         {
             Write(null, string.Format(format, args));
         }
 
         public static void LogWarning(object message)
-        {
-            Write("Warning", message);
-        }
-
-        public static void LogWarning(object message, Object context)
         {
             Write("Warning", message);
         }
@@ -59,22 +44,12 @@ namespace UnityEngine
             Write("Error", message);
         }
 
-        public static void LogError(object message, Object context)
-        {
-            Write("Error", message);
-        }
-
         public static void LogErrorFormat(string format, params object[] args)
         {
             Write("Error", string.Format(format, args));
         }
 
-        public static void LogException(Exception exception)
-        {
-            Write("Exception", exception);
-        }
-
-        public static void LogException(Exception exception, Object context)
+        internal static void LogException(Exception exception)
         {
             Write("Exception", exception);
         }

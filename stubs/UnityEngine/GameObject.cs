@@ -18,11 +18,7 @@ namespace UnityEngine
         {
         }
 
-        public GameObject(string name) : this(name, null)
-        {
-        }
-
-        public GameObject(string name, params Type[] components)
+        public GameObject(string name)
         {
             m_Name = name ?? "";
             m_Transform = new Transform();
@@ -30,9 +26,6 @@ namespace UnityEngine
             m_Components.Add(m_Transform);
             SceneManagement.SceneManager.AddRoot(SceneManagement.SceneManager.ActiveSceneData, this);
             EngineLoop.RegisterGameObject(this);
-            if (components != null)
-                foreach (Type t in components)
-                    AddComponent(t);
         }
 
         // Used by the cloner: an object that is not yet placed in a scene.
@@ -81,11 +74,6 @@ namespace UnityEngine
                         return false;
                 return true;
             }
-        }
-
-        public SceneManagement.Scene scene
-        {
-            get { return new SceneManagement.Scene(m_Transform.root.gameObject.m_Scene); }
         }
 
         public bool CompareTag(string tag)
@@ -206,36 +194,10 @@ namespace UnityEngine
             return null;
         }
 
-        public Component GetComponent(string type)
-        {
-            if (m_Destroyed)
-                return null;
-            for (int i = 0; i < m_Components.Count; i++)
-            {
-                Component c = m_Components[i];
-                if (!c.m_Destroyed && (c.GetType().Name == type || c.GetType().FullName == type))
-                    return c;
-            }
-            return null;
-        }
-
         public T[] GetComponents<T>()
         {
             List<T> list = new List<T>();
-            GetComponents(list);
-            return list.ToArray();
-        }
-
-        public void GetComponents<T>(List<T> results)
-        {
-            results.Clear();
-            CollectComponents(typeof(T), results);
-        }
-
-        public Component[] GetComponents(Type type)
-        {
-            List<Component> list = new List<Component>();
-            CollectComponents(type, list);
+            CollectComponents(typeof(T), list);
             return list.ToArray();
         }
 
@@ -261,12 +223,7 @@ namespace UnityEngine
             return (T)(object)GetComponentInChildren(typeof(T), includeInactive);
         }
 
-        public Component GetComponentInChildren(Type type)
-        {
-            return GetComponentInChildren(type, false);
-        }
-
-        public Component GetComponentInChildren(Type type, bool includeInactive)
+        internal Component GetComponentInChildren(Type type, bool includeInactive)
         {
             if (!includeInactive && !activeInHierarchy)
                 return null;
@@ -298,29 +255,6 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public void GetComponentsInChildren<T>(List<T> results)
-        {
-            GetComponentsInChildren(false, results);
-        }
-
-        public void GetComponentsInChildren<T>(bool includeInactive, List<T> results)
-        {
-            results.Clear();
-            CollectInChildren(typeof(T), includeInactive, results);
-        }
-
-        public Component[] GetComponentsInChildren(Type type)
-        {
-            return GetComponentsInChildren(type, false);
-        }
-
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive)
-        {
-            List<Component> list = new List<Component>();
-            CollectInChildren(type, includeInactive, list);
-            return list.ToArray();
-        }
-
         internal void CollectInChildren<T>(Type type, bool includeInactive, List<T> into)
         {
             if (!includeInactive && !activeInHierarchy)
@@ -341,17 +275,7 @@ namespace UnityEngine
             return (T)(object)GetComponentInParent(typeof(T), false);
         }
 
-        public T GetComponentInParent<T>(bool includeInactive)
-        {
-            return (T)(object)GetComponentInParent(typeof(T), includeInactive);
-        }
-
-        public Component GetComponentInParent(Type type)
-        {
-            return GetComponentInParent(type, false);
-        }
-
-        public Component GetComponentInParent(Type type, bool includeInactive)
+        internal Component GetComponentInParent(Type type, bool includeInactive)
         {
             for (Transform t = m_Transform; (object)t != null; t = t.m_Parent)
             {
@@ -363,24 +287,6 @@ namespace UnityEngine
                     return c;
             }
             return null;
-        }
-
-        public T[] GetComponentsInParent<T>()
-        {
-            return GetComponentsInParent<T>(false);
-        }
-
-        public T[] GetComponentsInParent<T>(bool includeInactive)
-        {
-            List<T> list = new List<T>();
-            for (Transform t = m_Transform; (object)t != null; t = t.m_Parent)
-            {
-                GameObject go = t.m_GameObject;
-                if (!includeInactive && !go.activeInHierarchy)
-                    continue;
-                go.CollectComponents(typeof(T), list);
-            }
-            return list.ToArray();
         }
 
         // ---- messages ----
@@ -405,41 +311,6 @@ namespace UnityEngine
             bool received = DeliverMessage(methodName, value);
             if (!received && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
-
-        public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            bool received = false;
-            for (Transform t = m_Transform; (object)t != null; t = t.m_Parent)
-                received |= t.m_GameObject.DeliverMessage(methodName, value);
-            if (!received && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
-
-        public void BroadcastMessage(string methodName)
-        {
-            BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver);
-        }
-
-        public void BroadcastMessage(string methodName, object parameter)
-        {
-            BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver);
-        }
-
-        public void BroadcastMessage(string methodName, SendMessageOptions options)
-        {
-            BroadcastMessage(methodName, null, options);
-        }
-
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-        {
-            List<GameObject> nodes = new List<GameObject>();
-            CollectHierarchy(nodes);
-            bool received = false;
-            foreach (GameObject go in nodes)
-                received |= go.DeliverMessage(methodName, parameter);
-            if (!received && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
         }
 
         // Calls the named method on every MonoBehaviour of this active object; true if one had it.
@@ -521,11 +392,6 @@ namespace UnityEngine
                     return go;
             }
             return null;
-        }
-
-        public static GameObject FindWithTag(string tag)
-        {
-            return FindGameObjectWithTag(tag);
         }
 
         public static GameObject FindGameObjectWithTag(string tag)

@@ -40,7 +40,7 @@ namespace UnityEngine
         }
 
         // 0 to 1, both included.
-        public static float value
+        internal static float value
         {
             get { return (Next() & 0x7FFFFFu) / 8388607f; }
         }

@@ -1,11 +1,11 @@
-// Stand-in for UnityEngine.ScriptableObject: a data object made with CreateInstance (Awake and OnEnable run on creation).
+// Stand-in for UnityEngine.ScriptableObject: a data object (made by Resources.Load from a .json file; Awake and OnEnable run on creation).
 using System;
 
 namespace UnityEngine
 {
     public class ScriptableObject : Object
     {
-        public static ScriptableObject CreateInstance(Type type)
+        internal static ScriptableObject CreateInstance(Type type)
         {
             if (type == null || !typeof(ScriptableObject).IsAssignableFrom(type) || type.IsAbstract)
                 return null;
@@ -16,9 +16,5 @@ namespace UnityEngine
             return so;
         }
 
-        public static T CreateInstance<T>() where T : ScriptableObject
-        {
-            return (T)CreateInstance(typeof(T));
-        }
     }
 }

@@ -16,7 +16,7 @@ namespace UnityEngine
             set { SetParent(value); }
         }
 
-        public Transform root
+        internal Transform root
         {
             get
             {
@@ -96,7 +96,7 @@ namespace UnityEngine
                 SceneManagement.SceneManager.AddRoot(scene ?? SceneManagement.SceneManager.ActiveSceneData, m_GameObject);
         }
 
-        public bool IsChildOf(Transform parent)
+        internal bool IsChildOf(Transform parent)
         {
             for (Transform t = this; (object)t != null; t = t.m_Parent)
                 if (ReferenceEquals(t, parent))
@@ -129,17 +129,6 @@ namespace UnityEngine
             return current;
         }
 
-        public Transform FindChild(string n)
-        {
-            return Find(n);
-        }
-
-        public void DetachChildren()
-        {
-            foreach (Transform child in m_Children.ToArray())
-                child.SetParent(null);
-        }
-
         List<Transform> SiblingList()
         {
             if ((object)m_Parent != null)
@@ -148,13 +137,7 @@ namespace UnityEngine
             return scene == null ? null : scene.m_RootTransforms;
         }
 
-        public int GetSiblingIndex()
-        {
-            List<Transform> list = SiblingList();
-            return list == null ? 0 : list.IndexOf(this);
-        }
-
-        public void SetSiblingIndex(int index)
+        void SetSiblingIndex(int index)
         {
             List<Transform> list = SiblingList();
             if (list == null)
@@ -170,11 +153,6 @@ namespace UnityEngine
         public void SetAsFirstSibling()
         {
             SetSiblingIndex(0);
-        }
-
-        public void SetAsLastSibling()
-        {
-            SetSiblingIndex(int.MaxValue);
         }
 
         public IEnumerator GetEnumerator()

@@ -5,8 +5,7 @@ namespace UnityEngine.SceneManagement
 {
     public enum LoadSceneMode
     {
-        Single = 0,
-        Additive = 1
+        Single = 0
     }
 
     // The scene's own record: name, build index and root objects in order.
@@ -28,19 +27,9 @@ namespace UnityEngine.SceneManagement
             m_Data = data;
         }
 
-        public int handle
-        {
-            get { return m_Data == null ? 0 : m_Data.m_Handle; }
-        }
-
         public string name
         {
             get { return m_Data == null ? null : m_Data.m_Name; }
-        }
-
-        public string path
-        {
-            get { return m_Data == null ? null : "Assets/Scenes/" + m_Data.m_Name + ".unity"; }
         }
 
         public int buildIndex
@@ -48,28 +37,9 @@ namespace UnityEngine.SceneManagement
             get { return m_Data == null ? -1 : m_Data.m_BuildIndex; }
         }
 
-        public bool isLoaded
-        {
-            get { return m_Data != null && m_Data.m_IsLoaded; }
-        }
-
-        public int rootCount
-        {
-            get { return m_Data == null ? 0 : m_Data.m_RootTransforms.Count; }
-        }
-
         public bool IsValid()
         {
             return m_Data != null;
-        }
-
-        public GameObject[] GetRootGameObjects()
-        {
-            List<GameObject> list = new List<GameObject>();
-            if (m_Data != null)
-                foreach (Transform t in m_Data.m_RootTransforms)
-                    list.Add(t.m_GameObject);
-            return list.ToArray();
         }
 
         public static bool operator ==(Scene lhs, Scene rhs)
@@ -89,7 +59,7 @@ namespace UnityEngine.SceneManagement
 
         public override int GetHashCode()
         {
-            return handle;
+            return m_Data == null ? 0 : m_Data.m_Handle;
         }
     }
 }

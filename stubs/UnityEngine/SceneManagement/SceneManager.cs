@@ -10,7 +10,6 @@ namespace UnityEngine.SceneManagement
         sealed class PendingLoad
         {
             public string name;
-            public LoadSceneMode mode;
             public AsyncOperation operation;
         }
 
@@ -22,8 +21,6 @@ namespace UnityEngine.SceneManagement
         static int s_NextHandle = 1;
 
         public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
-        public static event UnityAction<Scene> sceneUnloaded;
-        public static event UnityAction<Scene, Scene> activeSceneChanged;
 
         internal static SceneData ActiveSceneData
         {
@@ -52,17 +49,6 @@ namespace UnityEngine.SceneManagement
             return new Scene(ActiveSceneData);
         }
 
-        public static bool SetActiveScene(Scene scene)
-        {
-            if (scene.m_Data == null || !s_Loaded.Contains(scene.m_Data))
-                return false;
-            Scene old = GetActiveScene();
-            s_Active = scene.m_Data;
-            if (activeSceneChanged != null)
-                activeSceneChanged(old, scene);
-            return true;
-        }
-
         public static Scene GetSceneAt(int index)
         {
             SceneData unused = ActiveSceneData;
@@ -81,47 +67,15 @@ namespace UnityEngine.SceneManagement
 
         public static void LoadScene(string sceneName)
         {
-            LoadScene(sceneName, LoadSceneMode.Single);
-        }
-
-        public static void LoadScene(string sceneName, LoadSceneMode mode)
-        {
-            s_Pending.Add(new PendingLoad { name = sceneName, mode = mode });
-        }
-
-        public static void LoadScene(int sceneBuildIndex)
-        {
-            LoadScene(NameOfIndex(sceneBuildIndex), LoadSceneMode.Single);
-        }
-
-        public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode)
-        {
-            LoadScene(NameOfIndex(sceneBuildIndex), mode);
+            s_Pending.Add(new PendingLoad { name = sceneName });
         }
 
         public static AsyncOperation LoadSceneAsync(string sceneName)
         {
-            return LoadSceneAsync(sceneName, LoadSceneMode.Single);
-        }
-
-        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
-        {
             AsyncOperation op = new AsyncOperation();
             op.SetProgress(0.9f);
-            s_Pending.Add(new PendingLoad { name = sceneName, mode = mode, operation = op });
+            s_Pending.Add(new PendingLoad { name = sceneName, operation = op });
             return op;
-        }
-
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex)
-        {
-            return LoadSceneAsync(NameOfIndex(sceneBuildIndex), LoadSceneMode.Single);
-        }
-
-        static string NameOfIndex(int index)
-        {
-            if (index >= 0 && index < s_BuildNames.Count)
-                return s_BuildNames[index];
-            return "Scene" + index;
         }
 
         static int IndexOfName(string name)
@@ -151,41 +105,30 @@ namespace UnityEngine.SceneManagement
             while (s_Pending.Count > 0)
             {
                 PendingLoad p = s_Pending[0];
-                if (p.operation != null && !p.operation.allowSceneActivation)
-                    return;
                 s_Pending.RemoveAt(0);
                 Load(p);
             }
         }
 
+        // The old scenes' objects go (but DontDestroyOnLoad ones); the new scene starts empty.
         static void Load(PendingLoad p)
         {
             SceneData scene = NewScene(p.name ?? "");
-            if (p.mode == LoadSceneMode.Single)
+            foreach (SceneData old in s_Loaded.ToArray())
             {
-                foreach (SceneData old in s_Loaded.ToArray())
-                {
-                    foreach (Transform t in old.m_RootTransforms.ToArray())
-                        if (!t.m_GameObject.m_Destroyed)
-                            t.m_GameObject.DestroyNow();
-                    old.m_IsLoaded = false;
-                    s_Loaded.Remove(old);
-                    if (sceneUnloaded != null)
-                        sceneUnloaded(new Scene(old));
-                }
-                Scene previous = new Scene(s_Active);
-                s_Loaded.Add(scene);
-                s_Active = scene;
-                Time.LevelLoaded();
-                if (activeSceneChanged != null)
-                    activeSceneChanged(previous, new Scene(scene));
+                foreach (Transform t in old.m_RootTransforms.ToArray())
+                    if (!t.m_GameObject.m_Destroyed)
+                        t.m_GameObject.DestroyNow();
+                old.m_IsLoaded = false;
+                s_Loaded.Remove(old);
             }
-            else
-                s_Loaded.Add(scene);
+            s_Loaded.Add(scene);
+            s_Active = scene;
+            Time.LevelLoaded();
             if (p.operation != null)
                 p.operation.Complete();
             if (sceneLoaded != null)
-                sceneLoaded(new Scene(scene), p.mode);
+                sceneLoaded(new Scene(scene), LoadSceneMode.Single);
             foreach (Object o in EngineLoop.EnumerateLiveObjects(typeof(MonoBehaviour), false))
                 MessageCache.Call(o, "OnLevelWasLoaded", scene.m_BuildIndex);
         }
