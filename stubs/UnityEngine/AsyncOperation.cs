@@ -16,7 +16,6 @@ namespace UnityEngine
             get { return m_Progress; }
         }
 
-
         internal void SetProgress(float progress)
         {
             m_Progress = progress;

@@ -44,10 +44,9 @@ namespace UnityEngine
             get { return s_Time - s_LevelLoadTime; }
         }
 
-        public static float fixedDeltaTime
+        internal static float fixedDeltaTime
         {
             get { return s_FixedDeltaTime; }
-            set { s_FixedDeltaTime = value; }
         }
 
         public static float timeScale
