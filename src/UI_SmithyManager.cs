@@ -64,6 +64,34 @@ public class UI_SmithyManager : MonoBehaviour
 	/// are offset by one, so always cast the SmithyStatus member, never the SmithyState value, when
 	/// touching status.
 	/// </summary>
+	/// <summary>
+	/// Smithy events under the names the panels use: DEFINE is the main key (GLOBALEVENT.SMITHY),
+	/// the others are SmithyEvent ids.
+	/// </summary>
+	public enum E_EVENT
+	{
+		DEFINE = (int)GLOBALEVENT.SMITHY,
+		REFRESH = (int)SmithyEvent.Refresh,
+		INITIALIZE = (int)SmithyEvent.Initialize,
+		ITEM_PRODUCTION_OPENED = (int)SmithyEvent.OpenedProductionPanel,
+		GO_FORWARD_TWEEN = (int)SmithyEvent.PanelForward,
+		GO_REVERSE_TWEEN = (int)SmithyEvent.PanelReverse,
+		DEFINE__SET_MATERIAL_INFO = (int)SmithyEvent.SetSelectedMaterial,
+		ITEM_PRODUCTION_REFRESH = (int)SmithyEvent.SetProductionItemInfo,
+		DIALOGUE_PAUSE_SETUP = (int)SmithyEvent.SetBubbleSpeech,
+	}
+
+	/// <summary>
+	/// SmithyState under the names the panels use.
+	/// </summary>
+	public enum E_PANEL
+	{
+		NONE = (int)SmithyState.Default,
+		SPECIAL_ITEM_LIST = (int)SmithyState.OpenedSpecialItemList,
+		ITEM_TYPE_LIST = (int)SmithyState.OpenedSelectItemTypeList,
+		ITEM_PRODUCTION = (int)SmithyState.OpenedProductionPanel,
+	}
+
 	public enum SmithyState
 	{
 		Default = 0,

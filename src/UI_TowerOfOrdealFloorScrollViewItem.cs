@@ -1,5 +1,4 @@
 using UnityEngine;
-using StageData;
 
 /// <summary>
 /// One floor row, showing label, status, frame, lock art and first-clear reward for a single
@@ -180,7 +179,7 @@ public class UI_TowerOfOrdealFloorScrollViewItem : MonoBehaviour
 
     public void CreateEventOnClicked()
     {
-        EventManager.EventRegister evt_register = EventManager.instance.CreateEventRegister((int)UI_TowerOfOrdealManager.GROUP.MAIN,
+        EventManager.Event evt_register = EventManager.instance.CreateEventRegister((int)UI_TowerOfOrdealManager.GROUP.MAIN,
             (int)UI_TowerOfOrdealManager.TowerOfOrealEvent.ClickedFloorScollItem, EventManager.eEventDisseminate.None);
 
         // The param is the floor this row was last given, and it is null before the first

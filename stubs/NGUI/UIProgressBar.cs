@@ -6,15 +6,12 @@ public class UIProgressBar : UIWidgetContainer
 {
 	public delegate void OnDragFinished();
 
-	public static UIProgressBar current;
-
 	public OnDragFinished onDragFinished;
 	public Transform thumb;
 	public int numberOfSteps;
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 
 	[SerializeField] protected float mValue = 1f;
-	[SerializeField] protected UIWidget mFG;
 
 	// The value, snapped to the steps if there are any.
 	public float value
@@ -32,20 +29,7 @@ public class UIProgressBar : UIWidgetContainer
 			float after = this.value;
 			if (before == after)
 				return;
-			UIBasicSprite fill = mFG as UIBasicSprite;
-			if ((object)fill != null)
-				fill.fillAmount = after;
-			if (current != null)
-				return;
-			current = this;
-			try
-			{
-				EventDelegate.Execute(onChange);
-			}
-			finally
-			{
-				current = null;
-			}
+			EventDelegate.Execute(onChange);
 		}
 	}
 
