@@ -24,6 +24,7 @@ namespace UnityEngine
             m_Transform = new Transform();
             m_Transform.m_GameObject = this;
             m_Components.Add(m_Transform);
+            EngineLoop.RegisterComponent(m_Transform);
             SceneManagement.SceneManager.AddRoot(SceneManagement.SceneManager.ActiveSceneData, this);
             EngineLoop.RegisterGameObject(this);
         }
@@ -35,6 +36,7 @@ namespace UnityEngine
             m_Transform = new Transform();
             m_Transform.m_GameObject = this;
             m_Components.Add(m_Transform);
+            EngineLoop.RegisterComponent(m_Transform);
             EngineLoop.RegisterGameObject(this);
         }
 

@@ -230,6 +230,9 @@ namespace UnityEngine
                 return Skip;
             if (depth >= MaxDepth)
                 return Skip;
+            Type elementType = t.IsArray ? t.GetElementType() : t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) ? t.GetGenericArguments()[0] : null;
+            if (elementType != null && typeof(Delegate).IsAssignableFrom(elementType))
+                return Skip;
             Array array = value as Array;
             if (array != null)
             {
