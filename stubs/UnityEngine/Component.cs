@@ -9,6 +9,11 @@ namespace UnityEngine
         [NonSerialized] internal GameObject m_GameObject;
         [NonSerialized] internal bool m_Awoken;
 
+        internal override bool IsAlive
+        {
+            get { return !m_Destroyed && (object)m_GameObject != null; }
+        }
+
         public GameObject gameObject
         {
             get { return m_GameObject; }

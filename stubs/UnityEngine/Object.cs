@@ -33,7 +33,8 @@ namespace UnityEngine
 
         public HideFlags hideFlags { get; set; }
 
-        internal bool IsAlive
+        // False once destroyed; a component made with "new" instead of AddComponent never lives.
+        internal virtual bool IsAlive
         {
             get { return !m_Destroyed; }
         }
@@ -63,9 +64,9 @@ namespace UnityEngine
             if (xNull && yNull)
                 return true;
             if (yNull)
-                return x.m_Destroyed;
+                return !x.IsAlive;
             if (xNull)
-                return y.m_Destroyed;
+                return !y.IsAlive;
             return ReferenceEquals(x, y);
         }
 
@@ -76,7 +77,7 @@ namespace UnityEngine
 
         public static implicit operator bool(Object exists)
         {
-            return (object)exists != null && !exists.m_Destroyed;
+            return (object)exists != null && exists.IsAlive;
         }
 
         // ---- Instantiate ----
