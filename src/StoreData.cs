@@ -1201,5 +1201,9 @@ public static class StoreData
         OnlyRemainedTime,
         RemainedTimeAndUI
     }
+
+    public enum StoreTabType { Normal = 1, Mission = 2 }                    // UI_StoreManager.StoreState.NormalStore / MissionStore
+    public enum StoreItemGroup { Normal = NO_DP, Mission = MISSION_PACKAGE_CATEGORY_INDEX }   // keys of dic_store_item
+    public enum ShopCategoryType { DECO = 4 }
     #endregion
 }

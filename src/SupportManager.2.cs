@@ -78,7 +78,7 @@ public partial class SupportManager : MonoBehaviour
 	private void MainWorldButton()
 	{
 		// Pressing the tab for the view already shown does nothing, so the view is not rebuilt.
-		if (this.WorldMapPopupViewState.Equals(SupportManager.WorldMapState.MAIN_WORLD))
+		if (this.WorldMapPopupViewState.Equals(WorldMapState.MAIN_WORLD))
 		{
 			return;
 		}
@@ -89,7 +89,7 @@ public partial class SupportManager : MonoBehaviour
 
 	private void WorldButton()
 	{
-		if (this.WorldMapPopupViewState.Equals(SupportManager.WorldMapState.WORLD))
+		if (this.WorldMapPopupViewState.Equals(WorldMapState.WORLD))
 		{
 			return;
 		}
@@ -100,7 +100,7 @@ public partial class SupportManager : MonoBehaviour
 
 	private void SubWorldButton()
 	{
-		if (this.WorldMapPopupViewState.Equals(SupportManager.WorldMapState.SUB_WORLD))
+		if (this.WorldMapPopupViewState.Equals(WorldMapState.SUB_WORLD))
 		{
 			return;
 		}
@@ -112,7 +112,7 @@ public partial class SupportManager : MonoBehaviour
 	private void RegionButton()
 	{
 		// The region view is only built when the popup opens, so this button never rebuilds it.
-		if (this.WorldMapPopupViewState.Equals(SupportManager.WorldMapState.REGION))
+		if (this.WorldMapPopupViewState.Equals(WorldMapState.REGION))
 		{
 			return;
 		}
@@ -121,7 +121,7 @@ public partial class SupportManager : MonoBehaviour
 	private void BaseMapUISetting()
 	{
 		// Opening always starts in the region view with the base-map NPC tab.
-		this.WorldMapPopupViewState = SupportManager.WorldMapState.REGION;
+		this.WorldMapPopupViewState = WorldMapState.REGION;
 		this.NodeItemClear();
 		if (this.worldMapPopupObject.nodeParent != null)
 		{
@@ -131,7 +131,7 @@ public partial class SupportManager : MonoBehaviour
 		}
 		this.QuestDataSetting();
 		this.baseMapDataSetting();
-		this.WoldMapViewSetting(SupportManager.WorldMapState.REGION);
+		this.WoldMapViewSetting(WorldMapState.REGION);
 		CommonMethod.SetSprite(this.worldMapPopupObject.MiniMap, this.worldmapTableInfo.baseMap.bg_image);
 		this.worldMapPopupObject.WorldMapBG.mainTexture = (AssetBundleManager.instance.Load(this.worldmapTableInfo.regionMap.bg_image, true, false) as Texture);
 		this.BaseMapPlayerSetting();
@@ -486,14 +486,14 @@ public partial class SupportManager : MonoBehaviour
 
 	private void SubWorldUISetting()
 	{
-		this.WorldMapPopupViewState = SupportManager.WorldMapState.SUB_WORLD;
+		this.WorldMapPopupViewState = WorldMapState.SUB_WORLD;
 		this.NodeItemClear();
 		if (this.worldMapPopupObject.nodeParent != null)
 		{
 			UnityEngine.Object.Destroy(this.worldMapPopupObject.nodeParent);
 		}
 		this.RegionMapDataSetting();
-		this.WoldMapViewSetting(SupportManager.WorldMapState.SUB_WORLD);
+		this.WoldMapViewSetting(WorldMapState.SUB_WORLD);
 		this.worldMapPopupObject.WorldMapBG.mainTexture = (AssetBundleManager.instance.Load(this.worldmapTableInfo.regionMap.bg_image, true, false) as Texture);
 		GameObject gameObject2 = AssetBundleManager.instance.Load(this.worldmapTableInfo.regionMap.node_prefab, true, false) as GameObject;
 		GameObject gameObject3 = UnityEngine.Object.Instantiate<GameObject>(gameObject2);
@@ -634,14 +634,14 @@ public partial class SupportManager : MonoBehaviour
 
 	private void WorldMapUISetting()
 	{
-		this.WorldMapPopupViewState = SupportManager.WorldMapState.WORLD;
+		this.WorldMapPopupViewState = WorldMapState.WORLD;
 		this.NodeItemClear();
 		if (this.worldMapPopupObject.nodeParent != null)
 		{
 			UnityEngine.Object.Destroy(this.worldMapPopupObject.nodeParent);
 		}
 		this.WorldMapDataSetting();
-		this.WoldMapViewSetting(SupportManager.WorldMapState.WORLD);
+		this.WoldMapViewSetting(WorldMapState.WORLD);
 		this.worldMapPopupObject.MainWorld.mainTexture = (AssetBundleManager.instance.Load(this.worldmapTableInfo.worldMap.bgImage, true, false) as Texture);
 		GameObject gameObject = AssetBundleManager.instance.Load(this.worldmapTableInfo.worldMap.node_prefab, true, false) as GameObject;
 		GameObject gameObject2 = UnityEngine.Object.Instantiate<GameObject>(gameObject);

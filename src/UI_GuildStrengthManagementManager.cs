@@ -952,6 +952,11 @@ public class UI_GuildStrengthManagementManager : MonoBehaviour
     }
     #endregion
 
+    // State keys of the panels (GuildStrengthState numbers, which CreateEventState registers).
+    public enum ePanelMode_GuildStrengthManagement { OnPanel = (int)GuildStrengthState.GuildStrength, TowerReinforcePanel = (int)GuildStrengthState.ReinforceTower, TowerChangePanel = (int)GuildStrengthState.ChangeTower, TowerChangeConfirmPanel = (int)GuildStrengthState.ChangeTowerConfirm, MercenaryReinforcePanel = (int)GuildStrengthState.ReinforceMercenary }
+    public enum eIndex_MercenaryManagerParamType { GUILDSTRENGTH_MANAGEMENT__OPEN_GUILDSTRENGTH_PANEL = (int)GuildStrengthState.GuildStrength, GUILDSTRENGTH_MANAGEMENT__CLICK_SOLDIER_PANEL = (int)GuildStrengthState.Soldier, GUILDSTRENGTH_MANAGEMENT__CLICK_GENERAL_PANEL = (int)GuildStrengthState.General, GUILDSTRENGTH_MANAGEMENT__OPEN_GENERAL_PANEL = (int)GuildStrengthState.General, GUILDSTRENGTH_MANAGEMENT__ENFORCE_MERCENARY = (int)GuildStrengthState.ReinforceMercenary, GUILDSTRENGTH_MANAGEMENT__OPEN_INJECTION_MATERIAL_PANEL = (int)GuildStrengthState.MaterialInjection, GUILDSTRENGTH_MANAGEMENT__MATERIAL_INJECTION_SET_BY_BUTTON = (int)GuildStrengthState.MaterialInjection, GUILDSTRENGTH_MANAGEMENT__MATERIAL_INJECTION_SET_BY_SLIDER = (int)GuildStrengthState.MaterialInjection }
+    public enum e_AddEvent { USED_SOLDIER_SELECTED = (int)GuildStrengthState.Soldier, USED_MATERIAL_SELECTED = (int)GuildStrengthState.General }
+
     #region [Status]
     public enum GuildStrengthStatus
     {

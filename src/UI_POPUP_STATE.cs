@@ -96,5 +96,6 @@ public enum UI_POPUP_STATE : int
 	/// <summary>
 	/// EXIT is last and has the highest ordinal; new members placed before it change its value.
 	/// </summary>
-	EXIT
+	EXIT,
+	_STORE
 }

@@ -2,6 +2,9 @@ using UnityEngine;
 
 public class UI_Status
 {
+	// Flags of the hero info screen's sub-panels, passed to SetStatus/GetStatus as they are.
+	public static class HeroPanelStatus { public const int State_Rune = 0, State_Skill = 1, State_Status = 2, State_Max = 3; }
+
 	private int status = 0;
 
 	public void SetStatus(int flag_, bool value_) {

@@ -42,6 +42,9 @@ public class UI_StoreManager : MonoBehaviour {
         LimitCountInit
     }
 
+    public enum MSG { INIT_SCROLL_VIEW = (int)StoreState.ScrollViewType1, UPDATE_SCROLL_VIEW = (int)StoreState.ScrollViewType2, INIT_NOTE_OPEN = (int)StoreState.NormalStore, INIT_SKIN_OPEN = 8 }
+    public enum PACKAGE_TYPE { MISSION_TYPE1 = (int)StoreData.MissionType.Type1, MISSION_TYPE2 = (int)StoreData.MissionType.Type2 }
+
     public enum NormalItemScrollType {
         Type1 = 1,
         Type2 = 2,

@@ -73,7 +73,7 @@ public class UI_StoreScrollViewItem : MonoBehaviour
         // changed are redrawn.
         switch (item.IsResetUI())
         {
-            case StoreData.FreeTicketUIUpdate.NONE:                                                               break;
+            case StoreData.FreeTicketUIUpdate.NoUpdate:                                                           break;
             case StoreData.FreeTicketUIUpdate.OnlyRemainedTime:   ResetingFreeUIRemainedTime();                   break;
             case StoreData.FreeTicketUIUpdate.RemainedTimeAndUI:
                 ResetingFreeUICostType();

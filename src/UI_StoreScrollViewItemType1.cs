@@ -210,7 +210,7 @@ public class UI_StoreScrollViewItemType1 : UI_ScrollItem
 
         // Colour is reset because recycled rows may have tinted the price label.
         ui_container.GetNGUI<UILabel>(LB_SHOP_NORMAL_COST).color = Color.white;
-        if (item.sale_type == StoreData.StoreItem.SaleType.None || item.sale_type == StoreData.StoreItem.SaleType.Sale)
+        if (item.sale_type == StoreData.StoreItem.SaleType.Normal || item.sale_type == StoreData.StoreItem.SaleType.Sale)
         {
             // Only NORMAL and PACKAGE shops get the cost layout; other shop types leave the price
             // widgets as they were.

@@ -25,6 +25,10 @@ public class UI_TowerOfOrdealManager : MonoBehaviour
         Main
     }
 
+    // Sub keys of the commands under EventManager.eCommand.E_CMD_TOWEROFORDEAL, and the state its handlers run in.
+    public enum enCmd { Cmd_Init, Cmd_ShowDetailInfo, Cmd_OpenUI_OrdealMenu, Cmd_Start }
+    public enum enAction { Begin = (int)TowerOfOrealState.Main }
+
     public UI_TopMenu top_menu;
     public static UI_TowerOfOrdealManager instance;
 

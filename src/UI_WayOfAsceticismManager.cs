@@ -22,6 +22,8 @@ public class UI_WayOfAsceticismManager : MonoBehaviour
         ClickedStageStart
     }
 
+    public enum WayOfAsceticismActionType { EventInit = (int)WayOfAsceticismEvent.Init, EventClickThemeDifficulty = (int)WayOfAsceticismEvent.ClickedThemeDifficultyButton, EventClickStage = (int)WayOfAsceticismEvent.ClickedStageButton, EventClickButtonSwapType = (int)WayOfAsceticismEvent.ClickedSwapStageTypeButton }
+
     public enum ThemeDifficultyButtonType
     {
         Prev,
