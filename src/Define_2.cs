@@ -508,6 +508,7 @@ public enum GuildStrengthType
     General,
     Tower,
     Soldier,
+    Error,
 }
 //////From GuildConfirm event system
 

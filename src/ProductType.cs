@@ -3,6 +3,7 @@
 /// </summary>
 public enum ProductType
 {
+	NONE = -1,
 	Goods = 0,
 	Equip = 1,
 	MaterialItem = 2,

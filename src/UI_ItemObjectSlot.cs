@@ -186,7 +186,7 @@ public class UI_ItemObjectSlot : MonoBehaviour
             if (_item.item_type != ProductType.SecretBook)
             {
                 //재화 타입은 wealth_add_value를 
-                if (_item.item_type == ProductType.Currency)
+                if (_item.item_type == ProductType.Goods)
                 {
                     SetItemCount(true, _item.wealth_add_value, _size);
                 }
@@ -291,7 +291,7 @@ public class UI_ItemObjectSlot : MonoBehaviour
         SetLock(_item.isLock);
 
         // Currency never shows the trade mark, whatever isTrade holds.
-        if (_item.item_type == ProductType.Currency)
+        if (_item.item_type == ProductType.Goods)
         {
             SetTrade(false);
         }
@@ -990,7 +990,7 @@ public class UI_ItemObjectSlot : MonoBehaviour
                 //comma
                 str = CommonMethod.GetCommaText(_count);
 
-                if (itemInfo.item_type != ProductType.Currency)
+                if (itemInfo.item_type != ProductType.Goods)
                     str += CommonMethod.GetLocalText("IDS_Inventory_Msg_Unit")/*개*/;
 
                 lb_item_count.text = str;

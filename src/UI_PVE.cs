@@ -1332,15 +1332,15 @@ public class UI_PVE : MonoBehaviour
 
         if (result.nRewardGold > 0)
         {
-            listRewardItem.Add(new CommonClass.ItemInfo((int)ProductType.WEALTH, (long)GoodsReward_1_ItemNo.Gold, (int)GoodsReward_1_ItemNo.Gold, (long)result.nRewardGold));
+            listRewardItem.Add(new CommonClass.ItemInfo((int)ProductType.Goods, (long)GoodsReward_1_ItemNo.Gold, (int)GoodsReward_1_ItemNo.Gold, (long)result.nRewardGold));
         }
         if (result.nRewardCashGreen > 0)
         {
-            listRewardItem.Add(new CommonClass.ItemInfo((int)ProductType.WEALTH, (long)GoodsReward_2_ItemNo.JewelPoint, (int)GoodsReward_2_ItemNo.JewelPoint, (long)result.nRewardCashGreen));
+            listRewardItem.Add(new CommonClass.ItemInfo((int)ProductType.Goods, (long)GoodsReward_2_ItemNo.JewelPoint, (int)GoodsReward_2_ItemNo.JewelPoint, (long)result.nRewardCashGreen));
         }
         if (result.nRewardCashRed > 0)
         {
-            listRewardItem.Add(new CommonClass.ItemInfo((int)ProductType.WEALTH, (long)GoodsReward_10_ItemNo.Gem, (int)GoodsReward_10_ItemNo.Gem, (long)result.nRewardCashRed));
+            listRewardItem.Add(new CommonClass.ItemInfo((int)ProductType.Goods, (long)GoodsReward_10_ItemNo.Gem, (int)GoodsReward_10_ItemNo.Gem, (long)result.nRewardCashRed));
         }
 
         GameItem.instance.AddInventoryItemData(result.listEquip, ref listRewardItem);

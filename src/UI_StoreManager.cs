@@ -916,7 +916,7 @@ public class UI_StoreManager : MonoBehaviour {
         }
         else {
             int CostID = ( ShipItemInfo.cost_id != 0 ) ? ShipItemInfo.cost_id : ShipItemInfo.ticket_id;
-            UI_Common.CostType curreceivetype = ( ShipItemInfo.cost_id != 0 ) ? UI_Common.CostType.GOLD : UI_Common.CostType.CRYSTAL;
+            UI_Common.CostType curreceivetype = ( ShipItemInfo.cost_id != 0 ) ? UI_Common.CostType.WEALTH : UI_Common.CostType.MATERIALITEM;
             if( ShipItemInfo.purchase_id != 0 ) {
                 curreceivetype = UI_Common.CostType.CASH;
             }
@@ -1031,7 +1031,7 @@ public class UI_StoreManager : MonoBehaviour {
                     string title = data.buffName.ToLocalizeString();
                     string desc = data.buffDesc.ToLocalizeString();
                     int CostID = (ShipItemInfo.cost_id != 0) ? ShipItemInfo.cost_id : ShipItemInfo.ticket_id;
-                    UI_Common.CostType curreceivetype = (ShipItemInfo.cost_id != 0) ? UI_Common.CostType.GOLD : UI_Common.CostType.CRYSTAL;
+                    UI_Common.CostType curreceivetype = (ShipItemInfo.cost_id != 0) ? UI_Common.CostType.WEALTH : UI_Common.CostType.MATERIALITEM;
                     if (ShipItemInfo.purchase_id != 0) {
                         curreceivetype = UI_Common.CostType.CASH;
                     }

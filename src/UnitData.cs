@@ -2318,7 +2318,7 @@ public class UnitData : MonoBehaviour
         if (num != 0 && _time > 0)
         {
             //player, monster 둘다 기절과 무적은 방해 못함
-            if ((IsSturn_OK == false && num == (int)StateAttribute.STURN) || this.m_unitstate_skill.IsStaminabarrier == true)
+            if ((IsSturn_OK == false && num == (int)StateAttribute.STUN) || this.m_unitstate_skill.IsStaminabarrier == true)
             {
                 return;
             }
@@ -2366,9 +2366,9 @@ public class UnitData : MonoBehaviour
                 else
                 {
                     //StunFreeze 둘다 상태이상 없을 경우
-                    if (m_SkillAttribute.ContainsKey((int)StateAttribute.STURN) || m_SkillAttribute.ContainsKey((int)StateAttribute.FREEZE))
+                    if (m_SkillAttribute.ContainsKey((int)StateAttribute.STUN) || m_SkillAttribute.ContainsKey((int)StateAttribute.FREEZE))
                     {
-                        if (!num.Equals((int)StateAttribute.STURN) && !num.Equals((int)StateAttribute.FREEZE))
+                        if (!num.Equals((int)StateAttribute.STUN) && !num.Equals((int)StateAttribute.FREEZE))
                         {
                             info.m_Value = _Value;
 
@@ -2461,7 +2461,7 @@ public class UnitData : MonoBehaviour
             StateAttribute stateType = (StateAttribute)num;
             switch (stateType)
             {
-                case StateAttribute.STURN:
+                case StateAttribute.STUN:
                     {
                         {
                             string nodeName = "Stun";
@@ -2814,7 +2814,7 @@ public class UnitData : MonoBehaviour
                         }
                     }
                     break;
-				case StateAttribute.ATK_UP:
+				case StateAttribute.ATK_DAM_BUFF:
 				    {
                         if (unitType != UnitDataType.MONSTER)
                         {
@@ -2840,7 +2840,7 @@ public class UnitData : MonoBehaviour
                         }
                     }
                     break;
-				case StateAttribute.SOULRETURN_UP:
+				case StateAttribute.RETURNSOUL_BUFF:
                     {
                         if (unitType != UnitDataType.MONSTER)
                         {
@@ -2908,7 +2908,7 @@ public class UnitData : MonoBehaviour
 
             switch ((StateAttribute)num)
             {
-                case StateAttribute.STURN:
+                case StateAttribute.STUN:
                     {
                         string nodeName = "Stun";
                         SetDurationEffect(0, EffectType.STUN_APPLY, null, nodeName, false);
@@ -3234,7 +3234,7 @@ public class UnitData : MonoBehaviour
                         }
                         break;
                     }
-                case StateAttribute.SOULRETURN_UP:
+                case StateAttribute.RETURNSOUL_BUFF:
                     {
                         string nodeName = "ReturnSoul";
                         SetDurationEffect(0, EffectType.ADD_RETURNUP, null, nodeName, false);
@@ -3307,7 +3307,7 @@ public class UnitData : MonoBehaviour
                         }
                         break;
                     }
-                case StateAttribute.ATK_UP:
+                case StateAttribute.ATK_DAM_BUFF:
                     {
                         string nodeName = "Atk_dam_buff";
                         SetDurationEffect(0, EffectType.ADD_ATACKUP, null, nodeName, false);
@@ -3450,13 +3450,13 @@ public class UnitData : MonoBehaviour
     IEnumerator ReturnSoulProcess(float _time)
     {
         yield return new WaitForSeconds(_time);
-        DelStateAttribute((int)StateAttribute.SOULRETURN_UP);
+        DelStateAttribute((int)StateAttribute.RETURNSOUL_BUFF);
     }
 
     IEnumerator Atk_Dam_BuffProcess(float _time)
     {
         yield return new WaitForSeconds(_time);
-        DelStateAttribute((int)StateAttribute.ATK_UP);
+        DelStateAttribute((int)StateAttribute.ATK_DAM_BUFF);
     }
 
 
