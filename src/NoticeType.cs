@@ -17,5 +17,7 @@ public enum NoticeType
 	DUNGEON_SINGLE = 11,
 	POSTBOX = 12,
 	NORMALMAKE = 13,
+	QUEST_ACHIEVE = 14,
+	COLLECTION = 15,
 	NONE = 99
 }

@@ -3870,7 +3870,7 @@ public class QuestGuideManager : MonoBehaviour
         if (table != null)
         {
             //레벨퀘스트 아닌경우 Complete가 아니면 길찾기 취소
-            if (table.questType == (int)QuestTitleType.LEVEL && questInfo.Complete == false)
+            if (table.questType == (int)QuestTitleType.LEVELUP && questInfo.Complete == false)
             {
                 LogMgr.LogWarning(LogEnum.Default, "[PathFind Skip] LevelUp/MAKEITEM Quest미며, Complete false이다");
                 return;

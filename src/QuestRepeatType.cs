@@ -10,5 +10,7 @@ public enum QuestRepeatType
 	SCROLL_SINGLE = 4,
 	SCROLL_PARTY = 5,
 	CASTLE = 6,
-	CLASS_CHANGE = 7
+	CLASS_CHANGE = 7,
+	RENEWAL = 8,
+	TUTORIAL = 9
 }

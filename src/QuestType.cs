@@ -7,5 +7,11 @@ public enum QuestType
 	DAILY = 1,
 	ACHIVEMENTS = 2,
 	MMO = 3,
-	SCROLL = 4
+	SCROLL = 4,
+	PARTY = 5,
+	CHRONOSGATE = 6,
+	WORLD = 7,
+	GUILD = 8,
+	// The first real kind: callers skip a type below it (NONE).
+	NORMAL = DAILY
 }

@@ -2086,7 +2086,7 @@ public class UI_WorldQuest_Info : MonoBehaviour
             {
                 // The repeat type is set only when none is chosen yet, so the first auto-processed
                 // quest decides it.
-                if (QuestGuideManager.instance.autoProcessQuestType == QuestRepeatType.NULL)
+                if (QuestGuideManager.instance.autoProcessQuestType == QuestRepeatType.NONE)
 				{
 					QuestGuideManager.instance.autoProcessQuestType = (QuestRepeatType)this.questInfo.QuestMMO.repeatType;
 				}

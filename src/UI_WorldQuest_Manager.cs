@@ -793,7 +793,7 @@ public class UI_WorldQuest_Manager : MonoBehaviour
 
         QuestInfo tempInfo = null;
         // This returns the first MMO quest with the MAIN repeat type, or -1 if there is none.
-        tempInfo = listQuestInfo.Find(item => (item != null && item.QuestMMO != null && item.QuestMMO.repeatType == (int)QuestRepeatType.MAIN));
+        tempInfo = listQuestInfo.Find(item => (item != null && item.QuestMMO != null && item.QuestMMO.repeatType == (int)QuestRepeatType.MISSION_MAIN));
 
         if (tempInfo != null) {
             return tempInfo.QuestID;

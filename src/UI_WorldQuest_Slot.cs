@@ -413,7 +413,7 @@ public class UI_WorldQuest_Slot : MonoBehaviour
 
                         // STEP_NONE adds no suffix, so the "0" set by the default case is never
                         // shown for that step.
-                        if (questInfo.eCompleteStep != eQuestCompleteSTEP.STEP_NONE)
+                        if (questInfo.eCompleteStep != eQuestCompleteSTEP.NONE)
                         {
                             // Appends to the text SetContents has already written, so SetContents
                             // must run before SetComplete or the suffix lands on stale text.
