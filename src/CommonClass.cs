@@ -4,6 +4,12 @@ using System.Collections.Generic;
 [System.Serializable]
 public class CommonClass
 {
+    // Quick slot numbers of the hero (E_BUTTONS.ITEM_QUICK_SLOT1 + number).
+    public enum QuickSlot { potion_slot = 0, talisman_slot = 1 }
+    // Dungeon_Addcondition's type and method columns.
+    public enum eBossRaidCondition_Type { CHARACTERID = 1, STATUSID = 2 }
+    public enum eBossRaidCondition_Method { TimerCountPercent = 1 }
+
     [System.Serializable]
     public class VersionFileInfo
     {
@@ -632,7 +638,7 @@ public class CommonClass
             {
                 // Experience comes from the WEALTH reward with id 50000006, and is 0 if there is
                 // none. result_.RewardItem is read again below without a null check.
-                exp_item = result_.RewardItem.Find(x => x.Type == (int)ProductType.WEALTH && x.ID == 50000006);
+                exp_item = result_.RewardItem.Find(x => x.Type == (int)ProductType.Goods && x.ID == 50000006);
             }
             Exp = exp_item != null ? exp_item.Value : 0;
             ClearTime = (int)InGameManager.instance.GetPlayTime();
@@ -821,7 +827,7 @@ public class CommonClass
 
             // Reads item_type after MakeItemData, which rests on base_item.Type. For WEALTH, the
             // amount is mirrored into wealth_add_value.
-            if (item_type == ProductType.WEALTH)
+            if (item_type == ProductType.Goods)
                 wealth_add_value = base_item.Value;
         }
 
@@ -968,7 +974,7 @@ public class CommonClass
         {
             BaseItem bi = new BaseItem();
             bi.ID = (int)_item.wealth_id;
-            bi.Type = (int)ProductType.WEALTH;
+            bi.Type = (int)ProductType.Goods;
             // bi.Value is int, so large totals are only kept exactly in the long wealth fields.
             bi.Value = (int)_item.add_value;
 
@@ -1173,12 +1179,12 @@ public class CommonClass
                 skill_book = sk;
                 MakeItemData(sk.ID, (int)ProductType.SecretBook);
             }
-            else if (_product_type == (int)ProductType.WEALTH)
+            else if (_product_type == (int)ProductType.Goods)
             {
                 BaseItem bi = new BaseItem();
                 bi.ID = _item_id;
                 bi.Value = _amount;
-                bi.Type = (int)ProductType.WEALTH;
+                bi.Type = (int)ProductType.Goods;
                 base_item = bi;
 
                 wealth_add_value = _amount;
@@ -1201,14 +1207,14 @@ public class CommonClass
             if (skill_book != null)
                 skill_book = null;
 
-            if (_product_type == (int)ProductType.WEALTH)
+            if (_product_type == (int)ProductType.Goods)
             {
                 BaseItem bi = new BaseItem();
                 bi.ID = _item_id;
                 // The int cast keeps only the low 32 bits, so amounts beyond int range are
                 // truncated or change sign here. wealth_add_value below keeps the exact amount.
                 bi.Value = (int)_amount;
-                bi.Type = (int)ProductType.WEALTH;
+                bi.Type = (int)ProductType.Goods;
                 base_item = bi;
 
                 wealth_add_value = _amount;
@@ -1285,12 +1291,12 @@ public class CommonClass
 
                 MakeItemData(sk.ID, (int)ProductType.SecretBook);
             }
-            else if (_product_type == ProductType.WEALTH)
+            else if (_product_type == ProductType.Goods)
             {
                 BaseItem bi = new BaseItem();
                 bi.ID = _item_id;
                 bi.Value = 1;
-                bi.Type = (int)ProductType.WEALTH;
+                bi.Type = (int)ProductType.Goods;
                 base_item = bi;
 
                 wealth_add_value = 1;
@@ -1894,7 +1900,7 @@ public class CommonClass
                     isUseWarehouse = secretbook_table.warehouse_use == 0 ? false : true;
                 }
             }
-            else if (_item_type == (int)ProductType.WEALTH)
+            else if (_item_type == (int)ProductType.Goods)
             {
                 grade = 1;
                 item_category = ItemCategory.ETC;

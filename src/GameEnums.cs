@@ -375,6 +375,9 @@ public enum E_PC_State
     TAG_ATTACK,
     TAG_SWAP,
     BTYPEATTACK,
+    GUARD_READY = 17,
+    BLOCK_START,
+    BLOCK_END,
     /// <summary>
     /// START is 20, which leaves 17 to 19 free. SKILL_C is pinned to 30, so at most 9 states (21 to
     /// 29) fit after START.

@@ -89,7 +89,7 @@ public class SoulManager : MonoBehaviour
 		}
 
 		if( transformGauge.type == (int)MMO.CommonGauge.Type.GET ) {
-			Active( _hero.transform, _pos, (int)OrbType.DEMONIC, madden );
+			Active( _hero.transform, _pos, (int)OrbType.SHINMU, madden );
 		}
 	}
 
@@ -115,13 +115,13 @@ public class SoulManager : MonoBehaviour
 
 			_hero.unitData.special_skillAmount[i] = _skillGauge.lst_gauge[i].gauge;
 
-			UI_Buttons.instance.AccumSkillSpecialCharge( (E_BUTTONS)( E_BUTTONS.SPECIAL_0 + i ), _skillGauge.lst_gauge[i].gauge, _skillGauge.lst_gauge[i].maxGauge, true );
+			UI_Buttons.instance.AccumSkillSpecialCharge( (E_BUTTONS)( E_BUTTONS.SKILL1 + i ), _skillGauge.lst_gauge[i].gauge, _skillGauge.lst_gauge[i].maxGauge, true );
 
 			if( _skillGauge.type == (int)MMO.CommonGauge.Type.GET ) {
-				Active( _hero.transform, _pos, (int)OrbType.SKILL_SPECIAL_0 + i, madden[i] );
+				Active( _hero.transform, _pos, (int)OrbType.SKILL_A + i, madden[i] );
 			}
 
-			UI_Buttons.instance.EnableSpecialSkillLight( (E_BUTTONS)( E_BUTTONS.SPECIAL_0 + i ), _skillGauge.lst_gauge[i].gauge == _skillGauge.lst_gauge[i].maxGauge );
+			UI_Buttons.instance.EnableSpecialSkillLight( (E_BUTTONS)( E_BUTTONS.SKILL1 + i ), _skillGauge.lst_gauge[i].gauge == _skillGauge.lst_gauge[i].maxGauge );
 		}
 	}
 

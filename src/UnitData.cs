@@ -649,7 +649,7 @@ public class UnitData : MonoBehaviour
         {
             RecoverySP();
         }
-        else if (state == (int)E_PC_State.DAMAGE && isBtnPress == false )
+        else if (state == (int)E_PC_State.HIT && isBtnPress == false )
         {
             RecoverySP();
         }

@@ -689,7 +689,7 @@ public class WorldMap_PC_AutoHunting
 
 
 
-                if (UI_Buttons.instance.CheckCoolTime((E_BUTTONS)((int)E_BUTTONS.SKILL_A + i)) == true)
+                if (UI_Buttons.instance.CheckCoolTime((E_BUTTONS)((int)E_BUTTONS.SKILL1 + i)) == true)
                     continue;
 
                 if (controller.unitData.skill_ID[i] == 0)
@@ -970,12 +970,12 @@ public class WorldMap_PC_AutoHunting
 
         // The slot number is the offset from SKILLA, so 0, 1 and 2 map to skill states A, B and C.
         int skillSlotNum = ((int)huntingBehavior - (int)E_AutoHuntingBehavior.SKILLA);
-        E_PC_State skillState = skillSlotNum == 0 ? E_PC_State.USESKILL_A :
-            skillSlotNum == 1 ? E_PC_State.USESKILL_B :
-            E_PC_State.USESKILL_C;
+        E_PC_State skillState = skillSlotNum == 0 ? E_PC_State.SKILL_A :
+            skillSlotNum == 1 ? E_PC_State.SKILL_B :
+            E_PC_State.SKILL_C;
         int skillID = controller.unitData.GetUserSkillID(skillSlotNum);
 
-        bool isCool = UI_Buttons.instance.CheckCoolTime((E_BUTTONS)((int)E_BUTTONS.SKILL_A + skillSlotNum));
+        bool isCool = UI_Buttons.instance.CheckCoolTime((E_BUTTONS)((int)E_BUTTONS.SKILL1 + skillSlotNum));
         if (isCool == false)
         {
             if (WorldMap_PacketManager.instance.CheckSendPacketState(controller.pcState.curState, skillState) == true)
