@@ -53,7 +53,8 @@ public enum E_GADGET_INTERACT_TYPE
     NONE,
     IMMEDIATELY,
     WAIT,
-    LOOP
+    LOOP,
+    PANNEL
 }
 
 public enum E_GadgetState
@@ -64,7 +65,8 @@ public enum E_GadgetState
     ON,
     OFF,
     HIT,
-    MAX
+    MAX,
+    DEFAULT = -1
 }
 
 public enum E_GadgetType
@@ -145,7 +147,8 @@ public enum E_MonsterState
     EXPANSION_SKILL_2,
     EXPANSION_SKILL_3,
     HIT_NOMOTION,
-    MAX
+    MAX,
+    STATE_BEGIN = -1
 }
 
 public enum E_Monster_Attack_Type
@@ -535,6 +538,8 @@ public enum E_SceneType
     MUTU,
     GUILD,
     GUILD_RAID,
+    RAIDDUNGEON,
+    MAIN,
     /// <summary>
     /// QUESTWARP is pinned to 100 to keep it apart from the real scene kinds; MAX becomes 101 and
     /// is not a count of scenes.
@@ -595,7 +600,8 @@ public enum E_StageEventType
     /// NONE comes last here and has the value 18, unlike most enums in this file where NONE is 0.
     /// The default value of this type is THEME.
     /// </summary>
-    NONE
+    NONE,
+    MAX
 }
 
 /// <summary>

@@ -606,7 +606,7 @@ public class MonsterController : UnitController
             coinCnt = 16;
             SoundManager.instance.PlaySFX(SoundManager.instance.Load(SoundDefine.FX.MAKECOINLARGE, false));
         }
-        else if (_montpye == MonsterType.NORMAL)
+        else if (_montpye == MonsterType.GENERIC)
         {
             // Normal monsters drop coins half of the time; Random.Range with int bounds excludes
             // the upper bound, so this is 0 or 1 and the count below is 1 or 2.

@@ -52,7 +52,7 @@ public class MonsterState_BattleIdle : MonsterState_Abstract
 		{
 			return;
 		}
-		if (this.battleAttribute.monsterType == MonsterType.Generic)
+		if (this.battleAttribute.monsterType == MonsterType.GENERIC)
 		{
 			this.GenericAttackState(distance);
 		}

@@ -6,5 +6,6 @@ public enum MonsterType
 	GENERIC = 0,
 	BOSS = 1,
 	ESCAPE = 2,
-	TOWER = 3
+	TOWER = 3,
+	EVENTBOSS = 4
 }

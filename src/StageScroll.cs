@@ -595,7 +595,7 @@ public class StageScroll : MonoBehaviour
 				{
 				this.StartCoroutine("StageClearDirection");
 				StageUIMgr.UpdateStageInfo(stage, curScenarioType);
-				eventType = curScenarioType == E_ScenarioType.MAIN_SCENARIO ? E_StageEventType.MAIN : StageUIMgr.GetCharacterThemeType();
+				eventType = curScenarioType == E_ScenarioType.MAIN_SCENARIO ? E_StageEventType.THEME : StageUIMgr.GetCharacterThemeType();
 				List<ThemeStageInfo> curInfo = StageUIMgr.GetThemeStageList(StageUIMgr.GetThemeTypeToStageType(eventType), preStageID, difficult_);
 				StageUIMgr.UpdateEpisodeCleraPercentage(curInfo, curScenarioType);
 				yield return StartCoroutine("ThemeDirection");
@@ -607,7 +607,7 @@ public class StageScroll : MonoBehaviour
 			else
 				{
 				this.StartCoroutine("StageClearDirection");
-				eventType = curScenarioType == E_ScenarioType.MAIN_SCENARIO ? E_StageEventType.MAIN : StageUIMgr.GetCharacterThemeType();
+				eventType = curScenarioType == E_ScenarioType.MAIN_SCENARIO ? E_StageEventType.THEME : StageUIMgr.GetCharacterThemeType();
 				List<ThemeStageInfo> curInfo = StageUIMgr.GetThemeStageList(StageUIMgr.GetThemeTypeToStageType(eventType), preStageID, difficult_);
 				StageUIMgr.UpdateEpisodeCleraPercentage(curInfo, curScenarioType);
 				}
@@ -623,7 +623,7 @@ public class StageScroll : MonoBehaviour
 			yield return StartCoroutine(stageicon._ShowStarDirection(stage.ClearGrade, false));
 
 			StageUIMgr.UpdateStageInfo(stage, curScenarioType);
-			eventType = curScenarioType == E_ScenarioType.MAIN_SCENARIO ? E_StageEventType.MAIN : StageUIMgr.GetCharacterThemeType();
+			eventType = curScenarioType == E_ScenarioType.MAIN_SCENARIO ? E_StageEventType.THEME : StageUIMgr.GetCharacterThemeType();
 			List<ThemeStageInfo> curInfo = StageUIMgr.GetThemeStageList(StageUIMgr.GetThemeTypeToStageType(eventType), preStageID, difficult_);
 			StageUIMgr.UpdateEpisodeCleraPercentage(curInfo, curScenarioType);
 			}
@@ -653,7 +653,7 @@ public class StageScroll : MonoBehaviour
 		StageUIMgr.AddThemeReward();
 		if(newStage)
 			{
-			E_StageEventType tempEventType = curScenarioType == E_ScenarioType.MAIN_SCENARIO ? E_StageEventType.MAIN : StageUIMgr.GetCharacterThemeType();
+			E_StageEventType tempEventType = curScenarioType == E_ScenarioType.MAIN_SCENARIO ? E_StageEventType.THEME : StageUIMgr.GetCharacterThemeType();
 			StageUIMgr.UpdateRoute(tempEventType, preStageID, false);
 			ThemeStageInfo newInfo = StageUIMgr.GetStageInfo(playStage);
 			StageUIMgr.StageIcons[newInfo.stageIndex - 1].SetStageIcon(newInfo);

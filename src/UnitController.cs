@@ -964,7 +964,7 @@ public class UnitController : MonoBehaviour
 						obj.transform.localScale = Vector3.one;
 						// Entry i uses the pool type i places after the first race type, so list
 						// order must match that enum order.
-						obj.GetComponent<UI_Damage>().SetDamage(_lstElementDamage[i], (E_PoolObjectType)((int)E_PoolObjectType.UI_RACE_MONSTER_1 + i), false);
+						obj.GetComponent<UI_Damage>().SetDamage(_lstElementDamage[i], (E_PoolObjectType)((int)E_PoolObjectType.UI_WEAKNESS_HUMAN_MONSTER + i), false);
 						obj.GetComponent<UI_Damage>().SetDamageType(E_PoolObjectType.UI_RACE_MONSTER);
 						obj.GetComponentInChildren<Animation>().Play();
 						StartCoroutine("UpdateDamageUI", obj);
@@ -981,7 +981,7 @@ public class UnitController : MonoBehaviour
 					{
 						obj.transform.parent = UIManager.instance.parent_damage;
 						obj.transform.localScale = Vector3.one;
-						obj.GetComponent<UI_Damage>().SetDamage(_lstElementDamage[i], (E_PoolObjectType)((int)E_PoolObjectType.UI_RACE_START + i), false);
+						obj.GetComponent<UI_Damage>().SetDamage(_lstElementDamage[i], (E_PoolObjectType)((int)E_PoolObjectType.UI_WEAKNESS_HUMAN + i), false);
 						obj.GetComponent<UI_Damage>().SetDamageType(E_PoolObjectType.UI_RACE);
 						obj.GetComponentInChildren<Animation>().Play();
 						StartCoroutine("UpdateDamageUI", obj);
