@@ -672,6 +672,7 @@ public enum EffectType
 
     SKILL_ARCHER_CHAINARROW_CHAIN_2 = 319,
     SKILL_ARCHER_CHAINARROW_CHAIN_3 = 320,
+    SKILL_ARCHER_EXPLOSION_MARKER_1 = 321,  // grades 2 and 3 follow
 
     ARCHER_NORMAL_ARROW_LAUNCHER = 350,
     ARCHER_NORMAL_ARROW = 351,
@@ -920,4 +921,5 @@ public enum EffectType
     , MOB_CHIMERA_SKILL002 = 559
     , MOB_ATK003 = 560
     , MOB_ATK001 = 561
+    , BEAD_10001 = 562 // the next beads follow
 }

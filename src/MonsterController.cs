@@ -622,7 +622,7 @@ public class MonsterController : UnitController
             // in the enum; the enum must keep them consecutive.
             int rand = UnityEngine.Random.Range(0, 3);
 
-            GameObject MakeCoin = EffectManager.instance.Fetch((EffectType)((int)EffectType.MonKill_Coin + rand), MCoinPos, Quaternion.identity);
+            GameObject MakeCoin = EffectManager.instance.Fetch((EffectType)((int)EffectType.GOLDCOIN + rand), MCoinPos, Quaternion.identity);
 
             if (null != MakeCoin)
             {

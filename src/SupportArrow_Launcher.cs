@@ -31,7 +31,7 @@ public class SupportArrow_Launcher : ArcherProjectile
         Vector3 start_position = unitData.skillEffectParent.position;
         lst_start_pos.Add(start_position);
 
-        _effectname = (EffectType)((int)EffectType.SKILL_ARCHER_GUARD_1 + (skill_grade - 1));
+        _effectname = (EffectType)((int)EffectType.SKILL_ARCHER_SUPPORTARROW_1ST + (skill_grade - 1));
  
         if (null == unitData)
             return;

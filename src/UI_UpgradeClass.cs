@@ -121,7 +121,7 @@ public class UI_UpgradeClass : MonoBehaviour
         int _jobStep = CommonMethod.GetLocalPlayerJobStep();
         // Step 2 maps to EffectType.JOB1, step 3 to the next entry, and so on; step 1 gives the
         // value before JOB1, which is never fetched because SetCharacterView returns first.
-        wingType = EffectType.JOB1 + (_jobStep - 2);
+        wingType = EffectType.WING_01 + (_jobStep - 2);
 
         UI_TopMenu _topMenu = transform.Find("Panel_TopMenu").GetComponent<UI_TopMenu>();
         _topMenu.UpdateGoods();
@@ -451,7 +451,7 @@ public class UI_UpgradeClass : MonoBehaviour
             ReleaseWing(wingType);
         }
 
-        wingType = EffectType.JOB1 + (_jobStep - 2);
+        wingType = EffectType.WING_01 + (_jobStep - 2);
         CreateWing();
     }
 

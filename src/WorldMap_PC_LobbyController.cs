@@ -1944,7 +1944,7 @@ public class WorldMap_PC_LobbyController : PC_LobbyController
 		EffectType oldType = this.wingType;
 		// Wing effect types follow each other from WING_LV0_NORMAL: job step WARRIOR_2 gives the
 		// first one, and each higher step gives the next.
-		this.wingType = (EffectType)(EffectType.WING_LV0_NORMAL + (_jobStep - (int)JobStepType.WARRIOR_2));
+		this.wingType = (EffectType)(EffectType.WING_01 + (_jobStep - (int)JobStepType.WARRIOR_2));
 		GameObject target = EffectManager.instance.Fetch(this.wingType, false);
 		if (target == null) return null;
 
