@@ -7,4 +7,6 @@ public enum ConversationType
 {
 	OnStart = 0,
 	OnTrigger = 1,
+	OnTmp = 2,
+	Onload = 3,
 }

@@ -5,4 +5,5 @@ public enum DialogType
 {
 	DIALOG_SINGLE = 0,
 	DIALOG_MMO = 1,
+	DIALOG_QUEST_SCENE = 2,
 }

@@ -241,6 +241,7 @@ public enum eEventDelegate
     CALL_TITLE = 24,                    // 호칭
     COMMUNITY = 27,                     // 인게임 커뮤니티
     ITEM_COLLECTION_BOOK = 28,          // 템감
+    OPENPOPUP = 29,
 
     EXIT = 999
 }
@@ -311,6 +312,7 @@ public enum eEventRewardStatus
 	READY_ACTIVE,				// 이벤트 기간 중 조건 달성 활성화를 기다리는 상태
 	PROGRESS,					// 해당 항목 진행되고 있
 	RECEIVED,					// 해당 항목 보상 지급 완료
+	COMPLETE,
 }
 
 public enum eEventRewardType

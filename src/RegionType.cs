@@ -6,5 +6,6 @@ public enum RegionType
 	NONE = 0,
 	SINGLE = 1,
 	GUILD = 2,
-	WORLDLOBBY = 3
+	WORLDLOBBY = 3,
+	WORLD = 4
 }

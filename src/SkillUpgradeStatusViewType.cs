@@ -4,5 +4,6 @@
 public enum SkillUpgradeStatusViewType
 {
 	CURRENT = 0,
-	NEXT_LEVEL = 1
+	NEXT_LEVEL = 1,
+	Max = 2
 }

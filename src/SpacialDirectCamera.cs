@@ -17,7 +17,7 @@ public class SpacialDirectCamera : MonoBehaviour {
 	public void InitCamera (SpecialCameraType _type) {
 
 		GameObject _cameraOj = null;
-		if (_type == SpecialCameraType.SPECIAL)
+		if (_type == SpecialCameraType.SKILL)
 		{
 			_cameraOj = RENNOTIA.AssetBundleManager.instance.Load("Model/DirectCamera/DirectRootCamera/SpecialSkill_Camera", false) as GameObject;
 		}else if (_type == SpecialCameraType.BOSS)

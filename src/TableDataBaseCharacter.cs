@@ -3,6 +3,9 @@
 /// </summary>
 public class TableDataBaseCharacter : ITableData
 {
+    // Character ids of the four classes (E_CHARACTER).
+    public const int KNIGHT_MALE = (int)E_CHARACTER.LONG_SWARD, KNIGHT_FEMALE = (int)E_CHARACTER.Macho, ARCHER = (int)E_CHARACTER.BOW, WIZARD = (int)E_CHARACTER.SORCERER;
+
     /// <summary>
     /// The three level values come from SKILL_PAGE_NEED_LEVEL_1 to _3 (columns 6 to 8), so the
     /// array length must stay 3 to match the parse loop.

@@ -46,7 +46,7 @@ public class UI_SlotSellItem : MonoBehaviour
 
 		// Only item-type slots have an icon and name; other slot types skip these lookups and
 		// SetStateImage leaves them unchanged.
-		if(_type == SellPage_SlotType.ITEM_TYPE) {
+		if(_type == SellPage_SlotType.ITEM_PARTS) {
 			if(img_icon == null)
 				img_icon = transform.Find("Background/icon_equip_type").GetComponent<UISprite>();
 
@@ -86,7 +86,7 @@ public class UI_SlotSellItem : MonoBehaviour
 
 
 	void SetStateImage(bool _isSelect) {
-		if(slotType == SellPage_SlotType.ITEM_TYPE) {
+		if(slotType == SellPage_SlotType.ITEM_PARTS) {
 			if(_isSelect) {
 				if(img_icon != null) {
 					img_icon.color = new Color(1f, 1f, 1f);
@@ -118,7 +118,7 @@ public class UI_SlotSellItem : MonoBehaviour
 	void SetCount(ItemCategory _tab, SellPage_SlotType _type, int _index) {
 		int count = 0;
 
-		if(_type == SellPage_SlotType.ITEM_TYPE) {
+		if(_type == SellPage_SlotType.ITEM_PARTS) {
 			count = GameItem.instance.GetItemCount((int)_tab, (ItemKind)_index, true, true);
 		}
 		else if(_type == SellPage_SlotType.ITEM_GRADE) {
@@ -138,7 +138,7 @@ public class UI_SlotSellItem : MonoBehaviour
 		if(UI_CharManagement.instance.reinforcePanel.transform.GetChild(0).gameObject.activeSelf == true
 			&& UI_CharManagement.instance.SelectedItem.item_category == _tab 
 			&& count > 0) {
-			if(_type == SellPage_SlotType.ITEM_TYPE
+			if(_type == SellPage_SlotType.ITEM_PARTS
 				&& (int)UI_CharManagement.instance.SelectedItem.item_kind == _index) {
 				count--;
 			}
