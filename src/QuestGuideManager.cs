@@ -11,6 +11,9 @@ using MMO;
 /// </summary>
 public class QuestGuideManager : MonoBehaviour
 {
+    // Quest ids Call_UnlockMessage takes for a call with no completed quest: a level-up matches the rows of quest 0.
+    public static class UnlockMessageCallType { public const int LEVEL = 0; }
+
     public enum QuestGuideManagerEvent : int
     {
         //Tutorial

@@ -82,5 +82,6 @@ public partial class SupportManager : MonoBehaviour
 		NONE = 0,
 		DISCOUNT = 1,
 		PURCHASELIMIT_INIT = 2,
+		BONUS = 3,
 	}
 }

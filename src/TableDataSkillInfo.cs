@@ -6,6 +6,9 @@ using System.Xml;
 /// </summary>
 public class TableDataSkillInfo : ITableData
 {
+	// apply_rune kinds of the skill level table: 3 keeps the rune while the skill's object lives.
+	public enum E_Skill_Property { LIFE = 3 }
+
 	public override string reference_code { get; set; }
 	public override int reference_id { get; set; }
 	public string name_eng { get; set; }

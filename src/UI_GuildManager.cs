@@ -92,7 +92,8 @@ public class UI_GuildManager : MonoBehaviour
 	{
 		MyGuild,
 		GuildSearch,
-		EnjoySearch
+		EnjoySearch,
+		None = -1
 	}
 
 	// The GuildState ids (the states CreateEventState registers) under the names the guild panels use.

@@ -247,7 +247,7 @@ public class UI_GuildPanelGuildManagement : MonoBehaviour
 				{
 					switch (param.type)
 					{
-						case UI_GuildManager.UpdateGuildInfoType.Update:
+						case UI_GuildManager.UpdateGuildInfoType.Change:
 							{
 								lst_scroll_item[j][i].GetComponent<UI_GuildScrollItemGuildMember>().SetInfoGuildMemberInManagement(info, master_);
 							}

@@ -7,6 +7,8 @@ using UnityEngine;
 /// </summary>
 public class UI_GuildScrollItemGuildMember : MonoBehaviour
 {
+    // The guild state a released member item shows (its member info).
+    public enum MouseEventType { UP = (int)UI_GuildManager.GuildState.ShowMemberInfo }
     private enum ScrollItemState
     {
         Up,

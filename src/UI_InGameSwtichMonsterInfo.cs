@@ -17,6 +17,9 @@ public class UI_InGameSwtichMonsterInfo : MonoBehaviour
 
 
 	// --------------------------------------------------------- //
+	// Sub key of the monster info refresh this screen handles in EventMonsterHit.
+	public enum eSubType { UPDATE_INFO = (int)InGameManager.InGameEvent.UI_REFRESH_MONSTER_HP_BAR }
+
 	public enum MonsterType
 	{
 		Soldier,

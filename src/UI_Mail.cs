@@ -13,6 +13,9 @@ public class UI_Mail : MonoBehaviour
         DirtyMark,
     }
 
+    // The state CreateEventState registers for the new-mail mark.
+    public enum eMailEventState { New = 2 }
+
     public enum MailTab
     {
         Reward,

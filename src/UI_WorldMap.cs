@@ -9,6 +9,8 @@ using MMO;
 public class UI_WorldMap : MonoBehaviour
 {
     public static UI_WorldMap instance = null;
+    // Rows of the main category table (tableDataUIMainCategory) of the menus the dead guide links to.
+    public enum MainCategory { Collection = (int)eEventDelegate.COLLECTION_BOOK, Title = (int)eEventDelegate.CALL_TITLE }
 
     /// <summary>
     /// 2017-03-07 / UI기획서 Ver1.0 / 월드맵상 UI 슬롯 레이어 / 각 슬롯은 layer별 구분된 용도가 있음

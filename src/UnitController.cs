@@ -9,6 +9,9 @@ using System.Collections.Generic;
 /// </summary>
 public class UnitController : MonoBehaviour
 {
+	// Hit_Data.isKnock values: 1 knocks down, 2 knocks out (MonsterController.KnockDownHit).
+	public enum eKnockType { small = 1, big = 2 }
+
 	protected Color normalColor;
 	protected float normalBright;
 	protected Color conditionColor;

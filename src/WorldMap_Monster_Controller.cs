@@ -259,7 +259,7 @@ public class WorldMap_Monster_Controller : UnitController
     /// </summary>
     private bool IsEffectVisible(uint attackerID)
     {
-        if (GameOption.instance.GetEffectDrawType() == GameOption.EffectDrawType.ALL)
+        if (GameOption.instance.GetEffectDrawType() == (int)EffectDrawType.ALL)
         {
             return true;
         }
@@ -277,7 +277,7 @@ public class WorldMap_Monster_Controller : UnitController
 
     public override bool IsEffectVisible()
     {
-        if (GameOption.instance.GetEffectDrawType() == GameOption.EffectDrawType.ALL)
+        if (GameOption.instance.GetEffectDrawType() == (int)EffectDrawType.ALL)
         {
             return true;
         }
