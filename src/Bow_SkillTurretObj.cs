@@ -656,11 +656,11 @@ public class Bow_SkillTurretObj : UnitController
         if(packet.lst_info.Count <= 0)
             return false;
 
-        WorldMap_FieldManager.ObjectIDType type =
-            WorldMap_FieldManager.instance.GetObjectIDType(packet.lst_info[0].objectID);
+        eWorldMapTarget type =
+            (eWorldMapTarget)WorldMap_FieldManager.instance.GetObjectIDType(packet.lst_info[0].objectID);
 
         Transform t = null;
-        if (type == WorldMap_FieldManager.ObjectIDType.PC)
+        if (type == eWorldMapTarget.PC)
         {
             var target = WorldMap_FieldManager.instance.GetPlayerController(packet.lst_info[0].objectID);
             if (target == null)
@@ -668,7 +668,7 @@ public class Bow_SkillTurretObj : UnitController
 
             t = target.transform;
         }
-        else if (type == WorldMap_FieldManager.ObjectIDType.MONSTER)
+        else if (type == eWorldMapTarget.MONSTER)
         {
             var target = WorldMap_FieldManager.instance.GetMonsterController(packet.lst_info[0].objectID);
             if (target == null)
@@ -715,12 +715,12 @@ public class Bow_SkillTurretObj : UnitController
         if (_strike.lst_info.Count <= 0)
             return null;
 
-        var type = WorldMap_FieldManager.instance.GetObjectIDType(_strike.lst_info[0].objectID);
-        if (type == WorldMap_FieldManager.ObjectIDType.PC)
+        var type = (eWorldMapTarget)WorldMap_FieldManager.instance.GetObjectIDType(_strike.lst_info[0].objectID);
+        if (type == eWorldMapTarget.PC)
         {
             t = WorldMap_FieldManager.instance.GetPlayer(_strike.lst_info[0].objectID);
         }
-        else if (type == WorldMap_FieldManager.ObjectIDType.MONSTER)
+        else if (type == eWorldMapTarget.MONSTER)
         {
             t = WorldMap_FieldManager.instance.GetMonster(_strike.lst_info[0].objectID);
         }

@@ -9,8 +9,13 @@ public static class EVENT_DATA
         INGAME = 194,
     }
 
-    public enum E_EVENT_SUB
+    // The sub keys, grouped by their main key (E_EVENT_MAIN); a new word takes the next free number.
+    public static class E_EVENT_SUB
     {
-        INGAME = 194,
+        public enum INGAME
+        {
+            HIT_ENEMY = 2063,
+            HIT_ENEMY_AUTO = 2064,
+        }
     }
 }
