@@ -4072,7 +4072,7 @@ public class UI_Party_mmo : MonoBehaviour
 
         string _memberName = GetPlayerNickName(selectUserPartyIndex);
         string _message = CommonMethod.GetLocalText("IDS_Party_Teleport_Message", new string[] { _memberName });
-        CommonMethod.CreateEventOpenPopupTwoButtonCost(CommonMethod.GetLocalText("IDS_System_Chat_Notice_001"), _message, 1, (uint)Item_Table_lobbyMap.Teleporter_PartyAll, CommonMethod.GetLocalText("IDS_Teleport_01"), MoveToPartyMember, null, UI_Common.CostType.MATERIALITEM);
+        CommonMethod.CreateEventOpenPopupTwoButtonCost(CommonMethod.GetLocalText("IDS_System_Chat_Notice_001"), _message, 1, (int)Item_Table_lobbyMap.Teleporter_PartyAll, CommonMethod.GetLocalText("IDS_Teleport_01"), MoveToPartyMember, null, UI_Common.CostType.MATERIALITEM);
     }
     
     // ===========================================

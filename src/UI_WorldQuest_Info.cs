@@ -1723,7 +1723,7 @@ public class UI_WorldQuest_Info : MonoBehaviour
 
 		if (this.gameObject.activeSelf)
 		{
-			SupportManager.instance.CloseUI((int)QuestInfoUIState.IDLE, null);
+			SupportManager.instance.CloseUI((int)QuestInfoUIState.IDLE);
 		}
 	}
 
@@ -1849,7 +1849,7 @@ public class UI_WorldQuest_Info : MonoBehaviour
 		// 외곽 터치영역 삭제
 		if (this.gameObject.activeSelf)
 		{
-			SupportManager.instance.CloseUI((int)QuestInfoUIState.QUEST_ACCEPT, null);
+			SupportManager.instance.CloseUI((int)QuestInfoUIState.QUEST_ACCEPT);
 		}
 
 		Visible(false);
