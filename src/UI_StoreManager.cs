@@ -42,6 +42,9 @@ public class UI_StoreManager : MonoBehaviour {
         LimitCountInit
     }
 
+    public enum MSG { INIT_SCROLL_VIEW = (int)StoreState.ScrollViewType1, UPDATE_SCROLL_VIEW = (int)StoreState.ScrollViewType2, INIT_NOTE_OPEN = (int)StoreState.NormalStore, INIT_SKIN_OPEN = 8 }
+    public enum PACKAGE_TYPE { MISSION_TYPE1 = (int)StoreData.MissionType.Type1, MISSION_TYPE2 = (int)StoreData.MissionType.Type2 }
+
     public enum NormalItemScrollType {
         Type1 = 1,
         Type2 = 2,
@@ -913,7 +916,7 @@ public class UI_StoreManager : MonoBehaviour {
         }
         else {
             int CostID = ( ShipItemInfo.cost_id != 0 ) ? ShipItemInfo.cost_id : ShipItemInfo.ticket_id;
-            UI_Common.CostType curreceivetype = ( ShipItemInfo.cost_id != 0 ) ? UI_Common.CostType.GOLD : UI_Common.CostType.CRYSTAL;
+            UI_Common.CostType curreceivetype = ( ShipItemInfo.cost_id != 0 ) ? UI_Common.CostType.WEALTH : UI_Common.CostType.MATERIALITEM;
             if( ShipItemInfo.purchase_id != 0 ) {
                 curreceivetype = UI_Common.CostType.CASH;
             }
@@ -1028,7 +1031,7 @@ public class UI_StoreManager : MonoBehaviour {
                     string title = data.buffName.ToLocalizeString();
                     string desc = data.buffDesc.ToLocalizeString();
                     int CostID = (ShipItemInfo.cost_id != 0) ? ShipItemInfo.cost_id : ShipItemInfo.ticket_id;
-                    UI_Common.CostType curreceivetype = (ShipItemInfo.cost_id != 0) ? UI_Common.CostType.GOLD : UI_Common.CostType.CRYSTAL;
+                    UI_Common.CostType curreceivetype = (ShipItemInfo.cost_id != 0) ? UI_Common.CostType.WEALTH : UI_Common.CostType.MATERIALITEM;
                     if (ShipItemInfo.purchase_id != 0) {
                         curreceivetype = UI_Common.CostType.CASH;
                     }
