@@ -137,7 +137,7 @@ public partial class WorldMap_FieldManager : MonoBehaviour {
 		}
 	}
 
-	IEnumerator coAppearDungeonBoss(WorldMap_Monster_Controller _mon, int _dungeonId, float _appearTime)
+	IEnumerator coAppearDungeonBoss(WorldMap_Monster_Controller _mon, int _dungeonId, float _appearTime = 0f)
 	{
 		if(_mon != null)
 		{
