@@ -49,7 +49,7 @@ namespace UnityEngine
             Write("Error", string.Format(format, args));
         }
 
-        internal static void LogException(Exception exception)
+        public static void LogException(Exception exception)
         {
             Write("Exception", exception);
         }

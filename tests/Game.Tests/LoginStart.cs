@@ -1,0 +1,156 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The start as the host plays it: the first scene "GameOption", each scene's objects from
+    /// host/scenes, data from the repo's data/ folder; the patch server the settings file names
+    /// (127.0.0.1:15000) and the login server on the loopback.
+    /// </summary>
+    internal static class LoginStart
+    {
+        static bool s_Hooked;
+        static string s_Root;
+        static PatchServer s_Patch;
+
+        /// <summary>Resets the engine and the stored options, then loads the first scene as the host does.</summary>
+        public static void Launch()
+        {
+            EngineLoop.Reset();
+            if (!s_Hooked)
+            {
+                s_Hooked = true;
+                s_Root = FindRoot();
+                Application.dataPath = Path.Combine(s_Root, "data");
+                Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId);
+                SceneManager.sceneLoaded += OnSceneLoaded;
+                s_Patch = new PatchServer();
+            }
+            PlayerPrefs.DeleteAll();
+            NewProcess();
+            SceneManager.LoadScene("GameOption");
+        }
+
+        /// <summary>Launches, runs the entry up to its login step and takes the login server's connection.</summary>
+        public static NetworkStream LaunchToLoginServer()
+        {
+            Launch();
+            NetworkStream stream = FakeGameServer.Shared.AcceptWhileRunning(15000);
+            if (stream == null)
+                throw new TimeoutException("the client never joined the login server; entry step: " +
+                    (EntryManager.instance == null ? "none" : "" + EntryManager.instance.entry_component));
+            return stream;
+        }
+
+        /// <summary>Ends a run: the engine world is emptied and the next test starts as a new process.</summary>
+        public static void End()
+        {
+            EngineLoop.Reset();
+            NewProcess();
+        }
+
+        // The packet manager keeps, for the process's life, whether ClientNetwork's socket was ever
+        // joined and the first login address; EngineLoop.Reset makes a new ClientNetwork, so a run
+        // starts as a new process would.
+        static void NewProcess()
+        {
+            foreach (string name in new[] { "socketJoined", "loginServerSaved" })
+                typeof(WorldMap_PacketManager).GetField(name, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+        }
+
+        // The host's own scene building; the login server address is this run's loopback listener.
+        static void OnSceneLoaded(Scene scene, LoadSceneMode mode)
+        {
+            string file = Path.Combine(s_Root, "host", "scenes", scene.name + ".scene");
+            if (!File.Exists(file))
+                return;
+            Host.SceneFile.Build(file);
+            if (scene.name == "Login")
+                NetworkManager.instance.worldMap_Lobby_Port = FakeGameServer.Shared.Port;
+        }
+
+        static string FindRoot()
+        {
+            for (DirectoryInfo d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent)
+                if (File.Exists(Path.Combine(d.FullName, "host", "Host.csproj")))
+                    return d.FullName;
+            throw new DirectoryNotFoundException("project root");
+        }
+
+        /// <summary>Reads client frames until one with the given id comes (keep-alives and others are skipped); null on timeout.</summary>
+        public static byte[] ReadFrame(NetworkStream stream, uint id, int timeoutMs = 5000)
+        {
+            DateTime end = DateTime.UtcNow.AddMilliseconds(timeoutMs);
+            while (DateTime.UtcNow < end)
+            {
+                byte[] frame = FakeGameServer.ReadFrameWhileRunning(stream, (int)(end - DateTime.UtcNow).TotalMilliseconds + 1);
+                if (frame == null)
+                    return null;
+                if (BitConverter.ToUInt32(frame, 4) == id)
+                    return frame;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// The patch (asset bundle) server: PatchConfig.Json, and a version list with no bundle, so
+        /// the entry has nothing to download (no manifest either: 404).
+        /// </summary>
+        sealed class PatchServer
+        {
+            readonly HttpListener listener = new HttpListener();
+
+            public PatchServer()
+            {
+                listener.Prefixes.Add("http://127.0.0.1:15000/");
+                listener.Start();
+                Task.Run(Serve);
+            }
+
+            async Task Serve()
+            {
+                while (true)
+                {
+                    HttpListenerContext context = await listener.GetContextAsync();
+                    byte[] body = null;
+                    string path = context.Request.Url.AbsolutePath;
+                    if (path == "/AssetBundles/Service/PatchConfig.Json")
+                        body = Encoding.UTF8.GetBytes("{}");
+                    else if (path == "/version_data.json")
+                        body = SerializedString("{\"lst_version\":[]}");
+                    context.Response.StatusCode = body == null ? 404 : 200;
+                    if (body != null)
+                        await context.Response.OutputStream.WriteAsync(body, 0, body.Length);
+                    context.Response.Close();
+                }
+            }
+
+            // The version file's format: a binary serialization stream whose root is one string.
+            static byte[] SerializedString(string text)
+            {
+                MemoryStream stream = new MemoryStream();
+                BinaryWriter writer = new BinaryWriter(stream, Encoding.UTF8);
+                writer.Write((byte)0);
+                writer.Write(1);
+                writer.Write(1);
+                writer.Write(1);
+                writer.Write(0);
+                writer.Write((byte)6);
+                writer.Write(1);
+                writer.Write(text);
+                writer.Write((byte)11);
+                writer.Flush();
+                return stream.ToArray();
+            }
+        }
+    }
+}
