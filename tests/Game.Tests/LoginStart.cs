@@ -22,8 +22,8 @@ namespace Game.Tests
         static string s_Root;
         static PatchServer s_Patch;
 
-        /// <summary>Resets the engine and the stored options, then loads the first scene as the host does.</summary>
-        public static void Launch()
+        /// <summary>Resets the engine and (unless kept, as a new start of the app keeps them) the stored options, then loads the first scene as the host does.</summary>
+        public static void Launch(bool keepPlayerPrefs = false)
         {
             EngineLoop.Reset();
             if (!s_Hooked)
@@ -35,7 +35,8 @@ namespace Game.Tests
                 SceneManager.sceneLoaded += OnSceneLoaded;
                 s_Patch = new PatchServer();
             }
-            PlayerPrefs.DeleteAll();
+            if (!keepPlayerPrefs)
+                PlayerPrefs.DeleteAll();
             NewProcess();
             SceneManager.LoadScene("GameOption");
         }

@@ -74,5 +74,84 @@ namespace Game.Tests
 
             Assert.Null(LoginStart.ReadFrame(stream, (uint)WorldMap_CM_Protocol.CM_ACCOUNT_LOGIN_QUICKSDK, 1500));
         }
+
+        static NetworkStream LoggedIn()
+        {
+            NetworkStream stream = LoginServerReady();
+            Assert.NotNull(LoginStart.ReadFrame(stream, (uint)WorldMap_CM_Protocol.CM_CLIENT_VERSION_CHECK));
+            FakeGameServer.Send(stream, VersionCheckReply(0));
+            Assert.NotNull(LoginStart.ReadFrame(stream, (uint)WorldMap_CM_Protocol.CM_ACCOUNT_LOGIN_QUICKSDK));
+            return stream;
+        }
+
+        // The world list: the account last played world 8; world 9 is the event server.
+        static byte[] WorldInfos()
+        {
+            var body = new List<byte>();
+            body.AddRange(BitConverter.GetBytes((ushort)8));
+            body.AddRange(BitConverter.GetBytes((ushort)3));
+            body.AddRange(MmoPacketTests.WorldRecord(7, 107, "Alpha", 0, 1));
+            body.AddRange(MmoPacketTests.WorldRecord(8, 108, "Beta", 0, 1));
+            body.AddRange(MmoPacketTests.WorldRecord(9, 109, "Gamma", 1, 1));
+            body.Add(1);
+            body.Add(0);
+            return MmoPacketTests.Frame(WorldMap_SM_Protocol.SM_WORLD_INFOS, body.ToArray());
+        }
+
+        // Account 5005 with token 77; the web lobby is this run's loopback listener.
+        static byte[] WorldConnectInfo()
+        {
+            var body = new List<byte>();
+            body.AddRange(BitConverter.GetBytes(5005UL));
+            body.AddRange(BitConverter.GetBytes(77UL));
+            foreach (int port in new[] { FakeGameServer.Shared.Port, 1 })
+            {
+                body.AddRange(BitConverter.GetBytes((ushort)2));
+                body.AddRange(BitConverter.GetBytes((ushort)port));
+                body.AddRange(new byte[] { 127, 0, 0, 1, 0, 0, 0, 0, 0, 0, 0, 0 });
+            }
+            return MmoPacketTests.Frame(WorldMap_SM_Protocol.SM_WORLD_CONNECT_INFO, body.ToArray());
+        }
+
+        static UIButton Button(string name)
+        {
+            return EntryManager.instance.ui_container.GetNGUI<UIButton>(name);
+        }
+
+        [Fact]
+        public void WorldListShowsTheLastAndEventServersAndTheLastServerButtonSelectsIt()
+        {
+            NetworkStream stream = LoggedIn();
+
+            FakeGameServer.Send(stream, WorldInfos());
+            FakeGameServer.RunUntil(() => Button(EntryManager.BT_SERVERLOGIN).gameObject.activeSelf, 3000);
+
+            Assert.EndsWith("Beta", EntryManager.instance.ui_container.GetNGUI<UILabel>(EntryManager.LB_SERVERLOGIN).text);
+            Assert.EndsWith("Gamma", EntryManager.instance.ui_container.GetNGUI<UILabel>(EntryManager.LB_RECENTLOGIN).text);
+            Assert.True(Button(EntryManager.BT_SERVERLIST).gameObject.activeSelf);
+            Assert.Equal(new[] { "Alpha", "Beta", "Gamma" }, NetworkManager.instance.lst_world.ConvertAll(w => w.worldname));
+
+            Button(EntryManager.BT_SERVERLOGIN).SendMessage("OnClick");
+
+            byte[] select = LoginStart.ReadFrame(stream, (uint)WorldMap_CM_Protocol.CM_WORLD_SELECT);
+            Assert.NotNull(select);
+            Assert.Equal(8, BitConverter.ToUInt16(select, 8));
+        }
+
+        [Fact]
+        public void WorldConnectInfoKeepsTheSessionJoinsTheWebLobbyAndOpensCharacterSelect()
+        {
+            NetworkStream stream = LoggedIn();
+            FakeGameServer.Send(stream, WorldInfos());
+
+            FakeGameServer.Send(stream, WorldConnectInfo());
+
+            NetworkStream lobby = FakeGameServer.Shared.AcceptWhileRunning();
+            Assert.NotNull(lobby);
+            Assert.Equal(5005L, NetworkManager.instance.session_entity.accountIdx);
+            Assert.Equal(77L, NetworkManager.instance.session_entity.tokenId);
+            FakeGameServer.RunUntil(() => SceneManager.GetActiveScene().name == "CharacterSelect_Renewal", 3000);
+            Assert.Equal("CharacterSelect_Renewal", SceneManager.GetActiveScene().name);
+        }
     }
 }
