@@ -153,5 +153,21 @@ namespace Game.Tests
             FakeGameServer.RunUntil(() => SceneManager.GetActiveScene().name == "CharacterSelect_Renewal", 3000);
             Assert.Equal("CharacterSelect_Renewal", SceneManager.GetActiveScene().name);
         }
+
+        [Fact]
+        public void DuplicatedLoginNoticeDropsTheConnection()
+        {
+            NetworkStream stream = LoggedIn();
+            FakeGameServer.Send(stream, WorldInfos());
+
+            FakeGameServer.Send(stream, MmoPacketTests.Frame(WorldMap_SM_Protocol.SM_DISCONNECT_INFO, new[] { (byte)E_DISCONNECTERR_PACKET.SCI_DUPLICATED_LOGIN }));
+
+            var read = stream.ReadAsync(new byte[64], 0, 64);
+            FakeGameServer.RunUntil(() => read.IsCompleted, 3000);
+            // The client closed its socket: the server's read ends (end of stream, or a reset when bytes were left unread).
+            Assert.True(read.IsCompleted);
+            Assert.True(read.IsFaulted || read.Result == 0);
+            Assert.False(Network.ClientNetwork.Instance.WorldMap_IsConnect());
+        }
     }
 }
