@@ -14,13 +14,16 @@ namespace Game.Tests
     /// </summary>
     public class LoginTests : IDisposable
     {
+        const string QuickSdkUser = "7001";
+
         public void Dispose()
         {
             LoginStart.End();
+            Environment.SetEnvironmentVariable("QUICKSDK_USER_ID", null);
+            Environment.SetEnvironmentVariable("GAME_VERSION", null);
         }
 
-        const string QuickSdkUser = "7001";
-
+        // The QuickSDK stand-in signs in the user its environment variable names; the app's version comes from GAME_VERSION.
         static NetworkStream LoginServerReady()
         {
             Environment.SetEnvironmentVariable("QUICKSDK_USER_ID", QuickSdkUser);
