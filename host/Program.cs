@@ -55,6 +55,8 @@ namespace Host
                     Thread.Sleep(ahead);
             }
             Application.Quit();
+            // The player's process ends with its last frame, socket threads and all.
+            Environment.Exit(0);
             return 0;
         }
 
