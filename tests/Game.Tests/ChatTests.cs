@@ -1,0 +1,126 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Sockets;
+using System.Security.Cryptography;
+using System.Text;
+using CHAT;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The chat server played on the loopback: Chat_PacketManager.ChatJoin connects through ClientNetwork's chat
+    /// socket, and the server's frames reach ChattingManager.PacketProcess as the chat object in the scene sets it.
+    /// </summary>
+    public class ChatTests
+    {
+        // A chat server frame: 4-byte little-endian length (header included), 4-byte message id, then the body.
+        static byte[] Frame(Chat_SM_Protocol id, byte[] body)
+        {
+            var frame = new List<byte>();
+            frame.AddRange(BitConverter.GetBytes((uint)(8 + body.Length)));
+            frame.AddRange(BitConverter.GetBytes((uint)id));
+            frame.AddRange(body);
+            return frame.ToArray();
+        }
+
+        // A string as the chat packets carry it: a 2-byte character count, then UTF-16.
+        static byte[] CountedString(string text)
+        {
+            var bytes = new List<byte>();
+            bytes.AddRange(BitConverter.GetBytes((ushort)text.Length));
+            bytes.AddRange(Encoding.Unicode.GetBytes(text));
+            return bytes.ToArray();
+        }
+
+        static byte[] ChannelMessage(uint characterIndex, string nick, string text)
+        {
+            return BitConverter.GetBytes(characterIndex).Concat(CountedString(nick)).Concat(CountedString(text)).ToArray();
+        }
+
+        /// <summary>
+        /// The session after a world connect: the chat address points at the loopback server, the account and
+        /// token came from the world server. The chat object holds the packet manager and ChattingManager.
+        /// Returns the server's side of the joined chat connection and the manager.
+        /// </summary>
+        static NetworkStream JoinChat(out ChattingManager manager)
+        {
+            EngineLoop.Reset();
+            NetworkManager network = NetworkManager.instance;
+            network.mobileChatIP = "127.0.0.1";
+            network.chat_Port = FakeGameServer.Shared.Port;
+            network.session_entity = new SessionEntity { accountIdx = 70001, tokenId = 9123456789 };
+            Network.ClientNetwork.Instance.TokenID = "9123456789";
+
+            var chat = new GameObject("Chatting");
+            chat.AddComponent<Chat_PacketManager>();
+            manager = chat.AddComponent<ChattingManager>();
+            EngineLoop.Frame(1f / 30f);
+
+            Chat_PacketManager.instance.ChatJoin();
+            return FakeGameServer.Shared.AcceptWhileRunning();
+        }
+
+        [Fact]
+        public void ChatJoinChecksInOnServerReadyAndSendsNoChatBeforeTheCheckInReply()
+        {
+            using NetworkStream stream = JoinChat(out ChattingManager manager);
+            Assert.NotNull(stream);
+
+            // A message typed before the check-in is answered is dropped, not queued.
+            manager.SendChatMessage_Common("too early");
+            FakeGameServer.Send(stream, Frame(Chat_SM_Protocol.SM_ACCOUNT_READY_TO_CHECK_IN, new byte[0]));
+
+            // The check-in: a clear 4-byte size, then one RSA block with the header and ids inside.
+            byte[] checkIn = FakeGameServer.ReadFrameWhileRunning(stream);
+            Assert.NotNull(checkIn);
+            using (RSA rsa = RSA.Create())
+            {
+                rsa.ImportFromPem(Network.NetUtil.GetPublicKey());
+                Assert.Equal(4 + rsa.KeySize / 8, checkIn.Length);
+            }
+
+            var reply = new byte[2];
+            FakeGameServer.Send(stream, Frame(Chat_SM_Protocol.RESPONSE_ACCOUNT_CHECKIN, reply));
+            FakeGameServer.RunUntil(() => false, 200);
+            manager.SendChatMessage_Common("hello");
+
+            // The next frame is the message sent after the reply; the early one never went out.
+            byte[] message = FakeGameServer.ReadFrameWhileRunning(stream);
+            Assert.NotNull(message);
+            Assert.Equal((uint)Chat_CM_Protocol.CM_CHAT_CHANNEL, BitConverter.ToUInt32(message, 4));
+            Assert.Equal(6, BitConverter.ToUInt16(message, 8));
+            Assert.Equal("hello\0", Encoding.Unicode.GetString(message, 10, 12));
+        }
+
+        [Fact]
+        public void ChannelMessagesReachTheChatQueueExceptFromBlockedPlayers()
+        {
+            using NetworkStream stream = JoinChat(out ChattingManager manager);
+            Assert.NotNull(stream);
+
+            // The block list the server sends first: one 38-byte record, a 4-byte class and a 34-byte name field.
+            var block = new List<byte>();
+            block.AddRange(BitConverter.GetBytes((ushort)1));
+            block.AddRange(BitConverter.GetBytes(2u));
+            var name = new byte[34];
+            Encoding.Unicode.GetBytes("Troll").CopyTo(name, 0);
+            block.AddRange(name);
+            FakeGameServer.Send(stream, Frame(Chat_SM_Protocol.SM_CHAT_BLOCK_USER_INFO, block.ToArray()));
+            FakeGameServer.Send(stream, Frame(Chat_SM_Protocol.SM_CHAT_CHANNEL, ChannelMessage(2, "Troll", "spam")));
+            FakeGameServer.Send(stream, Frame(Chat_SM_Protocol.SM_CHAT_CHANNEL, ChannelMessage(3, "Mira", "hi all")));
+
+            FakeGameServer.RunUntil(() => manager.que_chatting_message.Count > 0, 3000);
+            FakeGameServer.RunUntil(() => false, 200);
+
+            ChatMessage received = Assert.Single(manager.que_chatting_message);
+            Assert.Equal("Mira", received.m_user_nick);
+            Assert.Equal("hi all", received.m_message);
+            Assert.Equal(3, received.m_character_type);
+            Assert.Equal(1, received.m_chat_type);
+            Assert.True(manager.isNewMessage);
+        }
+    }
+}
