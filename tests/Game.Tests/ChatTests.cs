@@ -60,7 +60,9 @@ namespace Game.Tests
             EngineLoop.Frame(1f / 30f);
 
             Chat_PacketManager.instance.ChatJoin();
-            return FakeGameServer.Shared.AcceptWhileRunning();
+            NetworkStream stream = FakeGameServer.Shared.AcceptWhileRunning();
+            FakeGameServer.RunUntil(() => Network.ClientNetwork.Instance.Chat_IsConnect(), 3000);
+            return stream;
         }
 
         [Fact]
