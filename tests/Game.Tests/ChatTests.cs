@@ -14,8 +14,13 @@ namespace Game.Tests
     /// The chat server played on the loopback: Chat_PacketManager.ChatJoin connects through ClientNetwork's chat
     /// socket, and the server's frames reach ChattingManager.PacketProcess as the chat object in the scene sets it.
     /// </summary>
-    public class ChatTests
+    public class ChatTests : IDisposable
     {
+        public void Dispose()
+        {
+            LobbyLink.ForgetJoinedSocket();
+        }
+
         // A chat server frame: 4-byte little-endian length (header included), 4-byte message id, then the body.
         static byte[] Frame(Chat_SM_Protocol id, byte[] body)
         {
@@ -123,6 +128,24 @@ namespace Game.Tests
             Assert.Equal(3, received.m_character_type);
             Assert.Equal(1, received.m_chat_type);
             Assert.True(manager.isNewMessage);
+        }
+
+        [Fact]
+        public void ViewingAPlayerFromTheChatAsksTheWorldServer()
+        {
+            using NetworkStream world = LobbyLink.ConnectWorld();
+            Assert.NotNull(world);
+            ChattingManager manager = new GameObject("Chatting").AddComponent<ChattingManager>();
+
+            // The player's card is the world server's (not the chat server's) hero info, by nickname and class.
+            manager.SendChatMessage_CharacterInfo("Mira", 3);
+
+            byte[] request = FakeGameServer.ReadFrameWhileRunning(world);
+            Assert.NotNull(request);
+            Assert.Equal(46, request.Length);
+            Assert.Equal((uint)MMO.WorldMap_CM_Protocol.CM_HERO_OTHER_HERO_INFO, BitConverter.ToUInt32(request, 4));
+            Assert.Equal("Mira", Encoding.Unicode.GetString(request, 8, 34).TrimEnd('\0'));
+            Assert.Equal(3u, BitConverter.ToUInt32(request, 42));
         }
     }
 }

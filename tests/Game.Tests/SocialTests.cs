@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Text;
 using MMO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -72,7 +73,7 @@ namespace Game.Tests
         }
     }
 
-    /// <summary>Friends and notices (job 39): the server's pushes reaching SupportManager.</summary>
+    /// <summary>Friends (job 39): the server's pushes reaching SupportManager, and the requests it sends.</summary>
     public class SocialTests : IDisposable
     {
         public void Dispose()
@@ -95,6 +96,25 @@ namespace Game.Tests
             FakeGameServer.Send(stream, MmoPacketTests.Frame(WorldMap_SM_Protocol.SM_FRIEND_REQUEST_INFO, new byte[] { 0 }));
             FakeGameServer.RunUntil(() => !support.IsExistDirtyFlagInFriends(), 3000);
             Assert.False(support.IsExistDirtyFlagInFriends());
+        }
+
+        [Fact]
+        public void FriendRequestGoesOutWithTheNicknameAndNoneForAnEmptyOne()
+        {
+            using NetworkStream stream = LobbyLink.ConnectWorld();
+            Assert.NotNull(stream);
+            var support = new GameObject("SupportManager").AddComponent<SupportManager>();
+            EngineLoop.Frame(1f / 30f);
+
+            // The chat menu, the player card and the detail popup all ask through ApplyFriend.
+            support.ApplyFriend("");
+            support.ApplyFriend("Mira");
+
+            byte[] request = FakeGameServer.ReadFrameWhileRunning(stream);
+            Assert.NotNull(request);
+            Assert.Equal(42, request.Length);
+            Assert.Equal((uint)WorldMap_CM_Protocol.CM_FRIEND_REQUEST, BitConverter.ToUInt32(request, 4));
+            Assert.Equal("Mira", Encoding.Unicode.GetString(request, 8, 34).TrimEnd('\0'));
         }
     }
 }
