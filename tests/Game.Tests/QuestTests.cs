@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Net.Sockets;
 using MMO;
 using Xunit;
@@ -34,6 +36,36 @@ namespace Game.Tests
             Assert.True(data.firstLogin);
             Assert.Equal(5, data.attendNormal);
             Assert.Equal(3, data.attendContinue);
+        }
+
+        [Fact]
+        public void QuestInfoFromTheServerIsKeptByTheQuestGuide()
+        {
+            using NetworkStream stream = LobbyLink.Join(out WorldMapLobby lobby);
+            Assert.NotNull(stream);
+
+            // Result 0; one story quest (id 1001, value 2, grade 1, changed 0 times); one done quest (1000); one
+            // scroll quest (party 0, type 1, id 5001, value 4).
+            var body = new List<byte> { 0 };
+            body.AddRange(BitConverter.GetBytes((ushort)1));
+            foreach (uint v in new uint[] { 1001, 2, 1, 0 })
+                body.AddRange(BitConverter.GetBytes(v));
+            body.AddRange(BitConverter.GetBytes((ushort)1));
+            body.AddRange(BitConverter.GetBytes(1000u));
+            body.AddRange(BitConverter.GetBytes((ushort)1));
+            body.AddRange(BitConverter.GetBytes(0UL));
+            foreach (uint v in new uint[] { 1, 5001, 4 })
+                body.AddRange(BitConverter.GetBytes(v));
+            FakeGameServer.Send(stream, MmoPacketTests.Frame(WorldMap_SM_Protocol.SM_QUEST_INFO, body.ToArray()));
+
+            FakeGameServer.RunUntil(() => QuestGuideManager.instance.ReceivedQuestInfo != null && QuestGuideManager.instance.ReceivedQuestInfo.questList.Count > 0, 3000);
+
+            // Story and scroll progress share one list; only the story quest carries a grade.
+            RES_QuestInfoDataContainer received = QuestGuideManager.instance.ReceivedQuestInfo;
+            Assert.Equal(new[] { 1001, 5001 }, received.questList.Select(q => q.tableId));
+            Assert.Equal(new[] { 2, 4 }, received.questList.Select(q => q.questValue));
+            Assert.Equal(new[] { 1, 0 }, received.questList.Select(q => q.questGrade));
+            Assert.Equal(1000, Assert.Single(received.questDoneList).tableId);
         }
     }
 }
