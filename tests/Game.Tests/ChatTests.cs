@@ -131,6 +131,36 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void WhispersCarryTheGuildOnlyOfGuildMembers()
+        {
+            using NetworkStream stream = JoinChat(out ChattingManager manager);
+            Assert.NotNull(stream);
+
+            // A guild member's whisper: then grade, guild name and mark follow; another player's ends at the flag.
+            var member = new List<byte>(ChannelMessage(1, "Mira", "hey"));
+            member.Add(1);
+            member.Add(2);
+            member.AddRange(CountedString("Ravens"));
+            member.AddRange(BitConverter.GetBytes(0u));
+            var other = new List<byte>(ChannelMessage(4, "Oskar", "yo"));
+            other.Add(0);
+            FakeGameServer.Send(stream, Frame(Chat_SM_Protocol.SM_CHAT_WHISPER, member.ToArray()));
+            FakeGameServer.Send(stream, Frame(Chat_SM_Protocol.SM_CHAT_WHISPER, other.ToArray()));
+            FakeGameServer.RunUntil(() => manager.que_chatting_message.Count == 2, 3000);
+
+            ChatMessage[] whispers = manager.que_chatting_message.ToArray();
+            Assert.Equal(2, whispers.Length);
+            Assert.Equal(new[] { 4, 4 }, whispers.Select(w => w.m_chat_type));
+            Assert.Equal(new[] { "Mira", "Oskar" }, whispers.Select(w => w.m_user_nick));
+            Assert.Equal(new[] { "hey", "yo" }, whispers.Select(w => w.m_message));
+            Assert.True(whispers[0].m_isGuild);
+            Assert.Equal("Ravens", whispers[0].m_guildName);
+            Assert.Equal(2, whispers[0].m_grade_in_guild);
+            Assert.False(whispers[1].m_isGuild);
+            Assert.Null(whispers[1].m_guildName);
+        }
+
+        [Fact]
         public void ViewingAPlayerFromTheChatAsksTheWorldServer()
         {
             using NetworkStream world = LobbyLink.ConnectWorld();
