@@ -89,9 +89,10 @@ namespace Game.Tests
                 Assert.Equal(4 + rsa.KeySize / 8, checkIn.Length);
             }
 
-            var reply = new byte[2];
-            FakeGameServer.Send(stream, Frame(Chat_SM_Protocol.RESPONSE_ACCOUNT_CHECKIN, reply));
-            FakeGameServer.RunUntil(() => false, 200);
+            // The check-in reply, then a channel message: once that message is queued, the reply before it was handled.
+            FakeGameServer.Send(stream, Frame(Chat_SM_Protocol.RESPONSE_ACCOUNT_CHECKIN, new byte[2]));
+            FakeGameServer.Send(stream, Frame(Chat_SM_Protocol.SM_CHAT_CHANNEL, ChannelMessage(3, "Mira", "welcome")));
+            FakeGameServer.RunUntil(() => manager.que_chatting_message.Count > 0, 3000);
             manager.SendChatMessage_Common("hello");
 
             // The next frame is the message sent after the reply; the early one never went out.
@@ -119,8 +120,8 @@ namespace Game.Tests
             FakeGameServer.Send(stream, Frame(Chat_SM_Protocol.SM_CHAT_CHANNEL, ChannelMessage(2, "Troll", "spam")));
             FakeGameServer.Send(stream, Frame(Chat_SM_Protocol.SM_CHAT_CHANNEL, ChannelMessage(3, "Mira", "hi all")));
 
+            // Frames are handled in order: once Mira's message is queued, the blocked one before it was handled.
             FakeGameServer.RunUntil(() => manager.que_chatting_message.Count > 0, 3000);
-            FakeGameServer.RunUntil(() => false, 200);
 
             ChatMessage received = Assert.Single(manager.que_chatting_message);
             Assert.Equal("Mira", received.m_user_nick);
