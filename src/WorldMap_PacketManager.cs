@@ -69,9 +69,10 @@ public class WorldMap_PacketManager : MonoBehaviour {
 
     /// <summary>
     /// ClientNetwork's world map socket does not exist before the first join, and its connect
-    /// check throws until then.
+    /// check throws until then: the ClientNetwork whose socket was joined.
     /// </summary>
-    private static bool                         socketJoined;
+    private static Network.ClientNetwork        joinedNetwork;
+    private static bool                         socketJoined { get { return joinedNetwork != null && joinedNetwork == Network.ClientNetwork.Instance; } }
 
     private bool                                isReconnect;        // next check-in is a reconnect
     private bool                                isDisconnected;     // the last disconnect was asked for
@@ -373,7 +374,7 @@ public class WorldMap_PacketManager : MonoBehaviour {
 
         sendCheckout = false;
         isDisconnected = false;
-        socketJoined = true;
+        joinedNetwork = Network.ClientNetwork.Instance;
         Network.ClientNetwork.Instance.WorldMap_Join(GetWorldMapIP(), NetworkManager.instance.worldMap_Lobby_Port);
     }
 

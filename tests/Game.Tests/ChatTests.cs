@@ -18,7 +18,6 @@ namespace Game.Tests
     {
         public void Dispose()
         {
-            LobbyLink.ForgetJoinedSocket();
         }
 
         // A chat server frame: 4-byte little-endian length (header included), 4-byte message id, then the body.

@@ -11,7 +11,6 @@ namespace Game.Tests
     {
         public void Dispose()
         {
-            LobbyLink.ForgetJoinedSocket();
         }
 
         // CSPACKET_HERO_GUILD_INFO: key 8, name 50 (UTF-16, NUL-padded), mark 4, grade 1.

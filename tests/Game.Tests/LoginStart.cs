@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
@@ -37,7 +36,6 @@ namespace Game.Tests
             }
             if (!keepPlayerPrefs)
                 PlayerPrefs.DeleteAll();
-            NewProcess();
             SceneManager.LoadScene("GameOption");
         }
 
@@ -52,20 +50,10 @@ namespace Game.Tests
             return stream;
         }
 
-        /// <summary>Ends a run: the engine world is emptied and the next test starts as a new process.</summary>
+        /// <summary>Ends a run: the engine world is emptied.</summary>
         public static void End()
         {
             EngineLoop.Reset();
-            NewProcess();
-        }
-
-        // The packet manager keeps, for the process's life, whether ClientNetwork's socket was ever
-        // joined and the first login address; EngineLoop.Reset makes a new ClientNetwork, so a run
-        // starts as a new process would.
-        static void NewProcess()
-        {
-            foreach (string name in new[] { "socketJoined", "loginServerSaved" })
-                typeof(WorldMap_PacketManager).GetField(name, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
         }
 
         // The host's own scene building; the login server address is this run's loopback listener.

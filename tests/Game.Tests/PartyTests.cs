@@ -12,7 +12,6 @@ namespace Game.Tests
     {
         public void Dispose()
         {
-            LobbyLink.ForgetJoinedSocket();
         }
 
         [Fact]

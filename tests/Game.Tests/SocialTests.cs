@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Text;
 using MMO;
 using UnityEngine;
@@ -32,24 +31,12 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// Each test is a new start of the game: the packet manager's static "a socket was joined" flag goes back
-        /// to its start value, since the next test's new ClientNetwork has joined none (left set, the manager asks
-        /// the new, unjoined connector whether it is connected, which throws). Called before and after each
-        /// test that connects, so the tests of other files start clean too.
-        /// </summary>
-        internal static void ForgetJoinedSocket()
-        {
-            typeof(WorldMap_PacketManager).GetField("socketJoined", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
-        }
-
-        /// <summary>
         /// The world-map connection as the entry joins it: NetworkManager's address, the packet manager on its
         /// object, ClientNetwork's socket. The server's side of the connection, or null.
         /// </summary>
         internal static NetworkStream ConnectWorld()
         {
             StartToLogin();
-            ForgetJoinedSocket();
             NetworkManager network = NetworkManager.instance;
             network.mobileWorldMapIP = "127.0.0.1";
             network.editorWorldMapIP = "127.0.0.1";
@@ -78,7 +65,6 @@ namespace Game.Tests
     {
         public void Dispose()
         {
-            LobbyLink.ForgetJoinedSocket();
         }
 
         [Fact]
