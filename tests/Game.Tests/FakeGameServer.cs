@@ -18,6 +18,7 @@ namespace Game.Tests
         public static readonly FakeGameServer Shared = new FakeGameServer();
 
         readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        Task<TcpClient> pending;
         public int Port { get; }
 
         FakeGameServer()
@@ -29,10 +30,14 @@ namespace Game.Tests
         /// <summary>Runs engine frames until the client connects; the connection, or null after the timeout.</summary>
         public NetworkStream AcceptWhileRunning(int timeoutMs = 5000)
         {
-            Task<TcpClient> accept = listener.AcceptTcpClientAsync();
+            // An accept that timed out stays pending and takes the next connection.
+            if (pending == null)
+                pending = listener.AcceptTcpClientAsync();
+            Task<TcpClient> accept = pending;
             RunUntil(() => accept.IsCompleted, timeoutMs);
             if (!accept.IsCompleted)
                 return null;
+            pending = null;
             NetworkStream stream = accept.Result.GetStream();
             stream.ReadTimeout = timeoutMs;
             return stream;
