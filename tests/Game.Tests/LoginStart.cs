@@ -13,7 +13,7 @@ namespace Game.Tests
     /// <summary>
     /// The start as the host plays it: the first scene "GameOption", each scene's objects from
     /// host/scenes, data from the repo's data/ folder; the patch server the settings file names
-    /// (127.0.0.1:15000) and the login server on the loopback.
+    /// (on a free port of 127.0.0.1) and the login server on the loopback.
     /// </summary>
     internal static class LoginStart
     {
@@ -29,10 +29,10 @@ namespace Game.Tests
             {
                 s_Hooked = true;
                 s_Root = FindRoot();
-                Application.dataPath = Path.Combine(s_Root, "data");
                 Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId);
                 SceneManager.sceneLoaded += OnSceneLoaded;
                 s_Patch = new PatchServer();
+                Application.dataPath = s_Patch.DataFolder(Path.Combine(s_Root, "data"));
             }
             if (!keepPlayerPrefs)
                 PlayerPrefs.DeleteAll();
@@ -98,11 +98,30 @@ namespace Game.Tests
         {
             readonly HttpListener listener = new HttpListener();
 
+            readonly int port;
+
             public PatchServer()
             {
-                listener.Prefixes.Add("http://127.0.0.1:15000/");
+                TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+                probe.Start();
+                port = ((IPEndPoint)probe.LocalEndpoint).Port;
+                probe.Stop();
+                listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
                 listener.Start();
                 Task.Run(Serve);
+            }
+
+            /// <summary>The repo's data folder, copied with its settings pointing the asset addresses (127.0.0.1:15000) at this server.</summary>
+            public string DataFolder(string data)
+            {
+                string folder = Path.Combine(Path.GetTempPath(), "game-tests-data-" + Environment.ProcessId);
+                foreach (string file in Directory.GetFiles(data, "*", SearchOption.AllDirectories))
+                {
+                    string copy = Path.Combine(folder, Path.GetRelativePath(data, file));
+                    Directory.CreateDirectory(Path.GetDirectoryName(copy));
+                    File.WriteAllText(copy, File.ReadAllText(file).Replace("127.0.0.1:15000", "127.0.0.1:" + port));
+                }
+                return folder;
             }
 
             async Task Serve()
