@@ -26,5 +26,55 @@ namespace Game.Tests
             Assert.Null(GameItem.instance.GetInventoryItem(11L));
             Assert.NotNull(GameItem.instance.GetInventoryItem(12L));
         }
+
+        [Fact]
+        public void EquippedItemJoinsItsSetReplacingTheSameKindAndUnequipEmptiesThePart()
+        {
+            ItemTestWorld.StartLobby();
+            // 11 and 13 are both of table item 100001 (kind 1).
+            ItemTestWorld.ReceiveEquipList(ItemTestWorld.EquipRecord(11, 100001, 1, 0, 0), ItemTestWorld.EquipRecord(13, 100001, 1, 0, 0));
+
+            ItemTestWorld.Receive(WorldMap_SM_Protocol.SM_INVEN_EQUIP_EQUIP, EquipResult(11, 1, 1));
+            Assert.Equal(new long[] { 11 }, GameItem.instance.GetQuickEquipList(1).ConvertAll(i => i.unique_id));
+            Assert.True(GameItem.instance.GetInventoryItem(11L).isEquip);
+
+            ItemTestWorld.Receive(WorldMap_SM_Protocol.SM_INVEN_EQUIP_EQUIP, EquipResult(13, 1, 1));
+            Assert.Equal(new long[] { 13 }, GameItem.instance.GetQuickEquipList(1).ConvertAll(i => i.unique_id));
+            Assert.False(GameItem.instance.GetInventoryItem(11L).isEquip);
+            Assert.Empty(GameItem.instance.GetQuickEquipList(2));
+
+            ItemTestWorld.Receive(WorldMap_SM_Protocol.SM_EQUIPITEM_UNEQUIP, new byte[] { 1, 1 });
+            Assert.Empty(GameItem.instance.GetQuickEquipList(1));
+            Assert.False(GameItem.instance.GetInventoryItem(13L).isEquip);
+        }
+
+        [Fact]
+        public void LockResultSetsAndClearsTheItemsLock()
+        {
+            ItemTestWorld.StartLobby();
+            ItemTestWorld.ReceiveEquipList(ItemTestWorld.EquipRecord(11, 100001, 1, 0, 0));
+
+            ItemTestWorld.Receive(WorldMap_SM_Protocol.SM_INVEN_EQUIP_ITEMLOCK, LockResult(11, 1));
+            Assert.True(GameItem.instance.GetInventoryItem(11L).isLock);
+
+            ItemTestWorld.Receive(WorldMap_SM_Protocol.SM_INVEN_EQUIP_ITEMLOCK, LockResult(11, 0));
+            Assert.False(GameItem.instance.GetInventoryItem(11L).isLock);
+        }
+
+        // CSPACKET_INVEN_EQUIP_EQUIP_RLT: item index (8), set (1), part (1).
+        static byte[] EquipResult(ulong item, byte set, byte part)
+        {
+            var body = new List<byte>(BitConverter.GetBytes(item));
+            body.Add(set);
+            body.Add(part);
+            return body.ToArray();
+        }
+
+        static byte[] LockResult(ulong item, byte locked)
+        {
+            var body = new List<byte>(BitConverter.GetBytes(item));
+            body.Add(locked);
+            return body.ToArray();
+        }
     }
 }
