@@ -30,6 +30,30 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ReinforceResultSetsLevelAndExpUsesUpTheMaterialsAndSetsGold()
+        {
+            ItemTestWorld.StartLobby();
+            ItemTestWorld.ReceiveEquipList(ItemTestWorld.EquipRecord(21, 100001, 1, 0, 0),
+                ItemTestWorld.EquipRecord(22, 100002, 1, 0, 0), ItemTestWorld.EquipRecord(23, 100002, 1, 0, 0));
+
+            // CSPACKET_INVEN_EQUIP_LEVELUP_RLT: item (8), level (1), exp (4), ten material indexes (8 each), gold (8).
+            var body = new List<byte>(BitConverter.GetBytes(21UL));
+            body.Add(3);
+            body.AddRange(BitConverter.GetBytes(250u));
+            foreach (ulong material in new ulong[] { 22, 23, 0, 0, 0, 0, 0, 0, 0, 0 })
+                body.AddRange(BitConverter.GetBytes(material));
+            body.AddRange(BitConverter.GetBytes(800UL));
+            ItemTestWorld.Receive(WorldMap_SM_Protocol.SM_INVEN_EQUIP_LEVELUP, body.ToArray());
+
+            CommonClass.ItemInfo item = GameItem.instance.GetInventoryItem(21L);
+            Assert.Equal(3, item.level);
+            Assert.Equal(250, item.item_exp);
+            Assert.Null(GameItem.instance.GetInventoryItem(22L));
+            Assert.Null(GameItem.instance.GetInventoryItem(23L));
+            Assert.Equal(800L, NetworkData.UserInfo.instance.GetGoods(WealthType.Gold));
+        }
+
+        [Fact]
         public void EnchantRequestIsItemIndexThenFourMaterialIds()
         {
             byte[] bytes = new Request_Inven_Equip_Enchant(WorldMap_CM_Protocol.CM_INVEN_EQUIP_ENCHANT, 21L, new List<int> { 51000001, 51000002 }).PacketEncoder();
