@@ -28,6 +28,18 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void SaleRequestIsACountThenTheItemIndexes()
+        {
+            byte[] bytes = new Request_Inven_Equip_SellItem(WorldMap_CM_Protocol.CM_INVEN_EQUIP_SELLITEM, new List<long> { 11, 12 }).PacketEncoder();
+
+            Assert.Equal(8 + 2 + 16, bytes.Length);
+            Assert.Equal((uint)bytes.Length, BitConverter.ToUInt32(bytes, 0));
+            Assert.Equal((uint)WorldMap_CM_Protocol.CM_INVEN_EQUIP_SELLITEM, BitConverter.ToUInt32(bytes, 4));
+            Assert.Equal(2, BitConverter.ToUInt16(bytes, 8));
+            Assert.Equal(new ulong[] { 11, 12 }, new[] { BitConverter.ToUInt64(bytes, 10), BitConverter.ToUInt64(bytes, 18) });
+        }
+
+        [Fact]
         public void EquippedItemJoinsItsSetReplacingTheSameKindAndUnequipEmptiesThePart()
         {
             ItemTestWorld.StartLobby();

@@ -15,11 +15,47 @@ namespace Game.Tests
         public static WorldMapLobby StartLobby()
         {
             TableTestData.StartWorld();
+            AddPacketManager().PacketProcessLock(true);
+            return MakeLobbyScene();
+        }
+
+        /// <summary>
+        /// The lobby on a live connection: the packet manager joins the test server on this
+        /// machine first (as at login), then the lobby scene is made on that connection.
+        /// </summary>
+        public static System.Net.Sockets.NetworkStream StartConnectedLobby()
+        {
+            TableTestData.StartWorld();
+            NewProcess();
+            WorldMap_PacketManager manager = AddPacketManager();
+            System.Net.Sockets.NetworkStream stream = FakeGameServer.Shared.AcceptWhileRunning();
+            manager.PacketProcessLock(true);
+            MakeLobbyScene();
+            return stream;
+        }
+
+        /// <summary>
+        /// The packet manager keeps for the process's life whether ClientNetwork's socket was ever
+        /// joined and the first login address, while EngineLoop.Reset makes a new ClientNetwork: a
+        /// test on a connection starts, and leaves the next test, as a new process would.
+        /// </summary>
+        public static void NewProcess()
+        {
+            foreach (string name in new[] { "socketJoined", "loginServerSaved" })
+                typeof(WorldMap_PacketManager).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
+        }
+
+        static WorldMap_PacketManager AddPacketManager()
+        {
             NetworkManager network = NetworkManager.instance;
             network.mobileWorldMapIP = "127.0.0.1";
             network.editorWorldMapIP = "127.0.0.1";
             network.worldMap_Lobby_Port = FakeGameServer.Shared.Port;
-            network.gameObject.AddComponent<WorldMap_PacketManager>().PacketProcessLock(true);
+            return network.gameObject.AddComponent<WorldMap_PacketManager>();
+        }
+
+        static WorldMapLobby MakeLobbyScene()
+        {
 
             MakeWorldMapUI();
             new GameObject("TutorialManager").AddComponent<TutorialManager>().Initialize();
