@@ -6,7 +6,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>Inventory jobs: server results reaching GameItem and the user's goods through the lobby's process.</summary>
-    public class ItemInventoryTests
+    public class ItemInventoryTests : ItemDataTest
     {
         [Fact]
         public void SoldItemsLeaveTheInventoryAndGoldBecomesTheServerTotal()

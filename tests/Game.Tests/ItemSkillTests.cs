@@ -6,7 +6,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>Skill jobs: level-up and bought points reaching the character's data through the lobby's process.</summary>
-    public class ItemSkillTests
+    public class ItemSkillTests : ItemDataTest
     {
         [Fact]
         public void SkillLevelUpAddsAnUnknownSkillThenRaisesItsLevelAndSetsThePoints()

@@ -6,7 +6,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>Smithy jobs: the enchant request the client sends and the server's result reaching the item.</summary>
-    public class ItemSmithyTests
+    public class ItemSmithyTests : ItemDataTest
     {
         [Theory]
         [InlineData(ITEM_ENCHANT_RESULT.SUCCESS, 0, 4, true)]

@@ -6,12 +6,13 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>Stat points: the server's result over the socket reaches the character, and the client asks for the new stat window.</summary>
-    public class ItemStatTests : IDisposable
+    public class ItemStatTests : ItemDataTest
     {
-        public void Dispose()
+        public override void Dispose()
         {
             UnityEngine.EngineLoop.Reset();
             ItemTestWorld.NewProcess();
+            base.Dispose();
         }
 
         [Fact]

@@ -12,7 +12,7 @@ namespace Game.Tests
     /// Shop: the catalogue reply (SM_SHOP_ALLINFOS, whose table part comes zlib-compressed) as the
     /// client decodes it and StoreData builds the shop lists from it.
     /// </summary>
-    public class ShopTests
+    public class ShopTests : ItemDataTest
     {
         [Fact]
         public void CatalogueKeepsItemsOnSaleNowByCategoryAndDropsStoreOnlyPopularItemsWhenInAppExists()

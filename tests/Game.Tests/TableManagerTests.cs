@@ -4,7 +4,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>Table data: TableManager reads the CSV tables through the asset manager and Resources.</summary>
-    public class TableManagerTests
+    public class TableManagerTests : ItemDataTest
     {
         [Fact]
         public void ItemTableRowsAreParsedAndIndexedByIdAndCode()

@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Runtime.CompilerServices;
 using UnityEngine;
@@ -24,6 +25,20 @@ namespace Game.Tests
             Application.dataPath = Folder();
             new GameObject("GameOption").AddComponent<GameOption>();
             new GameObject("AssetBundleManager").AddComponent<RENNOTIA.AssetBundleManager>();
+        }
+    }
+
+    /// <summary>
+    /// Base of the item tests: the data folder is a process-wide setting, so each test gives back
+    /// the one it found (other tests set theirs once per run).
+    /// </summary>
+    public abstract class ItemDataTest : IDisposable
+    {
+        readonly string previousDataPath = Application.dataPath;
+
+        public virtual void Dispose()
+        {
+            Application.dataPath = previousDataPath;
         }
     }
 }
