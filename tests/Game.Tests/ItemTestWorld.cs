@@ -42,7 +42,12 @@ namespace Game.Tests
         public static void NewProcess()
         {
             foreach (string name in new[] { "socketJoined", "loginServerSaved" })
-                typeof(WorldMap_PacketManager).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
+            {
+                // socketJoined is a plain flag, or is worked out from the ClientNetwork that joined.
+                System.Reflection.FieldInfo field = typeof(WorldMap_PacketManager).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+                if (field != null)
+                    field.SetValue(null, false);
+            }
         }
 
         static WorldMap_PacketManager AddPacketManager()
