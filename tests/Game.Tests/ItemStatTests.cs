@@ -11,7 +11,6 @@ namespace Game.Tests
         public override void Dispose()
         {
             UnityEngine.EngineLoop.Reset();
-            ItemTestWorld.NewProcess();
             base.Dispose();
         }
 

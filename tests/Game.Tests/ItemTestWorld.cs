@@ -26,28 +26,11 @@ namespace Game.Tests
         public static System.Net.Sockets.NetworkStream StartConnectedLobby()
         {
             TableTestData.StartWorld();
-            NewProcess();
             WorldMap_PacketManager manager = AddPacketManager();
             System.Net.Sockets.NetworkStream stream = FakeGameServer.Shared.AcceptWhileRunning();
             manager.PacketProcessLock(true);
             MakeLobbyScene();
             return stream;
-        }
-
-        /// <summary>
-        /// The packet manager keeps for the process's life whether ClientNetwork's socket was ever
-        /// joined and the first login address, while EngineLoop.Reset makes a new ClientNetwork: a
-        /// test on a connection starts, and leaves the next test, as a new process would.
-        /// </summary>
-        public static void NewProcess()
-        {
-            foreach (string name in new[] { "socketJoined", "loginServerSaved" })
-            {
-                // socketJoined is a plain flag, or is worked out from the ClientNetwork that joined.
-                System.Reflection.FieldInfo field = typeof(WorldMap_PacketManager).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
-                if (field != null)
-                    field.SetValue(null, false);
-            }
         }
 
         static WorldMap_PacketManager AddPacketManager()
