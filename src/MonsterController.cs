@@ -606,7 +606,7 @@ public class MonsterController : UnitController
             coinCnt = 16;
             SoundManager.instance.PlaySFX(SoundManager.instance.Load(SoundDefine.FX.MAKECOINLARGE, false));
         }
-        else if (_montpye == MonsterType.NORMAL)
+        else if (_montpye == MonsterType.GENERIC)
         {
             // Normal monsters drop coins half of the time; Random.Range with int bounds excludes
             // the upper bound, so this is 0 or 1 and the count below is 1 or 2.
@@ -622,7 +622,7 @@ public class MonsterController : UnitController
             // in the enum; the enum must keep them consecutive.
             int rand = UnityEngine.Random.Range(0, 3);
 
-            GameObject MakeCoin = EffectManager.instance.Fetch((EffectType)((int)EffectType.MonKill_Coin + rand), MCoinPos, Quaternion.identity);
+            GameObject MakeCoin = EffectManager.instance.Fetch((EffectType)((int)EffectType.GOLDCOIN + rand), MCoinPos, Quaternion.identity);
 
             if (null != MakeCoin)
             {

@@ -11,6 +11,9 @@ using MMO;
 /// </summary>
 public class QuestGuideManager : MonoBehaviour
 {
+    // Quest ids Call_UnlockMessage takes for a call with no completed quest: a level-up matches the rows of quest 0.
+    public static class UnlockMessageCallType { public const int LEVEL = 0; }
+
     public enum QuestGuideManagerEvent : int
     {
         //Tutorial
@@ -3870,7 +3873,7 @@ public class QuestGuideManager : MonoBehaviour
         if (table != null)
         {
             //레벨퀘스트 아닌경우 Complete가 아니면 길찾기 취소
-            if (table.questType == (int)QuestTitleType.LEVEL && questInfo.Complete == false)
+            if (table.questType == (int)QuestTitleType.LEVELUP && questInfo.Complete == false)
             {
                 LogMgr.LogWarning(LogEnum.Default, "[PathFind Skip] LevelUp/MAKEITEM Quest미며, Complete false이다");
                 return;
