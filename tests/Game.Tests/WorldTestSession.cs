@@ -1,0 +1,81 @@
+using System;
+using System.Collections.Generic;
+using System.Net.Sockets;
+using System.IO;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using MMO;
+using UnityEngine;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The web lobby connection as the world connect info leaves it: NetworkManager's address and session,
+    /// the packet manager on NetworkManager's object joined to the test server, and the single-content
+    /// data object whose process (SDD) handles the packets. The first scene's start objects (GameOption,
+    /// the asset bundle manager) come first, on the world tests' data folder (Data/World: the game
+    /// setting and the few tables these jobs read).
+    /// </summary>
+    internal static class WorldTestSession
+    {
+        public const long AccountIdx = 7001;
+        public const long TokenId = 9002;
+
+        public static NetworkStream JoinWebLobby(out SingleDungeonData dungeon)
+        {
+            End();
+            Application.dataPath = DataFolder();
+            new GameObject("GameOption").AddComponent<GameOption>();
+            new GameObject("AssetBundleManager").AddComponent<RENNOTIA.AssetBundleManager>();
+            NetworkManager network = NetworkManager.instance;
+            network.mobileWorldMapIP = "127.0.0.1";
+            network.editorWorldMapIP = "127.0.0.1";
+            network.worldMap_Lobby_Port = FakeGameServer.Shared.Port;
+            SessionEntity session = new SessionEntity();
+            session.accountIdx = AccountIdx;
+            session.tokenId = TokenId;
+            network.session_entity = session;
+            network.gameObject.AddComponent<WorldMap_PacketManager>();
+            dungeon = new GameObject("SingleDungeonData").AddComponent<SingleDungeonData>();
+
+            NetworkStream stream = FakeGameServer.Shared.AcceptWhileRunning();
+            WorldMap_PacketManager.instance.SetPacketProcess_Force(SingleDungeonData.instance.PacketProcess);
+            return stream;
+        }
+
+        static string DataFolder([CallerFilePath] string source = "")
+        {
+            return Path.Combine(Path.GetDirectoryName(source), "Data", "World");
+        }
+
+        /// <summary>
+        /// Empties the engine world and starts the next test as a new process would: the packet manager
+        /// keeps for the process's life whether ClientNetwork's socket was ever joined and the first login
+        /// address, and EngineLoop.Reset makes a new ClientNetwork.
+        /// </summary>
+        public static void End()
+        {
+            EngineLoop.Reset();
+            foreach (string name in new[] { "socketJoined", "loginServerSaved" })
+                typeof(WorldMap_PacketManager).GetField(name, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+        }
+
+        /// <summary>A server address record (SOCKADDR_IN, 16 bytes): family, port, four address bytes, filler.</summary>
+        public static byte[] Address(byte b1, byte b2, byte b3, byte b4, int port)
+        {
+            var record = new byte[16];
+            BitConverter.GetBytes((ushort)2).CopyTo(record, 0);
+            BitConverter.GetBytes((ushort)port).CopyTo(record, 2);
+            record[4] = b1;
+            record[5] = b2;
+            record[6] = b3;
+            record[7] = b4;
+            return record;
+        }
+
+        public static uint MessageId(byte[] frame)
+        {
+            return BitConverter.ToUInt32(frame, 4);
+        }
+    }
+}
