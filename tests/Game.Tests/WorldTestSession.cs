@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Runtime.CompilerServices;
 using MMO;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 namespace Game.Tests
 {
@@ -13,7 +14,7 @@ namespace Game.Tests
     /// The web lobby connection as the world connect info leaves it: NetworkManager's address and session,
     /// the packet manager on NetworkManager's object joined to the test server, and the single-content
     /// data object whose process (SDD) handles the packets. The first scene's start objects (GameOption,
-    /// the asset bundle manager) come first, on the world tests' data folder (Data/World: the game
+    /// the asset bundle manager, which loads "Login" a few frames on) come first, on the world tests' data folder (Data/World: the game
     /// setting and the few tables these jobs read).
     /// </summary>
     internal static class WorldTestSession
@@ -27,6 +28,7 @@ namespace Game.Tests
             Application.dataPath = DataFolder();
             new GameObject("GameOption").AddComponent<GameOption>();
             new GameObject("AssetBundleManager").AddComponent<RENNOTIA.AssetBundleManager>();
+            FakeGameServer.RunUntil(() => SceneManager.GetActiveScene().name == "Login", 3000);
             NetworkManager network = NetworkManager.instance;
             network.mobileWorldMapIP = "127.0.0.1";
             network.editorWorldMapIP = "127.0.0.1";
