@@ -41,6 +41,36 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void StoryStartKeepsTheRunTokenAndCountAndLoadsTheStageSceneOfTheTable()
+        {
+            var stream = WorldTestSession.JoinWebLobby(out SingleDungeonData dungeon);
+            Assert.NotNull(stream);
+            NetworkData.UserInfo.instance.data = new RES_INIT();
+            NetworkData.UserInfo.instance.data.NickName = "Haea01";
+            new GameObject("GameItem").AddComponent<GameItem>();
+            TcpManager.guildChatLock = false;
+
+            var body = new byte[20 + 71 + 4 + 71 + 4];       // start result, then main and sub characters with empty lists
+            BitConverter.GetBytes(0x1122334455667788UL).CopyTo(body, 0);
+            BitConverter.GetBytes(1101u).CopyTo(body, 8);      // stage (table StageEvent)
+            body[12] = 2;                                      // free plays left
+            BitConverter.GetBytes(10103001u).CopyTo(body, 20);  // main character, level 3
+            BitConverter.GetBytes((ushort)3).CopyTo(body, 32);
+            BitConverter.GetBytes(10101001u).CopyTo(body, 95);  // sub character, level 1
+            BitConverter.GetBytes((ushort)1).CopyTo(body, 107);
+            FakeGameServer.Send(stream, MmoPacketTests.Frame(WorldMap_SM_Protocol.SM_GAME_START_GROW, body));
+            FakeGameServer.RunUntil(() => SceneManager.GetActiveScene().name == "Loading", 3000);
+
+            Assert.Equal("Loading", SceneManager.GetActiveScene().name);
+            Assert.Equal("Stage_1_1", UI_Loading.nextSceneName);
+            Assert.Equal(0x1122334455667788UL, dungeon.dungeonStartTocken);
+            Assert.Equal(2, NetworkData.UserInfo.instance.GetDungeonPlayCount(SingleDungeonType.STORY));
+            Assert.Equal(1101, Main.stageId);
+            Assert.Equal(E_StageEventType.STORY, Main.stageType);
+            Assert.True(TcpManager.guildChatLock);
+        }
+
+        [Fact]
         public void FreeEntryResetSetsTheCountOfTheContentsBeingEnteredAndTheCrystals()
         {
             var stream = WorldTestSession.JoinWebLobby(out SingleDungeonData dungeon);

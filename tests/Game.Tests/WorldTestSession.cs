@@ -53,11 +53,13 @@ namespace Game.Tests
         /// <summary>
         /// Empties the engine world and starts the next test as a new process would: the packet manager
         /// keeps for the process's life whether ClientNetwork's socket was ever joined and the first login
-        /// address, and EngineLoop.Reset makes a new ClientNetwork.
+        /// address, and EngineLoop.Reset makes a new ClientNetwork; the stage type that the single contents
+        /// set lives in Main's static fields.
         /// </summary>
         public static void End()
         {
             EngineLoop.Reset();
+            Main.stageType = E_StageEventType.NONE;
             foreach (string name in new[] { "socketJoined", "loginServerSaved" })
                 typeof(WorldMap_PacketManager).GetField(name, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
         }
