@@ -1,10 +1,8 @@
 using System;
-using System.Collections.Generic;
 using System.Net.Sockets;
 using System.IO;
 using System.Reflection;
 using System.Runtime.CompilerServices;
-using MMO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -13,9 +11,10 @@ namespace Game.Tests
     /// <summary>
     /// The web lobby connection as the world connect info leaves it: NetworkManager's address and session,
     /// the packet manager on NetworkManager's object joined to the test server, and the single-content
-    /// data object whose process (SDD) handles the packets. The first scene's start objects (GameOption,
-    /// the asset bundle manager, which loads "Login" a few frames on) come first, on the world tests' data folder (Data/World: the game
-    /// setting and the few tables these jobs read).
+    /// data object whose process (SDD) handles the packets, forced as the world connect info forces it.
+    /// The first scene's start objects (GameOption, which loads "Login" a few frames on, and the asset
+    /// bundle manager) come first, on the world tests' data folder (Data/World: the game setting and the
+    /// few tables these jobs read).
     /// </summary>
     internal static class WorldTestSession
     {
