@@ -1,7 +1,6 @@
 using System;
 using System.Net.Sockets;
 using System.IO;
-using System.Reflection;
 using System.Runtime.CompilerServices;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -21,9 +20,13 @@ namespace Game.Tests
         public const long AccountIdx = 7001;
         public const long TokenId = 9002;
 
+        static string s_OtherDataPath;
+
         public static NetworkStream JoinWebLobby(out SingleDungeonData dungeon)
         {
             End();
+            PlayerPrefs.DeleteAll();   // a fresh install: no stored language or options from another test
+            s_OtherDataPath = Application.dataPath;
             Application.dataPath = DataFolder();
             new GameObject("GameOption").AddComponent<GameOption>();
             new GameObject("AssetBundleManager").AddComponent<RENNOTIA.AssetBundleManager>();
@@ -50,17 +53,18 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// Empties the engine world and starts the next test as a new process would: the packet manager
-        /// keeps for the process's life whether ClientNetwork's socket was ever joined and the first login
-        /// address, and EngineLoop.Reset makes a new ClientNetwork; the stage type that the single contents
-        /// set lives in Main's static fields.
+        /// Empties the engine world; the stage type that the single contents set lives on in Main's static
+        /// fields and is cleared as a new run starts; the data folder goes back to the one the other tests set.
         /// </summary>
         public static void End()
         {
             EngineLoop.Reset();
             Main.stageType = E_StageEventType.NONE;
-            foreach (string name in new[] { "socketJoined", "loginServerSaved" })
-                typeof(WorldMap_PacketManager).GetField(name, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+            if (s_OtherDataPath != null)
+            {
+                Application.dataPath = s_OtherDataPath;
+                s_OtherDataPath = null;
+            }
         }
 
         /// <summary>A server address record (SOCKADDR_IN, 16 bytes): family, port, four address bytes, filler.</summary>
