@@ -20,6 +20,7 @@ namespace Game.Tests
         static bool s_Hooked;
         static string s_Root;
         static PatchServer s_Patch;
+        static string s_Data;
 
         /// <summary>Resets the engine and (unless kept, as a new start of the app keeps them) the stored options, then loads the first scene as the host does.</summary>
         public static void Launch(bool keepPlayerPrefs = false)
@@ -32,8 +33,9 @@ namespace Game.Tests
                 Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId);
                 SceneManager.sceneLoaded += OnSceneLoaded;
                 s_Patch = new PatchServer();
-                Application.dataPath = s_Patch.DataFolder(Path.Combine(s_Root, "data"));
+                s_Data = s_Patch.DataFolder(Path.Combine(s_Root, "data"));
             }
+            Application.dataPath = s_Data;
             if (!keepPlayerPrefs)
                 PlayerPrefs.DeleteAll();
             SceneManager.LoadScene("GameOption");
