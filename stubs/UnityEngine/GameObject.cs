@@ -13,6 +13,8 @@ namespace UnityEngine
         [NonSerialized] internal int m_Layer;
         // The scene a root object belongs to (children take their root's).
         [NonSerialized] internal SceneManagement.SceneData m_Scene;
+        // The root of a loaded prefab: an asset in no scene, never active in a hierarchy (its copies are).
+        [NonSerialized] internal bool m_IsAsset;
 
         public GameObject() : this("New Game Object")
         {
@@ -72,7 +74,7 @@ namespace UnityEngine
             get
             {
                 for (Transform t = m_Transform; (object)t != null; t = t.m_Parent)
-                    if (!t.m_GameObject.m_ActiveSelf)
+                    if (!t.m_GameObject.m_ActiveSelf || t.m_GameObject.m_IsAsset)
                         return false;
                 return true;
             }

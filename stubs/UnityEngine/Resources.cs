@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Resources: Load reads <Application.dataPath>/Resources/<path>.<any extension> (the same asset comes back until UnloadUnusedAssets); FindObjectsOfTypeAll lists live objects and loaded assets.
+// Stand-in for UnityEngine.Resources: Load reads <Application.dataPath>/Resources/<path>.<any extension> (a GameObject from <path>.prefab, in SceneFile's format; the same asset comes back until UnloadUnusedAssets); FindObjectsOfTypeAll lists live objects and loaded assets.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -25,9 +25,13 @@ namespace UnityEngine
                 return null;
             if (systemTypeInstance == null)
                 systemTypeInstance = typeof(Object);
-            string file = AssetFiles.FindFile(Path.Combine(Application.dataPath, "Resources"), path);
+            // A GameObject or a component of one comes from a prefab.
+            bool prefab = systemTypeInstance == typeof(GameObject) || typeof(Component).IsAssignableFrom(systemTypeInstance);
+            string file = AssetFiles.FindFile(Path.Combine(Application.dataPath, "Resources"), prefab ? path + ".prefab" : path);
             if (file == null)
                 return null;
+            if (prefab || string.Equals(Path.GetExtension(file), ".prefab", StringComparison.OrdinalIgnoreCase))
+                return LoadPrefab(file, systemTypeInstance);
             string key = file + "|" + systemTypeInstance.FullName;
             Object asset;
             lock (s_Loaded)
@@ -53,6 +57,31 @@ namespace UnityEngine
                 s_Loaded[key] = asset;
             }
             return asset;
+        }
+
+        // The prefab's root, once per file; a component type asks for the root's component.
+        static Object LoadPrefab(string file, Type type)
+        {
+            string key = file + "|" + typeof(GameObject).FullName;
+            Object asset;
+            lock (s_Loaded)
+            {
+                if (!s_Loaded.TryGetValue(key, out asset) || !asset)
+                    asset = null;
+            }
+            if ((object)asset == null)
+            {
+                asset = SceneFile.BuildPrefab(file);
+                if ((object)asset == null)
+                    return null;
+                lock (s_Loaded)
+                {
+                    s_Loaded[key] = asset;
+                }
+            }
+            if (type.IsInstanceOfType(asset))
+                return asset;
+            return typeof(Component).IsAssignableFrom(type) ? ((GameObject)asset).GetComponent(type) : null;
         }
 
         public static Object[] FindObjectsOfTypeAll(Type type)

@@ -64,7 +64,7 @@ namespace Game.Tests
             string file = Path.Combine(s_Root, "host", "scenes", scene.name + ".scene");
             if (!File.Exists(file))
                 return;
-            Host.SceneFile.Build(file);
+            SceneFile.Build(file);
             if (scene.name == "Login")
                 NetworkManager.instance.worldMap_Lobby_Port = FakeGameServer.Shared.Port;
         }
