@@ -1,10 +1,14 @@
-// The start that plays the engine's part: it loads the first scene, makes each scene's root objects from host/scenes/<name>.scene, and runs the stand-in engine's frame loop.
+// The start that plays the engine's part: it loads the first scene, makes each scene's root objects from host/scenes/<name>.scene, runs the stand-in engine's frame loop, and carries out the player's commands from standard input between frames.
 using System;
+using System.Collections.Concurrent;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
+using System.Text;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UniversalMobileJoystick;
 
 namespace Host
 {
@@ -16,6 +20,15 @@ namespace Host
 
         static string s_SceneFolder;
         static volatile bool s_Stop;
+
+        // The player's commands, one a line, queued by the reader thread; one is carried out before a frame.
+        static readonly ConcurrentQueue<string> s_Commands = new ConcurrentQueue<string>();
+        // Frames that a "wait" still holds the queue.
+        static int s_Wait;
+        // The movement stick, held at s_StickAt for s_StickFrames more frames.
+        static UMJ_Joystick s_Stick;
+        static Vector2 s_StickAt;
+        static int s_StickFrames;
 
         // dotnet run --project host [-- frames]: runs until Application.Quit, or for that many frames.
         public static int Main(string[] args)
@@ -41,6 +54,10 @@ namespace Host
             };
             SceneManager.sceneLoaded += OnSceneLoaded;
             SceneManager.LoadScene(FirstScene);
+            // When the input ends the game runs on.
+            Thread reader = new Thread(ReadCommands);
+            reader.IsBackground = true;
+            reader.Start();
 
             float frameTime = 1f / FramesPerSecond;
             Stopwatch clock = Stopwatch.StartNew();
@@ -48,6 +65,8 @@ namespace Host
             {
                 if (EngineLoop.IsQuitting || s_Stop)
                     break;
+                NextCommand();
+                HoldStick();
                 EngineLoop.Frame(frameTime);
                 // Keeps to 30 frames a second of real time, so that waits on sockets and downloads last as long as on a device.
                 int ahead = (int)((frame + 1) * frameTime * 1000f - clock.ElapsedMilliseconds);
@@ -58,6 +77,223 @@ namespace Host
             // The player's process ends with its last frame, socket threads and all.
             Environment.Exit(0);
             return 0;
+        }
+
+        static void ReadCommands()
+        {
+            string line;
+            while ((line = Console.In.ReadLine()) != null)
+                s_Commands.Enqueue(line);
+        }
+
+        // One command a frame (blank lines and '#' comments are skipped), unless a wait holds the queue.
+        static void NextCommand()
+        {
+            if (s_Wait > 0)
+            {
+                s_Wait--;
+                return;
+            }
+            string line;
+            while (s_Commands.TryDequeue(out line))
+            {
+                line = line.Trim();
+                if (line.Length == 0 || line.StartsWith("#", StringComparison.Ordinal))
+                    continue;
+                try
+                {
+                    Run(line);
+                }
+                catch (Exception e)
+                {
+                    UnityEngine.Debug.LogException(e);
+                }
+                return;
+            }
+        }
+
+        static void Run(string line)
+        {
+            int space = line.IndexOf(' ');
+            string command = space < 0 ? line : line.Substring(0, space);
+            string rest = space < 0 ? string.Empty : line.Substring(space + 1).Trim();
+            GameObject go;
+            switch (command)
+            {
+                case "click":
+                    if ((go = Active(rest)) != null)
+                        UICamera.Notify(go, "OnClick", null);
+                    break;
+                case "press":
+                case "release":
+                    if ((go = Active(rest)) != null)
+                        UICamera.Notify(go, "OnPress", command == "press");
+                    break;
+                case "type":
+                    Type(rest);
+                    break;
+                case "key":
+                    KeyCode key;
+                    if (Enum.TryParse(rest, true, out key) && Enum.IsDefined(typeof(KeyCode), key) && !char.IsDigit(rest[0]))
+                        Input.PressKey(key);
+                    else
+                        Say("no key \"" + rest + "\"");
+                    break;
+                case "stick":
+                    Stick(rest);
+                    break;
+                case "wait":
+                    int frames;
+                    if (int.TryParse(rest, out frames) && frames > 0)
+                        s_Wait = frames - 1;
+                    else
+                        Say("wait N: N frames");
+                    break;
+                case "show":
+                    Show(rest);
+                    break;
+                case "quit":
+                    Application.Quit();
+                    break;
+                default:
+                    Say("unknown command \"" + command + "\" (click, press, release, type, key, stick, wait, show, quit)");
+                    break;
+            }
+        }
+
+        // The active object at the path, as GameObject.Find takes it; a line says so when there is none.
+        static GameObject Active(string path)
+        {
+            GameObject go = path.Length == 0 ? null : GameObject.Find(path);
+            if (go == null)
+                Say("no active object \"" + path + "\"");
+            return go;
+        }
+
+        static void Say(string text)
+        {
+            Console.Out.WriteLine("> " + text);
+        }
+
+        // "type PATH TEXT": the path is the shortest start of the line that names an active object with an input.
+        static void Type(string rest)
+        {
+            for (int end = rest.IndexOf(' '); end != 0; end = end < 0 ? 0 : rest.IndexOf(' ', end + 1))
+            {
+                GameObject go = GameObject.Find(end < 0 ? rest : rest.Substring(0, end));
+                UIInput input = go == null ? null : go.GetComponent<UIInput>();
+                if (input != null)
+                {
+                    input.value = end < 0 ? string.Empty : rest.Substring(end + 1);
+                    input.Submit();
+                    return;
+                }
+            }
+            int space = rest.IndexOf(' ');
+            string path = space < 0 ? rest : rest.Substring(0, space);
+            if (Active(path) != null)
+                Say("no input at \"" + path + "\"");
+        }
+
+        // "stick X Y N": the movement stick (UMJStatic, else the first active one) is held at (X, Y) for N frames.
+        static void Stick(string rest)
+        {
+            string[] parts = rest.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+            float x, y;
+            int frames;
+            if (parts.Length != 3 || !float.TryParse(parts[0], NumberStyles.Float, CultureInfo.InvariantCulture, out x)
+                || !float.TryParse(parts[1], NumberStyles.Float, CultureInfo.InvariantCulture, out y) || !int.TryParse(parts[2], out frames))
+            {
+                Say("stick X Y N: X and Y in [-1, 1], N frames");
+                return;
+            }
+            UMJ_Joystick stick = null;
+            foreach (UMJ_Joystick j in UnityEngine.Object.FindObjectsOfType<UMJ_Joystick>())
+                if (stick == null || j.name == "UMJStatic" && stick.name != "UMJStatic")
+                    stick = j;
+            if (stick == null)
+            {
+                Say("no active joystick");
+                return;
+            }
+            if (s_Stick != null && s_Stick != stick)
+                s_Stick.ResetJoystickPosition();
+            s_Stick = stick;
+            s_StickAt = new Vector2(Mathf.Clamp(x, -1f, 1f), Mathf.Clamp(y, -1f, 1f));
+            s_StickFrames = frames;
+        }
+
+        // Before each frame of the hold, the stick is pressed at its centre and moved to the offset, as
+        // UMJ_JoysticksManager moves it for a touch; the frame after, it is let go.
+        static void HoldStick()
+        {
+            if (s_Stick == null)
+                return;
+            if (!s_Stick || s_StickFrames <= 0)
+            {
+                if (s_Stick)
+                    s_Stick.ResetJoystickPosition();
+                s_Stick = null;
+                return;
+            }
+            Vector2 centre = s_Stick.AreaCenter * Screen.width;
+            if (!s_Stick.TouchDown)
+            {
+                s_Stick.TouchDown = true;
+                s_Stick.GetDefaultPosition(centre);
+            }
+            s_Stick.GetCurrentPosition(centre + s_StickAt * (s_Stick.StickRadius * Screen.width));
+            s_StickFrames--;
+        }
+
+        // The console's screen: the active scene's name, then the active objects under the path (every
+        // root, DontDestroyOnLoad ones too, without it), indented by depth.
+        static void Show(string path)
+        {
+            StringBuilder text = new StringBuilder();
+            text.Append("scene ").Append(SceneManager.GetActiveScene().name).Append('\n');
+            if (path.Length > 0)
+            {
+                GameObject go = Active(path);
+                if (go == null)
+                    return;
+                Print(go.transform, 0, text);
+            }
+            else
+            {
+                foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
+                    if (t.parent == null)
+                        Print(t, 0, text);
+            }
+            Console.Out.Write(text.ToString());
+        }
+
+        // One line an object: its name, a label's text, an input's value, a toggle's state, a sprite's name.
+        static void Print(Transform t, int depth, StringBuilder text)
+        {
+            if (!t.gameObject.activeSelf)
+                return;
+            text.Append(' ', depth * 2).Append(t.name);
+            UILabel label = t.GetComponent<UILabel>();
+            if (label != null)
+                text.Append(" \"").Append(Escape(label.text)).Append('"');
+            UIInput input = t.GetComponent<UIInput>();
+            if (input != null)
+                text.Append(" input=\"").Append(Escape(input.value)).Append('"');
+            UIToggle toggle = t.GetComponent<UIToggle>();
+            if (toggle != null)
+                text.Append(toggle.value ? " [x]" : " [ ]");
+            UISprite sprite = t.GetComponent<UISprite>();
+            if (sprite != null && !string.IsNullOrEmpty(sprite.spriteName))
+                text.Append(" sprite=").Append(sprite.spriteName);
+            text.Append('\n');
+            for (int i = 0; i < t.childCount; i++)
+                Print(t.GetChild(i), depth + 1, text);
+        }
+
+        static string Escape(string s)
+        {
+            return (s ?? string.Empty).Replace("\\", "\\\\").Replace("\n", "\\n").Replace("\"", "\\\"");
         }
 
         // The engine loads a scene: its root objects are made from the scene's file, if there is one.

@@ -1,8 +1,18 @@
-// Stand-in for UnityEngine.Input, Touch, TouchPhase and KeyCode: a device with no touches, keys or mouse pressed (nothing is fed in).
+// Stand-in for UnityEngine.Input, Touch, TouchPhase and KeyCode: a device with no touches or mouse pressed; a key is down for one frame when the host's player types it (PressKey).
 namespace UnityEngine
 {
     public static class Input
     {
+        static KeyCode s_Key;
+        static int s_KeyFrame = -1;
+
+        // The host's player presses the key: it is down during the next frame and up the frame after.
+        public static void PressKey(KeyCode key)
+        {
+            s_Key = key;
+            s_KeyFrame = Time.frameCount + 1;
+        }
+
         public static int touchCount
         {
             get { return 0; }
@@ -20,12 +30,17 @@ namespace UnityEngine
 
         public static bool GetKey(KeyCode key)
         {
-            return false;
+            return key == s_Key && Time.frameCount == s_KeyFrame;
         }
 
         public static bool GetKeyDown(KeyCode key)
         {
-            return false;
+            return key == s_Key && Time.frameCount == s_KeyFrame;
+        }
+
+        public static bool GetKeyUp(KeyCode key)
+        {
+            return key == s_Key && Time.frameCount == s_KeyFrame + 1;
         }
 
         public static bool GetMouseButton(int button)
