@@ -243,18 +243,31 @@ namespace GameServer
         {
             Console.WriteLine("Stand-in for the game's patch, login/world-map and chat servers (not the real servers): " + Address +
                 " ports " + PatchPort + " (patch, HTTP), " + LoginPort + " (login), " + WorldPort + " (world map), " + ChatPort + " (chat)");
+            Start();
+            Console.WriteLine("Ready. Ctrl+C stops.");
+            Thread.Sleep(Timeout.Infinite);
+            return 0;
+        }
+
+        static bool s_Started;
+
+        /// <summary>Registers every area's handlers and starts the listeners on their threads (once a process; the tests start it too).</summary>
+        public static void Start()
+        {
+            if (s_Started)
+                return;
+            s_Started = true;
             Router router = new Router();
             foreach (Type t in typeof(Server).Assembly.GetTypes().Where(t => typeof(IArea).IsAssignableFrom(t) && !t.IsAbstract).OrderBy(t => t.Name))
                 ((IArea)Activator.CreateInstance(t)).Register(router);
 
             Patch.Start(PatchPort);
-            List<Thread> threads = new List<Thread>();
             foreach (KeyValuePair<Channel, int> listen in new Dictionary<Channel, int> { { Channel.Login, LoginPort }, { Channel.World, WorldPort }, { Channel.Chat, ChatPort } })
             {
                 TcpListener listener = new TcpListener(IPAddress.Parse(Address), listen.Value);
                 listener.Start();
                 Channel channel = listen.Key;
-                Thread accept = new Thread(() =>
+                new Thread(() =>
                 {
                     while (true)
                     {
@@ -264,14 +277,8 @@ namespace GameServer
                         Console.WriteLine("[" + channel + " #" + session.Id + "] connected");
                         new Thread(() => session.Run(router)) { IsBackground = true }.Start();
                     }
-                }) { IsBackground = true };
-                accept.Start();
-                threads.Add(accept);
+                }) { IsBackground = true }.Start();
             }
-            Console.WriteLine("Ready. Ctrl+C stops.");
-            foreach (Thread t in threads)
-                t.Join();
-            return 0;
         }
     }
 }
