@@ -307,6 +307,20 @@ public class WorldMap_PacketManager : MonoBehaviour {
                             LogMgr.LogWarning(LogEnum.Default, "Account Checkin Fail. Result = {0}", _receive.result);
                             GoTitle();
                         }
+                        else if (SceneManager.GetActiveScene().name == "CharacterSelect_Renewal" && preSceneName == "Login")
+                        {
+                            // The first select after the login: on to the lobby, locked so that
+                            // its scene reuses this connection and asks for the lobby info.
+                            isLobby = true;
+                            SetPreScene();
+                            PacketProcessLock(true);
+                            NetworkData.UserInfo.instance.beforeLobbyName = "Level_ComLobby_A";
+                            if (UI_Common.instance != null)
+                            {
+                                UI_Common.instance.curLobbyType = UI_LOBBY_TYPE.MMO;
+                            }
+                            CommonMethod.LoadLevel("Level_ComLobby_A", true);
+                        }
                         else if (SceneManager.GetActiveScene().name == "CharacterSelect_Renewal")
                         {
                             // The hero change is done: back to the world map scene it was opened

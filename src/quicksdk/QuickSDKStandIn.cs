@@ -6,7 +6,8 @@ namespace quicksdk
 {
     /// <summary>
     /// login answers onLoginSuccess with the user id named by the environment variable
-    /// QUICKSDK_USER_ID (user name the same, token empty), or onLoginFailed when it is not set.
+    /// QUICKSDK_USER_ID (user name and token the same: the token names the user, as the game server's
+    /// check of a QuickSDK token would find it), or onLoginFailed when it is not set.
     /// channelType is QUICKSDK_CHANNEL_TYPE as a number, 0 when not set. There is no channel, so
     /// no exit dialog of its own; exit answers onExitSuccess. pay always answers onPayFailed.
     /// Role reports go nowhere. Every answer comes at once, through the listener set last.
@@ -48,7 +49,7 @@ namespace quicksdk
             UserInfo userInfo = new UserInfo();
             userInfo.uid = uid;
             userInfo.userName = uid;
-            userInfo.token = string.Empty;
+            userInfo.token = uid;
             listener.onLoginSuccess(userInfo);
         }
 

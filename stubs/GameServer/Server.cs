@@ -33,6 +33,7 @@ namespace GameServer
         internal readonly Dictionary<uint, Action<Session, PacketReader>> chat = new Dictionary<uint, Action<Session, PacketReader>>();
         internal readonly Dictionary<Channel, Action<Session>> connect = new Dictionary<Channel, Action<Session>>();
         internal readonly Dictionary<Channel, Action<Session>> close = new Dictionary<Channel, Action<Session>>();
+        internal readonly Dictionary<Channel, Action<Session, PacketReader>> sealedCheckIn = new Dictionary<Channel, Action<Session, PacketReader>>();
 
         /// <summary>A request of the login and world-map servers (one protocol on both).</summary>
         public void On(WorldMap_CM_Protocol id, Action<Session, PacketReader> handler)
@@ -48,6 +49,18 @@ namespace GameServer
             if (chat.ContainsKey((uint)id))
                 throw new InvalidOperationException("two handlers for " + id);
             chat[(uint)id] = handler;
+        }
+
+        /// <summary>
+        /// A check-in that the client seals whole, header and all, with the game's RSA public key: a 4-byte
+        /// size, then one cipher block, no clear id. No private key exists, so it is known by its size on a
+        /// channel and its content is not read.
+        /// </summary>
+        public void OnSealedCheckIn(Channel channel, Action<Session, PacketReader> handler)
+        {
+            if (sealedCheckIn.ContainsKey(channel))
+                throw new InvalidOperationException("two sealed check-in handlers on " + channel);
+            sealedCheckIn[channel] = handler;
         }
 
         public void OnConnect(Channel channel, Action<Session> handler)
@@ -138,8 +151,14 @@ namespace GameServer
                     uint id = BitConverter.ToUInt32(frame, 4);
                     Dictionary<uint, Action<Session, PacketReader>> handlers = Channel == Channel.Chat ? router.chat : router.world;
                     string name = Channel == Channel.Chat ? ((Chat_CM_Protocol)id).ToString() : ((WorldMap_CM_Protocol)id).ToString();
+                    Action<Session, PacketReader> handler = null;
+                    if (frame.Length == Server.SealedSize && !handlers.ContainsKey(id) && router.sealedCheckIn.TryGetValue(Channel, out handler))
+                    {
+                        name = "sealed check-in";
+                        id = 0;
+                    }
                     Server.Log(this, "<-", name, id, frame.Length);
-                    if (!handlers.TryGetValue(id, out Action<Session, PacketReader> handler))
+                    if (id != 0 && !handlers.TryGetValue(id, out handler))
                     {
                         Server.Log(this, "  ", "no handler for " + name, id, frame.Length);
                         continue;
@@ -212,6 +231,9 @@ namespace GameServer
         public const int ChatPort = 40052;
         /// <summary>The world-map (lobby and field) server that a world connect info, a character select or a region warp names.</summary>
         public const int WorldPort = 40053;
+
+        /// <summary>The size of a sealed check-in: its 4-byte size, then one block of the game's RSA key.</summary>
+        public static readonly int SealedSize = 4 + Network.NetUtil.LoadKey(Network.NetUtil.GetPublicKey()).KeySize / 8;
 
         /// <summary>Handlers run one at a time under this lock, so the per-run state needs no other.</summary>
         public static readonly object Gate = new object();
