@@ -448,7 +448,7 @@ public class WorldMapLobby : MonoBehaviour
                 break;
             case WorldMap_SM_Protocol.FIELD_SM_ACCOUNT_CHECKIN:
                 {
-                    Receive_AccountCheckin recv = _packet as Receive_AccountCheckin;
+                    Receive_AccountCheckIn recv = _packet as Receive_AccountCheckIn;
                     if (recv != null)
                     {
                         NetworkData.UserInfo.instance.exitDungeon = false;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 using MMO;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 namespace Game.Tests
@@ -38,6 +39,14 @@ namespace Game.Tests
             return MmoPacketTests.Frame(WorldMap_SM_Protocol.SM_ACCOUNT_CHARACTER_LIST, body.ToArray());
         }
 
+        // The scene as the world connect info loads it (host/scenes/CharacterSelect_Renewal.scene).
+        static UI_CharacterSelect_Renewal OpenScene()
+        {
+            SceneManager.LoadScene("CharacterSelect_Renewal");
+            FakeGameServer.RunUntil(() => GameObject.Find("UI_CharacterSelect_Renewal") != null, 3000);
+            return GameObject.Find("UI_CharacterSelect_Renewal").GetComponent<UI_CharacterSelect_Renewal>();
+        }
+
         [Fact]
         public void CharacterListFillsTheSlotsAndSelectEntersWithTheLeader()
         {
@@ -45,7 +54,7 @@ namespace Game.Tests
             Assert.NotNull(stream);
             NetworkData.UserInfo.instance.data = new RES_INIT();
             NetworkData.UserInfo.instance.data.LeaderCharater = 10103001;
-            UI_CharacterSelect_Renewal screen = CharacterSelectScene.Open();
+            UI_CharacterSelect_Renewal screen = OpenScene();
 
             byte[] listRequest = FakeGameServer.ReadFrameWhileRunning(stream);
             Assert.NotNull(listRequest);
@@ -76,7 +85,7 @@ namespace Game.Tests
             Assert.NotNull(stream);
             NetworkData.UserInfo.instance.data = new RES_INIT();
             NetworkData.UserInfo.instance.data.LeaderCharater = 10102001;
-            UI_CharacterSelect_Renewal screen = CharacterSelectScene.Open();
+            UI_CharacterSelect_Renewal screen = OpenScene();
             Assert.NotNull(FakeGameServer.ReadFrameWhileRunning(stream));
 
             var body = new List<byte>(BitConverter.GetBytes((ushort)1));   // this list counts in 2 bytes
@@ -99,9 +108,11 @@ namespace Game.Tests
             var stream = WorldTestSession.JoinWebLobby(out SingleDungeonData dungeon);
             Assert.NotNull(stream);
             NetworkData.UserInfo.instance.data = null;
-            UI_CharacterSelect_Renewal screen = CharacterSelectScene.Open();
+            UI_CharacterSelect_Renewal screen = OpenScene();
 
             screen.OnClickArchor();
+            screen.OnClickSelect();   // create mode: the nickname popup
+            Assert.True(screen.InputName.gameObject.activeInHierarchy);
             screen.InputName.value = "H";
             screen.OnClickNickNameOk();
             Assert.Null(NetworkData.UserInfo.instance.data);

@@ -26,6 +26,15 @@ namespace Game.Tests
         public static void Launch(bool keepPlayerPrefs = false)
         {
             EngineLoop.Reset();
+            UseRepo();
+            if (!keepPlayerPrefs)
+                PlayerPrefs.DeleteAll();
+            SceneManager.LoadScene("GameOption");
+        }
+
+        /// <summary>The repo's data folder and scenes: each loaded scene is built from host/scenes, as the host builds it.</summary>
+        public static void UseRepo()
+        {
             if (!s_Hooked)
             {
                 s_Hooked = true;
@@ -36,9 +45,6 @@ namespace Game.Tests
                 s_Data = s_Patch.DataFolder(Path.Combine(s_Root, "data"));
             }
             Application.dataPath = s_Data;
-            if (!keepPlayerPrefs)
-                PlayerPrefs.DeleteAll();
-            SceneManager.LoadScene("GameOption");
         }
 
         /// <summary>Launches, runs the entry up to its login step and takes the login server's connection.</summary>

@@ -76,7 +76,7 @@ namespace Game.Tests
             FakeGameServer.RunUntil(() => SceneManager.GetActiveScene().name == "Loading", 4000);
 
             Assert.Equal("Loading", SceneManager.GetActiveScene().name);   // the loading page, which then loads the next scene
-            Assert.Equal("Level_Lobby_A", UI_Loading.nextSceneName);
+            Assert.Equal("Level_ComLobby_A", UI_Loading.nextSceneName);
             Assert.True(WorldMap_PacketManager.instance.isLobby);
         }
 

@@ -1,7 +1,5 @@
 using System;
 using System.Net.Sockets;
-using System.IO;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -12,22 +10,18 @@ namespace Game.Tests
     /// the packet manager on NetworkManager's object joined to the test server, and the single-content
     /// data object whose process (SDD) handles the packets, forced as the world connect info forces it.
     /// The first scene's start objects (GameOption, which loads "Login" a few frames on, and the asset
-    /// bundle manager) come first, on the world tests' data folder (Data/World: the game setting and the
-    /// few tables these jobs read).
+    /// bundle manager) come first, on the repo's data folder and scenes.
     /// </summary>
     internal static class WorldTestSession
     {
         public const long AccountIdx = 7001;
         public const long TokenId = 9002;
 
-        static string s_OtherDataPath;
-
         public static NetworkStream JoinWebLobby(out SingleDungeonData dungeon)
         {
             End();
             PlayerPrefs.DeleteAll();   // a fresh install: no stored language or options from another test
-            s_OtherDataPath = Application.dataPath;
-            Application.dataPath = DataFolder();
+            LoginStart.UseRepo();
             new GameObject("GameOption").AddComponent<GameOption>();
             new GameObject("AssetBundleManager").AddComponent<RENNOTIA.AssetBundleManager>();
             FakeGameServer.RunUntil(() => SceneManager.GetActiveScene().name == "Login", 3000);
@@ -47,24 +41,14 @@ namespace Game.Tests
             return stream;
         }
 
-        static string DataFolder([CallerFilePath] string source = "")
-        {
-            return Path.Combine(Path.GetDirectoryName(source), "Data", "World");
-        }
-
         /// <summary>
         /// Empties the engine world; the stage type that the single contents set lives on in Main's static
-        /// fields and is cleared as a new run starts; the data folder goes back to the one the other tests set.
+        /// fields and is cleared as a new run starts.
         /// </summary>
         public static void End()
         {
             EngineLoop.Reset();
             Main.stageType = E_StageEventType.NONE;
-            if (s_OtherDataPath != null)
-            {
-                Application.dataPath = s_OtherDataPath;
-                s_OtherDataPath = null;
-            }
         }
 
         /// <summary>A server address record (SOCKADDR_IN, 16 bytes): family, port, four address bytes, filler.</summary>
