@@ -38,6 +38,12 @@ namespace GameServer
             s_Expected.Add((channel, account, then));
         }
 
+        /// <summary>Whether a sealed check-in of this account is announced on the channel.</summary>
+        public static bool Expects(Channel channel, Account account)
+        {
+            return s_Expected.Exists(e => e.Channel == channel && e.Account == account);
+        }
+
         public void Register(Router router)
         {
             router.OnConnect(Channel.Login, s => s.Send(WorldMap_SM_Protocol.SM_ACCOUNT_SERVER_READY));

@@ -1,0 +1,520 @@
+// Stand-in for the game server's single-player contents (the web lobby's dungeon mode): entry and return, each content's basic info, free-entry reset, story stages, daily dungeons, tower of ordeal, sealed memory and hero combat starts, finishes and rewards.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using MMO;
+
+namespace GameServer
+{
+    /// <summary>
+    /// Plain rules: no fight is decided here. A stage's finish is what the client reports (its clear flag and
+    /// time); a cleared stage gets the grade of its time against StageResult's grade columns and the reward
+    /// items of its StageResult row; the next stage is that row's next stage. Each content starts with
+    /// FreePlays free entries; a start uses one, the free-entry reset gives them back (the reset is counted,
+    /// no crystals are taken). The tower's floors and the sealed memory's stages follow the same rule from
+    /// their StageResult_Trial / StageResult_Seal rows.
+    /// Entry: the client leaves the lobby or field for the single mode with a check-out that no connect info
+    /// announced, then checks in sealed at the web lobby; so a world connection of an account that closes with
+    /// no check-in announced is followed by a single-mode check-in (answered with the dungeon map entry), or,
+    /// from the single mode, by the return to the lobby.
+    /// </summary>
+    public sealed class Dungeons : IArea
+    {
+        public const int FreePlays = 5;
+
+        /// <summary>A hero's progress in the single contents.</summary>
+        public sealed class Progress
+        {
+            public readonly Dictionary<SingleDungeonType, int> Free = new Dictionary<SingleDungeonType, int>();
+            public readonly Dictionary<SingleDungeonType, int> Resets = new Dictionary<SingleDungeonType, int>();
+            /// <summary>Story stages played: stage id → best grade (0: not cleared).</summary>
+            public readonly Dictionary<uint, byte> Story = new Dictionary<uint, byte>();
+            public readonly HashSet<int> StoryThemes = new HashSet<int>();
+            public uint StoryCurrent;
+            public readonly Dictionary<uint, byte> Memory = new Dictionary<uint, byte>();
+            public readonly HashSet<int> MemoryThemes = new HashSet<int>();
+            /// <summary>The tower's highest floor that can be started (its first floor until one is cleared).</summary>
+            public uint TowerReach;
+            public uint WeekStage;
+            public ulong Token;
+            public uint Started;
+            /// <summary>The content whose info the client asked last (a free-entry reset applies to it).</summary>
+            public SingleDungeonType Content = SingleDungeonType.NONE;
+
+            public int FreeOf(SingleDungeonType t) => Free.TryGetValue(t, out int n) ? n : FreePlays;
+            public int ResetsOf(SingleDungeonType t) => Resets.TryGetValue(t, out int n) ? n : 0;
+        }
+
+        /// <summary>Whether the account's world connection is in the single mode now.</summary>
+        public sealed class Mode
+        {
+            public bool Single;
+        }
+
+        static readonly Random s_Random = new Random();
+
+        public void Register(Router router)
+        {
+            router.OnClose(Channel.World, Closed);
+            router.On(WorldMap_CM_Protocol.CM_BASIC_INFO_GROW, (s, r) => Hero(s, r, h => BasicGrow(s, h)));
+            router.On(WorldMap_CM_Protocol.CM_BASIC_INFO_WEEK, (s, r) => Hero(s, r, h => BasicWeek(s, h)));
+            router.On(WorldMap_CM_Protocol.CM_BASIC_INFO_ENDLESS, (s, r) => Hero(s, r, h => BasicEndless(s, h)));
+            router.On(WorldMap_CM_Protocol.CM_BASIC_INFO_MEMORY, (s, r) => Hero(s, r, h => BasicMemory(s, h)));
+            router.On(WorldMap_CM_Protocol.CM_BASIC_INFO_COMBAT, (s, r) => Hero(s, r, h => BasicCombat(s, h)));
+            router.On(WorldMap_CM_Protocol.CM_GAME_FREEUSE_INIT, (s, r) => Hero(s, r, h => FreeUseInit(s, h)));
+            router.On(WorldMap_CM_Protocol.CM_GAME_START_GROW, (s, r) => Hero(s, r, h => StartGrow(s, r, h)));
+            router.On(WorldMap_CM_Protocol.CM_GAME_FINISH_GROW, (s, r) => Hero(s, r, h => FinishGrow(s, r, h)));
+            router.On(WorldMap_CM_Protocol.CM_GAME_THEME_REWARD_GROW, (s, r) => Hero(s, r, h => ThemeReward(s, r, h, false)));
+            router.On(WorldMap_CM_Protocol.CM_DUNGEON_RESURRECTION, (s, r) => Hero(s, r, h => Resurrection(s, h)));
+            router.On(WorldMap_CM_Protocol.CM_GAME_START_WEEK, (s, r) => Hero(s, r, h => StartWeek(s, r, h)));
+            router.On(WorldMap_CM_Protocol.CM_GAME_FINISH_WEEK, (s, r) => Hero(s, r, h => FinishWeek(s, r, h)));
+            router.On(WorldMap_CM_Protocol.CM_GAME_START_ENDLESS, (s, r) => Hero(s, r, h => StartEndless(s, r, h)));
+            router.On(WorldMap_CM_Protocol.CM_GAME_FINISH_ENDLESS, (s, r) => Hero(s, r, h => FinishEndless(s, r, h)));
+            router.On(WorldMap_CM_Protocol.CM_GAME_START_MEMORY, (s, r) => Hero(s, r, h => StartMemory(s, r, h)));
+            router.On(WorldMap_CM_Protocol.CM_GAME_FINISH_MEMORY, (s, r) => Hero(s, r, h => FinishMemory(s, r, h)));
+            router.On(WorldMap_CM_Protocol.CM_GAME_THEME_REWARD_MEMORY, (s, r) => Hero(s, r, h => ThemeReward(s, r, h, true)));
+        }
+
+        // ---- entry and return ----
+
+        static void Closed(Session s)
+        {
+            Account account = s.Account;
+            if (account == null || account.Heroes.Count == 0 || Login.Expects(Channel.World, account))
+                return;
+            Mode mode = account.Part<Mode>();
+            if (mode.Single)
+                Login.ExpectCheckIn(Channel.World, account, back =>
+                {
+                    mode.Single = false;
+                    back.Hero = account.Heroes[0];
+                    back.Send(WorldMap_SM_Protocol.LOBBY_SM_ACCOUNT_CHECKIN, p => p.U16(0));
+                });
+            else
+                Login.ExpectCheckIn(Channel.World, account, single =>
+                {
+                    mode.Single = true;
+                    single.Send(WorldMap_SM_Protocol.SM_ACCOUNT_CHECKIN_WEBLOBBY, p => p.U16(0));
+                    single.Send(WorldMap_SM_Protocol.SM_MAP_DUNGEON_ENTER);
+                });
+        }
+
+        /// <summary>The hero of the connection: the one in the world on it, else the account's (single mode).</summary>
+        static void Hero(Session s, PacketReader r, Action<Hero> then)
+        {
+            Hero hero = s.Hero ?? s.Account?.Heroes.FirstOrDefault();
+            if (hero == null)
+            {
+                s.Send(WorldMap_SM_Protocol.SM_ERROR, p => p.U32(r.Id).U16((int)E_ERR_PACKET.ERR_ACCOUNT_LOGIN_SELECTACCOUNTINFO_NOTEXISTS));
+                return;
+            }
+            then(hero);
+        }
+
+        // ---- records ----
+
+        /// <summary>CSPACKET_SINGLE_DUNGEON_GROW_CHAR_INFO (71 bytes): the hero's class, exp, level; no equipment, skills or costumes.</summary>
+        static void CharInfo(PacketWriter p, Hero h, int cls)
+        {
+            p.U32((uint)cls).U64((ulong)(cls == h.Class ? h.Exp : 0)).U16(h.Level).I32(0).U32(1)
+                .Zeros(4 * Protocol_Item.WEARING_SLOT_TYPE_NUM).U8(0)
+                .Zeros(4 * Protocol_Item.MAX_USE_SKILL_SLOT)
+                .Zeros(4 * Protocol_Item.WEARING_COSTUME_SLOT_TYPE_NUM).Zeros(Protocol_Item.WEARING_COSTUME_SLOT_TYPE_NUM);
+        }
+
+        /// <summary>Its status and skill lists, both empty.</summary>
+        static void NoStatsNoSkills(PacketWriter p)
+        {
+            p.U16(0).U16(0);
+        }
+
+        static void FreeCounts(PacketWriter p, Progress g, SingleDungeonType t)
+        {
+            p.U8(g.FreeOf(t)).U8(g.ResetsOf(t));
+        }
+
+        static void NoTicket(PacketWriter p)
+        {
+            p.U32(0).U16(0);
+        }
+
+        /// <summary>Starts a run: one free entry used, a new token.</summary>
+        static void Begin(Progress g, SingleDungeonType t, uint stage)
+        {
+            g.Free[t] = Math.Max(0, g.FreeOf(t) - 1);
+            g.Token = (ulong)s_Random.NextInt64(1, long.MaxValue);
+            g.Started = stage;
+        }
+
+        /// <summary>A finish names the run that the start gave (its token and stage).</summary>
+        static bool Finishing(Session s, PacketReader r, Progress g, ulong token, uint stage)
+        {
+            if (token == g.Token && stage == g.Started && token != 0)
+            {
+                g.Token = 0;
+                return true;
+            }
+            s.Send(WorldMap_SM_Protocol.SM_ERROR, p => p.U32(r.Id).U16((int)E_ERR_PACKET.ERR_SINGLE_DUNGEON_GROW_FINISH_INVALIDTOCKENKEY));
+            return false;
+        }
+
+        static Dictionary<string, string> Row(string table, uint id)
+        {
+            return Tables.Rows(table).FirstOrDefault(row => Tables.Int(row, "C0") == (int)id);
+        }
+
+        /// <summary>The reward items of a StageResult row (columns 14, 16 ... 32), one of each.</summary>
+        static List<(int Id, int Qty)> RewardItems(Dictionary<string, string> row)
+        {
+            List<(int Id, int Qty)> items = new List<(int Id, int Qty)>();
+            for (int c = 14; c <= 32; c += 2)
+                if (Tables.Int(row, "C" + c) > 0)
+                    items.Add((Tables.Int(row, "C" + c), 1));
+            return items;
+        }
+
+        /// <summary>Grade 1-3 by the clear time against the row's grade-3 and grade-2 times (StageResult: columns 6 and 5).</summary>
+        static byte Grade(Dictionary<string, string> row, int seconds, int grade3Column = 6, int grade2Column = 5)
+        {
+            if (seconds <= Tables.Int(row, "C" + grade3Column, int.MaxValue))
+                return 3;
+            return (byte)(seconds <= Tables.Int(row, "C" + grade2Column, int.MaxValue) ? 2 : 1);
+        }
+
+        /// <summary>The rewards' lists: no equipment, the items (id, count), no skill books.</summary>
+        static void Rewards(PacketWriter p, List<(int Id, int Qty)> items)
+        {
+            p.U16(0).U16(items.Count);
+            foreach ((int id, int qty) in items)
+                p.U32((uint)id).U16(qty);
+            p.U16(0);
+        }
+
+        static long Gold(Hero h)
+        {
+            return h.Goods.TryGetValue((int)WealthType.Gold, out long g) ? g : 0;
+        }
+
+        // ---- basic info ----
+
+        static void BasicGrow(Session s, Hero h)
+        {
+            Progress g = h.Part<Progress>();
+            g.Content = SingleDungeonType.STORY;
+            uint first = (uint)Tables.Int(Tables.Rows("StageEvent").FirstOrDefault(row => row.GetValueOrDefault("C1") == "Story"), "C2");
+            if (g.StoryCurrent == 0)
+                g.StoryCurrent = first;
+            s.Send(WorldMap_SM_Protocol.SM_BASIC_INFO_GROW, p =>
+            {
+                FreeCounts(p, g, SingleDungeonType.STORY);
+                NoTicket(p);
+                foreach (int cls in Characters.Classes.Take(Protocol_Item.POSSESSION_MAX_CHARACTER_QTY))
+                    p.U32((uint)cls).U16(h.Level).I32(0).U32(1).Zeros(4 * Protocol_Item.MAX_USE_SKILL_SLOT);
+                p.U32(g.StoryCurrent).U32(g.StoryCurrent);
+                p.U16(g.Story.Count);
+                foreach (KeyValuePair<uint, byte> stage in g.Story)
+                    p.U32(stage.Key).U8(stage.Value);
+                p.U16(g.StoryThemes.Count);
+                foreach (int theme in g.StoryThemes)
+                    p.U16(theme);
+            });
+        }
+
+        static void BasicWeek(Session s, Hero h)
+        {
+            Progress g = h.Part<Progress>();
+            g.Content = SingleDungeonType.DAYDUNGEON;
+            s.Send(WorldMap_SM_Protocol.SM_BASIC_INFO_WEEK, p =>
+            {
+                FreeCounts(p, g, SingleDungeonType.DAYDUNGEON);
+                NoTicket(p);
+                p.U32(0).U32(g.WeekStage).U32(0).U32(0);
+            });
+        }
+
+        static void BasicEndless(Session s, Hero h)
+        {
+            Progress g = h.Part<Progress>();
+            g.Content = SingleDungeonType.TRIALTOWER;
+            if (g.TowerReach == 0)
+                g.TowerReach = (uint)Tables.Int(Tables.Rows("StageResult_Trial").FirstOrDefault(), "C0");
+            s.Send(WorldMap_SM_Protocol.SM_BASIC_INFO_ENDLESS, p =>
+            {
+                FreeCounts(p, g, SingleDungeonType.TRIALTOWER);
+                NoTicket(p);
+                CharInfo(p, h, h.Class);
+                p.U32(g.TowerReach).U32(g.TowerReach);
+            });
+        }
+
+        static void BasicMemory(Session s, Hero h)
+        {
+            Progress g = h.Part<Progress>();
+            g.Content = SingleDungeonType.SEALSTONE;
+            s.Send(WorldMap_SM_Protocol.SM_BASIC_INFO_MEMORY, p =>
+            {
+                FreeCounts(p, g, SingleDungeonType.SEALSTONE);
+                NoTicket(p);
+                CharInfo(p, h, h.Class);
+                p.U16(g.Memory.Count);
+                foreach (KeyValuePair<uint, byte> stage in g.Memory)
+                    p.U32(stage.Key).U8(stage.Value);
+                p.U16(g.MemoryThemes.Count);
+                foreach (int theme in g.MemoryThemes)
+                    p.U16(theme);
+            });
+        }
+
+        // Hero combat's info: tier 1, no score, rank, wins or rewards taken, the hero's four classes, no rivals yet.
+        static void BasicCombat(Session s, Hero h)
+        {
+            Progress g = h.Part<Progress>();
+            g.Content = SingleDungeonType.HEROCOMBAT;
+            s.Send(WorldMap_SM_Protocol.SM_BASIC_INFO_COMBAT, p =>
+            {
+                FreeCounts(p, g, SingleDungeonType.HEROCOMBAT);
+                NoTicket(p);
+                p.U32(1).U64(0).U64(0).U32(0).U32(0).U16(0).U16(0).U8(0).U8(0).U32(0).U32(0).U64(0).U8(0).U32(0);
+                foreach (int cls in Characters.Classes.Take(4))
+                    CharInfo(p, h, cls);
+                p.U16(0);
+            });
+        }
+
+        // The free entries of the content last asked for come back; the reset is counted; crystals stay.
+        static void FreeUseInit(Session s, Hero h)
+        {
+            Progress g = h.Part<Progress>();
+            g.Free[g.Content] = FreePlays;
+            g.Resets[g.Content] = g.ResetsOf(g.Content) + 1;
+            s.Send(WorldMap_SM_Protocol.SM_GAME_FREEUSE_INIT, p =>
+            {
+                FreeCounts(p, g, g.Content);
+                p.U64((ulong)h.Goods.GetValueOrDefault((int)WealthType.Crystal)).U64((ulong)h.Goods.GetValueOrDefault((int)WealthType.Cash));
+            });
+        }
+
+        // ---- story ----
+
+        // Sub character, stage: the run's token and stage, the free entries, the main and sub characters.
+        static void StartGrow(Session s, PacketReader r, Hero h)
+        {
+            uint sub = r.U32();
+            uint stage = r.U32();
+            Progress g = h.Part<Progress>();
+            if (!Tables.Rows("StageEvent").Any(row => Tables.Int(row, "C2") == (int)stage))
+            {
+                s.Send(WorldMap_SM_Protocol.SM_ERROR, p => p.U32(r.Id).U16((int)E_ERR_PACKET.ERR_SINGLE_DUNGEON_GROW_START_NOTEXISTSSTAGEINFO));
+                return;
+            }
+            Begin(g, SingleDungeonType.STORY, stage);
+            g.StoryCurrent = stage;
+            s.Send(WorldMap_SM_Protocol.SM_GAME_START_GROW, p =>
+            {
+                p.U64(g.Token).U32(stage);
+                FreeCounts(p, g, SingleDungeonType.STORY);
+                NoTicket(p);
+                CharInfo(p, h, h.Class);
+                NoStatsNoSkills(p);
+                CharInfo(p, h, sub == 0 ? h.Class : (int)sub);
+                NoStatsNoSkills(p);
+            });
+        }
+
+        // Token, stage, clear time, clear flag (0: cleared, the StageResult's Success), pause time.
+        static void FinishGrow(Session s, PacketReader r, Hero h)
+        {
+            ulong token = r.U64();
+            uint stage = r.U32();
+            int seconds = r.U16();
+            bool cleared = r.U8() == 0;
+            Progress g = h.Part<Progress>();
+            if (!Finishing(s, r, g, token, stage))
+                return;
+            Dictionary<string, string> row = Row("StageResult", stage);
+            byte grade = cleared ? Grade(row, seconds) : (byte)0;
+            List<(int Id, int Qty)> items = cleared ? RewardItems(row) : new List<(int Id, int Qty)>();
+            uint next = (uint)Tables.Int(row, "C34");
+            if (cleared)
+            {
+                g.Story[stage] = Math.Max(grade, g.Story.GetValueOrDefault(stage));
+                if (next != 0)
+                {
+                    if (!g.Story.ContainsKey(next))
+                        g.Story[next] = 0;
+                    g.StoryCurrent = next;
+                }
+            }
+            else if (!g.Story.ContainsKey(stage))
+                g.Story[stage] = 0;
+            s.Send(WorldMap_SM_Protocol.SM_GAME_FINISH_GROW, p =>
+            {
+                p.U32(stage).U8(grade).U16(seconds).U8(cleared ? 0 : 1).U32(next).U64(0).U64(0);
+                FreeCounts(p, g, SingleDungeonType.STORY);
+                NoTicket(p);
+                p.U64((ulong)Gold(h)).U64((ulong)h.Exp).U64(0);
+                Rewards(p, items);
+            });
+        }
+
+        // A theme's reward once: the theme back, the reward items of its last stage's row.
+        static void ThemeReward(Session s, PacketReader r, Hero h, bool memory)
+        {
+            int theme = (int)r.U32();
+            Progress g = h.Part<Progress>();
+            HashSet<int> taken = memory ? g.MemoryThemes : g.StoryThemes;
+            if (!taken.Add(theme))
+            {
+                s.Send(WorldMap_SM_Protocol.SM_ERROR, p => p.U32(r.Id).U16((int)E_ERR_PACKET.ERR_SINGLE_DUNGEON_GROW_ALREADY_GOT));
+                return;
+            }
+            s.Send(memory ? WorldMap_SM_Protocol.SM_GAME_THEME_REWARD_MEMORY : WorldMap_SM_Protocol.SM_GAME_THEME_REWARD_GROW, p => p.U16(theme).U16(0).U16(0));
+        }
+
+        // The revive costs nothing here: no crystals taken, the hero's crystals as they are.
+        static void Resurrection(Session s, Hero h)
+        {
+            s.Send(WorldMap_SM_Protocol.SM_DUNGEON_RESURRECTION, p => p.U64(0).U64((ulong)h.Goods.GetValueOrDefault((int)WealthType.Crystal)));
+        }
+
+        // ---- way of asceticism (daily dungeons) ----
+
+        static void StartWeek(Session s, PacketReader r, Hero h)
+        {
+            uint stage = r.U32();
+            Progress g = h.Part<Progress>();
+            Begin(g, SingleDungeonType.DAYDUNGEON, stage);
+            s.Send(WorldMap_SM_Protocol.SM_GAME_START_WEEK, p =>
+            {
+                p.U64(g.Token).U32(stage);
+                FreeCounts(p, g, SingleDungeonType.DAYDUNGEON);
+                NoTicket(p);
+                CharInfo(p, h, h.Class);
+                NoStatsNoSkills(p);
+            });
+        }
+
+        // Token, stage, kills, clear time, clear flag, pause time.
+        static void FinishWeek(Session s, PacketReader r, Hero h)
+        {
+            ulong token = r.U64();
+            uint stage = r.U32();
+            r.U16();
+            int seconds = r.U16();
+            bool cleared = r.U8() == 0;
+            Progress g = h.Part<Progress>();
+            if (!Finishing(s, r, g, token, stage))
+                return;
+            if (cleared)
+                g.WeekStage = stage;
+            List<(int Id, int Qty)> items = new List<(int Id, int Qty)>();
+            s.Send(WorldMap_SM_Protocol.SM_GAME_FINISH_WEEK, p =>
+            {
+                p.U32(stage).U16(seconds).U8(cleared ? 0 : 1);
+                FreeCounts(p, g, SingleDungeonType.DAYDUNGEON);
+                NoTicket(p);
+                p.U64(0).U64(0).U64((ulong)Gold(h)).U64((ulong)h.Exp);
+                p.U32(0).U32(g.WeekStage).U32(0).U32(0);
+                Rewards(p, items);
+            });
+        }
+
+        // ---- tower of ordeal ----
+
+        static void StartEndless(Session s, PacketReader r, Hero h)
+        {
+            uint floor = r.U32();
+            Progress g = h.Part<Progress>();
+            if (floor == 0 || floor > g.TowerReach || Row("StageResult_Trial", floor) == null)
+            {
+                s.Send(WorldMap_SM_Protocol.SM_ERROR, p => p.U32(r.Id).U16((int)E_ERR_PACKET.ERR_SINGLE_DUNGEON_ENDLESS_START_NOTPASSEDPRESTAGE));
+                return;
+            }
+            Begin(g, SingleDungeonType.TRIALTOWER, floor);
+            s.Send(WorldMap_SM_Protocol.SM_GAME_START_ENDLESS, p =>
+            {
+                p.U64(g.Token).U32(floor);
+                FreeCounts(p, g, SingleDungeonType.TRIALTOWER);
+                NoTicket(p);
+                CharInfo(p, h, h.Class);
+                NoStatsNoSkills(p);
+            });
+        }
+
+        // A cleared floor opens its row's next floor (column 5); the reward is the row's first-clear (8, count 9) or repeat (10, count 11) item.
+        static void FinishEndless(Session s, PacketReader r, Hero h)
+        {
+            ulong token = r.U64();
+            uint floor = r.U32();
+            r.U16();
+            int seconds = r.U16();
+            bool cleared = r.U8() == 0;
+            Progress g = h.Part<Progress>();
+            if (!Finishing(s, r, g, token, floor))
+                return;
+            Dictionary<string, string> row = Row("StageResult_Trial", floor);
+            uint next = (uint)Tables.Int(row, "C5");
+            bool first = floor == g.TowerReach;
+            if (cleared && first && next != 0)
+                g.TowerReach = next;
+            List<(int Id, int Qty)> items = new List<(int Id, int Qty)>();
+            int item = Tables.Int(row, first ? "C8" : "C10");
+            if (cleared && item > 0)
+                items.Add((item, Tables.Int(row, first ? "C9" : "C11", 1)));
+            s.Send(WorldMap_SM_Protocol.SM_GAME_FINISH_ENDLESS, p =>
+            {
+                p.U32(floor).U16(seconds).U8(cleared ? 0 : 1).U32(next).U16(0);
+                FreeCounts(p, g, SingleDungeonType.TRIALTOWER);
+                NoTicket(p);
+                p.U64(0).U64(0).U64((ulong)Gold(h)).U64((ulong)h.Exp).U32(g.TowerReach);
+                Rewards(p, items);
+            });
+        }
+
+        // ---- sealed memory ----
+
+        static void StartMemory(Session s, PacketReader r, Hero h)
+        {
+            uint stage = r.U32();
+            Progress g = h.Part<Progress>();
+            Begin(g, SingleDungeonType.SEALSTONE, stage);
+            s.Send(WorldMap_SM_Protocol.SM_GAME_START_MEMORY, p =>
+            {
+                p.U64(g.Token).U32(stage);
+                FreeCounts(p, g, SingleDungeonType.SEALSTONE);
+                NoTicket(p);
+                CharInfo(p, h, h.Class);
+                NoStatsNoSkills(p);
+            });
+        }
+
+        static void FinishMemory(Session s, PacketReader r, Hero h)
+        {
+            ulong token = r.U64();
+            uint stage = r.U32();
+            r.U16();
+            int seconds = r.U16();
+            bool cleared = r.U8() == 0;
+            Progress g = h.Part<Progress>();
+            if (!Finishing(s, r, g, token, stage))
+                return;
+            Dictionary<string, string> row = Row("StageResult_Seal", stage);
+            byte grade = cleared ? Grade(row, seconds, 13, 12) : (byte)0;
+            bool first = !g.Memory.ContainsKey(stage);
+            if (cleared)
+                g.Memory[stage] = Math.Max(grade, g.Memory.GetValueOrDefault(stage));
+            List<(int Id, int Qty)> items = new List<(int Id, int Qty)>();
+            if (cleared && first && Tables.Int(row, "C14") > 0)
+                items.Add((Tables.Int(row, "C14"), Tables.Int(row, "C15", 1)));
+            uint next = (uint)Tables.Int(row, "C16");
+            s.Send(WorldMap_SM_Protocol.SM_GAME_FINISH_MEMORY, p =>
+            {
+                p.U32(stage).U8(grade).U16(seconds).U8(cleared ? 0 : 1).U32(next).U16(0);
+                FreeCounts(p, g, SingleDungeonType.SEALSTONE);
+                NoTicket(p);
+                p.U64(0).U64(0).U64((ulong)Gold(h)).U64((ulong)h.Exp).U16(0).U16(0);
+                Rewards(p, items);
+            });
+        }
+    }
+}
