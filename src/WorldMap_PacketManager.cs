@@ -55,11 +55,12 @@ public class WorldMap_PacketManager : MonoBehaviour {
 
     /// <summary>
     /// Login server address: the NetworkManager world map address as it was before any server
-    /// packet replaced it. Static, because the component can be destroyed and added again.
+    /// packet replaced it. Static, because the component can be destroyed and added again; kept
+    /// for the NetworkManager it was read from (one a run), as the socket is for its ClientNetwork.
     /// </summary>
     private static string                       loginServerIP;
     private static int                          loginServerPort;
-    private static bool                         loginServerSaved;
+    private static NetworkManager               loginServerOf;
 
     /// <summary>
     /// Web lobby server address from the world connect info (character select and single contents).
@@ -87,9 +88,9 @@ public class WorldMap_PacketManager : MonoBehaviour {
         instance = this;
         preSceneName = string.Empty;
 
-        if (!loginServerSaved)
+        if (loginServerOf != NetworkManager.instance)
         {
-            loginServerSaved = true;
+            loginServerOf = NetworkManager.instance;
             loginServerIP = GetWorldMapIP();
             loginServerPort = NetworkManager.instance.worldMap_Lobby_Port;
         }
