@@ -20,7 +20,17 @@ namespace GameServer
     /// </summary>
     public sealed class Dungeons : IArea
     {
-        public const int FreePlays = 5;
+        /// <summary>A content's free entries a day: its DungeonManagement row's most free entries (column 5).</summary>
+        public static int FreePlays(SingleDungeonType t)
+        {
+            return Tables.Int(Tables.Rows("DungeonManagement").FirstOrDefault(row => Tables.Int(row, "C2") == (int)t), "C5");
+        }
+
+        /// <summary>
+        /// The contents' first-visit tutorials (story 200, daily dungeons 201, tower 202, hero combat 204): the
+        /// tutorial screens are not part of these views, so the single-mode entry lists them as seen.
+        /// </summary>
+        static readonly int[] ContentTutorials = { 200, 201, 202, 203, 204 };
 
         /// <summary>A hero's progress in the single contents.</summary>
         public sealed class Progress
@@ -41,7 +51,7 @@ namespace GameServer
             /// <summary>The content whose info the client asked last (a free-entry reset applies to it).</summary>
             public SingleDungeonType Content = SingleDungeonType.NONE;
 
-            public int FreeOf(SingleDungeonType t) => Free.TryGetValue(t, out int n) ? n : FreePlays;
+            public int FreeOf(SingleDungeonType t) => Free.TryGetValue(t, out int n) ? n : FreePlays(t);
             public int ResetsOf(SingleDungeonType t) => Resets.TryGetValue(t, out int n) ? n : 0;
         }
 
@@ -91,12 +101,21 @@ namespace GameServer
                     back.Send(WorldMap_SM_Protocol.LOBBY_SM_ACCOUNT_CHECKIN, p => p.U16(0));
                 });
             else
-                Login.ExpectCheckIn(Channel.World, account, single =>
-                {
-                    mode.Single = true;
-                    single.Send(WorldMap_SM_Protocol.SM_ACCOUNT_CHECKIN_WEBLOBBY, p => p.U16(0));
-                    single.Send(WorldMap_SM_Protocol.SM_MAP_DUNGEON_ENTER);
-                });
+                Login.ExpectCheckIn(Channel.World, account, EnterSingle);
+        }
+
+        /// <summary>The single-mode check-in: its result, the contents' tutorials seen, the dungeon map entry (the client then asks the info of its content).</summary>
+        public static void EnterSingle(Session single)
+        {
+            single.Account.Part<Mode>().Single = true;
+            single.Send(WorldMap_SM_Protocol.SM_ACCOUNT_CHECKIN_WEBLOBBY, p => p.U16(0));
+            single.Send(WorldMap_SM_Protocol.SM_TUTORIAL_LIST, p =>
+            {
+                p.U16(ContentTutorials.Length);
+                foreach (int tutorial in ContentTutorials)
+                    p.U16(tutorial);
+            });
+            single.Send(WorldMap_SM_Protocol.SM_MAP_DUNGEON_ENTER);
         }
 
         /// <summary>The hero of the connection: the one in the world on it, else the account's (single mode).</summary>
@@ -285,7 +304,7 @@ namespace GameServer
         static void FreeUseInit(Session s, Hero h)
         {
             Progress g = h.Part<Progress>();
-            g.Free[g.Content] = FreePlays;
+            g.Free[g.Content] = FreePlays(g.Content);
             g.Resets[g.Content] = g.ResetsOf(g.Content) + 1;
             s.Send(WorldMap_SM_Protocol.SM_GAME_FREEUSE_INIT, p =>
             {

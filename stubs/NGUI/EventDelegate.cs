@@ -63,22 +63,20 @@ public class EventDelegate
 	{
 		mTarget = target;
 		mMethodName = methodName;
-		if ((object)target != null && !string.IsNullOrEmpty(methodName))
-		{
-			for (Type type = target.GetType(); type != null && mMethod == null; type = type.BaseType)
-			{
-				foreach (MethodInfo mi in type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-				{
-					if (mi.Name == methodName)
-					{
-						mMethod = mi;
-						break;
-					}
-				}
-			}
-		}
+		mMethod = FindMethod(target, methodName);
 		int count = mMethod != null ? mMethod.GetParameters().Length : 0;
 		mParameters = new Parameter[count];
+	}
+
+	static MethodInfo FindMethod(MonoBehaviour target, string methodName)
+	{
+		if ((object)target == null || string.IsNullOrEmpty(methodName))
+			return null;
+		for (Type type = target.GetType(); type != null; type = type.BaseType)
+			foreach (MethodInfo mi in type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				if (mi.Name == methodName)
+					return mi;
+		return null;
 	}
 
 	// One slot per argument of the named method.
@@ -99,6 +97,9 @@ public class EventDelegate
 			mCachedCallback();
 			return true;
 		}
+		// A copy made by Instantiate keeps the target (remapped) and the name; its method is found again.
+		if (mMethod == null)
+			mMethod = FindMethod(mTarget, mMethodName);
 		// A destroyed target is no longer called.
 		if (mTarget == null || mMethod == null)
 			return false;
