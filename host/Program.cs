@@ -112,7 +112,8 @@ namespace Host
             }
         }
 
-        static void Run(string line)
+        /// <summary>Carries out one of the player's commands (the tests' player calls it too; "wait" only holds the host's queue).</summary>
+        public static void Run(string line)
         {
             int space = line.IndexOf(' ');
             string command = space < 0 ? line : line.Substring(0, space);

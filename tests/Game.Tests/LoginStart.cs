@@ -71,8 +71,6 @@ namespace Game.Tests
             if (!File.Exists(file))
                 return;
             SceneFile.Build(file);
-            if (scene.name == "Login")
-                NetworkManager.instance.worldMap_Lobby_Port = FakeGameServer.Shared.Port;
         }
 
         static string FindRoot()

@@ -1,0 +1,116 @@
+using System;
+using System.IO;
+using System.Threading;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// A player of the game against the stand-in game server (stubs/GameServer, started once in this
+    /// process on its ports of 127.0.0.1): the game starts as the host starts it (LoginStart: the first
+    /// scene, host/scenes, data/), signs in through the QuickSDK stand-in as the given user id, and takes
+    /// the player's commands through the host's own command code (Host.Program.Run).
+    /// Player.Launch(userId); Do(commands...) returns what they printed (show's screen); Until(condition,
+    /// ms); Active(path); Scene; Player.ToLobby(userId, heroName) plays a new player's way into the lobby
+    /// (server list, create the hero as a warrior, select). Dispose ends the run.
+    /// </summary>
+    internal sealed class Player : IDisposable
+    {
+        public const string RecentServer = "EntryManager/PanelLogin/ButtonRecentLogin";
+        public const string SelectButton = "UI_CharacterSelect_Renewal/Page_SelectInfo/Btn_Select";
+        public const string NicknameInput = "UI_CharacterSelect_Renewal/Page_NickName/Input";
+        public const string NicknameOk = "UI_CharacterSelect_Renewal/Page_NickName/Btn_Ok";
+        public const string Lobby = "Level_ComLobby_A";
+
+        Player()
+        {
+        }
+
+        public static Player Launch(string userId)
+        {
+            GameServer.Server.Start();
+            Environment.SetEnvironmentVariable("QUICKSDK_USER_ID", userId);
+            LoginStart.Launch();
+            return new Player();
+        }
+
+        /// <summary>Logs in, picks the newest server, makes the hero (a warrior) and selects it: on in the lobby, its hero shown.</summary>
+        public static Player ToLobby(string userId, string heroName)
+        {
+            Player p = Launch(userId);
+            p.Expect(() => p.Active(RecentServer), "the server list");
+            p.Do("click " + RecentServer);
+            p.Expect(() => p.Active(SelectButton), "character select");
+            p.Do("click " + SelectButton, "type " + NicknameInput + " " + heroName, "click " + NicknameOk);
+            p.Expect(() => !WorldMap_PacketManager.instance.isCharacterChangeSelect, "the character list after create");
+            p.Do("click " + SelectButton);
+            p.Expect(() => p.Scene == Lobby && WorldMapLobby.instance != null && WorldMapLobby.instance.GetLocalPlayerController() != null, "the lobby with the hero");
+            return p;
+        }
+
+        public string Scene => SceneManager.GetActiveScene().name;
+
+        public bool Active(string path)
+        {
+            GameObject go = GameObject.Find(path);
+            return go != null && go.activeInHierarchy;
+        }
+
+        /// <summary>Carries out the commands one a frame, as the host does ("wait N" runs N frames); what they printed.</summary>
+        public string Do(params string[] commands)
+        {
+            StringWriter text = new StringWriter();
+            TextWriter console = Console.Out;
+            Console.SetOut(text);
+            try
+            {
+                foreach (string line in commands)
+                {
+                    if (line.StartsWith("wait ", StringComparison.Ordinal))
+                        Frames(int.Parse(line.Substring(5)));
+                    else
+                    {
+                        Host.Program.Run(line);
+                        Frames(1);
+                    }
+                }
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+            return text.ToString();
+        }
+
+        /// <summary>Runs frames (at most timeoutMs of real time, as sockets need) until the condition holds; whether it does.</summary>
+        public bool Until(Func<bool> done, int timeoutMs = 10000)
+        {
+            DateTime end = DateTime.UtcNow.AddMilliseconds(timeoutMs);
+            while (!done() && DateTime.UtcNow < end)
+                Frames(1);
+            return done();
+        }
+
+        void Expect(Func<bool> done, string what)
+        {
+            if (!Until(done, 20000))
+                throw new TimeoutException("the player never reached " + what + "; scene " + Scene);
+        }
+
+        static void Frames(int count)
+        {
+            for (int i = 0; i < count; i++)
+            {
+                EngineLoop.Frame(1f / 30f);
+                Thread.Sleep(5);
+            }
+        }
+
+        public void Dispose()
+        {
+            LoginStart.End();
+            Environment.SetEnvironmentVariable("QUICKSDK_USER_ID", null);
+        }
+    }
+}
