@@ -13,7 +13,7 @@ namespace Game.Tests
     /// <summary>
     /// The start as the host plays it: the first scene "GameOption", each scene's objects from
     /// host/scenes, data from the repo's data/ folder; the patch server the settings file names
-    /// (on a free port of 127.0.0.1) and the login server on the loopback.
+    /// (on a free port of 127.0.0.1); the login server is the Login scene's, 127.0.0.1:40051.
     /// </summary>
     internal static class LoginStart
     {
@@ -47,24 +47,13 @@ namespace Game.Tests
             Application.dataPath = s_Data;
         }
 
-        /// <summary>Launches, runs the entry up to its login step and takes the login server's connection.</summary>
-        public static NetworkStream LaunchToLoginServer()
-        {
-            Launch();
-            NetworkStream stream = FakeGameServer.Shared.AcceptWhileRunning(15000);
-            if (stream == null)
-                throw new TimeoutException("the client never joined the login server; entry step: " +
-                    (EntryManager.instance == null ? "none" : "" + EntryManager.instance.entry_component));
-            return stream;
-        }
-
         /// <summary>Ends a run: the engine world is emptied.</summary>
         public static void End()
         {
             EngineLoop.Reset();
         }
 
-        // The host's own scene building; the login server address is this run's loopback listener.
+        // The host's own scene building.
         static void OnSceneLoaded(Scene scene, LoadSceneMode mode)
         {
             string file = Path.Combine(s_Root, "host", "scenes", scene.name + ".scene");
@@ -79,21 +68,6 @@ namespace Game.Tests
                 if (File.Exists(Path.Combine(d.FullName, "host", "Host.csproj")))
                     return d.FullName;
             throw new DirectoryNotFoundException("project root");
-        }
-
-        /// <summary>Reads client frames until one with the given id comes (keep-alives and others are skipped); null on timeout.</summary>
-        public static byte[] ReadFrame(NetworkStream stream, uint id, int timeoutMs = 5000)
-        {
-            DateTime end = DateTime.UtcNow.AddMilliseconds(timeoutMs);
-            while (DateTime.UtcNow < end)
-            {
-                byte[] frame = FakeGameServer.ReadFrameWhileRunning(stream, (int)(end - DateTime.UtcNow).TotalMilliseconds + 1);
-                if (frame == null)
-                    return null;
-                if (BitConverter.ToUInt32(frame, 4) == id)
-                    return frame;
-            }
-            return null;
         }
 
         /// <summary>

@@ -1,176 +1,88 @@
 using System;
-using System.Collections.Generic;
-using System.Net.Sockets;
 using MMO;
-using UnityEngine;
-using UnityEngine.SceneManagement;
+using Network;
 using Xunit;
 
 namespace Game.Tests
 {
     /// <summary>
-    /// Start-up, login, server list and the return to the login screen, from the first scene
-    /// through the entry's steps to the login server played on the loopback.
+    /// Start-up, login, server list and the return to the login screen (jobs 1-4), played from the
+    /// first scene against the stand-in game server.
     /// </summary>
     public class LoginTests : IDisposable
     {
-        const string QuickSdkUser = "7001";
+        const string WaitingPanel = "EntryManager/PanelReady";
 
         public void Dispose()
         {
-            LoginStart.End();
-            Environment.SetEnvironmentVariable("QUICKSDK_USER_ID", null);
-            Environment.SetEnvironmentVariable("GAME_VERSION", null);
-        }
-
-        // The QuickSDK stand-in signs in the user its environment variable names; the app's version comes from GAME_VERSION.
-        static NetworkStream LoginServerReady()
-        {
-            Environment.SetEnvironmentVariable("QUICKSDK_USER_ID", QuickSdkUser);
-            Environment.SetEnvironmentVariable("GAME_VERSION", "2.3.4.5");
-            NetworkStream stream = LoginStart.LaunchToLoginServer();
-            FakeGameServer.Send(stream, MmoPacketTests.Frame(WorldMap_SM_Protocol.SM_ACCOUNT_SERVER_READY, new byte[0]));
-            return stream;
-        }
-
-        static byte[] VersionCheckReply(ushort result)
-        {
-            var body = new List<byte>();
-            foreach (int part in new[] { 2, 3, 4, 5 })
-                body.AddRange(BitConverter.GetBytes(part));
-            body.AddRange(BitConverter.GetBytes(result));
-            return MmoPacketTests.Frame(WorldMap_SM_Protocol.SM_CLIENT_VERSION_CHECK, body.ToArray());
+            Environment.SetEnvironmentVariable("GAMESERVER_CLIENT_VERSION", null);
+            Environment.SetEnvironmentVariable("GAMESERVER_WAIT_QUEUE", null);
         }
 
         [Fact]
-        public void LaunchGoesFromTheOptionsSceneThroughTheAssetStepToTheQuickSdkLogin()
+        public void LaunchGoesThroughTheAssetStepToTheLoginWithTheCommonObjectsMade()
         {
-            NetworkStream stream = LoginServerReady();
-
-            Assert.Equal("Login", SceneManager.GetActiveScene().name);
-            Assert.IsType<EntryLoginAOS>(EntryManager.instance.entry_component);
-            Assert.Equal("2.3.4.5", EntryManager.instance.ui_container.GetNGUI<UILabel>(EntryManager.LB_VERSION).text);
-            byte[] check = LoginStart.ReadFrame(stream, (uint)WorldMap_CM_Protocol.CM_CLIENT_VERSION_CHECK);
-            Assert.NotNull(check);
-            Assert.Equal(new[] { 2, 3, 4, 5 }, new[] { BitConverter.ToInt32(check, 8), BitConverter.ToInt32(check, 12), BitConverter.ToInt32(check, 16), BitConverter.ToInt32(check, 20) });
-        }
-
-        [Fact]
-        public void AcceptedVersionSendsTheQuickSdkLoginWithTheSdkUser()
-        {
-            NetworkStream stream = LoginServerReady();
-            Assert.NotNull(LoginStart.ReadFrame(stream, (uint)WorldMap_CM_Protocol.CM_CLIENT_VERSION_CHECK));
-
-            FakeGameServer.Send(stream, VersionCheckReply(0));
-
-            Assert.NotNull(LoginStart.ReadFrame(stream, (uint)WorldMap_CM_Protocol.CM_ACCOUNT_LOGIN_QUICKSDK));
-            Assert.Equal(QuickSdkUser, Network.ClientNetwork.Instance.userInfoForQuickSDK.uid);
-        }
-
-        [Fact]
-        public void UnknownVersionSendsNoLogin()
-        {
-            NetworkStream stream = LoginServerReady();
-            Assert.NotNull(LoginStart.ReadFrame(stream, (uint)WorldMap_CM_Protocol.CM_CLIENT_VERSION_CHECK));
-
-            FakeGameServer.Send(stream, VersionCheckReply(1850));
-
-            Assert.Null(LoginStart.ReadFrame(stream, (uint)WorldMap_CM_Protocol.CM_ACCOUNT_LOGIN_QUICKSDK, 1500));
-        }
-
-        static NetworkStream LoggedIn()
-        {
-            NetworkStream stream = LoginServerReady();
-            Assert.NotNull(LoginStart.ReadFrame(stream, (uint)WorldMap_CM_Protocol.CM_CLIENT_VERSION_CHECK));
-            FakeGameServer.Send(stream, VersionCheckReply(0));
-            Assert.NotNull(LoginStart.ReadFrame(stream, (uint)WorldMap_CM_Protocol.CM_ACCOUNT_LOGIN_QUICKSDK));
-            return stream;
-        }
-
-        // The world list: the account last played world 8; world 9 is the event server.
-        static byte[] WorldInfos()
-        {
-            var body = new List<byte>();
-            body.AddRange(BitConverter.GetBytes((ushort)8));
-            body.AddRange(BitConverter.GetBytes((ushort)3));
-            body.AddRange(MmoPacketTests.WorldRecord(7, 107, "Alpha", 0, 1));
-            body.AddRange(MmoPacketTests.WorldRecord(8, 108, "Beta", 0, 1));
-            body.AddRange(MmoPacketTests.WorldRecord(9, 109, "Gamma", 1, 1));
-            body.Add(1);
-            body.Add(0);
-            return MmoPacketTests.Frame(WorldMap_SM_Protocol.SM_WORLD_INFOS, body.ToArray());
-        }
-
-        // Account 5005 with token 77; the web lobby is this run's loopback listener.
-        static byte[] WorldConnectInfo()
-        {
-            var body = new List<byte>();
-            body.AddRange(BitConverter.GetBytes(5005UL));
-            body.AddRange(BitConverter.GetBytes(77UL));
-            foreach (int port in new[] { FakeGameServer.Shared.Port, 1 })
+            using (Player p = Player.Launch("7101"))
             {
-                body.AddRange(BitConverter.GetBytes((ushort)2));
-                body.AddRange(BitConverter.GetBytes((ushort)port));
-                body.AddRange(new byte[] { 127, 0, 0, 1, 0, 0, 0, 0, 0, 0, 0, 0 });
+                Assert.True(p.Until(() => EntryManager.instance != null && EntryManager.instance.entry_component is EntryLoginAOS));
+
+                Assert.Equal("Login", p.Scene);
+                Assert.NotNull(TableManager.instance);
+                Assert.NotNull(SingleDungeonData.instance);
+                Assert.Contains("LabelVersion \"1.0.0.-1\"", p.Do("show EntryManager/PanelVersionAndCopyright"));
             }
-            return MmoPacketTests.Frame(WorldMap_SM_Protocol.SM_WORLD_CONNECT_INFO, body.ToArray());
-        }
-
-        static UIButton Button(string name)
-        {
-            return EntryManager.instance.ui_container.GetNGUI<UIButton>(name);
         }
 
         [Fact]
-        public void WorldListShowsTheLastAndEventServersAndTheLastServerButtonSelectsIt()
+        public void QuickSdkLoginKeepsTheTokenAndGetsTheServerList()
         {
-            NetworkStream stream = LoggedIn();
+            using (Player p = Player.Launch("7102"))
+            {
+                Assert.True(p.Until(() => p.Active(Player.RecentServer)));
 
-            FakeGameServer.Send(stream, WorldInfos());
-            FakeGameServer.RunUntil(() => Button(EntryManager.BT_SERVERLOGIN).gameObject.activeSelf, 3000);
-
-            Assert.EndsWith("Beta", EntryManager.instance.ui_container.GetNGUI<UILabel>(EntryManager.LB_SERVERLOGIN).text);
-            Assert.EndsWith("Gamma", EntryManager.instance.ui_container.GetNGUI<UILabel>(EntryManager.LB_RECENTLOGIN).text);
-            Assert.True(Button(EntryManager.BT_SERVERLIST).gameObject.activeSelf);
-            Assert.Equal(new[] { "Alpha", "Beta", "Gamma" }, NetworkManager.instance.lst_world.ConvertAll(w => w.worldname));
-
-            Button(EntryManager.BT_SERVERLOGIN).SendMessage("OnClick");
-
-            byte[] select = LoginStart.ReadFrame(stream, (uint)WorldMap_CM_Protocol.CM_WORLD_SELECT);
-            Assert.NotNull(select);
-            Assert.Equal(8, BitConverter.ToUInt16(select, 8));
+                Assert.Equal("7102", ClientNetwork.Instance.userInfoForQuickSDK.token);
+                Assert.False(string.IsNullOrEmpty(ClientNetwork.Instance.TokenID));
+                Assert.Contains("Stand-in", p.Do("show " + Player.RecentServer));
+            }
         }
 
         [Fact]
-        public void WorldConnectInfoKeepsTheSessionJoinsTheWebLobbyAndOpensCharacterSelect()
+        public void AVersionTheServerRefusesGetsNoServerList()
         {
-            NetworkStream stream = LoggedIn();
-            FakeGameServer.Send(stream, WorldInfos());
-
-            FakeGameServer.Send(stream, WorldConnectInfo());
-
-            NetworkStream lobby = FakeGameServer.Shared.AcceptWhileRunning();
-            Assert.NotNull(lobby);
-            Assert.Equal(5005L, NetworkManager.instance.session_entity.accountIdx);
-            Assert.Equal(77L, NetworkManager.instance.session_entity.tokenId);
-            FakeGameServer.RunUntil(() => SceneManager.GetActiveScene().name == "CharacterSelect_Renewal", 3000);
-            Assert.Equal("CharacterSelect_Renewal", SceneManager.GetActiveScene().name);
+            Environment.SetEnvironmentVariable("GAMESERVER_CLIENT_VERSION", "9.9.9.9");
+            using (Player p = Player.Launch("7112"))
+            {
+                Assert.False(p.Until(() => p.Active(Player.RecentServer), 4000));
+            }
         }
 
         [Fact]
-        public void DuplicatedLoginNoticeDropsTheConnection()
+        public void ServerSelectWaitsInTheQueueThenOpensCharacterSelectOnThisProgram()
         {
-            NetworkStream stream = LoggedIn();
-            FakeGameServer.Send(stream, WorldInfos());
+            Environment.SetEnvironmentVariable("GAMESERVER_WAIT_QUEUE", "2");
+            using (Player p = Player.Launch("7103"))
+            {
+                Assert.True(p.Until(() => p.Active(Player.RecentServer)));
+                p.Do("click " + Player.RecentServer);
 
-            FakeGameServer.Send(stream, MmoPacketTests.Frame(WorldMap_SM_Protocol.SM_DISCONNECT_INFO, new[] { (byte)E_DISCONNECTERR_PACKET.SCI_DUPLICATED_LOGIN }));
+                Assert.True(p.Until(() => p.Active(WaitingPanel), 3000));
+                Assert.True(p.Until(() => p.Active(Player.SelectButton)));
+                Assert.True(NetworkManager.instance.session_entity.accountIdx > 0);
+                Assert.Equal(GameServer.Server.WorldPort, NetworkManager.instance.worldMap_Lobby_Port);
+                Assert.Equal(GameServer.Server.ChatPort, NetworkManager.instance.chat_Port);
+            }
+        }
 
-            var read = stream.ReadAsync(new byte[64], 0, 64);
-            FakeGameServer.RunUntil(() => read.IsCompleted, 3000);
-            // The client closed its socket: the server's read ends (end of stream, or a reset when bytes were left unread).
-            Assert.True(read.IsCompleted);
-            Assert.True(read.IsFaulted || read.Result == 0);
-            Assert.False(Network.ClientNetwork.Instance.WorldMap_IsConnect());
+        [Fact]
+        public void WithdrawalInTheLobbySignsOutToTheLoginAsANewAccount()
+        {
+            using (Player p = Player.ToLobby("7104", "Quit7104"))
+            {
+                WorldMap_PacketManager.instance.SendPacket(new Request_AccountWithdrawal(WorldMap_CM_Protocol.CM_ACCOUNT_WITHDRAWAL));
+
+                Assert.True(p.Until(() => p.Scene == "Login" && p.Active(Player.RecentServer)));
+                Assert.False(p.Active("EntryManager/PanelLogin/ButtonLogin"));
+            }
         }
     }
 }
