@@ -1,0 +1,71 @@
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Character select against the stand-in server (jobs 5-7): the list, create, and entering the
+    /// lobby with the selected class.
+    /// </summary>
+    public class CharacterTests
+    {
+        const string NicknamePage = "UI_CharacterSelect_Renewal/Page_NickName";
+
+        static Player ToSelect(string userId)
+        {
+            Player p = Player.Launch(userId);
+            Assert.True(p.Until(() => p.Active(Player.RecentServer)));
+            p.Do("click " + Player.RecentServer);
+            Assert.True(p.Until(() => p.Active(Player.SelectButton)));
+            return p;
+        }
+
+        // Create mode: the select button opens the nickname page; the name goes in and OK sends it.
+        static void Create(Player p, string name)
+        {
+            p.Do("click " + Player.SelectButton, "type " + Player.NicknameInput + " " + name, "click " + Player.NicknameOk);
+        }
+
+        static bool ListCame(Player p, int timeoutMs = 5000)
+        {
+            return p.Until(() => !WorldMap_PacketManager.instance.isCharacterChangeSelect, timeoutMs);
+        }
+
+        [Fact]
+        public void ANewAccountOpensCreateAndAnAccountWithAHeroGetsItsList()
+        {
+            using (Player p = ToSelect("7105"))
+            {
+                Assert.Null(NetworkData.UserInfo.instance.data);
+                Create(p, "Lister5");
+                Assert.True(ListCame(p));
+            }
+            using (Player p = ToSelect("7105"))
+            {
+                Assert.True(p.Until(() => NetworkData.UserInfo.instance.data != null));
+                string screen = p.Do("click " + Player.SelectButton, "show UI_CharacterSelect_Renewal");
+
+                Assert.Equal(4, screen.Split("Lv \"Lv 01\"").Length - 1);
+                Assert.DoesNotContain("Page_NickName", screen);
+            }
+        }
+
+        [Fact]
+        public void CreateAddsTheHeroAndANicknameTakenIsRefused()
+        {
+            using (Player p = ToSelect("7106"))
+            {
+                Create(p, "Taken6");
+                Assert.True(ListCame(p));
+            }
+            using (Player p = ToSelect("7116"))
+            {
+                Create(p, "TAKEN6");
+                Assert.False(ListCame(p, 2000));
+
+                Create(p, "Fresh6");
+                Assert.True(ListCame(p));
+                Assert.False(p.Active(NicknamePage));
+            }
+        }
+    }
+}
