@@ -129,6 +129,7 @@ namespace Game.Tests
             Assert.Equal("Haea01", NetworkData.UserInfo.instance.data.NickName);
             Assert.Equal(10103001, NetworkData.UserInfo.instance.data.LeaderCharater);
             Assert.True(WorldMap_PacketManager.instance.isCharacterChangeSelect);
+            Assert.False(screen.InputName.gameObject.activeInHierarchy);   // the popup closed
         }
     }
 }
