@@ -8,7 +8,7 @@ namespace Game.Tests
     /// <summary>
     /// The web lobby connection as the world connect info leaves it: NetworkManager's address and session,
     /// the packet manager on NetworkManager's object joined to the test server, and the single-content
-    /// data object whose process (SDD) handles the packets, forced as the world connect info forces it.
+    /// data (the Login scene puts it on NetworkManager's object) whose process (SDD) handles the packets, forced as the world connect info forces it.
     /// The first scene's start objects (GameOption, which loads "Login" a few frames on, and the asset
     /// bundle manager) come first, on the repo's data folder and scenes.
     /// </summary>
@@ -34,7 +34,7 @@ namespace Game.Tests
             session.tokenId = TokenId;
             network.session_entity = session;
             network.gameObject.AddComponent<WorldMap_PacketManager>();
-            dungeon = new GameObject("SingleDungeonData").AddComponent<SingleDungeonData>();
+            dungeon = SingleDungeonData.instance;   // the Login scene's, on NetworkManager's object
 
             NetworkStream stream = FakeGameServer.Shared.AcceptWhileRunning();
             WorldMap_PacketManager.instance.SetPacketProcess_Force(SingleDungeonData.instance.PacketProcess);
