@@ -3,7 +3,7 @@ using RENNOTIA;
 
 /// <summary>
 /// Makes the objects that live across scenes once the entry's asset step is done: the tables, the
-/// common UI's managers, the single contents' data, the sound and the quest managers; and the MMO HUD's joystick, which the
+/// common UI's managers, the sound and the quest managers; and the MMO HUD's joystick, which the
 /// single-player contents drop and the MMO scenes load again. Each is made once; what comes from a
 /// prefab is made only when its asset exists.
 /// </summary>
@@ -24,11 +24,6 @@ public static class CreateDontDestroy
 		}
 		Object.DontDestroyOnLoad(AlarmMessageManager.instance.gameObject);
 		Object.DontDestroyOnLoad(NoticeManager.instance.gameObject);
-		// The single contents' data, whose packet process serves character select after the login.
-		if (SingleDungeonData.instance == null)
-		{
-			Object.DontDestroyOnLoad(new GameObject("SingleDungeonData").AddComponent<SingleDungeonData>().gameObject);
-		}
 	}
 
 	public static void CreateDontDestroyObjects_Sound()
