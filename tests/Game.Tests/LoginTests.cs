@@ -1,4 +1,5 @@
 using System;
+using System.Net.Sockets;
 using MMO;
 using Network;
 using Xunit;
@@ -82,6 +83,26 @@ namespace Game.Tests
 
                 Assert.True(p.Until(() => p.Scene == "Login" && p.Active(Player.RecentServer)));
                 Assert.False(p.Active("EntryManager/PanelLogin/ButtonLogin"));
+            }
+        }
+        [Fact]
+        public void ALoginOfTheSameUserElsewhereEndsThisConnection()
+        {
+            using (Player p = Player.Launch("7124"))
+            {
+                Assert.True(p.Until(() => p.Active(Player.RecentServer)));
+                p.Do("click " + Player.RecentServer);
+                Assert.True(p.Until(() => p.Active(Player.SelectButton) && ClientNetwork.Instance.WorldMap_IsConnect()));
+
+                // Another device signs in as the same user.
+                using (TcpClient other = new TcpClient(GameServer.Server.Address, GameServer.Server.LoginPort))
+                {
+                    byte[] login = new Request_Account_Login_QuickSDK(WorldMap_CM_Protocol.CM_ACCOUNT_LOGIN_QUICKSDK, 0, "7124", "7124", 0).PacketEncoder();
+                    other.GetStream().Write(login, 0, login.Length);
+
+                    Assert.True(p.Until(() => !ClientNetwork.Instance.WorldMap_IsConnect()));
+                    Assert.False(p.Until(() => ClientNetwork.Instance.WorldMap_IsConnect(), 3000));
+                }
             }
         }
     }
