@@ -1,0 +1,385 @@
+// Stand-in for the game server's quests (story and scroll quests, daily quests, achievements, the tutorial's saved step) and the login attendance it pushes: replies built from the request, the hero's quest state in memory and the tables MMO_Quest, Daily_Quest and Achieve in data/.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using MMO;
+
+namespace GameServer
+{
+    /// <summary>A hero's quests: the story quests under way (id, value, grade, grade changes), those done, the scroll quests, daily quests and achievements claimed, the tutorial steps saved.</summary>
+    public sealed class QuestState
+    {
+        public sealed class Quest
+        {
+            public uint Id, Value, Grade = 1, Changes;
+        }
+
+        public sealed class Scroll
+        {
+            public uint Type, Id, Value;
+        }
+
+        public readonly List<Quest> Current = new List<Quest>();
+        public readonly List<uint> Done = new List<uint>();
+        public readonly List<Scroll> Scrolls = new List<Scroll>();
+        public readonly HashSet<uint> DailyClaimed = new HashSet<uint>();
+        public readonly HashSet<uint> AchievementsClaimed = new HashSet<uint>();
+        public readonly List<ushort> Tutorials = new List<ushort>();
+        public bool Started;
+    }
+
+    /// <summary>The account's login days in this run: the first world login of the run is the day's first.</summary>
+    public sealed class AttendanceState
+    {
+        public int Normal, Continue;
+        public bool Pushed;
+    }
+
+    public sealed class Quests : IArea
+    {
+        // Error codes of E_ERR_PACKET that the client's Packet_ErrorMessage shows.
+        const int ErrQuestNotMine = (int)E_ERR_PACKET.ERR_QUEST_DIRECTMOVE_NOTMYQUEST;
+
+        public void Register(Router router)
+        {
+            router.On(WorldMap_CM_Protocol.CM_QUEST_INFO, (s, r) =>
+            {
+                PushLoginDay(s);
+                SendInfo(s);
+            });
+            router.On(WorldMap_CM_Protocol.CM_QUEST_PROGRESS, Progress);
+            router.On(WorldMap_CM_Protocol.CM_QUEST_COMPLETE, Complete);
+            router.On(WorldMap_CM_Protocol.CM_QUEST_GRADE_CHANGE, GradeChange);
+            router.On(WorldMap_CM_Protocol.CM_QUEST_GIVEUP, GiveUp);
+            router.On(WorldMap_CM_Protocol.CM_DAILY_QUEST_INFO, (s, r) => SendDailyInfo(s));
+            router.On(WorldMap_CM_Protocol.CM_DAILY_QUEST_REWARD, DailyReward);
+            router.On(WorldMap_CM_Protocol.CM_DAILY_QUEST_ALL_COMPLETE, DailyAll);
+            router.On(WorldMap_CM_Protocol.CM_ACHIEVEMENT_INFO, (s, r) => SendAchievementInfo(s));
+            router.On(WorldMap_CM_Protocol.CM_ACHIEVEMENT_REWARD, AchievementReward);
+            router.On(WorldMap_CM_Protocol.CM_ACHIEVEMENT_ALL_COMPLETE, AchievementAll);
+            router.On(WorldMap_CM_Protocol.CM_TUTORIAL_SAVE, TutorialSave);
+        }
+
+        public static QuestState Of(Hero hero)
+        {
+            QuestState q = hero.Part<QuestState>();
+            if (!q.Started)
+            {
+                // A new hero starts on the story's first quest: the first MMO_Quest row that needs no quest before it.
+                q.Started = true;
+                Dictionary<string, string> first = Tables.Rows("MMO_Quest").FirstOrDefault(row => Tables.Int(row, "QUESTID_PREQUEST") == 0 && IsStory(row));
+                if (first != null)
+                    q.Current.Add(new QuestState.Quest { Id = (uint)Tables.Int(first, "QUESTID") });
+            }
+            return q;
+        }
+
+        static bool IsStory(Dictionary<string, string> row)
+        {
+            int repeat = Tables.Int(row, "REPEAT_TYPE");
+            return repeat != (int)global::QuestRepeatType.SCROLL_SINGLE && repeat != (int)global::QuestRepeatType.SCROLL_PARTY;
+        }
+
+        static Dictionary<string, string> QuestRow(uint id)
+        {
+            return Tables.Rows("MMO_Quest").FirstOrDefault(row => Tables.Int(row, "QUESTID") == (int)id);
+        }
+
+        static void Error(Session s, WorldMap_CM_Protocol request, int code)
+        {
+            s.Send(WorldMap_SM_Protocol.SM_ERROR, w => w.U32((uint)request).U16(code));
+        }
+
+        static void QuestValue(PacketWriter w, QuestState.Quest q)
+        {
+            w.U32(q.Id).U32(q.Value).U32(q.Grade).U32(q.Changes);
+        }
+
+        static void SendInfo(Session s)
+        {
+            if (s.Hero == null)
+                return;
+            QuestState q = Of(s.Hero);
+            s.Send(WorldMap_SM_Protocol.SM_QUEST_INFO, w =>
+            {
+                w.U8(0);
+                w.U16(q.Current.Count);
+                foreach (QuestState.Quest c in q.Current)
+                    QuestValue(w, c);
+                w.U16(q.Done.Count);
+                foreach (uint d in q.Done)
+                    w.U32(d);
+                w.U16(q.Scrolls.Count);
+                foreach (QuestState.Scroll sc in q.Scrolls)
+                    w.U64(0).U32(sc.Type).U32(sc.Id).U32(sc.Value);
+            });
+        }
+
+        // Request_Quest_Progress: npcID, questID. The quest is taken up; its reply names it.
+        static void Progress(Session s, PacketReader r)
+        {
+            r.U32();
+            uint questId = r.U32();
+            QuestState q = Of(s.Hero);
+            if (q.Current.All(c => c.Id != questId) && q.Scrolls.All(c => c.Id != questId))
+            {
+                Error(s, WorldMap_CM_Protocol.CM_QUEST_PROGRESS, ErrQuestNotMine);
+                return;
+            }
+            s.Send(WorldMap_SM_Protocol.SM_QUEST_PROGRESS, w => w.U32(questId));
+        }
+
+        // Request_Quest_Complete: scroll type, npcID, questID. The quest is done, its grade's gold and EXP are given, the
+        // quest the table names next (or the one that needs it) is taken on; the reply carries the new totals.
+        static void Complete(Session s, PacketReader r)
+        {
+            uint scroll = r.U32();
+            r.U32();
+            uint questId = r.U32();
+            Hero hero = s.Hero;
+            QuestState q = Of(hero);
+            QuestState.Quest quest = q.Current.FirstOrDefault(c => c.Id == questId);
+            QuestState.Scroll sq = q.Scrolls.FirstOrDefault(c => c.Id == questId);
+            if (quest == null && sq == null)
+            {
+                Error(s, WorldMap_CM_Protocol.CM_QUEST_COMPLETE, ErrQuestNotMine);
+                return;
+            }
+            Dictionary<string, string> row = QuestRow(questId);
+            int grade = quest != null ? (int)Math.Max(1, Math.Min(4, quest.Grade)) : 1;
+            long gold = Tables.Int(row, "GRADE_REWARD_GOLD_" + grade);
+            long exp = Tables.Int(row, "GRADE_REWARD_EXP_" + grade);
+            q.Current.Remove(quest);
+            q.Scrolls.Remove(sq);
+            if (!q.Done.Contains(questId))
+                q.Done.Add(questId);
+            if (quest != null)
+            {
+                int next = Tables.Int(row, "NEXT_QUEST_ID");
+                Dictionary<string, string> nextRow = next != 0 ? QuestRow((uint)next)
+                    : Tables.Rows("MMO_Quest").FirstOrDefault(x => Tables.Int(x, "QUESTID_PREQUEST") == (int)questId && IsStory(x));
+                if (nextRow != null)
+                    q.Current.Add(new QuestState.Quest { Id = (uint)Tables.Int(nextRow, "QUESTID") });
+            }
+
+            hero.Goods.TryGetValue((int)WealthType.Gold, out long have);
+            hero.Goods[(int)WealthType.Gold] = have + gold;
+            // EXP is added; the level is left to the combat's level-up (no level rises here).
+            hero.Exp += exp;
+            hero.Goods.TryGetValue((int)WealthType.Crystal, out long crystal);
+            s.Send(WorldMap_SM_Protocol.SM_QUEST_COMPLETE, w =>
+            {
+                w.U32(scroll).U32(quest != null ? (uint)QuestType.MMO : (uint)QuestType.SCROLL).U32(questId);
+                w.U32((uint)hero.Goods[(int)WealthType.Gold]).U32((uint)crystal);
+                w.Bool(false).U32((uint)hero.Level).U64((ulong)hero.Exp);
+                w.U16(q.Done.Count);
+                foreach (uint d in q.Done)
+                    w.U32(d);
+                w.U16(0);
+            });
+        }
+
+        // Request_Quest_Grade_Change: questID. The grade goes up one (to 4 at most) for the fee of MMO_Quest's
+        // GACHA_COST_GOLD_FEE of this change; the reply carries the gold left and the quest's new value.
+        static void GradeChange(Session s, PacketReader r)
+        {
+            uint questId = r.U32();
+            Hero hero = s.Hero;
+            QuestState.Quest quest = Of(hero).Current.FirstOrDefault(c => c.Id == questId);
+            if (quest == null)
+            {
+                Error(s, WorldMap_CM_Protocol.CM_QUEST_GRADE_CHANGE, ErrQuestNotMine);
+                return;
+            }
+            int fee = Tables.Int(QuestRow(questId), "GACHA_COST_GOLD_FEE_" + Math.Min(5, quest.Changes + 1));
+            hero.Goods.TryGetValue((int)WealthType.Gold, out long gold);
+            if (gold < fee)
+            {
+                Error(s, WorldMap_CM_Protocol.CM_QUEST_GRADE_CHANGE, (int)E_ERR_PACKET.ERR_QUEST_DIRECTMOVE_NOTENOUGHCOST);
+                return;
+            }
+            hero.Goods[(int)WealthType.Gold] = gold - fee;
+            quest.Grade = Math.Min(4, quest.Grade + 1);
+            quest.Changes++;
+            hero.Goods.TryGetValue((int)WealthType.Crystal, out long crystal);
+            s.Send(WorldMap_SM_Protocol.SM_QUEST_GRADE_CHANGE, w =>
+            {
+                w.U32((uint)(gold - fee)).U32((uint)crystal);
+                QuestValue(w, quest);
+            });
+        }
+
+        // Request_Quest_GiveUp: questID of a scroll quest, dropped.
+        static void GiveUp(Session s, PacketReader r)
+        {
+            uint questId = r.U32();
+            QuestState q = Of(s.Hero);
+            if (q.Scrolls.RemoveAll(c => c.Id == questId) == 0)
+            {
+                Error(s, WorldMap_CM_Protocol.CM_QUEST_GIVEUP, ErrQuestNotMine);
+                return;
+            }
+            s.Send(WorldMap_SM_Protocol.SM_QUEST_GIVEUP, w => w.U32(questId));
+        }
+
+        // Daily quests: every Daily_Quest row, counted as reached (the stand-in counts no deeds), the claimed ones done.
+        static void SendDailyInfo(Session s)
+        {
+            QuestState q = Of(s.Hero);
+            List<Dictionary<string, string>> rows = Tables.Rows("Daily_Quest");
+            ulong reset = (ulong)new DateTimeOffset(DateTime.UtcNow.Date.AddDays(1)).ToUnixTimeSeconds();
+            s.Send(WorldMap_SM_Protocol.SM_DAILY_QUEST_INFO, w =>
+            {
+                w.U16(rows.Count);
+                foreach (Dictionary<string, string> row in rows)
+                    w.U32((uint)Tables.Int(row, "QUESTID")).U32((uint)Tables.Int(row, "COUNT_CONDITION")).U64(reset);
+                w.U16(q.DailyClaimed.Count);
+                foreach (uint id in q.DailyClaimed)
+                    w.U32(id).U64(reset);
+            });
+        }
+
+        static void Reward(Hero hero, Dictionary<string, string> row)
+        {
+            // The rows' gold reward (product type 1 with the gold id, or the goods id itself) is added to the hero.
+            for (int i = 1; i <= 3; i++)
+            {
+                int id = Tables.Int(row, "REWARD" + i + "_PRODUCTTABLE_ID");
+                int count = Tables.Int(row, "REWARD" + i + "_COUNT");
+                if (id != 0 && count > 0)
+                {
+                    hero.Goods.TryGetValue(id, out long have);
+                    hero.Goods[id] = have + count;
+                }
+            }
+        }
+
+        // Request_DailyQuest_Complete: the quest id claimed.
+        static void DailyReward(Session s, PacketReader r)
+        {
+            uint id = r.U32();
+            QuestState q = Of(s.Hero);
+            Dictionary<string, string> row = Tables.Rows("Daily_Quest").FirstOrDefault(x => Tables.Int(x, "QUESTID") == (int)id);
+            if (row == null || q.DailyClaimed.Contains(id))
+            {
+                Error(s, WorldMap_CM_Protocol.CM_DAILY_QUEST_REWARD, ErrQuestNotMine);
+                return;
+            }
+            q.DailyClaimed.Add(id);
+            Reward(s.Hero, row);
+            s.Send(WorldMap_SM_Protocol.SM_DAILY_QUEST_REWARD, w => w.U32(id));
+        }
+
+        // Request_Daily_Quest_All_Complete: the period (the tab) whose unclaimed quests are all claimed.
+        static void DailyAll(Session s, PacketReader r)
+        {
+            int period = r.U8();
+            QuestState q = Of(s.Hero);
+            List<Dictionary<string, string>> rows = Tables.Rows("Daily_Quest")
+                .Where(x => Tables.Int(x, "PERIODTYPE") == period && !q.DailyClaimed.Contains((uint)Tables.Int(x, "QUESTID"))).ToList();
+            foreach (Dictionary<string, string> row in rows)
+            {
+                q.DailyClaimed.Add((uint)Tables.Int(row, "QUESTID"));
+                Reward(s.Hero, row);
+            }
+            s.Send(WorldMap_SM_Protocol.SM_DAILY_QUEST_ALL_COMPLETE, w =>
+            {
+                w.U8(period).U16(rows.Count);
+                foreach (Dictionary<string, string> row in rows)
+                    w.U32((uint)Tables.Int(row, "QUESTID"));
+            });
+        }
+
+        // Achievements: every Achieve row whose quest before it is claimed (or that has none), counted as reached.
+        static void SendAchievementInfo(Session s)
+        {
+            QuestState q = Of(s.Hero);
+            List<Dictionary<string, string>> open = OpenAchievements(q);
+            s.Send(WorldMap_SM_Protocol.SM_ACHIEVEMENT_INFO, w =>
+            {
+                w.U16(open.Count);
+                foreach (Dictionary<string, string> row in open)
+                    w.U32((uint)Tables.Int(row, "QUESTID")).U32((uint)Tables.Int(row, "COUNT_CONDITION"));
+                w.U16(q.AchievementsClaimed.Count);
+                foreach (uint id in q.AchievementsClaimed)
+                    w.U32(id);
+            });
+        }
+
+        static List<Dictionary<string, string>> OpenAchievements(QuestState q)
+        {
+            return Tables.Rows("Achieve").Where(x =>
+            {
+                uint id = (uint)Tables.Int(x, "QUESTID");
+                int before = Tables.Int(x, "PRE_QUEST");
+                return !q.AchievementsClaimed.Contains(id) && (before == 0 || q.AchievementsClaimed.Contains((uint)before));
+            }).ToList();
+        }
+
+        // Request_Achievement_Complete: the achievement claimed.
+        static void AchievementReward(Session s, PacketReader r)
+        {
+            uint id = r.U32();
+            QuestState q = Of(s.Hero);
+            Dictionary<string, string> row = OpenAchievements(q).FirstOrDefault(x => Tables.Int(x, "QUESTID") == (int)id);
+            if (row == null)
+            {
+                Error(s, WorldMap_CM_Protocol.CM_ACHIEVEMENT_REWARD, ErrQuestNotMine);
+                return;
+            }
+            q.AchievementsClaimed.Add(id);
+            Reward(s.Hero, row);
+            s.Send(WorldMap_SM_Protocol.SM_ACHIEVEMENT_REWARD, w => w.U32(id));
+        }
+
+        static void AchievementAll(Session s, PacketReader r)
+        {
+            QuestState q = Of(s.Hero);
+            List<Dictionary<string, string>> open = OpenAchievements(q);
+            foreach (Dictionary<string, string> row in open)
+            {
+                q.AchievementsClaimed.Add((uint)Tables.Int(row, "QUESTID"));
+                Reward(s.Hero, row);
+            }
+            s.Send(WorldMap_SM_Protocol.SM_ACHIEVEMENT_ALL_COMPLETE, w =>
+            {
+                w.U16(open.Count);
+                foreach (Dictionary<string, string> row in open)
+                    w.U32((uint)Tables.Int(row, "QUESTID"));
+            });
+        }
+
+        // Request_Tutorial_Save: the tutorial step kept; the reply names it.
+        static void TutorialSave(Session s, PacketReader r)
+        {
+            ushort step = r.U16();
+            QuestState q = Of(s.Hero);
+            if (!q.Tutorials.Contains(step))
+                q.Tutorials.Add(step);
+            s.Send(WorldMap_SM_Protocol.SM_TUTORIAL_SAVE, w => w.U16(step));
+        }
+
+        /// <summary>
+        /// What the server pushes once a login, when the hero's lobby first asks for its quests (the first request a
+        /// lobby sends once its hero is in): the login attendance (the first world login of the run counts a day),
+        /// and the hot-time buffs and event buttons of Events.cs.
+        /// </summary>
+        static void PushLoginDay(Session s)
+        {
+            if (s.Hero == null || !s_LoginPushed.Add(s.Id))
+                return;
+            AttendanceState a = s.Hero.Account.Part<AttendanceState>();
+            bool first = !a.Pushed;
+            if (first)
+            {
+                a.Pushed = true;
+                a.Normal++;
+                a.Continue++;
+            }
+            s.Send(WorldMap_SM_Protocol.SM_LOGIN_ATTEND_INFO, w => w.U8(first ? 1 : 0).U16(a.Normal).U16(a.Continue));
+            Events.PushAtLogin(s);
+        }
+
+        static readonly HashSet<int> s_LoginPushed = new HashSet<int>();
+    }
+}
