@@ -1,0 +1,284 @@
+// Stand-in for the game's field combat server: attacks, skills, rolls, guards and grabs strike the field's monsters near the strike; a monster at 0 HP dies and drops its MonsterStatus reward; a struck monster strikes back; a hero dies at 0 HP and revives; PK mode, its history and the revenge move. No fight is decided: a strike's damage comes from the hero's level and the skill's row of LevelUpInfo_Skill.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using MMO;
+
+namespace GameServer
+{
+    /// <summary>A hero's PK record: its PK history (CSPACKET_PK_HISTROY) and who it was.</summary>
+    public sealed class PkRecord
+    {
+        public readonly List<PkEntry> History = new List<PkEntry>();
+    }
+
+    public sealed class PkEntry
+    {
+        public long Index;
+        /// <summary>0 = the hero killed the other, 1 = the other killed the hero.</summary>
+        public byte Type;
+        public Hero Other;
+    }
+
+    public sealed class Combat : IArea
+    {
+        /// <summary>A hero's attack before its skill's bonus: ten a level.</summary>
+        public const int AttackPerLevel = 10;
+        /// <summary>How far from the strike's position a target is struck, when the skill's row gives no range.</summary>
+        public const float StrikeRange = 3f;
+
+        public void Register(Router router)
+        {
+            router.On(WorldMap_CM_Protocol.FIELD_CM_NORMALATTACK, (s, r) => Attack(s, r, WorldMap_SM_Protocol.FIELD_SM_NORMALATTACK, WorldMap_SM_Protocol.FIELD_SM_NORMALSTRUCK, false));
+            router.On(WorldMap_CM_Protocol.FIELD_CM_SKILLATTACK, (s, r) => Attack(s, r, WorldMap_SM_Protocol.FIELD_SM_SKILLATTACK, 0, true));
+            router.On(WorldMap_CM_Protocol.FIELD_CM_SKILLSTRIKE, SkillStrike);
+            router.On(WorldMap_CM_Protocol.FIELD_CM_SKILL_ROLLING, Roll);
+            router.On(WorldMap_CM_Protocol.FIELD_CM_GRABATTACK, Grab);
+            router.On(WorldMap_CM_Protocol.FIELD_CM_HERO_RESURRECTION, Resurrection);
+            router.On(WorldMap_CM_Protocol.FIELD_CM_HERO_PKMODE, PkMode);
+            router.On(WorldMap_CM_Protocol.CM_HERO_PK_HISTORY, PkHistory);
+            router.On(WorldMap_CM_Protocol.CM_REVENG_MOVE, RevengeMove);
+        }
+
+        static IEnumerable<Session> WithNeighbours(Session s)
+        {
+            return new[] { s }.Concat(World.Neighbours(s));
+        }
+
+        // FIELD_CM_NORMALATTACK / FIELD_CM_SKILLATTACK (pos, newPos, dir, skillID): the attack is shown to the field
+        // (CSPACKET_ATTACK with the skill's cool-down; a skill adds result 0); a normal attack strikes at once, a
+        // skill strikes on its FIELD_CM_SKILLSTRIKE.
+        static void Attack(Session s, PacketReader r, WorldMap_SM_Protocol shown, WorldMap_SM_Protocol struck, bool skill)
+        {
+            if (s.Hero == null || !World.InField(s))
+                return;
+            Hero h = s.Hero;
+            float x = r.F32(), z = r.F32(), nx = r.F32(), nz = r.F32(), dx = r.F32(), dz = r.F32();
+            int skillId = r.U16();
+            h.X = nx;
+            h.Z = nz;
+            uint coolTime = (uint)(SkillFloat(skillId, "COOLTIME") * 1000f);
+            foreach (Session o in WithNeighbours(s))
+                o.Send(shown, w =>
+                {
+                    w.U32(World.ObjectId(h)).F32(x).F32(z).F32(nx).F32(nz).F32(dx).F32(dz).U16(skillId).U32(coolTime);
+                    if (skill)
+                        w.U16(0);
+                });
+            if (!skill)
+                Strike(s, skillId, nx, nz, struck);
+        }
+
+        // FIELD_CM_SKILLSTRIKE (pos, newPos, dir, skillID): the skill's hit.
+        static void SkillStrike(Session s, PacketReader r)
+        {
+            if (s.Hero == null || !World.InField(s))
+                return;
+            r.Skip(8);
+            float nx = r.F32(), nz = r.F32();
+            r.Skip(8);
+            int skillId = r.U16();
+            Strike(s, skillId, nx, nz, WorldMap_SM_Protocol.FIELD_SM_SKILLSTRUCK);
+        }
+
+        /// <summary>
+        /// The field's living monsters within the skill's range of the strike take the hero's damage (shown to the
+        /// field as a struck list: object, action 0, position, damage type 0, damage, HP, four element damages);
+        /// one left at 0 HP dies (FIELD_SM_DIE) and gives its attacker its reward; one that lives strikes back.
+        /// </summary>
+        public static void Strike(Session s, int skillId, float x, float z, WorldMap_SM_Protocol struck)
+        {
+            Hero h = s.Hero;
+            Place place = h.Part<Place>();
+            float range = SkillFloat(skillId, "RANGE");
+            if (range <= 0f)
+                range = StrikeRange;
+            int damage = Damage(h, skillId);
+            List<FieldMonster> hit = World.Monsters.Values.Where(m => m.Scene == place.Scene && !m.Dead && World.Dist(x, z, m.X, m.Z) <= range).ToList();
+            foreach (FieldMonster m in hit)
+                m.Hp = Math.Max(0, m.Hp - damage);
+            foreach (Session o in WithNeighbours(s))
+                o.Send(struck, w =>
+                {
+                    w.U32(World.ObjectId(h)).U16(skillId).U16(hit.Count);
+                    foreach (FieldMonster m in hit)
+                        w.U32(m.ObjectId).U8(0).F32(m.X).F32(m.Z).U8(0).I32(damage).U32((uint)m.Hp).Zeros(16);
+                });
+            foreach (FieldMonster m in hit)
+            {
+                if (m.Dead)
+                    Die(s, m);
+                else
+                    StrikeBack(s, m);
+            }
+        }
+
+        /// <summary>The hero's damage with a skill: its level's attack, raised by the skill's ADDDMG_PER (percent) of LevelUpInfo_Skill.</summary>
+        public static int Damage(Hero h, int skillId)
+        {
+            return Math.Max(1, h.Level * AttackPerLevel * (100 + (int)SkillFloat(skillId, "ADDDMG_PER")) / 100);
+        }
+
+        /// <summary>A column of the skill's row of LevelUpInfo_Skill (key INDEX), 0 when it has none.</summary>
+        static float SkillFloat(int skillId, string column)
+        {
+            Dictionary<string, string> row = Tables.Rows("LevelUpInfo_Skill").FirstOrDefault(r => Tables.Int(r, "INDEX") == skillId);
+            return World.Float(row, column);
+        }
+
+        // A dead monster: FIELD_SM_DIE to the field, its reward (MonsterStatus DROP_EXP and DROP_GOLD, its DROP_ITEM
+        // as one count item) to the attacker, whose EXP and gold grow by it.
+        static void Die(Session s, FieldMonster m)
+        {
+            Hero h = s.Hero;
+            foreach (Session o in WithNeighbours(s))
+                o.Send(WorldMap_SM_Protocol.FIELD_SM_DIE, w => w.U32(m.ObjectId));
+            foreach (Session o in Server.Sessions(Channel.World).Where(o => o.Hero != null))
+                o.Hero.Part<Place>().Seen.Remove(m.ObjectId);
+            h.Exp += m.Exp;
+            h.Goods[(int)WealthType.Gold] = (h.Goods.TryGetValue((int)WealthType.Gold, out long gold) ? gold : 0) + m.Gold;
+            int item = Tables.Int(Tables.Rows("MonsterStatus").FirstOrDefault(r => Tables.Int(r, "INDEX") == m.MonsterId), "DROP_ITEM");
+            s.Send(WorldMap_SM_Protocol.SM_MONSTER_REWARD_INFO, w =>
+            {
+                w.U32(m.ObjectId).U64((ulong)m.Exp).U64((ulong)m.Gold).U32(0);
+                w.U64((ulong)h.Exp).U64((ulong)h.Goods[(int)WealthType.Gold]).U64(0).U16(h.Level).Bool(false);
+                w.U16(0);
+                if (item > 0)
+                    w.U16(1).U32((uint)item).U16(1);
+                else
+                    w.U16(0);
+                w.U16(0);
+            });
+        }
+
+        // A struck monster that lives strikes its attacker back with its MonsterStatus MAX_ATTACK: the hero's HP
+        // falls (FIELD_SM_SECTOR_OBJECT_HPCHANGE), and at 0 the hero dies (FIELD_SM_DIE).
+        static void StrikeBack(Session s, FieldMonster m)
+        {
+            Hero h = s.Hero;
+            Place p = h.Part<Place>();
+            if (p.Dead || m.Attack <= 0)
+                return;
+            p.Hp = Math.Max(0, p.Hp - m.Attack);
+            foreach (Session o in WithNeighbours(s))
+                o.Send(WorldMap_SM_Protocol.FIELD_SM_SECTOR_OBJECT_HPCHANGE, w => w.U32(World.ObjectId(h)).U8(0).U32((uint)p.Hp).U32((uint)p.MaxHp));
+            if (p.Hp == 0)
+            {
+                p.Dead = true;
+                foreach (Session o in WithNeighbours(s))
+                    o.Send(WorldMap_SM_Protocol.FIELD_SM_DIE, w => w.U32(World.ObjectId(h)));
+            }
+        }
+
+        // FIELD_CM_SKILL_ROLLING (skillID, pos, newPos, dir): the roll is shown to the field (objectID, skillID, cool-down, pos, newPos, dir).
+        static void Roll(Session s, PacketReader r)
+        {
+            if (s.Hero == null || !World.InField(s))
+                return;
+            Hero h = s.Hero;
+            int skillId = r.U16();
+            float x = r.F32(), z = r.F32(), nx = r.F32(), nz = r.F32(), dx = r.F32(), dz = r.F32();
+            h.X = nx;
+            h.Z = nz;
+            uint coolTime = (uint)(SkillFloat(skillId, "COOLTIME") * 1000f);
+            foreach (Session o in WithNeighbours(s))
+                o.Send(WorldMap_SM_Protocol.FIELD_SM_SKILL_ROLLING, w => w.U32(World.ObjectId(h)).U16(skillId).U32(coolTime).F32(x).F32(z).F32(nx).F32(nz).F32(dx).F32(dz));
+        }
+
+        // FIELD_CM_GRABATTACK (pos, newPos, dir, target, skillID): a living monster near the hero is grabbed (error 0) and
+        // struck; another target is refused (error 1).
+        static void Grab(Session s, PacketReader r)
+        {
+            if (s.Hero == null || !World.InField(s))
+                return;
+            Hero h = s.Hero;
+            r.Skip(8);
+            float nx = r.F32(), nz = r.F32();
+            r.Skip(8);
+            uint target = r.U32();
+            int skillId = r.U16();
+            bool near = World.Monsters.TryGetValue(target, out FieldMonster m) && !m.Dead && World.Dist(nx, nz, m.X, m.Z) <= StrikeRange;
+            s.Send(WorldMap_SM_Protocol.FIELD_SM_GRABATTACK, w => w.U16(near ? 0 : 1));
+            if (near)
+                Strike(s, skillId, m.X, m.Z, WorldMap_SM_Protocol.FIELD_SM_NORMALSTRUCK);
+        }
+
+        // FIELD_CM_HERO_RESURRECTION (type): a dead hero comes back with full HP, where it fell (type 0) or at the town's
+        // start of its field (other types); the field sees it revive (objectID, pos).
+        static void Resurrection(Session s, PacketReader r)
+        {
+            if (s.Hero == null || !World.InField(s))
+                return;
+            Hero h = s.Hero;
+            Place p = h.Part<Place>();
+            int type = r.U16();
+            if (!p.Dead)
+                return;
+            p.Dead = false;
+            p.Hp = p.MaxHp;
+            if (type != 0)
+            {
+                Dictionary<string, string> arrival = Tables.Rows("World_Portal").FirstOrDefault(row => Tables.Int(row, "SCENE_NUM") == p.Scene);
+                if (arrival != null)
+                {
+                    h.X = World.Float(arrival, "END_POSX");
+                    h.Z = World.Float(arrival, "END_POSZ");
+                }
+            }
+            foreach (Session o in WithNeighbours(s))
+            {
+                o.Send(WorldMap_SM_Protocol.FIELD_SM_HERO_RESURRECTION, w => w.U32(World.ObjectId(h)).F32(h.X).F32(h.Z));
+                o.Send(WorldMap_SM_Protocol.FIELD_SM_SECTOR_OBJECT_HPCHANGE, w => w.U32(World.ObjectId(h)).U8(0).U32((uint)p.Hp).U32((uint)p.MaxHp));
+            }
+        }
+
+        // FIELD_CM_HERO_PKMODE (mode): the hero's PK mode, shown to the field.
+        static void PkMode(Session s, PacketReader r)
+        {
+            if (s.Hero == null)
+                return;
+            Hero h = s.Hero;
+            Place p = h.Part<Place>();
+            p.PkMode = r.U8();
+            foreach (Session o in World.InField(s) ? WithNeighbours(s) : new[] { s })
+                o.Send(WorldMap_SM_Protocol.FIELD_SM_HERO_PKMODE, w => w.U32(World.ObjectId(h)).U8(p.PkMode));
+        }
+
+        // CM_HERO_PK_HISTORY: the hero's PK history (index, type, nickname, guild name; 93 bytes each).
+        static void PkHistory(Session s, PacketReader r)
+        {
+            if (s.Hero == null)
+                return;
+            List<PkEntry> history = s.Hero.Part<PkRecord>().History;
+            s.Send(WorldMap_SM_Protocol.SM_HERO_PK_HISTORY, w =>
+            {
+                w.U16(history.Count);
+                foreach (PkEntry e in history)
+                    w.I64(e.Index).U8(e.Type).WFixed(e.Other.Name, 34).WFixed("", 50);
+            });
+        }
+
+        // CM_REVENG_MOVE (history index): a region warp to where the hero of that history entry stands, if it is in a
+        // field now; otherwise the error that it is offline.
+        static void RevengeMove(Session s, PacketReader r)
+        {
+            if (s.Hero == null)
+                return;
+            long index = r.I64();
+            PkEntry e = s.Hero.Part<PkRecord>().History.FirstOrDefault(x => x.Index == index);
+            Session other = e == null ? null : State.SessionOf(e.Other);
+            if (other == null || !World.InField(other))
+            {
+                s.Send(WorldMap_SM_Protocol.SM_ERROR, w => w.U32((uint)WorldMap_CM_Protocol.CM_REVENG_MOVE).U16((int)(e == null ? E_ERR_PACKET.ERR_REVENGE_MOVE_PKHISTORY_NOTEXISTS : E_ERR_PACKET.ERR_REVENGE_MOVE_OFFLINE)));
+                return;
+            }
+            Hero h = s.Hero;
+            Place p = h.Part<Place>(), target = e.Other.Part<Place>();
+            p.Scene = target.Scene;
+            p.Region = target.Region;
+            h.X = e.Other.X;
+            h.Z = e.Other.Z;
+            World.SendRegionWarp(s, World.InField(s) ? WorldMap_SM_Protocol.FIELD_SM_REGION_WARP : WorldMap_SM_Protocol.LOBBY_SM_REGION_WARP, 0);
+        }
+    }
+}

@@ -1,0 +1,482 @@
+// Stand-in for the game's world-map servers (lobby, field and guild lobby): moves, portals and region warps, the field's zone and sector (its monsters from the tables), channels, other players' info, return to town. A hero stands where its client says; every field is one sector of the tables' spawn points.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using MMO;
+
+namespace GameServer
+{
+    /// <summary>Where a hero is in the world, and what its field client has been shown.</summary>
+    public sealed class Place
+    {
+        public float DirX, DirZ;
+        /// <summary>The region (World_FieldArea REGION) and scene number (Scene_total) the hero's client is in, or is sent to.</summary>
+        public int Region = World.TownRegion;
+        public int Scene = World.TownScene;
+        public int Channel = 1;
+        public int Hp = World.HeroMaxHp, MaxHp = World.HeroMaxHp;
+        public bool Dead;
+        public byte PkMode;
+        /// <summary>The field monsters (object ids) that the client was sent, as the sector's objects.</summary>
+        public readonly HashSet<uint> Seen = new HashSet<uint>();
+    }
+
+    /// <summary>A monster of a field, made at a spawn point of World_MapRP.</summary>
+    public sealed class FieldMonster
+    {
+        public uint ObjectId;
+        public int Zen;
+        public int MonsterId;
+        public int Scene;
+        public float X, Z;
+        public int Hp, MaxHp;
+        public int Attack;
+        public int Exp, Gold;
+        public bool Dead => Hp <= 0;
+    }
+
+    public sealed class World : IArea
+    {
+        /// <summary>The town (lobby) of data/: scene 2001 of Scene_total, region 501 of World_FieldArea, and where a hero stands in it.</summary>
+        public const int TownRegion = 501;
+        public const int TownScene = 2001;
+        public const float TownX = 10f, TownZ = 20f;
+        public const int HeroMaxHp = 1000;
+        /// <summary>How far a hero sees the field's objects (its sector).</summary>
+        public const float SectorRange = 30f;
+        const uint MonsterObjectBase = 900000;
+
+        /// <summary>The field clients (checked in to a field scene), and their heroes.</summary>
+        public static readonly HashSet<Session> FieldSessions = new HashSet<Session>();
+        /// <summary>The field monsters by object id, made on the first entry of a field scene.</summary>
+        public static readonly Dictionary<uint, FieldMonster> Monsters = new Dictionary<uint, FieldMonster>();
+        static readonly HashSet<int> s_SpawnedScenes = new HashSet<int>();
+
+        public void Register(Router router)
+        {
+            router.On(WorldMap_CM_Protocol.LOBBY_CM_HERO_MAPMOVE, LobbyMove);
+            router.On(WorldMap_CM_Protocol.LOBBY_CM_MAP_PORTALWARP, LobbyPortalWarp);
+            router.On(WorldMap_CM_Protocol.FIELD_CM_POTAL_WARP, FieldPortalWarp);
+            router.On(WorldMap_CM_Protocol.FIELD_CM_PORTAL_RETURNTOTOWN, (s, r) => WarpToTown(s, WorldMap_SM_Protocol.FIELD_SM_REGION_WARP));
+            router.On(WorldMap_CM_Protocol.CM_MAP_DUNGEON_LEAVE_PORTALWARP, (s, r) => WarpToTown(s, FieldSessions.Contains(s) ? WorldMap_SM_Protocol.FIELD_SM_REGION_WARP : WorldMap_SM_Protocol.LOBBY_SM_REGION_WARP));
+            router.On(WorldMap_CM_Protocol.FIELD_CM_MOVE_START, (s, r) => FieldMove(s, r, WorldMap_SM_Protocol.FIELD_SM_MOVE_START));
+            router.On(WorldMap_CM_Protocol.FIELD_CM_UPDATE_POSITION, (s, r) => FieldMove(s, r, WorldMap_SM_Protocol.FIELD_SM_UPDATE_POSITION));
+            router.On(WorldMap_CM_Protocol.FIELD_CM_MOVE_END, (s, r) => FieldMove(s, r, WorldMap_SM_Protocol.FIELD_SM_MOVE_END));
+            router.On(WorldMap_CM_Protocol.FIELD_CM_ADJUST_POSITION, (s, r) => FieldMove(s, r, WorldMap_SM_Protocol.FIELD_SM_ADJUST_POSITION));
+            router.On(WorldMap_CM_Protocol.FIELD_CM_ZONE_ALLINFO_RELOAD, (s, r) => { if (s.Hero != null) SendZone(s); });
+            router.On(WorldMap_CM_Protocol.LOBBY_CM_CHANNEL_LIST, ChannelList);
+            router.On(WorldMap_CM_Protocol.LOBBY_CM_CHANNEL_CHANGE, ChannelChange);
+            router.On(WorldMap_CM_Protocol.LOBBY_CM_MAP_HEROINFO, (s, r) => MapHeroInfo(s, r, WorldMap_SM_Protocol.LOBBY_SM_MAP_HEROINFO));
+            router.On(WorldMap_CM_Protocol.FIELD_CM_ZONE_HEROINFO, (s, r) => MapHeroInfo(s, r, WorldMap_SM_Protocol.FIELD_SM_ZONE_HEROINFO));
+            router.On(WorldMap_CM_Protocol.CM_HERO_OTHER_HERO_INFO, OtherHeroInfo);
+            router.OnClose(Channel.World, s => LeaveField(s));
+        }
+
+        public static uint ObjectId(Hero h)
+        {
+            return (uint)h.Id;
+        }
+
+        public static bool InField(Session s)
+        {
+            return FieldSessions.Contains(s);
+        }
+
+        /// <summary>The other clients of the hero's lobby channel or of its field scene.</summary>
+        public static IEnumerable<Session> Neighbours(Session s)
+        {
+            Place p = s.Hero.Part<Place>();
+            bool field = InField(s);
+            return Server.Sessions(Channel.World).Where(o => o != s && o.Hero != null && InField(o) == field
+                && o.Hero.Part<Place>().Scene == p.Scene && (field || o.Hero.Part<Place>().Channel == p.Channel));
+        }
+
+        // ---- Lobby ----
+
+        // LOBBY_CM_HERO_MAPMOVE (Request_Move: pos, dir): the hero stands there; the lobby's other clients see it move.
+        static void LobbyMove(Session s, PacketReader r)
+        {
+            if (s.Hero == null)
+                return;
+            Hero h = s.Hero;
+            Place p = h.Part<Place>();
+            h.X = r.F32();
+            h.Z = r.F32();
+            p.DirX = r.F32();
+            p.DirZ = r.F32();
+            foreach (Session o in Neighbours(s))
+                o.Send(WorldMap_SM_Protocol.LOBBY_SM_HERO_MAPMOVE, w => w.U32(ObjectId(h)).F32(h.X).F32(h.Z).F32(p.DirX).F32(p.DirZ));
+        }
+
+        // LOBBY_CM_MAP_PORTALWARP (Request_MapPortalWarp, or Request_ReserveField's map id): the portal of World_Portal
+        // where the hero stands (a map id picks its portal), answered with this program's world-map address and
+        // the portal; the client checks out and loads the arrival portal's scene.
+        static void LobbyPortalWarp(Session s, PacketReader r)
+        {
+            if (s.Hero == null)
+                return;
+            int mapId = r.Remaining >= 4 ? r.I32() : 0;
+            Dictionary<string, string> portal = PortalAt(s.Hero, mapId);
+            if (portal == null)
+            {
+                Console.WriteLine("  no portal of World_Portal at " + s.Hero.X + "," + s.Hero.Z);
+                return;
+            }
+            SendPortalWarp(s, portal, WorldMap_SM_Protocol.LOBBY_SM_MAP_PORTALWARP);
+        }
+
+        // FIELD_CM_POTAL_WARP (Request_PortalWarp): the field's portal where the hero stands.
+        static void FieldPortalWarp(Session s, PacketReader r)
+        {
+            if (s.Hero == null)
+                return;
+            int index = r.Remaining >= 4 ? r.I32() : 0;
+            Dictionary<string, string> portal = index > 0 ? Tables.Rows("World_Portal").FirstOrDefault(p => Tables.Int(p, "INDEX") == index) : PortalAt(s.Hero, 0);
+            if (portal == null)
+                return;
+            SendPortalWarp(s, portal, WorldMap_SM_Protocol.FIELD_SM_PORTAL_WARP);
+        }
+
+        static void SendPortalWarp(Session s, Dictionary<string, string> departure, WorldMap_SM_Protocol reply)
+        {
+            int index = Tables.Int(departure, "INDEX");
+            Dictionary<string, string> arrival = Tables.Rows("World_Portal").FirstOrDefault(p => Tables.Int(p, "INDEX") == Tables.Int(departure, "TARGET_AREA")) ?? departure;
+            Hero h = s.Hero;
+            Place p = h.Part<Place>();
+            p.Scene = Tables.Int(arrival, "SCENE_NUM");
+            p.Region = RegionOfScene(p.Scene);
+            h.X = Float(arrival, "END_POSX");
+            h.Z = Float(arrival, "END_POSZ");
+            s.Send(reply, w => w.SockAddr(Server.Address, Server.WorldPort).U32((uint)index));
+        }
+
+        /// <summary>The departure portal of World_Portal for a hero: the one of its map id, else the one of its scene nearest to it.</summary>
+        static Dictionary<string, string> PortalAt(Hero h, int mapId)
+        {
+            Place p = h.Part<Place>();
+            List<Dictionary<string, string>> rows = Tables.Rows("World_Portal");
+            if (mapId > 0)
+                return rows.FirstOrDefault(r => Tables.Int(r, "MAP_ID") == mapId && Tables.Int(r, "SCENE_NUM") == p.Scene)
+                    ?? rows.FirstOrDefault(r => Tables.Int(r, "MAP_ID") == mapId);
+            return rows.Where(r => Tables.Int(r, "SCENE_NUM") == p.Scene)
+                .OrderBy(r => Dist(h.X, h.Z, Float(r, "START_POSX"), Float(r, "START_POSZ"))).FirstOrDefault();
+        }
+
+        /// <summary>Back to the town's start, by a region warp (the town's region and position; World_FieldArea names the scene).</summary>
+        public static void WarpToTown(Session s, WorldMap_SM_Protocol reply)
+        {
+            if (s.Hero == null)
+                return;
+            Hero h = s.Hero;
+            Place p = h.Part<Place>();
+            p.Region = TownRegion;
+            p.Scene = TownScene;
+            h.X = TownX;
+            h.Z = TownZ;
+            SendRegionWarp(s, reply, 0);
+        }
+
+        public static void SendRegionWarp(Session s, WorldMap_SM_Protocol reply, int warpType)
+        {
+            Hero h = s.Hero;
+            Place p = h.Part<Place>();
+            s.Send(reply, w => w.SockAddr(Server.Address, Server.WorldPort).U32((uint)p.Region).F32(h.X).F32(h.Z).U16(warpType));
+        }
+
+        // ---- Channels ----
+
+        /// <summary>The lobby's channels: CHANNELS of System_Variable, else three.</summary>
+        static int ChannelCount()
+        {
+            Dictionary<string, string> row = Tables.Rows("System_Variable").FirstOrDefault(r => r.TryGetValue("NAME", out string n) && n == "LOBBY_CHANNEL_COUNT");
+            return Tables.Int(row, "VALUE", 3);
+        }
+
+        // LOBBY_CM_CHANNEL_LIST (page): the channels, ten a page, each with its crowd (0 = quiet, by the heroes in it).
+        static void ChannelList(Session s, PacketReader r)
+        {
+            int page = Math.Max(1, (int)r.U16());
+            int count = ChannelCount();
+            int pages = (count + 9) / 10;
+            List<int> ids = Enumerable.Range(1, count).Skip((page - 1) * 10).Take(10).ToList();
+            s.Send(WorldMap_SM_Protocol.LOBBY_SM_CHANNEL_LIST, w =>
+            {
+                w.U16(page).U16(pages).U16(ids.Count);
+                foreach (int id in ids)
+                {
+                    int heroes = Server.Sessions(Channel.World).Count(o => o.Hero != null && !InField(o) && o.Hero.Part<Place>().Channel == id);
+                    w.U32((uint)id).U8(Math.Min(3, heroes / 50));
+                }
+            });
+        }
+
+        // LOBBY_CM_CHANNEL_CHANGE (channel): result 0 and a region warp (type 0) into the same town on the new channel;
+        // the scene, when it asks for the lobby's info again, is told its channel.
+        static void ChannelChange(Session s, PacketReader r)
+        {
+            if (s.Hero == null)
+                return;
+            int id = (int)r.U32();
+            Place p = s.Hero.Part<Place>();
+            if (id < 1 || id > ChannelCount())
+            {
+                s.Send(WorldMap_SM_Protocol.LOBBY_SM_CHANNEL_CHANGE, w => w.U8(1));
+                return;
+            }
+            p.Channel = id;
+            s.Send(WorldMap_SM_Protocol.LOBBY_SM_CHANNEL_CHANGE, w => w.U8(0));
+            SendRegionWarp(s, WorldMap_SM_Protocol.LOBBY_SM_REGION_WARP, 0);
+            s.Send(WorldMap_SM_Protocol.LOBBY_SM_CHANNEL_NOTIFY, w => w.U32((uint)p.Channel));
+        }
+
+        // ---- Other players ----
+
+        // LOBBY_CM_MAP_HEROINFO / FIELD_CM_ZONE_HEROINFO (object id): the hero's object id, class and battle power (CSPACKET_OTHERHEROINFO).
+        static void MapHeroInfo(Session s, PacketReader r, WorldMap_SM_Protocol reply)
+        {
+            uint id = r.U32();
+            Hero other = State.Heroes.Values.FirstOrDefault(h => ObjectId(h) == id);
+            if (other == null)
+                return;
+            s.Send(reply, w => w.U32(id).U32((uint)other.Class).I32(BattlePower(other)));
+        }
+
+        // CM_HERO_OTHER_HERO_INFO (nickname, class): the hero's detail (Receive_HeroOtherHeroInfo), no items.
+        static void OtherHeroInfo(Session s, PacketReader r)
+        {
+            string name = r.WFixed(34);
+            Hero other = State.HeroByName(name);
+            if (other == null)
+                return;
+            s.Send(WorldMap_SM_Protocol.SM_HERO_OTHER_HERO_INFO, w =>
+            {
+                w.WCounted(other.Name).U32((uint)other.Class).U32((uint)other.Level).U32((uint)BattlePower(other)).U8(0);
+                w.WCounted("").U32(0).U32(0);
+                w.U16(0).U16(0).Zeros(4);
+                w.U32(0).U32(0).U32(0).U32(0).U64(0).U64(0).U32(0);
+                w.Bool(false);
+            });
+        }
+
+        /// <summary>A plain battle power: the level's, a hundred a level.</summary>
+        public static int BattlePower(Hero h)
+        {
+            return h.Level * 100;
+        }
+
+        // ---- Field ----
+
+        /// <summary>
+        /// A client that checked in to a field scene: its hero's load info, the zone's heroes, and its sector (the
+        /// zone's other heroes and the monsters near it), in the order the field scene reads them.
+        /// </summary>
+        public static void EnterField(Session s)
+        {
+            Hero h = s.Hero;
+            if (h == null)
+                return;
+            Place p = h.Part<Place>();
+            FieldSessions.Add(s);
+            p.Seen.Clear();
+            if (p.Dead || p.Hp <= 0)
+            {
+                p.Dead = false;
+                p.Hp = p.MaxHp;
+            }
+            Spawn(p.Scene);
+            s.Send(WorldMap_SM_Protocol.FIELD_SM_ACCOUNT_CHECKIN, w => w.U16(0));
+            s.Send(WorldMap_SM_Protocol.FIELD_SM_HERO_LOADINFO, w =>
+            {
+                HeroInfo(w, h);
+                HeroDetail(w, h);
+                w.U16(0);
+            });
+            SendZone(s);
+            foreach (Session o in Neighbours(s))
+            {
+                o.Send(WorldMap_SM_Protocol.FIELD_SM_ZONE_NEWHERO, w => HeroInfo(w, h));
+                o.Send(WorldMap_SM_Protocol.FIELD_SM_SECTOR_NEWOBJECT_HERO, w => ObjectInfo(w, h));
+            }
+        }
+
+        /// <summary>The zone's info (its other heroes), then the sector's heroes and monsters.</summary>
+        static void SendZone(Session s)
+        {
+            List<Hero> others = Neighbours(s).Select(o => o.Hero).ToList();
+            s.Send(WorldMap_SM_Protocol.FIELD_SM_ZONE_INFO, w =>
+            {
+                w.U16(others.Count);
+                foreach (Hero o in others)
+                    HeroInfo(w, o);
+                w.U16(0).U16(0);
+            });
+            Place p = s.Hero.Part<Place>();
+            p.Seen.Clear();
+            List<FieldMonster> near = Near(s.Hero).ToList();
+            s.Send(WorldMap_SM_Protocol.FIELD_SM_SECTOR_NEWINFO, w =>
+            {
+                w.U16(others.Count);
+                foreach (Hero o in others)
+                    ObjectInfo(w, o);
+                w.U16(near.Count);
+                foreach (FieldMonster m in near)
+                {
+                    MonsterInfo(w, m);
+                    p.Seen.Add(m.ObjectId);
+                }
+                w.U16(0).U16(0);
+            });
+        }
+
+        static IEnumerable<FieldMonster> Near(Hero h)
+        {
+            Place p = h.Part<Place>();
+            return Monsters.Values.Where(m => m.Scene == p.Scene && !m.Dead && Dist(h.X, h.Z, m.X, m.Z) <= SectorRange);
+        }
+
+        // FIELD_CM_MOVE_START / UPDATE_POSITION / MOVE_END / ADJUST_POSITION (pos, dir): the hero stands there; the
+        // field's other clients see the move (objectID, pos, dir), and the hero's sector gains the monsters it came
+        // near and loses those it left.
+        static void FieldMove(Session s, PacketReader r, WorldMap_SM_Protocol reply)
+        {
+            if (s.Hero == null || !InField(s))
+                return;
+            Hero h = s.Hero;
+            Place p = h.Part<Place>();
+            h.X = r.F32();
+            h.Z = r.F32();
+            p.DirX = r.F32();
+            p.DirZ = r.F32();
+            foreach (Session o in Neighbours(s))
+                o.Send(reply, w => w.U32(ObjectId(h)).F32(h.X).F32(h.Z).F32(p.DirX).F32(p.DirZ));
+            UpdateSector(s);
+        }
+
+        public static void UpdateSector(Session s)
+        {
+            Place p = s.Hero.Part<Place>();
+            HashSet<uint> near = new HashSet<uint>(Near(s.Hero).Select(m => m.ObjectId));
+            foreach (uint id in near.Where(id => !p.Seen.Contains(id)).ToList())
+            {
+                p.Seen.Add(id);
+                s.Send(WorldMap_SM_Protocol.FIELD_SM_SECTOR_NEWOBJECT_MONSTER, w => MonsterInfo(w, Monsters[id]));
+            }
+            foreach (uint id in p.Seen.Where(id => !near.Contains(id) && Monsters.TryGetValue(id, out FieldMonster m) && !m.Dead).ToList())
+            {
+                p.Seen.Remove(id);
+                s.Send(WorldMap_SM_Protocol.FIELD_SM_SECTOR_REMOBJECT, w => w.U32(id));
+            }
+        }
+
+        static void LeaveField(Session s)
+        {
+            if (!FieldSessions.Remove(s) || s.Hero == null)
+                return;
+            foreach (Session o in Neighbours(s))
+                o.Send(WorldMap_SM_Protocol.FIELD_SM_SECTOR_REMOBJECT, w => w.U32(ObjectId(s.Hero)));
+        }
+
+        /// <summary>The monsters of a field scene: one at each spawn point of World_MapRP (monster, position) for the scene, its HP and drop from MonsterStatus.</summary>
+        public static void Spawn(int scene)
+        {
+            if (!s_SpawnedScenes.Add(scene))
+                return;
+            foreach (Dictionary<string, string> rp in Tables.Rows("World_MapRP").Where(r => Tables.Int(r, "WORLDMAP_SCENENUMBER") == scene))
+            {
+                int zen = Tables.Int(rp, "INDEX");
+                int monsterId = Tables.Int(rp, "MONSTERID");
+                Dictionary<string, string> status = Tables.Rows("MonsterStatus").FirstOrDefault(r => Tables.Int(r, "INDEX") == monsterId);
+                int hp = Math.Max(1, Tables.Int(status, "HP", 100));
+                FieldMonster m = new FieldMonster
+                {
+                    ObjectId = MonsterObjectBase + (uint)zen,
+                    Zen = zen,
+                    MonsterId = monsterId,
+                    Scene = scene,
+                    X = Float(rp, "RESPAWNX"),
+                    Z = Float(rp, "RESPAWNY"),
+                    Hp = hp,
+                    MaxHp = hp,
+                    Attack = Tables.Int(status, "MAX_ATTACK"),
+                    Exp = Tables.Int(status, "DROP_EXP"),
+                    Gold = Tables.Int(status, "DROP_GOLD"),
+                };
+                Monsters[m.ObjectId] = m;
+            }
+        }
+
+        public static int RegionOfScene(int scene)
+        {
+            Dictionary<string, string> row = Tables.Rows("Scene_total").FirstOrDefault(r => Tables.Int(r, "INDEX") == scene);
+            return Tables.Int(row, "REGION", TownRegion);
+        }
+
+        /// <summary>Whether a scene of Scene_total is a field (TYPE 5), which the client enters with a field check-in.</summary>
+        public static bool IsFieldScene(int scene)
+        {
+            Dictionary<string, string> row = Tables.Rows("Scene_total").FirstOrDefault(r => Tables.Int(r, "INDEX") == scene);
+            return Tables.Int(row, "TYPE") == 5;
+        }
+
+        // ---- Records ----
+
+        /// <summary>CSPACKET_HEROINFO: 192 bytes.</summary>
+        public static void HeroInfo(PacketWriter w, Hero h)
+        {
+            Place p = h.Part<Place>();
+            w.U32(ObjectId(h)).WFixed(h.Name, 34).U32((uint)h.Class).U32((uint)p.Hp).U32((uint)p.MaxHp);
+            w.WFixed("", 50).U32(0).U8(0).U32(0);
+            w.U8(0).U8(p.Dead ? 1 : 0).U8(p.PkMode).U8(0).U16(h.Level);
+            w.Zeros(16).U8(0).Zeros(6);
+            w.F32(h.X).F32(h.Z).F32(p.DirX).F32(p.DirZ).F32(MoveSpeed(h)).F32(1f);
+            w.U32(0).U32(0).U8(0).U8(0).Zeros(16).Zeros(4);
+        }
+
+        /// <summary>CSPACKET_HEROINFO_DETAIL: 107 bytes.</summary>
+        static void HeroDetail(PacketWriter w, Hero h)
+        {
+            w.Zeros(5).U16(100).U32(0);
+            w.U64((ulong)Goods(h, WealthType.Crystal)).U64((ulong)Goods(h, WealthType.Cash)).U32((uint)Goods(h, WealthType.PKGold));
+            w.I64(0).U32((uint)Goods(h, WealthType.PKPoint)).U64((ulong)Goods(h, WealthType.MinePoint)).I32(BattlePower(h));
+            w.U16(100).U8(0).U64((ulong)h.Exp).U64(0).U64(0).U64(0).U64((ulong)Goods(h, WealthType.Gold)).U8(1).U64((ulong)Goods(h, WealthType.Mileage));
+        }
+
+        /// <summary>CSPACKET_OBJINFO_HERO: 43 bytes.</summary>
+        static void ObjectInfo(PacketWriter w, Hero h)
+        {
+            Place p = h.Part<Place>();
+            w.U32(ObjectId(h)).U8(1).U8(p.Dead ? 1 : 0).F32(h.X).F32(h.Z).F32(p.DirX).F32(p.DirZ);
+            w.U32((uint)p.Hp).U32((uint)p.MaxHp).F32(MoveSpeed(h)).F32(1f).U32(0).U8(0);
+        }
+
+        /// <summary>CSPACKET_OBJINFO_MONSTER: 58 bytes.</summary>
+        static void MonsterInfo(PacketWriter w, FieldMonster m)
+        {
+            w.U32(m.ObjectId).U8(2).U8(0).F32(m.X).F32(m.Z).F32(0f).F32(1f).U32((uint)m.Zen);
+            w.U32((uint)m.Hp).U32((uint)m.MaxHp).U32(0).U32(0).F32(m.X).F32(m.Z).F32(1f).F32(1f);
+        }
+
+        static long Goods(Hero h, WealthType type)
+        {
+            return h.Goods.TryGetValue((int)type, out long v) ? v : 0;
+        }
+
+        /// <summary>The class's move speed (BaseInfo_Character, BASE_MOVE_SPEED), else 5.</summary>
+        static float MoveSpeed(Hero h)
+        {
+            Dictionary<string, string> row = Tables.Rows("BaseInfo_Character").FirstOrDefault(r => r.TryGetValue("C0", out string id) && id == h.Class.ToString());
+            float speed = row != null ? Float(row, "C13") : 0f;
+            return speed > 0f ? speed : 5f;
+        }
+
+        public static float Float(Dictionary<string, string> row, string column)
+        {
+            return row != null && row.TryGetValue(column, out string v) && float.TryParse(v, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float f) ? f : 0f;
+        }
+
+        public static float Dist(float x1, float z1, float x2, float z2)
+        {
+            return (float)Math.Sqrt((x1 - x2) * (x1 - x2) + (z1 - z2) * (z1 - z2));
+        }
+    }
+}
