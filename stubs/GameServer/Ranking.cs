@@ -1,4 +1,4 @@
-// Stand-in for the game server's rankings: the lists that the rank board asks for, built from the heroes of this run (the stand-in keeps no battle power, PvP or raid record of its own: those lists rank the heroes by level and EXP with their score as the stand-in knows it).
+// Stand-in for the game server's rankings: the lists that the rank board asks for, built from the heroes of this run, highest level and EXP first (the stand-in keeps no PvP, free battle or raid record: those lists show the heroes with score 0).
 using System.Collections.Generic;
 using System.Linq;
 using MMO;
@@ -16,7 +16,7 @@ namespace GameServer
             router.On(WorldMap_CM_Protocol.CM_RANK_CHARACTER_BATTLEPOWER_LIST, (s, r) =>
             {
                 uint type = r.U32();
-                s.Send(WorldMap_SM_Protocol.SM_RANK_CHARACTER_BATTLEPOWER_LIST, w => CharacterList(w.U32(type), s, Ranked(type), h => h.Level));
+                s.Send(WorldMap_SM_Protocol.SM_RANK_CHARACTER_BATTLEPOWER_LIST, w => CharacterList(w.U32(type), s, Ranked(type), h => World.BattlePower(h)));
             });
             router.On(WorldMap_CM_Protocol.CM_RANK_CHARACTER_EXP_LIST, (s, r) =>
             {
