@@ -375,9 +375,24 @@ namespace GameServer
                 a.Pushed = true;
                 a.Normal++;
                 a.Continue++;
+                // The day's rewards: Attend_Normal's row of this day, Attend_continue's of the days in a row.
+                Dictionary<string, string> normal = Tables.Rows("Attend_Normal").FirstOrDefault(x => Tables.Int(x, "DAY") == a.Normal);
+                Dictionary<string, string> streak = Tables.Rows("Attend_continue").FirstOrDefault(x => Tables.Int(x, "DAY") == a.Continue);
+                Give(s, Tables.Int(normal, "REWARD_ID"), Tables.Int(normal, "REWARD_COUNT"));
+                Give(s, Tables.Int(streak, "RESULT_ITEM_ID"), Tables.Int(streak, "RESULT_ITEM_VALUE"));
             }
             s.Send(WorldMap_SM_Protocol.SM_LOGIN_ATTEND_INFO, w => w.U8(first ? 1 : 0).U16(a.Normal).U16(a.Continue));
             Events.PushAtLogin(s);
+        }
+
+        /// <summary>Goods given to the hero, and its new total pushed (SM_HERO_WEALTH_INFO: goods type, total).</summary>
+        static void Give(Session s, int goods, int count)
+        {
+            if (goods == 0 || count <= 0)
+                return;
+            s.Hero.Goods.TryGetValue(goods, out long have);
+            s.Hero.Goods[goods] = have + count;
+            s.Send(WorldMap_SM_Protocol.SM_HERO_WEALTH_INFO, w => w.U32((uint)goods).U64((ulong)(have + count)));
         }
 
         static readonly HashSet<int> s_LoginPushed = new HashSet<int>();
