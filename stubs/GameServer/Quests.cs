@@ -239,19 +239,11 @@ namespace GameServer
             });
         }
 
-        static void Reward(Hero hero, Dictionary<string, string> row)
+        // A row's rewards (REWARD1..3: the goods id and count) are given to the hero.
+        static void Reward(Session s, Dictionary<string, string> row)
         {
-            // The rows' gold reward (product type 1 with the gold id, or the goods id itself) is added to the hero.
             for (int i = 1; i <= 3; i++)
-            {
-                int id = Tables.Int(row, "REWARD" + i + "_PRODUCTTABLE_ID");
-                int count = Tables.Int(row, "REWARD" + i + "_COUNT");
-                if (id != 0 && count > 0)
-                {
-                    hero.Goods.TryGetValue(id, out long have);
-                    hero.Goods[id] = have + count;
-                }
-            }
+                Give(s, Tables.Int(row, "REWARD" + i + "_PRODUCTTABLE_ID"), Tables.Int(row, "REWARD" + i + "_COUNT"));
         }
 
         // Request_DailyQuest_Complete: the quest id claimed.
@@ -266,7 +258,7 @@ namespace GameServer
                 return;
             }
             q.DailyClaimed.Add(id);
-            Reward(s.Hero, row);
+            Reward(s, row);
             s.Send(WorldMap_SM_Protocol.SM_DAILY_QUEST_REWARD, w => w.U32(id));
         }
 
@@ -280,7 +272,7 @@ namespace GameServer
             foreach (Dictionary<string, string> row in rows)
             {
                 q.DailyClaimed.Add((uint)Tables.Int(row, "QUESTID"));
-                Reward(s.Hero, row);
+                Reward(s, row);
             }
             s.Send(WorldMap_SM_Protocol.SM_DAILY_QUEST_ALL_COMPLETE, w =>
             {
@@ -328,7 +320,7 @@ namespace GameServer
                 return;
             }
             q.AchievementsClaimed.Add(id);
-            Reward(s.Hero, row);
+            Reward(s, row);
             s.Send(WorldMap_SM_Protocol.SM_ACHIEVEMENT_REWARD, w => w.U32(id));
         }
 
@@ -339,7 +331,7 @@ namespace GameServer
             foreach (Dictionary<string, string> row in open)
             {
                 q.AchievementsClaimed.Add((uint)Tables.Int(row, "QUESTID"));
-                Reward(s.Hero, row);
+                Reward(s, row);
             }
             s.Send(WorldMap_SM_Protocol.SM_ACHIEVEMENT_ALL_COMPLETE, w =>
             {
