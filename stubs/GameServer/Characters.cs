@@ -130,7 +130,7 @@ namespace GameServer
         }
 
         // The lobby scene asks: the hero's load info, its goods, then every hero in the lobby (itself too).
-        static void LobbyInfo(Session s, PacketReader r)
+        internal static void LobbyInfo(Session s, PacketReader r)
         {
             Hero hero = s.Hero;
             if (hero == null)

@@ -147,7 +147,24 @@ namespace GameServer
             p.Region = RegionOfScene(p.Scene);
             h.X = Float(arrival, "END_POSX");
             h.Z = Float(arrival, "END_POSZ");
+            ExpectArrival(h);
             s.Send(reply, w => w.SockAddr(Server.Address, Server.WorldPort).U32((uint)index));
+        }
+
+        /// <summary>The hero's client leaves for the scene of its place and checks in there (sealed): a field's entry, or a lobby's.</summary>
+        public static void ExpectArrival(Hero h)
+        {
+            Login.ExpectCheckIn(Channel.World, h.Account, joined =>
+            {
+                joined.Hero = h;
+                if (IsFieldScene(h.Part<Place>().Scene))
+                    EnterField(joined);
+                else
+                {
+                    joined.Send(WorldMap_SM_Protocol.LOBBY_SM_ACCOUNT_CHECKIN, w => w.U16(0));
+                    Characters.LobbyInfo(joined, null);
+                }
+            });
         }
 
         /// <summary>The departure portal of World_Portal for a hero: the one of its map id, else the one of its scene nearest to it.</summary>
@@ -180,6 +197,7 @@ namespace GameServer
         {
             Hero h = s.Hero;
             Place p = h.Part<Place>();
+            ExpectArrival(h);
             s.Send(reply, w => w.SockAddr(Server.Address, Server.WorldPort).U32((uint)p.Region).F32(h.X).F32(h.Z).U16(warpType));
         }
 
