@@ -381,7 +381,7 @@ public class UI_CollectionBook : MonoBehaviour
 		Dictionary<int, TableDataRegionMap>.Enumerator enumerator = TableManager.instance.tableDataRegionMap.GetEnumerator();
 		while (enumerator.MoveNext())
 		{
-			if (enumerator.Current.Value.collectoin_view != 1 || !enumerator.Current.Value.regionType.Equals(RegionType.WORLD))
+			if (enumerator.Current.Value.collectoin_view != 1 || enumerator.Current.Value.regionType != (int)RegionType.WORLD)
 			{
 				continue;
 			}
