@@ -163,9 +163,19 @@ namespace Host
         }
 
         // The active object at the path, as GameObject.Find takes it; a line says so when there is none.
+        // "PATH#N" names the N-th (from 1) active object of that path among its siblings (a list's items share a name).
         static GameObject Active(string path)
         {
             GameObject go = path.Length == 0 ? null : GameObject.Find(path);
+            int hash = path.LastIndexOf('#');
+            int slash = path.LastIndexOf('/');
+            if (go == null && hash > slash + 1 && slash > 0 && int.TryParse(path.Substring(hash + 1), out int n) && GameObject.Find(path.Substring(0, slash)) is GameObject parent)
+            {
+                string name = path.Substring(slash + 1, hash - slash - 1);
+                foreach (Transform child in parent.transform)
+                    if (child.name == name && child.gameObject.activeInHierarchy && --n == 0)
+                        go = child.gameObject;
+            }
             if (go == null)
                 Say("no active object \"" + path + "\"");
             return go;
