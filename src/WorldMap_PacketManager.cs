@@ -316,6 +316,17 @@ public class WorldMap_PacketManager : MonoBehaviour {
                             SetPreScene();
                             PacketProcessLock(true);
                             NetworkData.UserInfo.instance.beforeLobbyName = "Level_ComLobby_A";
+                            // The lobby's region, as a region warp keeps it: the scene type of the
+                            // world map scenes is looked up by it.
+                            for (int i = 0; i < TableManager.instance.tableDataSceneInfo.GetCount(); i++)
+                            {
+                                TableDataSceneInfo scene = TableManager.instance.tableDataSceneInfo.GetDataByIndex(i);
+                                if (scene != null && scene.sceneName == "Level_ComLobby_A")
+                                {
+                                    PlayerPrefs.SetInt("RegionCode", scene.regionCode);
+                                    break;
+                                }
+                            }
                             if (UI_Common.instance != null)
                             {
                                 UI_Common.instance.curLobbyType = UI_LOBBY_TYPE.MMO;
