@@ -10,8 +10,15 @@ namespace Game.Tests
     /// physics, animation) is not rebuilt: a test runs the stage's code from its finish, as the stage's end
     /// calls it (InGameManager.GameFinish), and the result screen's buttons as their events.
     /// </summary>
-    public class DungeonTests
+    public class DungeonTests : System.IDisposable
     {
+        // A new start of the app clears what the single contents keep in static fields (the stage's kind).
+        public void Dispose()
+        {
+            Main.stageType = E_StageEventType.NONE;
+            TcpManager.guildChatLock = false;
+        }
+
         const string Hub = "UI_WorldMap/UI/Panel_Dungeon/Frame/Slot_Panel/ScrollView/Slot(Clone)";
         const string Ready = "UI Root/Panel_Stage/StageReady/Frame/";
         const string Guardian = "UI Root/Panel_Stage/SelectGuardian/";
