@@ -43,8 +43,8 @@ namespace GameServer
             public uint StoryCurrent;
             public readonly Dictionary<uint, byte> Memory = new Dictionary<uint, byte>();
             public readonly HashSet<int> MemoryThemes = new HashSet<int>();
-            /// <summary>The tower's highest floor that can be started (its first floor until one is cleared).</summary>
-            public uint TowerReach;
+            /// <summary>The tower's highest floor cleared (0: none); the floor after it (its row's next) can be started.</summary>
+            public uint TowerCleared;
             public uint WeekStage;
             public ulong Token;
             public uint Started;
@@ -255,14 +255,12 @@ namespace GameServer
         {
             Progress g = h.Part<Progress>();
             g.Content = SingleDungeonType.TRIALTOWER;
-            if (g.TowerReach == 0)
-                g.TowerReach = (uint)Tables.Int(Tables.Rows("StageResult_Trial").FirstOrDefault(), "C0");
             s.Send(WorldMap_SM_Protocol.SM_BASIC_INFO_ENDLESS, p =>
             {
                 FreeCounts(p, g, SingleDungeonType.TRIALTOWER);
                 NoTicket(p);
                 CharInfo(p, h, h.Class);
-                p.U32(g.TowerReach).U32(g.TowerReach);
+                p.U32(g.TowerCleared).U32(g.TowerCleared);
             });
         }
 
@@ -440,11 +438,21 @@ namespace GameServer
 
         // ---- tower of ordeal ----
 
+        /// <summary>The highest floor that can be started: the first row's floor, or the next floor of the highest cleared.</summary>
+        static uint TowerNext(Progress g)
+        {
+            List<Dictionary<string, string>> floors = Tables.Rows("StageResult_Trial");
+            if (g.TowerCleared == 0)
+                return (uint)Tables.Int(floors.FirstOrDefault(), "C0");
+            int next = Tables.Int(Row("StageResult_Trial", g.TowerCleared), "C5");
+            return next == 0 ? g.TowerCleared : (uint)next;
+        }
+
         static void StartEndless(Session s, PacketReader r, Hero h)
         {
             uint floor = r.U32();
             Progress g = h.Part<Progress>();
-            if (floor == 0 || floor > g.TowerReach || Row("StageResult_Trial", floor) == null)
+            if (floor == 0 || floor > TowerNext(g) || Row("StageResult_Trial", floor) == null)
             {
                 s.Send(WorldMap_SM_Protocol.SM_ERROR, p => p.U32(r.Id).U16((int)E_ERR_PACKET.ERR_SINGLE_DUNGEON_ENDLESS_START_NOTPASSEDPRESTAGE));
                 return;
@@ -460,7 +468,8 @@ namespace GameServer
             });
         }
 
-        // A cleared floor opens its row's next floor (column 5); the reward is the row's first-clear (8, count 9) or repeat (10, count 11) item.
+        // A floor cleared the first time becomes the highest cleared, which opens its row's next floor (column 5); the
+        // reward is the row's first-clear (8, count 9) or repeat (10, count 11) item.
         static void FinishEndless(Session s, PacketReader r, Hero h)
         {
             ulong token = r.U64();
@@ -473,9 +482,9 @@ namespace GameServer
                 return;
             Dictionary<string, string> row = Row("StageResult_Trial", floor);
             uint next = (uint)Tables.Int(row, "C5");
-            bool first = floor == g.TowerReach;
-            if (cleared && first && next != 0)
-                g.TowerReach = next;
+            bool first = floor > g.TowerCleared;
+            if (cleared && first)
+                g.TowerCleared = floor;
             List<(int Id, int Qty)> items = new List<(int Id, int Qty)>();
             int item = Tables.Int(row, first ? "C8" : "C10");
             if (cleared && item > 0)
@@ -485,7 +494,7 @@ namespace GameServer
                 p.U32(floor).U16(seconds).U8(cleared ? 0 : 1).U32(next).U16(0);
                 FreeCounts(p, g, SingleDungeonType.TRIALTOWER);
                 NoTicket(p);
-                p.U64(0).U64(0).U64((ulong)Gold(h)).U64((ulong)h.Exp).U32(g.TowerReach);
+                p.U64(0).U64(0).U64((ulong)Gold(h)).U64((ulong)h.Exp).U32(g.TowerCleared);
                 Rewards(p, items);
             });
         }
