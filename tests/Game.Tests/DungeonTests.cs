@@ -94,5 +94,25 @@ namespace Game.Tests
             Assert.Equal(0, story.Story[1102]);
             Assert.Equal(3, story.FreeOf(SingleDungeonType.STORY));
         }
+    
+        [Fact]
+        public void ATowerFloorClearedOpensTheNextFloorWhichStartsFromTheResult()
+        {
+            using Player p = Player.ToLobby("7223", "Tow7223");
+            Enter(p, 2, "TowerOfOrdeal");
+            p.Do("click UI Root/TowerOfOrdeal/ButtonOrdealStart");
+            Assert.True(p.Until(() => p.Scene == "Ordeal_1" && InGameManager.instance != null, 15000));
+            Assert.Equal(1001, Main.stageId);
+
+            Finish(p, StageResult.Success);
+            Assert.True(p.Until(() => Progress("Tow7223").TowerCleared == 1001));
+            Assert.Equal(1002, UI_TowerOfOrdealData.GetEnableLastFloor());
+
+            ResultButton(p, InGameManager.InGameEvent.UI_BUTTON_NEXT);
+            Assert.True(p.Until(() => Progress("Tow7223").Started == 1002));
+            Assert.True(p.Until(() => Main.stageId == 1002 && InGameManager.instance != null, 15000));
+            Finish(p, StageResult.Success);
+            Assert.True(p.Until(() => Progress("Tow7223").TowerCleared == 1002));
+        }
     }
 }
