@@ -83,6 +83,16 @@ namespace GameServer
             router.On(WorldMap_CM_Protocol.CM_GAME_START_MEMORY, (s, r) => Hero(s, r, h => StartMemory(s, r, h)));
             router.On(WorldMap_CM_Protocol.CM_GAME_FINISH_MEMORY, (s, r) => Hero(s, r, h => FinishMemory(s, r, h)));
             router.On(WorldMap_CM_Protocol.CM_GAME_THEME_REWARD_MEMORY, (s, r) => Hero(s, r, h => ThemeReward(s, r, h, true)));
+            router.On(WorldMap_CM_Protocol.CM_DUNGEON_LEAVE, (s, r) => Hero(s, r, h => Leave(s, h)));
+        }
+
+        // Leaving the single mode (the back button): a region warp back to the hero's place, whose check-in World announces.
+        static void Leave(Session s, Hero h)
+        {
+            s.Account.Part<Mode>().Single = false;
+            s.Hero = h;
+            World.SendRegionWarp(s, WorldMap_SM_Protocol.LOBBY_SM_REGION_WARP, 0);
+            s.Hero = null;
         }
 
         // ---- entry and return ----

@@ -51,7 +51,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheHubListsTheContentsAndTheStoryOpensWithItsFreeEntries()
+        public void TheHubListsTheContentsAndTheStoryOpensWithItsFreeEntriesAndLeavesToTheLobby()
         {
             using Player p = Player.ToLobby("7221", "Hub7221");
             p.Do("click UI_WorldMap/UI/Common/Top_Right/btn_Menu", "wait 40", "click UI_WorldMap/UI/UI_MainCategory/Right/Step_Top/Frame/Slot/0/Top_8/btn_icon");
@@ -65,6 +65,11 @@ namespace Game.Tests
             Assert.True(p.Until(() => p.Scene == "StageSelectTemp4", 15000));
             Assert.Contains("LabelValue \"5\"", p.Do("show UI Root/TopMenu/InfoGroup/Group_Count"));
             Assert.Equal(5, NetworkData.UserInfo.instance.GetDungeonPlayCount(SingleDungeonType.STORY));
+
+            p.Do("click UI Root/Buttons/btn_Back");
+            Assert.True(p.Until(() => p.Scene == Player.Lobby && WorldMapLobby.instance != null, 15000));
+            lock (Server.Gate)
+                Assert.False(State.AccountOf("7221").Part<Dungeons.Mode>().Single);
         }
 
         [Fact]
