@@ -45,7 +45,8 @@ namespace GameServer
             public readonly HashSet<int> MemoryThemes = new HashSet<int>();
             /// <summary>The tower's highest floor cleared (0: none); the floor after it (its row's next) can be started.</summary>
             public uint TowerCleared;
-            public uint WeekStage;
+            /// <summary>The daily dungeons' last stage cleared, by challenge type (StageResult_DayDungeon's column 1: 1 defence, 2 annihilation).</summary>
+            public readonly Dictionary<int, uint> WeekStage = new Dictionary<int, uint>();
             public ulong Token;
             public uint Started;
             /// <summary>The content whose info the client asked last (a free-entry reset applies to it).</summary>
@@ -257,8 +258,18 @@ namespace GameServer
             {
                 FreeCounts(p, g, SingleDungeonType.DAYDUNGEON);
                 NoTicket(p);
-                p.U32(0).U32(g.WeekStage).U32(0).U32(0);
+                WeekGrades(p, g);
             });
+        }
+
+        // Annihilation's grade and stage, then defence's: each type's last stage cleared and its row's difficulty.
+        static void WeekGrades(PacketWriter p, Progress g)
+        {
+            foreach (int type in new[] { 2, 1 })
+            {
+                uint stage = g.WeekStage.GetValueOrDefault(type);
+                p.U32((uint)Tables.Int(Row("StageResult_DayDungeon", stage), "C2")).U32(stage);
+            }
         }
 
         static void BasicEndless(Session s, Hero h)
@@ -433,7 +444,7 @@ namespace GameServer
             if (!Finishing(s, r, g, token, stage))
                 return;
             if (cleared)
-                g.WeekStage = stage;
+                g.WeekStage[Tables.Int(Row("StageResult_DayDungeon", stage), "C1")] = stage;
             List<(int Id, int Qty)> items = new List<(int Id, int Qty)>();
             s.Send(WorldMap_SM_Protocol.SM_GAME_FINISH_WEEK, p =>
             {
@@ -441,7 +452,7 @@ namespace GameServer
                 FreeCounts(p, g, SingleDungeonType.DAYDUNGEON);
                 NoTicket(p);
                 p.U64(0).U64(0).U64((ulong)Gold(h)).U64((ulong)h.Exp);
-                p.U32(0).U32(g.WeekStage).U32(0).U32(0);
+                WeekGrades(p, g);
                 Rewards(p, items);
             });
         }
