@@ -119,5 +119,20 @@ namespace Game.Tests
             Finish(p, StageResult.Success);
             Assert.True(p.Until(() => Progress("Tow7223").TowerCleared == 1002));
         }
+    
+        [Fact]
+        public void ADailyDungeonStartsOnAFreeEntryAndItsClearIsKept()
+        {
+            using Player p = Player.ToLobby("7224", "Day7224");
+            Enter(p, 5, "WayOfAsceticism");
+            p.Do("click UI Root/WayOfAsceticism/PanelStageInfo/StartButton");
+            Assert.True(p.Until(() => p.Scene == "Week_1" && InGameManager.instance != null, 15000));
+            Assert.Equal(4, NetworkData.UserInfo.instance.GetDungeonPlayCount(SingleDungeonType.DAYDUNGEON));
+            int stage = Main.stageId;
+
+            Finish(p, StageResult.Success);
+
+            Assert.True(p.Until(() => Progress("Day7224").WeekStage.ContainsValue((uint)stage)));
+        }
     }
 }
