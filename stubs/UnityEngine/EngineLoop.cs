@@ -152,7 +152,7 @@ namespace UnityEngine
                 foreach (Component c in s_Components.ToArray())
                 {
                     MonoBehaviour mb = c as MonoBehaviour;
-                    if ((object)mb == null || mb.m_Started || mb.m_Destroyed || !mb.m_EnableDelivered)
+                    if ((object)mb == null || mb.m_Started || mb.m_Destroyed || !mb.m_EnableDelivered || DestroyDue(mb))
                         continue;
                     mb.m_Started = true;
                     any = true;
@@ -161,6 +161,15 @@ namespace UnityEngine
                 if (!any)
                     break;
             }
+        }
+
+        // A behaviour destroyed before its first frame (Destroy in its Awake) gets no Start, as in the engine.
+        static bool DestroyDue(MonoBehaviour mb)
+        {
+            foreach (DestroyEntry d in s_Destroys)
+                if (d.due <= Time.time && (ReferenceEquals(d.target, mb) || ReferenceEquals(d.target, mb.m_GameObject)))
+                    return true;
+            return false;
         }
 
         static void CallOnBehaviours(string message)

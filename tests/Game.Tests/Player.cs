@@ -13,7 +13,8 @@ namespace Game.Tests
     /// the player's commands through the host's own command code (Host.Program.Run).
     /// Player.Launch(userId); Do(commands...) returns what they printed (show's screen); Until(condition,
     /// ms); Active(path); Scene; Player.ToLobby(userId, heroName) plays a new player's way into the lobby
-    /// (server list, create the hero as a warrior, select). Dispose ends the run.
+    /// (server list, create the hero as a warrior, select) until the lobby has asked for its info (and the
+    /// hero's own object is made, when the lobby has its class's prefab). Dispose ends the run.
     /// </summary>
     internal sealed class Player : IDisposable
     {
@@ -45,7 +46,9 @@ namespace Game.Tests
             p.Do("click " + SelectButton, "type " + NicknameInput + " " + heroName, "click " + NicknameOk);
             p.Expect(() => !WorldMap_PacketManager.instance.isCharacterChangeSelect, "the character list after create");
             p.Do("click " + SelectButton);
-            p.Expect(() => p.Scene == Lobby && WorldMapLobby.instance != null && WorldMapLobby.instance.GetLocalPlayerController() != null, "the lobby with the hero");
+            p.Expect(() => p.Scene == Lobby && WorldMapLobby.instance != null && !WorldMap_PacketManager.instance.packetProcessLock, "the lobby");
+            // The lobby asked for its info: the hero's own object comes with it (when the lobby has its class's prefab).
+            p.Until(() => WorldMapLobby.instance.GetLocalPlayerController() != null, 3000);
             return p;
         }
 
