@@ -67,5 +67,25 @@ namespace Game.Tests
                 Assert.False(p.Active(NicknamePage));
             }
         }
+        [Fact]
+        public void SelectEntersTheLobbyAndASwitchComesBackWithTheOtherClass()
+        {
+            using (Player p = Player.ToLobby("7107", "Switch7"))
+            {
+                Assert.Equal(10101001, NetworkData.UserInfo.instance.data.LeaderCharater);
+
+                // What the main menu's character change does in a lobby (its menu view is not in the lobby scene yet).
+                WorldMap_PacketManager.instance.SetPreScene();
+                WorldMap_PacketManager.instance.SetPacketProcess(SingleDungeonData.instance.PacketProcess);
+                CommonMethod.LoadLevel("CharacterSelect_Renewal", false);
+                WorldMap_PacketManager.instance.SetPreScene();
+                Assert.True(p.Until(() => p.Active(Player.SelectButton) && WorldMap_PacketManager.instance.isCharacterChangeSelect));
+
+                p.Do("click UI_CharacterSelect_Renewal/Page_SelectInfo/Btn_Archer", "click " + Player.SelectButton);
+
+                Assert.True(p.Until(() => p.Scene == Player.Lobby && NetworkData.UserInfo.instance.data.LeaderCharater == 10103001));
+                Assert.Equal(GameServer.Server.WorldPort, NetworkManager.instance.mainLobbyServerPort);
+            }
+        }
     }
 }
