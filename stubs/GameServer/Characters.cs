@@ -9,7 +9,8 @@ namespace GameServer
     /// <summary>
     /// Plain rules: an account has one hero (nickname), who plays the four classes of the select screen;
     /// the list holds the four, in the screen's order. Create takes the class and a nickname that no hero
-    /// has yet (case ignored) and is not empty; the hero starts at level 1 with no exp and no goods.
+    /// has yet (case ignored) and is not empty; the hero starts at level 1 with no exp and no goods, and has
+    /// 100 hp.
     /// Select and switch make the class the hero's class and send the address of this program's world-map
     /// port; the sealed check-in that follows puts the hero in the lobby.
     /// </summary>
@@ -17,6 +18,8 @@ namespace GameServer
     {
         /// <summary>The select screen's classes, in its slot order (warrior, tanker, archer, sorcerer).</summary>
         public static readonly int[] Classes = { 10101001, 10102001, 10103001, 10104001 };
+
+        static readonly int[] TopGoods = { (int)WealthType.Gold, (int)WealthType.Crystal, (int)WealthType.Cash };
 
         /// <summary>Each class's exp: the hero's Exp is the played class's.</summary>
         public sealed class ClassExp
@@ -144,8 +147,9 @@ namespace GameServer
                 HeroDetail(p, hero);
                 p.U16(0);
             });
-            foreach (KeyValuePair<int, long> goods in hero.Goods)
-                s.Send(WorldMap_SM_Protocol.SM_HERO_WEALTH_INFO, p => p.U32((uint)goods.Key).U64((ulong)goods.Value));
+            // Gold, crystals and cash (the top menu's goods; the lobby's load info sets only the gold), then any other goods.
+            foreach (int goods in TopGoods.Union(hero.Goods.Keys))
+                s.Send(WorldMap_SM_Protocol.SM_HERO_WEALTH_INFO, p => p.U32((uint)goods).U64((ulong)hero.Goods.GetValueOrDefault(goods)));
             List<Hero> here = Server.Sessions(Channel.World).Where(o => o.Hero != null).Select(o => o.Hero).Distinct().ToList();
             s.Send(WorldMap_SM_Protocol.LOBBY_SM_INFO, p =>
             {
