@@ -23,14 +23,15 @@ namespace GameServer
         static readonly (int Id, int RealId, string Name)[] s_Worlds = { (1, 1, "Stand-in") };
 
         // Sealed check-ins announced by a connect info (world connect info, character select or change,
-        // region warp), oldest first: what to do with the check-in, by channel.
+        // region warp), newest last: what to do with the check-in, by channel.
         static readonly List<(Channel Channel, Account Account, Action<Session> Then)> s_Expected = new List<(Channel, Account, Action<Session>)>();
 
         static readonly Random s_Random = new Random();
 
         /// <summary>
-        /// A sealed check-in of this account is due on the channel (its content cannot be read, so the
-        /// check-ins are taken in the order they were announced); then runs with the session checked in.
+        /// A sealed check-in of this account is due on the channel (its content cannot be read, so a check-in
+        /// is taken as the newest one announced on its channel: a client that left before checking in leaves
+        /// its older one behind); then runs with the session checked in.
         /// </summary>
         public static void ExpectCheckIn(Channel channel, Account account, Action<Session> then)
         {
@@ -80,6 +81,7 @@ namespace GameServer
                 old.Close();
             }
             s.Account = account;
+            s_Expected.RemoveAll(e => e.Account == account);
             SendWorldList(s);
         }
 
@@ -138,7 +140,7 @@ namespace GameServer
 
         static void CheckIn(Session s)
         {
-            int i = s_Expected.FindIndex(e => e.Channel == s.Channel);
+            int i = s_Expected.FindLastIndex(e => e.Channel == s.Channel);
             if (i < 0)
             {
                 Console.WriteLine("  a check-in that no connect info announced: closed");

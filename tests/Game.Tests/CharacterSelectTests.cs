@@ -9,8 +9,8 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Character select (jobs 5, 6, 7): the screen asks for the list, the SDD process hands the list to it,
-    /// and its buttons send the select, change and create requests.
+    /// Character select's rules on a played server side: the list's levels (from exp), job steps and battle
+    /// power on the slots, and create's request (a one-letter name refused). The jobs' runs are CharacterTests.
     /// </summary>
     public class CharacterSelectTests : IDisposable
     {
@@ -76,30 +76,6 @@ namespace Game.Tests
             Assert.NotNull(select);
             Assert.Equal((uint)WorldMap_CM_Protocol.CM_ACCOUNT_CHARACTER_SELECT, WorldTestSession.MessageId(select));
             Assert.Equal(10103001u, BitConverter.ToUInt32(select, 8));
-        }
-
-        [Fact]
-        public void HeroListDuringPlayOpensChangeModeAndSelectAsksForTheChange()
-        {
-            var stream = WorldTestSession.JoinWebLobby(out SingleDungeonData dungeon);
-            Assert.NotNull(stream);
-            NetworkData.UserInfo.instance.data = new RES_INIT();
-            NetworkData.UserInfo.instance.data.LeaderCharater = 10102001;
-            UI_CharacterSelect_Renewal screen = OpenScene();
-            Assert.NotNull(FakeGameServer.ReadFrameWhileRunning(stream));
-
-            var body = new List<byte>(BitConverter.GetBytes((ushort)1));   // this list counts in 2 bytes
-            body.AddRange(Record(10102001, 0, 1, 77));
-            FakeGameServer.Send(stream, MmoPacketTests.Frame(WorldMap_SM_Protocol.SM_HERO_CHARACTER_LIST, body.ToArray()));
-            FakeGameServer.RunUntil(() => screen.BattlePowerLabel[0].text == "77", 3000);
-            Assert.True(WorldMap_PacketManager.instance.isCharacterChangeSelect);
-
-            screen.OnClickTanker();
-            screen.OnClickSelect();
-            byte[] change = FakeGameServer.ReadFrameWhileRunning(stream);
-            Assert.NotNull(change);
-            Assert.Equal((uint)WorldMap_CM_Protocol.CM_HERO_CHARACTER_CHANGE, WorldTestSession.MessageId(change));
-            Assert.Equal(10102001u, BitConverter.ToUInt32(change, 8));
         }
 
         [Fact]

@@ -110,8 +110,11 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>The player leaves: the game's connection is dropped, the engine world emptied.</summary>
         public void Dispose()
         {
+            if (WorldMap_PacketManager.instance != null)
+                WorldMap_PacketManager.instance.Disconnect();
             LoginStart.End();
             Environment.SetEnvironmentVariable("QUICKSDK_USER_ID", null);
         }
