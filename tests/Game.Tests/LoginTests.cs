@@ -78,7 +78,7 @@ namespace Game.Tests
             Assert.Null(LoginStart.ReadFrame(stream, (uint)WorldMap_CM_Protocol.CM_ACCOUNT_LOGIN_QUICKSDK, 1500));
         }
 
-        static NetworkStream LoggedIn()
+        internal static NetworkStream LoggedIn()
         {
             NetworkStream stream = LoginServerReady();
             Assert.NotNull(LoginStart.ReadFrame(stream, (uint)WorldMap_CM_Protocol.CM_CLIENT_VERSION_CHECK));
@@ -88,7 +88,7 @@ namespace Game.Tests
         }
 
         // The world list: the account last played world 8; world 9 is the event server.
-        static byte[] WorldInfos()
+        internal static byte[] WorldInfos()
         {
             var body = new List<byte>();
             body.AddRange(BitConverter.GetBytes((ushort)8));
@@ -102,7 +102,7 @@ namespace Game.Tests
         }
 
         // Account 5005 with token 77; the web lobby is this run's loopback listener.
-        static byte[] WorldConnectInfo()
+        internal static byte[] WorldConnectInfo()
         {
             var body = new List<byte>();
             body.AddRange(BitConverter.GetBytes(5005UL));
