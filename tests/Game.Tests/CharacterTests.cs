@@ -1,0 +1,91 @@
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Character select against the stand-in server (jobs 5-7): the list, create, and entering the
+    /// lobby with the selected class.
+    /// </summary>
+    public class CharacterTests
+    {
+        const string NicknamePage = "UI_CharacterSelect_Renewal/Page_NickName";
+
+        static Player ToSelect(string userId)
+        {
+            Player p = Player.Launch(userId);
+            Assert.True(p.Until(() => p.Active(Player.RecentServer)));
+            p.Do("click " + Player.RecentServer);
+            Assert.True(p.Until(() => p.Active(Player.SelectButton)));
+            return p;
+        }
+
+        // Create mode: the select button opens the nickname page; the name goes in and OK sends it.
+        static void Create(Player p, string name)
+        {
+            p.Do("click " + Player.SelectButton, "type " + Player.NicknameInput + " " + name, "click " + Player.NicknameOk);
+        }
+
+        static bool ListCame(Player p, int timeoutMs = 5000)
+        {
+            return p.Until(() => !WorldMap_PacketManager.instance.isCharacterChangeSelect, timeoutMs);
+        }
+
+        [Fact]
+        public void ANewAccountOpensCreateAndAnAccountWithAHeroGetsItsList()
+        {
+            using (Player p = ToSelect("7105"))
+            {
+                Assert.Null(NetworkData.UserInfo.instance.data);
+                Create(p, "Lister5");
+                Assert.True(ListCame(p));
+            }
+            using (Player p = ToSelect("7105"))
+            {
+                Assert.True(p.Until(() => NetworkData.UserInfo.instance.data != null));
+                string screen = p.Do("click " + Player.SelectButton, "show UI_CharacterSelect_Renewal");
+
+                Assert.Equal(4, screen.Split("Lv \"Lv 01\"").Length - 1);
+                Assert.DoesNotContain("Page_NickName", screen);
+            }
+        }
+
+        [Fact]
+        public void CreateAddsTheHeroAndANicknameTakenIsRefused()
+        {
+            using (Player p = ToSelect("7106"))
+            {
+                Create(p, "Taken6");
+                Assert.True(ListCame(p));
+            }
+            using (Player p = ToSelect("7116"))
+            {
+                Create(p, "TAKEN6");
+                Assert.False(ListCame(p, 2000));
+
+                Create(p, "Fresh6");
+                Assert.True(ListCame(p));
+                Assert.False(p.Active(NicknamePage));
+            }
+        }
+        [Fact]
+        public void SelectEntersTheLobbyAndASwitchComesBackWithTheOtherClass()
+        {
+            using (Player p = Player.ToLobby("7107", "Switch7"))
+            {
+                Assert.Equal(10101001, NetworkData.UserInfo.instance.data.LeaderCharater);
+
+                // What the main menu's character change does in a lobby (its menu view is not in the lobby scene yet).
+                WorldMap_PacketManager.instance.SetPreScene();
+                WorldMap_PacketManager.instance.SetPacketProcess(SingleDungeonData.instance.PacketProcess);
+                CommonMethod.LoadLevel("CharacterSelect_Renewal", false);
+                WorldMap_PacketManager.instance.SetPreScene();
+                Assert.True(p.Until(() => p.Active(Player.SelectButton) && WorldMap_PacketManager.instance.isCharacterChangeSelect));
+
+                p.Do("click UI_CharacterSelect_Renewal/Page_SelectInfo/Btn_Archer", "click " + Player.SelectButton);
+
+                Assert.True(p.Until(() => p.Scene == Player.Lobby && NetworkData.UserInfo.instance.data.LeaderCharater == 10103001));
+                Assert.Equal(GameServer.Server.WorldPort, NetworkManager.instance.mainLobbyServerPort);
+            }
+        }
+    }
+}
