@@ -316,6 +316,13 @@ public class WorldMap_PacketManager : MonoBehaviour {
                             SetPreScene();
                             PacketProcessLock(true);
                             NetworkData.UserInfo.instance.beforeLobbyName = "Level_ComLobby_A";
+                            // The lobby's region: the scene change finds the lobby by it (a world map
+                            // scene, which keeps the joystick), as the region warps' saved code does.
+                            TableDataSceneInfo lobbyInfo = GlobalUtil.GetApplicationLoaded_SceneInfo("Level_ComLobby_A");
+                            if (lobbyInfo != null)
+                            {
+                                PlayerPrefs.SetInt("RegionCode", lobbyInfo.regionCode);
+                            }
                             if (UI_Common.instance != null)
                             {
                                 UI_Common.instance.curLobbyType = UI_LOBBY_TYPE.MMO;
