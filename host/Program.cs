@@ -224,9 +224,9 @@ namespace Host
             s_StickFrames = frames;
         }
 
-        // Before each frame of the hold, the stick is pressed at its centre and moved to the offset, as
+        // Before each frame of the hold (the host's loop, and the tests' frames), the stick is pressed at its centre and moved to the offset, as
         // UMJ_JoysticksManager moves it for a touch; the frame after, it is let go.
-        static void HoldStick()
+        public static void HoldStick()
         {
             if (s_Stick == null)
                 return;

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.CharacterController (no physics world: Move adds the motion to the position).
+// Stand-in for UnityEngine.CharacterController (no physics world: Move adds the motion to the position; the ground is the plane y = 0, as NavMesh's open plane, which a move does not pass below and on which the controller stands).
 namespace UnityEngine
 {
     public enum CollisionFlags
@@ -17,13 +17,16 @@ namespace UnityEngine
         public float height { get { return m_Height; } set { m_Height = value; } }
         public Vector3 center { get; set; }
 
-        // Nothing to stand on without a physics world.
-        public bool isGrounded { get { return false; } }
+        // Standing on the ground plane.
+        public bool isGrounded { get { return transform.position.y <= 0f; } }
 
         public CollisionFlags Move(Vector3 motion)
         {
             if (!enabled) return CollisionFlags.None;
-            transform.position = transform.position + motion;
+            Vector3 to = transform.position + motion;
+            if (to.y < 0f && motion.y < 0f)
+                to.y = 0f;
+            transform.position = to;
             return CollisionFlags.None;
         }
     }

@@ -102,6 +102,7 @@ namespace Game.Tests
         {
             for (int i = 0; i < count; i++)
             {
+                Host.Program.HoldStick();
                 EngineLoop.Frame(1f / 30f);
                 Thread.Sleep(5);
             }
