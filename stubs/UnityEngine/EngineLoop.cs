@@ -84,9 +84,10 @@ namespace UnityEngine
         // Destroys every object and clears scenes, time, waits and the PlayerPrefs cache (for tests).
         public static void Reset()
         {
+            // Loaded prefabs are assets, not the world's objects: they stay, as the game's own caches of them do.
             foreach (GameObject go in s_GameObjects.ToArray())
             {
-                if (!go.m_Destroyed && (object)go.m_Transform.m_Parent == null)
+                if (!go.m_Destroyed && !go.m_IsAsset && (object)go.m_Transform.m_Parent == null)
                 {
                     try
                     {
