@@ -12,12 +12,12 @@ namespace Game.Tests
         [Fact]
         public void TheLobbyShowsTheHerosNameTagAndItsLevelOnTheHud()
         {
-            using (Player p = Player.ToLobby("7120", "Haea01"))
+            using (Player p = Player.ToLobby("7120", "HudView1"))
             {
                 Assert.True(p.Until(() => GameObject.Find("UI_WorldMap/UI/NickNames/NickName(Clone)") != null));
 
                 string screen = p.Do("show UI_WorldMap");
-                Assert.Contains("LabelNickName \"Haea01\"", screen);
+                Assert.Contains("LabelNickName \"HudView1\"", screen);
                 Assert.Contains("lbl_level \"1\"", screen);
                 Assert.Contains("lbl_HpMax \"/ 100\"", screen);
             }
