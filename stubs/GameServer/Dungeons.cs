@@ -40,7 +40,8 @@ namespace GameServer
             /// <summary>Story stages played: stage id → best grade (0: not cleared).</summary>
             public readonly Dictionary<uint, byte> Story = new Dictionary<uint, byte>();
             public readonly HashSet<int> StoryThemes = new HashSet<int>();
-            public uint StoryCurrent;
+            /// <summary>The story's highest stage open to play, and the stage played last (the basic info's usable last and current stages).</summary>
+            public uint StoryCurrent, StoryPlayed;
             public readonly Dictionary<uint, byte> Memory = new Dictionary<uint, byte>();
             public readonly HashSet<int> MemoryThemes = new HashSet<int>();
             /// <summary>The tower's highest floor cleared (0: none); the floor after it (its row's next) can be started.</summary>
@@ -240,7 +241,7 @@ namespace GameServer
                 NoTicket(p);
                 foreach (int cls in Characters.Classes.Take(Protocol_Item.POSSESSION_MAX_CHARACTER_QTY))
                     p.U32((uint)cls).U16(h.Level).I32(0).U32(1).Zeros(4 * Protocol_Item.MAX_USE_SKILL_SLOT);
-                p.U32(g.StoryCurrent).U32(g.StoryCurrent);
+                p.U32(g.StoryPlayed == 0 ? g.StoryCurrent : g.StoryPlayed).U32(g.StoryCurrent);
                 p.U16(g.Story.Count);
                 foreach (KeyValuePair<uint, byte> stage in g.Story)
                     p.U32(stage.Key).U8(stage.Value);
@@ -346,7 +347,7 @@ namespace GameServer
                 return;
             }
             Begin(g, SingleDungeonType.STORY, stage);
-            g.StoryCurrent = stage;
+            g.StoryPlayed = stage;
             s.Send(WorldMap_SM_Protocol.SM_GAME_START_GROW, p =>
             {
                 p.U64(g.Token).U32(stage);
@@ -376,10 +377,9 @@ namespace GameServer
             if (cleared)
             {
                 g.Story[stage] = Math.Max(grade, g.Story.GetValueOrDefault(stage));
-                if (next != 0)
+                if (next != 0 && !g.Story.ContainsKey(next))
                 {
-                    if (!g.Story.ContainsKey(next))
-                        g.Story[next] = 0;
+                    g.Story[next] = 0;
                     g.StoryCurrent = next;
                 }
             }

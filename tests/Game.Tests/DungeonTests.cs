@@ -73,7 +73,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AStoryStageStartsFinishesWithTheTablesRewardAndGoesOnToTheNextStage()
+        public void StoryStagesStartFinishWithTheTablesGradeRepeatGoOnAndTheClearedThemeGivesItsReward()
         {
             using Player p = Player.ToLobby("7222", "Sto7222");
             Enter(p, 1, "StageSelectTemp4");
@@ -86,20 +86,27 @@ namespace Game.Tests
             Finish(p, StageResult.Success);
             Assert.True(p.Until(() => SingleDungeonData.instance.nextStageId == 1102));
             Assert.Equal(3, SingleDungeonData.instance.clearStageInfo.ClearGrade);
-
-            ResultButton(p, InGameManager.InGameEvent.UI_BUTTON_NEXT);
-            Assert.True(p.Until(() => Progress("Sto7222").Started == 1102));
-            Assert.True(p.Until(() => p.Scene == "Stage_1_1" && InGameManager.instance != null, 15000));
-            Finish(p, StageResult.Fail);
+            // Repeat plays 1101 again; then next goes on, stage by stage, to the theme's last.
+            foreach ((InGameManager.InGameEvent button, uint stage) in new[] { (InGameManager.InGameEvent.UI_BUTTON_REPEAT, 1101u),
+                (InGameManager.InGameEvent.UI_BUTTON_NEXT, 1102u), (InGameManager.InGameEvent.UI_BUTTON_NEXT, 1103u) })
+            {
+                ResultButton(p, button);
+                Assert.True(p.Until(() => Progress("Sto7222").Started == stage && Progress("Sto7222").Token != 0));
+                Assert.True(p.Until(() => Main.stageId == stage && InGameManager.instance != null, 15000));
+                Finish(p, StageResult.Success);
+                Assert.True(p.Until(() => Progress("Sto7222").Token == 0));
+            }
             ResultButton(p, InGameManager.InGameEvent.UI_BUTTON_EXIT);
-
             Assert.True(p.Until(() => p.Scene == "StageSelectTemp4", 15000));
+            p.Do("wait 30", "click UI Root/Panel_Stage/Stage_new/Panel/btn_EpisodeClearRewardBox");
+
+            Assert.True(p.Until(() => SingleDungeonData.instance.ThemeReward.Any(t => t.ID == 1100 && t.Value == 1)));
             Dungeons.Progress story = Progress("Sto7222");
-            Assert.Equal(3, story.Story[1101]);
-            Assert.Equal(0, story.Story[1102]);
-            Assert.Equal(3, story.FreeOf(SingleDungeonType.STORY));
+            Assert.Equal(new byte[] { 3, 3, 3 }, new[] { story.Story[1101], story.Story[1102], story.Story[1103] });
+            Assert.Contains(1100, story.StoryThemes);
+            Assert.Equal(1, story.FreeOf(SingleDungeonType.STORY));
         }
-    
+
         [Fact]
         public void ATowerFloorClearedOpensTheNextFloorWhichStartsFromTheResult()
         {
