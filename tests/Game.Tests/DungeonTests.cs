@@ -141,5 +141,28 @@ namespace Game.Tests
 
             Assert.True(p.Until(() => Progress("Day7224").WeekStage.ContainsValue((uint)stage)));
         }
+    
+        // Rules the contents rest on: a finish that names no started run is refused and counts nothing; the free-entry
+        // reset gives the content asked for last its day's entries back and counts the reset.
+        [Fact]
+        public void AFinishOfNoStartedRunIsRefusedAndTheFreeEntryResetRefillsTheContent()
+        {
+            using Player p = Player.ToLobby("7225", "Rul7225");
+            Enter(p, 1, "StageSelectTemp4");
+            var finish = new MMO.CSPACKET_SINGLE_DUNGEON_GROW_FINISH_INFO { nStartTocken = 42, nStageID = 1101 };
+            WorldMap_PacketManager.instance.SendPacket(new MMO.Request_Game_Finish_Grow(MMO.WorldMap_CM_Protocol.CM_GAME_FINISH_GROW, finish));
+            WorldMap_PacketManager.instance.SendPacket(new MMO.Request_Game_Start_Grow(MMO.WorldMap_CM_Protocol.CM_GAME_START_GROW,
+                new MMO.CSPACKET_SINGLE_DUNGEON_GROW_START_INFO { nSubCharacter = 10102001, nStageID = 9999 }));
+            p.Do("wait 20");
+            Assert.Empty(Progress("Rul7225").Story);
+            Assert.Equal(5, Progress("Rul7225").FreeOf(SingleDungeonType.STORY));
+
+            lock (Server.Gate)
+                Progress("Rul7225").Free[SingleDungeonType.STORY] = 0;
+            WorldMap_PacketManager.instance.SendPacket(new MMO.Request_Game_Freeuse_Init(MMO.WorldMap_CM_Protocol.CM_GAME_FREEUSE_INIT));
+
+            Assert.True(p.Until(() => NetworkData.UserInfo.instance.GetDungeonResetCount(SingleDungeonType.STORY) == 1));
+            Assert.Equal(5, NetworkData.UserInfo.instance.GetDungeonPlayCount(SingleDungeonType.STORY));
+        }
     }
 }
