@@ -48,6 +48,12 @@ namespace GameServer
             public uint TowerCleared;
             /// <summary>The daily dungeons' last stage cleared, by challenge type (StageResult_DayDungeon's column 1: 1 defence, 2 annihilation).</summary>
             public readonly Dictionary<int, uint> WeekStage = new Dictionary<int, uint>();
+            /// <summary>Hero combat: tier, score, wins and streak, the day's and season's wins, rewards taken, the rival lists' resets, the rivals beaten (hero ids), the rival of the run.</summary>
+            public int Tier = 1, Wins, Streak, DailyWins, SeasonWins, RivalResets, GradeResets;
+            public long Score;
+            public bool DailyTaken, SeasonTaken;
+            public readonly HashSet<long> Beaten = new HashSet<long>();
+            public ulong Rival;
             public ulong Token;
             public uint Started;
             /// <summary>The content whose info the client asked last (a free-entry reset applies to it).</summary>
@@ -85,6 +91,11 @@ namespace GameServer
             router.On(WorldMap_CM_Protocol.CM_GAME_START_MEMORY, (s, r) => Hero(s, r, h => StartMemory(s, r, h)));
             router.On(WorldMap_CM_Protocol.CM_GAME_FINISH_MEMORY, (s, r) => Hero(s, r, h => FinishMemory(s, r, h)));
             router.On(WorldMap_CM_Protocol.CM_GAME_THEME_REWARD_MEMORY, (s, r) => Hero(s, r, h => ThemeReward(s, r, h, true)));
+            router.On(WorldMap_CM_Protocol.CM_RIVAL_INFO, (s, r) => Hero(s, r, h => RivalInfo(s, r, h)));
+            router.On(WorldMap_CM_Protocol.CM_RIVAL_CHANGE, (s, r) => Hero(s, r, h => RivalChange(s, r, h)));
+            router.On(WorldMap_CM_Protocol.CM_GAME_START_COMBAT, (s, r) => Hero(s, r, h => StartCombat(s, r, h)));
+            router.On(WorldMap_CM_Protocol.CM_GAME_FINISH_COMBAT, (s, r) => Hero(s, r, h => FinishCombat(s, r, h)));
+            router.On(WorldMap_CM_Protocol.CM_GAME_REWARD_COMBAT, (s, r) => Hero(s, r, h => RewardCombat(s, r, h)));
             router.On(WorldMap_CM_Protocol.CM_DUNGEON_LEAVE, (s, r) => Hero(s, r, h => Leave(s, h)));
         }
 
@@ -304,7 +315,8 @@ namespace GameServer
             });
         }
 
-        // Hero combat's info: tier 1, no score, rank, wins or rewards taken, the hero's four classes, no rivals yet.
+        // Hero combat's info: the tier, score, wins, the day's and season's wins and rewards taken, the list resets, the
+        // hero's four classes, its rivals.
         static void BasicCombat(Session s, Hero h)
         {
             Progress g = h.Part<Progress>();
@@ -313,11 +325,172 @@ namespace GameServer
             {
                 FreeCounts(p, g, SingleDungeonType.HEROCOMBAT);
                 NoTicket(p);
-                p.U32(1).U64(0).U64(0).U32(0).U32(0).U16(0).U16(0).U8(0).U8(0).U32(0).U32(0).U64(0).U8(0).U32(0);
+                p.U32((uint)g.Tier).U64((ulong)g.Score).U64(0).U32((uint)g.Streak).U32((uint)g.Wins).U16(g.DailyWins).U16(g.SeasonWins)
+                    .Bool(g.DailyTaken).Bool(g.SeasonTaken).U32((uint)g.RivalResets).U32((uint)g.GradeResets).U64(0).Bool(CanRise(g)).U32(0);
                 foreach (int cls in Characters.Classes.Take(4))
                     CharInfo(p, h, cls);
-                p.U16(0);
+                Rivals(p, h, g);
             });
+        }
+
+        // ---- hero combat ----
+
+        /// <summary>
+        /// The rivals: copies of the other heroes of this run (five, by id), the list turned on by five at each
+        /// change; each with its score, whether this hero beat it, its four classes.
+        /// </summary>
+        static List<Hero> RivalsOf(Hero h, Progress g)
+        {
+            List<Hero> others = State.Heroes.Values.Where(o => o.Account != h.Account).OrderBy(o => o.Id).ToList();
+            int turn = others.Count == 0 ? 0 : (g.RivalResets + g.GradeResets) * 5 % others.Count;
+            return others.Skip(turn).Concat(others.Take(turn)).Take(5).ToList();
+        }
+
+        static void Rivals(PacketWriter p, Hero h, Progress g)
+        {
+            List<Hero> rivals = RivalsOf(h, g);
+            p.U16(rivals.Count);
+            foreach (Hero rival in rivals)
+            {
+                p.U64((ulong)rival.Id).U32((uint)rival.Class).U64(0).U64((ulong)rival.Part<Progress>().Score).U16(g.Beaten.Contains(rival.Id) ? 1 : 0)
+                    .WFixed(rival.Name, 34);
+                foreach (int cls in Characters.Classes.Take(4))
+                    CharInfo(p, rival, cls);
+            }
+        }
+
+        // Rival type (1 ranking, 2 tier-up): the rivals.
+        static void RivalInfo(Session s, PacketReader r, Hero h)
+        {
+            int type = r.U8();
+            Progress g = h.Part<Progress>();
+            s.Send(WorldMap_SM_Protocol.SM_RIVAL_INFO, p =>
+            {
+                p.U8(type);
+                Rivals(p, h, g);
+            });
+        }
+
+        // Rival type, pay type (0 free after all were beaten, 1 paid): a new list, the beaten marks cleared; the
+        // type's reset is counted; nothing is taken.
+        static void RivalChange(Session s, PacketReader r, Hero h)
+        {
+            int type = r.U8();
+            r.U8();
+            Progress g = h.Part<Progress>();
+            int resets = type == 2 ? ++g.GradeResets : ++g.RivalResets;
+            g.Beaten.Clear();
+            s.Send(WorldMap_SM_Protocol.SM_RIVAL_CHANGE, p =>
+            {
+                p.U8(type).U32((uint)resets);
+                Rivals(p, h, g);
+            });
+        }
+
+        // Combat type, rival: the run's token and rival, the free entries, the hero's four classes and the rival's,
+        // no stats or skills.
+        static void StartCombat(Session s, PacketReader r, Hero h)
+        {
+            r.U8();
+            ulong rivalId = r.U64();
+            Progress g = h.Part<Progress>();
+            Hero rival = RivalsOf(h, g).FirstOrDefault(o => (ulong)o.Id == rivalId);
+            if (rival == null)
+            {
+                s.Send(WorldMap_SM_Protocol.SM_ERROR, p => p.U32(r.Id).U16((int)E_ERR_PACKET.ERR_SINGLE_DUNGEON_COMBAT_START_NOTEXISTSRIVAL));
+                return;
+            }
+            Begin(g, SingleDungeonType.HEROCOMBAT, 0);
+            g.Rival = rivalId;
+            s.Send(WorldMap_SM_Protocol.SM_GAME_START_COMBAT, p =>
+            {
+                p.U64(g.Token).U64(rivalId);
+                FreeCounts(p, g, SingleDungeonType.HEROCOMBAT);
+                NoTicket(p);
+                for (int side = 0; side < 2; side++)
+                {
+                    foreach (int cls in Characters.Classes.Take(4))
+                        p.U32((uint)cls);
+                    p.Zeros(2 * 8);
+                }
+            });
+        }
+
+        /// <summary>The tier-up is open when the score has reached the tier's most points (Rank_Tier column 5) and a next tier's row is there.</summary>
+        static bool CanRise(Progress g)
+        {
+            return g.Score >= Tables.Int(Row("Rank_Tier", (uint)g.Tier), "C5", int.MaxValue) && Row("Rank_Tier", (uint)g.Tier + 1) != null;
+        }
+
+        /// <summary>A win: 10 points (up to the tier's most points, Rank_Tier column 5), a win of the day and the season, the streak; the rival is beaten. A loss or draw ends the streak.</summary>
+        const int WinPoints = 10;
+
+        // Token, combat type (1 ranking, 2 tier-up), rival, clear time, clear flag (0 win, 1 loss, 2 draw), pause time. A
+        // tier-up won raises the tier, its score starting again.
+        static void FinishCombat(Session s, PacketReader r, Hero h)
+        {
+            ulong token = r.U64();
+            int type = r.U8();
+            ulong rivalId = r.U64();
+            r.U16();
+            int result = r.U8();
+            Progress g = h.Part<Progress>();
+            if (!Finishing(s, r, g, token, 0))
+                return;
+            if (rivalId != g.Rival)
+            {
+                s.Send(WorldMap_SM_Protocol.SM_ERROR, p => p.U32(r.Id).U16((int)E_ERR_PACKET.ERR_SINGLE_DUNGEON_COMBAT_FINISH_NOTMATCH_RIVALIDX));
+                return;
+            }
+            if (result == 0 && type == 2 && CanRise(g))
+            {
+                g.Tier++;
+                g.Score = 0;
+            }
+            if (result == 0)
+            {
+                int most = Tables.Int(Row("Rank_Tier", (uint)g.Tier), "C5", int.MaxValue);
+                g.Score = Math.Min(most, g.Score + WinPoints);
+                g.Wins++;
+                g.Streak++;
+                g.DailyWins++;
+                g.SeasonWins++;
+                g.Beaten.Add((long)rivalId);
+            }
+            else
+                g.Streak = 0;
+            s.Send(WorldMap_SM_Protocol.SM_GAME_FINISH_COMBAT, p =>
+            {
+                FreeCounts(p, g, SingleDungeonType.HEROCOMBAT);
+                p.U8(type).U32((uint)g.Tier).U64((ulong)g.Score).U32((uint)g.Streak).U32((uint)g.Wins).U16(g.DailyWins).U16(g.SeasonWins).Bool(CanRise(g)).U8(result);
+            });
+        }
+
+        // Reward type, one byte as the request's size says (1 the day's, 2 the season's): once, when its Result_Rank row's wins are reached; the row's gold
+        // (column 8) goes to the hero, its green and red crystals (9, 10) are shown.
+        static void RewardCombat(Session s, PacketReader r, Hero h)
+        {
+            int type = r.U8();
+            Progress g = h.Part<Progress>();
+            Dictionary<string, string> row = Row("Result_Rank", (uint)type);
+            bool day = type == (int)PeriodType.DAILY;
+            E_ERR_PACKET refusal = row == null || (!day && type != (int)PeriodType.SEASON) ? E_ERR_PACKET.ERR_SINGLE_DUNGEON_COMBAT_REWARD_WLONG_TYPE
+                : (day ? g.DailyTaken : g.SeasonTaken) ? E_ERR_PACKET.ERR_SINGLE_DUNGEON_COMBAT_REWARD_ALREADY_GET
+                : (day ? g.DailyWins : g.SeasonWins) < Tables.Int(row, "C3") ? E_ERR_PACKET.ERR_SINGLE_DUNGEON_COMBAT_REWARD_NOTENOUGH_SCORE
+                : E_ERR_PACKET.ERR_SUCCESS;
+            if (refusal != E_ERR_PACKET.ERR_SUCCESS)
+            {
+                s.Send(WorldMap_SM_Protocol.SM_ERROR, p => p.U32(r.Id).U16((int)refusal));
+                return;
+            }
+            if (day)
+                g.DailyTaken = true;
+            else
+                g.SeasonTaken = true;
+            int gold = Tables.Int(row, "C8");
+            h.Goods[(int)WealthType.Gold] = Gold(h) + gold;
+            s.Send(WorldMap_SM_Protocol.SM_GAME_REWARD_COMBAT, p => p.U8(type).U16(0).U16(0).U16(0)
+                .U64((ulong)gold).U64((ulong)Tables.Int(row, "C9")).U64((ulong)Tables.Int(row, "C10")));
         }
 
         // The free entries of the content last asked for come back; the reset is counted; crystals stay.

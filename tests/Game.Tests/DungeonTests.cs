@@ -164,5 +164,33 @@ namespace Game.Tests
             Assert.True(p.Until(() => NetworkData.UserInfo.instance.GetDungeonResetCount(SingleDungeonType.STORY) == 1));
             Assert.Equal(5, NetworkData.UserInfo.instance.GetDungeonPlayCount(SingleDungeonType.STORY));
         }
+
+        // Hero combat: the rivals are the other heroes of the run; a win counts its points and the day's win, whose
+        // reward is then taken; the tier-up list and a rival change answer with the rivals.
+        [Fact]
+        public void AHeroCombatWonAgainstARivalCountsItsPointsAndTheDaysRewardIsTaken()
+        {
+            using (Player.ToLobby("7226", "Riv7226")) { }
+            using Player p = Player.ToLobby("7227", "Com7227");
+            Enter(p, 4, "Level_Pve_01");
+            const string Rival = "UI Root/PVE/EnemyInfo(Clone)";
+            Assert.True(p.Until(() => p.Active(Rival + "/btn_start")));
+            Assert.Contains("\"Riv7226\"", p.Do("show UI Root/PVE"));
+
+            p.Do("click " + Rival + "/btn_start", "wait 5", "click UI Root/PVE/ChallengeReady/StartButton");
+            Assert.True(p.Until(() => p.Scene == "PVE" && InGameManager.instance != null, 15000));
+            Assert.Equal(4, NetworkData.UserInfo.instance.GetDungeonPlayCount(SingleDungeonType.HEROCOMBAT));
+            Finish(p, StageResult.Success);
+            Assert.True(p.Until(() => Progress("Com7227").DailyWins == 1));
+            Assert.Equal(10, Progress("Com7227").Score);
+
+            ResultButton(p, InGameManager.InGameEvent.UI_BUTTON_EXIT);
+            Assert.True(p.Until(() => p.Scene == "Level_Pve_01" && p.Active("UI Root/PVE/RankInfo/btn_dailyReward"), 15000));
+            p.Do("wait 10", "click UI Root/PVE/RankInfo/btn_dailyReward");
+            Assert.True(p.Until(() => PVE_Data.isGetDailyReward));
+            Assert.True(Progress("Com7227").DailyTaken);
+            p.Do("click UI Root/PVE/RankInfo/btn_challenge_tierUp");
+            Assert.True(p.Until(() => UI_PVE.instance.curUIstate == PVE_READY_STATE.PVE_CHALLENGE_TIER_UP));
+        }
     }
 }
