@@ -14,9 +14,10 @@ namespace GameServer
     /// no crystals are taken). The tower's floors and the sealed memory's stages follow the same rule from
     /// their StageResult_Trial / StageResult_Seal rows.
     /// Entry: the client leaves the lobby or field for the single mode with a check-out that no connect info
-    /// announced, then checks in sealed at the web lobby; so a world connection of an account that closes with
-    /// no check-in announced is followed by a single-mode check-in (answered with the dungeon map entry), or,
-    /// from the single mode, by the return to the lobby.
+    /// announced, then checks in sealed at the web lobby; so a world connection of an account that checks out and
+    /// closes with no check-in announced is followed by a single-mode check-in (answered with the dungeon map
+    /// entry), or, from the single mode, by the return to the lobby. (A field's "go to lobby" also checks out
+    /// unannounced: the request that leads to it has to announce the lobby's check-in.)
     /// </summary>
     public sealed class Dungeons : IArea
     {
@@ -113,7 +114,9 @@ namespace GameServer
         static void Closed(Session s)
         {
             Account account = s.Account;
-            if (account == null || account.Heroes.Count == 0 || Login.Expects(Channel.World, account))
+            // Only a close after the check-out (the hero has left the world on this connection) leads to the single
+            // mode: a connection dropped in the lobby or field, or the web lobby's, is not followed by it.
+            if (account == null || account.Heroes.Count == 0 || Login.Expects(Channel.World, account) || (s.Hero != null && !account.Part<Mode>().Single))
                 return;
             Mode mode = account.Part<Mode>();
             if (mode.Single)
