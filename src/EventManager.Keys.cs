@@ -100,7 +100,7 @@ public partial class EventManager
         public const int ET_OUTGAME = 69;
         public const int Event_UI = 120;
         public const int OnSmithyEvent = 234;
-        public const int SealedMemory = 267;
+        public const int SealedMemory = 83; // the sealed memory's panels and its manager's EVENT_GROUP.EventGroup_SealedMemory: one key
         public const int TOOLTIP = 288;
         public const int TOOLTIP_EXCEPTION = 289;
         public const int TUTORIAL = 290;
@@ -118,25 +118,26 @@ public partial class EventManager
         SetThemes = 12,
     }
 
+    // The panels' names of UI_SealedMemoryManager.SealedMemoryEvent (the events its manager raises and hears): its numbers.
     public enum EventType_SealedMemory
     {
-        EVENT_MEMORY_CLICKED_SELECT_THEME = 102,
-        EVENT_MEMORY_CLICKED_THEME_REWARD = 103,
-        EVENT_MEMORY_INIT = 104,
-        EVENT_MEMORY_ON_CLICKED_THEME_STAGE = 105,
-        EVENT_MEMORY_PANEL_REWARD_CLOSE = 106,
-        EVENT_MEMORY_PANEL_REWARD_OPEN = 107,
-        EVENT_MEMORY_PANEL_STAGE_LIST_UPDATE = 108,
-        EVENT_MEMORY_PANEL_UPDATE = 109,
-        EVENT_MEMORY_REWARD_CLOSE_BUTTON = 110,
-        EVENT_MEMORY_REWARD_USING_BUTTON = 111,
-        EVENT_MEMORY_SELECTED_THEME = 112,
-        EVENT_MEMORY_STAGE_RESULT_CLEAR_BEGIN = 113,
-        EVENT_MEMORY_STAGE_RESULT_CLEAR_END = 114,
-        EVENT_MEMORY_STAGE_RESULT_OPEN_BEGIN = 115,
-        EVENT_MEMORY_STAGE_RESULT_OPEN_END = 116,
-        EVENT_MEMORY_STAGE_RESULT_REWARD_END = 117,
-        EVENT_MEMORY_STAGE_REWARD_BEGIN = 118,
+        EVENT_MEMORY_CLICKED_SELECT_THEME = 4,
+        EVENT_MEMORY_CLICKED_THEME_REWARD = 5,
+        EVENT_MEMORY_INIT = 0,
+        EVENT_MEMORY_ON_CLICKED_THEME_STAGE = 6,
+        EVENT_MEMORY_PANEL_REWARD_CLOSE = 10,
+        EVENT_MEMORY_PANEL_REWARD_OPEN = 9,
+        EVENT_MEMORY_PANEL_STAGE_LIST_UPDATE = 1,
+        EVENT_MEMORY_PANEL_UPDATE = 2,
+        EVENT_MEMORY_REWARD_CLOSE_BUTTON = 11,
+        EVENT_MEMORY_REWARD_USING_BUTTON = 12,
+        EVENT_MEMORY_SELECTED_THEME = 3,
+        EVENT_MEMORY_STAGE_RESULT_CLEAR_BEGIN = 14,
+        EVENT_MEMORY_STAGE_RESULT_CLEAR_END = 17,
+        EVENT_MEMORY_STAGE_RESULT_OPEN_BEGIN = 15,
+        EVENT_MEMORY_STAGE_RESULT_OPEN_END = 18,
+        EVENT_MEMORY_STAGE_RESULT_REWARD_END = 16,
+        EVENT_MEMORY_STAGE_REWARD_BEGIN = 13,
     }
 
     public enum ID
