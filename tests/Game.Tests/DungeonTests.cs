@@ -192,5 +192,30 @@ namespace Game.Tests
             p.Do("click UI Root/PVE/RankInfo/btn_challenge_tierUp");
             Assert.True(p.Until(() => UI_PVE.instance.curUIstate == PVE_READY_STATE.PVE_CHALLENGE_TIER_UP));
         }
+
+        // Sealed memory: each of the theme's three stages opens from the stage list after the one before is cleared;
+        // the theme's full grades give its reward.
+        [Fact]
+        public void SealedMemoryStagesClearedInTurnGiveTheThemesReward()
+        {
+            using Player p = Player.ToLobby("7228", "Sea7228");
+            Enter(p, 3, "SealedMemory");
+            foreach (int stage in new[] { 1, 2, 3 })
+            {
+                Assert.True(p.Until(() => p.Scene == "SealedMemory" && p.Active("UI Root/SealedMemory/StageList")));
+                p.Do("wait 10", "click UI Root/SealedMemory/StageList/Scroll View/SealedMemory_ThemeGroup_ScrollItem(Clone)/SealedMemoryStage" + stage,
+                    "wait 5", "click UI Root/Panel_Stage/StageReady/Frame/Managed/StartButton");
+                Assert.True(p.Until(() => p.Scene == "Seal_1" && InGameManager.instance != null, 15000));
+                Assert.Equal(3100 + stage, Main.stageId);
+                Finish(p, StageResult.Success);
+                Assert.True(p.Until(() => Progress("Sea7228").Memory.ContainsKey((uint)(3100 + stage))));
+                ResultButton(p, InGameManager.InGameEvent.UI_BUTTON_EXIT);
+            }
+            Assert.True(p.Until(() => p.Scene == "SealedMemory" && p.Active("UI Root/SealedMemory/ThemeReward/btn_Reward"), 15000));
+            p.Do("wait 10", "click UI Root/SealedMemory/ThemeReward/btn_Reward");
+
+            Assert.True(p.Until(() => Progress("Sea7228").MemoryThemes.Contains(3100)));
+            Assert.Equal(new byte[] { 3, 3, 3 }, Progress("Sea7228").Memory.Values.ToArray());
+        }
     }
 }
