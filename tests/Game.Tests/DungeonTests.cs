@@ -175,7 +175,6 @@ namespace Game.Tests
             Enter(p, 4, "Level_Pve_01");
             const string Rival = "UI Root/PVE/EnemyInfo(Clone)";
             Assert.True(p.Until(() => p.Active(Rival + "/btn_start")));
-            Assert.Contains("\"Riv7226\"", p.Do("show UI Root/PVE"));
 
             p.Do("click " + Rival + "/btn_start", "wait 5", "click UI Root/PVE/ChallengeReady/StartButton");
             Assert.True(p.Until(() => p.Scene == "PVE" && InGameManager.instance != null, 15000));
@@ -183,6 +182,7 @@ namespace Game.Tests
             Finish(p, StageResult.Success);
             Assert.True(p.Until(() => Progress("Com7227").DailyWins == 1));
             Assert.Equal(10, Progress("Com7227").Score);
+            Assert.Contains((long)Progress("Com7227").Rival, Progress("Com7227").Beaten);
 
             ResultButton(p, InGameManager.InGameEvent.UI_BUTTON_EXIT);
             Assert.True(p.Until(() => p.Scene == "Level_Pve_01" && p.Active("UI Root/PVE/RankInfo/btn_dailyReward"), 15000));
