@@ -97,6 +97,7 @@ namespace GameServer
             router.On(WorldMap_CM_Protocol.CM_GAME_START_COMBAT, (s, r) => Hero(s, r, h => StartCombat(s, r, h)));
             router.On(WorldMap_CM_Protocol.CM_GAME_FINISH_COMBAT, (s, r) => Hero(s, r, h => FinishCombat(s, r, h)));
             router.On(WorldMap_CM_Protocol.CM_GAME_REWARD_COMBAT, (s, r) => Hero(s, r, h => RewardCombat(s, r, h)));
+            router.On(WorldMap_CM_Protocol.CM_MAP_DUNGEON_PORTALWARP, SpecialMapWarp);
             router.On(WorldMap_CM_Protocol.CM_DUNGEON_LEAVE, (s, r) => Hero(s, r, h => Leave(s, h)));
         }
 
@@ -107,6 +108,25 @@ namespace GameServer
             s.Hero = h;
             World.SendRegionWarp(s, WorldMap_SM_Protocol.LOBBY_SM_REGION_WARP, 0);
             s.Hero = null;
+        }
+
+        // A special map's portal (region code; the mine's is 100001): a region warp to the first area of that region in
+        // World_FieldArea (its scene, the area's middle), whose check-in World announces.
+        static void SpecialMapWarp(Session s, PacketReader r)
+        {
+            int region = (int)r.U32();
+            Dictionary<string, string> area = Tables.Rows("World_FieldArea").FirstOrDefault(row => Tables.Int(row, "REGION") == region);
+            if (s.Hero == null || area == null)
+            {
+                s.Send(WorldMap_SM_Protocol.SM_ERROR, p => p.U32(r.Id).U16((int)E_ERR_PACKET.ERR_PORTAL_INVALIDREGIONDATA));
+                return;
+            }
+            Place place = s.Hero.Part<Place>();
+            place.Region = region;
+            place.Scene = Tables.Int(area, "SCENE");
+            s.Hero.X = (Tables.Int(area, "MINX") + Tables.Int(area, "MAXX")) / 2f;
+            s.Hero.Z = (Tables.Int(area, "MINZ") + Tables.Int(area, "MAXZ")) / 2f;
+            World.SendRegionWarp(s, World.InField(s) ? WorldMap_SM_Protocol.FIELD_SM_REGION_WARP : WorldMap_SM_Protocol.LOBBY_SM_REGION_WARP, 0);
         }
 
         // ---- entry and return ----
