@@ -55,6 +55,9 @@ namespace GameServer
             public bool DailyTaken, SeasonTaken;
             public readonly HashSet<long> Beaten = new HashSet<long>();
             public ulong Rival;
+            /// <summary>Free battle: the score, kills and deaths (no fight here: they stay 0 until the arena counts them), the rewards taken (FreeBattle_Reward sub group ids).</summary>
+            public uint FreeScore, Kills, Deaths;
+            public readonly HashSet<int> FreeRewards = new HashSet<int>();
             public ulong Token;
             public uint Started;
             /// <summary>The content whose info the client asked last (a free-entry reset applies to it).</summary>
@@ -98,6 +101,8 @@ namespace GameServer
             router.On(WorldMap_CM_Protocol.CM_GAME_FINISH_COMBAT, (s, r) => Hero(s, r, h => FinishCombat(s, r, h)));
             router.On(WorldMap_CM_Protocol.CM_GAME_REWARD_COMBAT, (s, r) => Hero(s, r, h => RewardCombat(s, r, h)));
             router.On(WorldMap_CM_Protocol.CM_MAP_DUNGEON_PORTALWARP, SpecialMapWarp);
+            router.On(WorldMap_CM_Protocol.CM_FREEBATTLE_INFO, (s, r) => Hero(s, r, h => FreeBattleInfo(s, h)));
+            router.On(WorldMap_CM_Protocol.CM_FREEBATTLE_REWARD, (s, r) => Hero(s, r, h => FreeBattleReward(s, r, h)));
             router.On(WorldMap_CM_Protocol.CM_DUNGEON_LEAVE, (s, r) => Hero(s, r, h => Leave(s, h)));
         }
 
@@ -127,6 +132,55 @@ namespace GameServer
             s.Hero.X = (Tables.Int(area, "MINX") + Tables.Int(area, "MAXX")) / 2f;
             s.Hero.Z = (Tables.Int(area, "MINZ") + Tables.Int(area, "MAXZ")) / 2f;
             World.SendRegionWarp(s, World.InField(s) ? WorldMap_SM_Protocol.FIELD_SM_REGION_WARP : WorldMap_SM_Protocol.LOBBY_SM_REGION_WARP, 0);
+        }
+
+        // ---- free battle ----
+
+        /// <summary>The day's rewards of free battle: FreeBattle_Reward rows of result type 1 (column 11), by sub group (column 2).</summary>
+        static List<Dictionary<string, string>> FreeBattleRewards()
+        {
+            return Tables.Rows("FreeBattle_Reward").Where(row => Tables.Int(row, "C11") == 1).OrderBy(row => Tables.Int(row, "C2")).ToList();
+        }
+
+        // The hero's battle power (its level), score, kills, deaths, the day's rewards (sub group, taken), rank 0.
+        static void FreeBattleInfo(Session s, Hero h)
+        {
+            Progress g = h.Part<Progress>();
+            List<Dictionary<string, string>> rewards = FreeBattleRewards();
+            s.Send(WorldMap_SM_Protocol.SM_FREEBATTLE_INFO, p =>
+            {
+                p.U32((uint)h.Level).U32(g.FreeScore).U32(g.Kills).U32(g.Deaths).U16(rewards.Count);
+                foreach (Dictionary<string, string> row in rewards)
+                    p.U32((uint)Tables.Int(row, "C2")).Bool(g.FreeRewards.Contains(Tables.Int(row, "C2")));
+                p.U32(0);
+            });
+        }
+
+        // The first reward not taken whose goal points (column 5) the score reaches; its item (column 8, count 9): gold goes
+        // to the hero as gold, another item is named in the reply's counts.
+        static void FreeBattleReward(Session s, PacketReader r, Hero h)
+        {
+            Progress g = h.Part<Progress>();
+            Dictionary<string, string> row = FreeBattleRewards().FirstOrDefault(x => !g.FreeRewards.Contains(Tables.Int(x, "C2")));
+            if (row == null || Tables.Int(row, "C5") > g.FreeScore)
+            {
+                s.Send(WorldMap_SM_Protocol.SM_ERROR, p => p.U32(r.Id).U16((int)(row == null ? E_ERR_PACKET.ERR_FREEBATTLE_ALREADY_GET_ALL_REWARD : E_ERR_PACKET.ERR_FREEBATTLE_NOT_ENOUGH_SCORE)));
+                return;
+            }
+            int id = Tables.Int(row, "C2");
+            g.FreeRewards.Add(id);
+            bool gold = Tables.Int(row, "C8") == (int)WealthType.Gold;
+            int count = Tables.Int(row, "C9");
+            if (gold)
+                h.Goods[(int)WealthType.Gold] = Gold(h) + count;
+            List<(int Id, int Qty)> items = gold ? new List<(int Id, int Qty)>() : new List<(int Id, int Qty)> { (Tables.Int(row, "C8"), count) };
+            s.Send(WorldMap_SM_Protocol.SM_FREEBATTLE_REWARD, p =>
+            {
+                p.U32((uint)id).U8(1).U64(gold ? (ulong)count : 0).U64(0).U64(0).U16(0).U16(items.Count);
+                foreach ((int item, int qty) in items)
+                    p.U32((uint)item).U16(qty);
+                p.U16(0);
+            });
         }
 
         // ---- entry and return ----
