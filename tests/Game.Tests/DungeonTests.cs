@@ -165,10 +165,10 @@ namespace Game.Tests
             Assert.Equal(5, NetworkData.UserInfo.instance.GetDungeonPlayCount(SingleDungeonType.STORY));
         }
 
-        // Hero combat: the rivals are the other heroes of the run; a win counts its points and the day's win, whose
-        // reward is then taken; the tier-up list and a rival change answer with the rivals.
+        // Hero combat: the rivals are the other heroes of the run; a win counts its points and the day's and season's
+        // wins, whose rewards are then taken; the tier-up opens with the rivals.
         [Fact]
-        public void AHeroCombatWonAgainstARivalCountsItsPointsAndTheDaysRewardIsTaken()
+        public void AHeroCombatWonAgainstARivalCountsItsPointsAndTheDaysAndSeasonsRewardsAreTaken()
         {
             using (Player.ToLobby("7226", "Riv7226")) { }
             using Player p = Player.ToLobby("7227", "Com7227");
@@ -188,7 +188,9 @@ namespace Game.Tests
             Assert.True(p.Until(() => p.Scene == "Level_Pve_01" && p.Active("UI Root/PVE/RankInfo/btn_dailyReward"), 15000));
             p.Do("wait 10", "click UI Root/PVE/RankInfo/btn_dailyReward");
             Assert.True(p.Until(() => PVE_Data.isGetDailyReward));
-            Assert.True(Progress("Com7227").DailyTaken);
+            p.Do("click UI Root/PVE/RankInfo/btn_seasonReward");
+            Assert.True(p.Until(() => PVE_Data.isGetSeasonReward));
+            Assert.True(Progress("Com7227").DailyTaken && Progress("Com7227").SeasonTaken);
             p.Do("click UI Root/PVE/RankInfo/btn_challenge_tierUp");
             Assert.True(p.Until(() => UI_PVE.instance.curUIstate == PVE_READY_STATE.PVE_CHALLENGE_TIER_UP));
         }
