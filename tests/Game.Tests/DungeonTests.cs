@@ -172,6 +172,9 @@ namespace Game.Tests
         {
             using (Player.ToLobby("7226", "Riv7226")) { }
             using Player p = Player.ToLobby("7227", "Com7227");
+            // The rival's game left the lobby with no check-out: no single-mode check-in is awaited for it.
+            lock (Server.Gate)
+                Assert.False(Login.Expects(Channel.World, State.AccountOf("7226")));
             Enter(p, 4, "Level_Pve_01");
             const string Rival = "UI Root/PVE/EnemyInfo(Clone)";
             Assert.True(p.Until(() => p.Active(Rival + "/btn_start")));
