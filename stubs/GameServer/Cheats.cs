@@ -6,10 +6,11 @@ using MMO;
 
 namespace GameServer
 {
-    /// <summary>The account's push consent (EntryManager.PushSetting: 0 unset, 1 agree, 2 disagree) and its push token.</summary>
+    /// <summary>The account's push consent (EntryManager.PushSetting: 255 unset, 0 disagree, 1 agree) and its push token.</summary>
     public sealed class PushState
     {
-        public byte Agreement;
+        public const byte Unset = 255;
+        public byte Agreement = Unset;
         public string Token = "";
     }
 
@@ -43,7 +44,7 @@ namespace GameServer
             Account a = AccountOf(s);
             PushState p = a != null ? a.Part<PushState>() : new PushState();
             p.Token = token;
-            if (p.Agreement == 0)
+            if (p.Agreement == PushState.Unset)
                 p.Agreement = device;
             s.Send(WorldMap_SM_Protocol.SM_ACCOUNT_PUSH_INFO, w => w.U16(0).U8(p.Agreement));
         }

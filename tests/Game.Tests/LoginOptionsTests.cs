@@ -1,50 +1,65 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The game options: kept in PlayerPrefs by GameOption's setters and read back by the next start.</summary>
+    /// <summary>The game options (job 63): set in the option popup, kept in PlayerPrefs, read back by the next start.</summary>
     public class LoginOptionsTests : IDisposable
     {
+        const string Menu = "UI_WorldMap/UI/Common/Top_Right/btn_Menu";
+        const string OptionSlot = "UI_WorldMap/UI/UI_MainCategory/Right/Step_Top/Frame/Slot/0/Top_7/btn_icon";
+        const string Popup = "UI_Common/Panel_Option/";
+
         public void Dispose()
         {
             LoginStart.End();
         }
 
-        static void StartUntilLogin(bool keepPlayerPrefs)
+        static string OpenOptions(Player p)
         {
-            LoginStart.Launch(keepPlayerPrefs);
-            FakeGameServer.RunUntil(() => SceneManager.GetActiveScene().name == "Login", 3000);
-            Assert.Equal("Login", SceneManager.GetActiveScene().name);
+            return p.Do("click " + Menu, "wait 20", "click " + OptionSlot, "wait 20", "show " + Popup + "PanelGame");
         }
 
         [Fact]
-        public void OptionsSetInOneRunAreReadByTheNextStart()
+        public void OptionsChosenInTheMenusPopupAreKeptForTheNextStartAndPushConsentGoesToTheServer()
         {
-            StartUntilLogin(false);
-            GameOption.instance.SetAutoBattleRange(7);
-            GameOption.instance.Setvibration(false);
-            GameOption.instance.SetCameraFOV(80f);
-            GameOption.instance.SetAutoParty(true);
+            using (Player p = Player.ToLobby("7201", "Optioner"))
+            {
+                string screen = OpenOptions(p);
+                Assert.Contains("AutoPartyOffToggle [x]", screen);
+                p.Do("click " + Popup + "PanelGame/AutoParty/On/AutoPartyOnToggle",
+                    "click " + Popup + "PanelGame/Vibration/Off/VibrationOffToggle",
+                    "click " + Popup + "PanelGame/Graphics/Low/GraphicsLowToggle",
+                    "click " + Popup + "PanelGame/PushAndSMS/Off/PushSmsOffToggle", "wait 10",
+                    "click " + Popup + "PanelGame/PushAndSMS/On/PushSmsOnToggle");
+                // The server keeps the consent and answers; the answer sets the stored option.
+                Assert.True(p.Until(() => PlayerPrefs.GetInt(E_OptionKeyName.PUSH.ToString(), -1) == 1));
+                Assert.Equal(1, GameServer.State.HeroByName("Optioner").Account.Part<GameServer.PushState>().Agreement);
+                Assert.Contains("AutoPartyOnToggle [x]", p.Do("show " + Popup + "PanelGame/AutoParty"));
+            }
 
-            StartUntilLogin(true);
-
-            Assert.Equal(7, GameOption.instance.autobattle_range);
-            Assert.False(GameOption.instance.vibration);
-            Assert.Equal(60f, GameOption.instance.cameraFOV);
+            // The next start of the app reads them back.
+            LoginStart.Launch(keepPlayerPrefs: true);
+            FakeGameServer.RunUntil(() => SceneManager.GetActiveScene().name == "Login", 3000);
             Assert.True(GameOption.instance.isAutoParty);
+            Assert.False(GameOption.instance.vibration);
+            Assert.Equal(0, GameOption.instance.Grpahics_option);
+            Assert.Equal(1, PlayerPrefs.GetInt(E_OptionKeyName.PUSH.ToString()));
         }
 
         [Fact]
         public void StoredLanguagePicksTheNationCodeAndAnOutOfRangeEffectOptionIsStoredAsAll()
         {
-            StartUntilLogin(false);
+            LoginStart.Launch(false);
+            FakeGameServer.RunUntil(() => SceneManager.GetActiveScene().name == "Login", 3000);
             PlayerPrefs.SetInt(E_OptionKeyName.LANGUAGE.ToString(), (int)e_Game_language.ENGLISH);
             PlayerPrefs.SetInt(E_OptionKeyName.EFFECT_OPTION.ToString(), 9);
 
-            StartUntilLogin(true);
+            LoginStart.Launch(true);
+            FakeGameServer.RunUntil(() => SceneManager.GetActiveScene().name == "Login", 3000);
 
             Assert.Equal("en", GameOption.instance.GetNationCode());
             Assert.Equal((int)EffectDrawType.ALL, GameOption.instance.effectDrawType);
