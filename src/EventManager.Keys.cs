@@ -101,7 +101,9 @@ public partial class EventManager
         public const int Event_UI = 120;
         public const int OnSmithyEvent = 234;
         public const int SealedMemory = 267;
-        public const int TOOLTIP = 288;
+        // The main key of the tooltip and popup events: 3, as the receivers that name it by number register it
+        // (UI_Rank_Board, UI_Count: CreateEventObject(3, CommonEvent id)).
+        public const int TOOLTIP = 3;
         public const int TOOLTIP_EXCEPTION = 289;
         public const int TUTORIAL = 290;
     }
@@ -277,12 +279,13 @@ public partial class EventManager
     {
         GUILD_MEMBER_UPDATE = 142,
         NAME_CHANGE_SUCCESS = 226,
-        UI_POPUP_ATTANDANCE_CLOSE = 356,
-        UI_POPUP_ATTANDANCE_OPEN = 357,
-        UI_POPUP_EVENT_CLOSE = 358,
-        UI_POPUP_EVENT_OPEN = 359,
-        UI_POPUP_VICTORY_CLOSE = 360,
-        UI_POPUP_VICTORY_OPEN = 361,
+        // The popups' open and close: the CommonEvent ids that CommonMethod sends under EventType.TOOLTIP.
+        UI_POPUP_ATTANDANCE_CLOSE = (int)UI_Common.CommonEvent.CloseAttendance,
+        UI_POPUP_ATTANDANCE_OPEN = (int)UI_Common.CommonEvent.OpenAttendance,
+        UI_POPUP_EVENT_CLOSE = (int)UI_Common.CommonEvent.ClosePopupEvent,
+        UI_POPUP_EVENT_OPEN = (int)UI_Common.CommonEvent.OpenPopupEvent,
+        UI_POPUP_VICTORY_CLOSE = (int)UI_Common.CommonEvent.ClosePopup_Victory,
+        UI_POPUP_VICTORY_OPEN = (int)UI_Common.CommonEvent.OpenPopup_Victory,
     }
 
     public enum eEventClassification
@@ -550,7 +553,8 @@ public partial class EventManager
         public const int OPEN_DETAILITEM_POPUP = 237;
         public const int OPEN_LEVELUP_POPUP = 241;
         public const int PLAY_COUNT_CHANGE = 248;
-        public const int UI_ACTIVE = 295;
+        // The attendance, event and victory popups listen here for the tooltip events that open them.
+        public const int UI_ACTIVE = EventType.TOOLTIP;
         public const int UI_FADE_OUT = 298;
         public const int UI_InGame = 322;
         public const int UI_OBJECT = 343;

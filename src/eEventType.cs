@@ -8,5 +8,6 @@ public static class eEventType
     public const int RESET_UI_TEMP_COUNT = 607;
     public const int Account_UI_Visible = 608;
     public const int GuildStrengthManagement = 609;
-    public const int EVENT_UI_COMMON = 610;
+    // The common popups and tooltips listen under the main key that CommonMethod sends them on.
+    public const int EVENT_UI_COMMON = EventManager.EventType.TOOLTIP;
 }
