@@ -84,9 +84,11 @@ namespace UnityEngine
         // Destroys every object and clears scenes, time, waits and the PlayerPrefs cache (for tests).
         public static void Reset()
         {
+            // A loaded prefab asset is left whole, as assets outlive scenes: the game's own static caches
+            // (ResourceManager's prefabs by path) may still hand it to Instantiate in the next run of a process.
             foreach (GameObject go in s_GameObjects.ToArray())
             {
-                if (!go.m_Destroyed && (object)go.m_Transform.m_Parent == null)
+                if (!go.m_Destroyed && (object)go.m_Transform.m_Parent == null && !go.m_IsAsset)
                 {
                     try
                     {
