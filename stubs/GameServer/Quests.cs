@@ -11,13 +11,16 @@ namespace GameServer
     {
         public sealed class Quest
         {
-            public uint Id, Value, Grade = 1, Changes;
+            public uint Id, Value, Grade = QuestState.LowestGrade, Changes;
         }
 
         public sealed class Scroll
         {
             public uint Type, Id, Value;
         }
+
+        /// <summary>The grades run from 0 (S) to 3 (C); a quest is taken up at C.</summary>
+        public const uint LowestGrade = 3;
 
         public readonly List<Quest> Current = new List<Quest>();
         public readonly List<uint> Done = new List<uint>();
@@ -146,9 +149,10 @@ namespace GameServer
                 return;
             }
             Dictionary<string, string> row = QuestRow(questId);
-            int grade = quest != null ? (int)Math.Max(1, Math.Min(4, quest.Grade)) : 1;
-            long gold = Tables.Int(row, "GRADE_REWARD_GOLD_" + grade);
-            long exp = Tables.Int(row, "GRADE_REWARD_EXP_" + grade);
+            // MMO_Quest's grade columns 1 to 4 are the grades 0 (S) to 3 (C).
+            int column = (int)(quest != null ? Math.Min(QuestState.LowestGrade, quest.Grade) : QuestState.LowestGrade) + 1;
+            long gold = Tables.Int(row, "GRADE_REWARD_GOLD_" + column);
+            long exp = Tables.Int(row, "GRADE_REWARD_EXP_" + column);
             q.Current.Remove(quest);
             q.Scrolls.Remove(sq);
             if (!q.Done.Contains(questId))
@@ -179,7 +183,7 @@ namespace GameServer
             });
         }
 
-        // Request_Quest_Grade_Change: questID. The grade goes up one (to 4 at most) for the fee of MMO_Quest's
+        // Request_Quest_Grade_Change: questID. The grade goes up one (toward S, 0) for the fee of MMO_Quest's
         // GACHA_COST_GOLD_FEE of this change; the reply carries the gold left and the quest's new value.
         static void GradeChange(Session s, PacketReader r)
         {
@@ -199,7 +203,7 @@ namespace GameServer
                 return;
             }
             hero.Goods[(int)WealthType.Gold] = gold - fee;
-            quest.Grade = Math.Min(4, quest.Grade + 1);
+            quest.Grade = quest.Grade > 0 ? quest.Grade - 1 : 0;
             quest.Changes++;
             hero.Goods.TryGetValue((int)WealthType.Crystal, out long crystal);
             s.Send(WorldMap_SM_Protocol.SM_QUEST_GRADE_CHANGE, w =>

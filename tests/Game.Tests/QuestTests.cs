@@ -11,6 +11,29 @@ namespace Game.Tests
         const string CouponPopup = "UI_Common/Popup_TitleTwoButton/Frame/SpriteFrame/";
 
         [Fact]
+        public void TheStoryQuestIsTakenUpCompletedAndTheNextOneFollows()
+        {
+            using Player p = Player.ToLobby("7101", "Quester");
+            QuestGuideManager quests = QuestGuideManager.instance;
+            Assert.True(p.Until(() => quests.ReceivedQuestInfo != null && quests.ReceivedQuestInfo.questList.Count > 0));
+            Assert.Equal(1001, quests.ReceivedQuestInfo.questList.Single().tableId);
+            Assert.True(NetworkData.UserInfo.instance.data.firstLogin);
+
+            // What the quest window's slot asks (the window is not in the lobby's view): take it up, hand it in.
+            quests.Request_QuestProgress(1001, QuestType.MMO, 0);
+            Assert.True(p.Until(() => quests.GetCurrentQuestInfo(1001) != null && quests.GetCurrentQuestInfo(1001).Complete));
+            quests.Request_QuestComplete(1001, QuestType.MMO, 0);
+            Assert.True(p.Until(() => quests.ReceivedQuestInfo.questList.Any(q => q.tableId == 1002)));
+            Assert.Contains(1001, quests.ReceivedQuestInfo.questDoneList.Select(q => q.tableId));
+            // The quest's grade-1 gold (MMO_Quest), added by the server to the hero's gold.
+            Assert.Equal(GameServer.State.HeroByName("Quester").Goods[(int)WealthType.Gold], NetworkData.UserInfo.instance.GetGoods(WealthType.Gold));
+
+            // A grade change takes the new quest from C up to B.
+            quests.Request_QuestGradeRenewal(1002);
+            Assert.True(p.Until(() => quests.GetCurrentQuestInfo(1002)?.eRank == eQuestRank.GRADE_B));
+        }
+
+        [Fact]
         public void ACouponTheServerNeverIssuedGetsTheGamesRefusal()
         {
             using Player p = Player.ToLobby("7102", "Couponer");
