@@ -17,7 +17,6 @@ namespace Game.Tests
             QuestGuideManager quests = QuestGuideManager.instance;
             Assert.True(p.Until(() => quests.ReceivedQuestInfo != null && quests.ReceivedQuestInfo.questList.Count > 0));
             Assert.Equal(1001, quests.ReceivedQuestInfo.questList.Single().tableId);
-            Assert.True(NetworkData.UserInfo.instance.data.firstLogin);
 
             // What the quest window's slot asks (the window is not in the lobby's view): take it up, hand it in.
             quests.Request_QuestProgress(1001, QuestType.MMO, 0);
@@ -31,6 +30,21 @@ namespace Game.Tests
             // A grade change takes the new quest from C up to B.
             quests.Request_QuestGradeRenewal(1002);
             Assert.True(p.Until(() => quests.GetCurrentQuestInfo(1002)?.eRank == eQuestRank.GRADE_B));
+        }
+
+        [Fact]
+        public void TheFirstLoginOfTheRunCountsADayThatTheAttendancePopupChecks()
+        {
+            using Player p = Player.ToLobby("7103", "Attender");
+            Assert.True(p.Until(() => NetworkData.UserInfo.instance.data.firstLogin));
+            p.Do("click " + Menu, "wait 20", "click UI_WorldMap/UI/UI_MainCategory/Left/Step_Top/Frame/Slot/0/Top_4/btn_icon", "wait 20");
+
+            string popup = p.Do("show UI_Common/Popup_Attendance/AttendNormal");
+            Assert.Contains("RewardInfoLabel \"Day 1 of attendance\"", p.Do("show UI_Common/Popup_Attendance"));
+            Assert.Matches("DayReward_1\\n(.*\\n){2}\\s*Check", popup);
+            Assert.DoesNotMatch("DayReward_2\\n(.*\\n){2}\\s*Check", popup);
+            // The day's reward (Attend_Normal day 1: 100 gold) is the server's.
+            Assert.Equal(GameServer.State.HeroByName("Attender").Goods[(int)WealthType.Gold], NetworkData.UserInfo.instance.GetGoods(WealthType.Gold));
         }
 
         [Fact]
