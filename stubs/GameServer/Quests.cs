@@ -357,8 +357,8 @@ namespace GameServer
 
         /// <summary>
         /// What the server pushes once a login, when the hero's lobby first asks for its quests (the first request a
-        /// lobby sends once its hero is in): the login attendance (the first world login of the run counts a day),
-        /// and the hot-time buffs and event buttons of Events.cs.
+        /// lobby sends once its hero is in): the login attendance (the first world login of the run counts a day), the
+        /// daily quests and achievements, and the hot-time buffs and event buttons of Events.cs.
         /// </summary>
         static void PushLoginDay(Session s)
         {
@@ -378,6 +378,9 @@ namespace GameServer
                 Give(s, Tables.Int(streak, "RESULT_ITEM_ID"), Tables.Int(streak, "RESULT_ITEM_VALUE"));
             }
             s.Send(WorldMap_SM_Protocol.SM_LOGIN_ATTEND_INFO, w => w.U8(first ? 1 : 0).U16(a.Normal).U16(a.Continue));
+            // The daily quests and achievements, which the quest book reads and never asks for itself.
+            SendDailyInfo(s);
+            SendAchievementInfo(s);
             Events.PushAtLogin(s);
         }
 

@@ -48,6 +48,24 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheQuestBookClaimsOneDailyQuestThenAllTheRest()
+        {
+            using Player p = Player.ToLobby("7104", "Booker");
+            const string List = "UI_Common/UI_QuestListAll/ScrollView";
+            p.Do("click " + Menu, "wait 20", "click UI_WorldMap/UI/UI_MainCategory/Left/Step_Top/Frame/Slot/0/Top_1/btn_icon", "wait 20");
+            string book = p.Do("show " + List);
+            Assert.Contains("lbl_title \"Daily greeting\"", book);
+            Assert.Contains("lbl_count \"3/3\"", book);
+
+            // The first slot's claim, then the period's claim-all for what is left.
+            p.Do("click " + List + "/Grid/ItemTemplate(Clone)/Shortcuts", "wait 20");
+            Assert.Single(System.Text.RegularExpressions.Regex.Matches(p.Do("show " + List), "Claimed"));
+            p.Do("click UI_Common/UI_QuestListAll/Summary/Shortcuts", "wait 20");
+            Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(p.Do("show " + List), "Claimed").Count);
+            Assert.Equal(new uint[] { 3001, 3002 }, GameServer.State.HeroByName("Booker").Part<GameServer.QuestState>().DailyClaimed.OrderBy(id => id));
+        }
+
+        [Fact]
         public void ACouponTheServerNeverIssuedGetsTheGamesRefusal()
         {
             using Player p = Player.ToLobby("7102", "Couponer");
