@@ -316,16 +316,12 @@ public class WorldMap_PacketManager : MonoBehaviour {
                             SetPreScene();
                             PacketProcessLock(true);
                             NetworkData.UserInfo.instance.beforeLobbyName = "Level_ComLobby_A";
-                            // The lobby's region, as a region warp keeps it: the scene type of the
-                            // world map scenes is looked up by it.
-                            for (int i = 0; i < TableManager.instance.tableDataSceneInfo.GetCount(); i++)
+                            // The lobby's region: the scene change finds the lobby by it (a world map
+                            // scene, which keeps the joystick), as the region warps' saved code does.
+                            TableDataSceneInfo lobbyInfo = GlobalUtil.GetApplicationLoaded_SceneInfo("Level_ComLobby_A");
+                            if (lobbyInfo != null)
                             {
-                                TableDataSceneInfo scene = TableManager.instance.tableDataSceneInfo.GetDataByIndex(i);
-                                if (scene != null && scene.sceneName == "Level_ComLobby_A")
-                                {
-                                    PlayerPrefs.SetInt("RegionCode", scene.regionCode);
-                                    break;
-                                }
+                                PlayerPrefs.SetInt("RegionCode", lobbyInfo.regionCode);
                             }
                             if (UI_Common.instance != null)
                             {

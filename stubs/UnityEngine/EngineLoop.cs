@@ -84,11 +84,10 @@ namespace UnityEngine
         // Destroys every object and clears scenes, time, waits and the PlayerPrefs cache (for tests).
         public static void Reset()
         {
-            // A loaded prefab asset is left whole, as assets outlive scenes: the game's own static caches
-            // (ResourceManager's prefabs by path) may still hand it to Instantiate in the next run of a process.
+            // Loaded prefabs are assets, not the world's objects: they stay, as the game's own caches of them do.
             foreach (GameObject go in s_GameObjects.ToArray())
             {
-                if (!go.m_Destroyed && (object)go.m_Transform.m_Parent == null && !go.m_IsAsset)
+                if (!go.m_Destroyed && !go.m_IsAsset && (object)go.m_Transform.m_Parent == null)
                 {
                     try
                     {

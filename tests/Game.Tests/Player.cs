@@ -105,13 +105,17 @@ namespace Game.Tests
         {
             for (int i = 0; i < count; i++)
             {
+                Host.Program.HoldStick();
                 EngineLoop.Frame(1f / 30f);
                 Thread.Sleep(5);
             }
         }
 
+        /// <summary>The player leaves: the game's connection is dropped, the engine world emptied.</summary>
         public void Dispose()
         {
+            if (WorldMap_PacketManager.instance != null)
+                WorldMap_PacketManager.instance.Disconnect();
             LoginStart.End();
             Environment.SetEnvironmentVariable("QUICKSDK_USER_ID", null);
         }
