@@ -1,0 +1,227 @@
+// Stand-in for the game's chat server after the check-in (Login.cs answers the check-in): channels, whispers, party and guild chat, block list, position sharing and the notices it pushes.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using CHAT;
+using MMO;
+
+namespace GameServer
+{
+    /// <summary>An account's chat block list: (class, nickname) in the order they were blocked.</summary>
+    public sealed class ChatBlocks
+    {
+        public readonly List<KeyValuePair<uint, string>> List = new List<KeyValuePair<uint, string>>();
+    }
+
+    public sealed class Chat : IArea
+    {
+        /// <summary>Channels the server offers; a change to another number is refused.</summary>
+        public const int ChannelCount = 10;
+
+        /// <summary>The other heroes of a hero's party or guild, for party and guild chat (Party.cs and Guild.cs may set these; none by default).</summary>
+        public static Func<Hero, IEnumerable<Hero>> PartyMembers = h => Enumerable.Empty<Hero>();
+        public static Func<Hero, IEnumerable<Hero>> GuildMembers = h => Enumerable.Empty<Hero>();
+
+        static readonly Dictionary<int, int> s_Channel = new Dictionary<int, int>();
+        static readonly Dictionary<uint, Tuple<Hero, int, float, float>> s_Shared = new Dictionary<uint, Tuple<Hero, int, float, float>>();
+        static uint s_NextShare;
+
+        public void Register(Router router)
+        {
+            router.OnChat(Chat_CM_Protocol.CM_CHAT_CHANNEL_ENTER, ChannelEnter);
+            router.OnChat(Chat_CM_Protocol.CM_CHAT_CHANNEL_CHANGE, ChannelChange);
+            router.OnChat(Chat_CM_Protocol.CM_CHAT_CHANNEL, (s, r) => ToChannel(s, r.WCounted()));
+            router.OnChat(Chat_CM_Protocol.CM_CHAT_PARTY, (s, r) => ToGroup(s, r.WCounted(), PartyMembers, Chat_SM_Protocol.SM_CHAT_PARTY));
+            router.OnChat(Chat_CM_Protocol.CM_CHAT_GUILD, (s, r) => ToGroup(s, r.WCounted(), GuildMembers, Chat_SM_Protocol.SM_CHAT_GUILD));
+            router.OnChat(Chat_CM_Protocol.CM_CHAT_WHISPER, Whisper);
+            router.OnChat(Chat_CM_Protocol.CM_CHAT_WHISPER_INFO, WhisperInfo);
+            router.OnChat(Chat_CM_Protocol.CM_CHAT_CHARACTER_INFO, (s, r) => CharacterInfo(s, r.WCounted()));
+            router.OnChat(Chat_CM_Protocol.CM_CHAT_GUILD_MEMBER_CHARACTER_INFO, (s, r) => CharacterInfo(s, r.WCounted()));
+            router.OnChat(Chat_CM_Protocol.CM_CHAT_BLOCK_USER_REGIST, BlockRegist);
+            router.OnChat(Chat_CM_Protocol.CM_CHAT_BLOCK_USER_DELETE, BlockDelete);
+            router.OnChat(Chat_CM_Protocol.CM_SYS_KEEPALIVE, (s, r) => s.Send(Chat_SM_Protocol.SM_SYS_KEEPALIVE));
+            router.On(WorldMap_CM_Protocol.CM_POSITION_SHARING, PositionSharing);
+            router.OnClose(Channel.Chat, s => s_Channel.Remove(s.Id));
+        }
+
+        /// <summary>The hero a chat connection speaks for: its account's hero in the world now (else its first).</summary>
+        public static Hero HeroOf(Session chat)
+        {
+            if (chat.Hero != null)
+                return chat.Hero;
+            if (chat.Account == null)
+                return null;
+            Session world = Server.Sessions(Channel.World).FirstOrDefault(w => w.Hero != null && w.Hero.Account == chat.Account);
+            return world != null ? world.Hero : chat.Account.Heroes.FirstOrDefault();
+        }
+
+        static Session ChatOf(Hero hero)
+        {
+            return hero == null ? null : Server.Sessions(Channel.Chat).FirstOrDefault(c => c.Account == hero.Account);
+        }
+
+        // Strings of the chat packets: a character count with the NUL that the client's readers cut at.
+        static PacketWriter Text(PacketWriter w, string text)
+        {
+            return w.WCounted((text ?? "") + "\0");
+        }
+
+        static void Error(Session s, Chat_CM_Protocol request, Chat_Error code)
+        {
+            s.Send(Chat_SM_Protocol.SM_ERROR, w => w.U32((uint)request).U16((int)code));
+        }
+
+        static void ChannelEnter(Session s, PacketReader r)
+        {
+            List<KeyValuePair<uint, string>> blocks = s.Account != null ? s.Account.Part<ChatBlocks>().List : new List<KeyValuePair<uint, string>>();
+            s.Send(Chat_SM_Protocol.SM_CHAT_BLOCK_USER_INFO, w =>
+            {
+                w.U16(blocks.Count);
+                foreach (KeyValuePair<uint, string> b in blocks)
+                    w.U32(b.Key).WFixed(b.Value, 34);
+            });
+            s_Channel[s.Id] = 0;
+            s.Send(Chat_SM_Protocol.SM_CHAT_CHANNEL_ENTER, w => w.U16(0));
+        }
+
+        static void ChannelChange(Session s, PacketReader r)
+        {
+            uint channel = r.U32();
+            bool ok = channel < ChannelCount;
+            s.Send(Chat_SM_Protocol.SM_CHAT_CHANNEL_CHANGE, w => w.U8(ok ? 0 : 1));
+            if (!ok)
+                return;
+            s_Channel[s.Id] = (int)channel;
+            s.Send(Chat_SM_Protocol.SM_CHAT_CHANNEL_ENTER, w => w.U16((int)channel));
+        }
+
+        static void ToChannel(Session s, string text)
+        {
+            Hero me = HeroOf(s);
+            if (me == null)
+                return;
+            int channel = s_Channel.TryGetValue(s.Id, out int c) ? c : 0;
+            foreach (Session other in Server.Sessions(Channel.Chat).Where(o => o != s && s_Channel.TryGetValue(o.Id, out int oc) && oc == channel))
+                other.Send(Chat_SM_Protocol.SM_CHAT_CHANNEL, w => Text(Text(w.U32((uint)me.Class), me.Name), text));
+        }
+
+        static void ToGroup(Session s, string text, Func<Hero, IEnumerable<Hero>> members, Chat_SM_Protocol reply)
+        {
+            Hero me = HeroOf(s);
+            if (me == null)
+                return;
+            foreach (Session other in members(me).Select(ChatOf).Where(o => o != null && o != s))
+            {
+                if (reply == Chat_SM_Protocol.SM_CHAT_GUILD)
+                    other.Send(reply, w => Text(Text(w.U32((uint)me.Class).U8(0), me.Name), text));
+                else
+                    other.Send(reply, w => Text(Text(w.U32((uint)me.Class), me.Name), text));
+            }
+        }
+
+        static void Whisper(Session s, PacketReader r)
+        {
+            string to = r.WCounted();
+            string text = r.WCounted();
+            Hero me = HeroOf(s);
+            Hero target = State.HeroByName(to);
+            Session other = ChatOf(target);
+            if (me == null || other == null)
+            {
+                Error(s, Chat_CM_Protocol.CM_CHAT_WHISPER, Chat_Error.ERR_CHAT_WHISPER_DEST_DO_NOT_EXIST);
+                return;
+            }
+            // Not a guild member: the record ends at the flag.
+            other.Send(Chat_SM_Protocol.SM_CHAT_WHISPER, w => Text(Text(w.U32((uint)me.Class), me.Name), text).Bool(false));
+        }
+
+        static void WhisperInfo(Session s, PacketReader r)
+        {
+            Hero target = State.HeroByName(r.WCounted());
+            if (target == null)
+            {
+                Error(s, Chat_CM_Protocol.CM_CHAT_WHISPER_INFO, Chat_Error.ERR_CHAT_WHISPER_INFO_DEST_DO_NOT_EXIST);
+                return;
+            }
+            s.Send(Chat_SM_Protocol.SM_CHAT_WHISPER_INFO, w => Text(w.U32((uint)target.Class), target.Name).Bool(false));
+        }
+
+        static void CharacterInfo(Session s, string nick)
+        {
+            Hero target = State.HeroByName(nick);
+            if (target == null)
+            {
+                Error(s, Chat_CM_Protocol.CM_CHAT_CHARACTER_INFO, Chat_Error.ERR_CHAT_CHARACTER_INFO_DEST_DO_NOT_EXIST);
+                return;
+            }
+            // No stats and no equipment are listed; the card shows name, class and level.
+            s.Send(Chat_SM_Protocol.SM_CHAT_CHARACTER_INFO, w => Text(w, target.Name).U32((uint)target.Class).U32((uint)target.Level).U32(0).U16(0).U16(0).Bool(false));
+        }
+
+        static void BlockRegist(Session s, PacketReader r)
+        {
+            // The request's class field: the client writes a 4-byte class where its size leaves room for 2 (see Request_ChatBlockUserRegist).
+            uint cls = r.U16();
+            string nick = r.WFixed(Math.Min(34, r.Remaining));
+            if (s.Account == null || State.HeroByName(nick) == null)
+                return;
+            List<KeyValuePair<uint, string>> list = s.Account.Part<ChatBlocks>().List;
+            if (!list.Any(b => b.Value == nick))
+                list.Add(new KeyValuePair<uint, string>(cls, nick));
+            s.Send(Chat_SM_Protocol.SM_CHAT_BLOCK_USER_REGIST, w => w.U32(cls).WFixed(nick, 34));
+        }
+
+        static void BlockDelete(Session s, PacketReader r)
+        {
+            string nick = r.WCounted();
+            if (s.Account == null || s.Account.Part<ChatBlocks>().List.RemoveAll(b => b.Value == nick) == 0)
+                return;
+            s.Send(Chat_SM_Protocol.SM_CHAT_BLOCK_USER_DELETE, w => Text(w, nick));
+        }
+
+        // A world request: the hero's place goes as a system line to the chat of the chosen tab (0 channel, 1 party, 2 guild), the sender's own chat included.
+        static void PositionSharing(Session s, PacketReader r)
+        {
+            int chatType = r.U8();
+            Hero me = s.Hero;
+            Session mine = ChatOf(me);
+            if (me == null || mine == null)
+                return;
+            uint no = ++s_NextShare;
+            s_Shared[no] = Tuple.Create(me, me.MapId, me.X, me.Z);
+            IEnumerable<Session> to;
+            if (chatType == 1)
+                to = PartyMembers(me).Select(ChatOf);
+            else if (chatType == 2)
+                to = GuildMembers(me).Select(ChatOf);
+            else
+            {
+                int channel = s_Channel.TryGetValue(mine.Id, out int c) ? c : 0;
+                to = Server.Sessions(Channel.Chat).Where(o => s_Channel.TryGetValue(o.Id, out int oc) && oc == channel);
+            }
+            foreach (Session other in to.Append(mine).Where(o => o != null).Distinct())
+                other.Send(Chat_SM_Protocol.SM_CHAT_SYSTEM_CHAR_POSITION_SHARRING, w => w.U8(chatType).WFixed(me.Name, 34).U32(no).U32((uint)me.MapId).F32(me.X).F32(me.Z));
+        }
+
+        /// <summary>A system notice (a localize text id) pushed to every chat connection, as the server's schedule would.</summary>
+        public static void SystemNotice(uint textId)
+        {
+            foreach (Session c in Server.Sessions(Channel.Chat))
+                c.Send(Chat_SM_Protocol.SM_SYSTEM_MSG, w => w.U32(textId).U8(0));
+        }
+
+        /// <summary>A GM's notice pushed to every chat connection.</summary>
+        public static void GMNotice(string text)
+        {
+            foreach (Session c in Server.Sessions(Channel.Chat))
+                c.Send(Chat_SM_Protocol.SM_CHAT_SYSTEM_GM_NOTIFY_MESSAGE, w => Text(w, text));
+        }
+
+        /// <summary>The operators' notice pushed to every chat connection (type 0: plain text).</summary>
+        public static void AdminNotice(string text)
+        {
+            foreach (Session c in Server.Sessions(Channel.Chat))
+                c.Send(Chat_SM_Protocol.SM_CHAT_SYSTEM_ADMIN_NOTICE, w => Text(w.U8(0), text));
+        }
+    }
+}
