@@ -77,10 +77,10 @@ namespace CHAT
         {
             protocol = _protocol;
             header.m_message = (uint)_protocol;
-            // Size is the header plus a 2-byte character type plus a 34-byte nick field. The field
-            // holds 17 UTF-16 units, so it always takes 36 bytes after the header whatever the
-            // nick length.
-            header.m_size = (uint)mHeaderSize + 2 + 34;         // hearder + sizeof(unsigned int) + (17자)만 --> 34 byte
+            // Size is the header plus a 4-byte character type plus a 34-byte nick field (the
+            // 38-byte block record). The field holds 17 UTF-16 units, so it always takes 38 bytes
+            // after the header whatever the nick length.
+            header.m_size = (uint)mHeaderSize + 4 + 34;         // hearder + sizeof(unsigned int) + (17자)만 --> 34 byte
 
             info = new CSPACKET_BLOCK_USER_INFO();
 
@@ -95,9 +95,7 @@ namespace CHAT
             int offset = 0;
 
             offset += SetByteData(GetHeaderByte(), offset);                             //8
-            // Only 2 bytes go into this field even though char_type is a uint, because the size
-            // above reserves 2. Changing either one shifts the nick field.
-            offset += SetByteData(MMO.Packet_Encoder.GetBytes(info.char_type), offset); // 2
+            offset += SetByteData(MMO.Packet_Encoder.GetBytes(info.char_type), offset); // 4
             
                 int length = 34;
                 // A fixed 34-byte zeroed buffer, so a short nick arrives NUL-padded. A nick over
