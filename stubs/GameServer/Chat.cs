@@ -160,9 +160,8 @@ namespace GameServer
 
         static void BlockRegist(Session s, PacketReader r)
         {
-            // The request's class field: the client writes a 4-byte class where its size leaves room for 2 (see Request_ChatBlockUserRegist).
-            uint cls = r.U16();
-            string nick = r.WFixed(Math.Min(34, r.Remaining));
+            uint cls = r.U32();
+            string nick = r.WFixed(34);
             if (s.Account == null || State.HeroByName(nick) == null)
                 return;
             List<KeyValuePair<uint, string>> list = s.Account.Part<ChatBlocks>().List;
