@@ -42,6 +42,17 @@ namespace GameServer
             router.OnChat(Chat_CM_Protocol.CM_SYS_KEEPALIVE, (s, r) => s.Send(Chat_SM_Protocol.SM_SYS_KEEPALIVE));
             router.On(WorldMap_CM_Protocol.CM_POSITION_SHARING, PositionSharing);
             router.OnClose(Channel.Chat, s => s_Channel.Remove(s.Id));
+
+            // A hero that comes into the lobby (Characters.cs answers its lobby info) is seated in a chat channel: the chat
+            // server tells its account's chat connection to enter one.
+            router.world.TryGetValue((uint)WorldMap_CM_Protocol.LOBBY_CM_LOBBYINFO, out Action<Session, PacketReader> lobbyInfo);
+            router.world[(uint)WorldMap_CM_Protocol.LOBBY_CM_LOBBYINFO] = (s, r) =>
+            {
+                lobbyInfo?.Invoke(s, r);
+                Session chat = ChatOf(s.Hero);
+                if (chat != null && !s_Channel.ContainsKey(chat.Id))
+                    chat.Send(Chat_SM_Protocol.SM_CHAT_READY_TO_CHANNEL_ENTER);
+            };
         }
 
         /// <summary>The hero a chat connection speaks for: its account's hero in the world now (else its first).</summary>
