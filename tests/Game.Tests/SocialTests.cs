@@ -60,47 +60,44 @@ namespace Game.Tests
         }
     }
 
-    /// <summary>Friends (job 39): the server's pushes reaching SupportManager, and the requests it sends.</summary>
-    public class SocialTests : IDisposable
+    /// <summary>
+    /// Friends (job 39), from the start: a player in the lobby opens the friends screen (what the main menu's
+    /// friend button calls), sees another hero's request, accepts it and finds the hero in the friend list. The
+    /// other player's side is the server's state: the other hero and its request.
+    /// </summary>
+    public class SocialTests
     {
-        public void Dispose()
+        [Fact]
+        public void APlayerAcceptsAnotherHerosRequestAndSeesTheFriend()
         {
+            using Player ann = Player.ToLobby("7101", "Ann");
+            GameServer.Hero bob = OtherHero("Bob");
+            lock (GameServer.Server.Gate)
+                GameServer.State.HeroByName("Ann").Part<GameServer.Friends>().Requests.Add(bob);
+
+            const string body = "SupportManager/UI_Friend(Clone)/Panel_Body/Body/";
+            SupportManager.instance.OpenFriend();
+            ann.Do("click " + body + "Buttons/btn_FriendAdd");
+            Assert.True(ann.Until(() => ann.Active(body + "WaitList/Wait/Scroll View/Grid/0")));
+            Assert.Contains("Bob", ann.Do("show " + body + "WaitList/Wait/Scroll View/Grid/0"));
+
+            ann.Do("click " + body + "WaitList/Wait/Scroll View/Grid/0/btn_Approve", "click " + body + "Buttons/btn_FriendList");
+            Assert.True(ann.Until(() => ann.Active(body + "MyList/ScrollView/Table/0")));
+            Assert.Contains("\"Bob\"", ann.Do("show " + body + "MyList/ScrollView/Table/0/Main/NickName"));
+            Assert.Contains(GameServer.State.HeroByName("Ann"), bob.Part<GameServer.Friends>().List);
         }
 
-        [Fact]
-        public void PendingFriendRequestFlagFollowsTheServer()
+        /// <summary>Another player's hero in the server's state (its game is not running).</summary>
+        internal static GameServer.Hero OtherHero(string name)
         {
-            using NetworkStream stream = LobbyLink.Join(out WorldMapLobby lobby);
-            Assert.NotNull(stream);
-            var support = new GameObject("SupportManager").AddComponent<SupportManager>();
-            EngineLoop.Frame(1f / 30f);
-
-            FakeGameServer.Send(stream, MmoPacketTests.Frame(WorldMap_SM_Protocol.SM_FRIEND_REQUEST_INFO, new byte[] { 1 }));
-            FakeGameServer.RunUntil(() => support.IsExistDirtyFlagInFriends(), 3000);
-            Assert.True(support.IsExistDirtyFlagInFriends());
-
-            FakeGameServer.Send(stream, MmoPacketTests.Frame(WorldMap_SM_Protocol.SM_FRIEND_REQUEST_INFO, new byte[] { 0 }));
-            FakeGameServer.RunUntil(() => !support.IsExistDirtyFlagInFriends(), 3000);
-            Assert.False(support.IsExistDirtyFlagInFriends());
-        }
-
-        [Fact]
-        public void FriendRequestGoesOutWithTheNicknameAndNoneForAnEmptyOne()
-        {
-            using NetworkStream stream = LobbyLink.ConnectWorld();
-            Assert.NotNull(stream);
-            var support = new GameObject("SupportManager").AddComponent<SupportManager>();
-            EngineLoop.Frame(1f / 30f);
-
-            // The chat menu, the player card and the detail popup all ask through ApplyFriend.
-            support.ApplyFriend("");
-            support.ApplyFriend("Mira");
-
-            byte[] request = FakeGameServer.ReadFrameWhileRunning(stream);
-            Assert.NotNull(request);
-            Assert.Equal(42, request.Length);
-            Assert.Equal((uint)WorldMap_CM_Protocol.CM_FRIEND_REQUEST, BitConverter.ToUInt32(request, 4));
-            Assert.Equal("Mira", Encoding.Unicode.GetString(request, 8, 34).TrimEnd('\0'));
+            lock (GameServer.Server.Gate)
+            {
+                GameServer.Account account = GameServer.State.AccountOf("other-" + name);
+                GameServer.Hero hero = new GameServer.Hero { Id = GameServer.State.NextId(), Account = account, Name = name, Class = 10101001, Level = 3 };
+                account.Heroes.Add(hero);
+                GameServer.State.Heroes[hero.Id] = hero;
+                return hero;
+            }
         }
     }
 }
