@@ -167,6 +167,7 @@ public class EntryLoginAOS : EntryLoginBase
 
 			int channelType = QuickSDK.getInstance().channelType();
 			UserInfo userInfoForQuickSDK = ClientNetwork.Instance.userInfoForQuickSDK;
+			Network.ClientNetwork.Instance.TokenID = userInfoForQuickSDK.token;
 			message = $"QuickSDK LoginInfo - {channelType}:{userInfoForQuickSDK.uid}:{productKey}";
 			LogMgr.Log(LogEnum.QuickSDK, message);
 			WorldMap_PacketManager.instance.SendPacket(new MMO.Request_Account_Login_QuickSDK(MMO.WorldMap_CM_Protocol.CM_ACCOUNT_LOGIN_QUICKSDK, channelType, userInfoForQuickSDK.uid, userInfoForQuickSDK.token, productKey));
