@@ -22,6 +22,9 @@ namespace GameServer
         public static Func<Hero, IEnumerable<Hero>> PartyMembers = h => Enumerable.Empty<Hero>();
         public static Func<Hero, IEnumerable<Hero>> GuildMembers = h => Enumerable.Empty<Hero>();
 
+        /// <summary>The GMs' notice that a player coming into the chat gets.</summary>
+        public static string NoticeOfTheDay = "Welcome to the stand-in server";
+
         static readonly Dictionary<int, int> s_Channel = new Dictionary<int, int>();
         static readonly Dictionary<uint, Tuple<Hero, int, float, float>> s_Shared = new Dictionary<uint, Tuple<Hero, int, float, float>>();
         static uint s_NextShare;
@@ -93,6 +96,8 @@ namespace GameServer
             });
             s_Channel[s.Id] = 0;
             s.Send(Chat_SM_Protocol.SM_CHAT_CHANNEL_ENTER, w => w.U16(0));
+            // The GMs' notice of the day, to a player who comes into the chat.
+            s.Send(Chat_SM_Protocol.SM_CHAT_SYSTEM_GM_NOTIFY_MESSAGE, w => Text(w, NoticeOfTheDay));
         }
 
         static void ChannelChange(Session s, PacketReader r)
