@@ -63,13 +63,22 @@ public class EventDelegate
 	{
 		mTarget = target;
 		mMethodName = methodName;
-		if ((object)target != null && !string.IsNullOrEmpty(methodName))
+		Cache();
+		int count = mMethod != null ? mMethod.GetParameters().Length : 0;
+		mParameters = new Parameter[count];
+	}
+
+	// The method is found by its name on the target, as NGUI does when a copied delegate (the target and the name
+	// are what a copy keeps) is first run.
+	void Cache()
+	{
+		if ((object)mTarget != null && !string.IsNullOrEmpty(mMethodName))
 		{
-			for (Type type = target.GetType(); type != null && mMethod == null; type = type.BaseType)
+			for (Type type = mTarget.GetType(); type != null && mMethod == null; type = type.BaseType)
 			{
 				foreach (MethodInfo mi in type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (mi.Name == methodName)
+					if (mi.Name == mMethodName)
 					{
 						mMethod = mi;
 						break;
@@ -77,8 +86,6 @@ public class EventDelegate
 				}
 			}
 		}
-		int count = mMethod != null ? mMethod.GetParameters().Length : 0;
-		mParameters = new Parameter[count];
 	}
 
 	// One slot per argument of the named method.
@@ -99,6 +106,8 @@ public class EventDelegate
 			mCachedCallback();
 			return true;
 		}
+		if (mMethod == null)
+			Cache();
 		// A destroyed target is no longer called.
 		if (mTarget == null || mMethod == null)
 			return false;
