@@ -81,7 +81,9 @@ namespace Game.Tests
             Assert.True(ann.Until(() => ann.Active(body + "WaitList/Wait/Scroll View/Grid/0")));
             Assert.Contains("Bob", ann.Do("show " + body + "WaitList/Wait/Scroll View/Grid/0"));
 
-            ann.Do("click " + body + "WaitList/Wait/Scroll View/Grid/0/btn_Approve", "click " + body + "Buttons/btn_FriendList");
+            ann.Do("click " + body + "WaitList/Wait/Scroll View/Grid/0/btn_Approve");
+            Assert.True(ann.Until(() => !ann.Active(body + "WaitList/Wait/Scroll View/Grid/0")));
+            ann.Do("click " + body + "Buttons/btn_FriendList");
             Assert.True(ann.Until(() => ann.Active(body + "MyList/ScrollView/Table/0")));
             Assert.Contains("\"Bob\"", ann.Do("show " + body + "MyList/ScrollView/Table/0/Main/NickName"));
             Assert.Contains(GameServer.State.HeroByName("Ann"), bob.Part<GameServer.Friends>().List);
