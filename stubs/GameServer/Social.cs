@@ -1,4 +1,4 @@
-// Stand-in for the game server's friends: friend lists and requests between heroes, find, recommend, and another hero's card.
+// Stand-in for the game server's friends: friend lists and requests between heroes, find, recommend (another hero's card is World.cs's).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -29,7 +29,6 @@ namespace GameServer
             router.On(WorldMap_CM_Protocol.CM_FRIEND_DELETE, Delete);
             router.On(WorldMap_CM_Protocol.CM_FRIEND_FIND, Find);
             router.On(WorldMap_CM_Protocol.CM_FRIEND_RECOMMEND_INFO, RecommendInfo);
-            router.On(WorldMap_CM_Protocol.CM_HERO_OTHER_HERO_INFO, OtherHeroInfo);
         }
 
         static void Error(Session s, WorldMap_CM_Protocol request, E_ERR_PACKET code)
@@ -158,21 +157,6 @@ namespace GameServer
                 .Where(h => h != null && h != s.Hero && !mine.List.Contains(h) && !h.Part<Friends>().Requests.Contains(s.Hero))
                 .Distinct().OrderBy(h => Math.Abs(h.Level - s.Hero.Level)).Take(Recommend).ToList();
             s.Send(WorldMap_SM_Protocol.SM_FRIEND_RECOMMEND_INFO, w => Records(w, list));
-        }
-
-        // Another hero's card: name, class, level, no guild, no equipment shown, whether a friend.
-        static void OtherHeroInfo(Session s, PacketReader r)
-        {
-            Hero h = State.HeroByName(r.WFixed(34));
-            r.U32();
-            if (h == null)
-            {
-                Error(s, WorldMap_CM_Protocol.CM_HERO_OTHER_HERO_INFO, E_ERR_PACKET.ERROR_FRIEND_NOT_FOUND_MATCH_USER);
-                return;
-            }
-            bool friend = s.Hero != null && s.Hero.Part<Friends>().List.Contains(h);
-            s.Send(WorldMap_SM_Protocol.SM_HERO_OTHER_HERO_INFO, w => w.WCounted(h.Name + "\0").U32((uint)h.Class).U32((uint)h.Level).U32(0).U8(0)
-                .WCounted("\0").U32(0).U32(0).U16(0).U16(0).Zeros(4).U32(0).U32(0).U32(0).U32(0).U64(0).U64(0).U32(0).Bool(friend));
         }
     }
 }
