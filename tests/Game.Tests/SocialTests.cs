@@ -61,8 +61,8 @@ namespace Game.Tests
     }
 
     /// <summary>
-    /// Friends (job 39), from the start: a player in the lobby opens the friends screen (what the main menu's
-    /// friend button calls), sees another hero's request, accepts it and finds the hero in the friend list. The
+    /// Friends (job 39), from the start: a player in the lobby opens the friends screen from the main menu, sees
+    /// another hero's request, accepts it and finds the hero in the friend list. The
     /// other player's side is the server's state: the other hero and its request.
     /// </summary>
     public class SocialTests
@@ -76,7 +76,8 @@ namespace Game.Tests
                 GameServer.State.HeroByName("Ann").Part<GameServer.Friends>().Requests.Add(bob);
 
             const string body = "SupportManager/UI_Friend(Clone)/Panel_Body/Body/";
-            SupportManager.instance.OpenFriend();
+            ann.Do("click UI_WorldMap/UI/Common/Top_Right/btn_Menu", "wait 20", "click UI_WorldMap/UI/UI_MainCategory/Left/Step_Top/Frame/Slot/0/Top_9/btn_icon");
+            Assert.True(ann.Until(() => ann.Active(body + "MyList")));
             ann.Do("click " + body + "Buttons/btn_FriendAdd");
             Assert.True(ann.Until(() => ann.Active(body + "WaitList/Wait/Scroll View/Grid/0")));
             Assert.Contains("Bob", ann.Do("show " + body + "WaitList/Wait/Scroll View/Grid/0"));
