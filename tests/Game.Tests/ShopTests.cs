@@ -1,96 +1,43 @@
-using System;
 using System.Collections.Generic;
-using System.IO;
-using System.IO.Compression;
-using System.Text;
+using System.Linq;
 using MMO;
 using Xunit;
 
 namespace Game.Tests
 {
     /// <summary>
-    /// Shop: the catalogue reply (SM_SHOP_ALLINFOS, whose table part comes zlib-compressed) as the
-    /// client decodes it and StoreData builds the shop lists from it.
+    /// Shop (job 34), from the lobby: the catalogue the store's entry asks for (CommonMethod.GoShop, what the store
+    /// button calls once its tutorial quest is rewarded) comes from the stand-in server and StoreData keeps it by
+    /// category, with the in-app product's purchase id and the purchase limits; the game's buy request pays with the
+    /// hero's goods, and a limited offer sells once. (The store's own screen is not built: see the README.)
     /// </summary>
-    public class ShopTests : ItemDataTest
+    public class ShopTests
     {
+        const int Gold = 50000001, Crystal = 50000002;
+
         [Fact]
-        public void CatalogueKeepsItemsOnSaleNowByCategoryAndDropsStoreOnlyPopularItemsWhenInAppExists()
+        public void TheCatalogueComesFromTheServerAndALimitedOfferSellsOnce()
         {
-            TableTestData.StartWorld();
-            long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            using Player kim = Player.ToLobby("7401", "Kim");
+            CommonMethod.GoShop();
+            Assert.True(kim.Until(() => StoreData.dic_store_item.ContainsKey(1)));
+            Assert.Equal(new[] { 1001, 1002, 1003 }, StoreData.dic_store_item[1].Select(i => i.id));
+            Assert.Equal("crystal_100", TableManager.instance.tableDataPurchaseID.GetData(StoreData.dic_store_item[1][2].purchase_id).Purchase_Code_AOS);
+            Assert.Equal(1, StoreData.lst_limit_item.Single(l => l.m_nID == 1002).m_nBuyMaxQty);
 
-            var tables = new List<byte> { 7, 3 };
-            tables.AddRange(BitConverter.GetBytes((ushort)3));
-            tables.AddRange(ShopRow(501, 2, now - 3600, now + 3600, "Potion"));
-            tables.AddRange(ShopRow(502, 2, now - 7200, now - 3600, "Old Potion"));
-            tables.AddRange(ShopRow(503, 4, now - 3600, now + 3600, "Gem"));
-            tables.AddRange(BitConverter.GetBytes((ushort)0));
-            tables.AddRange(BitConverter.GetBytes((ushort)0));
-            tables.AddRange(BitConverter.GetBytes((ushort)0));
-            tables.AddRange(BitConverter.GetBytes((ushort)2));
-            tables.AddRange(PopularRow(1, 5, 501));
-            tables.AddRange(PopularRow(2, 1, 503));
-
-            var body = new List<byte>();
-            body.AddRange(BitConverter.GetBytes(42u));
-            body.Add(1);
-            body.Add(1);
-            for (int list = 0; list < 4; list++)
-                body.AddRange(BitConverter.GetBytes((ushort)0));
-            body.AddRange(ZLib(tables.ToArray()));
-
-            var catalogue = Assert.IsType<Receive_Shop_All_Infos>(MMO.Packet_Encoder.GetPackets(MmoPacketTests.Frame(WorldMap_SM_Protocol.SM_SHOP_ALLINFOS, body.ToArray())));
-            StoreData.Init(catalogue);
-
-            Assert.Equal(42, StoreData.version);
-            Assert.Equal(new[] { 501 }, StoreData.dic_store_item[2].ConvertAll(i => i.id));
-            Assert.Equal("Potion", StoreData.dic_store_item[2][0].title);
-            Assert.Equal(new[] { 503 }, StoreData.dic_store_item[4].ConvertAll(i => i.id));
-            Assert.Equal(new uint[] { 2 }, StoreData.lst_popular_item.ConvertAll(p => p.m_nId));
-        }
-
-        static byte[] ZLib(byte[] plain)
-        {
-            var packed = new MemoryStream();
-            using (var zlib = new ZLibStream(packed, CompressionLevel.Optimal, true))
-                zlib.Write(plain, 0, plain.Length);
-            return packed.ToArray();
-        }
-
-        // A string of the shop tables: a 2-byte count of UTF-16 characters, then the characters.
-        static byte[] Text(string text)
-        {
-            var bytes = new List<byte>(BitConverter.GetBytes((ushort)text.Length));
-            bytes.AddRange(Encoding.Unicode.GetBytes(text));
-            return bytes.ToArray();
-        }
-
-        // CSPACKET_SHOP_TBL_SHOP: id, category, order, sale start and end (Unix seconds), then the
-        // goods numbers (zero here) and seven strings.
-        static byte[] ShopRow(uint id, ushort category, long start, long end, string name)
-        {
-            var row = new List<byte>();
-            row.AddRange(BitConverter.GetBytes(id));
-            row.AddRange(BitConverter.GetBytes(category));
-            row.AddRange(BitConverter.GetBytes((ushort)1));
-            row.AddRange(BitConverter.GetBytes((ulong)start));
-            row.AddRange(BitConverter.GetBytes((ulong)end));
-            row.AddRange(new byte[2 + 2 + 4 + 4 + 4 + 4 + 2 + 2 + 4 + 2 + 4 + 4 + 2 * 6 + 1 + 2 + 2]);
-            row.AddRange(Text(name));
-            for (int i = 0; i < 6; i++)
-                row.AddRange(Text(string.Empty));
-            return row.ToArray();
-        }
-
-        static byte[] PopularRow(uint id, ushort goodsGetType, uint goodsId)
-        {
-            var row = new List<byte>();
-            row.AddRange(BitConverter.GetBytes(id));
-            row.AddRange(BitConverter.GetBytes(goodsGetType));
-            row.AddRange(BitConverter.GetBytes(goodsId));
-            row.AddRange(Text("icon"));
-            return row.ToArray();
+            // The limited offer (10 crystals for 2000 gold) twice: the second is refused, nothing more is paid.
+            GameServer.Hero hero = GameServer.State.HeroByName("Kim");
+            lock (GameServer.Server.Gate)
+            {
+                hero.Goods[Gold] = 5000;
+                hero.Goods[Crystal] = 10;
+            }
+            for (int i = 0; i < 2; i++)
+                WorldMap_PacketManager.instance.SendPacket(new Request_Shop_Buy(WorldMap_CM_Protocol.CM_SHOP_BUY, (uint)StoreData.version, 1002, (byte)ShopType.NORMAL, 1));
+            Assert.True(kim.Until(() => hero.Goods.GetValueOrDefault(Gold) == 3000));
+            kim.Do("wait 30");
+            Assert.Equal(3000, hero.Goods[Gold]);
+            Assert.Equal(20, hero.Goods[Crystal]);
         }
     }
 }
