@@ -70,7 +70,7 @@ namespace Game.Tests
         [Fact]
         public void APlayerAcceptsAnotherHerosRequestAndSeesTheFriend()
         {
-            using Player ann = Player.ToLobby("7101", "Ann");
+            using Player ann = Player.ToLobby("7302", "Ann");
             GameServer.Hero bob = OtherHero("Bob");
             lock (GameServer.Server.Gate)
                 GameServer.State.HeroByName("Ann").Part<GameServer.Friends>().Requests.Add(bob);
