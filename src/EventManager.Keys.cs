@@ -49,7 +49,8 @@ public partial class EventManager
 
     public enum EventFuncType
     {
-        FUNC_UI_COMMON_FIRST_CHECK = 121,
+        // UI_Common's one state (CommonState.Default), as the common popups' receivers watch it.
+        FUNC_UI_COMMON_FIRST_CHECK = 0,
     }
 
     public static class EventGroup
@@ -59,7 +60,8 @@ public partial class EventManager
 
     public enum EventHandlerID
     {
-        ID_NULL = 189,
+        // SupportManager's receiver of UI_Common's first-init check: the key that CommonMethod sends it with.
+        ID_NULL = (int)UI_Common.CommonEvent.UIFirstInitCheck,
     }
 
     public enum EventID
@@ -92,7 +94,7 @@ public partial class EventManager
 
     public enum EventReceiverType
     {
-        ES_SUPPORT = 68,
+        ES_SUPPORT = EventType.TOOLTIP,    // the main key of UI_Common's events (CreateEventUIFirstInitCheck)
     }
 
     public static class EventType
