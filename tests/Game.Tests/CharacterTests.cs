@@ -15,7 +15,7 @@ namespace Game.Tests
             Player p = Player.Launch(userId);
             Assert.True(p.Until(() => p.Active(Player.RecentServer)));
             p.Do("click " + Player.RecentServer);
-            Assert.True(p.Until(() => p.Active(Player.SelectButton)));
+            Assert.True(p.Until(() => p.AtCharacterSelect));
             return p;
         }
 
@@ -74,11 +74,8 @@ namespace Game.Tests
             {
                 Assert.Equal(10101001, NetworkData.UserInfo.instance.data.LeaderCharater);
 
-                // What the main menu's character change does in a lobby (its menu view is not in the lobby scene yet).
-                WorldMap_PacketManager.instance.SetPreScene();
-                WorldMap_PacketManager.instance.SetPacketProcess(SingleDungeonData.instance.PacketProcess);
-                CommonMethod.LoadLevel("CharacterSelect_Renewal", false);
-                WorldMap_PacketManager.instance.SetPreScene();
+                // The main menu's character change.
+                p.Do("click UI_WorldMap/UI/Common/Top_Right/btn_Menu", "wait 20", "click UI_WorldMap/UI/UI_MainCategory/Right/Step_Top/Frame/Slot/0/Top_12/btn_icon");
                 Assert.True(p.Until(() => p.Active(Player.SelectButton) && WorldMap_PacketManager.instance.isCharacterChangeSelect));
 
                 p.Do("click UI_CharacterSelect_Renewal/Page_SelectInfo/Btn_Archer", "click " + Player.SelectButton);

@@ -2,6 +2,7 @@ using System;
 using System.Net.Sockets;
 using MMO;
 using Network;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -13,6 +14,17 @@ namespace Game.Tests
     public class LoginTests : IDisposable
     {
         const string WaitingPanel = "EntryManager/PanelReady";
+        const string ExitPopup = "SupportManager/UI_PopupExit(Clone)";
+        const string Accept = "UI_Common/Popup_TitleTwoButton/Frame/SpriteFrame/ButtonOne";
+        const string AccountButtons = "UI_Common/Panel_Option/PanelAccount/Buttons/";
+
+        // The lobby's menu, its option slot, then a button of the option popup's account tab.
+        static void OptionsAccountButton(Player p, string button)
+        {
+            p.Do("click UI_WorldMap/UI/Common/Top_Right/btn_Menu", "wait 20",
+                "click UI_WorldMap/UI/UI_MainCategory/Right/Step_Top/Frame/Slot/0/Top_7/btn_icon", "wait 20",
+                "click " + AccountButtons + button, "wait 5");
+        }
 
         public void Dispose()
         {
@@ -48,12 +60,14 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AVersionTheServerRefusesGetsNoServerList()
+        public void AVersionTheServerRefusesGetsTheGamesRefusalAndNoServerList()
         {
             Environment.SetEnvironmentVariable("GAMESERVER_CLIENT_VERSION", "9.9.9.9");
             using (Player p = Player.Launch("7112"))
             {
-                Assert.False(p.Until(() => p.Active(Player.RecentServer), 4000));
+                Assert.True(p.Until(() => p.Active(ExitPopup)));
+                Assert.Contains("no longer supported", p.Do("show " + ExitPopup));
+                Assert.False(p.Active(Player.RecentServer));
             }
         }
 
@@ -71,38 +85,58 @@ namespace Game.Tests
                 Assert.True(NetworkManager.instance.session_entity.accountIdx > 0);
                 Assert.Equal(GameServer.Server.WorldPort, NetworkManager.instance.worldMap_Lobby_Port);
                 Assert.Equal(GameServer.Server.ChatPort, NetworkManager.instance.chat_Port);
+                // The chat server took the check-in (account and token of the world connect info).
+                Assert.True(p.Until(() => ClientNetwork.Instance.receiveEnterCHAT));
             }
         }
 
         [Fact]
-        public void WithdrawalInTheLobbySignsOutToTheLoginAsANewAccount()
+        public void LogoutFromTheOptionsGoesBackToTheLoginAndEscapeInTheLobbyQuits()
+        {
+            using (Player p = Player.ToLobby("7114", "Out7114"))
+            {
+                OptionsAccountButton(p, "LogoutButton");
+                p.Do("click " + Accept);
+                Assert.True(p.Until(() => p.Scene == "Login" && p.Active(Player.RecentServer)));
+
+                p.Do("click " + Player.RecentServer);
+                Assert.True(p.Until(() => p.AtCharacterSelect && NetworkData.UserInfo.instance.data != null));
+                p.Do("click " + Player.SelectButton);
+                Assert.True(p.Until(() => p.Scene == Player.Lobby && WorldMapLobby.instance != null));
+                Assert.Contains("Quit the game?", p.Do("wait 30", "key Escape", "wait 2", "show " + ExitPopup));
+                p.Do("click " + ExitPopup + "/ButtonLeft");
+                Assert.True(EngineLoop.IsQuitting);
+            }
+        }
+
+        [Fact]
+        public void WithdrawalFromTheOptionsSignsOutToTheLoginAsANewAccount()
         {
             using (Player p = Player.ToLobby("7104", "Quit7104"))
             {
-                WorldMap_PacketManager.instance.SendPacket(new Request_AccountWithdrawal(WorldMap_CM_Protocol.CM_ACCOUNT_WITHDRAWAL));
+                OptionsAccountButton(p, "GameOutButton");
+                p.Do("click " + Accept);
 
                 Assert.True(p.Until(() => p.Scene == "Login" && p.Active(Player.RecentServer)));
                 Assert.False(p.Active("EntryManager/PanelLogin/ButtonLogin"));
             }
         }
         [Fact]
-        public void ALoginOfTheSameUserElsewhereEndsThisConnection()
+        public void ALoginOfTheSameUserElsewhereEndsThisConnectionWithTheGamesNoticeBackToTheLogin()
         {
-            using (Player p = Player.Launch("7124"))
+            const string notice = "UI_Common/Popup_TitleOneButton";
+            using (Player p = Player.ToLobby("7124", "Kick7124"))
+            using (TcpClient other = new TcpClient(GameServer.Server.Address, GameServer.Server.LoginPort))
             {
-                Assert.True(p.Until(() => p.Active(Player.RecentServer)));
-                p.Do("click " + Player.RecentServer);
-                Assert.True(p.Until(() => p.Active(Player.SelectButton) && ClientNetwork.Instance.WorldMap_IsConnect()));
-
                 // Another device signs in as the same user.
-                using (TcpClient other = new TcpClient(GameServer.Server.Address, GameServer.Server.LoginPort))
-                {
-                    byte[] login = new Request_Account_Login_QuickSDK(WorldMap_CM_Protocol.CM_ACCOUNT_LOGIN_QUICKSDK, 0, "7124", "7124", 0).PacketEncoder();
-                    other.GetStream().Write(login, 0, login.Length);
+                byte[] login = new Request_Account_Login_QuickSDK(WorldMap_CM_Protocol.CM_ACCOUNT_LOGIN_QUICKSDK, 0, "7124", "7124", 0).PacketEncoder();
+                other.GetStream().Write(login, 0, login.Length);
 
-                    Assert.True(p.Until(() => !ClientNetwork.Instance.WorldMap_IsConnect()));
-                    Assert.False(p.Until(() => ClientNetwork.Instance.WorldMap_IsConnect(), 3000));
-                }
+                Assert.True(p.Until(() => p.Active(notice)));
+                Assert.Contains("another device", p.Do("show " + notice));
+                Assert.False(ClientNetwork.Instance.WorldMap_IsConnect());
+                p.Do("click " + notice + "/Frame/SpriteFrame/ButtonOK");
+                Assert.True(p.Until(() => p.Scene == "Login" && p.Active(Player.RecentServer)));
             }
         }
     }

@@ -42,7 +42,7 @@ namespace Game.Tests
             Player p = Launch(userId);
             p.Expect(() => p.Active(RecentServer), "the server list");
             p.Do("click " + RecentServer);
-            p.Expect(() => p.Active(SelectButton), "character select");
+            p.Expect(() => p.AtCharacterSelect, "character select");
             p.Do("click " + SelectButton, "type " + NicknameInput + " " + heroName, "click " + NicknameOk);
             p.Expect(() => !WorldMap_PacketManager.instance.isCharacterChangeSelect, "the character list after create");
             p.Do("click " + SelectButton);
@@ -53,6 +53,9 @@ namespace Game.Tests
         }
 
         public string Scene => SceneManager.GetActiveScene().name;
+
+        /// <summary>Character select is shown and the world server took its check-in (the game's requests go from then on; a click before it was lost).</summary>
+        public bool AtCharacterSelect => Active(SelectButton) && Network.ClientNetwork.Instance.receiveEnterMMO;
 
         public bool Active(string path)
         {
