@@ -1,0 +1,27 @@
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>Notices and guides (job 64), from the start against the stand-in server.</summary>
+    public class NoticeTests
+    {
+        [Fact]
+        public void TheShortcutBarsGradeGuideShowsTheHeroAndEachTabsTips()
+        {
+            using Player p = Player.ToLobby("7106", "Guided");
+            // The event buttons pushed at login turn on the survey's button.
+            Assert.True(p.Until(() => p.Active("UI_WorldMap/UI/Lobby/UI_Shortcut_MMO/Frame/btn_Survey1")));
+
+            p.Do("click UI_WorldMap/UI/Lobby/UI_Shortcut_MMO/Frame/btn_GradeGuide", "wait 10");
+            const string Guide = "SupportManager/UI_GradeGuide(Clone)";
+            string screen = p.Do("show " + Guide);
+            Assert.Contains("lbl_name \"Guided\"", screen);
+            Assert.Contains("lbl_info \"Wear better equipment\"", screen);
+
+            p.Do("click " + Guide + "/Tab_Scroll/TabTemplate(Clone)#2", "wait 5");
+            string tips = p.Do("show " + Guide + "/TabInfo_Scroll");
+            Assert.Contains("lbl_info \"Play the story stages\"", tips);
+            Assert.DoesNotContain("Wear better equipment", tips);
+        }
+    }
+}
