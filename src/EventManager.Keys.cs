@@ -47,9 +47,11 @@ public partial class EventManager
         public const int GuildScrollItem = 145;
     }
 
+    // SupportManager's first-check receiver (the UI stack's first clean-up): it meets UI_Common's UIFirstInitCheck
+    // tooltip event, in UI_Common's Default state; until it does, SupportManager.CloseUI closes nothing.
     public enum EventFuncType
     {
-        FUNC_UI_COMMON_FIRST_CHECK = 121,
+        FUNC_UI_COMMON_FIRST_CHECK = (int)UI_Common.CommonState.Default,
     }
 
     public static class EventGroup
@@ -59,7 +61,7 @@ public partial class EventManager
 
     public enum EventHandlerID
     {
-        ID_NULL = 189,
+        ID_NULL = (int)UI_Common.CommonEvent.UIFirstInitCheck,
     }
 
     public enum EventID
@@ -92,7 +94,7 @@ public partial class EventManager
 
     public enum EventReceiverType
     {
-        ES_SUPPORT = 68,
+        ES_SUPPORT = EventType.TOOLTIP,
     }
 
     public static class EventType

@@ -51,6 +51,24 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ALanguageChosenInTheOptionsIsStoredAndItsTextsAreLoaded()
+        {
+            using Player p = Player.ToLobby("7202", "Linguist");
+            OpenOptions(p);
+            const string Language = Popup + "PanelAccount/Language/ChangeLanguageButton";
+            p.Do("click " + Language, "wait 5");
+            Assert.Contains("Label \"English\"", p.Do("show " + Language + "/Dropdown"));
+            p.Do("click " + Language + "/Dropdown/Language1", "wait 5");
+            Assert.Contains("The game goes back to the login.", p.Do("show UI_Common/Popup_TitleTwoButton"));
+
+            p.Do("click UI_Common/Popup_TitleTwoButton/Frame/SpriteFrame/ButtonOne", "wait 10");
+
+            Assert.Equal("en", GameOption.instance.GetNationCode());
+            Assert.Equal((int)e_Game_language.ENGLISH, PlayerPrefs.GetInt(E_OptionKeyName.LANGUAGE.ToString()));
+            Assert.Equal("Server list", CommonMethod.GetLocalText("IDS_Maintitle_Btn"));
+        }
+
+        [Fact]
         public void StoredLanguagePicksTheNationCodeAndAnOutOfRangeEffectOptionIsStoredAsAll()
         {
             LoginStart.Launch(false);
