@@ -23,8 +23,11 @@ namespace GameServer
         /// <summary>Pushed once a login, with the attendance (Quests.cs): the hot times running and the event buttons.</summary>
         public static void PushAtLogin(Session s)
         {
-            uint start = (uint)new DateTimeOffset(s_HotTimeStart).ToUnixTimeSeconds();
-            s.Send(WorldMap_SM_Protocol.SM_EVENT_HOTTIME_INFOS, w => w.U16(1).U16(1).U32(start).U32(start + 3600).U32(100).U32(100));
+            // Start and end as HHMM (UI_BuffIcon reads 1930 as 19:30); the rates in percent.
+            DateTime end = s_HotTimeStart.AddHours(1);
+            uint start = (uint)(s_HotTimeStart.Hour * 100 + s_HotTimeStart.Minute);
+            uint stop = (uint)(end.Hour * 100 + end.Minute);
+            s.Send(WorldMap_SM_Protocol.SM_EVENT_HOTTIME_INFOS, w => w.U16(1).U16(1).U32(start).U32(stop).U32(100).U32(100));
             s.Send(WorldMap_SM_Protocol.SM_EVENT_BUTTON_INFOS, w =>
             {
                 w.U16(s_Buttons.Length);

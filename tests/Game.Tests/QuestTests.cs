@@ -33,7 +33,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheFirstLoginOfTheRunCountsADayThatTheAttendancePopupChecks()
+        public void TheFirstLoginOfTheRunCountsADayThatTheAttendancePopupChecksAndAHotTimeBuff()
         {
             using Player p = Player.ToLobby("7103", "Attender");
             Assert.True(p.Until(() => NetworkData.UserInfo.instance.data.firstLogin));
@@ -43,6 +43,8 @@ namespace Game.Tests
             Assert.Contains("RewardInfoLabel \"Day 1 of attendance\"", p.Do("show UI_Common/Popup_Attendance"));
             Assert.Matches("DayReward_1\\n(.*\\n){2}\\s*Check", popup);
             Assert.DoesNotMatch("DayReward_2\\n(.*\\n){2}\\s*Check", popup);
+            // The hot time pushed with it shows among the hero's buffs.
+            Assert.Contains("img_icon sprite=UI/prefab/lobby_icon/lobby_icon_Eventbuff_Event", p.Do("show UI_WorldMap/UI/Common/Top_Left/UI_UserInfo/Buff/SpecialBuff"));
             // The day's reward (Attend_Normal day 1: 100 gold) is the server's.
             Assert.Equal(GameServer.State.HeroByName("Attender").Goods[(int)WealthType.Gold], NetworkData.UserInfo.instance.GetGoods(WealthType.Gold));
         }
