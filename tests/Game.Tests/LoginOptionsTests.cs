@@ -26,7 +26,7 @@ namespace Game.Tests
         [Fact]
         public void OptionsChosenInTheMenusPopupAreKeptForTheNextStartAndPushConsentGoesToTheServer()
         {
-            using (Player p = Player.ToLobby("7201", "Optioner"))
+            using (Player p = Player.ToLobby("8217", "Optioner"))
             {
                 string screen = OpenOptions(p);
                 Assert.Contains("AutoPartyOffToggle [x]", screen);
@@ -53,7 +53,7 @@ namespace Game.Tests
         [Fact]
         public void ALanguageChosenInTheOptionsIsStoredAndItsTextsAreLoaded()
         {
-            using Player p = Player.ToLobby("7202", "Linguist");
+            using Player p = Player.ToLobby("8218", "Linguist");
             OpenOptions(p);
             const string Language = Popup + "PanelAccount/Language/ChangeLanguageButton";
             p.Do("click " + Language, "wait 5");

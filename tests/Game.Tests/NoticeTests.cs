@@ -8,7 +8,7 @@ namespace Game.Tests
         [Fact]
         public void TheShortcutBarsGradeGuideShowsTheHeroAndEachTabsTips()
         {
-            using Player p = Player.ToLobby("7106", "Guided");
+            using Player p = Player.ToLobby("8216", "Guided");
             // The event buttons pushed at login turn on the survey's button.
             Assert.True(p.Until(() => p.Active("UI_WorldMap/UI/Lobby/UI_Shortcut_MMO/Frame/btn_Survey1")));
 

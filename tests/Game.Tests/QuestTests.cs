@@ -13,7 +13,7 @@ namespace Game.Tests
         [Fact]
         public void TheStoryQuestIsTakenUpCompletedAndTheNextOneFollows()
         {
-            using Player p = Player.ToLobby("7101", "Quester");
+            using Player p = Player.ToLobby("8211", "Quester");
             QuestGuideManager quests = QuestGuideManager.instance;
             Assert.True(p.Until(() => quests.ReceivedQuestInfo != null && quests.ReceivedQuestInfo.questList.Count > 0));
             Assert.Equal(1001, quests.ReceivedQuestInfo.questList.Single().tableId);
@@ -35,7 +35,7 @@ namespace Game.Tests
         [Fact]
         public void TheFirstLoginOfTheRunCountsADayThatTheAttendancePopupChecksAndAHotTimeBuff()
         {
-            using Player p = Player.ToLobby("7103", "Attender");
+            using Player p = Player.ToLobby("8213", "Attender");
             Assert.True(p.Until(() => NetworkData.UserInfo.instance.data.firstLogin));
             p.Do("click " + Menu, "wait 20", "click UI_WorldMap/UI/UI_MainCategory/Left/Step_Top/Frame/Slot/0/Top_4/btn_icon", "wait 20");
 
@@ -52,7 +52,7 @@ namespace Game.Tests
         [Fact]
         public void TheQuestBookClaimsOneDailyQuestThenAllTheRest()
         {
-            using Player p = Player.ToLobby("7104", "Booker");
+            using Player p = Player.ToLobby("8214", "Booker");
             const string List = "UI_Common/UI_QuestListAll/ScrollView";
             p.Do("click " + Menu, "wait 20", "click UI_WorldMap/UI/UI_MainCategory/Left/Step_Top/Frame/Slot/0/Top_1/btn_icon", "wait 20");
             string book = p.Do("show " + List);
@@ -70,7 +70,7 @@ namespace Game.Tests
         [Fact]
         public void ACouponTheServerNeverIssuedGetsTheGamesRefusal()
         {
-            using Player p = Player.ToLobby("7102", "Couponer");
+            using Player p = Player.ToLobby("8212", "Couponer");
             p.Do("click " + Menu, "wait 20", "click " + OptionSlot, "wait 20",
                 "click UI_Common/Panel_Option/PanelAccount/Buttons/CouponButton", "wait 5");
             Assert.Contains("Enter the coupon number", p.Do("show " + CouponPopup + "Input"));

@@ -8,7 +8,7 @@ namespace Game.Tests
         [Fact]
         public void TheMenusRankBoardListsTheRunsHeroesWithThePlayersOwnLine()
         {
-            using Player p = Player.ToLobby("7105", "Ranker");
+            using Player p = Player.ToLobby("8215", "Ranker");
             p.Do("click UI_WorldMap/UI/Common/Top_Right/btn_Menu", "wait 20",
                 "click UI_WorldMap/UI/UI_MainCategory/Right/Step_Top/Frame/Slot/0/Top_5/btn_icon", "wait 30");
 
