@@ -12,7 +12,8 @@ namespace Game.Tests
             p.Do("click UI_WorldMap/UI/Common/Top_Right/btn_Menu", "wait 20",
                 "click UI_WorldMap/UI/UI_MainCategory/Right/Step_Top/Frame/Slot/0/Top_5/btn_icon", "wait 30");
 
-            Assert.Contains("lbl_PlayerName \"Ranker\"", p.Do("show UI_Common/UI_Rank_Board/Frame/Depth_3/Depth_3_Char"));
+            // The list holds the run's heroes (the other tests' too, in this process); the player's own line is its own.
+            Assert.Contains("Rank_Slot(Clone)", p.Do("show UI_Common/UI_Rank_Board/Frame/Depth_3/Depth_3_Char"));
             string own = p.Do("show UI_Common/UI_Rank_Board/Frame/Depth_3/Tran_player");
             Assert.Contains("lbl_PlayerName \"Ranker\"", own);
             Assert.Contains("lbl_level \"1\"", own);
