@@ -73,7 +73,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AStoryStageStartsFinishesWithTheTablesRewardAndGoesOnToTheNextStage()
+        public void StoryStagesStartFinishWithTheTablesGradeRepeatGoOnAndTheClearedThemeGivesItsReward()
         {
             using Player p = Player.ToLobby("7222", "Sto7222");
             Enter(p, 1, "StageSelectTemp4");
@@ -86,20 +86,27 @@ namespace Game.Tests
             Finish(p, StageResult.Success);
             Assert.True(p.Until(() => SingleDungeonData.instance.nextStageId == 1102));
             Assert.Equal(3, SingleDungeonData.instance.clearStageInfo.ClearGrade);
-
-            ResultButton(p, InGameManager.InGameEvent.UI_BUTTON_NEXT);
-            Assert.True(p.Until(() => Progress("Sto7222").Started == 1102));
-            Assert.True(p.Until(() => p.Scene == "Stage_1_1" && InGameManager.instance != null, 15000));
-            Finish(p, StageResult.Fail);
+            // Repeat plays 1101 again; then next goes on, stage by stage, to the theme's last.
+            foreach ((InGameManager.InGameEvent button, uint stage) in new[] { (InGameManager.InGameEvent.UI_BUTTON_REPEAT, 1101u),
+                (InGameManager.InGameEvent.UI_BUTTON_NEXT, 1102u), (InGameManager.InGameEvent.UI_BUTTON_NEXT, 1103u) })
+            {
+                ResultButton(p, button);
+                Assert.True(p.Until(() => Progress("Sto7222").Started == stage && Progress("Sto7222").Token != 0));
+                Assert.True(p.Until(() => Main.stageId == stage && InGameManager.instance != null, 15000));
+                Finish(p, StageResult.Success);
+                Assert.True(p.Until(() => Progress("Sto7222").Token == 0));
+            }
             ResultButton(p, InGameManager.InGameEvent.UI_BUTTON_EXIT);
-
             Assert.True(p.Until(() => p.Scene == "StageSelectTemp4", 15000));
+            p.Do("wait 30", "click UI Root/Panel_Stage/Stage_new/Panel/btn_EpisodeClearRewardBox");
+
+            Assert.True(p.Until(() => SingleDungeonData.instance.ThemeReward.Any(t => t.ID == 1100 && t.Value == 1)));
             Dungeons.Progress story = Progress("Sto7222");
-            Assert.Equal(3, story.Story[1101]);
-            Assert.Equal(0, story.Story[1102]);
-            Assert.Equal(3, story.FreeOf(SingleDungeonType.STORY));
+            Assert.Equal(new byte[] { 3, 3, 3 }, new[] { story.Story[1101], story.Story[1102], story.Story[1103] });
+            Assert.Contains(1100, story.StoryThemes);
+            Assert.Equal(1, story.FreeOf(SingleDungeonType.STORY));
         }
-    
+
         [Fact]
         public void ATowerFloorClearedOpensTheNextFloorWhichStartsFromTheResult()
         {
@@ -133,6 +140,57 @@ namespace Game.Tests
             Finish(p, StageResult.Success);
 
             Assert.True(p.Until(() => Progress("Day7224").WeekStage.ContainsValue((uint)stage)));
+        }
+    
+        // Rules the contents rest on: a finish that names no started run is refused and counts nothing; the free-entry
+        // reset gives the content asked for last its day's entries back and counts the reset.
+        [Fact]
+        public void AFinishOfNoStartedRunIsRefusedAndTheFreeEntryResetRefillsTheContent()
+        {
+            using Player p = Player.ToLobby("7225", "Rul7225");
+            Enter(p, 1, "StageSelectTemp4");
+            var finish = new MMO.CSPACKET_SINGLE_DUNGEON_GROW_FINISH_INFO { nStartTocken = 42, nStageID = 1101 };
+            WorldMap_PacketManager.instance.SendPacket(new MMO.Request_Game_Finish_Grow(MMO.WorldMap_CM_Protocol.CM_GAME_FINISH_GROW, finish));
+            WorldMap_PacketManager.instance.SendPacket(new MMO.Request_Game_Start_Grow(MMO.WorldMap_CM_Protocol.CM_GAME_START_GROW,
+                new MMO.CSPACKET_SINGLE_DUNGEON_GROW_START_INFO { nSubCharacter = 10102001, nStageID = 9999 }));
+            p.Do("wait 20");
+            Assert.Empty(Progress("Rul7225").Story);
+            Assert.Equal(5, Progress("Rul7225").FreeOf(SingleDungeonType.STORY));
+
+            lock (Server.Gate)
+                Progress("Rul7225").Free[SingleDungeonType.STORY] = 0;
+            WorldMap_PacketManager.instance.SendPacket(new MMO.Request_Game_Freeuse_Init(MMO.WorldMap_CM_Protocol.CM_GAME_FREEUSE_INIT));
+
+            Assert.True(p.Until(() => NetworkData.UserInfo.instance.GetDungeonResetCount(SingleDungeonType.STORY) == 1));
+            Assert.Equal(5, NetworkData.UserInfo.instance.GetDungeonPlayCount(SingleDungeonType.STORY));
+        }
+
+        // Hero combat: the rivals are the other heroes of the run; a win counts its points and the day's win, whose
+        // reward is then taken; the tier-up list and a rival change answer with the rivals.
+        [Fact]
+        public void AHeroCombatWonAgainstARivalCountsItsPointsAndTheDaysRewardIsTaken()
+        {
+            using (Player.ToLobby("7226", "Riv7226")) { }
+            using Player p = Player.ToLobby("7227", "Com7227");
+            Enter(p, 4, "Level_Pve_01");
+            const string Rival = "UI Root/PVE/EnemyInfo(Clone)";
+            Assert.True(p.Until(() => p.Active(Rival + "/btn_start")));
+            Assert.Contains("\"Riv7226\"", p.Do("show UI Root/PVE"));
+
+            p.Do("click " + Rival + "/btn_start", "wait 5", "click UI Root/PVE/ChallengeReady/StartButton");
+            Assert.True(p.Until(() => p.Scene == "PVE" && InGameManager.instance != null, 15000));
+            Assert.Equal(4, NetworkData.UserInfo.instance.GetDungeonPlayCount(SingleDungeonType.HEROCOMBAT));
+            Finish(p, StageResult.Success);
+            Assert.True(p.Until(() => Progress("Com7227").DailyWins == 1));
+            Assert.Equal(10, Progress("Com7227").Score);
+
+            ResultButton(p, InGameManager.InGameEvent.UI_BUTTON_EXIT);
+            Assert.True(p.Until(() => p.Scene == "Level_Pve_01" && p.Active("UI Root/PVE/RankInfo/btn_dailyReward"), 15000));
+            p.Do("wait 10", "click UI Root/PVE/RankInfo/btn_dailyReward");
+            Assert.True(p.Until(() => PVE_Data.isGetDailyReward));
+            Assert.True(Progress("Com7227").DailyTaken);
+            p.Do("click UI Root/PVE/RankInfo/btn_challenge_tierUp");
+            Assert.True(p.Until(() => UI_PVE.instance.curUIstate == PVE_READY_STATE.PVE_CHALLENGE_TIER_UP));
         }
     }
 }

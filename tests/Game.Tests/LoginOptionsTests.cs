@@ -26,7 +26,7 @@ namespace Game.Tests
         [Fact]
         public void OptionsChosenInTheMenusPopupAreKeptForTheNextStartAndPushConsentGoesToTheServer()
         {
-            using (Player p = Player.ToLobby("7201", "Optioner"))
+            using (Player p = Player.ToLobby("8217", "Optioner"))
             {
                 string screen = OpenOptions(p);
                 Assert.Contains("AutoPartyOffToggle [x]", screen);
@@ -48,6 +48,24 @@ namespace Game.Tests
             Assert.False(GameOption.instance.vibration);
             Assert.Equal(0, GameOption.instance.Grpahics_option);
             Assert.Equal(1, PlayerPrefs.GetInt(E_OptionKeyName.PUSH.ToString()));
+        }
+
+        [Fact]
+        public void ALanguageChosenInTheOptionsIsStoredAndItsTextsAreLoaded()
+        {
+            using Player p = Player.ToLobby("8218", "Linguist");
+            OpenOptions(p);
+            const string Language = Popup + "PanelAccount/Language/ChangeLanguageButton";
+            p.Do("click " + Language, "wait 5");
+            Assert.Contains("Label \"English\"", p.Do("show " + Language + "/Dropdown"));
+            p.Do("click " + Language + "/Dropdown/Language1", "wait 5");
+            Assert.Contains("The game goes back to the login.", p.Do("show UI_Common/Popup_TitleTwoButton"));
+
+            p.Do("click UI_Common/Popup_TitleTwoButton/Frame/SpriteFrame/ButtonOne", "wait 10");
+
+            Assert.Equal("en", GameOption.instance.GetNationCode());
+            Assert.Equal((int)e_Game_language.ENGLISH, PlayerPrefs.GetInt(E_OptionKeyName.LANGUAGE.ToString()));
+            Assert.Equal("Server list", CommonMethod.GetLocalText("IDS_Maintitle_Btn"));
         }
 
         [Fact]

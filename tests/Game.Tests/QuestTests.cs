@@ -13,7 +13,7 @@ namespace Game.Tests
         [Fact]
         public void TheStoryQuestIsTakenUpCompletedAndTheNextOneFollows()
         {
-            using Player p = Player.ToLobby("7501", "Quester");
+            using Player p = Player.ToLobby("8211", "Quester");
             QuestGuideManager quests = QuestGuideManager.instance;
             Assert.True(p.Until(() => quests.ReceivedQuestInfo != null && quests.ReceivedQuestInfo.questList.Count > 0));
             Assert.Equal(1001, quests.ReceivedQuestInfo.questList.Single().tableId);
@@ -33,9 +33,9 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheFirstLoginOfTheRunCountsADayThatTheAttendancePopupChecks()
+        public void TheFirstLoginOfTheRunCountsADayThatTheAttendancePopupChecksAndAHotTimeBuff()
         {
-            using Player p = Player.ToLobby("7503", "Attender");
+            using Player p = Player.ToLobby("8213", "Attender");
             Assert.True(p.Until(() => NetworkData.UserInfo.instance.data.firstLogin));
             p.Do("click " + Menu, "wait 20", "click UI_WorldMap/UI/UI_MainCategory/Left/Step_Top/Frame/Slot/0/Top_4/btn_icon", "wait 20");
 
@@ -43,6 +43,8 @@ namespace Game.Tests
             Assert.Contains("RewardInfoLabel \"Day 1 of attendance\"", p.Do("show UI_Common/Popup_Attendance"));
             Assert.Matches("DayReward_1\\n(.*\\n){2}\\s*Check", popup);
             Assert.DoesNotMatch("DayReward_2\\n(.*\\n){2}\\s*Check", popup);
+            // The hot time pushed with it shows among the hero's buffs.
+            Assert.Contains("img_icon sprite=UI/prefab/lobby_icon/lobby_icon_Eventbuff_Event", p.Do("show UI_WorldMap/UI/Common/Top_Left/UI_UserInfo/Buff/SpecialBuff"));
             // The day's reward (Attend_Normal day 1: 100 gold) is the server's.
             Assert.Equal(GameServer.State.HeroByName("Attender").Goods[(int)WealthType.Gold], NetworkData.UserInfo.instance.GetGoods(WealthType.Gold));
         }
@@ -50,7 +52,7 @@ namespace Game.Tests
         [Fact]
         public void TheQuestBookClaimsOneDailyQuestThenAllTheRest()
         {
-            using Player p = Player.ToLobby("7504", "Booker");
+            using Player p = Player.ToLobby("8214", "Booker");
             const string List = "UI_Common/UI_QuestListAll/ScrollView";
             p.Do("click " + Menu, "wait 20", "click UI_WorldMap/UI/UI_MainCategory/Left/Step_Top/Frame/Slot/0/Top_1/btn_icon", "wait 20");
             string book = p.Do("show " + List);
@@ -68,7 +70,7 @@ namespace Game.Tests
         [Fact]
         public void ACouponTheServerNeverIssuedGetsTheGamesRefusal()
         {
-            using Player p = Player.ToLobby("7502", "Couponer");
+            using Player p = Player.ToLobby("8212", "Couponer");
             p.Do("click " + Menu, "wait 20", "click " + OptionSlot, "wait 20",
                 "click UI_Common/Panel_Option/PanelAccount/Buttons/CouponButton", "wait 5");
             Assert.Contains("Enter the coupon number", p.Do("show " + CouponPopup + "Input"));
