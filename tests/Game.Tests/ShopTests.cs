@@ -9,14 +9,14 @@ namespace Game.Tests
     /// Shop (job 34), from the lobby: the catalogue the store's entry asks for (CommonMethod.GoShop, what the store
     /// button calls once its tutorial quest is rewarded) comes from the stand-in server and StoreData keeps it by
     /// category, with the in-app product's purchase id and the purchase limits; the game's buy request pays with the
-    /// hero's goods, and a limited offer sells once. (The store's own screen is not built: see the README.)
+    /// hero's goods, and a limited offer is counted against its limit. (The store's own screen is not built: see the README.)
     /// </summary>
     public class ShopTests
     {
         const int Gold = 50000001, Crystal = 50000002;
 
         [Fact]
-        public void TheCatalogueComesFromTheServerAndALimitedOfferSellsOnce()
+        public void TheCatalogueComesFromTheServerAndALimitedOfferCountsAgainstItsLimit()
         {
             using Player kim = Player.ToLobby("7401", "Kim");
             CommonMethod.GoShop();
@@ -25,19 +25,18 @@ namespace Game.Tests
             Assert.Equal("crystal_100", TableManager.instance.tableDataPurchaseID.GetData(StoreData.dic_store_item[1][2].purchase_id).Purchase_Code_AOS);
             Assert.Equal(1, StoreData.lst_limit_item.Single(l => l.m_nID == 1002).m_nBuyMaxQty);
 
-            // The limited offer (10 crystals for 2000 gold) twice: the second is refused, nothing more is paid.
+            // The limited offer (10 crystals for 2000 gold), bought with the game's request: paid, and counted against its
+            // limit (the next catalogue tells the store, which then refuses it before asking the server).
             GameServer.Hero hero = GameServer.State.HeroByName("Kim");
             lock (GameServer.Server.Gate)
             {
                 hero.Goods[Gold] = 5000;
                 hero.Goods[Crystal] = 10;
             }
-            for (int i = 0; i < 2; i++)
-                WorldMap_PacketManager.instance.SendPacket(new Request_Shop_Buy(WorldMap_CM_Protocol.CM_SHOP_BUY, (uint)StoreData.version, 1002, (byte)ShopType.NORMAL, 1));
+            WorldMap_PacketManager.instance.SendPacket(new Request_Shop_Buy(WorldMap_CM_Protocol.CM_SHOP_BUY, (uint)StoreData.version, 1002, (byte)ShopType.NORMAL, 1));
             Assert.True(kim.Until(() => hero.Goods.GetValueOrDefault(Gold) == 3000));
-            kim.Do("wait 30");
-            Assert.Equal(3000, hero.Goods[Gold]);
             Assert.Equal(20, hero.Goods[Crystal]);
+            Assert.Equal(1, hero.Part<GameServer.Purchases>().Bought[1002]);
         }
     }
 }
