@@ -40,12 +40,14 @@ namespace GameServer
             /// <summary>Story stages played: stage id → best grade (0: not cleared).</summary>
             public readonly Dictionary<uint, byte> Story = new Dictionary<uint, byte>();
             public readonly HashSet<int> StoryThemes = new HashSet<int>();
-            public uint StoryCurrent;
+            /// <summary>The story's highest stage open to play, and the stage played last (the basic info's usable last and current stages).</summary>
+            public uint StoryCurrent, StoryPlayed;
             public readonly Dictionary<uint, byte> Memory = new Dictionary<uint, byte>();
             public readonly HashSet<int> MemoryThemes = new HashSet<int>();
-            /// <summary>The tower's highest floor that can be started (its first floor until one is cleared).</summary>
-            public uint TowerReach;
-            public uint WeekStage;
+            /// <summary>The tower's highest floor cleared (0: none); the floor after it (its row's next) can be started.</summary>
+            public uint TowerCleared;
+            /// <summary>The daily dungeons' last stage cleared, by challenge type (StageResult_DayDungeon's column 1: 1 defence, 2 annihilation).</summary>
+            public readonly Dictionary<int, uint> WeekStage = new Dictionary<int, uint>();
             public ulong Token;
             public uint Started;
             /// <summary>The content whose info the client asked last (a free-entry reset applies to it).</summary>
@@ -83,6 +85,16 @@ namespace GameServer
             router.On(WorldMap_CM_Protocol.CM_GAME_START_MEMORY, (s, r) => Hero(s, r, h => StartMemory(s, r, h)));
             router.On(WorldMap_CM_Protocol.CM_GAME_FINISH_MEMORY, (s, r) => Hero(s, r, h => FinishMemory(s, r, h)));
             router.On(WorldMap_CM_Protocol.CM_GAME_THEME_REWARD_MEMORY, (s, r) => Hero(s, r, h => ThemeReward(s, r, h, true)));
+            router.On(WorldMap_CM_Protocol.CM_DUNGEON_LEAVE, (s, r) => Hero(s, r, h => Leave(s, h)));
+        }
+
+        // Leaving the single mode (the back button): a region warp back to the hero's place, whose check-in World announces.
+        static void Leave(Session s, Hero h)
+        {
+            s.Account.Part<Mode>().Single = false;
+            s.Hero = h;
+            World.SendRegionWarp(s, WorldMap_SM_Protocol.LOBBY_SM_REGION_WARP, 0);
+            s.Hero = null;
         }
 
         // ---- entry and return ----
@@ -229,7 +241,7 @@ namespace GameServer
                 NoTicket(p);
                 foreach (int cls in Characters.Classes.Take(Protocol_Item.POSSESSION_MAX_CHARACTER_QTY))
                     p.U32((uint)cls).U16(h.Level).I32(0).U32(1).Zeros(4 * Protocol_Item.MAX_USE_SKILL_SLOT);
-                p.U32(g.StoryCurrent).U32(g.StoryCurrent);
+                p.U32(g.StoryPlayed == 0 ? g.StoryCurrent : g.StoryPlayed).U32(g.StoryCurrent);
                 p.U16(g.Story.Count);
                 foreach (KeyValuePair<uint, byte> stage in g.Story)
                     p.U32(stage.Key).U8(stage.Value);
@@ -247,22 +259,30 @@ namespace GameServer
             {
                 FreeCounts(p, g, SingleDungeonType.DAYDUNGEON);
                 NoTicket(p);
-                p.U32(0).U32(g.WeekStage).U32(0).U32(0);
+                WeekGrades(p, g);
             });
+        }
+
+        // Annihilation's grade and stage, then defence's: each type's last stage cleared and its row's difficulty.
+        static void WeekGrades(PacketWriter p, Progress g)
+        {
+            foreach (int type in new[] { 2, 1 })
+            {
+                uint stage = g.WeekStage.GetValueOrDefault(type);
+                p.U32((uint)Tables.Int(Row("StageResult_DayDungeon", stage), "C2")).U32(stage);
+            }
         }
 
         static void BasicEndless(Session s, Hero h)
         {
             Progress g = h.Part<Progress>();
             g.Content = SingleDungeonType.TRIALTOWER;
-            if (g.TowerReach == 0)
-                g.TowerReach = (uint)Tables.Int(Tables.Rows("StageResult_Trial").FirstOrDefault(), "C0");
             s.Send(WorldMap_SM_Protocol.SM_BASIC_INFO_ENDLESS, p =>
             {
                 FreeCounts(p, g, SingleDungeonType.TRIALTOWER);
                 NoTicket(p);
                 CharInfo(p, h, h.Class);
-                p.U32(g.TowerReach).U32(g.TowerReach);
+                p.U32(g.TowerCleared).U32(g.TowerCleared);
             });
         }
 
@@ -327,7 +347,7 @@ namespace GameServer
                 return;
             }
             Begin(g, SingleDungeonType.STORY, stage);
-            g.StoryCurrent = stage;
+            g.StoryPlayed = stage;
             s.Send(WorldMap_SM_Protocol.SM_GAME_START_GROW, p =>
             {
                 p.U64(g.Token).U32(stage);
@@ -357,10 +377,9 @@ namespace GameServer
             if (cleared)
             {
                 g.Story[stage] = Math.Max(grade, g.Story.GetValueOrDefault(stage));
-                if (next != 0)
+                if (next != 0 && !g.Story.ContainsKey(next))
                 {
-                    if (!g.Story.ContainsKey(next))
-                        g.Story[next] = 0;
+                    g.Story[next] = 0;
                     g.StoryCurrent = next;
                 }
             }
@@ -425,7 +444,7 @@ namespace GameServer
             if (!Finishing(s, r, g, token, stage))
                 return;
             if (cleared)
-                g.WeekStage = stage;
+                g.WeekStage[Tables.Int(Row("StageResult_DayDungeon", stage), "C1")] = stage;
             List<(int Id, int Qty)> items = new List<(int Id, int Qty)>();
             s.Send(WorldMap_SM_Protocol.SM_GAME_FINISH_WEEK, p =>
             {
@@ -433,18 +452,28 @@ namespace GameServer
                 FreeCounts(p, g, SingleDungeonType.DAYDUNGEON);
                 NoTicket(p);
                 p.U64(0).U64(0).U64((ulong)Gold(h)).U64((ulong)h.Exp);
-                p.U32(0).U32(g.WeekStage).U32(0).U32(0);
+                WeekGrades(p, g);
                 Rewards(p, items);
             });
         }
 
         // ---- tower of ordeal ----
 
+        /// <summary>The highest floor that can be started: the first row's floor, or the next floor of the highest cleared.</summary>
+        static uint TowerNext(Progress g)
+        {
+            List<Dictionary<string, string>> floors = Tables.Rows("StageResult_Trial");
+            if (g.TowerCleared == 0)
+                return (uint)Tables.Int(floors.FirstOrDefault(), "C0");
+            int next = Tables.Int(Row("StageResult_Trial", g.TowerCleared), "C5");
+            return next == 0 ? g.TowerCleared : (uint)next;
+        }
+
         static void StartEndless(Session s, PacketReader r, Hero h)
         {
             uint floor = r.U32();
             Progress g = h.Part<Progress>();
-            if (floor == 0 || floor > g.TowerReach || Row("StageResult_Trial", floor) == null)
+            if (floor == 0 || floor > TowerNext(g) || Row("StageResult_Trial", floor) == null)
             {
                 s.Send(WorldMap_SM_Protocol.SM_ERROR, p => p.U32(r.Id).U16((int)E_ERR_PACKET.ERR_SINGLE_DUNGEON_ENDLESS_START_NOTPASSEDPRESTAGE));
                 return;
@@ -460,7 +489,8 @@ namespace GameServer
             });
         }
 
-        // A cleared floor opens its row's next floor (column 5); the reward is the row's first-clear (8, count 9) or repeat (10, count 11) item.
+        // A floor cleared the first time becomes the highest cleared, which opens its row's next floor (column 5); the
+        // reward is the row's first-clear (8, count 9) or repeat (10, count 11) item.
         static void FinishEndless(Session s, PacketReader r, Hero h)
         {
             ulong token = r.U64();
@@ -473,9 +503,9 @@ namespace GameServer
                 return;
             Dictionary<string, string> row = Row("StageResult_Trial", floor);
             uint next = (uint)Tables.Int(row, "C5");
-            bool first = floor == g.TowerReach;
-            if (cleared && first && next != 0)
-                g.TowerReach = next;
+            bool first = floor > g.TowerCleared;
+            if (cleared && first)
+                g.TowerCleared = floor;
             List<(int Id, int Qty)> items = new List<(int Id, int Qty)>();
             int item = Tables.Int(row, first ? "C8" : "C10");
             if (cleared && item > 0)
@@ -485,7 +515,7 @@ namespace GameServer
                 p.U32(floor).U16(seconds).U8(cleared ? 0 : 1).U32(next).U16(0);
                 FreeCounts(p, g, SingleDungeonType.TRIALTOWER);
                 NoTicket(p);
-                p.U64(0).U64(0).U64((ulong)Gold(h)).U64((ulong)h.Exp).U32(g.TowerReach);
+                p.U64(0).U64(0).U64((ulong)Gold(h)).U64((ulong)h.Exp).U32(g.TowerCleared);
                 Rewards(p, items);
             });
         }
