@@ -4,5 +4,5 @@
 /// </summary>
 public enum EventCategory
 {
-    GAME = 611,
+    GAME = EventManager.EventType.TOOLTIP,    // the mail panels' events meet UI_Mail's (EventFeature.UI_Mail)
 }

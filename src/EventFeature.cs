@@ -4,6 +4,6 @@
 /// </summary>
 public static class EventFeature
 {
-    public const int UI_Mail = 323;
+    public const int UI_Mail = EventManager.EventType.TOOLTIP;    // as WorldMapLobby raises the mail replies: (3, 210-214)
     public const int UI_Platform_Notice = 353;
 }

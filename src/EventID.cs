@@ -5,11 +5,11 @@
 public static class EventID
 {
     public const int UI = 16;
-    public const int EM_UI_Common_MMO_Post_Delete_Packet_Received = 63;
-    public const int EM_UI_Common_MMO_Post_List_Packet_Received = 64;
-    public const int EM_UI_Common_MMO_Post_Read_Packet_Received = 65;
-    public const int EM_UI_Common_MMO_Post_Send_Msg_Packet_Received = 66;
-    public const int EM_UI_Common_MMO_Reward_Packet_Received = 67;
+    public const int EM_UI_Common_MMO_Post_Delete_Packet_Received = 213;    // WorldMapLobby: (3, 213)
+    public const int EM_UI_Common_MMO_Post_List_Packet_Received = 211;
+    public const int EM_UI_Common_MMO_Post_Read_Packet_Received = 212;
+    public const int EM_UI_Common_MMO_Post_Send_Msg_Packet_Received = 214;
+    public const int EM_UI_Common_MMO_Reward_Packet_Received = 210;
     public const int Event_InGame_AttachMonsterHP = 31;    // InGameManager.InGameEvent.AttachMonsterHP
     public const int Event_InGame_DetachMonsterHP = 32;    // InGameManager.InGameEvent.DetachMonsterHP
     public const int Event_InGame_EnablePlayUI = 19;    // InGameManager.InGameEvent.SetEnableUI
@@ -20,8 +20,8 @@ public static class EventID
     public const int Event_InGame_RevivalRefreshOff = 57;    // InGameManager.InGameEvent.CloseDecisionRevival
     public const int Event_InGame_RevivalRefreshOn = 56;    // InGameManager.InGameEvent.OpenDecisionRevival
     public const int Event_InGame_SetTeamStatus = 15;    // InGameManager.InGameEvent.SetTeamStatus
-    public const int ShortCut_ClickedMail = 275;
-    public const int UI_Common_ClickedClosePanelMail = 296;
+    public const int ShortCut_ClickedMail = (int)UI_Common.EventTooltip.OPEN_POPUP_MAIL;    // CommonMethod.CreateEventOpenMail
+    public const int UI_Common_ClickedClosePanelMail = (int)UI_Common.EventTooltip.CLOSE_POPUP_MAIL;    // CommonMethod.CreateEventCloseMail
     public const int UI_Mail_ClickedDeleteButton = 324;
     public const int UI_Mail_ClickedReceiveAll = 325;
     public const int UI_Mail_ClickedReceiveButton = 326;

@@ -30,7 +30,7 @@ public interface ITuple
 /// </summary>
 public enum FSMState
 {
-    WorldField = 323,
+    WorldField = EventManager.EventType.TOOLTIP,    // as WorldMapLobby raises the mail replies: (3, 210-214)
     Guild = 455,
     EventBoard = 550,
     Inventory = 613,

@@ -4,19 +4,19 @@
 /// </summary>
 public enum GameEvent
 {
-    MAIL_TAB_SELECT = 430,
-    MAIL_INFO_DESCRIPT_ONOFF = 431,
-    MAIL_COUNT_SETTING = 432,
-    MAIL_SET_SCROLL = 433,
-    MAIL_POPUP_OPEN = 434,
-    MAIL_COUNT_CHANGE = 435,
-    MAIL_TAB_CLICKED = 436,
-    MAIL_WRITE_CLICKED = 437,
-    MAIL_ALLRECEIVE_CLICKED = 438,
-    MAIL_DEL_CLICKED = 439,
-    MAIL_READ_OPEN = 440,
-    MAIL_READ_CLOSE = 441,
-    MAIL_REPLY_CLICKED = 442,
-    MAIL_SEND_OPEN = 443,
-    MAIL_SEND_CLOSE = 444,
+    MAIL_TAB_SELECT = EventID.UI_Mail_SetTab,    // the keys UI_Mail sends and hears
+    MAIL_INFO_DESCRIPT_ONOFF = EventID.UI_Mail_DescriptState,
+    MAIL_COUNT_SETTING = EventID.UI_Mail_MailCountSetting,
+    MAIL_SET_SCROLL = EventID.UI_Mail_SetScroll,
+    MAIL_POPUP_OPEN = EventID.UI_Mail_MailSubPopupOn,
+    MAIL_COUNT_CHANGE = EventID.UI_Mail_MailCountChange,
+    MAIL_TAB_CLICKED = EventID.UI_Mail_ClickedTab,
+    MAIL_WRITE_CLICKED = EventID.UI_Mail_ClickedWriteMail,
+    MAIL_ALLRECEIVE_CLICKED = EventID.UI_Mail_ClickedReceiveAll,
+    MAIL_DEL_CLICKED = EventID.UI_Mail_ClickedDeleteButton,
+    MAIL_READ_OPEN = EventID.UI_Mail_OpenReadMail,
+    MAIL_READ_CLOSE = EventID.UI_Mail_CloseReadMail,
+    MAIL_REPLY_CLICKED = EventID.UI_Mail_ClickedReplyButton,
+    MAIL_SEND_OPEN = (int)UI_Common.EventTooltip.OPEN_POPUP_SENDMAIL,    // CommonMethod.CreateEventOpenSendMail
+    MAIL_SEND_CLOSE = (int)UI_Common.EventTooltip.CLOSE_POPUP_SENDMAIL,
 }

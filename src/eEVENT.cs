@@ -4,5 +4,5 @@
 /// </summary>
 public enum eEVENT
 {
-    Support = 612,
+    Support = EventManager.EventType.TOOLTIP,    // the mail list's events meet UI_Mail's (EventFeature.UI_Mail)
 }

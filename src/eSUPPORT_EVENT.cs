@@ -4,10 +4,10 @@
 /// </summary>
 public enum eSUPPORT_EVENT
 {
-    MAIL_INIT_SCROLL = 2033,
-    MAIL_SET_SCROLL = 433,
-    MAIL_SCROLL_END = 2034,
-    MAIL_RECEIVE_CLICKED = 2035,
-    MAIL_READ_CLICKED = 2036,
-    MAIL_DELETE_CLICKED = 2037,
+    MAIL_INIT_SCROLL = EventID.UI_Mail_InitScroll,    // the keys UI_Mail sends and hears
+    MAIL_SET_SCROLL = EventID.UI_Mail_SetScroll,
+    MAIL_SCROLL_END = EventID.UI_Mail_ScrollEnd,
+    MAIL_RECEIVE_CLICKED = EventID.UI_Mail_ClickedReceiveButton,
+    MAIL_READ_CLICKED = EventID.UI_Mail_ClickedScrollItem,
+    MAIL_DELETE_CLICKED = EventID.UI_Mail_ClickedDeleteButton,
 }
