@@ -51,7 +51,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ALanguageChosenInTheOptionsIsStoredAndItsTextsAreLoaded()
+        public void ALanguageChosenInTheOptionsIsStoredItsTextsAreLoadedAndTheGameGoesBackToLogin()
         {
             using Player p = Player.ToLobby("8218", "Linguist");
             OpenOptions(p);
@@ -66,6 +66,7 @@ namespace Game.Tests
             Assert.Equal("en", GameOption.instance.GetNationCode());
             Assert.Equal((int)e_Game_language.ENGLISH, PlayerPrefs.GetInt(E_OptionKeyName.LANGUAGE.ToString()));
             Assert.Equal("Server list", CommonMethod.GetLocalText("IDS_Maintitle_Btn"));
+            Assert.True(p.Until(() => SceneManager.GetActiveScene().name == "Login"));
         }
 
         [Fact]
