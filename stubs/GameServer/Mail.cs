@@ -80,7 +80,8 @@ namespace GameServer
                 return;
             Mailbox box = Box(s.Hero);
             List<Post> page = box.Posts.Where(p => p.Box == type).Skip(start).Take(Page).ToList();
-            List<IGrouping<int, Post>> unread = box.Posts.Where(p => !p.Read).GroupBy(p => p.Box).ToList();
+            // The unread counts by box, the listed box first: the mailbox shows the first as its tab's count.
+            List<IGrouping<int, Post>> unread = box.Posts.Where(p => !p.Read).GroupBy(p => p.Box).OrderBy(g => g.Key != type).ToList();
             s.Send(WorldMap_SM_Protocol.SM_POST_LIST, w =>
             {
                 w.U16(page.Count);
