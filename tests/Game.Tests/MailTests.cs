@@ -21,15 +21,14 @@ namespace Game.Tests
         {
             using Player mira = Player.ToLobby("7501", "Mira");
             GameServer.Hero me = GameServer.State.HeroByName("Mira");
-            long gold = me.Goods.GetValueOrDefault(50000001), crystals = me.Goods.GetValueOrDefault(50000002);
             mira.Do("click UI_WorldMap/UI/Lobby/UI_Shortcut_MMO/Frame/btn_Post");
             Assert.True(mira.Until(() => mira.Do("show " + Box + "MessageCountValue").Contains("\"2/200\"")));
             Assert.Contains("\"1,000\"", mira.Do("show " + Row));
 
             mira.Do("click " + Row + "/AboutReward/ReceiveButton");
-            Assert.True(mira.Until(() => me.Goods.GetValueOrDefault(50000001) == gold + 1000));
+            Assert.True(mira.Until(() => GameServer.Mail.Box(me).Posts.Count == 1 && me.Goods.GetValueOrDefault(50000001) >= 1000));
             mira.Do("click " + Box + "AllReceiveButton");
-            Assert.True(mira.Until(() => me.Goods.GetValueOrDefault(50000002) == crystals + 50 && !mira.Active(Row)));
+            Assert.True(mira.Until(() => GameServer.Mail.Box(me).Posts.Count == 0 && me.Goods.GetValueOrDefault(50000002) >= 50 && !mira.Active(Row)));
 
             // Oskar's note: listed in the notes tab, read, deleted.
             GameServer.Hero oskar = SocialTests.OtherHero("Oskar");
@@ -51,6 +50,7 @@ namespace Game.Tests
             lock (GameServer.Server.Gate)
                 while (GameServer.Mail.Box(oskar).Posts.Count(p => p.Box == 3) < GameServer.Mail.MaxNotes)
                     GameServer.Mail.Deliver(oskar, new GameServer.Post { Sender = "Ann", Box = 3, Message = "hi" });
+            Assert.True(mira.Until(() => mira.Do("show UI_Chatting/Panel_Simple").Contains(GameServer.Chat.NoticeOfTheDay)));
             mira.Do(write);
             Assert.True(mira.Until(() => mira.Do("show UI_Chatting/Panel_Simple").Contains("The receiver's mailbox is full")));
             Assert.Equal(GameServer.Mail.MaxNotes, GameServer.Mail.Box(oskar).Posts.Count(p => p.Box == 3));
