@@ -1,0 +1,277 @@
+// Stand-in for the game server's character growth area (not the real server): stat points, skills and their points, skill books in skills, the class's job step, titles and the hero's rename, kept per run from the tables in data/.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using MMO;
+
+namespace GameServer
+{
+    /// <summary>A hero's growth (hero.Part&lt;Growing&gt;()): spent stat points, skills, skill points, the job step and titles.</summary>
+    public sealed class Growing
+    {
+        public bool Filled;
+        /// <summary>Spent stat points: strength, dexterity, intelligence, vital.</summary>
+        public readonly int[] Alloc = new int[4];
+        /// <summary>Skill id to level, in the order of the class's skill list.</summary>
+        public readonly List<KeyValuePair<uint, int>> Skills = new List<KeyValuePair<uint, int>>();
+        /// <summary>Skill id to the skill book (item index) put in it.</summary>
+        public readonly Dictionary<uint, ulong> Books = new Dictionary<uint, ulong>();
+        public readonly uint[] Selected = new uint[3];
+        public int SkillPoint = 5;
+        public int BoughtSkillPoint;
+        public int JobStep = 1;
+        public uint Title;
+    }
+
+    public sealed class Growth : IArea
+    {
+        /// <summary>Stat points a level (the plain rule: 5 a level).</summary>
+        public const int StatPointsALevel = 5;
+        /// <summary>Skill points at most (the plain rule).</summary>
+        public const int MaxSkillPoint = 99;
+        /// <summary>Gold for one bought skill point (the plain rule).</summary>
+        public const int SkillPointPrice = 1000;
+
+        /// <summary>The hero's growth; on first use, the skills of its class's skill list (BaseInfo_Character_SkillList; else BaseInfo_Skill's rows of its class) at level 1, the first three selected.</summary>
+        public static Growing Of(Hero hero)
+        {
+            Growing g = hero.Part<Growing>();
+            if (g.Filled)
+                return g;
+            g.Filled = true;
+            IEnumerable<int> ids = Tables.Rows("BaseInfo_Character_SkillList").Where(r => r.TryGetValue("C1", out string job) && job == hero.Class.ToString()).Select(r => Tables.Int(r, "C0"));
+            if (!ids.Any())
+                ids = Tables.Rows("BaseInfo_Skill").Where(r => Tables.Int(r, "C3") == hero.Class || Tables.Int(r, "C3") == 0).Select(r => Tables.Int(r, "C0"));
+            foreach (int id in ids.Distinct().Take(12))
+                g.Skills.Add(new KeyValuePair<uint, int>((uint)id, 1));
+            for (int i = 0; i < 3 && i < g.Skills.Count; i++)
+                g.Selected[i] = g.Skills[i].Key;
+            return g;
+        }
+
+        public static int AllStatPoints(Hero hero)
+        {
+            return StatPointsALevel * hero.Level;
+        }
+
+        public static int RemainStatPoints(Hero hero)
+        {
+            return AllStatPoints(hero) - Of(hero).Alloc.Sum();
+        }
+
+        /// <summary>What the lobby entry pushes of growth: the stat points and the skills.</summary>
+        public static void Enter(Session s)
+        {
+            SendStatInfo(s, WorldMap_SM_Protocol.SM_HERO_STAT_INFO);
+            Growing g = Of(s.Hero);
+            s.Send(WorldMap_SM_Protocol.SM_SKILL_INFO, w =>
+            {
+                w.U32((uint)g.SkillPoint).U32(MaxSkillPoint).U32((uint)g.BoughtSkillPoint);
+                foreach (uint id in g.Selected)
+                    w.U32(id);
+                WriteSkills(w, g);
+            });
+        }
+
+        static void SendStatInfo(Session s, WorldMap_SM_Protocol id)
+        {
+            Growing g = Of(s.Hero);
+            s.Send(id, w =>
+            {
+                w.U32((uint)AllStatPoints(s.Hero)).U32((uint)RemainStatPoints(s.Hero));
+                w.Zeros(8);
+                foreach (int a in g.Alloc)
+                    w.U16(a);
+            });
+        }
+
+        static void WriteSkills(PacketWriter w, Growing g)
+        {
+            w.U16(g.Skills.Count);
+            for (int i = 0; i < g.Skills.Count; i++)
+                WriteSkill(w, g, g.Skills[i].Key, g.Skills[i].Value, i);
+        }
+
+        // CSPACKET_SKILLINFO (52 bytes): id, level, three runes (8 bytes each), slot, unlock level, sort index, skill book.
+        static void WriteSkill(PacketWriter w, Growing g, uint id, int level, int index)
+        {
+            int slot = Array.IndexOf(g.Selected, id);
+            w.U32(id).U32((uint)level).Zeros(24).U32((uint)(slot + 1)).U32(1).U32((uint)index);
+            w.U64(g.Books.TryGetValue(id, out ulong book) ? book : 0);
+        }
+
+        /// <summary>LevelUpInfo_Skill's row of a skill at a level (keys: skill id, level).</summary>
+        static Dictionary<string, string> LevelRow(uint id, int level)
+        {
+            return Tables.Rows("LevelUpInfo_Skill").FirstOrDefault(r => Tables.Int(r, "C0") == (int)id && Tables.Int(r, "C1") == level);
+        }
+
+        public void Register(Router router)
+        {
+            // Stats: the points spent are the request's; the reply has all, the rest, the base and the spent stats.
+            router.On(WorldMap_CM_Protocol.CM_HERO_STAT_SET, (s, r) =>
+            {
+                Growing g = Of(s.Hero);
+                int[] add = { r.U16(), r.U16(), r.U16(), r.U16() };
+                if (add.Sum() <= RemainStatPoints(s.Hero))
+                    for (int i = 0; i < 4; i++)
+                        g.Alloc[i] += add[i];
+                SendStatInfo(s, WorldMap_SM_Protocol.SM_HERO_STAT_SET);
+            });
+            router.On(WorldMap_CM_Protocol.CM_HERO_STAT_RESET, (s, r) =>
+            {
+                Array.Clear(Of(s.Hero).Alloc, 0, 4);
+                s.Send(WorldMap_SM_Protocol.SM_HERO_STAT_RESET, w => w.U32((uint)AllStatPoints(s.Hero)).Zeros(8));
+            });
+            router.On(WorldMap_CM_Protocol.CM_HERO_STATWINDOW_ALLINFOS, (s, r) =>
+            {
+                Growing g = Of(s.Hero);
+                s.Send(WorldMap_SM_Protocol.SM_HERO_STATWINDOW_ALLINFOS, w =>
+                {
+                    foreach (int a in g.Alloc)
+                        w.U16(a);
+                    foreach (int a in g.Alloc)
+                        w.U16(a);
+                    w.U16(0).U16(0);
+                    w.U16(0).U16(0).U16(0).U16(0);
+                });
+            });
+
+            // Skills: a level costs LevelUpInfo_Skill's skill points of the level (1 where the table has none), up to its top level.
+            router.On(WorldMap_CM_Protocol.CM_SKILL_LEVELUP, (s, r) =>
+            {
+                int type = r.U8();
+                uint id = r.U32();
+                r.U32();
+                Growing g = Of(s.Hero);
+                int i = g.Skills.FindIndex(k => k.Key == id);
+                if (i < 0)
+                    return;
+                Dictionary<string, string> row = LevelRow(id, g.Skills[i].Value);
+                int cost = Math.Max(1, Tables.Int(row, "C16", 1));
+                int max = Tables.Int(row, "C2", 99);
+                if (g.SkillPoint >= cost && g.Skills[i].Value < Math.Max(max, 1))
+                {
+                    g.SkillPoint -= cost;
+                    g.Skills[i] = new KeyValuePair<uint, int>(id, g.Skills[i].Value + 1);
+                }
+                s.Send(WorldMap_SM_Protocol.SM_SKILL_LEVELUP, w =>
+                {
+                    w.U8(type).U32((uint)g.SkillPoint);
+                    WriteSkill(w, g, id, g.Skills[i].Value, i);
+                });
+            });
+            router.On(WorldMap_CM_Protocol.CM_SKILL_CHANGE, (s, r) =>
+            {
+                Growing g = Of(s.Hero);
+                for (int i = 0; i < 3; i++)
+                    g.Selected[i] = r.U32();
+                s.Send(WorldMap_SM_Protocol.SM_SKILL_CHANGE, w =>
+                {
+                    w.U32((uint)s.Hero.Id);
+                    foreach (uint id in g.Selected)
+                        w.U32(id);
+                });
+            });
+            router.On(WorldMap_CM_Protocol.CM_SKILL_POINT_BUY, (s, r) =>
+            {
+                int points = (int)r.U32();
+                Growing g = Of(s.Hero);
+                if (Items.GoodsOf(s.Hero, Items.Gold) >= (long)points * SkillPointPrice)
+                {
+                    Items.AddGoods(s.Hero, Items.Gold, -(long)points * SkillPointPrice);
+                    g.SkillPoint += points;
+                    g.BoughtSkillPoint += points;
+                }
+                s.Send(WorldMap_SM_Protocol.SM_SKILL_POINT_BUY, w => w.U32((uint)g.SkillPoint).U32(MaxSkillPoint).U32((uint)g.BoughtSkillPoint)
+                    .U64((ulong)Items.GoodsOf(s.Hero, Items.Gold)).U64((ulong)Items.GoodsOf(s.Hero, Items.Crystal)).U64((ulong)Items.GoodsOf(s.Hero, Items.Cash)));
+            });
+            // Reset: type 0 one skill, type 1 all; the levels above 1 give their points back.
+            router.On(WorldMap_CM_Protocol.CM_SKILL_POINT_INIT, (s, r) =>
+            {
+                int type = r.U8();
+                uint id = r.U32();
+                Growing g = Of(s.Hero);
+                List<int> reset = new List<int>();
+                for (int i = 0; i < g.Skills.Count; i++)
+                    if (type == 1 || g.Skills[i].Key == id)
+                    {
+                        g.SkillPoint += g.Skills[i].Value - 1;
+                        g.Skills[i] = new KeyValuePair<uint, int>(g.Skills[i].Key, 1);
+                        reset.Add(i);
+                    }
+                s.Send(WorldMap_SM_Protocol.SM_SKILL_POINT_INIT, w =>
+                {
+                    w.U8(type).U64((ulong)Items.GoodsOf(s.Hero, Items.Gold)).U64((ulong)Items.GoodsOf(s.Hero, Items.Crystal)).U64((ulong)Items.GoodsOf(s.Hero, Items.Cash));
+                    w.U32((uint)g.SkillPoint).U32(MaxSkillPoint);
+                    w.U16(reset.Count);
+                    foreach (int i in reset)
+                        WriteSkill(w, g, g.Skills[i].Key, g.Skills[i].Value, i);
+                });
+            });
+
+            // Skill books: a book goes into a skill (the one it replaces back to the bag), or out of it.
+            router.On(WorldMap_CM_Protocol.CM_INVEN_SKILLBOOK_EQUIPITEM, (s, r) =>
+            {
+                ulong book = r.U64();
+                uint skill = r.U32();
+                Growing g = Of(s.Hero);
+                g.Books.TryGetValue(skill, out ulong before);
+                g.Books[skill] = book;
+                s.Send(WorldMap_SM_Protocol.SM_INVEN_SKILLBOOK_EQUIPITEM, w => w.U64(book).U32(skill).U64(before));
+            });
+            router.On(WorldMap_CM_Protocol.CM_INVEN_SKILLBOOK_UNEQUIPITEM, (s, r) =>
+            {
+                uint skill = r.U32();
+                Growing g = Of(s.Hero);
+                g.Books.TryGetValue(skill, out ulong book);
+                g.Books.Remove(skill);
+                s.Send(WorldMap_SM_Protocol.SM_INVEN_SKILLBOOK_UNEQUIPITEM, w => w.U64(book).U32(skill));
+            });
+
+            // Job upgrade: the next step of the class's Job_Step rows, while there is one.
+            router.On(WorldMap_CM_Protocol.CM_HERO_JOB_UPGRADE, (s, r) =>
+            {
+                Growing g = Of(s.Hero);
+                int top = Tables.Rows("Job_Step").Where(x => Tables.Int(x, "C0") == s.Hero.Class).Select(x => Tables.Int(x, "C1")).DefaultIfEmpty(1).Max();
+                if (g.JobStep < top)
+                    g.JobStep++;
+                s.Send(WorldMap_SM_Protocol.SM_HERO_JOB_UPGRADE, w => w.U8(g.JobStep));
+                s.Send(WorldMap_SM_Protocol.SM_HERO_JOB_UPGRADABLE, w => w.U8(g.JobStep < top ? 1 : 0));
+            });
+
+            // Titles: every row of BaseInfo_Title is the hero's; the worn one changes.
+            router.On(WorldMap_CM_Protocol.CM_TITLE_INFO, (s, r) =>
+            {
+                Growing g = Of(s.Hero);
+                List<int> titles = Tables.Rows("BaseInfo_Title").Select(x => Tables.Int(x, "C0")).ToList();
+                s.Send(WorldMap_SM_Protocol.SM_TITLE_INFO, w =>
+                {
+                    w.U32(g.Title).U16(titles.Count);
+                    foreach (int t in titles)
+                        w.U32((uint)t);
+                    w.U16(0);
+                });
+            });
+            router.On(WorldMap_CM_Protocol.CM_TITLE_CHANGE, (s, r) =>
+            {
+                uint title = r.U32();
+                Of(s.Hero).Title = title;
+                s.Send(WorldMap_SM_Protocol.SM_TITLE_CHANGE, w => w.U32((uint)s.Hero.Id).U32(title));
+            });
+
+            // Rename: a name that another hero has gets the error the character creation gives (ERR_ACCOUNT_CHARACTER_MAKE_EXISTNAME).
+            router.On(WorldMap_CM_Protocol.CM_HERO_NICKNAME_CHANGE, (s, r) =>
+            {
+                string name = r.WFixed(34);
+                if (name.Length == 0 || State.HeroByName(name) != null)
+                {
+                    s.Send(WorldMap_SM_Protocol.SM_ERROR, w => w.U32((uint)WorldMap_CM_Protocol.CM_HERO_NICKNAME_CHANGE).U16((int)E_ERR_PACKET.ERR_ACCOUNT_CHARACTER_MAKE_EXISTNAME));
+                    return;
+                }
+                s.Hero.Name = name;
+                s.Send(WorldMap_SM_Protocol.SM_HERO_NICKNAME_CHANGE, w => w.WFixed(name, 34));
+            });
+        }
+    }
+}
