@@ -104,23 +104,16 @@ namespace GameServer
         public const int Crystal = 50000002;
         public const int Cash = 50000010;
 
-        /// <summary>The hero's bag; on first use it gets the first items of the data: one piece of each equipment row (the first worn in set 1), five of each stacked item and one of each skill book of the tables, and gold and crystals when the hero has none.</summary>
+        /// <summary>The hero's bag; on first use it gets the first items of the data: one piece of each equipment row of its class, five of each stacked item and one of each skill book of the tables, and gold and crystals when the hero has none.</summary>
         public static Bag BagOf(Hero hero)
         {
             Bag bag = hero.Part<Bag>();
             if (bag.Filled)
                 return bag;
             bag.Filled = true;
-            foreach (Dictionary<string, string> row in Tables.Rows("BaseInfo_Item").GroupBy(r => Tables.Int(r, "C0")).Select(g => g.First()).Take(8))
-            {
-                EquipItem item = NewEquip((uint)Tables.Int(row, "C0"));
-                bag.Equips.Add(item);
-            }
-            if (bag.Equips.Count > 0)
-            {
-                bag.Equips[0].Set = 1;
-                bag.Equips[0].Part = bag.Equips[0].Kind;
-            }
+            // The equipment rows of the hero's class (BaseInfo_Item's job column), none worn yet.
+            foreach (Dictionary<string, string> row in Tables.Rows("BaseInfo_Item").Where(r => Tables.Int(r, "C5") == hero.Class).GroupBy(r => Tables.Int(r, "C0")).Select(g => g.First()).Take(8))
+                bag.Equips.Add(NewEquip((uint)Tables.Int(row, "C0")));
             foreach (string table in new[] { "MaterialItem", "UpgradeItem" })
                 foreach (Dictionary<string, string> row in Tables.Rows(table))
                     bag.AddCount((uint)Tables.Int(row, "C0"), 5);
@@ -374,6 +367,16 @@ namespace GameServer
             });
 
             RegisterStorage(router);
+
+            // The lobby entry (Characters.cs answers LOBBY_CM_LOBBYINFO) is followed by the inventory's and growth's pushes.
+            // Characters registers before Items (the core registers the areas by name).
+            if (router.world.TryGetValue((uint)WorldMap_CM_Protocol.LOBBY_CM_LOBBYINFO, out Action<Session, PacketReader> lobbyInfo))
+                router.world[(uint)WorldMap_CM_Protocol.LOBBY_CM_LOBBYINFO] = (s, r) =>
+                {
+                    lobbyInfo(s, r);
+                    if (s.Hero != null)
+                        Enter(s);
+                };
         }
 
         /// <summary>Crystals for one bag or storage slot.</summary>
