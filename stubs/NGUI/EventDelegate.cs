@@ -63,24 +63,21 @@ public class EventDelegate
 	{
 		mTarget = target;
 		mMethodName = methodName;
-		if ((object)target != null && !string.IsNullOrEmpty(methodName))
-		{
-			for (Type type = target.GetType(); type != null && mMethod == null; type = type.BaseType)
-			{
-				foreach (MethodInfo mi in type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-				{
-					if (mi.Name == methodName)
-					{
-						mMethod = mi;
-						break;
-					}
-				}
-			}
-		}
+		mMethod = FindMethod(target, methodName);
 		int count = mMethod != null ? mMethod.GetParameters().Length : 0;
 		mParameters = new Parameter[count];
 	}
 
+	static MethodInfo FindMethod(MonoBehaviour target, string methodName)
+	{
+		if ((object)target == null || string.IsNullOrEmpty(methodName))
+			return null;
+		for (Type type = target.GetType(); type != null; type = type.BaseType)
+			foreach (MethodInfo mi in type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				if (mi.Name == methodName)
+					return mi;
+		return null;
+	}
 	// One slot per argument of the named method.
 	public Parameter[] parameters
 	{
@@ -99,6 +96,9 @@ public class EventDelegate
 			mCachedCallback();
 			return true;
 		}
+		// A copy made by Instantiate keeps the target and the method's name (the engine serializes those), not the method.
+		if (mMethod == null)
+			mMethod = FindMethod(mTarget, mMethodName);
 		// A destroyed target is no longer called.
 		if (mTarget == null || mMethod == null)
 			return false;
