@@ -1,0 +1,47 @@
+using MMO;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>The item jobs from the start against the stand-in server: the hero's first items come with the lobby entry.</summary>
+    public class ItemJobTests
+    {
+        const string Inventory = "InventoryManager(Clone)";
+
+        /// <summary>Logs in, makes a warrior and enters the lobby (the lobby has no player model, so the hero's items mark the entry).</summary>
+        static Player ToLobbyWithItems(string userId, string heroName)
+        {
+            Player p = Player.Launch(userId);
+            Assert.True(p.Until(() => p.Active(Player.RecentServer)));
+            p.Do("click " + Player.RecentServer);
+            Assert.True(p.Until(() => p.Active(Player.SelectButton)));
+            p.Do("click " + Player.SelectButton, "type " + Player.NicknameInput + " " + heroName, "click " + Player.NicknameOk);
+            Assert.True(p.Until(() => !WorldMap_PacketManager.instance.isCharacterChangeSelect));
+            p.Do("click " + Player.SelectButton);
+            Assert.True(p.Until(() => p.Scene == Player.Lobby && GameItem.instance != null && GameItem.instance.GetInventoryAllItemCount() > 0, 20000));
+            return p;
+        }
+
+        // Job 26: the bag shows the class's first items and the goods; a weapon touched and equipped is worn in the set the screen works on (client and server).
+        [Fact]
+        public void EquipAWeaponFromTheBag()
+        {
+            using (Player p = ToLobbyWithItems("18026", "Smith26"))
+            {
+                // The main menu's Equipment entry (UI_MainCategory.OnEquipment) makes this call.
+                SupportManager.instance.OpenCharManagement();
+                string bag = p.Do("wait 3", "show " + Inventory);
+                Assert.Contains("LB_GoldNum \"100,000\"", bag);
+                Assert.Contains("Icon_Item sprite=icon_sword", bag);
+
+                p.Do("click " + Inventory + "/Panel_Inven/Scroll View/ItemSlot(Clone)", "wait 2",
+                    "click " + Inventory + "/Popup_Select/Group_ItemInfo/Frame/BottomBtnGroup/Btn_Equip");
+                // The reply closes the popup (EquipItem_Complete); the server wears the item in the set the request named.
+                Assert.True(p.Until(() => !p.Active(Inventory + "/Popup_Select/Group_ItemInfo")));
+                GameServer.Hero hero = GameServer.State.HeroByName("Smith26");
+                GameServer.EquipItem worn = Assert.Single(GameServer.Items.BagOf(hero).Equips.FindAll(e => e.Set != 0));
+                Assert.Contains(GameItem.instance.GetQuickEquipList(worn.Set), i => i != null && i.unique_id == (long)worn.Id);
+            }
+        }
+    }
+}
