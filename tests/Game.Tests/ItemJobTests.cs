@@ -43,5 +43,19 @@ namespace Game.Tests
                 Assert.Contains(GameItem.instance.GetQuickEquipList(worn.Set), i => i != null && i.unique_id == (long)worn.Id);
             }
         }
+    
+        // Job 27: a weapon locked from its popup shows the lock on its slot.
+        [Fact]
+        public void LockAnItem()
+        {
+            using (Player p = ToLobbyWithItems("18027", "Smith27"))
+            {
+                SupportManager.instance.OpenCharManagement();
+                p.Do("wait 3", "click " + Inventory + "/Panel_Inven/Scroll View/ItemSlot(Clone)", "wait 2",
+                    "click " + Inventory + "/Popup_Select/Group_ItemInfo/Frame/BottomBtnGroup/Btn_LockItem");
+                Assert.True(p.Until(() => p.Active(Inventory + "/Panel_Inven/Scroll View/ItemSlot(Clone)/icon_lock")));
+                Assert.Contains(GameServer.Items.BagOf(GameServer.State.HeroByName("Smith27")).Equips, e => e.Locked);
+            }
+        }
     }
 }
