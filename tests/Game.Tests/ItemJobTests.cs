@@ -44,6 +44,22 @@ namespace Game.Tests
             }
         }
     
+        // Job 27: a blessing (a buff item, first of the consumables) used from its popup is one fewer in the bag.
+        [Fact]
+        public void UseAnItem()
+        {
+            using (Player p = ToLobbyWithItems("18271", "Smith271"))
+            {
+                SupportManager.instance.OpenCharManagement();
+                p.Do("wait 3", "click " + Inventory + "/Panel_Inven/Tabs/Tab_Consum", "wait 2",
+                    "click " + Inventory + "/Panel_Inven/Scroll View/ItemSlot(Clone)", "wait 2",
+                    "click " + Inventory + "/Popup_Etc/Group_EtcItemInfo/Frame/BottomGroup_Btn/Btn_Use");
+                Assert.True(p.Until(() => GameItem.instance.GetItemCount(ProductType.MaterialItem, 51000003) == 4));
+                Assert.Contains("LB_Count \"4\"", p.Do("show " + Inventory + "/Panel_Inven/Scroll View"));
+                Assert.Equal(4, GameServer.Items.BagOf(GameServer.State.HeroByName("Smith271")).Count(51000003));
+            }
+        }
+
         // Job 27: a weapon locked from its popup shows the lock on its slot.
         [Fact]
         public void LockAnItem()
