@@ -1,0 +1,267 @@
+// Stand-in for the game server's smithy area (not the real server): enchant, reinforce (level up), combine (upgrade), gems in and out, stone combining, option reroll, transcendence, disassembly and the restore box, on the hero's bag (Items.cs), with the plainest rules: every try succeeds, costs come from the tables in data/.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using MMO;
+
+namespace GameServer
+{
+    /// <summary>A hero's disassembled equipment that can be bought back (hero.Part&lt;RestoreBox&gt;()).</summary>
+    public sealed class RestoreBox
+    {
+        public readonly List<EquipItem> Items = new List<EquipItem>();
+    }
+
+    public sealed class Smithy : IArea
+    {
+        /// <summary>Gold for each reinforce material, and the exp it gives (the plain rule: 100 exp a level).</summary>
+        public const int ReinforceGold = 100;
+        public const int ExpALevel = 100;
+        /// <summary>Crystals for an option reroll, and gold for buying an item back (the plain rule).</summary>
+        public const int OptionCrystal = 10;
+
+        static void SendGold(Session s)
+        {
+            Items.SendGoods(s, Items.Gold);
+        }
+
+        public void Register(Router router)
+        {
+            // Enchant: one level up, each material item given (enchant scrolls) spent once; the enchant level stops at the row's top (ENCHANT_MAX_LEVEL).
+            router.On(WorldMap_CM_Protocol.CM_INVEN_EQUIP_ENCHANT, (s, r) =>
+            {
+                ulong id = r.U64();
+                Bag bag = Items.BagOf(s.Hero);
+                EquipItem item = bag.Equip(id);
+                if (item == null)
+                    return;
+                for (int i = 0; i < 4; i++)
+                {
+                    uint material = r.U32();
+                    if (material != 0)
+                        Items.SendCountChanged(s, material, -1, bag.AddCount(material, -1));
+                }
+                int old = item.Enchant;
+                int top = Math.Max(1, Tables.Int(Items.ItemRow(item.ItemId), "C33", 10));
+                if (item.Enchant < top)
+                    item.Enchant++;
+                s.Send(WorldMap_SM_Protocol.SM_INVEN_EQUIP_ENCHANT, w => w.U64(id).U8(old).U8(item.Enchant).U8((int)ITEM_ENCHANT_RESULT.SUCCESS).U8(0));
+            });
+
+            // Reinforce: the materials (other equipment) leave the bag and give their exp; ReinforceGold each.
+            router.On(WorldMap_CM_Protocol.CM_INVEN_EQUIP_LEVELUP, (s, r) =>
+            {
+                ulong id = r.U64();
+                Bag bag = Items.BagOf(s.Hero);
+                EquipItem item = bag.Equip(id);
+                ulong[] used = new ulong[10];
+                for (int i = 0; i < 10; i++)
+                {
+                    ulong m = r.U64();
+                    EquipItem material = bag.Equip(m);
+                    if (item == null || material == null || material == item || material.Set != 0 || material.Locked || Items.GoodsOf(s.Hero, Items.Gold) < ReinforceGold)
+                        continue;
+                    bag.Equips.Remove(material);
+                    Items.AddGoods(s.Hero, Items.Gold, -ReinforceGold);
+                    item.Exp += ExpALevel;
+                    used[i] = m;
+                }
+                if (item == null)
+                    return;
+                int top = Math.Max(1, Tables.Int(Items.ItemRow(item.ItemId), "C24", 10));
+                while (item.Exp >= ExpALevel && item.Level < top)
+                {
+                    item.Exp -= ExpALevel;
+                    item.Level++;
+                }
+                s.Send(WorldMap_SM_Protocol.SM_INVEN_EQUIP_LEVELUP, w =>
+                {
+                    w.U64(id).U8(item.Level).U32(item.Exp);
+                    foreach (ulong m in used)
+                        w.U64(m);
+                    w.U64((ulong)Items.GoodsOf(s.Hero, Items.Gold));
+                });
+            });
+
+            // Combine: the item becomes the next grade's row of its kind and class (the same row when there is none); the two materials and one supplement stone are spent.
+            router.On(WorldMap_CM_Protocol.CM_INVEN_EQUIP_UPGRADE, (s, r) =>
+            {
+                ulong id = r.U64();
+                uint stone = r.U32();
+                ulong[] materials = { r.U64(), r.U64() };
+                Bag bag = Items.BagOf(s.Hero);
+                EquipItem item = bag.Equip(id);
+                if (item == null)
+                    return;
+                foreach (ulong m in materials)
+                    bag.Equips.RemoveAll(e => e.Id == m && e != item);
+                int stoneLeft = stone != 0 ? bag.AddCount(stone, -1) : 0;
+                Dictionary<string, string> row = Items.ItemRow(item.ItemId);
+                Dictionary<string, string> next = Tables.Rows("BaseInfo_Item").FirstOrDefault(x => Tables.Int(x, "C2") == Tables.Int(row, "C2") && Tables.Int(x, "C5") == Tables.Int(row, "C5") && Tables.Int(x, "C6") == Tables.Int(row, "C6") + 1);
+                if (next != null)
+                {
+                    item.ItemId = (uint)Tables.Int(next, "C0");
+                    item.Grade = Tables.Int(next, "C6");
+                }
+                s.Send(WorldMap_SM_Protocol.SM_INVEN_EQUIP_UPGRADE, w =>
+                {
+                    w.U64(id).U32(item.ItemId).U16(0).U32(0).U8(0).U32(stone).U16(stoneLeft);
+                    foreach (ulong m in materials)
+                        w.U64(m);
+                    w.U64((ulong)Items.GoodsOf(s.Hero, Items.Gold));
+                });
+            });
+
+            // Gems: one of the bag's gems into a slot of the item, or the slot emptied.
+            router.On(WorldMap_CM_Protocol.CM_INVEN_EQUIP_JEWEL_MOUNT, (s, r) =>
+            {
+                ulong id = r.U64();
+                int slot = r.U8();
+                uint gem = r.U32();
+                Bag bag = Items.BagOf(s.Hero);
+                EquipItem item = bag.Equip(id);
+                if (item == null || slot >= item.Jewels.Length || bag.Count(gem) <= 0)
+                    return;
+                item.Jewels[slot] = gem;
+                int left = bag.AddCount(gem, -1);
+                s.Send(WorldMap_SM_Protocol.SM_INVEN_EQUIP_JEWEL_MOUNT, w => w.U64(id).U8(slot).U32(gem).U16(left));
+            });
+            router.On(WorldMap_CM_Protocol.CM_INVEN_EQUIP_JEWEL_UNMOUNT, (s, r) =>
+            {
+                ulong id = r.U64();
+                int slot = r.U8();
+                EquipItem item = Items.BagOf(s.Hero).Equip(id);
+                if (item == null || slot >= item.Jewels.Length)
+                    return;
+                item.Jewels[slot] = 0;
+                s.Send(WorldMap_SM_Protocol.SM_INVEN_EQUIP_JEWEL_UNMOUNT, w => w.U64(id).U8(slot));
+            });
+
+            // Stone combining: the request's amount of the next stone (UpgradeItem's upgrade id) for its upgrade amount of this one each, and its gold.
+            router.On(WorldMap_CM_Protocol.CM_INVEN_COUNT_UPGRADEITEM_COMBINE, (s, r) =>
+            {
+                uint itemId = r.U32();
+                int want = r.U16();
+                Bag bag = Items.BagOf(s.Hero);
+                Dictionary<string, string> row = Tables.Rows("UpgradeItem").FirstOrDefault(x => Tables.Int(x, "C0") == (int)itemId);
+                uint next = (uint)Tables.Int(row, "C5");
+                int each = Math.Max(1, Tables.Int(row, "C6", 1));
+                int gold = Tables.Int(row, "C7");
+                if (next != 0 && bag.Count(itemId) >= want * each && Items.GoodsOf(s.Hero, Items.Gold) >= (long)want * gold)
+                {
+                    bag.AddCount(itemId, -want * each);
+                    bag.AddCount(next, want);
+                    Items.AddGoods(s.Hero, Items.Gold, -(long)want * gold);
+                }
+                s.Send(WorldMap_SM_Protocol.SM_INVEN_COUNT_UPGRADEITEM_COMBINE, w => w.U32(itemId).U16(bag.Count(itemId)).U32(next).U16(bag.Count(next)).U64((ulong)Items.GoodsOf(s.Hero, Items.Gold)));
+            });
+
+            // Option reroll: each chosen slot gets the row's next option (main type, a value one higher), for OptionCrystal crystals a slot.
+            router.On(WorldMap_CM_Protocol.CM_INVEN_EQUIP_OPTION_CHANGE, (s, r) =>
+            {
+                ulong id = r.U64();
+                byte[] chosen = r.Bytes(7);
+                EquipItem item = Items.BagOf(s.Hero).Equip(id);
+                if (item == null)
+                    return;
+                int cost = chosen.Count(c => c != 0) * OptionCrystal;
+                bool paid = Items.GoodsOf(s.Hero, Items.Crystal) >= cost;
+                if (paid)
+                    Items.AddGoods(s.Hero, Items.Crystal, -cost);
+                s.Send(WorldMap_SM_Protocol.SM_INVEN_EQUIP_OPTION_CHANGE, w =>
+                {
+                    w.U64(id).U64((ulong)Items.GoodsOf(s.Hero, Items.Crystal));
+                    for (int i = 0; i < 7; i++)
+                    {
+                        if (paid && chosen[i] != 0)
+                        {
+                            item.OptionId[i] = (ushort)Math.Max(1, Tables.Int(Items.ItemRow(item.ItemId), "C10", 1));
+                            item.OptionValue[i]++;
+                            w.U16(item.OptionId[i]).U32(item.OptionValue[i]).U8(i);
+                        }
+                        else
+                            w.U16(0).U32(0).U8(i);
+                    }
+                });
+            });
+
+            // Transcendence: the material item is spent; type 1 adds an option, type 2 a gem socket (the request's type, as the panel names it).
+            router.On(WorldMap_CM_Protocol.CM_INVEN_ITEM_TRANSCEND, (s, r) =>
+            {
+                int type = r.U8();
+                ulong id = r.U64();
+                r.U8();
+                r.U8();
+                ulong material = r.U64();
+                Bag bag = Items.BagOf(s.Hero);
+                EquipItem item = bag.Equip(id);
+                if (item == null)
+                    return;
+                bag.Equips.RemoveAll(e => e.Id == material && e != item);
+                int option = Math.Max(1, Tables.Int(Items.ItemRow(item.ItemId), "C10", 1));
+                int sockets = item.Jewels.Count(j => j != 0) + 1;
+                s.Send(WorldMap_SM_Protocol.SM_INVEN_ITEM_TRANSCEND, w => w.U8(1).U64(id).U32((uint)option).U32(1).U32((uint)sockets).U64(material));
+            });
+            router.On(WorldMap_CM_Protocol.CM_INVEN_ITEM_TRANSCEND_ENCHANT, (s, r) =>
+            {
+                ulong id = r.U64();
+                ulong material = r.U64();
+                Bag bag = Items.BagOf(s.Hero);
+                EquipItem item = bag.Equip(id);
+                if (item == null)
+                    return;
+                bag.Equips.RemoveAll(e => e.Id == material && e != item);
+                item.Enchant++;
+                s.Send(WorldMap_SM_Protocol.SM_INVEN_ITEM_TRANSCEND_ENCHANT, w => w.U8(1).U64(id).U8(item.Enchant).U64(material));
+            });
+
+            // Disassembly: the item goes to the restore box and gives the row's disassembly item (DISASSEMBLE_ITEM, its minimum count).
+            router.On(WorldMap_CM_Protocol.CM_INVEN_EQUIP_DISASSEMBLE, (s, r) =>
+            {
+                ulong id = r.U64();
+                Bag bag = Items.BagOf(s.Hero);
+                EquipItem item = bag.Equip(id);
+                if (item == null || item.Set != 0 || item.Locked)
+                    return;
+                bag.Equips.Remove(item);
+                s.Hero.Part<RestoreBox>().Items.Add(item);
+                Dictionary<string, string> row = Items.ItemRow(item.ItemId);
+                uint gives = (uint)Tables.Int(row, "C52");
+                int count = Math.Max(1, Tables.Int(row, "C53", 1));
+                if (gives != 0)
+                    bag.AddCount(gives, count);
+                s.Send(WorldMap_SM_Protocol.SM_INVEN_EQUIP_DISASSEMBLE, w =>
+                {
+                    w.U64(id).U16(gives != 0 ? 1 : 0);
+                    if (gives != 0)
+                        w.U32(gives).U16(bag.Count(gives));
+                });
+            });
+            router.On(WorldMap_CM_Protocol.CM_INVEN_EQUIP_RESTOREBOX_LIST, (s, r) =>
+            {
+                List<EquipItem> box = s.Hero.Part<RestoreBox>().Items;
+                s.Send(WorldMap_SM_Protocol.SM_INVEN_EQUIP_RESTOREBOX_LIST, w =>
+                {
+                    w.U16(box.Count);
+                    foreach (EquipItem e in box)
+                        w.U64(e.Id).U32(e.ItemId).U8(e.Grade).U8(e.Level).U8(e.Enchant).U8(0).U64(0);
+                });
+            });
+            // Buying back: the item's price in gold (BaseInfo_Item's price); it returns to the bag.
+            router.On(WorldMap_CM_Protocol.CM_INVEN_EQUIP_RESTORE, (s, r) =>
+            {
+                ulong id = r.U64();
+                List<EquipItem> box = s.Hero.Part<RestoreBox>().Items;
+                EquipItem item = box.FirstOrDefault(e => e.Id == id);
+                long price = item == null ? 0 : Tables.Int(Items.ItemRow(item.ItemId), "C20");
+                if (item == null || Items.GoodsOf(s.Hero, Items.Gold) < price)
+                    return;
+                box.Remove(item);
+                Items.BagOf(s.Hero).Equips.Add(item);
+                Items.AddGoods(s.Hero, Items.Gold, -price);
+                SendGold(s);
+                s.Send(WorldMap_SM_Protocol.SM_INVEN_EQUIP_RESTORE, item.Write);
+            });
+        }
+    }
+}
