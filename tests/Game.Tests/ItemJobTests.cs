@@ -22,7 +22,7 @@ namespace Game.Tests
             return p;
         }
 
-        // Job 26: the bag shows the class's first items and the goods; a weapon touched and equipped is worn in the set the screen works on (client and server).
+        // Job 26: the bag shows the class's first items and the goods; a weapon touched and equipped is worn in set 1 (client and server).
         [Fact]
         public void EquipAWeaponFromTheBag()
         {
@@ -39,8 +39,8 @@ namespace Game.Tests
                 // The reply closes the popup (EquipItem_Complete); the server wears the item in the set the request named.
                 Assert.True(p.Until(() => !p.Active(Inventory + "/Popup_Select/Group_ItemInfo")));
                 GameServer.Hero hero = GameServer.State.HeroByName("Smith26");
-                GameServer.EquipItem worn = Assert.Single(GameServer.Items.BagOf(hero).Equips.FindAll(e => e.Set != 0));
-                Assert.Contains(GameItem.instance.GetQuickEquipList(worn.Set), i => i != null && i.unique_id == (long)worn.Id);
+                GameServer.EquipItem worn = Assert.Single(GameServer.Items.BagOf(hero).Equips.FindAll(e => e.Set == 1));
+                Assert.Contains(GameItem.instance.GetQuickEquipList(1), i => i != null && i.unique_id == (long)worn.Id);
             }
         }
     
@@ -71,6 +71,24 @@ namespace Game.Tests
                     "click " + Inventory + "/Popup_Select/Group_ItemInfo/Frame/BottomBtnGroup/Btn_LockItem");
                 Assert.True(p.Until(() => p.Active(Inventory + "/Panel_Inven/Scroll View/ItemSlot(Clone)/icon_lock")));
                 Assert.Contains(GameServer.Items.BagOf(GameServer.State.HeroByName("Smith27")).Equips, e => e.Locked);
+            }
+        }
+    
+        // Job 30: a weapon enchanted from its popup's enchant tab (ten tries start without asking; the bag holds the four scrolls) is a level higher; one scroll is spent.
+        [Fact]
+        public void EnchantAWeapon()
+        {
+            using (Player p = ToLobbyWithItems("18030", "Smith30"))
+            {
+                SupportManager.instance.OpenCharManagement();
+                p.Do("wait 3", "click " + Inventory + "/Panel_Inven/Scroll View/ItemSlot(Clone)", "wait 2",
+                    "click " + Inventory + "/Popup_Select/Group_ItemInfo/Frame/BottomBtnGroup/Btn_Enchant_Inven", "wait 2",
+                    "click " + Inventory + "/Panel_Enchant/Group_Enchant/Btn_Enchant_Ten");
+                GameServer.Bag bag = GameServer.Items.BagOf(GameServer.State.HeroByName("Smith30"));
+                Assert.True(p.Until(() => bag.Equips.Exists(e => e.Enchant == 1)));
+                Assert.Equal(4, bag.Count(51000010));
+                long id = (long)bag.Equips.Find(e => e.Enchant == 1).Id;
+                Assert.True(p.Until(() => GameItem.instance.GetInventoryItem(id).equip_item.enchant_level == 1));
             }
         }
     }
