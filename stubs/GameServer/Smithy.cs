@@ -20,6 +20,20 @@ namespace GameServer
         /// <summary>Crystals for an option reroll, and gold for buying an item back (the plain rule).</summary>
         public const int OptionCrystal = 10;
 
+        /// <summary>The next enchant level's cost, as the data gives it: Enchant_Data's cost of the item (its id less 1000 a grade above 1) times level / 30 (to level 30), in Enchant_Define's goods of the level.</summary>
+        public static long EnchantCost(EquipItem item, out int costType)
+        {
+            int level = item.Enchant + 1;
+            int code = (int)item.ItemId - (item.Grade - 1) * 1000;
+            Dictionary<string, string> data = Tables.Rows("Enchant_Data").FirstOrDefault(x => Tables.Int(x, "C0") == code);
+            Dictionary<string, string> define = Tables.Rows("Enchant_Define").FirstOrDefault(x => Tables.Int(x, "C0") == level);
+            costType = Tables.Int(define, "C1", Items.Gold);
+            if (data == null || define == null)
+                return 0;
+            float baseValue = Tables.Int(data, "C2");
+            return level <= 30 ? (long)(baseValue * level / 30f) : (long)baseValue;
+        }
+
         static void SendGold(Session s)
         {
             Items.SendGoods(s, Items.Gold);
@@ -27,7 +41,7 @@ namespace GameServer
 
         public void Register(Router router)
         {
-            // Enchant: one level up, each material item given (enchant scrolls) spent once; the enchant level stops at the row's top (ENCHANT_MAX_LEVEL).
+            // Enchant: one level up for its cost (EnchantCost), each material item given (enchant scrolls) spent once; the enchant level stops at the row's top (ENCHANT_MAX_LEVEL).
             router.On(WorldMap_CM_Protocol.CM_INVEN_EQUIP_ENCHANT, (s, r) =>
             {
                 ulong id = r.U64();
@@ -43,8 +57,13 @@ namespace GameServer
                 }
                 int old = item.Enchant;
                 int top = Math.Max(1, Tables.Int(Items.ItemRow(item.ItemId), "C33", 10));
-                if (item.Enchant < top)
+                long cost = EnchantCost(item, out int costType);
+                if (item.Enchant < top && Items.GoodsOf(s.Hero, costType) >= cost)
+                {
                     item.Enchant++;
+                    Items.AddGoods(s.Hero, costType, -cost);
+                    Items.SendGoods(s, costType);
+                }
                 s.Send(WorldMap_SM_Protocol.SM_INVEN_EQUIP_ENCHANT, w => w.U64(id).U8(old).U8(item.Enchant).U8((int)ITEM_ENCHANT_RESULT.SUCCESS).U8(0));
             });
 

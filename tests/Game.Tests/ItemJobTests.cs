@@ -89,6 +89,26 @@ namespace Game.Tests
                 Assert.Equal(4, bag.Count(51000010));
                 long id = (long)bag.Equips.Find(e => e.Enchant == 1).Id;
                 Assert.True(p.Until(() => GameItem.instance.GetInventoryItem(id).equip_item.enchant_level == 1));
+                // Enchant_Data's cost of the first level (1,500,000 / 30) is spent; the top menu shows the server's gold.
+                Assert.True(p.Until(() => p.Do("show " + Inventory + "/Panel_TopMenu").Contains("LB_GoldNum \"50,000\"")));
+            }
+        }
+
+        // The game's own check: a ring's first enchant costs more gold than the hero has (6,000,000 / 30 = 200,000), so the buttons are dimmed and a try sends nothing.
+        [Fact]
+        public void AnEnchantCostingMoreThanTheGoldIsRefused()
+        {
+            using (Player p = ToLobbyWithItems("18031", "Smith31"))
+            {
+                SupportManager.instance.OpenCharManagement();
+                p.Do("wait 3", "click " + Inventory + "/Panel_Inven/Tabs/Tab_Accessory", "wait 2",
+                    "click " + Inventory + "/Panel_Inven/Scroll View/ItemSlot(Clone)", "wait 2",
+                    "click " + Inventory + "/Popup_Select/Group_ItemInfo/Frame/BottomBtnGroup/Btn_Enchant_Inven", "wait 2");
+                Assert.True(p.Active(Inventory + "/Panel_Enchant/Group_Enchant/Btn_Enchant_Ten/img_dimmed"));
+                p.Do("click " + Inventory + "/Panel_Enchant/Group_Enchant/Btn_Enchant_Ten", "wait 30");
+                GameServer.Hero hero = GameServer.State.HeroByName("Smith31");
+                Assert.DoesNotContain(GameServer.Items.BagOf(hero).Equips, e => e.Enchant > 0);
+                Assert.Equal(100000, GameServer.Items.GoodsOf(hero, GameServer.Items.Gold));
             }
         }
     }
