@@ -8,17 +8,11 @@ namespace Game.Tests
     {
         const string Inventory = "InventoryManager(Clone)";
 
-        /// <summary>Logs in, makes a warrior and enters the lobby (the lobby has no player model, so the hero's items mark the entry).</summary>
+        /// <summary>A new player's way into the lobby; the hero's first items come after the lobby entry.</summary>
         static Player ToLobbyWithItems(string userId, string heroName)
         {
-            Player p = Player.Launch(userId);
-            Assert.True(p.Until(() => p.Active(Player.RecentServer)));
-            p.Do("click " + Player.RecentServer);
-            Assert.True(p.Until(() => p.Active(Player.SelectButton)));
-            p.Do("click " + Player.SelectButton, "type " + Player.NicknameInput + " " + heroName, "click " + Player.NicknameOk);
-            Assert.True(p.Until(() => !WorldMap_PacketManager.instance.isCharacterChangeSelect));
-            p.Do("click " + Player.SelectButton);
-            Assert.True(p.Until(() => p.Scene == Player.Lobby && GameItem.instance != null && GameItem.instance.GetInventoryAllItemCount() > 0, 20000));
+            Player p = Player.ToLobby(userId, heroName);
+            Assert.True(p.Until(() => GameItem.instance != null && GameItem.instance.GetInventoryAllItemCount() > 0));
             return p;
         }
 
