@@ -363,6 +363,12 @@ public class UI_CharManagement : MonoBehaviour
         }
     }
 
+    // The status tab's button.
+    public void OnClick_StatusInfo()
+    {
+        ShowTap(CHAR_MANAGEMENT_TAB.STATUS_INFO, true);
+    }
+
     public void GotoCombine()
     {
         ShowTap(CHAR_MANAGEMENT_TAB.COMBINE, true);

@@ -59,10 +59,11 @@ namespace GameServer
             return AllStatPoints(hero) - Of(hero).Alloc.Sum();
         }
 
-        /// <summary>What the lobby entry pushes of growth: the stat points and the skills.</summary>
+        /// <summary>What the lobby entry pushes of growth: the stat points, the stat window and the skills.</summary>
         public static void Enter(Session s)
         {
             SendStatInfo(s, WorldMap_SM_Protocol.SM_HERO_STAT_INFO);
+            SendStatWindow(s);
             Growing g = Of(s.Hero);
             s.Send(WorldMap_SM_Protocol.SM_SKILL_INFO, w =>
             {
@@ -82,6 +83,21 @@ namespace GameServer
                 w.Zeros(8);
                 foreach (int a in g.Alloc)
                     w.U16(a);
+            });
+        }
+
+        // The stat window (CSPACKET_HERO_STATWINDOW_ALLINFO: the four stats, the four chosen, max damage and critical; then four empty status lists).
+        static void SendStatWindow(Session s)
+        {
+            Growing g = Of(s.Hero);
+            s.Send(WorldMap_SM_Protocol.SM_HERO_STATWINDOW_ALLINFOS, w =>
+            {
+                foreach (int a in g.Alloc)
+                    w.U16(a);
+                foreach (int a in g.Alloc)
+                    w.U16(a);
+                w.U16(0).U16(0);
+                w.U16(0).U16(0).U16(0).U16(0);
             });
         }
 
@@ -123,19 +139,7 @@ namespace GameServer
                 Array.Clear(Of(s.Hero).Alloc, 0, 4);
                 s.Send(WorldMap_SM_Protocol.SM_HERO_STAT_RESET, w => w.U32((uint)AllStatPoints(s.Hero)).Zeros(8));
             });
-            router.On(WorldMap_CM_Protocol.CM_HERO_STATWINDOW_ALLINFOS, (s, r) =>
-            {
-                Growing g = Of(s.Hero);
-                s.Send(WorldMap_SM_Protocol.SM_HERO_STATWINDOW_ALLINFOS, w =>
-                {
-                    foreach (int a in g.Alloc)
-                        w.U16(a);
-                    foreach (int a in g.Alloc)
-                        w.U16(a);
-                    w.U16(0).U16(0);
-                    w.U16(0).U16(0).U16(0).U16(0);
-                });
-            });
+            router.On(WorldMap_CM_Protocol.CM_HERO_STATWINDOW_ALLINFOS, (s, r) => SendStatWindow(s));
 
             // Skills: a level costs LevelUpInfo_Skill's skill points of the level (1 where the table has none), up to its top level.
             router.On(WorldMap_CM_Protocol.CM_SKILL_LEVELUP, (s, r) =>

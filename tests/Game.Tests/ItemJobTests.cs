@@ -105,5 +105,21 @@ namespace Game.Tests
                 Assert.Equal(100000, GameServer.Items.GoodsOf(hero, GameServer.Items.Gold));
             }
         }
+    
+        // Job 21: two strength points spent from the status tab (a press and release each, then stat up) leave three of the level's five.
+        [Fact]
+        public void SpendStatPoints()
+        {
+            using (Player p = ToLobbyWithItems("18021", "Smith21"))
+            {
+                SupportManager.instance.OpenCharManagement();
+                string main = Inventory + "/Panel_Status/MainStatus";
+                p.Do("wait 3", "click " + Inventory + "/Panel_Inven/Btn_Status", "wait 3",
+                    "press " + main + "/btn_plus_Str", "release " + main + "/btn_plus_Str", "press " + main + "/btn_plus_Str", "release " + main + "/btn_plus_Str",
+                    "click " + main + "/Btn_ReinforceStatus");
+                Assert.True(p.Until(() => GameServer.Growth.RemainStatPoints(GameServer.State.HeroByName("Smith21")) == 3));
+                Assert.True(p.Until(() => p.Do("show " + main).Contains("lb_remainPoint \"3\"")));
+            }
+        }
     }
 }
