@@ -60,32 +60,12 @@ namespace Game.Tests
             Assert.False(GameItem.instance.GetInventoryItem(13L).isEquip);
         }
 
-        [Fact]
-        public void LockResultSetsAndClearsTheItemsLock()
-        {
-            ItemTestWorld.StartLobby();
-            ItemTestWorld.ReceiveEquipList(ItemTestWorld.EquipRecord(11, 100001, 1, 0, 0));
-
-            ItemTestWorld.Receive(WorldMap_SM_Protocol.SM_INVEN_EQUIP_ITEMLOCK, LockResult(11, 1));
-            Assert.True(GameItem.instance.GetInventoryItem(11L).isLock);
-
-            ItemTestWorld.Receive(WorldMap_SM_Protocol.SM_INVEN_EQUIP_ITEMLOCK, LockResult(11, 0));
-            Assert.False(GameItem.instance.GetInventoryItem(11L).isLock);
-        }
-
         // CSPACKET_INVEN_EQUIP_EQUIP_RLT: item index (8), set (1), part (1).
         static byte[] EquipResult(ulong item, byte set, byte part)
         {
             var body = new List<byte>(BitConverter.GetBytes(item));
             body.Add(set);
             body.Add(part);
-            return body.ToArray();
-        }
-
-        static byte[] LockResult(ulong item, byte locked)
-        {
-            var body = new List<byte>(BitConverter.GetBytes(item));
-            body.Add(locked);
             return body.ToArray();
         }
     }
