@@ -38,6 +38,20 @@ namespace Game.Tests
             }
         }
     
+        // Job 26: auto-equip wears the class's four pieces (weapon, helm, armor, ring) in set 1.
+        [Fact]
+        public void AutoEquip()
+        {
+            using (Player p = ToLobbyWithItems("18261", "Smith261"))
+            {
+                SupportManager.instance.OpenCharManagement();
+                p.Do("wait 3", "click " + Inventory + "/Panel_Inven/Group_Btn_Equip/Btn_AutoEquip");
+                GameServer.Bag bag = GameServer.Items.BagOf(GameServer.State.HeroByName("Smith261"));
+                Assert.True(p.Until(() => bag.Equips.FindAll(e => e.Set == 1).Count == 4));
+                Assert.True(p.Until(() => GameItem.instance.GetQuickEquipList(1).FindAll(i => i != null).Count == 4));
+            }
+        }
+
         // Job 27: a blessing (a buff item, first of the consumables) used from its popup is one fewer in the bag.
         [Fact]
         public void UseAnItem()
