@@ -78,6 +78,7 @@ public class EventDelegate
 					return mi;
 		return null;
 	}
+
 	// One slot per argument of the named method.
 	public Parameter[] parameters
 	{
@@ -96,7 +97,7 @@ public class EventDelegate
 			mCachedCallback();
 			return true;
 		}
-		// A copy made by Instantiate keeps the target and the method's name (the engine serializes those), not the method.
+		// A copy made by Instantiate keeps the target (remapped) and the name; its method is found again.
 		if (mMethod == null)
 			mMethod = FindMethod(mTarget, mMethodName);
 		// A destroyed target is no longer called.

@@ -1,70 +1,84 @@
-using System;
-using System.Collections.Generic;
 using System.Linq;
-using System.Net.Sockets;
-using MMO;
 using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Quests, events and attendance (jobs 47-51): the server's pushes reaching the player's data.</summary>
-    public class QuestTests : IDisposable
+    /// <summary>Quests, events, attendance and coupons (jobs 47-51), from the start against the stand-in server.</summary>
+    public class QuestTests
     {
-        public void Dispose()
+        const string Menu = "UI_WorldMap/UI/Common/Top_Right/btn_Menu";
+        const string OptionSlot = "UI_WorldMap/UI/UI_MainCategory/Right/Step_Top/Frame/Slot/0/Top_7/btn_icon";
+        const string CouponPopup = "UI_Common/Popup_TitleTwoButton/Frame/SpriteFrame/";
+
+        [Fact]
+        public void TheStoryQuestIsTakenUpCompletedAndTheNextOneFollows()
         {
+            using Player p = Player.ToLobby("8211", "Quester");
+            QuestGuideManager quests = QuestGuideManager.instance;
+            Assert.True(p.Until(() => quests.ReceivedQuestInfo != null && quests.ReceivedQuestInfo.questList.Count > 0));
+            Assert.Equal(1001, quests.ReceivedQuestInfo.questList.Single().tableId);
+
+            // What the quest window's slot asks (the window is not in the lobby's view): take it up, hand it in.
+            quests.Request_QuestProgress(1001, QuestType.MMO, 0);
+            Assert.True(p.Until(() => quests.GetCurrentQuestInfo(1001) != null && quests.GetCurrentQuestInfo(1001).Complete));
+            quests.Request_QuestComplete(1001, QuestType.MMO, 0);
+            Assert.True(p.Until(() => quests.ReceivedQuestInfo.questList.Any(q => q.tableId == 1002)));
+            Assert.Contains(1001, quests.ReceivedQuestInfo.questDoneList.Select(q => q.tableId));
+            // The quest's grade-1 gold (MMO_Quest), added by the server to the hero's gold.
+            Assert.Equal(GameServer.State.HeroByName("Quester").Goods[(int)WealthType.Gold], NetworkData.UserInfo.instance.GetGoods(WealthType.Gold));
+
+            // A grade change takes the new quest from C up to B.
+            quests.Request_QuestGradeRenewal(1002);
+            Assert.True(p.Until(() => quests.GetCurrentQuestInfo(1002)?.eRank == eQuestRank.GRADE_B));
         }
 
         [Fact]
-        public void LoginAttendancePushFillsThePlayersAttendanceDays()
+        public void TheFirstLoginOfTheRunCountsADayThatTheAttendancePopupChecksAndAHotTimeBuff()
         {
-            using NetworkStream stream = LobbyLink.Join(out WorldMapLobby lobby);
-            Assert.NotNull(stream);
-            // Before the first login data the player has none; the push makes it.
-            NetworkData.UserInfo.instance.data = null;
+            using Player p = Player.ToLobby("8213", "Attender");
+            Assert.True(p.Until(() => NetworkData.UserInfo.instance.data.firstLogin));
+            p.Do("click " + Menu, "wait 20", "click UI_WorldMap/UI/UI_MainCategory/Left/Step_Top/Frame/Slot/0/Top_4/btn_icon", "wait 20");
 
-            // First login of the day (1), 5 days of normal attendance, 3 in a row.
-            var body = new byte[5];
-            body[0] = 1;
-            BitConverter.GetBytes((ushort)5).CopyTo(body, 1);
-            BitConverter.GetBytes((ushort)3).CopyTo(body, 3);
-            FakeGameServer.Send(stream, MmoPacketTests.Frame(WorldMap_SM_Protocol.SM_LOGIN_ATTEND_INFO, body));
-            FakeGameServer.RunUntil(() => NetworkData.UserInfo.instance.data != null, 3000);
-
-            RES_INIT data = NetworkData.UserInfo.instance.data;
-            Assert.NotNull(data);
-            Assert.True(data.firstLogin);
-            Assert.Equal(5, data.attendNormal);
-            Assert.Equal(3, data.attendContinue);
+            string popup = p.Do("show UI_Common/Popup_Attendance/AttendNormal");
+            Assert.Contains("RewardInfoLabel \"Day 1 of attendance\"", p.Do("show UI_Common/Popup_Attendance"));
+            Assert.Matches("DayReward_1\\n(.*\\n){2}\\s*Check", popup);
+            Assert.DoesNotMatch("DayReward_2\\n(.*\\n){2}\\s*Check", popup);
+            // The hot time pushed with it shows among the hero's buffs.
+            Assert.Contains("img_icon sprite=UI/prefab/lobby_icon/lobby_icon_Eventbuff_Event", p.Do("show UI_WorldMap/UI/Common/Top_Left/UI_UserInfo/Buff/SpecialBuff"));
+            // The day's reward (Attend_Normal day 1: 100 gold) is the server's.
+            Assert.Equal(GameServer.State.HeroByName("Attender").Goods[(int)WealthType.Gold], NetworkData.UserInfo.instance.GetGoods(WealthType.Gold));
         }
 
         [Fact]
-        public void QuestInfoFromTheServerIsKeptByTheQuestGuide()
+        public void TheQuestBookClaimsOneDailyQuestThenAllTheRest()
         {
-            using NetworkStream stream = LobbyLink.Join(out WorldMapLobby lobby);
-            Assert.NotNull(stream);
+            using Player p = Player.ToLobby("8214", "Booker");
+            const string List = "UI_Common/UI_QuestListAll/ScrollView";
+            p.Do("click " + Menu, "wait 20", "click UI_WorldMap/UI/UI_MainCategory/Left/Step_Top/Frame/Slot/0/Top_1/btn_icon", "wait 20");
+            string book = p.Do("show " + List);
+            Assert.Contains("lbl_title \"Daily greeting\"", book);
+            Assert.Contains("lbl_count \"3/3\"", book);
 
-            // Result 0; one story quest (id 1001, value 2, grade 1, changed 0 times); one done quest (1000); one
-            // scroll quest (party 0, type 1, id 5001, value 4).
-            var body = new List<byte> { 0 };
-            body.AddRange(BitConverter.GetBytes((ushort)1));
-            foreach (uint v in new uint[] { 1001, 2, 1, 0 })
-                body.AddRange(BitConverter.GetBytes(v));
-            body.AddRange(BitConverter.GetBytes((ushort)1));
-            body.AddRange(BitConverter.GetBytes(1000u));
-            body.AddRange(BitConverter.GetBytes((ushort)1));
-            body.AddRange(BitConverter.GetBytes(0UL));
-            foreach (uint v in new uint[] { 1, 5001, 4 })
-                body.AddRange(BitConverter.GetBytes(v));
-            FakeGameServer.Send(stream, MmoPacketTests.Frame(WorldMap_SM_Protocol.SM_QUEST_INFO, body.ToArray()));
+            // The first slot's claim, then the period's claim-all for what is left.
+            p.Do("click " + List + "/Grid/ItemTemplate(Clone)/Shortcuts", "wait 20");
+            Assert.Single(System.Text.RegularExpressions.Regex.Matches(p.Do("show " + List), "Claimed"));
+            p.Do("click UI_Common/UI_QuestListAll/Summary/Shortcuts", "wait 20");
+            Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(p.Do("show " + List), "Claimed").Count);
+            Assert.Equal(new uint[] { 3001, 3002 }, GameServer.State.HeroByName("Booker").Part<GameServer.QuestState>().DailyClaimed.OrderBy(id => id));
+        }
 
-            FakeGameServer.RunUntil(() => QuestGuideManager.instance.ReceivedQuestInfo != null && QuestGuideManager.instance.ReceivedQuestInfo.questList.Count > 0, 3000);
+        [Fact]
+        public void ACouponTheServerNeverIssuedGetsTheGamesRefusal()
+        {
+            using Player p = Player.ToLobby("8212", "Couponer");
+            p.Do("click " + Menu, "wait 20", "click " + OptionSlot, "wait 20",
+                "click UI_Common/Panel_Option/PanelAccount/Buttons/CouponButton", "wait 5");
+            Assert.Contains("Enter the coupon number", p.Do("show " + CouponPopup + "Input"));
 
-            // Story and scroll progress share one list; only the story quest carries a grade.
-            RES_QuestInfoDataContainer received = QuestGuideManager.instance.ReceivedQuestInfo;
-            Assert.Equal(new[] { 1001, 5001 }, received.questList.Select(q => q.tableId));
-            Assert.Equal(new[] { 2, 4 }, received.questList.Select(q => q.questValue));
-            Assert.Equal(new[] { 1, 0 }, received.questList.Select(q => q.questGrade));
-            Assert.Equal(1000, Assert.Single(received.questDoneList).tableId);
+            p.Do("type " + CouponPopup + "Input nosuchcode");
+
+            Assert.True(p.Until(() => p.Active("UI_Common/Popup_TitleOneButton")));
+            Assert.Contains("That coupon does not exist.", p.Do("show UI_Common/Popup_TitleOneButton"));
         }
     }
 }
