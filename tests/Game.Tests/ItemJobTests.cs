@@ -8,11 +8,12 @@ namespace Game.Tests
     {
         const string Inventory = "InventoryManager(Clone)";
 
-        /// <summary>A new player's way into the lobby; the hero's first items come after the lobby entry.</summary>
+        /// <summary>A new player's way into the lobby (the hero's first items come after the lobby entry), then the main menu's Equipment entry.</summary>
         static Player ToLobbyWithItems(string userId, string heroName)
         {
             Player p = Player.ToLobby(userId, heroName);
             Assert.True(p.Until(() => GameItem.instance != null && GameItem.instance.GetInventoryAllItemCount() > 0));
+            p.Do("click UI_WorldMap/UI/Common/Top_Right/btn_Menu", "wait 20", "click UI_WorldMap/UI/UI_MainCategory/Left/Step_Top/Frame/Slot/0/Top_181/btn_icon", "wait 20");
             return p;
         }
 
@@ -22,10 +23,8 @@ namespace Game.Tests
         {
             using (Player p = ToLobbyWithItems("18026", "Smith26"))
             {
-                // The main menu's Equipment entry (UI_MainCategory.OnEquipment) makes this call.
-                SupportManager.instance.OpenCharManagement();
                 string bag = p.Do("wait 3", "show " + Inventory);
-                Assert.Contains("LB_GoldNum \"100,000\"", bag);
+                Assert.Contains("LB_GoldNum \"" + GameServer.Items.GoodsOf(GameServer.State.HeroByName("Smith26"), GameServer.Items.Gold).ToString("N0") + "\"", bag);
                 Assert.Contains("Icon_Item sprite=icon_sword", bag);
 
                 p.Do("click " + Inventory + "/Panel_Inven/Scroll View/ItemSlot(Clone)", "wait 2",
@@ -44,7 +43,6 @@ namespace Game.Tests
         {
             using (Player p = ToLobbyWithItems("18261", "Smith261"))
             {
-                SupportManager.instance.OpenCharManagement();
                 p.Do("wait 3", "click " + Inventory + "/Panel_Inven/Group_Btn_Equip/Btn_AutoEquip");
                 GameServer.Bag bag = GameServer.Items.BagOf(GameServer.State.HeroByName("Smith261"));
                 Assert.True(p.Until(() => bag.Equips.FindAll(e => e.Set == 1).Count == 4));
@@ -58,7 +56,6 @@ namespace Game.Tests
         {
             using (Player p = ToLobbyWithItems("18271", "Smith271"))
             {
-                SupportManager.instance.OpenCharManagement();
                 p.Do("wait 3", "click " + Inventory + "/Panel_Inven/Tabs/Tab_Consum", "wait 2",
                     "click " + Inventory + "/Panel_Inven/Scroll View/ItemSlot(Clone)", "wait 2",
                     "click " + Inventory + "/Popup_Etc/Group_EtcItemInfo/Frame/BottomGroup_Btn/Btn_Use");
@@ -74,7 +71,6 @@ namespace Game.Tests
         {
             using (Player p = ToLobbyWithItems("18027", "Smith27"))
             {
-                SupportManager.instance.OpenCharManagement();
                 p.Do("wait 3", "click " + Inventory + "/Panel_Inven/Scroll View/ItemSlot(Clone)", "wait 2",
                     "click " + Inventory + "/Popup_Select/Group_ItemInfo/Frame/BottomBtnGroup/Btn_LockItem");
                 Assert.True(p.Until(() => p.Active(Inventory + "/Panel_Inven/Scroll View/ItemSlot(Clone)/icon_lock")));
@@ -88,35 +84,36 @@ namespace Game.Tests
         {
             using (Player p = ToLobbyWithItems("18030", "Smith30"))
             {
-                SupportManager.instance.OpenCharManagement();
+                GameServer.Hero hero = GameServer.State.HeroByName("Smith30");
+                GameServer.Bag bag = GameServer.Items.BagOf(hero);
+                long gold = GameServer.Items.GoodsOf(hero, GameServer.Items.Gold);
                 p.Do("wait 3", "click " + Inventory + "/Panel_Inven/Scroll View/ItemSlot(Clone)", "wait 2",
                     "click " + Inventory + "/Popup_Select/Group_ItemInfo/Frame/BottomBtnGroup/Btn_Enchant_Inven", "wait 2",
                     "click " + Inventory + "/Panel_Enchant/Group_Enchant/Btn_Enchant_Ten");
-                GameServer.Bag bag = GameServer.Items.BagOf(GameServer.State.HeroByName("Smith30"));
                 Assert.True(p.Until(() => bag.Equips.Exists(e => e.Enchant == 1)));
                 Assert.Equal(4, bag.Count(51000010));
                 long id = (long)bag.Equips.Find(e => e.Enchant == 1).Id;
                 Assert.True(p.Until(() => GameItem.instance.GetInventoryItem(id).equip_item.enchant_level == 1));
                 // Enchant_Data's cost of the first level (1,500,000 / 30) is spent; the top menu shows the server's gold.
-                Assert.True(p.Until(() => p.Do("show " + Inventory + "/Panel_TopMenu").Contains("LB_GoldNum \"50,000\"")));
+                Assert.True(p.Until(() => p.Do("show " + Inventory + "/Panel_TopMenu").Contains("LB_GoldNum \"" + (gold - 50000).ToString("N0") + "\"")));
             }
         }
 
-        // The game's own check: a ring's first enchant costs more gold than the hero has (6,000,000 / 30 = 200,000), so the buttons are dimmed and a try sends nothing.
+        // The game's own check: a ring's first enchant costs more gold than the hero has (6,000,000 / 30 = 200,000; the hero has 100,000 and the day's attendance gold), so the buttons are dimmed and a try sends nothing.
         [Fact]
         public void AnEnchantCostingMoreThanTheGoldIsRefused()
         {
             using (Player p = ToLobbyWithItems("18031", "Smith31"))
             {
-                SupportManager.instance.OpenCharManagement();
                 p.Do("wait 3", "click " + Inventory + "/Panel_Inven/Tabs/Tab_Accessory", "wait 2",
                     "click " + Inventory + "/Panel_Inven/Scroll View/ItemSlot(Clone)", "wait 2",
                     "click " + Inventory + "/Popup_Select/Group_ItemInfo/Frame/BottomBtnGroup/Btn_Enchant_Inven", "wait 2");
                 Assert.True(p.Active(Inventory + "/Panel_Enchant/Group_Enchant/Btn_Enchant_Ten/img_dimmed"));
-                p.Do("click " + Inventory + "/Panel_Enchant/Group_Enchant/Btn_Enchant_Ten", "wait 30");
                 GameServer.Hero hero = GameServer.State.HeroByName("Smith31");
+                long gold = GameServer.Items.GoodsOf(hero, GameServer.Items.Gold);
+                p.Do("click " + Inventory + "/Panel_Enchant/Group_Enchant/Btn_Enchant_Ten", "wait 30");
                 Assert.DoesNotContain(GameServer.Items.BagOf(hero).Equips, e => e.Enchant > 0);
-                Assert.Equal(100000, GameServer.Items.GoodsOf(hero, GameServer.Items.Gold));
+                Assert.Equal(gold, GameServer.Items.GoodsOf(hero, GameServer.Items.Gold));
             }
         }
     
@@ -126,7 +123,6 @@ namespace Game.Tests
         {
             using (Player p = ToLobbyWithItems("18021", "Smith21"))
             {
-                SupportManager.instance.OpenCharManagement();
                 string main = Inventory + "/Panel_Status/MainStatus";
                 p.Do("wait 3", "click " + Inventory + "/Panel_Inven/Btn_Status", "wait 3",
                     "press " + main + "/btn_plus_Str", "release " + main + "/btn_plus_Str", "press " + main + "/btn_plus_Str", "release " + main + "/btn_plus_Str",
