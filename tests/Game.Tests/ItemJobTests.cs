@@ -37,7 +37,7 @@ namespace Game.Tests
             }
         }
     
-        // Job 26: auto-equip wears the class's four pieces (weapon, helm, armor, ring) in set 1.
+        // Job 26: auto-equip wears the class's four pieces (weapon, helm, armor, ring) in set 1; the equipment panel shows them in their part slots.
         [Fact]
         public void AutoEquip()
         {
@@ -47,6 +47,9 @@ namespace Game.Tests
                 GameServer.Bag bag = GameServer.Items.BagOf(GameServer.State.HeroByName("Smith261"));
                 Assert.True(p.Until(() => bag.Equips.FindAll(e => e.Set == 1).Count == 4));
                 Assert.True(p.Until(() => GameItem.instance.GetQuickEquipList(1).FindAll(i => i != null).Count == 4));
+                string slots = p.Do("wait 2", "show " + Inventory + "/Panel_Equip/Slots");
+                foreach (string part in new[] { "Slot_Head", "Slot_Armor", "Slot_Weapon", "Slot_Ring" })
+                    Assert.Matches(part + @"\s+ItemSlot\s+Icon_Item sprite=icon_", slots);
             }
         }
 
