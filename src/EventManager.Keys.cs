@@ -66,17 +66,18 @@ public partial class EventManager
 
     public enum EventID
     {
-        CONTENT_CLOSE_POPUP_SIMPLE_ITEM = 43,
-        CONTENT_CLOSE_POPUP_STAGESTART = 44,
-        CONTENT_CLOSE_POPUP_TWO_BTN = 45,
-        CONTENT_CLOSE_POPUP_TWO_BTN_COST = 46,
-        CONTENT_CLOSE_POPUP_UNLOCK = 47,
+        // The popups' keys under POPUP_BLOCK (= EventType.TOOLTIP) are the CommonEvent ids that CommonMethod sends them.
+        CONTENT_CLOSE_POPUP_SIMPLE_ITEM = (int)UI_Common.CommonEvent.ClosePopup_SimpleItem,
+        CONTENT_CLOSE_POPUP_STAGESTART = (int)UI_Common.CommonEvent.ClosePopup_StageStart,
+        CONTENT_CLOSE_POPUP_TWO_BTN = (int)UI_Common.CommonEvent.ClosePopupTwoBtn,
+        CONTENT_CLOSE_POPUP_TWO_BTN_COST = (int)UI_Common.CommonEvent.ClosePopup_TwoButton_Cost,
+        CONTENT_CLOSE_POPUP_UNLOCK = (int)UI_Common.CommonEvent.ClosePopupUnlockPush,
         CONTENT_OPEN_PANEL_UNLOCK = 48,
-        CONTENT_OPEN_POPUP_SIMPLE_ITEM = 49,
-        CONTENT_OPEN_POPUP_STAGESTART = 50,
-        CONTENT_OPEN_POPUP_TWO_BTN = 51,
-        CONTENT_OPEN_POPUP_TWO_BTN_COST = 52,
-        CONTENT_OPEN_POPUP_UNLOCK = 53,
+        CONTENT_OPEN_POPUP_SIMPLE_ITEM = (int)UI_Common.CommonEvent.OpenPopup_SimpleItem,
+        CONTENT_OPEN_POPUP_STAGESTART = (int)UI_Common.CommonEvent.OpenPopup_StageStart,
+        CONTENT_OPEN_POPUP_TWO_BTN = (int)UI_Common.CommonEvent.OpenPopupTwoBtn,
+        CONTENT_OPEN_POPUP_TWO_BTN_COST = (int)UI_Common.CommonEvent.OpenPopup_TwoButton_Cost,
+        CONTENT_OPEN_POPUP_UNLOCK = (int)UI_Common.CommonEvent.OpenPopupUnlockPush,
     }
 
     public static class EventReceiver
@@ -479,7 +480,7 @@ public partial class EventManager
 
     public enum eEventObjectType
     {
-        POPUP_BLOCK = 249,
+        POPUP_BLOCK = EventType.TOOLTIP,
         POPUP_NONE_BLOCK = 250,
     }
 

@@ -68,6 +68,26 @@ namespace Game.Tests
             }
         }
 
+        // Job 27: the bag's sell button lists the weapons not worn; one picked and sold (the cost popup confirms) leaves the bag and pays its table price (500).
+        [Fact]
+        public void SellAnItem()
+        {
+            using (Player p = ToLobbyWithItems("18272", "Smith272"))
+            {
+                GameServer.Hero hero = GameServer.State.HeroByName("Smith272");
+                long gold = GameServer.Items.GoodsOf(hero, GameServer.Items.Gold);
+                int count = GameServer.Items.BagOf(hero).Equips.Count;
+                string sell = Inventory + "/Panel_Sell/Group_SellItem/List_SellItems";
+                p.Do("wait 3", "click " + Inventory + "/Panel_Inven/Group_Btn_Equip/Btn_Sell", "wait 5",
+                    "click " + sell + "/Scroll View/ItemSlot(Clone)", "wait 2", "click " + sell + "/Btn_Sell", "wait 5");
+                Assert.Contains("LabelCost \"500\"", p.Do("show UI_Common/Popup_TwoButton_Cost"));
+                p.Do("click UI_Common/Popup_TwoButton_Cost/Frame/ConfirmButton");
+                Assert.True(p.Until(() => GameServer.Items.BagOf(hero).Equips.Count == count - 1));
+                Assert.Equal(gold + 500, GameServer.Items.GoodsOf(hero, GameServer.Items.Gold));
+                Assert.True(p.Until(() => p.Do("show " + Inventory + "/Panel_TopMenu").Contains("LB_GoldNum \"" + (gold + 500).ToString("N0") + "\"")));
+            }
+        }
+
         // Job 27: a weapon locked from its popup shows the lock on its slot.
         [Fact]
         public void LockAnItem()
