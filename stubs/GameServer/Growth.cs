@@ -134,8 +134,15 @@ namespace GameServer
                         g.Alloc[i] += add[i];
                 SendStatInfo(s, WorldMap_SM_Protocol.SM_HERO_STAT_SET);
             });
+            // Reset: LevelUpInfo_Character's reset cost of the class and level (C23 amount, C24 goods) is paid.
             router.On(WorldMap_CM_Protocol.CM_HERO_STAT_RESET, (s, r) =>
             {
+                Dictionary<string, string> row = Tables.Rows("LevelUpInfo_Character").FirstOrDefault(x => Tables.Int(x, "C0") == s.Hero.Class && Tables.Int(x, "C3") == s.Hero.Level);
+                if (row != null && Tables.Int(row, "C23") > 0)
+                {
+                    Items.AddGoods(s.Hero, Tables.Int(row, "C24"), -Tables.Int(row, "C23"));
+                    Items.SendGoods(s, Tables.Int(row, "C24"));
+                }
                 Array.Clear(Of(s.Hero).Alloc, 0, 4);
                 s.Send(WorldMap_SM_Protocol.SM_HERO_STAT_RESET, w => w.U32((uint)AllStatPoints(s.Hero)).Zeros(8));
             });

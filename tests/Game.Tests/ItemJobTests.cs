@@ -140,7 +140,7 @@ namespace Game.Tests
             }
         }
     
-        // Job 21: two strength points spent from the status tab (a press and release each, then stat up) leave three of the level's five.
+        // Job 21: two strength points spent from the status tab (a press and release each, then stat up) leave three of the level's five; a reset frees them.
         [Fact]
         public void SpendStatPoints()
         {
@@ -152,6 +152,13 @@ namespace Game.Tests
                     "click " + main + "/Btn_ReinforceStatus");
                 Assert.True(p.Until(() => GameServer.Growth.RemainStatPoints(GameServer.State.HeroByName("Smith21")) == 3));
                 Assert.True(p.Until(() => p.Do("show " + main).Contains("lb_remainPoint \"3\"")));
+                // Reset (the cost popup confirms; LevelUpInfo_Character's 1,000 gold is paid): all five points are free again.
+                GameServer.Hero hero = GameServer.State.HeroByName("Smith21");
+                long gold = GameServer.Items.GoodsOf(hero, GameServer.Items.Gold);
+                p.Do("click " + main + "/RemainPoint/Btn_RemainPoint", "wait 5", "click UI_Common/Popup_TwoButton_Cost/Frame/ConfirmButton");
+                Assert.True(p.Until(() => GameServer.Growth.RemainStatPoints(GameServer.State.HeroByName("Smith21")) == 5));
+                Assert.True(p.Until(() => p.Do("show " + main).Contains("lb_remainPoint \"5\"")));
+                Assert.Equal(gold - 1000, GameServer.Items.GoodsOf(hero, GameServer.Items.Gold));
             }
         }
     }
