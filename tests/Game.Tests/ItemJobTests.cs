@@ -140,6 +140,21 @@ namespace Game.Tests
             }
         }
     
+        // Job 24: the main menu's class change screen shows the warrior's steps; the change (step 1 to 2, Job_Step asks no level) is the server's and the hero's, and the result panel shows.
+        [Fact]
+        public void ChangeClass()
+        {
+            using (Player p = Player.ToLobby("18024", "Smith24"))
+            {
+                const string Screen = "SupportManager/UI_UpgradeClass(Clone)";
+                p.Do("click UI_WorldMap/UI/Common/Top_Right/btn_Menu", "wait 20", "click UI_WorldMap/UI/UI_MainCategory/Right/Step_Top/Frame/Slot/0/Top_184/btn_icon", "wait 10",
+                    "click " + Screen + "/ClassDescription/btn_UpgradeButton");
+                Assert.True(p.Until(() => GameServer.Growth.Of(GameServer.State.HeroByName("Smith24")).JobStep == 2));
+                Assert.True(p.Until(() => CommonMethod.GetLocalPlayerJobStep() == 2));
+                Assert.True(p.Until(() => p.Active(Screen + "/Panel_UpgradeResult/ResultDescription/btn_OkButton")));
+            }
+        }
+
         // Job 21: two strength points spent from the status tab (a press and release each, then stat up) leave three of the level's five; a reset frees them.
         [Fact]
         public void SpendStatPoints()
