@@ -11,25 +11,31 @@ namespace Game.Tests
         const string CouponPopup = "UI_Common/Popup_TitleTwoButton/Frame/SpriteFrame/";
 
         [Fact]
-        public void TheStoryQuestIsTakenUpCompletedAndTheNextOneFollows()
+        public void TheStoryQuestIsListedHandedInFromItsInfoAndTheNextOnesGradeChanged()
         {
             using Player p = Player.ToLobby("8211", "Quester");
+            const string Slot = "UI_WorldMap/UI/Common/Left/UI_WorldQuest/ScrollView/Template(Clone)";
+            const string Info = "UI_WorldMap/UI/Common/Center/UI_WorldQuest_Info";
             QuestGuideManager quests = QuestGuideManager.instance;
-            Assert.True(p.Until(() => quests.ReceivedQuestInfo != null && quests.ReceivedQuestInfo.questList.Count > 0));
-            Assert.Equal(1001, quests.ReceivedQuestInfo.questList.Single().tableId);
+            Assert.True(p.Until(() => p.Do("show " + Slot).Contains("lbl_title \"First steps\"")));
 
-            // What the quest window's slot asks (the window is not in the lobby's view): take it up, hand it in.
+            // Taken up as the start NPC's talk would (the lobby's view has no NPC): the talk quest is then met.
             quests.Request_QuestProgress(1001, QuestType.MMO, 0);
             Assert.True(p.Until(() => quests.GetCurrentQuestInfo(1001) != null && quests.GetCurrentQuestInfo(1001).Complete));
-            quests.Request_QuestComplete(1001, QuestType.MMO, 0);
-            Assert.True(p.Until(() => quests.ReceivedQuestInfo.questList.Any(q => q.tableId == 1002)));
+            // The slot's info: a quest with no end NPC is handed in from it.
+            p.Do("click " + Slot + "/Normal/btn_info", "wait 5");
+            Assert.Contains("lbl_text \"Hand in\"", p.Do("show " + Info + "/Buttons/btn_right"));
+            p.Do("click " + Info + "/Buttons/btn_right");
+            Assert.True(p.Until(() => p.Do("show " + Slot).Contains("lbl_title \"On the road\"")));
             Assert.Contains(1001, quests.ReceivedQuestInfo.questDoneList.Select(q => q.tableId));
             // The quest's grade-1 gold (MMO_Quest), added by the server to the hero's gold.
             Assert.Equal(GameServer.State.HeroByName("Quester").Goods[(int)WealthType.Gold], NetworkData.UserInfo.instance.GetGoods(WealthType.Gold));
 
-            // A grade change takes the new quest from C up to B.
-            quests.Request_QuestGradeRenewal(1002);
+            // The next quest's info changes its grade from C up to B (for the table's gold).
+            p.Do("click " + Slot + "/Normal/btn_info", "wait 5");
+            p.Do("click " + Info + "/Buttons/btn_grade");
             Assert.True(p.Until(() => quests.GetCurrentQuestInfo(1002)?.eRank == eQuestRank.GRADE_B));
+            Assert.Contains("spt_rank sprite=icon_rank_4", p.Do("show " + Info + "/Reward"));
         }
 
         [Fact]
