@@ -1,4 +1,4 @@
-// Stand-in for unity-webview's WebViewObject: a plain holder of the page address, visibility and margins; nothing is loaded or shown.
+// Stand-in for unity-webview's WebViewObject: a plain holder of the page address (logged, as Application.OpenURL logs it), visibility and margins; nothing is loaded or shown.
 using System;
 using UnityEngine;
 
@@ -21,6 +21,7 @@ public class WebViewObject : MonoBehaviour
     public void LoadURL(string url)
     {
         Url = url;
+        Debug.Log("WebView: " + url);
     }
 
     public void SetVisibility(bool v)

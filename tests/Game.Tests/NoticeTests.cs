@@ -6,7 +6,7 @@ namespace Game.Tests
     public class NoticeTests
     {
         [Fact]
-        public void TheShortcutBarsGradeGuideShowsTheHeroAndEachTabsTips()
+        public void TheShortcutBarsGradeGuideShowsEachTabsTipsAndTheSurveyPageOpensInTheWebView()
         {
             using Player p = Player.ToLobby("8216", "Guided");
             // The event buttons pushed at login turn on the survey's button.
@@ -22,6 +22,12 @@ namespace Game.Tests
             string tips = p.Do("show " + Guide + "/TabInfo_Scroll");
             Assert.Contains("lbl_info \"Play the story stages\"", tips);
             Assert.DoesNotContain("Wear better equipment", tips);
+
+            // The survey's outside page (its address pushed at login): the event popup opens the web view on it; its close shuts both.
+            Assert.Contains("WebView: http://127.0.0.1:15000/survey", p.Do("click UI_WorldMap/UI/Lobby/UI_Shortcut_MMO/Frame/btn_Survey1", "wait 5"));
+            Assert.True(p.Active("UI_Common/Popup_Event") && p.Active("UI_Common/Popup_WebView"));
+            p.Do("click UI_Common/Popup_Event/CloseButton", "wait 5");
+            Assert.False(p.Active("UI_Common/Popup_Event") || p.Active("UI_Common/Popup_WebView"));
         }
     }
 }
