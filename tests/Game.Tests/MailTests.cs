@@ -19,8 +19,8 @@ namespace Game.Tests
         [Fact]
         public void TheMailboxListsReadsClaimsDeletesAndSendsNotes()
         {
-            using Player mira = Player.ToLobby("7501", "Mira");
-            GameServer.Hero me = GameServer.State.HeroByName("Mira");
+            using Player mira = Player.ToLobby("7501", "Mailer");
+            GameServer.Hero me = GameServer.State.HeroByName("Mailer");
             mira.Do("click UI_WorldMap/UI/Lobby/UI_Shortcut_MMO/Frame/btn_Post");
             Assert.True(mira.Until(() => mira.Do("show " + Box + "MessageCountValue").Contains("\"2/200\"")));
             Assert.Contains("\"1,000\"", mira.Do("show " + Row));
@@ -33,11 +33,11 @@ namespace Game.Tests
             // Oskar's note: listed in the notes tab, read, deleted.
             GameServer.Hero oskar = SocialTests.OtherHero("Oskar");
             lock (GameServer.Server.Gate)
-                GameServer.Mail.Deliver(me, new GameServer.Post { Sender = "Oskar", Box = 3, Message = "hi Mira" });
+                GameServer.Mail.Deliver(me, new GameServer.Post { Sender = "Oskar", Box = 3, Message = "hi Mailer" });
             mira.Do("click " + Box + "TabReceive");
             Assert.True(mira.Until(() => mira.Do("show " + Row).Contains("\"Note from Oskar\"")));
             mira.Do("click " + Row + "/AboutReward/ReadButton");
-            Assert.True(mira.Until(() => mira.Do("show UI_Common/UI_Mail/PanelReadMail").Contains("\"hi Mira\"")));
+            Assert.True(mira.Until(() => mira.Do("show UI_Common/UI_Mail/PanelReadMail").Contains("\"hi Mailer\"")));
             mira.Do("click " + Row + "/AboutReward/DeleteButton");
             Assert.True(mira.Until(() => !mira.Active(Row)));
             Assert.Empty(GameServer.Mail.Box(me).Posts);
@@ -46,7 +46,7 @@ namespace Game.Tests
             string[] write = { "click " + Box + "WriteMailButton", "wait 3", "type " + Writer + "NickNameInput Oskar",
                 "type " + Writer + "ContentInput hello Oskar", "click " + Writer + "SendButton" };
             mira.Do(write);
-            Assert.True(mira.Until(() => GameServer.Mail.Box(oskar).Posts.Any(p => p.Box == 3 && p.Sender == "Mira" && p.Message == "hello Oskar")));
+            Assert.True(mira.Until(() => GameServer.Mail.Box(oskar).Posts.Any(p => p.Box == 3 && p.Sender == "Mailer" && p.Message == "hello Oskar")));
             lock (GameServer.Server.Gate)
                 while (GameServer.Mail.Box(oskar).Posts.Count(p => p.Box == 3) < GameServer.Mail.MaxNotes)
                     GameServer.Mail.Deliver(oskar, new GameServer.Post { Sender = "Ann", Box = 3, Message = "hi" });
