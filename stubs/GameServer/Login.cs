@@ -84,7 +84,7 @@ namespace GameServer
             foreach (Session old in Server.Sessions(Channel.Login).Concat(Server.Sessions(Channel.World)).Where(o => o != s && o.Account == account))
             {
                 old.Send(WorldMap_SM_Protocol.SM_DISCONNECT_INFO, p => p.U8((int)E_DISCONNECTERR_PACKET.SCI_NEW_LOGIN));
-                old.Close();
+                old.EndSending();
             }
             s.Account = account;
             s_Expected.RemoveAll(e => e.Account == account);

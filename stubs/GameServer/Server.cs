@@ -133,6 +133,25 @@ namespace GameServer
             client.Close();
         }
 
+        /// <summary>Ends the sending side only: the peer reads what was sent, then the end, and closes; then so does
+        /// this session (a close with the peer's packets unread would reset the connection, and the peer could lose
+        /// the last packets).</summary>
+        public void EndSending()
+        {
+            lock (sendLock)
+            {
+                if (Closed)
+                    return;
+                try
+                {
+                    client.Client.Shutdown(SocketShutdown.Send);
+                }
+                catch (Exception e) when (e is SocketException || e is ObjectDisposedException)
+                {
+                }
+            }
+        }
+
         internal void Run(Router router)
         {
             lock (Server.Gate)
