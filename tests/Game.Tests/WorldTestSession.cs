@@ -22,8 +22,7 @@ namespace Game.Tests
             End();
             PlayerPrefs.DeleteAll();   // a fresh install: no stored language or options from another test
             LoginStart.UseRepo();
-            new GameObject("GameOption").AddComponent<GameOption>();
-            new GameObject("AssetBundleManager").AddComponent<RENNOTIA.AssetBundleManager>();
+            SceneManager.LoadScene("GameOption");   // the first scene, as the host loads it (SupportManager is made there)
             FakeGameServer.RunUntil(() => SceneManager.GetActiveScene().name == "Login", 3000);
             NetworkManager network = NetworkManager.instance;
             network.mobileWorldMapIP = "127.0.0.1";
