@@ -1,4 +1,4 @@
-// Stand-in for the game's field combat server: attacks, skills, rolls, guards and grabs strike the field's monsters near the strike; a monster at 0 HP dies and drops its MonsterStatus reward; a struck monster strikes back; a hero dies at 0 HP and revives; PK mode, its history and the revenge move. No fight is decided: a strike's damage comes from the hero's level and the skill's row of LevelUpInfo_Skill.
+// Stand-in for the game's field combat server: attacks, skills, rolls, guards and grabs strike the field's monsters near the strike; a monster at 0 HP dies and drops its World_Monster reward; a struck monster strikes back; a hero dies at 0 HP and revives; PK mode, its history and the revenge move. No fight is decided: a strike's damage comes from the hero's level and the skill's row of LevelUpInfo_Skill.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -126,8 +126,8 @@ namespace GameServer
             return World.Float(row, column);
         }
 
-        // A dead monster: FIELD_SM_DIE to the field, its reward (MonsterStatus DROP_EXP and DROP_GOLD, its DROP_ITEM
-        // as one count item) to the attacker, whose EXP and gold grow by it.
+        // A dead monster: FIELD_SM_DIE to the field, its reward (its World_Monster EXP and GOLD, its DROP_ITEM as one
+        // count item) to the attacker, whose EXP and gold grow by it.
         static void Die(Session s, FieldMonster m)
         {
             Hero h = s.Hero;
@@ -137,7 +137,7 @@ namespace GameServer
                 o.Hero.Part<Place>().Seen.Remove(m.ObjectId);
             h.Exp += m.Exp;
             h.Goods[(int)WealthType.Gold] = (h.Goods.TryGetValue((int)WealthType.Gold, out long gold) ? gold : 0) + m.Gold;
-            int item = Tables.Int(Tables.Rows("MonsterStatus").FirstOrDefault(r => Tables.Int(r, "INDEX") == m.MonsterId), "DROP_ITEM");
+            int item = Tables.Int(World.MonsterRow(m.MonsterId), "DROP_ITEM");
             s.Send(WorldMap_SM_Protocol.SM_MONSTER_REWARD_INFO, w =>
             {
                 w.U32(m.ObjectId).U64((ulong)m.Exp).U64((ulong)m.Gold).U32(0);
@@ -151,7 +151,7 @@ namespace GameServer
             });
         }
 
-        // A struck monster that lives strikes its attacker back with its MonsterStatus MAX_ATTACK: the hero's HP
+        // A struck monster that lives strikes its attacker back with its World_Monster ATTACK: the hero's HP
         // falls (FIELD_SM_SECTOR_OBJECT_HPCHANGE), and at 0 the hero dies (FIELD_SM_DIE).
         static void StrikeBack(Session s, FieldMonster m)
         {
@@ -203,8 +203,8 @@ namespace GameServer
                 Strike(s, skillId, m.X, m.Z, WorldMap_SM_Protocol.FIELD_SM_NORMALSTRUCK);
         }
 
-        // FIELD_CM_HERO_RESURRECTION (type): a dead hero comes back with full HP, where it fell (type 0) or at the town's
-        // start of its field (other types); the field sees it revive (objectID, pos).
+        // FIELD_CM_HERO_RESURRECTION (type): a dead hero comes back with full HP, where it fell (type 0) or where the
+        // field's entry portal brings a hero (other types); the field sees it revive (objectID, pos).
         static void Resurrection(Session s, PacketReader r)
         {
             if (s.Hero == null || !World.InField(s))
@@ -218,11 +218,11 @@ namespace GameServer
             p.Hp = p.MaxHp;
             if (type != 0)
             {
-                Dictionary<string, string> arrival = Tables.Rows("World_Portal").FirstOrDefault(row => Tables.Int(row, "SCENE_NUM") == p.Scene);
-                if (arrival != null)
+                Dictionary<string, string> entry = Tables.Rows("World_Portal").FirstOrDefault(row => Tables.Rows("World_Portal").Any(t => Tables.Int(t, "INDEX") == Tables.Int(row, "TARGET_AREA") && Tables.Int(t, "SCENE_NUM") == p.Scene));
+                if (entry != null)
                 {
-                    h.X = World.Float(arrival, "END_POSX");
-                    h.Z = World.Float(arrival, "END_POSZ");
+                    h.X = World.Float(entry, "END_POSX");
+                    h.Z = World.Float(entry, "END_POSZ");
                 }
             }
             foreach (Session o in WithNeighbours(s))

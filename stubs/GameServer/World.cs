@@ -110,7 +110,8 @@ namespace GameServer
 
         // LOBBY_CM_MAP_PORTALWARP (Request_MapPortalWarp, or Request_ReserveField's map id): the portal of World_Portal
         // where the hero stands (a map id picks its portal), answered with this program's world-map address and
-        // the portal; the client checks out and loads the arrival portal's scene.
+        // the portal; the client checks out and loads the scene of the portal's target (TARGET_AREA), and the hero
+        // stands at the portal's END_POS.
         static void LobbyPortalWarp(Session s, PacketReader r)
         {
             if (s.Hero == null)
@@ -145,8 +146,8 @@ namespace GameServer
             Place p = h.Part<Place>();
             p.Scene = Tables.Int(arrival, "SCENE_NUM");
             p.Region = RegionOfScene(p.Scene);
-            h.X = Float(arrival, "END_POSX");
-            h.Z = Float(arrival, "END_POSZ");
+            h.X = Float(departure, "END_POSX");
+            h.Z = Float(departure, "END_POSZ");
             ExpectArrival(h);
             s.Send(reply, w => w.SockAddr(Server.Address, Server.WorldPort).U32((uint)index));
         }
@@ -394,7 +395,7 @@ namespace GameServer
                 o.Send(WorldMap_SM_Protocol.FIELD_SM_SECTOR_REMOBJECT, w => w.U32(ObjectId(s.Hero)));
         }
 
-        /// <summary>The monsters of a field scene: one at each spawn point of World_MapRP (monster, position) for the scene, its HP and drop from MonsterStatus.</summary>
+        /// <summary>The monsters of a field scene: one at each spawn point of World_MapRP (monster, position) for the scene; its HP, attack, EXP, gold and drop from its World_Monster row (columns the client does not read).</summary>
         public static void Spawn(int scene)
         {
             if (!s_SpawnedScenes.Add(scene))
@@ -403,8 +404,8 @@ namespace GameServer
             {
                 int zen = Tables.Int(rp, "INDEX");
                 int monsterId = Tables.Int(rp, "MONSTERID");
-                Dictionary<string, string> status = Tables.Rows("MonsterStatus").FirstOrDefault(r => Tables.Int(r, "INDEX") == monsterId);
-                int hp = Math.Max(1, Tables.Int(status, "HP", 100));
+                Dictionary<string, string> monster = MonsterRow(monsterId);
+                int hp = Math.Max(1, Tables.Int(monster, "HP", 100));
                 FieldMonster m = new FieldMonster
                 {
                     ObjectId = MonsterObjectBase + (uint)zen,
@@ -415,12 +416,17 @@ namespace GameServer
                     Z = Float(rp, "RESPAWNY"),
                     Hp = hp,
                     MaxHp = hp,
-                    Attack = Tables.Int(status, "MAX_ATTACK"),
-                    Exp = Tables.Int(status, "DROP_EXP"),
-                    Gold = Tables.Int(status, "DROP_GOLD"),
+                    Attack = Tables.Int(monster, "ATTACK"),
+                    Exp = Tables.Int(monster, "EXP"),
+                    Gold = Tables.Int(monster, "GOLD"),
                 };
                 Monsters[m.ObjectId] = m;
             }
+        }
+
+        public static Dictionary<string, string> MonsterRow(int monsterId)
+        {
+            return Tables.Rows("World_Monster").FirstOrDefault(r => Tables.Int(r, "INDEX") == monsterId);
         }
 
         public static int RegionOfScene(int scene)

@@ -26,6 +26,16 @@ namespace UnityEngine
         public Coroutine StartCoroutine(string methodName, object value)
         {
             MethodInfo method = MessageCache.FindMethod(GetType(), methodName, value == null ? 0 : 1);
+            // Of overloads by the name, the one whose parameter takes the value.
+            if (method != null && value != null && !method.GetParameters()[0].ParameterType.IsInstanceOfType(value))
+                for (Type t = GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+                    foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                        if (m.Name == methodName && m.GetParameters().Length == 1 && m.GetParameters()[0].ParameterType.IsInstanceOfType(value))
+                        {
+                            method = m;
+                            t = typeof(MonoBehaviour);
+                            break;
+                        }
             if (method == null && value == null)
                 method = MessageCache.FindMethod(GetType(), methodName, 1);
             if (method == null || !typeof(IEnumerator).IsAssignableFrom(method.ReturnType))
