@@ -29,6 +29,8 @@ namespace UnityEngine
         public bool IsName(string name)
         {
             if (name == null) return false;
+            // Before any state is played there is no named state (a controller's default state has a name).
+            if (m_Name == null && m_Hash == 0) return false;
             if (m_Name == null) return Animator.StringToHash(name) == m_Hash;
             if (name == m_Name || Animator.FullPath(name) == Animator.FullPath(m_Name)) return true;
             int dot = m_Name.LastIndexOf('.');
