@@ -41,7 +41,7 @@ namespace GameServer
         public const int TownRegion = 501;
         public const int TownScene = 2001;
         public const float TownX = 10f, TownZ = 20f;
-        public const int HeroMaxHp = 1000;
+        public const int HeroMaxHp = 100;
         /// <summary>How far a hero sees the field's objects (its sector).</summary>
         public const float SectorRange = 30f;
         const uint MonsterObjectBase = 900000;

@@ -1,0 +1,90 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The world and its field, played from the start against the stand-in server (issue 17): walking in town,
+    /// the way into the field (Level_Field_A: its zone, its sector's monsters, placed), walking there until the
+    /// sector gains a monster, the way back to town, and a fight: strikes lower a monster's HP until it dies and
+    /// drops its reward.
+    /// </summary>
+    public class WorldFieldTests
+    {
+        const string ToField = "click LobbyUI/Btn_GoToField";
+        const string Attack = "click UI_WorldMap/UI/Common/Bottom_Right/UI_Buttons/Btn_ATTACK";
+
+        static GameServer.Hero ServerHero(string name)
+        {
+            lock (GameServer.Server.Gate)
+                return GameServer.State.HeroByName(name);
+        }
+
+        static Player ToField_(string uid, string name)
+        {
+            Player p = Player.ToLobby(uid, name);
+            p.Do("wait 10", ToField);
+            Assert.True(p.Until(() => p.Scene == "Level_Field_A" && WorldMap_FieldManager.instance.GetLocalPlayerController() != null, 20000));
+            return p;
+        }
+
+        // Job 8: the stick walks the hero; its moves reach the server, which keeps where it stands.
+        [Fact]
+        public void TheStickWalksTheHeroInTownAndTheServerKeepsItsPlace()
+        {
+            using (Player p = Player.ToLobby("7171", "Walker"))
+            {
+                p.Do("wait 10", "stick 1 0 40", "wait 40");
+
+                Vector3 at = WorldMapLobby.instance.GetLocalPlayerController().transform.position;
+                Assert.True(at.x > 12f);
+                Assert.True(p.Until(() => ServerHero("Walker").X > 11f));
+                Assert.Equal("Level_ComLobby_A", p.Scene);
+            }
+        }
+
+        // Job 9 (from the portal's request: the portal itself is a trigger of the engine's physics) and job 8 in
+        // the field: the portal warp's scene with the hero at the portal's end and its sector's monsters; walking
+        // east brings the orc into the sector; job 12: the exit's return to town.
+        [Fact]
+        public void ThePortalLeadsIntoTheFieldWhereWalkingFindsMoreMonstersAndTheExitLeadsBack()
+        {
+            using (Player p = ToField_("7172", "Ranger"))
+            {
+                Vector3 at = WorldMap_FieldManager.instance.GetLocalPlayerPosition();
+                Assert.Equal(new Vector2(120f, 50f), new Vector2(at.x, at.z));
+                Assert.True(p.Until(() => p.Active("Unit_Pool/Monster_Pool/Pool_IDS_Mon_Wolf/907002_30001")));
+                Assert.False(p.Active("Unit_Pool/Monster_Pool/Pool_IDS_Mon_Orc/907003_30002"));
+
+                p.Do("stick 1 0 150", "wait 150");
+                Assert.True(p.Until(() => p.Active("Unit_Pool/Monster_Pool/Pool_IDS_Mon_Orc/907003_30002")));
+                Assert.True(ServerHero("Ranger").X > 140f);
+
+                p.Do("click UI_WorldMap/UI/Common/Top_Right/Btn_Exit", "click UI_WorldMap/UI/Common/Top_Right/UI_SceneExit/Btn_Top");
+                Assert.True(p.Until(() => p.Scene == "Level_ComLobby_A" && WorldMapLobby.instance.GetLocalPlayerController() != null, 20000));
+                Assert.Equal(2001, ServerHero("Ranger").Part<GameServer.Place>().Scene);
+            }
+        }
+
+        // Job 15: two blows kill the wolf beside the entry; its panel shows its HP fall to 0, the drop panel its
+        // EXP and item, and the hero's EXP grows by the wolf's.
+        [Fact]
+        public void BlowsLowerTheWolfsHpUntilItDiesAndDropsItsReward()
+        {
+            using (Player p = ToField_("7173", "Slayer"))
+            {
+                p.Do("wait 30", Attack, "wait 40");
+                Assert.Contains("LabelHP \"10/20\"", p.Do("show UI_WorldMap/UI/Field/UI_MonsterInfo"));
+
+                p.Do(Attack);
+                Assert.True(p.Until(() => p.Active("UI_WorldMap/UI/Field/UI_FieldDrop/Drop_Item/Item0")));
+                string screen = p.Do("show UI_WorldMap/UI/Field");
+                Assert.Contains("LabelHP \"0/20\"", screen);
+                Assert.Contains("EXP +40", screen);
+                Assert.Contains("spt_ItemIcon sprite=icon_sword", screen);
+                Assert.Equal(40, ServerHero("Slayer").Exp);
+            }
+        }
+    }
+}
