@@ -155,6 +155,7 @@ namespace GameServer
             });
             foreach (Session other in Server.Sessions(Channel.World).Where(o => o.Hero != null && o.Hero != hero))
                 other.Send(WorldMap_SM_Protocol.LOBBY_SM_HERO_INFO, p => HeroInfo(p, hero));
+            World.LobbyEntered(s);
         }
 
         /// <summary>A lobby hero record (CSPACKET_LOBBY_HEROINFO, 169 bytes): no guild, equipment, title, mount or costume.</summary>

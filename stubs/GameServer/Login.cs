@@ -30,7 +30,7 @@ namespace GameServer
 
         /// <summary>
         /// A sealed check-in of this account is due on the channel (its content cannot be read, so the
-        /// check-ins are taken in the order they were announced); then runs with the session checked in.
+        /// check-ins are taken newest announced first); then runs with the session checked in.
         /// </summary>
         public static void ExpectCheckIn(Channel channel, Account account, Action<Session> then)
         {
@@ -138,7 +138,8 @@ namespace GameServer
 
         static void CheckIn(Session s)
         {
-            int i = s_Expected.FindIndex(e => e.Channel == s.Channel);
+            // The newest announced first: an older one whose client went away before joining stays behind.
+            int i = s_Expected.FindLastIndex(e => e.Channel == s.Channel);
             if (i < 0)
             {
                 Console.WriteLine("  a check-in that no connect info announced: closed");

@@ -204,6 +204,12 @@ namespace GameServer
 
         // ---- Channels ----
 
+        /// <summary>After a lobby's entry: the channel the hero is on (LOBBY_SM_CHANNEL_NOTIFY), which the channel panel shows.</summary>
+        public static void LobbyEntered(Session s)
+        {
+            s.Send(WorldMap_SM_Protocol.LOBBY_SM_CHANNEL_NOTIFY, w => w.U32((uint)s.Hero.Part<Place>().Channel));
+        }
+
         /// <summary>The lobby's channels: CHANNELS of System_Variable, else three.</summary>
         static int ChannelCount()
         {

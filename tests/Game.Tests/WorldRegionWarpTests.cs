@@ -50,7 +50,7 @@ namespace Game.Tests
             var stream = WorldTestSession.JoinWebLobby(out SingleDungeonData dungeon);
             Assert.NotNull(stream);
 
-            FakeGameServer.Send(stream, RegionWarp(40123, 501, 150f, 50f));
+            FakeGameServer.Send(stream, RegionWarp(40123, 502, 150f, 50f));
             byte[] checkout = FakeGameServer.ReadFrameWhileRunning(stream);
             Assert.NotNull(checkout);
             Assert.Equal((uint)WorldMap_CM_Protocol.LOBBY_CM_ACCOUNT_CHECKOUT, WorldTestSession.MessageId(checkout));
