@@ -44,6 +44,22 @@ namespace Game.Tests
             }
         }
 
+        // Job 11: the lobby shows its channel; the channel button lists the other channels.
+        [Fact]
+        public void TheChannelPanelShowsTheChannelAndListsTheOthers()
+        {
+            using (Player p = Player.ToLobby("7174", "Hopper"))
+            {
+                const string Panel = "UI_WorldMap/UI/Common/Top_Right/UI_Channel";
+                Assert.True(p.Until(() => p.Do("show " + Panel).Contains("lbl_ChanelID \"CH.1\"")));
+
+                p.Do("click " + Panel + "/CurrentChannel/Btn_ChannelList");
+                Assert.True(p.Until(() => p.Active(Panel + "/ChannelList/Frame/ScrollView/Grid/CH.3")));
+                Assert.Contains("lbl_Channel \"CH.2\"", p.Do("show " + Panel + "/ChannelList"));
+                Assert.False(p.Active(Panel + "/ChannelList/Frame/ScrollView/Grid/CH.1"));
+            }
+        }
+
         // Job 9 (from the portal's request: the portal itself is a trigger of the engine's physics) and job 8 in
         // the field: the portal warp's scene with the hero at the portal's end and its sector's monsters; walking
         // east brings the orc into the sector; job 12: the exit's return to town.
