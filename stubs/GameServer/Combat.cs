@@ -96,7 +96,11 @@ namespace GameServer
             int damage = Damage(h, skillId);
             List<FieldMonster> hit = World.Monsters.Values.Where(m => m.Scene == place.Scene && !m.Dead && World.Dist(x, z, m.X, m.Z) <= range).ToList();
             foreach (FieldMonster m in hit)
+            {
                 m.Hp = Math.Max(0, m.Hp - damage);
+                if (m.Dead)
+                    m.DiedAt = DateTime.UtcNow;
+            }
             foreach (Session o in WithNeighbours(s))
                 o.Send(struck, w =>
                 {

@@ -32,6 +32,9 @@ namespace GameServer
         public int Hp, MaxHp;
         public int Attack;
         public int Exp, Gold;
+        /// <summary>Seconds after its death that the monster stands again (World_MapRP RESPAWNTIME), and when it died.</summary>
+        public int Respawn;
+        public DateTime DiedAt;
         public bool Dead => Hp <= 0;
     }
 
@@ -309,6 +312,9 @@ namespace GameServer
                 p.Hp = p.MaxHp;
             }
             Spawn(p.Scene);
+            // The scene's monsters dead longer than their respawn time stand again, at full HP.
+            foreach (FieldMonster m in Monsters.Values.Where(m => m.Scene == p.Scene && m.Dead && (DateTime.UtcNow - m.DiedAt).TotalSeconds >= m.Respawn))
+                m.Hp = m.MaxHp;
             s.Send(WorldMap_SM_Protocol.FIELD_SM_ACCOUNT_CHECKIN, w => w.U16(0));
             s.Send(WorldMap_SM_Protocol.FIELD_SM_HERO_LOADINFO, w =>
             {
@@ -425,6 +431,7 @@ namespace GameServer
                     Attack = Tables.Int(monster, "ATTACK"),
                     Exp = Tables.Int(monster, "EXP"),
                     Gold = Tables.Int(monster, "GOLD"),
+                    Respawn = Tables.Int(rp, "RESPAWNTIME"),
                 };
                 Monsters[m.ObjectId] = m;
             }
@@ -457,7 +464,10 @@ namespace GameServer
             w.U32(ObjectId(h)).WFixed(h.Name, 34).U32((uint)h.Class).U32((uint)p.Hp).U32((uint)p.MaxHp);
             w.WFixed("", 50).U32(0).U8(0).U32(0);
             w.U8(0).U8(p.Dead ? 1 : 0).U8(p.PkMode).U8(0).U16(h.Level);
-            w.Zeros(16).U8(0).Zeros(6);
+            w.Zeros(16).U8(0);
+            List<int> skills = SelectSkills(h);
+            for (int i = 0; i < 3; i++)
+                w.U16(i < skills.Count ? skills[i] : 0);
             w.F32(h.X).F32(h.Z).F32(p.DirX).F32(p.DirZ).F32(MoveSpeed(h)).F32(1f);
             w.U32(0).U32(0).U8(0).U8(0).Zeros(16).Zeros(4);
         }
@@ -484,6 +494,14 @@ namespace GameServer
         {
             w.U32(m.ObjectId).U8(2).U8(0).F32(m.X).F32(m.Z).F32(0f).F32(1f).U32((uint)m.Zen);
             w.U32((uint)m.Hp).U32((uint)m.MaxHp).U32(0).U32(0).F32(m.X).F32(m.Z).F32(1f).F32(1f);
+        }
+
+        /// <summary>The hero's skills in its three slots: its class's skills of BaseInfo_Character_SkillList that its level has unlocked, by their index.</summary>
+        public static List<int> SelectSkills(Hero h)
+        {
+            return Tables.Rows("BaseInfo_Character_SkillList")
+                .Where(r => Tables.Int(r, "JOB_ID") == h.Class && Tables.Int(r, "UNLOCK_LEVEL") <= h.Level)
+                .OrderBy(r => Tables.Int(r, "SKILL_INDEX")).Select(r => Tables.Int(r, "SKILL_ID")).Take(3).ToList();
         }
 
         static long Goods(Hero h, WealthType type)

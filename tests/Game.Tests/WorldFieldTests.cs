@@ -102,5 +102,26 @@ namespace Game.Tests
                 Assert.Equal(40, ServerHero("Slayer").Exp);
             }
         }
+    
+
+        // Job 16: the first skill's button sends it; the reply starts its cool-down on the button; its hit (an event of
+        // the skill's animation clip, which only the engine's animation fires: the test fires it, as the clip would)
+        // strikes the wolf beside the entry.
+        [Fact]
+        public void TheSkillStartsItsCoolDownAndItsHitStrikesTheWolf()
+        {
+            using (Player p = ToField_("7175", "Caster"))
+            {
+                const string Skill = "UI_WorldMap/UI/Common/Bottom_Right/UI_Buttons/Btn_SKILL1";
+                p.Do("wait 30", "click " + Skill, "wait 10");
+                Assert.DoesNotContain("lbl_Time \"\"", p.Do("show " + Skill));
+
+                p.Do("wait 20");
+                WorldMap_FieldManager.instance.GetLocalPlayerController().AniEventSkillStrike_World();
+                Assert.True(p.Until(() => p.Active("UI_WorldMap/UI/Field/UI_FieldDrop/Drop_Exp/Exp0")));
+                lock (GameServer.Server.Gate)
+                    Assert.True(GameServer.World.Monsters[907001].Dead);
+            }
+        }
     }
 }
