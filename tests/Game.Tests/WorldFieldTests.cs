@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -6,9 +5,9 @@ namespace Game.Tests
 {
     /// <summary>
     /// The world and its field, played from the start against the stand-in server (issue 17): walking in town,
-    /// the way into the field (Level_Field_A: its zone, its sector's monsters, placed), walking there until the
-    /// sector gains a monster, the way back to town, and a fight: strikes lower a monster's HP until it dies and
-    /// drops its reward.
+    /// the channels, the way into the field (Level_Field_A: its zone, its sector's monsters, placed), walking
+    /// there until the sector gains a monster, the way back to town, and a fight: blows and a skill lower a
+    /// monster's HP until it dies and drops its reward.
     /// </summary>
     public class WorldFieldTests
     {
