@@ -122,5 +122,33 @@ namespace Game.Tests
                     Assert.True(GameServer.World.Monsters[907001].Dead);
             }
         }
+        // Job 18: the orc struck twice strikes back twice (its ATTACK 80 of the hero's 100 HP): the hero dies, its
+        // death panel shows when the die clip ends; the free revival brings it back where it fell, the panel closed;
+        // in town the guide after a death.
+        [Fact]
+        public void TheOrcKillsTheHeroWhoRevivesWhereItFell()
+        {
+            using (Player p = ToField_("7176", "Fallen"))
+            {
+                const string Die = "UI_WorldMap/UI/Common/Center/UI_WorldDie";
+                p.Do("wait 30", "stick 0.97 0.22 200", "wait 200", "stick 0.9 0.44 80", "wait 80"); // to the orc (165, 60)
+                Assert.True(p.Until(() => p.Active("Unit_Pool/Monster_Pool/Pool_IDS_Mon_Orc/907003_30002")));
+                p.Do("wait 60", Attack, "wait 80", Attack);
+                Assert.True(p.Until(() => p.Active(Die), 20000));
+                Assert.Contains("Text \"Revive\"", p.Do("show " + Die));
+
+                p.Do("click " + Die + "/spt_Background/btn_Exit");
+                Assert.True(p.Until(() => !p.Active(Die)));
+                Assert.False(ServerHero("Fallen").Part<GameServer.Place>().Dead);
+
+                // Back in town, the revived hero is shown the guide to grow stronger; its close button closes it.
+                const string Guide = "UI_WorldMap/UI/DeadGuide(Clone)";
+                p.Do("click UI_WorldMap/UI/Common/Top_Right/Btn_Exit", "click UI_WorldMap/UI/Common/Top_Right/UI_SceneExit/Btn_Top");
+                Assert.True(p.Until(() => p.Active(Guide), 20000));
+                Assert.Contains("lbl_HeadText \"Grow stronger\"", p.Do("show " + Guide));
+                p.Do("click " + Guide + "/ButtonSet/btn_Exit", "wait 5");
+                Assert.False(p.Active(Guide));
+            }
+        }
     }
 }
