@@ -150,5 +150,24 @@ namespace Game.Tests
                 Assert.False(p.Active(Guide));
             }
         }
+        // Job 19: the HUD's PK icon opens the PK panel (it asks the history); the murderer mode goes to the server, which
+        // shows it to the field: the hero's icon changes; the panel closes.
+        [Fact]
+        public void ThePkPanelSetsTheMurdererMode()
+        {
+            using (Player p = ToField_("7177", "Outlaw"))
+            {
+                const string Icon = "UI_WorldMap/UI/Common/Top_Left/UI_UserInfo/Character/spt_PKModeIcon", Pk = "UI_WorldMap/UI/PkMode(Clone)";
+                p.Do("wait 10", "click " + Icon);
+                Assert.True(p.Until(() => p.Active(Pk)));
+                Assert.False(p.Active(Pk + "/MyPkRecord/Pk_Record/spt_Kill_Record_00"));
+
+                p.Do("click " + Pk + "/PKSelectWindow/PKModeButton/btn_PKMode_Murderer");
+                Assert.True(p.Until(() => p.Do("show " + Icon).Contains("sprite=icon_status_04")));
+                Assert.Equal(3, ServerHero("Outlaw").Part<GameServer.Place>().PkMode);
+                p.Do("click " + Pk + "/btn_Close", "wait 5");
+                Assert.False(p.Active(Pk));
+            }
+        }
     }
 }
