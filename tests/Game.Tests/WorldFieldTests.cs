@@ -5,7 +5,7 @@ namespace Game.Tests
 {
     /// <summary>
     /// The world and its field, played from the start against the stand-in server (issue 17): walking in town,
-    /// the channels, the way into the field (Level_Field_A: its zone, its sector's monsters, placed), walking
+    /// the channels and a change, the way into the field (Level_Field_A: its zone, its sector's monsters, placed), walking
     /// there until the sector gains a monster, the way back to town, and a fight: blows and a skill lower a
     /// monster's HP until it dies and drops its reward.
     /// </summary>
@@ -43,9 +43,9 @@ namespace Game.Tests
             }
         }
 
-        // Job 11: the lobby shows its channel; the channel button lists the other channels.
+        // Job 11: the lobby shows its channel; the channel button lists the other channels; a change to one of them.
         [Fact]
-        public void TheChannelPanelShowsTheChannelAndListsTheOthers()
+        public void TheChannelPanelListsTheChannelsAndChangesToAnother()
         {
             using (Player p = Player.ToLobby("7174", "Hopper"))
             {
@@ -56,6 +56,12 @@ namespace Game.Tests
                 Assert.True(p.Until(() => p.Active(Panel + "/ChannelList/Frame/ScrollView/Grid/CH.3")));
                 Assert.Contains("lbl_Channel \"CH.2\"", p.Do("show " + Panel + "/ChannelList"));
                 Assert.False(p.Active(Panel + "/ChannelList/Frame/ScrollView/Grid/CH.1"));
+
+                // The change to channel 2, confirmed: the town again, on channel 2.
+                p.Do("press " + Panel + "/ChannelList/Frame/ScrollView/Grid/CH.2/btn_ChannelMove", "wait 5",
+                    "click UI_Common/Popup_TitleTwoButton/Frame/SpriteFrame/ButtonOne");
+                Assert.True(p.Until(() => p.Do("show " + Panel).Contains("lbl_ChanelID \"CH.2\""), 20000));
+                Assert.Equal(2, ServerHero("Hopper").Part<GameServer.Place>().Channel);
             }
         }
 
