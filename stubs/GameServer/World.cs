@@ -32,6 +32,9 @@ namespace GameServer
         public int Hp, MaxHp;
         public int Attack;
         public int Exp, Gold;
+        /// <summary>Seconds after its death that the monster stands again (World_MapRP RESPAWNTIME), and when it died.</summary>
+        public int Respawn;
+        public DateTime DiedAt;
         public bool Dead => Hp <= 0;
     }
 
@@ -41,7 +44,7 @@ namespace GameServer
         public const int TownRegion = 501;
         public const int TownScene = 2001;
         public const float TownX = 10f, TownZ = 20f;
-        public const int HeroMaxHp = 1000;
+        public const int HeroMaxHp = 100;
         /// <summary>How far a hero sees the field's objects (its sector).</summary>
         public const float SectorRange = 30f;
         const uint MonsterObjectBase = 900000;
@@ -110,7 +113,8 @@ namespace GameServer
 
         // LOBBY_CM_MAP_PORTALWARP (Request_MapPortalWarp, or Request_ReserveField's map id): the portal of World_Portal
         // where the hero stands (a map id picks its portal), answered with this program's world-map address and
-        // the portal; the client checks out and loads the arrival portal's scene.
+        // the portal; the client checks out and loads the scene of the portal's target (TARGET_AREA), and the hero
+        // stands at the portal's END_POS.
         static void LobbyPortalWarp(Session s, PacketReader r)
         {
             if (s.Hero == null)
@@ -145,8 +149,8 @@ namespace GameServer
             Place p = h.Part<Place>();
             p.Scene = Tables.Int(arrival, "SCENE_NUM");
             p.Region = RegionOfScene(p.Scene);
-            h.X = Float(arrival, "END_POSX");
-            h.Z = Float(arrival, "END_POSZ");
+            h.X = Float(departure, "END_POSX");
+            h.Z = Float(departure, "END_POSZ");
             ExpectArrival(h);
             s.Send(reply, w => w.SockAddr(Server.Address, Server.WorldPort).U32((uint)index));
         }
@@ -202,6 +206,12 @@ namespace GameServer
         }
 
         // ---- Channels ----
+
+        /// <summary>After a lobby's entry: the channel the hero is on (LOBBY_SM_CHANNEL_NOTIFY), which the channel panel shows.</summary>
+        public static void LobbyEntered(Session s)
+        {
+            s.Send(WorldMap_SM_Protocol.LOBBY_SM_CHANNEL_NOTIFY, w => w.U32((uint)s.Hero.Part<Place>().Channel));
+        }
 
         /// <summary>The lobby's channels: CHANNELS of System_Variable, else three.</summary>
         static int ChannelCount()
@@ -302,6 +312,9 @@ namespace GameServer
                 p.Hp = p.MaxHp;
             }
             Spawn(p.Scene);
+            // The scene's monsters dead longer than their respawn time stand again, at full HP.
+            foreach (FieldMonster m in Monsters.Values.Where(m => m.Scene == p.Scene && m.Dead && (DateTime.UtcNow - m.DiedAt).TotalSeconds >= m.Respawn))
+                m.Hp = m.MaxHp;
             s.Send(WorldMap_SM_Protocol.FIELD_SM_ACCOUNT_CHECKIN, w => w.U16(0));
             s.Send(WorldMap_SM_Protocol.FIELD_SM_HERO_LOADINFO, w =>
             {
@@ -394,7 +407,7 @@ namespace GameServer
                 o.Send(WorldMap_SM_Protocol.FIELD_SM_SECTOR_REMOBJECT, w => w.U32(ObjectId(s.Hero)));
         }
 
-        /// <summary>The monsters of a field scene: one at each spawn point of World_MapRP (monster, position) for the scene, its HP and drop from MonsterStatus.</summary>
+        /// <summary>The monsters of a field scene: one at each spawn point of World_MapRP (monster, position) for the scene; its HP, attack, EXP, gold and drop from its World_Monster row (columns the client does not read).</summary>
         public static void Spawn(int scene)
         {
             if (!s_SpawnedScenes.Add(scene))
@@ -403,8 +416,8 @@ namespace GameServer
             {
                 int zen = Tables.Int(rp, "INDEX");
                 int monsterId = Tables.Int(rp, "MONSTERID");
-                Dictionary<string, string> status = Tables.Rows("MonsterStatus").FirstOrDefault(r => Tables.Int(r, "INDEX") == monsterId);
-                int hp = Math.Max(1, Tables.Int(status, "HP", 100));
+                Dictionary<string, string> monster = MonsterRow(monsterId);
+                int hp = Math.Max(1, Tables.Int(monster, "HP", 100));
                 FieldMonster m = new FieldMonster
                 {
                     ObjectId = MonsterObjectBase + (uint)zen,
@@ -415,12 +428,18 @@ namespace GameServer
                     Z = Float(rp, "RESPAWNY"),
                     Hp = hp,
                     MaxHp = hp,
-                    Attack = Tables.Int(status, "MAX_ATTACK"),
-                    Exp = Tables.Int(status, "DROP_EXP"),
-                    Gold = Tables.Int(status, "DROP_GOLD"),
+                    Attack = Tables.Int(monster, "ATTACK"),
+                    Exp = Tables.Int(monster, "EXP"),
+                    Gold = Tables.Int(monster, "GOLD"),
+                    Respawn = Tables.Int(rp, "RESPAWNTIME"),
                 };
                 Monsters[m.ObjectId] = m;
             }
+        }
+
+        public static Dictionary<string, string> MonsterRow(int monsterId)
+        {
+            return Tables.Rows("World_Monster").FirstOrDefault(r => Tables.Int(r, "INDEX") == monsterId);
         }
 
         public static int RegionOfScene(int scene)
@@ -445,7 +464,10 @@ namespace GameServer
             w.U32(ObjectId(h)).WFixed(h.Name, 34).U32((uint)h.Class).U32((uint)p.Hp).U32((uint)p.MaxHp);
             w.WFixed("", 50).U32(0).U8(0).U32(0);
             w.U8(0).U8(p.Dead ? 1 : 0).U8(p.PkMode).U8(0).U16(h.Level);
-            w.Zeros(16).U8(0).Zeros(6);
+            w.Zeros(16).U8(0);
+            List<int> skills = SelectSkills(h);
+            for (int i = 0; i < 3; i++)
+                w.U16(i < skills.Count ? skills[i] : 0);
             w.F32(h.X).F32(h.Z).F32(p.DirX).F32(p.DirZ).F32(MoveSpeed(h)).F32(1f);
             w.U32(0).U32(0).U8(0).U8(0).Zeros(16).Zeros(4);
         }
@@ -472,6 +494,14 @@ namespace GameServer
         {
             w.U32(m.ObjectId).U8(2).U8(0).F32(m.X).F32(m.Z).F32(0f).F32(1f).U32((uint)m.Zen);
             w.U32((uint)m.Hp).U32((uint)m.MaxHp).U32(0).U32(0).F32(m.X).F32(m.Z).F32(1f).F32(1f);
+        }
+
+        /// <summary>The hero's skills in its three slots: its class's skills of BaseInfo_Character_SkillList that its level has unlocked, by their index.</summary>
+        public static List<int> SelectSkills(Hero h)
+        {
+            return Tables.Rows("BaseInfo_Character_SkillList")
+                .Where(r => Tables.Int(r, "JOB_ID") == h.Class && Tables.Int(r, "UNLOCK_LEVEL") <= h.Level)
+                .OrderBy(r => Tables.Int(r, "SKILL_INDEX")).Select(r => Tables.Int(r, "SKILL_ID")).Take(3).ToList();
         }
 
         static long Goods(Hero h, WealthType type)

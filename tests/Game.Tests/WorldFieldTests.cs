@@ -1,0 +1,179 @@
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The world and its field, played from the start against the stand-in server (issue 17): walking in town,
+    /// the channels and a change, the way into the field (Level_Field_A: its zone, its sector's monsters, placed), walking
+    /// there until the sector gains a monster, the way back to town, and a fight: blows and a skill lower a
+    /// monster's HP until it dies and drops its reward.
+    /// </summary>
+    public class WorldFieldTests
+    {
+        const string ToField = "click LobbyUI/Btn_GoToField";
+        const string Attack = "click UI_WorldMap/UI/Common/Bottom_Right/UI_Buttons/Btn_ATTACK";
+
+        static GameServer.Hero ServerHero(string name)
+        {
+            lock (GameServer.Server.Gate)
+                return GameServer.State.HeroByName(name);
+        }
+
+        static Player ToField_(string uid, string name)
+        {
+            Player p = Player.ToLobby(uid, name);
+            p.Do("wait 10", ToField);
+            Assert.True(p.Until(() => p.Scene == "Level_Field_A" && WorldMap_FieldManager.instance.GetLocalPlayerController() != null, 20000));
+            return p;
+        }
+
+        // Job 8: the stick walks the hero; its moves reach the server, which keeps where it stands.
+        [Fact]
+        public void TheStickWalksTheHeroInTownAndTheServerKeepsItsPlace()
+        {
+            using (Player p = Player.ToLobby("7171", "Walker"))
+            {
+                p.Do("wait 10", "stick 1 0 40", "wait 40");
+
+                Vector3 at = WorldMapLobby.instance.GetLocalPlayerController().transform.position;
+                Assert.True(at.x > 12f);
+                Assert.True(p.Until(() => ServerHero("Walker").X > 11f));
+                Assert.Equal("Level_ComLobby_A", p.Scene);
+            }
+        }
+
+        // Job 11: the lobby shows its channel; the channel button lists the other channels; a change to one of them.
+        [Fact]
+        public void TheChannelPanelListsTheChannelsAndChangesToAnother()
+        {
+            using (Player p = Player.ToLobby("7174", "Hopper"))
+            {
+                const string Panel = "UI_WorldMap/UI/Common/Top_Right/UI_Channel";
+                Assert.True(p.Until(() => p.Do("show " + Panel).Contains("lbl_ChanelID \"CH.1\"")));
+
+                p.Do("click " + Panel + "/CurrentChannel/Btn_ChannelList");
+                Assert.True(p.Until(() => p.Active(Panel + "/ChannelList/Frame/ScrollView/Grid/CH.3")));
+                Assert.Contains("lbl_Channel \"CH.2\"", p.Do("show " + Panel + "/ChannelList"));
+                Assert.False(p.Active(Panel + "/ChannelList/Frame/ScrollView/Grid/CH.1"));
+
+                // The change to channel 2, confirmed: the town again, on channel 2.
+                p.Do("press " + Panel + "/ChannelList/Frame/ScrollView/Grid/CH.2/btn_ChannelMove", "wait 5",
+                    "click UI_Common/Popup_TitleTwoButton/Frame/SpriteFrame/ButtonOne");
+                Assert.True(p.Until(() => p.Do("show " + Panel).Contains("lbl_ChanelID \"CH.2\""), 20000));
+                Assert.Equal(2, ServerHero("Hopper").Part<GameServer.Place>().Channel);
+            }
+        }
+
+        // Job 9 (from the portal's request: the portal itself is a trigger of the engine's physics) and job 8 in
+        // the field: the portal warp's scene with the hero at the portal's end and its sector's monsters; walking
+        // east brings the orc into the sector; job 12: the exit's return to town.
+        [Fact]
+        public void ThePortalLeadsIntoTheFieldWhereWalkingFindsMoreMonstersAndTheExitLeadsBack()
+        {
+            using (Player p = ToField_("7172", "Ranger"))
+            {
+                Vector3 at = WorldMap_FieldManager.instance.GetLocalPlayerPosition();
+                Assert.Equal(new Vector2(120f, 50f), new Vector2(at.x, at.z));
+                Assert.True(p.Until(() => p.Active("Unit_Pool/Monster_Pool/Pool_IDS_Mon_Wolf/907002_30001")));
+                Assert.False(p.Active("Unit_Pool/Monster_Pool/Pool_IDS_Mon_Orc/907003_30002"));
+
+                p.Do("stick 1 0 150", "wait 150");
+                Assert.True(p.Until(() => p.Active("Unit_Pool/Monster_Pool/Pool_IDS_Mon_Orc/907003_30002")));
+                Assert.True(ServerHero("Ranger").X > 140f);
+
+                p.Do("click UI_WorldMap/UI/Common/Top_Right/Btn_Exit", "click UI_WorldMap/UI/Common/Top_Right/UI_SceneExit/Btn_Top");
+                Assert.True(p.Until(() => p.Scene == "Level_ComLobby_A" && WorldMapLobby.instance.GetLocalPlayerController() != null, 20000));
+                Assert.Equal(2001, ServerHero("Ranger").Part<GameServer.Place>().Scene);
+            }
+        }
+
+        // Job 15: two blows kill the wolf beside the entry; its panel shows its HP fall to 0, the drop panel its
+        // EXP and item, and the hero's EXP grows by the wolf's.
+        [Fact]
+        public void BlowsLowerTheWolfsHpUntilItDiesAndDropsItsReward()
+        {
+            using (Player p = ToField_("7173", "Slayer"))
+            {
+                p.Do("wait 30", Attack, "wait 40");
+                Assert.Contains("LabelHP \"10/20\"", p.Do("show UI_WorldMap/UI/Field/UI_MonsterInfo"));
+
+                p.Do(Attack);
+                Assert.True(p.Until(() => p.Active("UI_WorldMap/UI/Field/UI_FieldDrop/Drop_Item/Item0")));
+                string screen = p.Do("show UI_WorldMap/UI/Field");
+                Assert.Contains("LabelHP \"0/20\"", screen);
+                Assert.Contains("EXP +40", screen);
+                Assert.Contains("spt_ItemIcon sprite=icon_sword", screen);
+                Assert.Equal(40, ServerHero("Slayer").Exp);
+            }
+        }
+    
+
+        // Job 16: the first skill's button sends it; the reply starts its cool-down on the button; its hit (an event of
+        // the skill's animation clip, which only the engine's animation fires: the test fires it, as the clip would)
+        // strikes the wolf beside the entry.
+        [Fact]
+        public void TheSkillStartsItsCoolDownAndItsHitStrikesTheWolf()
+        {
+            using (Player p = ToField_("7175", "Caster"))
+            {
+                const string Skill = "UI_WorldMap/UI/Common/Bottom_Right/UI_Buttons/Btn_SKILL1";
+                p.Do("wait 30", "click " + Skill, "wait 10");
+                Assert.DoesNotContain("lbl_Time \"\"", p.Do("show " + Skill));
+
+                p.Do("wait 20");
+                WorldMap_FieldManager.instance.GetLocalPlayerController().AniEventSkillStrike_World();
+                Assert.True(p.Until(() => p.Active("UI_WorldMap/UI/Field/UI_FieldDrop/Drop_Exp/Exp0")));
+                lock (GameServer.Server.Gate)
+                    Assert.True(GameServer.World.Monsters[907001].Dead);
+            }
+        }
+        // Job 18: the orc struck twice strikes back twice (its ATTACK 80 of the hero's 100 HP): the hero dies, its
+        // death panel shows when the die clip ends; the free revival brings it back where it fell, the panel closed;
+        // in town the guide after a death.
+        [Fact]
+        public void TheOrcKillsTheHeroWhoRevivesWhereItFell()
+        {
+            using (Player p = ToField_("7176", "Fallen"))
+            {
+                const string Die = "UI_WorldMap/UI/Common/Center/UI_WorldDie";
+                p.Do("wait 30", "stick 0.97 0.22 200", "wait 200", "stick 0.9 0.44 80", "wait 80"); // to the orc (165, 60)
+                Assert.True(p.Until(() => p.Active("Unit_Pool/Monster_Pool/Pool_IDS_Mon_Orc/907003_30002")));
+                p.Do("wait 60", Attack, "wait 80", Attack);
+                Assert.True(p.Until(() => p.Active(Die), 20000));
+                Assert.Contains("Text \"Revive\"", p.Do("show " + Die));
+
+                p.Do("click " + Die + "/spt_Background/btn_Exit");
+                Assert.True(p.Until(() => !p.Active(Die)));
+                Assert.False(ServerHero("Fallen").Part<GameServer.Place>().Dead);
+
+                // Back in town, the revived hero is shown the guide to grow stronger; its close button closes it.
+                const string Guide = "UI_WorldMap/UI/DeadGuide(Clone)";
+                p.Do("click UI_WorldMap/UI/Common/Top_Right/Btn_Exit", "click UI_WorldMap/UI/Common/Top_Right/UI_SceneExit/Btn_Top");
+                Assert.True(p.Until(() => p.Active(Guide), 20000));
+                Assert.Contains("lbl_HeadText \"Grow stronger\"", p.Do("show " + Guide));
+                p.Do("click " + Guide + "/ButtonSet/btn_Exit", "wait 5");
+                Assert.False(p.Active(Guide));
+            }
+        }
+        // Job 19: the HUD's PK icon opens the PK panel (it asks the history); the murderer mode goes to the server, which
+        // shows it to the field: the hero's icon changes; the panel closes.
+        [Fact]
+        public void ThePkPanelSetsTheMurdererMode()
+        {
+            using (Player p = ToField_("7177", "Outlaw"))
+            {
+                const string Icon = "UI_WorldMap/UI/Common/Top_Left/UI_UserInfo/Character/spt_PKModeIcon", Pk = "UI_WorldMap/UI/PkMode(Clone)";
+                p.Do("wait 10", "click " + Icon);
+                Assert.True(p.Until(() => p.Active(Pk)));
+                Assert.False(p.Active(Pk + "/MyPkRecord/Pk_Record/spt_Kill_Record_00"));
+
+                p.Do("click " + Pk + "/PKSelectWindow/PKModeButton/btn_PKMode_Murderer");
+                Assert.True(p.Until(() => p.Do("show " + Icon).Contains("sprite=icon_status_04")));
+                Assert.Equal(3, ServerHero("Outlaw").Part<GameServer.Place>().PkMode);
+                p.Do("click " + Pk + "/btn_Close", "wait 5");
+                Assert.False(p.Active(Pk));
+            }
+        }
+    }
+}
