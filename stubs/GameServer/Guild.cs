@@ -1,0 +1,467 @@
+// Stand-in for the game server's guild service (jobs 41-45): guilds in memory, created, searched, joined, run and strengthened by the requests the guild screens send; war and raid by the plainest rule that shows their result.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using MMO;
+
+namespace GameServer
+{
+    /// <summary>A guild of this run.</summary>
+    public sealed class GuildRecord
+    {
+        public long Id;
+        public string Name;
+        public int Mark;
+        /// <summary>"A" joins at once, "M" waits for the master's approval, "B" takes no one.</summary>
+        public string JoinType = "A";
+        public string Introduction = "";
+        public string Notice = "";
+        public int Level = 1;
+        public long Exp;
+        public long Gold;
+        public long Seal;
+        public Hero Master;
+        public readonly List<Hero> Members = new List<Hero>();
+        public readonly List<Hero> Applicants = new List<Hero>();
+        /// <summary>War units (towers, soldiers, generals) by unit id: type, exp, level.</summary>
+        public readonly Dictionary<int, int[]> Units = new Dictionary<int, int[]>();
+        public readonly Dictionary<int, int> GrowTarget = new Dictionary<int, int>();
+        /// <summary>War tower settings: slot, type, unit id.</summary>
+        public readonly List<int[]> WarSettings = new List<int[]>();
+        public int WarState;
+        public int WarCount, WarWins;
+        public int RaidState;
+        public long RaidReserve;
+    }
+
+    /// <summary>A hero's part of the guild state.</summary>
+    public sealed class GuildMember
+    {
+        public GuildRecord Guild;
+        /// <summary>0 member, 1 sub-leader, 2 leader (eGuildMemberGrade).</summary>
+        public int Grade;
+        public long Contribution;
+        public int Attendance;
+        public bool AttendedToday;
+        public bool EntryWar;
+        public readonly List<long> Bookmarks = new List<long>();
+    }
+
+    public sealed class Guild : IArea
+    {
+        public static readonly List<GuildRecord> Guilds = new List<GuildRecord>();
+
+        public static GuildRecord Find(long id)
+        {
+            return Guilds.FirstOrDefault(g => g.Id == id);
+        }
+
+        static GuildMember Of(Hero hero)
+        {
+            return hero.Part<GuildMember>();
+        }
+
+        public void Register(Router router)
+        {
+            router.On(WorldMap_CM_Protocol.CM_GUILD_MEMBER_APPROVAL_MYINFO, (s, r) =>
+            {
+                GuildMember me = Of(s.Hero);
+                List<GuildRecord> applied = Guilds.Where(g => g.Applicants.Contains(s.Hero)).ToList();
+                s.Send(WorldMap_SM_Protocol.SM_GUILD_MEMBER_APPROVAL_MYINFO, w =>
+                {
+                    w.U64((ulong)(me.Guild?.Id ?? 0));
+                    w.U16(applied.Count);
+                    foreach (GuildRecord g in applied)
+                        GuildInfo(w, g);
+                });
+            });
+            router.On(WorldMap_CM_Protocol.CM_GUILD_INFO, (s, r) =>
+            {
+                GuildRecord g = Of(s.Hero).Guild;
+                s.Send(WorldMap_SM_Protocol.SM_GUILD_INFO, w =>
+                {
+                    DetailInfo(w, g);
+                    MemberInfo(w, g, s.Hero);
+                    List<Hero> subs = g == null ? new List<Hero>() : g.Members.Where(m => Of(m).Grade == 1).ToList();
+                    w.U16(subs.Count);
+                    foreach (Hero m in subs)
+                        w.U64((ulong)m.Id);
+                    Members(w, g);
+                    Units(w, g);
+                    Settings(w, g);
+                });
+            });
+            router.On(WorldMap_CM_Protocol.CM_GUILD_SEARCH, (s, r) =>
+            {
+                string name = r.WCounted();
+                string[] types = { r.WCounted(), r.WCounted(), r.WCounted() };
+                r.U32();
+                r.U32();
+                uint level = r.U32(), min = r.U32(), max = r.U32(), from = r.U32();
+                List<GuildRecord> found = Guilds.Where(g => (string.IsNullOrEmpty(name) || g.Name.Contains(name))
+                    && types.Contains(g.JoinType) && g.Level >= level && g.Members.Count >= min && g.Members.Count <= max)
+                    .Skip((int)from).Take(10).ToList();
+                s.Send(WorldMap_SM_Protocol.SM_GUILD_SEARCH, w =>
+                {
+                    w.U16(found.Count);
+                    foreach (GuildRecord g in found)
+                        GuildInfo(w, g);
+                });
+            });
+            router.On(WorldMap_CM_Protocol.CM_GUILD_REGIST, (s, r) =>
+            {
+                string name = r.WCounted();
+                int mark = (int)r.U32();
+                GuildRecord g = new GuildRecord
+                {
+                    Id = State.NextId(),
+                    Name = name,
+                    Mark = mark,
+                    JoinType = r.WCounted(),
+                    Introduction = r.WCounted(),
+                    Notice = r.WCounted(),
+                    Master = s.Hero,
+                };
+                Guilds.Add(g);
+                foreach (GuildRecord other in Guilds)
+                    other.Applicants.Remove(s.Hero);
+                Join(g, s.Hero, 2);
+                // No price is named for a creation, so the reply carries the hero's gold as it is.
+                s.Send(WorldMap_SM_Protocol.SM_GUILD_REGIST, w =>
+                {
+                    DetailInfo(w, g);
+                    MemberInfo(w, g, s.Hero);
+                    w.U64((ulong)s.Hero.Id).U32((uint)WealthType.Gold).U64((ulong)Gold(s.Hero));
+                });
+                HeroGuildInfo(s, s.Hero);
+            });
+            router.On(WorldMap_CM_Protocol.CM_GUILD_OPPONENT_INFO, (s, r) =>
+            {
+                GuildRecord g = Find((long)r.U64());
+                s.Send(WorldMap_SM_Protocol.SM_GUILD_OPPONENT_INFO, w =>
+                {
+                    DetailInfo(w, g);
+                    Members(w, g);
+                });
+            });
+            router.On(WorldMap_CM_Protocol.CM_GUILD_MEMBER_REGIST, (s, r) =>
+            {
+                GuildRecord g = Find((long)r.U64());
+                if (g == null || Of(s.Hero).Guild != null || g.JoinType == "B")
+                    return;
+                if (g.JoinType == "A")
+                {
+                    Join(g, s.Hero, 0);
+                    s.Send(WorldMap_SM_Protocol.SM_GUILD_MEMBER_REGIST_A, w =>
+                    {
+                        w.U64((ulong)g.Id).WCounted(g.JoinType);
+                        DetailInfo(w, g);
+                        MemberInfo(w, g, s.Hero);
+                        w.U16(0);
+                        Members(w, g);
+                        Units(w, g);
+                        Settings(w, g);
+                    });
+                    HeroGuildInfo(s, s.Hero);
+                    return;
+                }
+                if (!g.Applicants.Contains(s.Hero))
+                    g.Applicants.Add(s.Hero);
+                s.Send(WorldMap_SM_Protocol.SM_GUILD_MEMBER_REGIST_M, w =>
+                {
+                    w.U64((ulong)g.Id).WCounted(g.JoinType);
+                    GuildInfo(w, g);
+                });
+            });
+            router.On(WorldMap_CM_Protocol.CM_GUILD_MEMBER_APPROVAL_MYINFO_DELETE, (s, r) =>
+            {
+                GuildRecord g = Find((long)r.U64());
+                g?.Applicants.Remove(s.Hero);
+                // A guild id in the reply tells the client it joined meanwhile (UI_GuildManager.EventMMOResultCancelJoinGuild).
+                s.Send(WorldMap_SM_Protocol.SM_GUILD_MEMBER_APPROVAL_MYINFO_DELETE, w => w.U64((ulong)(Of(s.Hero).Guild?.Id ?? 0)));
+            });
+            router.On(WorldMap_CM_Protocol.CM_GUILD_INFO_MODIFY, (s, r) =>
+            {
+                GuildRecord g = Of(s.Hero).Guild;
+                int mark = (int)r.U32();
+                string join = r.WCounted(), intro = r.WCounted(), notice = r.WCounted();
+                if (g == null || Of(s.Hero).Grade == 0)
+                    return;
+                g.Mark = mark;
+                g.JoinType = join;
+                g.Introduction = intro;
+                g.Notice = notice;
+                s.Send(WorldMap_SM_Protocol.SM_GUILD_INFO_MODIFY, w => w.U32((uint)g.Mark).WCounted(g.JoinType).WCounted(g.Introduction).WCounted(g.Notice));
+            });
+            router.On(WorldMap_CM_Protocol.CM_GUILD_BOOKMARK_LIST, (s, r) => BookmarkList(s));
+            router.On(WorldMap_CM_Protocol.CM_GUILD_BOOKMARK_REGIST, (s, r) =>
+            {
+                GuildRecord g = Find((long)r.U64());
+                if (g == null)
+                    return;
+                if (!Of(s.Hero).Bookmarks.Contains(g.Id))
+                    Of(s.Hero).Bookmarks.Add(g.Id);
+                s.Send(WorldMap_SM_Protocol.SM_GUILD_BOOKMARK_REGIST, w => GuildInfo(w, g));
+            });
+            router.On(WorldMap_CM_Protocol.CM_GUILD_BOOKMARK_DELETE, (s, r) =>
+            {
+                long id = (long)r.U64();
+                Of(s.Hero).Bookmarks.Remove(id);
+                s.Send(WorldMap_SM_Protocol.SM_GUILD_BOOKMARK_DELETE, w => w.U64((ulong)id));
+            });
+
+            // Job 42: running the guild.
+            router.On(WorldMap_CM_Protocol.CM_GUILD_MEMBER_APPROVAL_INFO, (s, r) =>
+            {
+                GuildRecord g = Of(s.Hero).Guild;
+                List<Hero> list = g == null ? new List<Hero>() : g.Applicants;
+                s.Send(WorldMap_SM_Protocol.SM_GUILD_MEMBER_APPROVAL_INFO, w =>
+                {
+                    w.U16(list.Count);
+                    foreach (Hero h in list)
+                        w.U64((ulong)h.Id).WCounted(h.Name).U32((uint)h.Class).U32((uint)h.Level).U32(0).U64(0);
+                });
+            });
+            router.On(WorldMap_CM_Protocol.CM_GUILD_MEMBER_APPROVAL, (s, r) =>
+            {
+                GuildRecord g = Of(s.Hero).Guild;
+                Hero h = g?.Applicants.FirstOrDefault(a => a.Id == (long)r.U64());
+                if (h == null || Of(s.Hero).Grade == 0)
+                    return;
+                foreach (GuildRecord other in Guilds)
+                    other.Applicants.Remove(h);
+                if (Of(h).Guild != null)
+                    return;
+                Join(g, h, 0);
+                s.Send(WorldMap_SM_Protocol.SM_GUILD_MEMBER_APPROVAL, w => MemberInfo(w, g, h));
+                Session joined = State.SessionOf(h);
+                if (joined != null)
+                    HeroGuildInfo(joined, h);
+            });
+            router.On(WorldMap_CM_Protocol.CM_GUILD_MEMBER_NOT_APPROVAL, (s, r) =>
+            {
+                GuildRecord g = Of(s.Hero).Guild;
+                long id = (long)r.U64();
+                if (g == null || Of(s.Hero).Grade == 0)
+                    return;
+                g.Applicants.RemoveAll(a => a.Id == id);
+                s.Send(WorldMap_SM_Protocol.SM_GUILD_MEMBER_NOT_APPROVAL, w => w.U64((ulong)id));
+            });
+            // Promote (entitle) to sub-leader, demote (dismiss) to member, hand over (authority) the leadership.
+            router.On(WorldMap_CM_Protocol.CM_GUILD_ENTITLE, (s, r) => Grade(s, (long)r.U64(), 1, WorldMap_SM_Protocol.SM_GUILD_ENTITLE));
+            router.On(WorldMap_CM_Protocol.CM_GUILD_DISMISS, (s, r) => Grade(s, (long)r.U64(), 0, WorldMap_SM_Protocol.SM_GUILD_DISMISS));
+            router.On(WorldMap_CM_Protocol.CM_GUILD_AUTHORITY, (s, r) =>
+            {
+                GuildRecord g = Of(s.Hero).Guild;
+                Hero h = g?.Members.FirstOrDefault(m => m.Id == (long)r.U64());
+                if (h == null || g.Master != s.Hero || h == s.Hero)
+                    return;
+                g.Master = h;
+                Of(h).Grade = 2;
+                Of(s.Hero).Grade = 1;
+                s.Send(WorldMap_SM_Protocol.SM_GUILD_AUTHORITY, w =>
+                {
+                    w.U16(2);
+                    w.U64((ulong)h.Id).U32(2);
+                    w.U64((ulong)s.Hero.Id).U32(1);
+                });
+            });
+            router.On(WorldMap_CM_Protocol.CM_GUILD_MEMBER_EXILE, (s, r) =>
+            {
+                GuildRecord g = Of(s.Hero).Guild;
+                Hero h = g?.Members.FirstOrDefault(m => m.Id == (long)r.U64());
+                if (h == null || Of(s.Hero).Grade <= Of(h).Grade)
+                    return;
+                Leave(g, h);
+                s.Send(WorldMap_SM_Protocol.SM_GUILD_MEMBER_EXILE, w => w.U64((ulong)h.Id));
+            });
+            router.On(WorldMap_CM_Protocol.CM_GUILD_MEMBER_UNREGIST, (s, r) =>
+            {
+                GuildRecord g = Of(s.Hero).Guild;
+                // A leader with members must hand over first (result 1); the last one out closes the guild.
+                bool stays = g == null || (g.Master == s.Hero && g.Members.Count > 1);
+                if (!stays)
+                {
+                    Leave(g, s.Hero);
+                    if (g.Members.Count == 0)
+                        Guilds.Remove(g);
+                }
+                s.Send(WorldMap_SM_Protocol.SM_GUILD_MEMBER_UNREGIST, w => w.U16(stays ? 1 : 0));
+            });
+            router.On(WorldMap_CM_Protocol.CM_GUILD_DONTATION, (s, r) =>
+            {
+                GuildMember me = Of(s.Hero);
+                uint type = r.U32();
+                long qty = (long)r.U64();
+                if (me.Guild == null || qty <= 0)
+                    return;
+                // Gold (goods 50000001) goes to the guild's gold, crystals (50000002) to its seals; one point of contribution a unit.
+                bool gold = type == (uint)WealthType.Gold;
+                int goods = gold ? (int)WealthType.Gold : (int)WealthType.Crystal;
+                long have = s.Hero.Goods.TryGetValue(goods, out long n) ? n : 0;
+                if (have < qty)
+                    return;
+                s.Hero.Goods[goods] = have - qty;
+                if (gold)
+                    me.Guild.Gold += qty;
+                else
+                    me.Guild.Seal += qty;
+                me.Contribution += qty;
+                me.Guild.Exp += qty;
+                s.Send(WorldMap_SM_Protocol.SM_GUILD_DONATION, w => w.U32(type).U64((ulong)qty).U64((ulong)(have - qty))
+                    .U64((ulong)me.Contribution).U64((ulong)me.Contribution).U64((ulong)me.Guild.Gold).U64((ulong)me.Guild.Seal));
+            });
+            router.On(WorldMap_CM_Protocol.CM_GUILD_ATTENDANCE_INFO, (s, r) => Attendance(s, WorldMap_SM_Protocol.SM_GUILD_ATTENDANCE_INFO));
+            router.On(WorldMap_CM_Protocol.CM_GUILD_MEMBER_ATTENDANCE, (s, r) =>
+            {
+                GuildMember me = Of(s.Hero);
+                if (me.Guild != null && !me.AttendedToday)
+                {
+                    me.AttendedToday = true;
+                    me.Attendance++;
+                }
+                Attendance(s, WorldMap_SM_Protocol.SM_GUILD_MEMBER_ATTENDANCE);
+            });
+        }
+
+        static void Attendance(Session s, WorldMap_SM_Protocol reply)
+        {
+            GuildMember me = Of(s.Hero);
+            int count = me.Guild == null ? 0 : me.Guild.Members.Count(m => Of(m).AttendedToday);
+            s.Send(reply, w => w.U32((uint)count).U32((uint)(me.Guild?.Members.Count ?? 0)).U32((uint)me.Attendance).Bool(me.Guild != null && !me.AttendedToday));
+        }
+
+        static void Grade(Session s, long userId, int grade, WorldMap_SM_Protocol reply)
+        {
+            GuildRecord g = Of(s.Hero).Guild;
+            Hero h = g?.Members.FirstOrDefault(m => m.Id == userId);
+            if (h == null || g.Master != s.Hero || h == s.Hero)
+                return;
+            Of(h).Grade = grade;
+            s.Send(reply, w => w.U64((ulong)h.Id).U32((uint)grade));
+        }
+
+        static void Join(GuildRecord g, Hero h, int grade)
+        {
+            GuildMember m = Of(h);
+            m.Guild = g;
+            m.Grade = grade;
+            m.Contribution = 0;
+            if (!g.Members.Contains(h))
+                g.Members.Add(h);
+        }
+
+        static void Leave(GuildRecord g, Hero h)
+        {
+            g.Members.Remove(h);
+            Of(h).Guild = null;
+            Of(h).Grade = 0;
+            if (g.Master == h && g.Members.Count > 0)
+            {
+                g.Master = g.Members[0];
+                Of(g.Master).Grade = 2;
+            }
+        }
+
+        static long Gold(Hero h)
+        {
+            return h.Goods.TryGetValue((int)WealthType.Gold, out long n) ? n : 0;
+        }
+
+        static void BookmarkList(Session s)
+        {
+            List<GuildRecord> marks = Of(s.Hero).Bookmarks.Select(Find).Where(g => g != null).ToList();
+            s.Send(WorldMap_SM_Protocol.SM_GUILD_BOOKMARK_LIST, w =>
+            {
+                w.U16(marks.Count);
+                foreach (GuildRecord g in marks)
+                    GuildInfo(w, g);
+            });
+        }
+
+        /// <summary>SM_HERO_GUILD_INFO (CSPACKET_HERO_GUILD_INFO): key 8, name 50 bytes, mark 4, grade 1.</summary>
+        public static void HeroGuildInfo(Session s, Hero h)
+        {
+            GuildMember m = Of(h);
+            s.Send(WorldMap_SM_Protocol.SM_HERO_GUILD_INFO, w => w.U64((ulong)(m.Guild?.Id ?? 0)).WFixed(m.Guild?.Name, 50).U32((uint)(m.Guild?.Mark ?? 0)).U8(m.Grade));
+        }
+
+        /// <summary>CSPACKET_Guild_Info.</summary>
+        public static void GuildInfo(PacketWriter w, GuildRecord g)
+        {
+            Hero master = g.Master;
+            w.U64((ulong)g.Id).U64((ulong)master.Id).WCounted(master.Name).U32((uint)master.Class).U32((uint)master.Level).U32(0)
+                .WCounted(g.Name).U64((ulong)g.Exp).U64((ulong)g.Exp).U32((uint)g.Level).U64((ulong)g.Gold).U64((ulong)g.Seal)
+                .U32((uint)g.Members.Count).U32((uint)MaxMembers(g)).U32((uint)g.Mark).WCounted(g.JoinType).WCounted(g.Introduction).WCounted(g.Notice)
+                .U32((uint)g.WarWins).U8(0).U32(Rank(g)).U32(Rank(g)).U64(0);
+        }
+
+        /// <summary>CSPACKET_Guild_Detail_Info; an empty one (guild id 0) when there is no guild.</summary>
+        public static void DetailInfo(PacketWriter w, GuildRecord g)
+        {
+            if (g == null)
+            {
+                w.U64(0).U64(0).WCounted("").U32(0).U32(0).U32(0).WCounted("").U64(0).U64(0).U32(0).U32(0).U32(0).U64(0).U64(0)
+                    .U32(0).U32(0).U32(0).WCounted("").WCounted("").WCounted("").U32(0).U32(0).U8(0).U32(0).U32(0).U32(0).U64(0).U32(0).U32(0).U64(0).U64(0).U32(0);
+                return;
+            }
+            Hero master = g.Master;
+            w.U64((ulong)g.Id).U64((ulong)master.Id).WCounted(master.Name).U32((uint)master.Class).U32((uint)master.Level).U32(0)
+                .WCounted(g.Name).U64((ulong)g.Exp).U64((ulong)g.Exp).U32((uint)g.Level).U32(Rank(g)).U32(Rank(g)).U64((ulong)g.Gold).U64((ulong)g.Seal)
+                .U32((uint)g.Members.Count).U32((uint)MaxMembers(g)).U32((uint)g.Mark).WCounted(g.JoinType).WCounted(g.Introduction).WCounted(g.Notice)
+                .U32((uint)g.WarCount).U32((uint)g.WarWins).U8(0)
+                .U32((uint)Target(g, 1)).U32((uint)Target(g, 2)).U32((uint)Target(g, 0))
+                .U64(0).U32(0).U32(0).U64(0).U64(0).U32((uint)g.WarState);
+        }
+
+        /// <summary>CSPACKET_Guild_Member_Info of a hero in a guild (zeros without one).</summary>
+        public static void MemberInfo(PacketWriter w, GuildRecord g, Hero h)
+        {
+            GuildMember m = Of(h);
+            w.U64((ulong)(g?.Id ?? 0)).U64((ulong)h.Id).WCounted(h.Name).U32((uint)h.Class).U32((uint)h.Level).U32(0).U32((uint)m.Grade)
+                .U32(0).U32(0).U32(0).U32(0).U64(0).U64(0).U16(m.EntryWar ? 1 : 0).U8(0).U32(0)
+                .U16(State.SessionOf(h) != null ? 1 : 0).U64(0).U64((ulong)m.Contribution);
+        }
+
+        static void Members(PacketWriter w, GuildRecord g)
+        {
+            List<Hero> list = g == null ? new List<Hero>() : g.Members;
+            w.U16(list.Count);
+            foreach (Hero h in list)
+                MemberInfo(w, g, h);
+        }
+
+        static void Units(PacketWriter w, GuildRecord g)
+        {
+            w.U16(g?.Units.Count ?? 0);
+            if (g != null)
+                foreach (KeyValuePair<int, int[]> u in g.Units)
+                    w.U32((uint)u.Key).U32((uint)u.Value[0]).U32((uint)u.Value[1]).U32((uint)u.Value[2]);
+        }
+
+        static void Settings(PacketWriter w, GuildRecord g)
+        {
+            w.U16(g?.WarSettings.Count ?? 0);
+            if (g != null)
+                foreach (int[] set in g.WarSettings)
+                    w.U16(set[0]).U16(set[1]).U32((uint)set[2]);
+        }
+
+        static int Target(GuildRecord g, int type)
+        {
+            return g.GrowTarget.TryGetValue(type, out int id) ? id : 0;
+        }
+
+        /// <summary>The guild's place among this run's guilds by exp.</summary>
+        static uint Rank(GuildRecord g)
+        {
+            return (uint)(Guilds.OrderByDescending(x => x.Exp).ThenBy(x => x.Id).ToList().IndexOf(g) + 1);
+        }
+
+        /// <summary>The member limit: no table names one, so 20 and 5 more a guild level.</summary>
+        static int MaxMembers(GuildRecord g)
+        {
+            return 15 + 5 * g.Level;
+        }
+    }
+}
