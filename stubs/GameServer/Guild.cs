@@ -63,6 +63,8 @@ namespace GameServer
 
         public void Register(Router router)
         {
+            Chat.GuildMembers = h => Of(h).Guild?.Members.Where(m => m != h) ?? Enumerable.Empty<Hero>();
+
             router.On(WorldMap_CM_Protocol.CM_GUILD_MEMBER_APPROVAL_MYINFO, (s, r) =>
             {
                 GuildMember me = Of(s.Hero);

@@ -1,0 +1,323 @@
+// Stand-in for the game server's party service (job 46): parties in memory, made by matching, invites and the party board, and run by hand-over, kick, leave, summon and the party portal's answer; each member's client hears what passed.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using MMO;
+
+namespace GameServer
+{
+    /// <summary>A party of this run.</summary>
+    public sealed class PartyRecord
+    {
+        public long Id;
+        public Hero Master;
+        public readonly List<Hero> Members = new List<Hero>();
+        /// <summary>Open to matching players (made by a match request, until it is full or halted).</summary>
+        public bool Matching;
+        /// <summary>The party board's post (up to 10 characters), or null.</summary>
+        public string BoardTitle;
+        public bool Field;
+    }
+
+    /// <summary>A hero's part of the party state.</summary>
+    public sealed class PartyMember
+    {
+        public PartyRecord Party;
+        /// <summary>Invites waiting for this hero's answer: key to the inviting hero.</summary>
+        public readonly Dictionary<uint, Hero> Invites = new Dictionary<uint, Hero>();
+    }
+
+    public sealed class Party : IArea
+    {
+        public const int MaxMembers = 4;
+
+        public static readonly List<PartyRecord> Parties = new List<PartyRecord>();
+        static uint s_NextInvite;
+
+        static PartyMember Of(Hero h)
+        {
+            return h.Part<PartyMember>();
+        }
+
+        /// <summary>The object id a hero has in the lobby and the field (its hero id, as the world-map area names players).</summary>
+        public static uint ObjectId(Hero h)
+        {
+            return (uint)h.Id;
+        }
+
+        static Hero ByObjectId(uint id)
+        {
+            return State.Heroes.Values.FirstOrDefault(h => ObjectId(h) == id);
+        }
+
+        public void Register(Router router)
+        {
+            Chat.PartyMembers = h => Of(h).Party?.Members.Where(m => m != h) ?? Enumerable.Empty<Hero>();
+
+            foreach (WorldMap_CM_Protocol id in new[] { WorldMap_CM_Protocol.LOBBY_CM_REQUEST_PARTY_MATCH, WorldMap_CM_Protocol.FIELD_CM_REQUEST_PARTY_MATCH })
+                router.On(id, (s, r) =>
+                {
+                    bool field = r.Id == (uint)WorldMap_CM_Protocol.FIELD_CM_REQUEST_PARTY_MATCH;
+                    if (Of(s.Hero).Party != null)
+                    {
+                        Of(s.Hero).Party.Matching = true;
+                        return;
+                    }
+                    // The plainest match: an open party that seeks players takes the hero, else the hero opens one.
+                    PartyRecord p = Parties.FirstOrDefault(x => x.Matching && x.Field == field && x.Members.Count < MaxMembers);
+                    if (p == null)
+                    {
+                        p = New(s.Hero, field);
+                        p.Matching = true;
+                    }
+                    Enter(p, s.Hero);
+                    if (p.Members.Count >= MaxMembers)
+                        p.Matching = false;
+                });
+            foreach (WorldMap_CM_Protocol id in new[] { WorldMap_CM_Protocol.LOBBY_CM_PARTY_HALT, WorldMap_CM_Protocol.FIELD_CM_PARTY_HALT })
+                router.On(id, (s, r) =>
+                {
+                    // The client clears its own view; a party of the hero alone closes with the search.
+                    PartyRecord p = Of(s.Hero).Party;
+                    if (p == null)
+                        return;
+                    p.Matching = false;
+                    if (p.Members.Count == 1)
+                        Leave(p, s.Hero, 0);
+                });
+            foreach (WorldMap_CM_Protocol id in new[] { WorldMap_CM_Protocol.LOBBY_CM_PARTY_LEAVE, WorldMap_CM_Protocol.FIELD_CM_PARTY_LEAVE })
+                router.On(id, (s, r) =>
+                {
+                    PartyRecord p = Of(s.Hero).Party;
+                    if (p != null)
+                        Leave(p, s.Hero, (byte)ePARTYLEAVE_TYPE.LEAVE);
+                });
+            foreach (WorldMap_CM_Protocol id in new[] { WorldMap_CM_Protocol.LOBBY_CM_PARTY_DEPORT, WorldMap_CM_Protocol.FIELD_CM_PARTY_DEPORT })
+                router.On(id, (s, r) =>
+                {
+                    PartyRecord p = Of(s.Hero).Party;
+                    long key = (long)r.U64();
+                    Hero h = p?.Members.FirstOrDefault(m => m.Id == key);
+                    if (h == null || p.Master != s.Hero || h == s.Hero)
+                        return;
+                    Leave(p, h, (byte)ePARTYLEAVE_TYPE.REJECT);
+                });
+            foreach (WorldMap_CM_Protocol id in new[] { WorldMap_CM_Protocol.LOBBY_CM_PARTY_DELEGATE, WorldMap_CM_Protocol.FIELD_CM_PARTY_DELEGATE })
+                router.On(id, (s, r) =>
+                {
+                    PartyRecord p = Of(s.Hero).Party;
+                    long key = (long)r.U64();
+                    Hero h = p?.Members.FirstOrDefault(m => m.Id == key);
+                    if (h == null || p.Master != s.Hero)
+                        return;
+                    p.Master = h;
+                    WorldMap_SM_Protocol reply = p.Field ? WorldMap_SM_Protocol.FIELD_SM_PARTY_DELEGATE : WorldMap_SM_Protocol.LOBBY_SM_PARTY_DELEGATE;
+                    foreach (Session m in Sessions(p))
+                        m.Send(reply, w => w.U64((ulong)h.Id));
+                });
+
+            // Invites: by object id (a player in sight) or by nickname (anywhere); the answer goes back to the inviter.
+            foreach (WorldMap_CM_Protocol id in new[] { WorldMap_CM_Protocol.LOBBY_CM_PARTY_INVITE_INSERVER, WorldMap_CM_Protocol.FIELD_CM_PARTY_INVITE_INSERVER })
+                router.On(id, (s, r) =>
+                {
+                    bool lobby = r.Id == (uint)WorldMap_CM_Protocol.LOBBY_CM_PARTY_INVITE_INSERVER;
+                    Hero h = ByObjectId(r.U32());
+                    Session to = h == null ? null : State.SessionOf(h);
+                    if (to == null || h == s.Hero)
+                        return;
+                    to.Send(lobby ? WorldMap_SM_Protocol.LOBBY_SM_PARTY_INVITE_INSERVER : WorldMap_SM_Protocol.FIELD_SM_PARTY_INVITE_INSERVER, w => w.U32(ObjectId(s.Hero)));
+                });
+            foreach (WorldMap_CM_Protocol id in new[] { WorldMap_CM_Protocol.LOBBY_CM_PARTY_INVITEREPLY_INSERVER, WorldMap_CM_Protocol.FIELD_CM_PARTY_INVITEREPLY_INSERVER })
+                router.On(id, (s, r) =>
+                {
+                    bool lobby = r.Id == (uint)WorldMap_CM_Protocol.LOBBY_CM_PARTY_INVITEREPLY_INSERVER;
+                    Hero inviter = ByObjectId(r.U32());
+                    ushort reply = r.U16();
+                    if (inviter == null)
+                        return;
+                    State.SessionOf(inviter)?.Send(lobby ? WorldMap_SM_Protocol.LOBBY_SM_PARTY_INVITEREPLY_INSERVER : WorldMap_SM_Protocol.FIELD_SM_PARTY_INVITEREPLY_INSERVER,
+                        w => w.U32(ObjectId(s.Hero)).U16(Accept(inviter, s.Hero, reply, !lobby)));
+                });
+            foreach (WorldMap_CM_Protocol id in new[] { WorldMap_CM_Protocol.LOBBY_CM_PARTY_INVITE_OUTSERVER, WorldMap_CM_Protocol.FIELD_CM_PARTY_INVITE_OUTSERVER })
+                router.On(id, (s, r) =>
+                {
+                    bool lobby = r.Id == (uint)WorldMap_CM_Protocol.LOBBY_CM_PARTY_INVITE_OUTSERVER;
+                    Hero h = State.HeroByName(r.WFixed(34));
+                    Session to = h == null ? null : State.SessionOf(h);
+                    if (to == null || h == s.Hero)
+                        return;
+                    uint key = ++s_NextInvite;
+                    Of(h).Invites[key] = s.Hero;
+                    to.Send(lobby ? WorldMap_SM_Protocol.LOBBY_SM_PARTY_INVITE_OUTSERVER : WorldMap_SM_Protocol.FIELD_SM_PARTY_INVITE_OUTSERVER, w => w.U32(key).WFixed(s.Hero.Name, 34));
+                });
+            foreach (WorldMap_CM_Protocol id in new[] { WorldMap_CM_Protocol.LOBBY_CM_PARTY_INVITEREPLY_OUTSERVER, WorldMap_CM_Protocol.FIELD_CM_PARTY_INVITEREPLY_OUTSERVER })
+                router.On(id, (s, r) =>
+                {
+                    bool lobby = r.Id == (uint)WorldMap_CM_Protocol.LOBBY_CM_PARTY_INVITEREPLY_OUTSERVER;
+                    uint key = r.U32();
+                    ushort reply = r.U16();
+                    if (!Of(s.Hero).Invites.TryGetValue(key, out Hero inviter))
+                        return;
+                    Of(s.Hero).Invites.Remove(key);
+                    State.SessionOf(inviter)?.Send(lobby ? WorldMap_SM_Protocol.LOBBY_SM_PARTY_INVITEREPLY_OUTSERVER : WorldMap_SM_Protocol.FIELD_SM_PARTY_INVITEREPLY_OUTSERVER,
+                        w => w.WFixed(s.Hero.Name, 34).U16(Accept(inviter, s.Hero, reply, !lobby)));
+                });
+
+            // Summon: the other members hear who calls them.
+            router.On(WorldMap_CM_Protocol.CM_PARTY_HELP, (s, r) =>
+            {
+                PartyRecord p = Of(s.Hero).Party;
+                if (p == null)
+                    return;
+                foreach (Session m in Sessions(p).Where(m => m.Hero != s.Hero))
+                    m.Send(WorldMap_SM_Protocol.SM_PARTY_HELP, w => w.U64((ulong)s.Hero.Id));
+            });
+            // Move to a member: the member's place comes back as its member info (region), which the client moves by.
+            foreach (WorldMap_CM_Protocol id in new[] { WorldMap_CM_Protocol.LOBBY_CM_PARTY_MOVETO_MEMBER, WorldMap_CM_Protocol.FIELD_CM_PARTY_MOVETO_MEMBER })
+                router.On(id, (s, r) =>
+                {
+                    long key = (long)r.U64();
+                    Hero h = Of(s.Hero).Party?.Members.FirstOrDefault(m => m.Id == key);
+                    if (h == null)
+                        return;
+                    s.Hero.MapId = h.MapId;
+                    s.Hero.X = h.X;
+                    s.Hero.Y = h.Y;
+                    s.Hero.Z = h.Z;
+                    s.Send(WorldMap_SM_Protocol.SM_PARTY_MEMBERINFO, w => MemberInfo(w, h));
+                });
+
+            // The party board.
+            router.On(WorldMap_CM_Protocol.CM_PARTY_BOARD_LIST, (s, r) =>
+            {
+                ulong page = r.U64();
+                List<PartyRecord> posts = Parties.Where(p => p.BoardTitle != null).ToList();
+                s.Send(WorldMap_SM_Protocol.SM_PARTY_BOARD_LIST, w =>
+                {
+                    w.U64(page).U16(posts.Count);
+                    foreach (PartyRecord p in posts)
+                        Board(w, p);
+                });
+            });
+            router.On(WorldMap_CM_Protocol.CM_PARTY_BOARD_INSERT, (s, r) =>
+            {
+                string title = r.WFixed(22);
+                PartyRecord p = Of(s.Hero).Party;
+                if (p == null)
+                {
+                    p = New(s.Hero, false);
+                    Enter(p, s.Hero);
+                }
+                if (p.Master != s.Hero)
+                    return;
+                p.BoardTitle = title;
+                s.Send(WorldMap_SM_Protocol.SM_PARTY_BOARD_INSERT, w => Board(w, p));
+            });
+            router.On(WorldMap_CM_Protocol.CM_PARTY_BOARD_DELETE, (s, r) =>
+            {
+                PartyRecord p = Of(s.Hero).Party;
+                if (p == null || p.BoardTitle == null)
+                    return;
+                p.BoardTitle = null;
+                s.Send(WorldMap_SM_Protocol.SM_PARTY_BOARD_DELETE, w => w.U64((ulong)p.Id));
+            });
+            router.On(WorldMap_CM_Protocol.CM_PARTY_BOARD_SUBSCRIBE, (s, r) =>
+            {
+                long board = (long)r.U64();
+                PartyRecord p = Parties.FirstOrDefault(x => x.Id == board && x.BoardTitle != null);
+                if (p == null || Of(s.Hero).Party != null || p.Members.Count >= MaxMembers)
+                    return;
+                Enter(p, s.Hero);
+                s.Send(WorldMap_SM_Protocol.SM_PARTY_BOARD_SUBSCRIBE, w => Board(w, p));
+            });
+
+            // The party portal: a member's answer to the master's move goes to the others.
+            router.On(WorldMap_CM_Protocol.CM_PORTAL_PARTYMOVE_REPLY, (s, r) =>
+            {
+                byte reply = r.U8();
+                PartyRecord p = Of(s.Hero).Party;
+                if (p == null)
+                    return;
+                foreach (Session m in Sessions(p).Where(m => m.Hero != s.Hero))
+                    m.Send(WorldMap_SM_Protocol.SM_PORTAL_PARTYMOVE_REPLY, w => w.U32(ObjectId(s.Hero)).U8(reply));
+            });
+        }
+
+        /// <summary>The answer to an invite: 1 (joined) puts the invited hero in the inviter's party (made if need be); a full party answers 2.</summary>
+        static ushort Accept(Hero inviter, Hero invited, ushort reply, bool field)
+        {
+            if (reply != 1)
+                return reply;
+            PartyRecord p = Of(inviter).Party;
+            if (Of(invited).Party != null || (p != null && p.Members.Count >= MaxMembers))
+                return 2;
+            if (p == null)
+            {
+                p = New(inviter, field);
+                Enter(p, inviter);
+            }
+            Enter(p, invited);
+            return 1;
+        }
+
+        static PartyRecord New(Hero master, bool field)
+        {
+            PartyRecord p = new PartyRecord { Id = State.NextId(), Master = master, Field = field };
+            Parties.Add(p);
+            return p;
+        }
+
+        /// <summary>A hero joins: it gets the whole party, the others its entry.</summary>
+        static void Enter(PartyRecord p, Hero h)
+        {
+            p.Members.Add(h);
+            Of(h).Party = p;
+            State.SessionOf(h)?.Send(p.Field ? WorldMap_SM_Protocol.FIELD_SM_PARTYINFO : WorldMap_SM_Protocol.LOBBY_SM_PARTYINFO, w =>
+            {
+                w.U64((ulong)p.Id).U64((ulong)p.Master.Id).U16(p.Members.Count);
+                foreach (Hero m in p.Members)
+                    MemberInfo(w, m);
+            });
+            foreach (Session m in Sessions(p).Where(m => m.Hero != h))
+                m.Send(p.Field ? WorldMap_SM_Protocol.FIELD_SM_PARTYMEMBERENTER : WorldMap_SM_Protocol.LOBBY_SM_PARTYMEMBERENTER, w => MemberInfo(w, h));
+        }
+
+        /// <summary>A hero goes (reason: leave, kicked ...): every member, the one who goes too, hears it with the master after it.</summary>
+        static void Leave(PartyRecord p, Hero h, byte reason)
+        {
+            List<Session> told = Sessions(p).ToList();
+            p.Members.Remove(h);
+            Of(h).Party = null;
+            if (p.Master == h && p.Members.Count > 0)
+                p.Master = p.Members[0];
+            if (p.Members.Count == 0)
+                Parties.Remove(p);
+            foreach (Session m in told)
+                m.Send(p.Field ? WorldMap_SM_Protocol.FIELD_SM_PARTY_LEAVE : WorldMap_SM_Protocol.LOBBY_SM_PARTY_LEAVE,
+                    w => w.U8(reason).U64((ulong)h.Id).U64((ulong)(p.Members.Count > 0 ? p.Master.Id : 0)));
+        }
+
+        static IEnumerable<Session> Sessions(PartyRecord p)
+        {
+            return p.Members.Select(m => State.SessionOf(m)).Where(x => x != null).ToList();
+        }
+
+        /// <summary>CSPACKET_PARTYMEMBERINFO: key 8, nickname 34, class, level, region, object id.</summary>
+        static void MemberInfo(PacketWriter w, Hero h)
+        {
+            w.U64((ulong)h.Id).WFixed(h.Name, 34).U32((uint)h.Class).U32((uint)h.Level).U32((uint)h.MapId).U32(ObjectId(h));
+        }
+
+        /// <summary>CSPACKET_PARTY_BOARDINFO: board id 8, title 22, four members (nickname 34, class, level).</summary>
+        static void Board(PacketWriter w, PartyRecord p)
+        {
+            w.U64((ulong)p.Id).WFixed(p.BoardTitle, 22);
+            for (int i = 0; i < MaxMembers; i++)
+            {
+                Hero m = i < p.Members.Count ? p.Members[i] : null;
+                w.WFixed(m?.Name, 34).U32((uint)(m?.Class ?? 0)).U32((uint)(m?.Level ?? 0));
+            }
+        }
+    }
+}
