@@ -44,7 +44,7 @@ public partial class EventManager
 
     public static class EventDistributor
     {
-        public const int GuildScrollItem = 145;
+        public const int GuildScrollItem = 5;    // the guild screen (eEventLocalObject.GuildManager), which the guild screen's other side names
     }
 
     public enum EventFuncType
@@ -80,14 +80,14 @@ public partial class EventManager
     public static class EventReceiver
     {
         public const int GuildScrollItem = 145;
-        public const int GuildScrollItem_Button_ApproveJoin = 146;
-        public const int GuildScrollItem_Button_Demotion = 147;
-        public const int GuildScrollItem_Button_Deportation = 148;
-        public const int GuildScrollItem_Button_Mandate = 149;
-        public const int GuildScrollItem_Button_Promotion = 150;
-        public const int GuildScrollItem_Button_RejectJoin = 151;
-        public const int GuildScrollItem_Button_ShowDetail = 152;
-        public const int GuildScrollItem_UpdateScrollView = 153;
+        public const int GuildScrollItem_Button_ApproveJoin = 39;    // UI_GuildManager.GuildEvent.ClickedApproveJoinButton, which the guild screen's other side names
+        public const int GuildScrollItem_Button_Demotion = 11;    // UI_GuildManager.GuildEvent.ClickedDemotionButton, which the guild screen's other side names
+        public const int GuildScrollItem_Button_Deportation = 10;    // UI_GuildManager.GuildEvent.ClickedDeportationButton, which the guild screen's other side names
+        public const int GuildScrollItem_Button_Mandate = 13;    // UI_GuildManager.GuildEvent.ClickedMandateButton, which the guild screen's other side names
+        public const int GuildScrollItem_Button_Promotion = 12;    // UI_GuildManager.GuildEvent.ClickedPromotionButton, which the guild screen's other side names
+        public const int GuildScrollItem_Button_RejectJoin = 38;    // UI_GuildManager.GuildEvent.ClickedRejectJoinButton, which the guild screen's other side names
+        public const int GuildScrollItem_Button_ShowDetail = 9;    // UI_GuildManager.GuildEvent.ClickedShowDetailButton, which the guild screen's other side names
+        public const int GuildScrollItem_UpdateScrollView = 4;    // UI_GuildManager.GuildEvent.UpdateScrollView, which the guild screen's other side names
     }
 
     public enum EventReceiverType
@@ -270,7 +270,7 @@ public partial class EventManager
     {
         public const int UI = 16;
         public const int Fieled = 19;
-        public const int InGameUI = 201;
+        public const int InGameUI = 5;    // the guild screen (eEventLocalObject.GuildManager), which the guild screen's other side names
     }
 
     public enum eEventChannel
@@ -292,22 +292,22 @@ public partial class EventManager
 
     public static class eEventEntry
     {
-        public const int COMMON_UPDATE_RENDER_VIEW = 42;
-        public const int GUILD_CREATE_GUILD_CLICKED_CLOSE = 130;
-        public const int GUILD_CREATE_GUILD_CLICKED_CREATE_GUILD = 131;
-        public const int GUILD_CREATE_GUILD_INFO_REFRESH = 132;
-        public const int GUILD_CREATE_GUILD_INPUT_NAME = 133;
-        public const int GUILD_CREATE_GUILD_INPUT_NOTICE = 134;
-        public const int GUILD_DETAIL_INFO_CLICKED_APPLY_JOIN = 135;
-        public const int GUILD_DETAIL_INFO_CLICKED_CLOSE = 136;
-        public const int GUILD_DETAIL_INFO_CLICKED_REGISTER_ENJOY_SEARCH = 137;
-        public const int GUILD_OPEN_SELECT_GUILD_ICON = 143;
-        public const int GUILD_SEARCH_REFRESH_LIST_ENJOY = 158;
+        public const int COMMON_UPDATE_RENDER_VIEW = 4;    // UI_GuildManager.GuildEvent.UpdateScrollView, which the guild screen's other side names
+        public const int GUILD_CREATE_GUILD_CLICKED_CLOSE = 88;    // UI_GuildManager.GuildEvent.ClickedCreateGuildPanelCloseButton, which the guild screen's other side names
+        public const int GUILD_CREATE_GUILD_CLICKED_CREATE_GUILD = 33;    // UI_GuildManager.GuildEvent.ClickedCreateGuildButton, which the guild screen's other side names
+        public const int GUILD_CREATE_GUILD_INFO_REFRESH = 31;    // UI_GuildManager.GuildEvent.SetCreateGuildPanelInfo, which the guild screen's other side names
+        public const int GUILD_CREATE_GUILD_INPUT_NAME = 32;    // UI_GuildManager.GuildEvent.InputGuildName, which the guild screen's other side names
+        public const int GUILD_CREATE_GUILD_INPUT_NOTICE = 45;    // UI_GuildManager.GuildEvent.InputNotice, which the guild screen's other side names
+        public const int GUILD_DETAIL_INFO_CLICKED_APPLY_JOIN = 65;    // UI_GuildManager.GuildEvent.ClickedGuildDetailInfoApplyJoinButton, which the guild screen's other side names
+        public const int GUILD_DETAIL_INFO_CLICKED_CLOSE = 63;    // UI_GuildManager.GuildEvent.ClickedGuildDetailInfoCloseButton, which the guild screen's other side names
+        public const int GUILD_DETAIL_INFO_CLICKED_REGISTER_ENJOY_SEARCH = 64;    // UI_GuildManager.GuildEvent.ClickedGuildRegisterEnjoySearchButton, which the guild screen's other side names
+        public const int GUILD_OPEN_SELECT_GUILD_ICON = 83;    // UI_GuildManager.GuildEvent.ClickedSelectGuildIconPanelOpenButton, which the guild screen's other side names
+        public const int GUILD_SEARCH_REFRESH_LIST_ENJOY = 75;    // UI_GuildManager.GuildEvent.SetEnjoySearchPanel, which the guild screen's other side names
         public const int GUILD_SELECT_OPTION_CLICKED_BUTTON = 159;
         public const int GUILD_SELECT_OPTION_REFRESH = 160;
-        public const int GUILD_SET_PANEL_FOR_TYPE = 163;
+        public const int GUILD_SET_PANEL_FOR_TYPE = 68;    // UI_GuildManager.GuildEvent.SetGuildDetailInfo, which the guild screen's other side names
         public const int POPUP_OPEN = 251;
-        public const int REFRESH_VIEW = 264;
+        public const int REFRESH_VIEW = 2;    // UI_GuildManager.GuildEvent.Refresh, which the guild screen's other side names
     }
 
     public enum eEventEventObject
@@ -335,7 +335,7 @@ public partial class EventManager
         public const int ClickSendMessageToAllButton = 21;    // UI_GuildManager.GuildEvent.ClickedSendMessageToAllButton
         public const int CloseGuildSearchOption = 82;    // UI_GuildManager.GuildEvent.ClickedSearchOptionPanelCloseButton
         public const int CloseSelectGuildIcon = 84;    // UI_GuildManager.GuildEvent.ClickedSelectGuildIconPanelCloseButton
-        public const int CreateGuild = 31;    // UI_GuildManager.GuildEvent.SetCreateGuildPanelInfo
+        public const int CreateGuild = 87;    // UI_GuildManager.GuildEvent.ClickedCreateGuildPanelOpenButton, which the guild screen's other side names
         public const int GuildApprovalType = 90;    // UI_GuildManager.GuildEvent.MMO_Guild_Approval_Exist_Info
         public const int Refresh = 2;    // UI_GuildManager.GuildEvent.Refresh
         public const int ResultSelectGuildIcon = 47;    // UI_GuildManager.GuildEvent.ClickedResultInSelectGuildIconPanel
@@ -344,7 +344,7 @@ public partial class EventManager
         public const int SetNoMyGuildInfo = 18;    // UI_GuildManager.GuildEvent.SetNoGuildInfo
         public const int SetPanel = 20;    // UI_GuildManager.GuildEvent.SetGuildInfo
         public const int SetSelectGuildIcon = 46;    // UI_GuildManager.GuildEvent.SetSelectGuildIconPanel
-        public const int ShowGuildManagement = 36;    // UI_GuildManager.GuildEvent.SetGuildManagementPanel
+        public const int ShowGuildManagement = 85;    // UI_GuildManager.GuildEvent.ClickedSelectGuildManagementPanelOpenButton, which the guild screen's other side names
         public const int UpdateGuildInfo = 5;    // UI_GuildManager.GuildEvent.UpdateGuildInfo
         public const int UpdateScrollView = 4;    // UI_GuildManager.GuildEvent.UpdateScrollView
     }
@@ -402,26 +402,26 @@ public partial class EventManager
 
     public enum eEventMode
     {
-        AI_MODE = 23,
-        GUILD_CLOSE_MEMBER_DETAIL_PANEL = 129,
-        GUILD_INPUT_SEARCH_KEYWORD = 138,
-        GUILD_JOIN_APPROVED = 139,
-        GUILD_MANAGEMENT_CLOSE = 140,
-        GUILD_OPEN_SELECT_GUILD_ICON = 143,
-        GUILD_SAVE_SETING_AND_CLOSE = 144,
-        GUILD_SEARCH_FINISH_SCROLLING = 154,
-        GUILD_SEARCH_FOR = 155,
-        GUILD_SEARCH_OPTION_TEXT = 156,
-        GUILD_SEARCH_REACH_SCROLL_END_POINT = 157,
-        GUILD_SET_MANAGEMENT_PANEL = 161,
-        GUILD_SET_MANAGEMENT_PANEL_BY_CACHE = 162,
-        GUILD_SET_SEARCH_PANEL = 164,
-        GUILD_UI_MESSAGE_INPUT = 165,
-        GUILD_UPDATE_GUILD_INFO = 166,
-        GUILD_UPDATE_MEMBER_BUTTON = 167,
-        GUILD_UPDATE_SCROLLVIEW = 168,
-        GUILD_UPDATE_SEARCH_PANEL = 169,
-        GUILD_USER_DATA = 170,
+        AI_MODE = 2,    // UI_GuildManager.GuildEvent.Refresh, which the guild screen's other side names
+        GUILD_CLOSE_MEMBER_DETAIL_PANEL = 79,    // UI_GuildManager.GuildEvent.ClickedMemberInfoCloseButton, which the guild screen's other side names
+        GUILD_INPUT_SEARCH_KEYWORD = 57,    // UI_GuildManager.GuildEvent.InputGuildSearchName, which the guild screen's other side names
+        GUILD_JOIN_APPROVED = 90,    // UI_GuildManager.GuildEvent.MMO_Guild_Approval_Exist_Info, which the guild screen's other side names
+        GUILD_MANAGEMENT_CLOSE = 86,    // UI_GuildManager.GuildEvent.ClickedSelectGuildManagementPanelCloseButton, which the guild screen's other side names
+        GUILD_OPEN_SELECT_GUILD_ICON = 83,    // UI_GuildManager.GuildEvent.ClickedSelectGuildIconPanelOpenButton, which the guild screen's other side names
+        GUILD_SAVE_SETING_AND_CLOSE = 42,    // UI_GuildManager.GuildEvent.ClickedSaveGuildInfo, which the guild screen's other side names
+        GUILD_SEARCH_FINISH_SCROLLING = 56,    // UI_GuildManager.GuildEvent.FinishScrollingSearch, which the guild screen's other side names
+        GUILD_SEARCH_FOR = 54,    // UI_GuildManager.GuildEvent.ClickedSearchButton, which the guild screen's other side names
+        GUILD_SEARCH_OPTION_TEXT = 81,    // UI_GuildManager.GuildEvent.ClickedSearchOptionPanelOpenButton, which the guild screen's other side names
+        GUILD_SEARCH_REACH_SCROLL_END_POINT = 55,    // UI_GuildManager.GuildEvent.ScrollViewReachEndPoint, which the guild screen's other side names
+        GUILD_SET_MANAGEMENT_PANEL = 36,    // UI_GuildManager.GuildEvent.SetGuildManagementPanel, which the guild screen's other side names
+        GUILD_SET_MANAGEMENT_PANEL_BY_CACHE = 37,    // UI_GuildManager.GuildEvent.SetGuildManagementPanelByCacheInfo, which the guild screen's other side names
+        GUILD_SET_SEARCH_PANEL = 52,    // UI_GuildManager.GuildEvent.SetSearchGuildPanel, which the guild screen's other side names
+        GUILD_UI_MESSAGE_INPUT = 45,    // UI_GuildManager.GuildEvent.InputNotice, which the guild screen's other side names
+        GUILD_UPDATE_GUILD_INFO = 5,    // UI_GuildManager.GuildEvent.UpdateGuildInfo, which the guild screen's other side names
+        GUILD_UPDATE_MEMBER_BUTTON = 91,    // UI_GuildManager.GuildEvent.GuildMemberListButtonChange, which the guild screen's other side names
+        GUILD_UPDATE_SCROLLVIEW = 4,    // UI_GuildManager.GuildEvent.UpdateScrollView, which the guild screen's other side names
+        GUILD_UPDATE_SEARCH_PANEL = 53,    // UI_GuildManager.GuildEvent.UpdateSearchGuildPanel, which the guild screen's other side names
+        GUILD_USER_DATA = 78,    // UI_GuildManager.GuildEvent.SetMemberDetailInfoPanel, which the guild screen's other side names
     }
 
     public enum eEventModule_Connect
@@ -537,7 +537,7 @@ public partial class EventManager
         public const int CLOSE_DETAILITEM_POPUP = 37;
         public const int CLOSE_LEVELUP_POPUP = 40;
         public const int Event = 70;
-        public const int EVENT_GUILD = 84;
+        public const int EVENT_GUILD = 5;    // the guild screen (eEventLocalObject.GuildManager), which the guild screen's other side names
         public const int Event_Info = 85;
         public const int EventType_World = 119;
         public const int Game_Pause_AC_Visible = 123;

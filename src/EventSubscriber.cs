@@ -4,7 +4,7 @@
 /// </summary>
 public enum EventSubscriber
 {
-    OPEN_GUILDINFO = 510,
+    OPEN_GUILDINFO = 5,    // the guild screen (EventManager.eEventLocalObject.GuildManager); sub key 0 opens it
     GUILD_WAR_INFO = 545,
     GUILD_TOWER_INFO = 546,
 }

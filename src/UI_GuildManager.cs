@@ -108,7 +108,8 @@ public class UI_GuildManager : MonoBehaviour
 	public const int E_REFRESH_MY_GUILD = (int)GuildState.Joined;
 	public const int E_REFRESH_MY_GUILD_MANAGEMENT = (int)GuildState.ManageMent;
 	public const int E_REFRESH_MY_GUILD_AUTHORITY_NOT_MASTER = (int)GuildState.GuildMember;
-	public const int E_REFRESH_NO_MY_GUILD = (int)GuildState.NoJoined;
+	// The joined panel hides on it where it is false (UI_GuildPanelMyGuildJoined): the joined state.
+	public const int E_REFRESH_NO_MY_GUILD = (int)GuildState.Joined;
 	public const int E_REFRESH_NO_MY_GUILD_INFO = (int)GuildState.NoJoined;
 	public const int E_REFRESH_SELECT_GUILD_ICON = (int)GuildState.SelectGuildIcon;
 	public const int E_REFRESH_SEARCH_OPTION = (int)GuildState.SearchOption;

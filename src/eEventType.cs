@@ -4,7 +4,7 @@
 /// </summary>
 public static class eEventType
 {
-    public const int WINDOW = 371;
+    public const int WINDOW = 5;    // the guild screen (EventManager.eEventLocalObject.GuildManager): only its tabs and icons name it
     public const int RESET_UI_TEMP_COUNT = 607;
     public const int Account_UI_Visible = 608;
     public const int GuildStrengthManagement = 609;

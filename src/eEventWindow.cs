@@ -4,5 +4,5 @@
 /// </summary>
 public enum eEventWindow
 {
-    GUILD_MANAGER = 141,
+    GUILD_MANAGER = 48,    // UI_GuildManager.GuildEvent.ClickedIconInSelectGuildIconPanel, which the guild screen hears
 }

@@ -44,6 +44,7 @@ namespace GameServer
         public int Attendance;
         public bool AttendedToday;
         public bool EntryWar;
+        public long LastSeen;
         public readonly List<long> Bookmarks = new List<long>();
     }
 
@@ -114,6 +115,11 @@ namespace GameServer
             {
                 string name = r.WCounted();
                 int mark = (int)r.U32();
+                // The price of a guild: System_Variable's Guild_Create_Gold_Cost, in gold.
+                long cost = Tables.Int(Tables.Rows("System_Variable").FirstOrDefault(x => x.TryGetValue("CODE", out string c) && c == "Guild_Create_Gold_Cost"), "VALUE");
+                if (Of(s.Hero).Guild != null || Gold(s.Hero) < cost)
+                    return;
+                s.Hero.Goods[(int)WealthType.Gold] = Gold(s.Hero) - cost;
                 GuildRecord g = new GuildRecord
                 {
                     Id = State.NextId(),
@@ -128,7 +134,6 @@ namespace GameServer
                 foreach (GuildRecord other in Guilds)
                     other.Applicants.Remove(s.Hero);
                 Join(g, s.Hero, 2);
-                // No price is named for a creation, so the reply carries the hero's gold as it is.
                 s.Send(WorldMap_SM_Protocol.SM_GUILD_REGIST, w =>
                 {
                     DetailInfo(w, g);
@@ -420,9 +425,13 @@ namespace GameServer
         public static void MemberInfo(PacketWriter w, GuildRecord g, Hero h)
         {
             GuildMember m = Of(h);
+            // The last visit (Unix seconds): now while the hero is in the world.
+            bool online = State.SessionOf(h) != null;
+            if (online)
+                m.LastSeen = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
             w.U64((ulong)(g?.Id ?? 0)).U64((ulong)h.Id).WCounted(h.Name).U32((uint)h.Class).U32((uint)h.Level).U32(0).U32((uint)m.Grade)
-                .U32(0).U32(0).U32(0).U32(0).U64(0).U64(0).U16(m.EntryWar ? 1 : 0).U8(0).U32(0)
-                .U16(State.SessionOf(h) != null ? 1 : 0).U64(0).U64((ulong)m.Contribution);
+                .U32(0).U32(0).U32(0).U32(0).U64((ulong)m.LastSeen).U64(0).U16(m.EntryWar ? 1 : 0).U8(0).U32(0)
+                .U16(online ? 1 : 0).U64(0).U64((ulong)m.Contribution);
         }
 
         static void Members(PacketWriter w, GuildRecord g)

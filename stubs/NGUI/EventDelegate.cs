@@ -99,6 +99,9 @@ public class EventDelegate
 			mCachedCallback();
 			return true;
 		}
+		// A copy (Instantiate keeps the target and the method's name, as NGUI serializes them) finds its method by name.
+		if (mMethod == null && (object)mTarget != null && !string.IsNullOrEmpty(mMethodName))
+			mMethod = new EventDelegate(mTarget, mMethodName).mMethod;
 		// A destroyed target is no longer called.
 		if (mTarget == null || mMethod == null)
 			return false;
