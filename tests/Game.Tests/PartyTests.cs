@@ -1,17 +1,44 @@
 using System;
 using System.Net.Sockets;
 using System.Text;
+using GameServer;
 using MMO;
 using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The party job (46): the requests the client sends for the party actions.</summary>
+    /// <summary>The party job (46): matching from the lobby's party panel against the stand-in server, and the invite request.</summary>
     public class PartyTests : IDisposable
     {
+        const string Panel = "UI_WorldMap/UI/Common/Top_Left/UI_Party/Frame";
+
         public void Dispose()
         {
+        }
+
+        [Fact]
+        public void AutoMatchPutsThePlayerInAPartyThatSeeksMembers()
+        {
+            using Player p = Player.ToLobby("7201", "Mira");
+            // The second player's side, through the server's state: Bo (class and level 3) leads a party that seeks members.
+            lock (Server.Gate)
+            {
+                Hero bo = new Hero { Id = State.NextId(), Name = "Bo", Class = 10101001, Level = 3 };
+                State.Heroes[bo.Id] = bo;
+                PartyRecord party = new PartyRecord { Id = State.NextId(), Master = bo, Matching = true };
+                party.Members.Add(bo);
+                bo.Part<PartyMember>().Party = party;
+                Party.Parties.Add(party);
+            }
+
+            p.Do("click " + Panel + "/Tab_Button/btn_party", "click " + Panel + "/Party_Info/Button_Group/btn_party_auto");
+            Assert.True(p.Until(() => p.Active(Panel + "/Party_Info/Party_0/Object")));
+
+            string screen = p.Do("show " + Panel + "/Party_Info/Party_0/Object");
+            Assert.Contains("txt_name \"Bo\"", screen);
+            Assert.Contains("txt_bg_level \"3\"", screen);
+            Assert.Contains("spt_host", screen);
         }
 
         [Fact]
