@@ -1,16 +1,45 @@
 using System;
 using System.Net.Sockets;
 using System.Text;
+using GameServer;
 using MMO;
 using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The guild jobs (41-42): the server's guild packets reaching GuildData through the lobby's process.</summary>
+    /// <summary>The guild jobs (41-42): the guild screen against the stand-in server, and the server's guild packets reaching GuildData.</summary>
     public class GuildTests : IDisposable
     {
+        const string Screen = "SupportManager/GuildManagement(Clone)/PanelGuild";
+
         public void Dispose()
         {
+        }
+
+        [Fact]
+        public void APlayerWithoutAGuildCreatesOneAndAnotherFindsIt()
+        {
+            using Player p = Player.ToLobby("7202", "Mira");
+            // The guild menu's step (UI_MainCategory.SetGuildData without a guild; the menu itself is not in the
+            // lobby's view): the player's applications, then the guild screen opens.
+            WorldMap_PacketManager.instance.SendPacket(new Request_Guild_Member_Approval_Myinfo(WorldMap_CM_Protocol.CM_GUILD_MEMBER_APPROVAL_MYINFO));
+            PacketProcessResult.RegisterCallBack(WorldMap_SM_Protocol.SM_GUILD_MEMBER_APPROVAL_MYINFO.ToString(), (data_) => { EventManager.instance.CreateEventRegister((int)EventSubscriber.OPEN_GUILDINFO); });
+            Assert.True(p.Until(() => p.Active(Screen + "/MyGuildNoJoined/CreateGuildButton")));
+
+            p.Do("click " + Screen + "/MyGuildNoJoined/CreateGuildButton", "wait 5",
+                "type " + Screen + "/CreateGuild/GuildInfo/Input Ravens", "click " + Screen + "/CreateGuild/CreateButton");
+            Assert.True(p.Until(() => GuildData.IsGuild() && p.Active(Screen + "/MyGuildJoined")));
+            Assert.Contains("LabelGuildNameLevel \"LV.1 Ravens\"", p.Do("show " + Screen + "/MyGuildJoined/GuildInfo"));
+            Assert.Contains("LabelName \"Mira\"", p.Do("show " + Screen + "/MyGuildJoined/Scroll View"));
+
+            // The guild is found by its name (the search tab), as another player finds it; the server holds its leader.
+            p.Do("click " + Screen + "/Tabs/GuildSearch");
+            Assert.True(p.Until(() => p.Active(Screen + "/GuildSearch/Scroll/Scroll View/GuildScrollItemInGuildSearch(Clone)")));
+            string found = p.Do("show " + Screen + "/GuildSearch/Scroll/Scroll View");
+            Assert.Contains("LabelName \"Ravens\"", found);
+            Assert.Contains("LabelMaster \"Mira\"", found);
+            lock (Server.Gate)
+                Assert.Equal("Mira", Guild.Guilds.Find(g => g.Name == "Ravens").Master.Name);
         }
 
         // CSPACKET_HERO_GUILD_INFO: key 8, name 50 (UTF-16, NUL-padded), mark 4, grade 1.
