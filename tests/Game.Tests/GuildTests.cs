@@ -19,7 +19,7 @@ namespace Game.Tests
         [Fact]
         public void APlayerWithoutAGuildCreatesOneAndAnotherFindsIt()
         {
-            using Player p = Player.ToLobby("7202", "Mira");
+            using Player p = Player.ToLobby("7202", "Gia");
             // The guild menu's step (UI_MainCategory.SetGuildData without a guild; the menu itself is not in the
             // lobby's view): the player's applications, then the guild screen opens.
             WorldMap_PacketManager.instance.SendPacket(new Request_Guild_Member_Approval_Myinfo(WorldMap_CM_Protocol.CM_GUILD_MEMBER_APPROVAL_MYINFO));
@@ -30,16 +30,16 @@ namespace Game.Tests
                 "type " + Screen + "/CreateGuild/GuildInfo/Input Ravens", "click " + Screen + "/CreateGuild/CreateButton");
             Assert.True(p.Until(() => GuildData.IsGuild() && p.Active(Screen + "/MyGuildJoined")));
             Assert.Contains("LabelGuildNameLevel \"LV.1 Ravens\"", p.Do("show " + Screen + "/MyGuildJoined/GuildInfo"));
-            Assert.Contains("LabelName \"Mira\"", p.Do("show " + Screen + "/MyGuildJoined/Scroll View"));
+            Assert.Contains("LabelName \"Gia\"", p.Do("show " + Screen + "/MyGuildJoined/Scroll View"));
 
             // The guild is found by its name (the search tab), as another player finds it; the server holds its leader.
             p.Do("click " + Screen + "/Tabs/GuildSearch");
             Assert.True(p.Until(() => p.Active(Screen + "/GuildSearch/Scroll/Scroll View/GuildScrollItemInGuildSearch(Clone)")));
             string found = p.Do("show " + Screen + "/GuildSearch/Scroll/Scroll View");
             Assert.Contains("LabelName \"Ravens\"", found);
-            Assert.Contains("LabelMaster \"Mira\"", found);
+            Assert.Contains("LabelMaster \"Gia\"", found);
             lock (Server.Gate)
-                Assert.Equal("Mira", Guild.Guilds.Find(g => g.Name == "Ravens").Master.Name);
+                Assert.Equal("Gia", Guild.Guilds.Find(g => g.Name == "Ravens").Master.Name);
         }
 
         // CSPACKET_HERO_GUILD_INFO: key 8, name 50 (UTF-16, NUL-padded), mark 4, grade 1.
