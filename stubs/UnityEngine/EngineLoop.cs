@@ -84,9 +84,10 @@ namespace UnityEngine
         // Destroys every object and clears scenes, time, waits and the PlayerPrefs cache (for tests).
         public static void Reset()
         {
+            // Loaded prefabs are assets, not the world's objects: they stay, as the game's own caches of them do.
             foreach (GameObject go in s_GameObjects.ToArray())
             {
-                if (!go.m_Destroyed && (object)go.m_Transform.m_Parent == null)
+                if (!go.m_Destroyed && !go.m_IsAsset && (object)go.m_Transform.m_Parent == null)
                 {
                     try
                     {
@@ -152,7 +153,7 @@ namespace UnityEngine
                 foreach (Component c in s_Components.ToArray())
                 {
                     MonoBehaviour mb = c as MonoBehaviour;
-                    if ((object)mb == null || mb.m_Started || mb.m_Destroyed || !mb.m_EnableDelivered)
+                    if ((object)mb == null || mb.m_Started || mb.m_Destroyed || !mb.m_EnableDelivered || DestroyDue(mb))
                         continue;
                     mb.m_Started = true;
                     any = true;
@@ -161,6 +162,15 @@ namespace UnityEngine
                 if (!any)
                     break;
             }
+        }
+
+        // A behaviour destroyed before its first frame (Destroy in its Awake) gets no Start, as in the engine.
+        static bool DestroyDue(MonoBehaviour mb)
+        {
+            foreach (DestroyEntry d in s_Destroys)
+                if (d.due <= Time.time && (ReferenceEquals(d.target, mb) || ReferenceEquals(d.target, mb.m_GameObject)))
+                    return true;
+            return false;
         }
 
         static void CallOnBehaviours(string message)
