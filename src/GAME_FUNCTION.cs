@@ -4,6 +4,6 @@
 /// </summary>
 public enum GAME_FUNCTION
 {
-    GUILD = 455,
+    GUILD = 5,    // the guild screen (EventManager.eEventLocalObject.GuildManager): only its check boxes name it
     GUILD_LOBBY = 456,
 }

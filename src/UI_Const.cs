@@ -7,36 +7,36 @@ public static class UI_Const
     public enum eGuildState
     {
         GuildInfoPopup = 382,
-        GuildManagement = 383,
-        GuildJoinList = 384,
-        GuildInfo = 385,
+        GuildManagement = 2,    // GuildEvent.Refresh, which the guild screen (UI_GuildManager) names
+        GuildJoinList = 58,    // GuildEvent.SetGuildTypeInSearchOption, which the guild screen (UI_GuildManager) names
+        GuildInfo = 49,    // GuildEvent.SetGuildType, which the guild screen (UI_GuildManager) names
         GuildData = 386,
     }
 
     public enum eGuildDataState
     {
-        Acquired = 387,
+        Acquired = 0,    // the guild screen's root state (always), which the guild screen (UI_GuildManager) names
     }
 
     public enum eGuildInfo
     {
-        AllocationChanged = 388,
+        AllocationChanged = 50,    // GuildEvent.ClickedCheckBoxGuildType, which the guild screen (UI_GuildManager) names
     }
 
     public enum eGuildJoinList
     {
-        OperationClicked = 389,
+        OperationClicked = 59,    // GuildEvent.ClickedCheckBoxGuildTypeInSearchOption, which the guild screen (UI_GuildManager) names
     }
 
     public enum eGuildManagement
     {
-        ManagementChanged = 390,
+        ManagementChanged = 35,    // GuildEvent.ClickedManagementListTypeButton, which the guild screen (UI_GuildManager) names
     }
 
     public enum eGuildManagementState
     {
-        GuildMember = 391,
-        JoinApplicant = 392,
+        GuildMember = 5,    // the member list state, which the guild screen (UI_GuildManager) names
+        JoinApplicant = 6,    // the applicant list state, which the guild screen (UI_GuildManager) names
     }
 
     public enum eGuildTab

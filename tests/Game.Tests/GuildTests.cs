@@ -54,6 +54,43 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheMasterApprovesAnApplicantFromTheManagementPanel()
+        {
+            using Player p = Player.ToLobby("7203", "Hana");
+            // Hana leads Owls (join on approval), and Bo has applied: the other player's side, through the server's state.
+            GuildRecord owls;
+            Hero bo = new Hero { Id = State.NextId(), Name = "Bo", Class = 10101001, Level = 3 };
+            lock (Server.Gate)
+            {
+                Hero hana = State.HeroByName("Hana");
+                owls = new GuildRecord { Id = State.NextId(), Name = "Owls", JoinType = "M", Master = hana };
+                owls.Members.Add(hana);
+                hana.Part<GameServer.GuildMember>().Guild = owls;
+                hana.Part<GameServer.GuildMember>().Grade = 2;
+                owls.Applicants.Add(bo);
+                State.Heroes[bo.Id] = bo;
+                Guild.Guilds.Add(owls);
+            }
+            // The guild menu's step for a member (UI_MainCategory.SetGuildData): the guild's info, then the screen opens.
+            WorldMap_PacketManager.instance.SendPacket(new Request_Guild_Info(WorldMap_CM_Protocol.CM_GUILD_INFO));
+            PacketProcessResult.RegisterCallBack(WorldMap_SM_Protocol.SM_GUILD_INFO.ToString(), (result_) => { EventManager.instance.CreateEventRegister((int)EventSubscriber.OPEN_GUILDINFO); });
+            Assert.True(p.Until(() => p.Active(Screen + "/MyGuildJoined/GuildInfo/Buttons/GuildManagementButton")));
+
+            p.Do("click " + Screen + "/MyGuildJoined/GuildInfo/Buttons/GuildManagementButton", "wait 5", "click " + Screen + "/Management/JoinTab");
+            string applicant = Screen + "/Management/ScrollViewJoinApplied/GuildScrollItemGuildMember(Clone)";
+            Assert.True(p.Until(() => p.Active(applicant)));
+            Assert.Contains("LabelNameJoinApplied \"Bo\"", p.Do("show " + applicant));
+
+            p.Do("click " + applicant + "/SpriteFrame/ApproveJoinButton");
+            Assert.True(p.Until(() => GuildData.GetMembers().Exists(m => m.nickName == "Bo")));
+            lock (Server.Gate)
+            {
+                Assert.Contains(bo, owls.Members);
+                Assert.Empty(owls.Applicants);
+            }
+        }
+
+        [Fact]
         public void OwnGuildComesFromHeroGuildInfoAndStaysWhenAnotherPlayerLeaves()
         {
             using NetworkStream stream = LobbyLink.Join(out WorldMapLobby lobby);
