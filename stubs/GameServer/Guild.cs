@@ -30,8 +30,9 @@ namespace GameServer
         public readonly List<int[]> WarSettings = new List<int[]>();
         public int WarState;
         public int WarCount, WarWins;
-        public int RaidState;
-        public long RaidReserve;
+        public readonly List<uint> RaidsUnlocked = new List<uint>();
+        public uint RaidOpen;
+        public long RaidEnd;
     }
 
     /// <summary>A hero's part of the guild state.</summary>
@@ -45,6 +46,8 @@ namespace GameServer
         public bool AttendedToday;
         public bool EntryWar;
         public long LastSeen;
+        /// <summary>What the hero injected into the guild's units, by unit type.</summary>
+        public readonly Dictionary<int, int> Injected = new Dictionary<int, int>();
         public readonly List<long> Bookmarks = new List<long>();
     }
 
@@ -318,6 +321,129 @@ namespace GameServer
                 s.Send(WorldMap_SM_Protocol.SM_GUILD_DONATION, w => w.U32(type).U64((ulong)qty).U64((ulong)(have - qty))
                     .U64((ulong)me.Contribution).U64((ulong)me.Contribution).U64((ulong)me.Guild.Gold).U64((ulong)me.Guild.Seal));
             });
+            // Job 43: strength. Units by id: [type, exp, level]; a member's injections add to a unit's exp, a level costs
+            // the guild 100 gold a level once the unit holds 100 exp a level, an unlock makes the unit at level 1.
+            router.On(WorldMap_CM_Protocol.CM_GUILD_TOWER_INFO, (s, r) =>
+            {
+                GuildRecord g = Of(s.Hero).Guild;
+                s.Send(WorldMap_SM_Protocol.SM_GUILD_TOWER_INFO, w =>
+                {
+                    w.U32((uint)(g == null ? 0 : Target(g, 3))).U32((uint)(g == null ? 0 : Target(g, 1))).U32((uint)(g == null ? 0 : Target(g, 2)));
+                    Units(w, g);
+                    Settings(w, g);
+                    Injected(w, s.Hero);
+                });
+            });
+            router.On(WorldMap_CM_Protocol.CM_GUILD_SETTING_UNIT, (s, r) =>
+            {
+                GuildRecord g = Of(s.Hero).Guild;
+                int type = r.U16();
+                uint id = r.U32();
+                if (g == null || Of(s.Hero).Grade == 0)
+                    return;
+                g.GrowTarget[type] = (int)id;
+                s.Send(WorldMap_SM_Protocol.SM_GUILD_SETTING_UNIT, w => w.U16(type).U32(id));
+            });
+            router.On(WorldMap_CM_Protocol.CM_GUILD_INJECTION_UNIT, (s, r) =>
+            {
+                GuildRecord g = Of(s.Hero).Guild;
+                int type = r.U16();
+                int id = (int)r.U32();
+                int value = (int)r.U32();
+                if (g == null || value <= 0 || !g.Units.TryGetValue(id, out int[] unit))
+                    return;
+                unit[1] += value;
+                Of(s.Hero).Injected[type] = Of(s.Hero).Injected.GetValueOrDefault(type) + value;
+                s.Send(WorldMap_SM_Protocol.SM_GUILD_INJECTION_UNIT, w =>
+                {
+                    w.U64((ulong)s.Hero.Id).U16(type).U32((uint)id).U32(0);
+                    w.U32((uint)id).U32((uint)unit[0]).U32((uint)unit[1]).U32((uint)unit[2]);
+                    Injected(w, s.Hero);
+                });
+            });
+            router.On(WorldMap_CM_Protocol.CM_GUILD_LEVEL_UP_UNIT, (s, r) =>
+            {
+                GuildRecord g = Of(s.Hero).Guild;
+                r.U16();
+                int id = (int)r.U32();
+                if (g == null || Of(s.Hero).Grade == 0 || !g.Units.TryGetValue(id, out int[] unit) || unit[1] < 100 * unit[2] || g.Gold < 100 * unit[2])
+                    return;
+                g.Gold -= 100 * unit[2];
+                unit[1] -= 100 * unit[2];
+                unit[2]++;
+                s.Send(WorldMap_SM_Protocol.SM_GUILD_LEVEL_UP_UNIT, w => w.U64((ulong)s.Hero.Id).U32((uint)WealthType.guild_gold).U64((ulong)g.Gold)
+                    .U32((uint)id).U32((uint)unit[0]).U32((uint)unit[1]).U32((uint)unit[2]));
+            });
+            router.On(WorldMap_CM_Protocol.CM_GUILD_UNLOCK_UNIT, (s, r) =>
+            {
+                GuildRecord g = Of(s.Hero).Guild;
+                int type = r.U16();
+                int id = (int)r.U32();
+                if (g == null || Of(s.Hero).Grade == 0 || g.Units.ContainsKey(id))
+                    return;
+                int[] unit = g.Units[id] = new[] { type, 0, 1 };
+                s.Send(WorldMap_SM_Protocol.SM_GUILD_UNLOCK_UNIT, w => w.U64((ulong)s.Hero.Id).U32((uint)WealthType.guild_gold).U64((ulong)g.Gold)
+                    .U32((uint)id).U32((uint)unit[0]).U32((uint)unit[1]).U32((uint)unit[2]));
+            });
+
+            // Job 44, the member's side: sign up for the war or stand down (the member's entry flag), the master's
+            // cancel, and the war's state (its start and end a day apart from the sign-up).
+            router.On(WorldMap_CM_Protocol.CM_GUILD_WAR_ENTRY, (s, r) => Entry(s, true, WorldMap_SM_Protocol.SM_GUILD_WAR_ENTRY));
+            router.On(WorldMap_CM_Protocol.CM_GUILD_WAR_ABSENCE, (s, r) => Entry(s, false, WorldMap_SM_Protocol.SM_GUILD_WAR_ABSENCE));
+            router.On(WorldMap_CM_Protocol.CM_GUILD_WAR_CANCEL, (s, r) =>
+            {
+                GuildRecord g = Of(s.Hero).Guild;
+                if (g == null || g.Master != s.Hero)
+                    return;
+                g.WarState = 0;
+                s.Send(WorldMap_SM_Protocol.SM_GUILD_WAR_CANCEL, w => w.U32(0));
+            });
+            router.On(WorldMap_CM_Protocol.CM_GUILD_WAR_STATUS, (s, r) =>
+            {
+                GuildRecord g = Of(s.Hero).Guild;
+                long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+                s.Send(WorldMap_SM_Protocol.SM_GUILD_WAR_STATUS, w => w.U32((uint)(g?.WarState ?? 0)).U64((ulong)now).U64((ulong)(now + 86400)));
+            });
+
+            // Job 45: the guild raid. Guild_Raid's rows name the raids; unlock needs the row's guild level and costs
+            // its unlock value of guild gold, open costs its first open value and lasts its first open time
+            // (minutes); a reservation answers with this program's world-map address.
+            router.On(WorldMap_CM_Protocol.CM_GUILD_RAID_INFO, (s, r) => RaidInfo(s));
+            router.On(WorldMap_CM_Protocol.CM_GUILD_RAID_UNLOCK, (s, r) =>
+            {
+                GuildRecord g = Of(s.Hero).Guild;
+                uint id = r.U32();
+                Dictionary<string, string> row = Raid(id);
+                if (g == null || row == null || Of(s.Hero).Grade == 0 || g.RaidsUnlocked.Contains(id)
+                    || g.Level < Cell(row, 6) || g.Gold < Cell(row, 7))
+                    return;
+                g.Gold -= Cell(row, 7);
+                g.RaidsUnlocked.Add(id);
+                s.Send(WorldMap_SM_Protocol.SM_GUILD_RAID_UNLOCK, w => w.U32(id));
+            });
+            router.On(WorldMap_CM_Protocol.CM_GUILD_RAID_OPEN, (s, r) =>
+            {
+                GuildRecord g = Of(s.Hero).Guild;
+                uint id = r.U32();
+                r.U8();
+                Dictionary<string, string> row = Raid(id);
+                if (g == null || row == null || Of(s.Hero).Grade == 0 || !g.RaidsUnlocked.Contains(id) || g.Gold < Cell(row, 8))
+                    return;
+                g.Gold -= Cell(row, 8);
+                g.RaidOpen = id;
+                g.RaidEnd = DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 60L * Math.Max(1, Cell(row, 9));
+                foreach (Hero m in g.Members)
+                    State.SessionOf(m)?.Send(WorldMap_SM_Protocol.SM_GUILD_RAID_OPEN, w => w.U32(id).U64((ulong)g.RaidEnd));
+            });
+            router.On(WorldMap_CM_Protocol.CM_GUILD_RAID_RESERVE, (s, r) =>
+            {
+                GuildRecord g = Of(s.Hero).Guild;
+                uint id = r.U32();
+                if (g == null || g.RaidOpen != id || g.RaidEnd < DateTimeOffset.UtcNow.ToUnixTimeSeconds())
+                    return;
+                s.Send(WorldMap_SM_Protocol.SM_GUILD_RAID_RESERVE, w => w.U32(id).SockAddr(Server.Address, Server.WorldPort));
+            });
+
             router.On(WorldMap_CM_Protocol.CM_GUILD_ATTENDANCE_INFO, (s, r) => Attendance(s, WorldMap_SM_Protocol.SM_GUILD_ATTENDANCE_INFO));
             router.On(WorldMap_CM_Protocol.CM_GUILD_MEMBER_ATTENDANCE, (s, r) =>
             {
@@ -328,6 +454,47 @@ namespace GameServer
                     me.Attendance++;
                 }
                 Attendance(s, WorldMap_SM_Protocol.SM_GUILD_MEMBER_ATTENDANCE);
+            });
+        }
+
+        static void Entry(Session s, bool entry, WorldMap_SM_Protocol reply)
+        {
+            GuildMember me = Of(s.Hero);
+            if (me.Guild == null)
+                return;
+            me.EntryWar = entry;
+            s.Send(reply, w => w.U16(entry ? 1 : 0));
+        }
+
+        /// <summary>CSPACKET_Guild_Char_Unit_Injection: what the hero put into soldiers, generals and towers, and when.</summary>
+        static void Injected(PacketWriter w, Hero h)
+        {
+            Dictionary<int, int> inj = Of(h).Injected;
+            w.U32((uint)inj.GetValueOrDefault(3)).U32((uint)inj.GetValueOrDefault(1)).U32((uint)inj.GetValueOrDefault(2)).U64(0);
+        }
+
+        static Dictionary<string, string> Raid(uint id)
+        {
+            return Tables.Rows("Guild_Raid").FirstOrDefault(x => Cell(x, 0) == id);
+        }
+
+        /// <summary>A cell of a row by its column's place (Guild_Raid's Parse reads by place).</summary>
+        static int Cell(Dictionary<string, string> row, int column)
+        {
+            return column < row.Count && int.TryParse(row.Values.ElementAt(column), out int n) ? n : 0;
+        }
+
+        static void RaidInfo(Session s)
+        {
+            GuildRecord g = Of(s.Hero).Guild;
+            bool open = g != null && g.RaidEnd > DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            s.Send(WorldMap_SM_Protocol.SM_GUILD_RAID_INFO, w =>
+            {
+                w.U32(open ? g.RaidOpen : 0).U64((ulong)(open ? g.RaidEnd : 0));
+                w.U16(g?.RaidsUnlocked.Count ?? 0);
+                if (g != null)
+                    foreach (uint id in g.RaidsUnlocked)
+                        w.U32(id);
             });
         }
 
@@ -417,7 +584,7 @@ namespace GameServer
                 .WCounted(g.Name).U64((ulong)g.Exp).U64((ulong)g.Exp).U32((uint)g.Level).U32(Rank(g)).U32(Rank(g)).U64((ulong)g.Gold).U64((ulong)g.Seal)
                 .U32((uint)g.Members.Count).U32((uint)MaxMembers(g)).U32((uint)g.Mark).WCounted(g.JoinType).WCounted(g.Introduction).WCounted(g.Notice)
                 .U32((uint)g.WarCount).U32((uint)g.WarWins).U8(0)
-                .U32((uint)Target(g, 1)).U32((uint)Target(g, 2)).U32((uint)Target(g, 0))
+                .U32((uint)Target(g, 3)).U32((uint)Target(g, 1)).U32((uint)Target(g, 2))
                 .U64(0).U32(0).U32(0).U64(0).U64(0).U32((uint)g.WarState);
         }
 
