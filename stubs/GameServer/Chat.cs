@@ -22,6 +22,9 @@ namespace GameServer
         public static Func<Hero, IEnumerable<Hero>> PartyMembers = h => Enumerable.Empty<Hero>();
         public static Func<Hero, IEnumerable<Hero>> GuildMembers = h => Enumerable.Empty<Hero>();
 
+        /// <summary>The GMs' notice that a player coming into the chat gets.</summary>
+        public static string NoticeOfTheDay = "Welcome to the stand-in server";
+
         static readonly Dictionary<int, int> s_Channel = new Dictionary<int, int>();
         static readonly Dictionary<uint, Tuple<Hero, int, float, float>> s_Shared = new Dictionary<uint, Tuple<Hero, int, float, float>>();
         static uint s_NextShare;
@@ -42,6 +45,17 @@ namespace GameServer
             router.OnChat(Chat_CM_Protocol.CM_SYS_KEEPALIVE, (s, r) => s.Send(Chat_SM_Protocol.SM_SYS_KEEPALIVE));
             router.On(WorldMap_CM_Protocol.CM_POSITION_SHARING, PositionSharing);
             router.OnClose(Channel.Chat, s => s_Channel.Remove(s.Id));
+
+            // A hero that comes into the lobby (Characters.cs answers its lobby info) is seated in a chat channel: the chat
+            // server tells its account's chat connection to enter one.
+            router.world.TryGetValue((uint)WorldMap_CM_Protocol.LOBBY_CM_LOBBYINFO, out Action<Session, PacketReader> lobbyInfo);
+            router.world[(uint)WorldMap_CM_Protocol.LOBBY_CM_LOBBYINFO] = (s, r) =>
+            {
+                lobbyInfo?.Invoke(s, r);
+                Session chat = ChatOf(s.Hero);
+                if (chat != null && !s_Channel.ContainsKey(chat.Id))
+                    chat.Send(Chat_SM_Protocol.SM_CHAT_READY_TO_CHANNEL_ENTER);
+            };
         }
 
         /// <summary>The hero a chat connection speaks for: its account's hero in the world now (else its first).</summary>
@@ -82,6 +96,8 @@ namespace GameServer
             });
             s_Channel[s.Id] = 0;
             s.Send(Chat_SM_Protocol.SM_CHAT_CHANNEL_ENTER, w => w.U16(0));
+            // The GMs' notice of the day, to a player who comes into the chat.
+            s.Send(Chat_SM_Protocol.SM_CHAT_SYSTEM_GM_NOTIFY_MESSAGE, w => Text(w, NoticeOfTheDay));
         }
 
         static void ChannelChange(Session s, PacketReader r)
@@ -160,9 +176,8 @@ namespace GameServer
 
         static void BlockRegist(Session s, PacketReader r)
         {
-            // The request's class field: the client writes a 4-byte class where its size leaves room for 2 (see Request_ChatBlockUserRegist).
-            uint cls = r.U16();
-            string nick = r.WFixed(Math.Min(34, r.Remaining));
+            uint cls = r.U32();
+            string nick = r.WFixed(34);
             if (s.Account == null || State.HeroByName(nick) == null)
                 return;
             List<KeyValuePair<uint, string>> list = s.Account.Part<ChatBlocks>().List;
