@@ -11,6 +11,8 @@ namespace Game.Tests
     public class GuildTests : IDisposable
     {
         const string Screen = "SupportManager/GuildManagement(Clone)/PanelGuild";
+        const string Menu = "UI_WorldMap/UI/Common/Top_Right/btn_Menu";
+        const string GuildSlot = "UI_WorldMap/UI/UI_MainCategory/Right/Step_Top/Frame/Slot/0/Top_13/btn_icon";
 
         public void Dispose()
         {
@@ -19,11 +21,8 @@ namespace Game.Tests
         [Fact]
         public void APlayerWithoutAGuildCreatesOneAndAnotherFindsIt()
         {
-            using Player p = Player.ToLobby("7202", "Gia");
-            // The guild menu's step (UI_MainCategory.SetGuildData without a guild; the menu itself is not in the
-            // lobby's view): the player's applications, then the guild screen opens.
-            WorldMap_PacketManager.instance.SendPacket(new Request_Guild_Member_Approval_Myinfo(WorldMap_CM_Protocol.CM_GUILD_MEMBER_APPROVAL_MYINFO));
-            PacketProcessResult.RegisterCallBack(WorldMap_SM_Protocol.SM_GUILD_MEMBER_APPROVAL_MYINFO.ToString(), (data_) => { EventManager.instance.CreateEventRegister((int)EventSubscriber.OPEN_GUILDINFO); });
+            using Player p = Player.ToLobby("7252", "Gia");
+            p.Do("click " + Menu, "wait 10", "click " + GuildSlot);
             Assert.True(p.Until(() => p.Active(Screen + "/MyGuildNoJoined/CreateGuildButton")));
 
             p.Do("click " + Screen + "/MyGuildNoJoined/CreateGuildButton", "wait 5",
@@ -56,7 +55,7 @@ namespace Game.Tests
         [Fact]
         public void TheMasterApprovesAnApplicantFromTheManagementPanel()
         {
-            using Player p = Player.ToLobby("7203", "Hana");
+            using Player p = Player.ToLobby("7253", "Hana");
             // Hana leads Owls (join on approval), and Bo has applied: the other player's side, through the server's state.
             GuildRecord owls;
             Hero bo = new Hero { Id = State.NextId(), Name = "Bo", Class = 10101001, Level = 3 };
@@ -71,10 +70,12 @@ namespace Game.Tests
                 State.Heroes[bo.Id] = bo;
                 Guild.Guilds.Add(owls);
             }
-            // The guild menu's step for a member (UI_MainCategory.SetGuildData): the guild's info, then the screen opens.
-            WorldMap_PacketManager.instance.SendPacket(new Request_Guild_Info(WorldMap_CM_Protocol.CM_GUILD_INFO));
-            PacketProcessResult.RegisterCallBack(WorldMap_SM_Protocol.SM_GUILD_INFO.ToString(), (result_) => { EventManager.instance.CreateEventRegister((int)EventSubscriber.OPEN_GUILDINFO); });
-            Assert.True(p.Until(() => p.Active(Screen + "/MyGuildJoined/GuildInfo/Buttons/GuildManagementButton")));
+            // The lobby's hero detail names no guild, so the screen opens as for a player without one; the my-guild tab
+            // fetches the guild's info, as it does for a member.
+            p.Do("click " + Menu, "wait 10", "click " + GuildSlot);
+            Assert.True(p.Until(() => p.Active(Screen + "/Tabs/MyGuild")));
+            p.Do("click " + Screen + "/Tabs/MyGuild");
+            Assert.True(p.Until(() => GuildData.GetGuildEntity()?.name == "Owls" && p.Active(Screen + "/MyGuildJoined/GuildInfo/Buttons/GuildManagementButton")));
 
             p.Do("click " + Screen + "/MyGuildJoined/GuildInfo/Buttons/GuildManagementButton", "wait 5", "click " + Screen + "/Management/JoinTab");
             string applicant = Screen + "/Management/ScrollViewJoinApplied/GuildScrollItemGuildMember(Clone)";

@@ -20,7 +20,7 @@ namespace Game.Tests
         [Fact]
         public void AutoMatchPutsThePlayerInAPartyThatSeeksMembers()
         {
-            using Player p = Player.ToLobby("7201", "Pim");
+            using Player p = Player.ToLobby("7251", "Pim");
             // The second player's side, through the server's state: Bo (class and level 3) leads a party that seeks members.
             lock (Server.Gate)
             {
