@@ -29,7 +29,7 @@ namespace Game.Tests
                 PartyRecord party = new PartyRecord { Id = State.NextId(), Master = bo, Matching = true };
                 party.Members.Add(bo);
                 bo.Part<PartyMember>().Party = party;
-                Party.Parties.Add(party);
+                Party.Parties.Insert(0, party);
             }
 
             p.Do("click " + Panel + "/Tab_Button/btn_party", "click " + Panel + "/Party_Info/Button_Group/btn_party_auto");
