@@ -163,18 +163,24 @@ namespace Host
         }
 
         // The active object at the path, as GameObject.Find takes it; a line says so when there is none.
-        // "PATH#N" names the N-th (from 1) active object of that path among its siblings (a list's items share a name).
+        // "PATH#N" names the N-th (from 1) active object of that path among its siblings (a list's items share a name);
+        // "PATH#N/REST" an object under it.
         static GameObject Active(string path)
         {
             GameObject go = path.Length == 0 ? null : GameObject.Find(path);
-            int hash = path.LastIndexOf('#');
-            int slash = path.LastIndexOf('/');
-            if (go == null && hash > slash + 1 && slash > 0 && int.TryParse(path.Substring(hash + 1), out int n) && GameObject.Find(path.Substring(0, slash)) is GameObject parent)
+            int hash = path.IndexOf('#');
+            int slash = hash < 0 ? -1 : path.LastIndexOf('/', hash);
+            int end = hash < 0 ? -1 : path.IndexOf('/', hash);
+            if (end < 0)
+                end = path.Length;
+            if (go == null && hash > slash + 1 && slash > 0 && int.TryParse(path.Substring(hash + 1, end - hash - 1), out int n) && GameObject.Find(path.Substring(0, slash)) is GameObject parent)
             {
                 string name = path.Substring(slash + 1, hash - slash - 1);
                 foreach (Transform child in parent.transform)
                     if (child.name == name && child.gameObject.activeInHierarchy && --n == 0)
-                        go = child.gameObject;
+                        go = end == path.Length ? child.gameObject : child.Find(path.Substring(end + 1))?.gameObject;
+                if (go != null && !go.activeInHierarchy)
+                    go = null;
             }
             if (go == null)
                 Say("no active object \"" + path + "\"");

@@ -53,7 +53,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheMasterApprovesAnApplicantFromTheManagementPanel()
+        public void TheMasterApprovesAnApplicantAndPromotesHimFromTheManagementPanel()
         {
             using Player p = Player.ToLobby("7253", "Hana");
             // Hana leads Owls (join on approval), and Bo has applied: the other player's side, through the server's state.
@@ -89,6 +89,15 @@ namespace Game.Tests
                 Assert.Contains(bo, owls.Members);
                 Assert.Empty(owls.Applicants);
             }
+
+            p.Do("click " + Screen + "/Management/MemberTab", "wait 5");
+            string row = Screen + "/Management/ScrollViewGuildMember/GuildScrollItemGuildMember(Clone)#2";
+            Assert.Contains("LabelName \"Bo\"", p.Do("show " + row));
+            // Bo is promoted from his row: the server's grade and the row's frame (a sub-leader's) follow.
+            p.Do("click " + row + "/SpriteBottomFrame/ButtonPromotion");
+            Assert.True(p.Until(() => p.Do("show " + row).Contains("SpriteIconBG sprite=item_bg_02")));
+            lock (Server.Gate)
+                Assert.Equal(1, bo.Part<GameServer.GuildMember>().Grade);
         }
 
         [Fact]
