@@ -136,8 +136,10 @@ namespace GameServer
                     ushort reply = r.U16();
                     if (inviter == null)
                         return;
+                    // The answer is taken (the party joined) before the inviter hears it, whether or not the inviter is still on.
+                    ushort result = Accept(inviter, s.Hero, reply, !lobby);
                     State.SessionOf(inviter)?.Send(lobby ? WorldMap_SM_Protocol.LOBBY_SM_PARTY_INVITEREPLY_INSERVER : WorldMap_SM_Protocol.FIELD_SM_PARTY_INVITEREPLY_INSERVER,
-                        w => w.U32(ObjectId(s.Hero)).U16(Accept(inviter, s.Hero, reply, !lobby)));
+                        w => w.U32(ObjectId(s.Hero)).U16(result));
                 });
             foreach (WorldMap_CM_Protocol id in new[] { WorldMap_CM_Protocol.LOBBY_CM_PARTY_INVITE_OUTSERVER, WorldMap_CM_Protocol.FIELD_CM_PARTY_INVITE_OUTSERVER })
                 router.On(id, (s, r) =>
@@ -160,8 +162,9 @@ namespace GameServer
                     if (!Of(s.Hero).Invites.TryGetValue(key, out Hero inviter))
                         return;
                     Of(s.Hero).Invites.Remove(key);
+                    ushort result = Accept(inviter, s.Hero, reply, !lobby);
                     State.SessionOf(inviter)?.Send(lobby ? WorldMap_SM_Protocol.LOBBY_SM_PARTY_INVITEREPLY_OUTSERVER : WorldMap_SM_Protocol.FIELD_SM_PARTY_INVITEREPLY_OUTSERVER,
-                        w => w.WFixed(s.Hero.Name, 34).U16(Accept(inviter, s.Hero, reply, !lobby)));
+                        w => w.WFixed(s.Hero.Name, 34).U16(result));
                 });
 
             // Summon: the other members hear who calls them.

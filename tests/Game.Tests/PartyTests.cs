@@ -42,6 +42,34 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void APlayerAcceptsAnotherPlayersInviteFromThePartyPanel()
+        {
+            using Player p = Player.ToLobby("7254", "Ivo");
+            // Bea, the other player, is in the lobby by a world connection of her own and invites Ivo (his object id).
+            Hero bea = SocialTests.OtherHero("Bea");
+            lock (Server.Gate)
+                Login.ExpectCheckIn(Channel.World, bea.Account, s => s.Hero = bea);
+            using TcpClient tcp = new TcpClient("127.0.0.1", Server.WorldPort);
+            byte[] checkIn = new byte[Server.SealedSize];
+            BitConverter.GetBytes(checkIn.Length).CopyTo(checkIn, 0);
+            tcp.GetStream().Write(checkIn);
+            Assert.True(p.Until(() => { lock (Server.Gate) return State.SessionOf(bea) != null; }));
+            tcp.GetStream().Write(MmoPacketTests.Frame((WorldMap_SM_Protocol)WorldMap_CM_Protocol.LOBBY_CM_LOBBYINFO, new byte[0]));
+            Assert.True(p.Until(() => WorldMapLobby.instance.GetPlayerInfo(Party.ObjectId(bea)) != null));
+            uint ivo;
+            lock (Server.Gate)
+                ivo = Party.ObjectId(State.HeroByName("Ivo"));
+            tcp.GetStream().Write(MmoPacketTests.Frame((WorldMap_SM_Protocol)WorldMap_CM_Protocol.LOBBY_CM_PARTY_INVITE_INSERVER, BitConverter.GetBytes(ivo)));
+
+            Assert.True(p.Until(() => p.Active("UI_WorldMap/UI/Common/Top_Left/UI_Party/JoinParty/Member")));
+            p.Do("click UI_WorldMap/UI/Common/Top_Left/UI_Party/JoinParty/Member/btn_Accept", "click " + Panel + "/Tab_Button/btn_party");
+            Assert.True(p.Until(() => p.Active(Panel + "/Party_Info/Party_0/Object")));
+            Assert.Contains("txt_name \"Bea\"", p.Do("show " + Panel + "/Party_Info/Party_0/Object"));
+            lock (Server.Gate)
+                Assert.Same(bea, State.HeroByName("Ivo").Part<PartyMember>().Party.Master);
+        }
+
+        [Fact]
         public void InvitingAPlayerFromTheFieldSendsTheFieldInviteWithTheNickname()
         {
             using NetworkStream stream = LobbyLink.ConnectWorld();
