@@ -49,7 +49,9 @@ public partial class EventManager
 
     public enum EventFuncType
     {
-        FUNC_UI_COMMON_FIRST_CHECK = 121,
+        // SupportManager's first-init check hears UI_Common's UIFirstInitCheck (CommonMethod: EventType.TOOLTIP,
+        // CommonEvent.UIFirstInitCheck) in UI_Common's state (CommonState.Default).
+        FUNC_UI_COMMON_FIRST_CHECK = (int)UI_Common.CommonState.Default,
     }
 
     public static class EventGroup
@@ -59,21 +61,23 @@ public partial class EventManager
 
     public enum EventHandlerID
     {
-        ID_NULL = 189,
+        ID_NULL = (int)UI_Common.CommonEvent.UIFirstInitCheck,
     }
 
     public enum EventID
     {
         CONTENT_CLOSE_POPUP_SIMPLE_ITEM = 43,
         CONTENT_CLOSE_POPUP_STAGESTART = 44,
-        CONTENT_CLOSE_POPUP_TWO_BTN = 45,
-        CONTENT_CLOSE_POPUP_TWO_BTN_COST = 46,
+        // The two-button popups (Popup_TwoButton, Popup_TowButton_Cost) hear the CommonEvent ids that CommonMethod sends
+        // under EventType.TOOLTIP (eEventObjectType.POPUP_BLOCK).
+        CONTENT_CLOSE_POPUP_TWO_BTN = (int)UI_Common.CommonEvent.ClosePopupTwoBtn,
+        CONTENT_CLOSE_POPUP_TWO_BTN_COST = (int)UI_Common.CommonEvent.ClosePopup_TwoButton_Cost,
         CONTENT_CLOSE_POPUP_UNLOCK = 47,
         CONTENT_OPEN_PANEL_UNLOCK = 48,
         CONTENT_OPEN_POPUP_SIMPLE_ITEM = 49,
         CONTENT_OPEN_POPUP_STAGESTART = 50,
-        CONTENT_OPEN_POPUP_TWO_BTN = 51,
-        CONTENT_OPEN_POPUP_TWO_BTN_COST = 52,
+        CONTENT_OPEN_POPUP_TWO_BTN = (int)UI_Common.CommonEvent.OpenPopupTwoBtn,
+        CONTENT_OPEN_POPUP_TWO_BTN_COST = (int)UI_Common.CommonEvent.OpenPopup_TwoButton_Cost,
         CONTENT_OPEN_POPUP_UNLOCK = 53,
     }
 
@@ -92,7 +96,7 @@ public partial class EventManager
 
     public enum EventReceiverType
     {
-        ES_SUPPORT = 68,
+        ES_SUPPORT = EventType.TOOLTIP,
     }
 
     public static class EventType
@@ -477,7 +481,7 @@ public partial class EventManager
 
     public enum eEventObjectType
     {
-        POPUP_BLOCK = 249,
+        POPUP_BLOCK = EventType.TOOLTIP,    // the two-button popups' events come under the tooltip key (EventID above)
         POPUP_NONE_BLOCK = 250,
     }
 

@@ -10,9 +10,9 @@ namespace Game.Tests
     /// <summary>The guild jobs (41-42): the guild screen against the stand-in server, and the server's guild packets reaching GuildData.</summary>
     public class GuildTests : IDisposable
     {
-        const string Screen = "SupportManager/GuildManagement(Clone)/PanelGuild";
-        const string Menu = "UI_WorldMap/UI/Common/Top_Right/btn_Menu";
-        const string GuildSlot = "UI_WorldMap/UI/UI_MainCategory/Right/Step_Top/Frame/Slot/0/Top_13/btn_icon";
+        internal const string Screen = "SupportManager/GuildManagement(Clone)/PanelGuild";
+        internal const string Menu = "UI_WorldMap/UI/Common/Top_Right/btn_Menu";
+        internal const string GuildSlot = "UI_WorldMap/UI/UI_MainCategory/Right/Step_Top/Frame/Slot/0/Top_13/btn_icon";
 
         public void Dispose()
         {
@@ -90,9 +90,9 @@ namespace Game.Tests
                 Assert.Empty(owls.Applicants);
             }
 
-            p.Do("click " + Screen + "/Management/MemberTab", "wait 5");
+            p.Do("click " + Screen + "/Management/MemberTab");
             string row = Screen + "/Management/ScrollViewGuildMember/GuildScrollItemGuildMember(Clone)#2";
-            Assert.Contains("LabelName \"Bo\"", p.Do("show " + row));
+            Assert.True(p.Until(() => p.Do("show " + row).Contains("LabelName \"Bo\"")));
             // Bo is promoted from his row: the server's grade and the row's frame (a sub-leader's) follow.
             p.Do("click " + row + "/SpriteBottomFrame/ButtonPromotion");
             Assert.True(p.Until(() => p.Do("show " + row).Contains("SpriteIconBG sprite=item_bg_02")));

@@ -1,0 +1,40 @@
+using GameServer;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>The guild lobby's jobs (45, and the guild tools of 42-44): a guild master goes from the town to the guild lobby.</summary>
+    public class GuildLobbyTests
+    {
+        const string Raid = "UI_WorldMap/UI/Panel_Dungeon/Frame/Slot_Panel/RaidView/Slot(Clone)";
+
+        [Fact]
+        public void AGuildMasterOpensTheGuildRaidListInTheGuildLobby()
+        {
+            using Player p = Player.ToLobby("7255", "Ude");
+            lock (Server.Gate)
+            {
+                Hero ude = State.HeroByName("Ude");
+                GuildRecord lions = new GuildRecord { Id = State.NextId(), Name = "Lions", JoinType = "A", Master = ude };
+                lions.Members.Add(ude);
+                ude.Part<GameServer.GuildMember>().Guild = lions;
+                ude.Part<GameServer.GuildMember>().Grade = 2;
+                Guild.Guilds.Add(lions);
+            }
+            // Ude opens his guild (the guild screen's my-guild tab), closes the screen and the menu, and goes to the guild lobby.
+            p.Do("click " + GuildTests.Menu, "wait 10", "click " + GuildTests.GuildSlot);
+            Assert.True(p.Until(() => p.Active(GuildTests.Screen + "/Tabs/MyGuild")));
+            p.Do("click " + GuildTests.Screen + "/Tabs/MyGuild");
+            Assert.True(p.Until(() => GuildData.GetGuildEntity()?.name == "Lions"));
+            p.Do("key Escape", "wait 5", "key Escape", "wait 5", "click LobbyUI/Btn_GoToGuildLobby");
+            Assert.True(p.Until(() => p.Scene == "Level_GuildLobby_A" && WorldMapLobby.instance?.GetLocalPlayerController() != null));
+            Assert.True(p.Active("UI_WorldMap/UI/Lobby/UI_Shortcut_MMO/Frame/btn_GuildRaid"));
+
+            // The raid list (the server's raid info): Guild_Raid's raid, locked; its slot asks to unlock it for its price.
+            p.Do("click UI_WorldMap/UI/Lobby/UI_Shortcut_MMO/Frame/btn_GuildRaid");
+            Assert.True(p.Until(() => p.Active(Raid + "/Frame/lock")));
+            p.Do("click " + Raid);
+            Assert.True(p.Until(() => p.Active("UI_Common/Popup_TwoButton_Cost/Frame/ConfirmButton")));
+        }
+    }
+}
