@@ -21,12 +21,12 @@ namespace Game.Tests
                 ude.Part<GameServer.GuildMember>().Grade = 2;
                 Guild.Guilds.Add(lions);
             }
-            // Ude opens his guild (the guild screen's my-guild tab), closes the screen and the menu, and goes to the guild lobby.
+            // Ude opens his guild (the guild screen's my-guild tab) and goes to the guild lobby.
             p.Do("click " + GuildTests.Menu, "wait 10", "click " + GuildTests.GuildSlot);
             Assert.True(p.Until(() => p.Active(GuildTests.Screen + "/Tabs/MyGuild")));
             p.Do("click " + GuildTests.Screen + "/Tabs/MyGuild");
             Assert.True(p.Until(() => GuildData.GetGuildEntity()?.name == "Lions"));
-            p.Do("key Escape", "wait 5", "key Escape", "wait 5", "click LobbyUI/Btn_GoToGuildLobby");
+            p.Do("click LobbyUI/Btn_GoToGuildLobby");
             Assert.True(p.Until(() => p.Scene == "Level_GuildLobby_A" && WorldMapLobby.instance?.GetLocalPlayerController() != null));
             Assert.True(p.Active("UI_WorldMap/UI/Lobby/UI_Shortcut_MMO/Frame/btn_GuildRaid"));
 
