@@ -3,22 +3,24 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The guild lobby's jobs (45, and the guild tools of 42-44): a guild master goes from the town to the guild lobby.</summary>
+    /// <summary>The guild lobby's jobs (45, 42's donation, the guild tools of 43-44): a guild master goes from the town to the guild lobby.</summary>
     public class GuildLobbyTests
     {
         const string Raid = "UI_WorldMap/UI/Panel_Dungeon/Frame/Slot_Panel/RaidView/Slot(Clone)";
 
         [Fact]
-        public void AGuildMasterOpensTheGuildRaidListInTheGuildLobby()
+        public void AGuildMasterDonatesAndOpensTheGuildRaidListInTheGuildLobby()
         {
             using Player p = Player.ToLobby("7255", "Ude");
+            GuildRecord lions;
             lock (Server.Gate)
             {
                 Hero ude = State.HeroByName("Ude");
-                GuildRecord lions = new GuildRecord { Id = State.NextId(), Name = "Lions", JoinType = "A", Master = ude };
+                lions = new GuildRecord { Id = State.NextId(), Name = "Lions", JoinType = "A", Master = ude };
                 lions.Members.Add(ude);
                 ude.Part<GameServer.GuildMember>().Guild = lions;
                 ude.Part<GameServer.GuildMember>().Grade = 2;
+                ude.Goods[(int)WealthType.Gold] = 1000;
                 Guild.Guilds.Add(lions);
             }
             // Ude opens his guild (the guild screen's my-guild tab) and goes to the guild lobby.
@@ -29,6 +31,12 @@ namespace Game.Tests
             p.Do("click LobbyUI/Btn_GoToGuildLobby");
             Assert.True(p.Until(() => p.Scene == "Level_GuildLobby_A" && WorldMapLobby.instance?.GetLocalPlayerController() != null));
             Assert.True(p.Active("UI_WorldMap/UI/Lobby/UI_Shortcut_MMO/Frame/btn_GuildRaid"));
+
+            // A donation (job 42): one step of gold (System_Variable's minimum) goes to the guild's gold.
+            p.Do("click UI_WorldMap/UI/Lobby/UI_Shortcut_MMO/Frame/btn_GuildDonation", "wait 5", "click SupportManager/UI_GuildDonation(Clone)/Plus");
+            Assert.Contains("Value \"100\"", p.Do("show SupportManager/UI_GuildDonation(Clone)/DonationButton"));
+            p.Do("click SupportManager/UI_GuildDonation(Clone)/DonationButton");
+            Assert.True(p.Until(() => { lock (Server.Gate) return lions.Gold == 100; }));
 
             // The raid list (the server's raid info): Guild_Raid's raid, locked; its slot asks to unlock it for its price.
             p.Do("click UI_WorldMap/UI/Lobby/UI_Shortcut_MMO/Frame/btn_GuildRaid");
