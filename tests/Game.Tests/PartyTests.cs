@@ -42,7 +42,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void APlayerAcceptsAnotherPlayersInviteFromThePartyPanel()
+        public void APlayerAcceptsAnotherPlayersInviteAndLeavesFromThePartyPanel()
         {
             using Player p = Player.ToLobby("7254", "Ivo");
             // Bea, the other player, is in the lobby by a world connection of her own and invites Ivo (his object id).
@@ -67,6 +67,14 @@ namespace Game.Tests
             Assert.Contains("txt_name \"Bea\"", p.Do("show " + Panel + "/Party_Info/Party_0/Object"));
             lock (Server.Gate)
                 Assert.Same(bea, State.HeroByName("Ivo").Part<PartyMember>().Party.Master);
+
+            // Ivo leaves from the panel: its party button, then the popup's accept; the panel empties.
+            p.Do("click " + Panel + "/Party_Info/Button_Group/Start/btn_party_exile");
+            Assert.True(p.Until(() => p.Active("UI_Common/Popup_TitleOneButton/Frame/SpriteFrame/ButtonOK")));
+            p.Do("click UI_Common/Popup_TitleOneButton/Frame/SpriteFrame/ButtonOK");
+            Assert.True(p.Until(() => !p.Active(Panel + "/Party_Info/Party_0/Object")));
+            lock (Server.Gate)
+                Assert.Null(State.HeroByName("Ivo").Part<PartyMember>().Party);
         }
 
         [Fact]
