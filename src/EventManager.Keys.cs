@@ -47,10 +47,10 @@ public partial class EventManager
         public const int GuildScrollItem = 5;    // the guild screen (eEventLocalObject.GuildManager), which the guild screen's other side names
     }
 
+    // SupportManager's first-check receiver (the UI stack's first clean-up): it meets UI_Common's UIFirstInitCheck
+    // tooltip event, in UI_Common's Default state; until it does, SupportManager.CloseUI closes nothing.
     public enum EventFuncType
     {
-        // SupportManager's first-init check hears UI_Common's UIFirstInitCheck (CommonMethod: EventType.TOOLTIP,
-        // CommonEvent.UIFirstInitCheck) in UI_Common's state (CommonState.Default).
         FUNC_UI_COMMON_FIRST_CHECK = (int)UI_Common.CommonState.Default,
     }
 
@@ -66,19 +66,18 @@ public partial class EventManager
 
     public enum EventID
     {
-        CONTENT_CLOSE_POPUP_SIMPLE_ITEM = 43,
-        CONTENT_CLOSE_POPUP_STAGESTART = 44,
-        // The two-button popups (Popup_TwoButton, Popup_TowButton_Cost) hear the CommonEvent ids that CommonMethod sends
-        // under EventType.TOOLTIP (eEventObjectType.POPUP_BLOCK).
+        // The popups' keys under POPUP_BLOCK (= EventType.TOOLTIP) are the CommonEvent ids that CommonMethod sends them.
+        CONTENT_CLOSE_POPUP_SIMPLE_ITEM = (int)UI_Common.CommonEvent.ClosePopup_SimpleItem,
+        CONTENT_CLOSE_POPUP_STAGESTART = (int)UI_Common.CommonEvent.ClosePopup_StageStart,
         CONTENT_CLOSE_POPUP_TWO_BTN = (int)UI_Common.CommonEvent.ClosePopupTwoBtn,
         CONTENT_CLOSE_POPUP_TWO_BTN_COST = (int)UI_Common.CommonEvent.ClosePopup_TwoButton_Cost,
-        CONTENT_CLOSE_POPUP_UNLOCK = 47,
+        CONTENT_CLOSE_POPUP_UNLOCK = (int)UI_Common.CommonEvent.ClosePopupUnlockPush,
         CONTENT_OPEN_PANEL_UNLOCK = 48,
-        CONTENT_OPEN_POPUP_SIMPLE_ITEM = 49,
-        CONTENT_OPEN_POPUP_STAGESTART = 50,
+        CONTENT_OPEN_POPUP_SIMPLE_ITEM = (int)UI_Common.CommonEvent.OpenPopup_SimpleItem,
+        CONTENT_OPEN_POPUP_STAGESTART = (int)UI_Common.CommonEvent.OpenPopup_StageStart,
         CONTENT_OPEN_POPUP_TWO_BTN = (int)UI_Common.CommonEvent.OpenPopupTwoBtn,
         CONTENT_OPEN_POPUP_TWO_BTN_COST = (int)UI_Common.CommonEvent.OpenPopup_TwoButton_Cost,
-        CONTENT_OPEN_POPUP_UNLOCK = 53,
+        CONTENT_OPEN_POPUP_UNLOCK = (int)UI_Common.CommonEvent.OpenPopupUnlockPush,
     }
 
     public static class EventReceiver
@@ -104,7 +103,7 @@ public partial class EventManager
         public const int ET_OUTGAME = 69;
         public const int Event_UI = 120;
         public const int OnSmithyEvent = 234;
-        public const int SealedMemory = 267;
+        public const int SealedMemory = 83; // the sealed memory's panels and its manager's EVENT_GROUP.EventGroup_SealedMemory: one key
         // The main key of the tooltip and popup events: 3, as the receivers that name it by number register it
         // (UI_Rank_Board, UI_Count: CreateEventObject(3, CommonEvent id)).
         public const int TOOLTIP = 3;
@@ -124,25 +123,26 @@ public partial class EventManager
         SetThemes = 12,
     }
 
+    // The panels' names of UI_SealedMemoryManager.SealedMemoryEvent (the events its manager raises and hears): its numbers.
     public enum EventType_SealedMemory
     {
-        EVENT_MEMORY_CLICKED_SELECT_THEME = 102,
-        EVENT_MEMORY_CLICKED_THEME_REWARD = 103,
-        EVENT_MEMORY_INIT = 104,
-        EVENT_MEMORY_ON_CLICKED_THEME_STAGE = 105,
-        EVENT_MEMORY_PANEL_REWARD_CLOSE = 106,
-        EVENT_MEMORY_PANEL_REWARD_OPEN = 107,
-        EVENT_MEMORY_PANEL_STAGE_LIST_UPDATE = 108,
-        EVENT_MEMORY_PANEL_UPDATE = 109,
-        EVENT_MEMORY_REWARD_CLOSE_BUTTON = 110,
-        EVENT_MEMORY_REWARD_USING_BUTTON = 111,
-        EVENT_MEMORY_SELECTED_THEME = 112,
-        EVENT_MEMORY_STAGE_RESULT_CLEAR_BEGIN = 113,
-        EVENT_MEMORY_STAGE_RESULT_CLEAR_END = 114,
-        EVENT_MEMORY_STAGE_RESULT_OPEN_BEGIN = 115,
-        EVENT_MEMORY_STAGE_RESULT_OPEN_END = 116,
-        EVENT_MEMORY_STAGE_RESULT_REWARD_END = 117,
-        EVENT_MEMORY_STAGE_REWARD_BEGIN = 118,
+        EVENT_MEMORY_CLICKED_SELECT_THEME = 4,
+        EVENT_MEMORY_CLICKED_THEME_REWARD = 5,
+        EVENT_MEMORY_INIT = 0,
+        EVENT_MEMORY_ON_CLICKED_THEME_STAGE = 6,
+        EVENT_MEMORY_PANEL_REWARD_CLOSE = 10,
+        EVENT_MEMORY_PANEL_REWARD_OPEN = 9,
+        EVENT_MEMORY_PANEL_STAGE_LIST_UPDATE = 1,
+        EVENT_MEMORY_PANEL_UPDATE = 2,
+        EVENT_MEMORY_REWARD_CLOSE_BUTTON = 11,
+        EVENT_MEMORY_REWARD_USING_BUTTON = 12,
+        EVENT_MEMORY_SELECTED_THEME = 3,
+        EVENT_MEMORY_STAGE_RESULT_CLEAR_BEGIN = 14,
+        EVENT_MEMORY_STAGE_RESULT_CLEAR_END = 17,
+        EVENT_MEMORY_STAGE_RESULT_OPEN_BEGIN = 15,
+        EVENT_MEMORY_STAGE_RESULT_OPEN_END = 18,
+        EVENT_MEMORY_STAGE_RESULT_REWARD_END = 16,
+        EVENT_MEMORY_STAGE_REWARD_BEGIN = 13,
     }
 
     public enum ID
@@ -481,7 +481,7 @@ public partial class EventManager
 
     public enum eEventObjectType
     {
-        POPUP_BLOCK = EventType.TOOLTIP,    // the two-button popups' events come under the tooltip key (EventID above)
+        POPUP_BLOCK = EventType.TOOLTIP,
         POPUP_NONE_BLOCK = 250,
     }
 

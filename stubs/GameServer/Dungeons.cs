@@ -14,9 +14,10 @@ namespace GameServer
     /// no crystals are taken). The tower's floors and the sealed memory's stages follow the same rule from
     /// their StageResult_Trial / StageResult_Seal rows.
     /// Entry: the client leaves the lobby or field for the single mode with a check-out that no connect info
-    /// announced, then checks in sealed at the web lobby; so a world connection of an account that closes with
-    /// no check-in announced is followed by a single-mode check-in (answered with the dungeon map entry), or,
-    /// from the single mode, by the return to the lobby.
+    /// announced, then checks in sealed at the web lobby; so a world connection of an account that checks out and
+    /// closes with no check-in announced is followed by a single-mode check-in (answered with the dungeon map
+    /// entry), or, from the single mode, by the return to the lobby. (A field's "go to lobby" also checks out
+    /// unannounced: the request that leads to it has to announce the lobby's check-in.)
     /// </summary>
     public sealed class Dungeons : IArea
     {
@@ -40,12 +41,23 @@ namespace GameServer
             /// <summary>Story stages played: stage id → best grade (0: not cleared).</summary>
             public readonly Dictionary<uint, byte> Story = new Dictionary<uint, byte>();
             public readonly HashSet<int> StoryThemes = new HashSet<int>();
-            public uint StoryCurrent;
+            /// <summary>The story's highest stage open to play, and the stage played last (the basic info's usable last and current stages).</summary>
+            public uint StoryCurrent, StoryPlayed;
             public readonly Dictionary<uint, byte> Memory = new Dictionary<uint, byte>();
             public readonly HashSet<int> MemoryThemes = new HashSet<int>();
-            /// <summary>The tower's highest floor that can be started (its first floor until one is cleared).</summary>
-            public uint TowerReach;
-            public uint WeekStage;
+            /// <summary>The tower's highest floor cleared (0: none); the floor after it (its row's next) can be started.</summary>
+            public uint TowerCleared;
+            /// <summary>The daily dungeons' last stage cleared, by challenge type (StageResult_DayDungeon's column 1: 1 defence, 2 annihilation).</summary>
+            public readonly Dictionary<int, uint> WeekStage = new Dictionary<int, uint>();
+            /// <summary>Hero combat: tier, score, wins and streak, the day's and season's wins, rewards taken, the rival lists' resets, the rivals beaten (hero ids), the rival of the run.</summary>
+            public int Tier = 1, Wins, Streak, DailyWins, SeasonWins, RivalResets, GradeResets;
+            public long Score;
+            public bool DailyTaken, SeasonTaken;
+            public readonly HashSet<long> Beaten = new HashSet<long>();
+            public ulong Rival;
+            /// <summary>Free battle: the score, kills and deaths (no fight here: they stay 0 until the arena counts them), the rewards taken (FreeBattle_Reward sub group ids).</summary>
+            public uint FreeScore, Kills, Deaths;
+            public readonly HashSet<int> FreeRewards = new HashSet<int>();
             public ulong Token;
             public uint Started;
             /// <summary>The content whose info the client asked last (a free-entry reset applies to it).</summary>
@@ -83,6 +95,92 @@ namespace GameServer
             router.On(WorldMap_CM_Protocol.CM_GAME_START_MEMORY, (s, r) => Hero(s, r, h => StartMemory(s, r, h)));
             router.On(WorldMap_CM_Protocol.CM_GAME_FINISH_MEMORY, (s, r) => Hero(s, r, h => FinishMemory(s, r, h)));
             router.On(WorldMap_CM_Protocol.CM_GAME_THEME_REWARD_MEMORY, (s, r) => Hero(s, r, h => ThemeReward(s, r, h, true)));
+            router.On(WorldMap_CM_Protocol.CM_RIVAL_INFO, (s, r) => Hero(s, r, h => RivalInfo(s, r, h)));
+            router.On(WorldMap_CM_Protocol.CM_RIVAL_CHANGE, (s, r) => Hero(s, r, h => RivalChange(s, r, h)));
+            router.On(WorldMap_CM_Protocol.CM_GAME_START_COMBAT, (s, r) => Hero(s, r, h => StartCombat(s, r, h)));
+            router.On(WorldMap_CM_Protocol.CM_GAME_FINISH_COMBAT, (s, r) => Hero(s, r, h => FinishCombat(s, r, h)));
+            router.On(WorldMap_CM_Protocol.CM_GAME_REWARD_COMBAT, (s, r) => Hero(s, r, h => RewardCombat(s, r, h)));
+            router.On(WorldMap_CM_Protocol.CM_MAP_DUNGEON_PORTALWARP, SpecialMapWarp);
+            router.On(WorldMap_CM_Protocol.CM_FREEBATTLE_INFO, (s, r) => Hero(s, r, h => FreeBattleInfo(s, h)));
+            router.On(WorldMap_CM_Protocol.CM_FREEBATTLE_REWARD, (s, r) => Hero(s, r, h => FreeBattleReward(s, r, h)));
+            router.On(WorldMap_CM_Protocol.CM_DUNGEON_LEAVE, (s, r) => Hero(s, r, h => Leave(s, h)));
+        }
+
+        // Leaving the single mode (the back button): a region warp back to the hero's place, whose check-in World announces.
+        static void Leave(Session s, Hero h)
+        {
+            s.Account.Part<Mode>().Single = false;
+            s.Hero = h;
+            World.SendRegionWarp(s, WorldMap_SM_Protocol.LOBBY_SM_REGION_WARP, 0);
+            s.Hero = null;
+        }
+
+        // A special map's portal (region code; the mine's is 100001): a region warp to the first area of that region in
+        // World_FieldArea (its scene, the area's middle), whose check-in World announces.
+        static void SpecialMapWarp(Session s, PacketReader r)
+        {
+            int region = (int)r.U32();
+            Dictionary<string, string> area = Tables.Rows("World_FieldArea").FirstOrDefault(row => Tables.Int(row, "REGION") == region);
+            if (s.Hero == null || area == null)
+            {
+                s.Send(WorldMap_SM_Protocol.SM_ERROR, p => p.U32(r.Id).U16((int)E_ERR_PACKET.ERR_PORTAL_INVALIDREGIONDATA));
+                return;
+            }
+            Place place = s.Hero.Part<Place>();
+            place.Region = region;
+            place.Scene = Tables.Int(area, "SCENE");
+            s.Hero.X = (Tables.Int(area, "MINX") + Tables.Int(area, "MAXX")) / 2f;
+            s.Hero.Z = (Tables.Int(area, "MINZ") + Tables.Int(area, "MAXZ")) / 2f;
+            World.SendRegionWarp(s, World.InField(s) ? WorldMap_SM_Protocol.FIELD_SM_REGION_WARP : WorldMap_SM_Protocol.LOBBY_SM_REGION_WARP, 0);
+        }
+
+        // ---- free battle ----
+
+        /// <summary>The day's rewards of free battle: FreeBattle_Reward rows of result type 1 (column 11), by sub group (column 2).</summary>
+        static List<Dictionary<string, string>> FreeBattleRewards()
+        {
+            return Tables.Rows("FreeBattle_Reward").Where(row => Tables.Int(row, "C11") == 1).OrderBy(row => Tables.Int(row, "C2")).ToList();
+        }
+
+        // The hero's battle power (its level), score, kills, deaths, the day's rewards (sub group, taken), rank 0.
+        static void FreeBattleInfo(Session s, Hero h)
+        {
+            Progress g = h.Part<Progress>();
+            List<Dictionary<string, string>> rewards = FreeBattleRewards();
+            s.Send(WorldMap_SM_Protocol.SM_FREEBATTLE_INFO, p =>
+            {
+                p.U32((uint)h.Level).U32(g.FreeScore).U32(g.Kills).U32(g.Deaths).U16(rewards.Count);
+                foreach (Dictionary<string, string> row in rewards)
+                    p.U32((uint)Tables.Int(row, "C2")).Bool(g.FreeRewards.Contains(Tables.Int(row, "C2")));
+                p.U32(0);
+            });
+        }
+
+        // The first reward not taken whose goal points (column 5) the score reaches; its item (column 8, count 9): gold goes
+        // to the hero as gold, another item is named in the reply's counts.
+        static void FreeBattleReward(Session s, PacketReader r, Hero h)
+        {
+            Progress g = h.Part<Progress>();
+            Dictionary<string, string> row = FreeBattleRewards().FirstOrDefault(x => !g.FreeRewards.Contains(Tables.Int(x, "C2")));
+            if (row == null || Tables.Int(row, "C5") > g.FreeScore)
+            {
+                s.Send(WorldMap_SM_Protocol.SM_ERROR, p => p.U32(r.Id).U16((int)(row == null ? E_ERR_PACKET.ERR_FREEBATTLE_ALREADY_GET_ALL_REWARD : E_ERR_PACKET.ERR_FREEBATTLE_NOT_ENOUGH_SCORE)));
+                return;
+            }
+            int id = Tables.Int(row, "C2");
+            g.FreeRewards.Add(id);
+            bool gold = Tables.Int(row, "C8") == (int)WealthType.Gold;
+            int count = Tables.Int(row, "C9");
+            if (gold)
+                h.Goods[(int)WealthType.Gold] = Gold(h) + count;
+            List<(int Id, int Qty)> items = gold ? new List<(int Id, int Qty)>() : new List<(int Id, int Qty)> { (Tables.Int(row, "C8"), count) };
+            s.Send(WorldMap_SM_Protocol.SM_FREEBATTLE_REWARD, p =>
+            {
+                p.U32((uint)id).U8(1).U64(gold ? (ulong)count : 0).U64(0).U64(0).U16(0).U16(items.Count);
+                foreach ((int item, int qty) in items)
+                    p.U32((uint)item).U16(qty);
+                p.U16(0);
+            });
         }
 
         // ---- entry and return ----
@@ -90,7 +188,9 @@ namespace GameServer
         static void Closed(Session s)
         {
             Account account = s.Account;
-            if (account == null || account.Heroes.Count == 0 || Login.Expects(Channel.World, account))
+            // Only a close after the check-out (the hero has left the world on this connection) leads to the single
+            // mode: a connection dropped in the lobby or field, or the web lobby's, is not followed by it.
+            if (account == null || account.Heroes.Count == 0 || Login.Expects(Channel.World, account) || (s.Hero != null && !account.Part<Mode>().Single))
                 return;
             Mode mode = account.Part<Mode>();
             if (mode.Single)
@@ -229,7 +329,7 @@ namespace GameServer
                 NoTicket(p);
                 foreach (int cls in Characters.Classes.Take(Protocol_Item.POSSESSION_MAX_CHARACTER_QTY))
                     p.U32((uint)cls).U16(h.Level).I32(0).U32(1).Zeros(4 * Protocol_Item.MAX_USE_SKILL_SLOT);
-                p.U32(g.StoryCurrent).U32(g.StoryCurrent);
+                p.U32(g.StoryPlayed == 0 ? g.StoryCurrent : g.StoryPlayed).U32(g.StoryCurrent);
                 p.U16(g.Story.Count);
                 foreach (KeyValuePair<uint, byte> stage in g.Story)
                     p.U32(stage.Key).U8(stage.Value);
@@ -247,22 +347,30 @@ namespace GameServer
             {
                 FreeCounts(p, g, SingleDungeonType.DAYDUNGEON);
                 NoTicket(p);
-                p.U32(0).U32(g.WeekStage).U32(0).U32(0);
+                WeekGrades(p, g);
             });
+        }
+
+        // Annihilation's grade and stage, then defence's: each type's last stage cleared and its row's difficulty.
+        static void WeekGrades(PacketWriter p, Progress g)
+        {
+            foreach (int type in new[] { 2, 1 })
+            {
+                uint stage = g.WeekStage.GetValueOrDefault(type);
+                p.U32((uint)Tables.Int(Row("StageResult_DayDungeon", stage), "C2")).U32(stage);
+            }
         }
 
         static void BasicEndless(Session s, Hero h)
         {
             Progress g = h.Part<Progress>();
             g.Content = SingleDungeonType.TRIALTOWER;
-            if (g.TowerReach == 0)
-                g.TowerReach = (uint)Tables.Int(Tables.Rows("StageResult_Trial").FirstOrDefault(), "C0");
             s.Send(WorldMap_SM_Protocol.SM_BASIC_INFO_ENDLESS, p =>
             {
                 FreeCounts(p, g, SingleDungeonType.TRIALTOWER);
                 NoTicket(p);
                 CharInfo(p, h, h.Class);
-                p.U32(g.TowerReach).U32(g.TowerReach);
+                p.U32(g.TowerCleared).U32(g.TowerCleared);
             });
         }
 
@@ -284,7 +392,8 @@ namespace GameServer
             });
         }
 
-        // Hero combat's info: tier 1, no score, rank, wins or rewards taken, the hero's four classes, no rivals yet.
+        // Hero combat's info: the tier, score, wins, the day's and season's wins and rewards taken, the list resets, the
+        // hero's four classes, its rivals.
         static void BasicCombat(Session s, Hero h)
         {
             Progress g = h.Part<Progress>();
@@ -293,11 +402,172 @@ namespace GameServer
             {
                 FreeCounts(p, g, SingleDungeonType.HEROCOMBAT);
                 NoTicket(p);
-                p.U32(1).U64(0).U64(0).U32(0).U32(0).U16(0).U16(0).U8(0).U8(0).U32(0).U32(0).U64(0).U8(0).U32(0);
+                p.U32((uint)g.Tier).U64((ulong)g.Score).U64(0).U32((uint)g.Streak).U32((uint)g.Wins).U16(g.DailyWins).U16(g.SeasonWins)
+                    .Bool(g.DailyTaken).Bool(g.SeasonTaken).U32((uint)g.RivalResets).U32((uint)g.GradeResets).U64(0).Bool(CanRise(g)).U32(0);
                 foreach (int cls in Characters.Classes.Take(4))
                     CharInfo(p, h, cls);
-                p.U16(0);
+                Rivals(p, h, g);
             });
+        }
+
+        // ---- hero combat ----
+
+        /// <summary>
+        /// The rivals: copies of the other heroes of this run (five, by id), the list turned on by five at each
+        /// change; each with its score, whether this hero beat it, its four classes.
+        /// </summary>
+        static List<Hero> RivalsOf(Hero h, Progress g)
+        {
+            List<Hero> others = State.Heroes.Values.Where(o => o.Account != h.Account).OrderBy(o => o.Id).ToList();
+            int turn = others.Count == 0 ? 0 : (g.RivalResets + g.GradeResets) * 5 % others.Count;
+            return others.Skip(turn).Concat(others.Take(turn)).Take(5).ToList();
+        }
+
+        static void Rivals(PacketWriter p, Hero h, Progress g)
+        {
+            List<Hero> rivals = RivalsOf(h, g);
+            p.U16(rivals.Count);
+            foreach (Hero rival in rivals)
+            {
+                p.U64((ulong)rival.Id).U32((uint)rival.Class).U64(0).U64((ulong)rival.Part<Progress>().Score).U16(g.Beaten.Contains(rival.Id) ? 1 : 0)
+                    .WFixed(rival.Name, 34);
+                foreach (int cls in Characters.Classes.Take(4))
+                    CharInfo(p, rival, cls);
+            }
+        }
+
+        // Rival type (1 ranking, 2 tier-up): the rivals.
+        static void RivalInfo(Session s, PacketReader r, Hero h)
+        {
+            int type = r.U8();
+            Progress g = h.Part<Progress>();
+            s.Send(WorldMap_SM_Protocol.SM_RIVAL_INFO, p =>
+            {
+                p.U8(type);
+                Rivals(p, h, g);
+            });
+        }
+
+        // Rival type, pay type (0 free after all were beaten, 1 paid): a new list, the beaten marks cleared; the
+        // type's reset is counted; nothing is taken.
+        static void RivalChange(Session s, PacketReader r, Hero h)
+        {
+            int type = r.U8();
+            r.U8();
+            Progress g = h.Part<Progress>();
+            int resets = type == 2 ? ++g.GradeResets : ++g.RivalResets;
+            g.Beaten.Clear();
+            s.Send(WorldMap_SM_Protocol.SM_RIVAL_CHANGE, p =>
+            {
+                p.U8(type).U32((uint)resets);
+                Rivals(p, h, g);
+            });
+        }
+
+        // Combat type, rival: the run's token and rival, the free entries, the hero's four classes and the rival's,
+        // no stats or skills.
+        static void StartCombat(Session s, PacketReader r, Hero h)
+        {
+            r.U8();
+            ulong rivalId = r.U64();
+            Progress g = h.Part<Progress>();
+            Hero rival = RivalsOf(h, g).FirstOrDefault(o => (ulong)o.Id == rivalId);
+            if (rival == null)
+            {
+                s.Send(WorldMap_SM_Protocol.SM_ERROR, p => p.U32(r.Id).U16((int)E_ERR_PACKET.ERR_SINGLE_DUNGEON_COMBAT_START_NOTEXISTSRIVAL));
+                return;
+            }
+            Begin(g, SingleDungeonType.HEROCOMBAT, 0);
+            g.Rival = rivalId;
+            s.Send(WorldMap_SM_Protocol.SM_GAME_START_COMBAT, p =>
+            {
+                p.U64(g.Token).U64(rivalId);
+                FreeCounts(p, g, SingleDungeonType.HEROCOMBAT);
+                NoTicket(p);
+                for (int side = 0; side < 2; side++)
+                {
+                    foreach (int cls in Characters.Classes.Take(4))
+                        p.U32((uint)cls);
+                    p.Zeros(2 * 8);
+                }
+            });
+        }
+
+        /// <summary>The tier-up is open when the score has reached the tier's most points (Rank_Tier column 5) and a next tier's row is there.</summary>
+        static bool CanRise(Progress g)
+        {
+            return g.Score >= Tables.Int(Row("Rank_Tier", (uint)g.Tier), "C5", int.MaxValue) && Row("Rank_Tier", (uint)g.Tier + 1) != null;
+        }
+
+        /// <summary>A win: 10 points (up to the tier's most points, Rank_Tier column 5), a win of the day and the season, the streak; the rival is beaten. A loss or draw ends the streak.</summary>
+        const int WinPoints = 10;
+
+        // Token, combat type (1 ranking, 2 tier-up), rival, clear time, clear flag (0 win, 1 loss, 2 draw), pause time. A
+        // tier-up won raises the tier, its score starting again.
+        static void FinishCombat(Session s, PacketReader r, Hero h)
+        {
+            ulong token = r.U64();
+            int type = r.U8();
+            ulong rivalId = r.U64();
+            r.U16();
+            int result = r.U8();
+            Progress g = h.Part<Progress>();
+            if (!Finishing(s, r, g, token, 0))
+                return;
+            if (rivalId != g.Rival)
+            {
+                s.Send(WorldMap_SM_Protocol.SM_ERROR, p => p.U32(r.Id).U16((int)E_ERR_PACKET.ERR_SINGLE_DUNGEON_COMBAT_FINISH_NOTMATCH_RIVALIDX));
+                return;
+            }
+            if (result == 0 && type == 2 && CanRise(g))
+            {
+                g.Tier++;
+                g.Score = 0;
+            }
+            if (result == 0)
+            {
+                int most = Tables.Int(Row("Rank_Tier", (uint)g.Tier), "C5", int.MaxValue);
+                g.Score = Math.Min(most, g.Score + WinPoints);
+                g.Wins++;
+                g.Streak++;
+                g.DailyWins++;
+                g.SeasonWins++;
+                g.Beaten.Add((long)rivalId);
+            }
+            else
+                g.Streak = 0;
+            s.Send(WorldMap_SM_Protocol.SM_GAME_FINISH_COMBAT, p =>
+            {
+                FreeCounts(p, g, SingleDungeonType.HEROCOMBAT);
+                p.U8(type).U32((uint)g.Tier).U64((ulong)g.Score).U32((uint)g.Streak).U32((uint)g.Wins).U16(g.DailyWins).U16(g.SeasonWins).Bool(CanRise(g)).U8(result);
+            });
+        }
+
+        // Reward type, one byte as the request's size says (1 the day's, 2 the season's): once, when its Result_Rank row's wins are reached; the row's gold
+        // (column 8) goes to the hero, its green and red crystals (9, 10) are shown.
+        static void RewardCombat(Session s, PacketReader r, Hero h)
+        {
+            int type = r.U8();
+            Progress g = h.Part<Progress>();
+            Dictionary<string, string> row = Row("Result_Rank", (uint)type);
+            bool day = type == (int)PeriodType.DAILY;
+            E_ERR_PACKET refusal = row == null || (!day && type != (int)PeriodType.SEASON) ? E_ERR_PACKET.ERR_SINGLE_DUNGEON_COMBAT_REWARD_WLONG_TYPE
+                : (day ? g.DailyTaken : g.SeasonTaken) ? E_ERR_PACKET.ERR_SINGLE_DUNGEON_COMBAT_REWARD_ALREADY_GET
+                : (day ? g.DailyWins : g.SeasonWins) < Tables.Int(row, "C3") ? E_ERR_PACKET.ERR_SINGLE_DUNGEON_COMBAT_REWARD_NOTENOUGH_SCORE
+                : E_ERR_PACKET.ERR_SUCCESS;
+            if (refusal != E_ERR_PACKET.ERR_SUCCESS)
+            {
+                s.Send(WorldMap_SM_Protocol.SM_ERROR, p => p.U32(r.Id).U16((int)refusal));
+                return;
+            }
+            if (day)
+                g.DailyTaken = true;
+            else
+                g.SeasonTaken = true;
+            int gold = Tables.Int(row, "C8");
+            h.Goods[(int)WealthType.Gold] = Gold(h) + gold;
+            s.Send(WorldMap_SM_Protocol.SM_GAME_REWARD_COMBAT, p => p.U8(type).U16(0).U16(0).U16(0)
+                .U64((ulong)gold).U64((ulong)Tables.Int(row, "C9")).U64((ulong)Tables.Int(row, "C10")));
         }
 
         // The free entries of the content last asked for come back; the reset is counted; crystals stay.
@@ -327,7 +597,7 @@ namespace GameServer
                 return;
             }
             Begin(g, SingleDungeonType.STORY, stage);
-            g.StoryCurrent = stage;
+            g.StoryPlayed = stage;
             s.Send(WorldMap_SM_Protocol.SM_GAME_START_GROW, p =>
             {
                 p.U64(g.Token).U32(stage);
@@ -357,10 +627,9 @@ namespace GameServer
             if (cleared)
             {
                 g.Story[stage] = Math.Max(grade, g.Story.GetValueOrDefault(stage));
-                if (next != 0)
+                if (next != 0 && !g.Story.ContainsKey(next))
                 {
-                    if (!g.Story.ContainsKey(next))
-                        g.Story[next] = 0;
+                    g.Story[next] = 0;
                     g.StoryCurrent = next;
                 }
             }
@@ -425,7 +694,7 @@ namespace GameServer
             if (!Finishing(s, r, g, token, stage))
                 return;
             if (cleared)
-                g.WeekStage = stage;
+                g.WeekStage[Tables.Int(Row("StageResult_DayDungeon", stage), "C1")] = stage;
             List<(int Id, int Qty)> items = new List<(int Id, int Qty)>();
             s.Send(WorldMap_SM_Protocol.SM_GAME_FINISH_WEEK, p =>
             {
@@ -433,18 +702,28 @@ namespace GameServer
                 FreeCounts(p, g, SingleDungeonType.DAYDUNGEON);
                 NoTicket(p);
                 p.U64(0).U64(0).U64((ulong)Gold(h)).U64((ulong)h.Exp);
-                p.U32(0).U32(g.WeekStage).U32(0).U32(0);
+                WeekGrades(p, g);
                 Rewards(p, items);
             });
         }
 
         // ---- tower of ordeal ----
 
+        /// <summary>The highest floor that can be started: the first row's floor, or the next floor of the highest cleared.</summary>
+        static uint TowerNext(Progress g)
+        {
+            List<Dictionary<string, string>> floors = Tables.Rows("StageResult_Trial");
+            if (g.TowerCleared == 0)
+                return (uint)Tables.Int(floors.FirstOrDefault(), "C0");
+            int next = Tables.Int(Row("StageResult_Trial", g.TowerCleared), "C5");
+            return next == 0 ? g.TowerCleared : (uint)next;
+        }
+
         static void StartEndless(Session s, PacketReader r, Hero h)
         {
             uint floor = r.U32();
             Progress g = h.Part<Progress>();
-            if (floor == 0 || floor > g.TowerReach || Row("StageResult_Trial", floor) == null)
+            if (floor == 0 || floor > TowerNext(g) || Row("StageResult_Trial", floor) == null)
             {
                 s.Send(WorldMap_SM_Protocol.SM_ERROR, p => p.U32(r.Id).U16((int)E_ERR_PACKET.ERR_SINGLE_DUNGEON_ENDLESS_START_NOTPASSEDPRESTAGE));
                 return;
@@ -460,7 +739,8 @@ namespace GameServer
             });
         }
 
-        // A cleared floor opens its row's next floor (column 5); the reward is the row's first-clear (8, count 9) or repeat (10, count 11) item.
+        // A floor cleared the first time becomes the highest cleared, which opens its row's next floor (column 5); the
+        // reward is the row's first-clear (8, count 9) or repeat (10, count 11) item.
         static void FinishEndless(Session s, PacketReader r, Hero h)
         {
             ulong token = r.U64();
@@ -473,9 +753,9 @@ namespace GameServer
                 return;
             Dictionary<string, string> row = Row("StageResult_Trial", floor);
             uint next = (uint)Tables.Int(row, "C5");
-            bool first = floor == g.TowerReach;
-            if (cleared && first && next != 0)
-                g.TowerReach = next;
+            bool first = floor > g.TowerCleared;
+            if (cleared && first)
+                g.TowerCleared = floor;
             List<(int Id, int Qty)> items = new List<(int Id, int Qty)>();
             int item = Tables.Int(row, first ? "C8" : "C10");
             if (cleared && item > 0)
@@ -485,7 +765,7 @@ namespace GameServer
                 p.U32(floor).U16(seconds).U8(cleared ? 0 : 1).U32(next).U16(0);
                 FreeCounts(p, g, SingleDungeonType.TRIALTOWER);
                 NoTicket(p);
-                p.U64(0).U64(0).U64((ulong)Gold(h)).U64((ulong)h.Exp).U32(g.TowerReach);
+                p.U64(0).U64(0).U64((ulong)Gold(h)).U64((ulong)h.Exp).U32(g.TowerCleared);
                 Rewards(p, items);
             });
         }

@@ -11,13 +11,16 @@ namespace GameServer
     {
         public sealed class Quest
         {
-            public uint Id, Value, Grade = 1, Changes;
+            public uint Id, Value, Grade = QuestState.LowestGrade, Changes;
         }
 
         public sealed class Scroll
         {
             public uint Type, Id, Value;
         }
+
+        /// <summary>The grades run from 0 (S) to 3 (C); a quest is taken up at C.</summary>
+        public const uint LowestGrade = 3;
 
         public readonly List<Quest> Current = new List<Quest>();
         public readonly List<uint> Done = new List<uint>();
@@ -146,9 +149,10 @@ namespace GameServer
                 return;
             }
             Dictionary<string, string> row = QuestRow(questId);
-            int grade = quest != null ? (int)Math.Max(1, Math.Min(4, quest.Grade)) : 1;
-            long gold = Tables.Int(row, "GRADE_REWARD_GOLD_" + grade);
-            long exp = Tables.Int(row, "GRADE_REWARD_EXP_" + grade);
+            // MMO_Quest's grade columns 1 to 4 are the grades 0 (S) to 3 (C).
+            int column = (int)(quest != null ? Math.Min(QuestState.LowestGrade, quest.Grade) : QuestState.LowestGrade) + 1;
+            long gold = Tables.Int(row, "GRADE_REWARD_GOLD_" + column);
+            long exp = Tables.Int(row, "GRADE_REWARD_EXP_" + column);
             q.Current.Remove(quest);
             q.Scrolls.Remove(sq);
             if (!q.Done.Contains(questId))
@@ -179,7 +183,7 @@ namespace GameServer
             });
         }
 
-        // Request_Quest_Grade_Change: questID. The grade goes up one (to 4 at most) for the fee of MMO_Quest's
+        // Request_Quest_Grade_Change: questID. The grade goes up one (toward S, 0) for the fee of MMO_Quest's
         // GACHA_COST_GOLD_FEE of this change; the reply carries the gold left and the quest's new value.
         static void GradeChange(Session s, PacketReader r)
         {
@@ -199,7 +203,7 @@ namespace GameServer
                 return;
             }
             hero.Goods[(int)WealthType.Gold] = gold - fee;
-            quest.Grade = Math.Min(4, quest.Grade + 1);
+            quest.Grade = quest.Grade > 0 ? quest.Grade - 1 : 0;
             quest.Changes++;
             hero.Goods.TryGetValue((int)WealthType.Crystal, out long crystal);
             s.Send(WorldMap_SM_Protocol.SM_QUEST_GRADE_CHANGE, w =>
@@ -353,8 +357,8 @@ namespace GameServer
 
         /// <summary>
         /// What the server pushes once a login, when the hero's lobby first asks for its quests (the first request a
-        /// lobby sends once its hero is in): the login attendance (the first world login of the run counts a day),
-        /// and the hot-time buffs and event buttons of Events.cs.
+        /// lobby sends once its hero is in): the login attendance (the first world login of the run counts a day), the
+        /// daily quests and achievements, and the hot-time buffs and event buttons of Events.cs.
         /// </summary>
         static void PushLoginDay(Session s)
         {
@@ -374,6 +378,9 @@ namespace GameServer
                 Give(s, Tables.Int(streak, "RESULT_ITEM_ID"), Tables.Int(streak, "RESULT_ITEM_VALUE"));
             }
             s.Send(WorldMap_SM_Protocol.SM_LOGIN_ATTEND_INFO, w => w.U8(first ? 1 : 0).U16(a.Normal).U16(a.Continue));
+            // The daily quests and achievements, which the quest book reads and never asks for itself.
+            SendDailyInfo(s);
+            SendAchievementInfo(s);
             Events.PushAtLogin(s);
         }
 

@@ -11,9 +11,72 @@ namespace Game.Tests
         const string CouponPopup = "UI_Common/Popup_TitleTwoButton/Frame/SpriteFrame/";
 
         [Fact]
+        public void TheStoryQuestIsListedHandedInFromItsInfoAndTheNextOnesGradeChanged()
+        {
+            using Player p = Player.ToLobby("8211", "Quester");
+            const string Slot = "UI_WorldMap/UI/Common/Left/UI_WorldQuest/ScrollView/Template(Clone)";
+            const string Info = "UI_WorldMap/UI/Common/Center/UI_WorldQuest_Info";
+            QuestGuideManager quests = QuestGuideManager.instance;
+            Assert.True(p.Until(() => p.Do("show " + Slot).Contains("lbl_title \"First steps\"")));
+
+            // Taken up as the start NPC's talk would (the lobby's view has no NPC): the talk quest is then met.
+            quests.Request_QuestProgress(1001, QuestType.MMO, 0);
+            Assert.True(p.Until(() => quests.GetCurrentQuestInfo(1001) != null && quests.GetCurrentQuestInfo(1001).Complete));
+            // The slot's info: a quest with no end NPC is handed in from it.
+            p.Do("click " + Slot + "/Normal/btn_info", "wait 5");
+            Assert.Contains("lbl_text \"Hand in\"", p.Do("show " + Info + "/Buttons/btn_right"));
+            p.Do("click " + Info + "/Buttons/btn_right");
+            Assert.True(p.Until(() => p.Do("show " + Slot).Contains("lbl_title \"On the road\"")));
+            Assert.Contains(1001, quests.ReceivedQuestInfo.questDoneList.Select(q => q.tableId));
+            // The quest's grade-1 gold (MMO_Quest), added by the server to the hero's gold.
+            Assert.Equal(GameServer.State.HeroByName("Quester").Goods[(int)WealthType.Gold], NetworkData.UserInfo.instance.GetGoods(WealthType.Gold));
+
+            // The next quest's info changes its grade from C up to B (for the table's gold).
+            p.Do("click " + Slot + "/Normal/btn_info", "wait 5");
+            p.Do("click " + Info + "/Buttons/btn_grade");
+            Assert.True(p.Until(() => quests.GetCurrentQuestInfo(1002)?.eRank == eQuestRank.GRADE_B));
+            Assert.Contains("spt_rank sprite=icon_rank_4", p.Do("show " + Info + "/Reward"));
+        }
+
+        [Fact]
+        public void TheFirstLoginOfTheRunCountsADayThatTheAttendancePopupChecksAndAHotTimeBuff()
+        {
+            using Player p = Player.ToLobby("8213", "Attender");
+            Assert.True(p.Until(() => NetworkData.UserInfo.instance.data.firstLogin));
+            p.Do("click " + Menu, "wait 20", "click UI_WorldMap/UI/UI_MainCategory/Left/Step_Top/Frame/Slot/0/Top_4/btn_icon", "wait 20");
+
+            string popup = p.Do("show UI_Common/Popup_Attendance/AttendNormal");
+            Assert.Contains("RewardInfoLabel \"Day 1 of attendance\"", p.Do("show UI_Common/Popup_Attendance"));
+            Assert.Matches("DayReward_1\\n(.*\\n){2}\\s*Check", popup);
+            Assert.DoesNotMatch("DayReward_2\\n(.*\\n){2}\\s*Check", popup);
+            // The hot time pushed with it shows among the hero's buffs.
+            Assert.Contains("img_icon sprite=UI/prefab/lobby_icon/lobby_icon_Eventbuff_Event", p.Do("show UI_WorldMap/UI/Common/Top_Left/UI_UserInfo/Buff/SpecialBuff"));
+            // The day's reward (Attend_Normal day 1: 100 gold) is the server's.
+            Assert.Equal(GameServer.State.HeroByName("Attender").Goods[(int)WealthType.Gold], NetworkData.UserInfo.instance.GetGoods(WealthType.Gold));
+        }
+
+        [Fact]
+        public void TheQuestBookClaimsOneDailyQuestThenAllTheRest()
+        {
+            using Player p = Player.ToLobby("8214", "Booker");
+            const string List = "UI_Common/UI_QuestListAll/ScrollView";
+            p.Do("click " + Menu, "wait 20", "click UI_WorldMap/UI/UI_MainCategory/Left/Step_Top/Frame/Slot/0/Top_1/btn_icon", "wait 20");
+            string book = p.Do("show " + List);
+            Assert.Contains("lbl_title \"Daily greeting\"", book);
+            Assert.Contains("lbl_count \"3/3\"", book);
+
+            // The first slot's claim, then the period's claim-all for what is left.
+            p.Do("click " + List + "/Grid/ItemTemplate(Clone)/Shortcuts", "wait 20");
+            Assert.Single(System.Text.RegularExpressions.Regex.Matches(p.Do("show " + List), "Claimed"));
+            p.Do("click UI_Common/UI_QuestListAll/Summary/Shortcuts", "wait 20");
+            Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(p.Do("show " + List), "Claimed").Count);
+            Assert.Equal(new uint[] { 3001, 3002 }, GameServer.State.HeroByName("Booker").Part<GameServer.QuestState>().DailyClaimed.OrderBy(id => id));
+        }
+
+        [Fact]
         public void ACouponTheServerNeverIssuedGetsTheGamesRefusal()
         {
-            using Player p = Player.ToLobby("7102", "Couponer");
+            using Player p = Player.ToLobby("8212", "Couponer");
             p.Do("click " + Menu, "wait 20", "click " + OptionSlot, "wait 20",
                 "click UI_Common/Panel_Option/PanelAccount/Buttons/CouponButton", "wait 5");
             Assert.Contains("Enter the coupon number", p.Do("show " + CouponPopup + "Input"));

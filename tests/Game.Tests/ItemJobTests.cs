@@ -1,0 +1,180 @@
+using MMO;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>The item jobs from the start against the stand-in server: the hero's first items come with the lobby entry.</summary>
+    public class ItemJobTests
+    {
+        const string Inventory = "InventoryManager(Clone)";
+
+        /// <summary>A new player's way into the lobby (the hero's first items come after the lobby entry), then the main menu's Equipment entry.</summary>
+        static Player ToLobbyWithItems(string userId, string heroName)
+        {
+            Player p = Player.ToLobby(userId, heroName);
+            Assert.True(p.Until(() => GameItem.instance != null && GameItem.instance.GetInventoryAllItemCount() > 0));
+            p.Do("click UI_WorldMap/UI/Common/Top_Right/btn_Menu", "wait 20", "click UI_WorldMap/UI/UI_MainCategory/Left/Step_Top/Frame/Slot/0/Top_181/btn_icon", "wait 20");
+            return p;
+        }
+
+        // Job 26: the bag shows the class's first items and the goods; a weapon touched and equipped is worn in set 1 (client and server).
+        [Fact]
+        public void EquipAWeaponFromTheBag()
+        {
+            using (Player p = ToLobbyWithItems("18026", "Smith26"))
+            {
+                string bag = p.Do("wait 3", "show " + Inventory);
+                Assert.Contains("LB_GoldNum \"" + GameServer.Items.GoodsOf(GameServer.State.HeroByName("Smith26"), GameServer.Items.Gold).ToString("N0") + "\"", bag);
+                Assert.Contains("Icon_Item sprite=icon_sword", bag);
+
+                p.Do("click " + Inventory + "/Panel_Inven/Scroll View/ItemSlot(Clone)", "wait 2",
+                    "click " + Inventory + "/Popup_Select/Group_ItemInfo/Frame/BottomBtnGroup/Btn_Equip");
+                // The reply closes the popup (EquipItem_Complete); the server wears the item in the set the request named.
+                Assert.True(p.Until(() => !p.Active(Inventory + "/Popup_Select/Group_ItemInfo")));
+                GameServer.Hero hero = GameServer.State.HeroByName("Smith26");
+                GameServer.EquipItem worn = Assert.Single(GameServer.Items.BagOf(hero).Equips.FindAll(e => e.Set == 1));
+                Assert.Contains(GameItem.instance.GetQuickEquipList(1), i => i != null && i.unique_id == (long)worn.Id);
+            }
+        }
+    
+        // Job 26: auto-equip wears the class's four pieces (weapon, helm, armor, ring) in set 1; the equipment panel shows them in their part slots.
+        [Fact]
+        public void AutoEquip()
+        {
+            using (Player p = ToLobbyWithItems("18261", "Smith261"))
+            {
+                p.Do("wait 3", "click " + Inventory + "/Panel_Inven/Group_Btn_Equip/Btn_AutoEquip");
+                GameServer.Bag bag = GameServer.Items.BagOf(GameServer.State.HeroByName("Smith261"));
+                Assert.True(p.Until(() => bag.Equips.FindAll(e => e.Set == 1).Count == 4));
+                Assert.True(p.Until(() => GameItem.instance.GetQuickEquipList(1).FindAll(i => i != null).Count == 4));
+                string slots = p.Do("wait 2", "show " + Inventory + "/Panel_Equip/Slots");
+                foreach (string part in new[] { "Slot_Head", "Slot_Armor", "Slot_Weapon", "Slot_Ring" })
+                    Assert.Matches(part + @"\s+ItemSlot\s+Icon_Item sprite=icon_", slots);
+            }
+        }
+
+        // Job 27: a blessing (a buff item, first of the consumables) used from its popup is one fewer in the bag.
+        [Fact]
+        public void UseAnItem()
+        {
+            using (Player p = ToLobbyWithItems("18271", "Smith271"))
+            {
+                p.Do("wait 3", "click " + Inventory + "/Panel_Inven/Tabs/Tab_Consum", "wait 2",
+                    "click " + Inventory + "/Panel_Inven/Scroll View/ItemSlot(Clone)", "wait 2",
+                    "click " + Inventory + "/Popup_Etc/Group_EtcItemInfo/Frame/BottomGroup_Btn/Btn_Use");
+                Assert.True(p.Until(() => GameItem.instance.GetItemCount(ProductType.MaterialItem, 51000003) == 4));
+                Assert.Contains("LB_Count \"4\"", p.Do("show " + Inventory + "/Panel_Inven/Scroll View"));
+                Assert.Equal(4, GameServer.Items.BagOf(GameServer.State.HeroByName("Smith271")).Count(51000003));
+            }
+        }
+
+        // Job 27: the bag's sell button lists the weapons not worn; one picked and sold (the cost popup confirms) leaves the bag and pays its table price (500).
+        [Fact]
+        public void SellAnItem()
+        {
+            using (Player p = ToLobbyWithItems("18272", "Smith272"))
+            {
+                GameServer.Hero hero = GameServer.State.HeroByName("Smith272");
+                long gold = GameServer.Items.GoodsOf(hero, GameServer.Items.Gold);
+                int count = GameServer.Items.BagOf(hero).Equips.Count;
+                string sell = Inventory + "/Panel_Sell/Group_SellItem/List_SellItems";
+                p.Do("wait 3", "click " + Inventory + "/Panel_Inven/Group_Btn_Equip/Btn_Sell", "wait 5",
+                    "click " + sell + "/Scroll View/ItemSlot(Clone)", "wait 2", "click " + sell + "/Btn_Sell", "wait 5");
+                Assert.Contains("LabelCost \"500\"", p.Do("show UI_Common/Popup_TwoButton_Cost"));
+                p.Do("click UI_Common/Popup_TwoButton_Cost/Frame/ConfirmButton");
+                Assert.True(p.Until(() => GameServer.Items.BagOf(hero).Equips.Count == count - 1));
+                Assert.Equal(gold + 500, GameServer.Items.GoodsOf(hero, GameServer.Items.Gold));
+                Assert.True(p.Until(() => p.Do("show " + Inventory + "/Panel_TopMenu").Contains("LB_GoldNum \"" + (gold + 500).ToString("N0") + "\"")));
+            }
+        }
+
+        // Job 27: a weapon locked from its popup shows the lock on its slot.
+        [Fact]
+        public void LockAnItem()
+        {
+            using (Player p = ToLobbyWithItems("18027", "Smith27"))
+            {
+                p.Do("wait 3", "click " + Inventory + "/Panel_Inven/Scroll View/ItemSlot(Clone)", "wait 2",
+                    "click " + Inventory + "/Popup_Select/Group_ItemInfo/Frame/BottomBtnGroup/Btn_LockItem");
+                Assert.True(p.Until(() => p.Active(Inventory + "/Panel_Inven/Scroll View/ItemSlot(Clone)/icon_lock")));
+                Assert.Contains(GameServer.Items.BagOf(GameServer.State.HeroByName("Smith27")).Equips, e => e.Locked);
+            }
+        }
+    
+        // Job 30: a weapon enchanted from its popup's enchant tab (ten tries start without asking; the bag holds the four scrolls) is a level higher; one scroll is spent.
+        [Fact]
+        public void EnchantAWeapon()
+        {
+            using (Player p = ToLobbyWithItems("18030", "Smith30"))
+            {
+                GameServer.Hero hero = GameServer.State.HeroByName("Smith30");
+                GameServer.Bag bag = GameServer.Items.BagOf(hero);
+                long gold = GameServer.Items.GoodsOf(hero, GameServer.Items.Gold);
+                p.Do("wait 3", "click " + Inventory + "/Panel_Inven/Scroll View/ItemSlot(Clone)", "wait 2",
+                    "click " + Inventory + "/Popup_Select/Group_ItemInfo/Frame/BottomBtnGroup/Btn_Enchant_Inven", "wait 2",
+                    "click " + Inventory + "/Panel_Enchant/Group_Enchant/Btn_Enchant_Ten");
+                Assert.True(p.Until(() => bag.Equips.Exists(e => e.Enchant == 1)));
+                Assert.Equal(4, bag.Count(51000010));
+                long id = (long)bag.Equips.Find(e => e.Enchant == 1).Id;
+                Assert.True(p.Until(() => GameItem.instance.GetInventoryItem(id).equip_item.enchant_level == 1));
+                // Enchant_Data's cost of the first level (1,500,000 / 30) is spent; the top menu shows the server's gold.
+                Assert.True(p.Until(() => p.Do("show " + Inventory + "/Panel_TopMenu").Contains("LB_GoldNum \"" + (gold - 50000).ToString("N0") + "\"")));
+            }
+        }
+
+        // The game's own check: a ring's first enchant costs more gold than the hero has (6,000,000 / 30 = 200,000; the hero has 100,000 and the day's attendance gold), so the buttons are dimmed and a try sends nothing.
+        [Fact]
+        public void AnEnchantCostingMoreThanTheGoldIsRefused()
+        {
+            using (Player p = ToLobbyWithItems("18031", "Smith31"))
+            {
+                p.Do("wait 3", "click " + Inventory + "/Panel_Inven/Tabs/Tab_Accessory", "wait 2",
+                    "click " + Inventory + "/Panel_Inven/Scroll View/ItemSlot(Clone)", "wait 2",
+                    "click " + Inventory + "/Popup_Select/Group_ItemInfo/Frame/BottomBtnGroup/Btn_Enchant_Inven", "wait 2");
+                Assert.True(p.Active(Inventory + "/Panel_Enchant/Group_Enchant/Btn_Enchant_Ten/img_dimmed"));
+                GameServer.Hero hero = GameServer.State.HeroByName("Smith31");
+                long gold = GameServer.Items.GoodsOf(hero, GameServer.Items.Gold);
+                p.Do("click " + Inventory + "/Panel_Enchant/Group_Enchant/Btn_Enchant_Ten", "wait 30");
+                Assert.DoesNotContain(GameServer.Items.BagOf(hero).Equips, e => e.Enchant > 0);
+                Assert.Equal(gold, GameServer.Items.GoodsOf(hero, GameServer.Items.Gold));
+            }
+        }
+    
+        // Job 24: the main menu's class change screen shows the warrior's steps; the change (step 1 to 2, Job_Step asks no level) is the server's and the hero's, and the result panel shows.
+        [Fact]
+        public void ChangeClass()
+        {
+            using (Player p = Player.ToLobby("18024", "Smith24"))
+            {
+                const string Screen = "SupportManager/UI_UpgradeClass(Clone)";
+                p.Do("click UI_WorldMap/UI/Common/Top_Right/btn_Menu", "wait 20", "click UI_WorldMap/UI/UI_MainCategory/Right/Step_Top/Frame/Slot/0/Top_184/btn_icon", "wait 10",
+                    "click " + Screen + "/ClassDescription/btn_UpgradeButton");
+                Assert.True(p.Until(() => GameServer.Growth.Of(GameServer.State.HeroByName("Smith24")).JobStep == 2));
+                Assert.True(p.Until(() => CommonMethod.GetLocalPlayerJobStep() == 2));
+                Assert.True(p.Until(() => p.Active(Screen + "/Panel_UpgradeResult/ResultDescription/btn_OkButton")));
+            }
+        }
+
+        // Job 21: two strength points spent from the status tab (a press and release each, then stat up) leave three of the level's five; a reset frees them.
+        [Fact]
+        public void SpendStatPoints()
+        {
+            using (Player p = ToLobbyWithItems("18021", "Smith21"))
+            {
+                string main = Inventory + "/Panel_Status/MainStatus";
+                p.Do("wait 3", "click " + Inventory + "/Panel_Inven/Btn_Status", "wait 3",
+                    "press " + main + "/btn_plus_Str", "release " + main + "/btn_plus_Str", "press " + main + "/btn_plus_Str", "release " + main + "/btn_plus_Str",
+                    "click " + main + "/Btn_ReinforceStatus");
+                Assert.True(p.Until(() => GameServer.Growth.RemainStatPoints(GameServer.State.HeroByName("Smith21")) == 3));
+                Assert.True(p.Until(() => p.Do("show " + main).Contains("lb_remainPoint \"3\"")));
+                // Reset (the cost popup confirms; LevelUpInfo_Character's 1,000 gold is paid): all five points are free again.
+                GameServer.Hero hero = GameServer.State.HeroByName("Smith21");
+                long gold = GameServer.Items.GoodsOf(hero, GameServer.Items.Gold);
+                p.Do("click " + main + "/RemainPoint/Btn_RemainPoint", "wait 5", "click UI_Common/Popup_TwoButton_Cost/Frame/ConfirmButton");
+                Assert.True(p.Until(() => GameServer.Growth.RemainStatPoints(GameServer.State.HeroByName("Smith21")) == 5));
+                Assert.True(p.Until(() => p.Do("show " + main).Contains("lb_remainPoint \"5\"")));
+                Assert.Equal(gold - 1000, GameServer.Items.GoodsOf(hero, GameServer.Items.Gold));
+            }
+        }
+    }
+}
