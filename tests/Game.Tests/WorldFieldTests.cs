@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -6,9 +5,9 @@ namespace Game.Tests
 {
     /// <summary>
     /// The world and its field, played from the start against the stand-in server (issue 17): walking in town,
-    /// the way into the field (Level_Field_A: its zone, its sector's monsters, placed), walking there until the
-    /// sector gains a monster, the way back to town, and a fight: strikes lower a monster's HP until it dies and
-    /// drops its reward.
+    /// the channels and a change, the way into the field (Level_Field_A: its zone, its sector's monsters, placed), walking
+    /// there until the sector gains a monster, the way back to town, and a fight: blows and a skill lower a
+    /// monster's HP until it dies and drops its reward.
     /// </summary>
     public class WorldFieldTests
     {
@@ -44,9 +43,9 @@ namespace Game.Tests
             }
         }
 
-        // Job 11: the lobby shows its channel; the channel button lists the other channels.
+        // Job 11: the lobby shows its channel; the channel button lists the other channels; a change to one of them.
         [Fact]
-        public void TheChannelPanelShowsTheChannelAndListsTheOthers()
+        public void TheChannelPanelListsTheChannelsAndChangesToAnother()
         {
             using (Player p = Player.ToLobby("7174", "Hopper"))
             {
@@ -57,6 +56,12 @@ namespace Game.Tests
                 Assert.True(p.Until(() => p.Active(Panel + "/ChannelList/Frame/ScrollView/Grid/CH.3")));
                 Assert.Contains("lbl_Channel \"CH.2\"", p.Do("show " + Panel + "/ChannelList"));
                 Assert.False(p.Active(Panel + "/ChannelList/Frame/ScrollView/Grid/CH.1"));
+
+                // The change to channel 2, confirmed: the town again, on channel 2.
+                p.Do("press " + Panel + "/ChannelList/Frame/ScrollView/Grid/CH.2/btn_ChannelMove", "wait 5",
+                    "click UI_Common/Popup_TitleTwoButton/Frame/SpriteFrame/ButtonOne");
+                Assert.True(p.Until(() => p.Do("show " + Panel).Contains("lbl_ChanelID \"CH.2\""), 20000));
+                Assert.Equal(2, ServerHero("Hopper").Part<GameServer.Place>().Channel);
             }
         }
 
@@ -121,6 +126,53 @@ namespace Game.Tests
                 Assert.True(p.Until(() => p.Active("UI_WorldMap/UI/Field/UI_FieldDrop/Drop_Exp/Exp0")));
                 lock (GameServer.Server.Gate)
                     Assert.True(GameServer.World.Monsters[907001].Dead);
+            }
+        }
+        // Job 18: the orc struck twice strikes back twice (its ATTACK 80 of the hero's 100 HP): the hero dies, its
+        // death panel shows when the die clip ends; the free revival brings it back where it fell, the panel closed;
+        // in town the guide after a death.
+        [Fact]
+        public void TheOrcKillsTheHeroWhoRevivesWhereItFell()
+        {
+            using (Player p = ToField_("7176", "Fallen"))
+            {
+                const string Die = "UI_WorldMap/UI/Common/Center/UI_WorldDie";
+                p.Do("wait 30", "stick 0.97 0.22 200", "wait 200", "stick 0.9 0.44 80", "wait 80"); // to the orc (165, 60)
+                Assert.True(p.Until(() => p.Active("Unit_Pool/Monster_Pool/Pool_IDS_Mon_Orc/907003_30002")));
+                p.Do("wait 60", Attack, "wait 80", Attack);
+                Assert.True(p.Until(() => p.Active(Die), 20000));
+                Assert.Contains("Text \"Revive\"", p.Do("show " + Die));
+
+                p.Do("click " + Die + "/spt_Background/btn_Exit");
+                Assert.True(p.Until(() => !p.Active(Die)));
+                Assert.False(ServerHero("Fallen").Part<GameServer.Place>().Dead);
+
+                // Back in town, the revived hero is shown the guide to grow stronger; its close button closes it.
+                const string Guide = "UI_WorldMap/UI/DeadGuide(Clone)";
+                p.Do("click UI_WorldMap/UI/Common/Top_Right/Btn_Exit", "click UI_WorldMap/UI/Common/Top_Right/UI_SceneExit/Btn_Top");
+                Assert.True(p.Until(() => p.Active(Guide), 20000));
+                Assert.Contains("lbl_HeadText \"Grow stronger\"", p.Do("show " + Guide));
+                p.Do("click " + Guide + "/ButtonSet/btn_Exit", "wait 5");
+                Assert.False(p.Active(Guide));
+            }
+        }
+        // Job 19: the HUD's PK icon opens the PK panel (it asks the history); the murderer mode goes to the server, which
+        // shows it to the field: the hero's icon changes; the panel closes.
+        [Fact]
+        public void ThePkPanelSetsTheMurdererMode()
+        {
+            using (Player p = ToField_("7177", "Outlaw"))
+            {
+                const string Icon = "UI_WorldMap/UI/Common/Top_Left/UI_UserInfo/Character/spt_PKModeIcon", Pk = "UI_WorldMap/UI/PkMode(Clone)";
+                p.Do("wait 10", "click " + Icon);
+                Assert.True(p.Until(() => p.Active(Pk)));
+                Assert.False(p.Active(Pk + "/MyPkRecord/Pk_Record/spt_Kill_Record_00"));
+
+                p.Do("click " + Pk + "/PKSelectWindow/PKModeButton/btn_PKMode_Murderer");
+                Assert.True(p.Until(() => p.Do("show " + Icon).Contains("sprite=icon_status_04")));
+                Assert.Equal(3, ServerHero("Outlaw").Part<GameServer.Place>().PkMode);
+                p.Do("click " + Pk + "/btn_Close", "wait 5");
+                Assert.False(p.Active(Pk));
             }
         }
     }
