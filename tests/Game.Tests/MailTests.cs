@@ -30,23 +30,23 @@ namespace Game.Tests
             mira.Do("click " + Box + "AllReceiveButton");
             Assert.True(mira.Until(() => GameServer.Mail.Box(me).Posts.Count == 0 && me.Goods.GetValueOrDefault(50000002) >= 50 && !mira.Active(Row)));
 
-            // Oskar's note: listed in the notes tab, read, deleted.
-            GameServer.Hero oskar = SocialTests.OtherHero("Oskar");
+            // Orrin's note: listed in the notes tab, read, deleted.
+            GameServer.Hero oskar = SocialTests.OtherHero("Orrin");
             lock (GameServer.Server.Gate)
-                GameServer.Mail.Deliver(me, new GameServer.Post { Sender = "Oskar", Box = 3, Message = "hi Mailer" });
+                GameServer.Mail.Deliver(me, new GameServer.Post { Sender = "Orrin", Box = 3, Message = "hi Mailer" });
             mira.Do("click " + Box + "TabReceive");
-            Assert.True(mira.Until(() => mira.Do("show " + Row).Contains("\"Note from Oskar\"")));
+            Assert.True(mira.Until(() => mira.Do("show " + Row).Contains("\"Note from Orrin\"")));
             mira.Do("click " + Row + "/AboutReward/ReadButton");
             Assert.True(mira.Until(() => mira.Do("show UI_Common/UI_Mail/PanelReadMail").Contains("\"hi Mailer\"")));
             mira.Do("click " + Row + "/AboutReward/DeleteButton");
             Assert.True(mira.Until(() => !mira.Active(Row)));
             Assert.Empty(GameServer.Mail.Box(me).Posts);
 
-            // A note to Oskar arrives; to his full box the next is refused through the chat.
-            string[] write = { "click " + Box + "WriteMailButton", "wait 3", "type " + Writer + "NickNameInput Oskar",
-                "type " + Writer + "ContentInput hello Oskar", "click " + Writer + "SendButton" };
+            // A note to Orrin arrives; to his full box the next is refused through the chat.
+            string[] write = { "click " + Box + "WriteMailButton", "wait 3", "type " + Writer + "NickNameInput Orrin",
+                "type " + Writer + "ContentInput hello Orrin", "click " + Writer + "SendButton" };
             mira.Do(write);
-            Assert.True(mira.Until(() => GameServer.Mail.Box(oskar).Posts.Any(p => p.Box == 3 && p.Sender == "Mailer" && p.Message == "hello Oskar")));
+            Assert.True(mira.Until(() => GameServer.Mail.Box(oskar).Posts.Any(p => p.Box == 3 && p.Sender == "Mailer" && p.Message == "hello Orrin")));
             lock (GameServer.Server.Gate)
                 while (GameServer.Mail.Box(oskar).Posts.Count(p => p.Box == 3) < GameServer.Mail.MaxNotes)
                     GameServer.Mail.Deliver(oskar, new GameServer.Post { Sender = "Ann", Box = 3, Message = "hi" });
