@@ -29,7 +29,9 @@ namespace Game.Tests
             p.Do("click UI_WorldMap/UI/Common/Top_Right/btn_Menu", "wait 40", "click UI_WorldMap/UI/UI_MainCategory/Right/Step_Top/Frame/Slot/0/Top_8/btn_icon");
             Assert.True(p.Until(() => p.Active(Hub)));
             p.Do("wait 10", "click " + Hub + "#" + content);
-            Assert.True(p.Until(() => p.Scene == scene, 15000));
+            // The content's page asks the server for its info; its stages are picked once that is answered.
+            Assert.True(p.Until(() => p.Scene == scene && Progress(NetworkData.UserInfo.instance.data.NickName).Content != SingleDungeonType.NONE, 15000));
+            p.Do("wait 5");
         }
 
         static Dungeons.Progress Progress(string hero)
