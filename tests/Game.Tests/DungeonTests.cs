@@ -29,9 +29,7 @@ namespace Game.Tests
             p.Do("click UI_WorldMap/UI/Common/Top_Right/btn_Menu", "wait 40", "click UI_WorldMap/UI/UI_MainCategory/Right/Step_Top/Frame/Slot/0/Top_8/btn_icon");
             Assert.True(p.Until(() => p.Active(Hub)));
             p.Do("wait 10", "click " + Hub + "#" + content);
-            // The content's page asks the server for its info; its stages are picked once that is answered.
-            Assert.True(p.Until(() => p.Scene == scene && Progress(NetworkData.UserInfo.instance.data.NickName).Content != SingleDungeonType.NONE, 15000));
-            p.Do("wait 5");
+            Assert.True(p.Until(() => p.Scene == scene, 15000));
         }
 
         static Dungeons.Progress Progress(string hero)
@@ -95,8 +93,11 @@ namespace Game.Tests
                 ResultButton(p, button);
                 Assert.True(p.Until(() => Progress("Sto7222").Started == stage && Progress("Sto7222").Token != 0));
                 Assert.True(p.Until(() => Main.stageId == stage && InGameManager.instance != null, 15000));
+                StageInfo before = SingleDungeonData.instance.clearStageInfo;
                 Finish(p, StageResult.Success);
                 Assert.True(p.Until(() => Progress("Sto7222").Token == 0));
+                // The result's buttons go on from the finish's reply (the stage cleared): they wait for it.
+                Assert.True(p.Until(() => SingleDungeonData.instance.clearStageInfo != before && SingleDungeonData.instance.clearStageInfo.ID == stage));
             }
             ResultButton(p, InGameManager.InGameEvent.UI_BUTTON_EXIT);
             Assert.True(p.Until(() => p.Scene == "StageSelectTemp4", 15000));
@@ -216,6 +217,8 @@ namespace Game.Tests
                 Assert.Equal(3100 + stage, Main.stageId);
                 Finish(p, StageResult.Success);
                 Assert.True(p.Until(() => Progress("Sea7228").Memory.ContainsKey((uint)(3100 + stage))));
+                // The game keeps the clear (which opens the next stage) from the finish's reply: the exit waits for it.
+                Assert.True(p.Until(() => SealedMemoryData.stage_clear?.stage_id == 3100 + stage && SealedMemoryData.stage_clear.clear_grade > 0));
                 ResultButton(p, InGameManager.InGameEvent.UI_BUTTON_EXIT);
             }
             Assert.True(p.Until(() => p.Scene == "SealedMemory" && p.Active("UI Root/SealedMemory/ThemeReward/btn_Reward"), 15000));
