@@ -95,12 +95,8 @@ namespace Game.Tests
         {
             lock (GameServer.Server.Gate)
             {
-                // A name is one hero's on the server (its create refuses a taken one): an earlier test's is taken again.
-                GameServer.Hero hero = GameServer.State.HeroByName(name);
-                if (hero != null)
-                    return hero;
                 GameServer.Account account = GameServer.State.AccountOf("other-" + name);
-                hero = new GameServer.Hero { Id = GameServer.State.NextId(), Account = account, Name = name, Class = 10101001, Level = 3 };
+                GameServer.Hero hero = new GameServer.Hero { Id = GameServer.State.NextId(), Account = account, Name = name, Class = 10101001, Level = 3 };
                 account.Heroes.Add(hero);
                 GameServer.State.Heroes[hero.Id] = hero;
                 return hero;
