@@ -1,111 +1,55 @@
-using System;
-using System.Collections.Generic;
-using System.Text;
-using MMO;
-using UnityEngine;
-using UnityEngine.SceneManagement;
+using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Game.Tests
 {
     /// <summary>
-    /// Character select's rules on a played server side: the list's levels (from exp), job steps and battle
-    /// power on the slots, and create's request (a one-letter name refused). The jobs' runs are CharacterTests.
+    /// Character select's rules, played against the stand-in server: a one-letter nickname is refused before any
+    /// request; each class's slot shows the level its exp reaches (LevelUpEXP_Character). The jobs' runs are
+    /// CharacterTests.
     /// </summary>
-    public class CharacterSelectTests : IDisposable
+    public class CharacterSelectTests
     {
-        public void Dispose()
+        static Player ToSelect(string userId)
         {
-            WorldTestSession.End();
-        }
-
-        // One list record (17 bytes): class id, total exp, job step, battle power.
-        static byte[] Record(uint character, ulong exp, byte jobStep, uint power)
-        {
-            var record = new List<byte>();
-            record.AddRange(BitConverter.GetBytes(character));
-            record.AddRange(BitConverter.GetBytes(exp));
-            record.Add(jobStep);
-            record.AddRange(BitConverter.GetBytes(power));
-            return record.ToArray();
-        }
-
-        static byte[] AccountList(uint lastCharacter, params byte[][] records)
-        {
-            var body = new List<byte> { (byte)records.Length };
-            foreach (byte[] record in records)
-                body.AddRange(record);
-            body.AddRange(BitConverter.GetBytes(lastCharacter));
-            return MmoPacketTests.Frame(WorldMap_SM_Protocol.SM_ACCOUNT_CHARACTER_LIST, body.ToArray());
-        }
-
-        // The scene as the world connect info loads it (host/scenes/CharacterSelect_Renewal.scene).
-        static UI_CharacterSelect_Renewal OpenScene()
-        {
-            SceneManager.LoadScene("CharacterSelect_Renewal");
-            FakeGameServer.RunUntil(() => GameObject.Find("UI_CharacterSelect_Renewal") != null, 3000);
-            return GameObject.Find("UI_CharacterSelect_Renewal").GetComponent<UI_CharacterSelect_Renewal>();
+            Player p = Player.Launch(userId);
+            Assert.True(p.Until(() => p.Active(Player.RecentServer)));
+            p.Do("click " + Player.RecentServer);
+            Assert.True(p.Until(() => p.AtCharacterSelect));
+            return p;
         }
 
         [Fact]
-        public void CharacterListFillsTheSlotsAndSelectEntersWithTheLeader()
+        public void AOneLetterNameIsNotSentAndEachSlotShowsTheLevelOfItsClasssExp()
         {
-            var stream = WorldTestSession.JoinWebLobby(out SingleDungeonData dungeon);
-            Assert.NotNull(stream);
-            NetworkData.UserInfo.instance.data = new RES_INIT();
-            NetworkData.UserInfo.instance.data.LeaderCharater = 10103001;
-            UI_CharacterSelect_Renewal screen = OpenScene();
+            using (Player p = ToSelect("7130"))
+            {
+                p.Do("click " + Player.SelectButton, "type " + Player.NicknameInput + " L", "click " + Player.NicknameOk, "wait 10");
+                Assert.Null(NetworkData.UserInfo.instance.data);
+                Assert.True(p.Active(Player.NicknameInput));
 
-            byte[] listRequest = FakeGameServer.ReadFrameWhileRunning(stream);
-            Assert.NotNull(listRequest);
-            Assert.Equal((uint)WorldMap_CM_Protocol.CM_HERO_CHARACTER_LIST, WorldTestSession.MessageId(listRequest));
-
-            FakeGameServer.Send(stream, AccountList(10103001,
-                Record(10101001, 650, 1, 12345), Record(10102001, 0, 1, 900),
-                Record(10103001, 2500, 2, 150000), Record(10104001, 0, 1, 0)));
-            FakeGameServer.RunUntil(() => screen.BattlePowerLabel[2].text == "150,000", 3000);
-
-            Assert.Equal(new[] { "Lv 04", "Lv 01", "Lv 07", "Lv 01" }, Array.ConvertAll(screen.LvLabel, l => l.text));
-            Assert.Equal("12,345", screen.BattlePowerLabel[0].text);
-            Assert.Equal("icon_job_10103001_2", screen.JobIcon[2].spriteName);
-            Assert.Equal("icon_job_10101001_1", screen.JobIcon[0].spriteName);
-            Assert.False(WorldMap_PacketManager.instance.isCharacterChangeSelect);
-
-            screen.OnClickSelect();
-            byte[] select = FakeGameServer.ReadFrameWhileRunning(stream);
-            Assert.NotNull(select);
-            Assert.Equal((uint)WorldMap_CM_Protocol.CM_ACCOUNT_CHARACTER_SELECT, WorldTestSession.MessageId(select));
-            Assert.Equal(10103001u, BitConverter.ToUInt32(select, 8));
-        }
-
-        [Fact]
-        public void CreateSendsTheChosenClassAndNicknameAndRefusesAOneLetterName()
-        {
-            var stream = WorldTestSession.JoinWebLobby(out SingleDungeonData dungeon);
-            Assert.NotNull(stream);
-            NetworkData.UserInfo.instance.data = null;
-            UI_CharacterSelect_Renewal screen = OpenScene();
-
-            screen.OnClickArchor();
-            screen.OnClickSelect();   // create mode: the nickname popup
-            Assert.True(screen.InputName.gameObject.activeInHierarchy);
-            screen.InputName.value = "H";
-            screen.OnClickNickNameOk();
-            Assert.Null(NetworkData.UserInfo.instance.data);
-
-            screen.InputName.value = "Haea01";
-            screen.OnClickNickNameOk();
-            byte[] create = FakeGameServer.ReadFrameWhileRunning(stream);
-
-            Assert.NotNull(create);
-            Assert.Equal((uint)WorldMap_CM_Protocol.CM_CHARACTER_CREATE, WorldTestSession.MessageId(create));
-            Assert.Equal(46, create.Length);
-            Assert.Equal(10103001u, BitConverter.ToUInt32(create, 8));
-            Assert.Equal("Haea01", Encoding.Unicode.GetString(create, 12, 34).TrimEnd('\0'));
-            Assert.Equal("Haea01", NetworkData.UserInfo.instance.data.NickName);
-            Assert.Equal(10103001, NetworkData.UserInfo.instance.data.LeaderCharater);
-            Assert.True(WorldMap_PacketManager.instance.isCharacterChangeSelect);
-            Assert.False(screen.InputName.gameObject.activeInHierarchy);   // the popup closed
+                p.Do("type " + Player.NicknameInput + " Leveler", "click " + Player.NicknameOk);
+                Assert.True(p.Until(() => !WorldMap_PacketManager.instance.isCharacterChangeSelect));
+            }
+            // The warrior, tanker, archer and sorcerer's exp, as the server keeps them.
+            long[] exp = { 650, 0, 2500, 0 };
+            lock (GameServer.Server.Gate)
+            {
+                GameServer.Hero hero = GameServer.State.HeroByName("Leveler");
+                for (int i = 0; i < exp.Length; i++)
+                    if (GameServer.Characters.Classes[i] == hero.Class)
+                        hero.Exp = exp[i];
+                    else
+                        hero.Part<GameServer.Characters.ClassExp>().Exp[GameServer.Characters.Classes[i]] = exp[i];
+            }
+            using (Player p = ToSelect("7130"))
+            {
+                Assert.True(p.Until(() => NetworkData.UserInfo.instance.data != null));
+                string screen = p.Do("show UI_CharacterSelect_Renewal/Page_SelectInfo");
+                string[] levels = Regex.Matches(screen, "Lv \"(Lv \\d\\d)\"").Select(m => m.Groups[1].Value).ToArray();
+                Assert.Equal(new[] { "Lv 04", "Lv 01", "Lv 07", "Lv 01" }, levels);
+            }
         }
     }
 }

@@ -1,16 +1,18 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
 {
     /// <summary>
-    /// The lobby's view (Level_ComLobby_A.scene and the prefabs it loads): a new player's hero, made and
-    /// selected as the player does, stands in the lobby with its name tag, and the HUD shows its level.
+    /// The lobby's view (Level_ComLobby_A.scene, Login's HUD and the prefabs it loads): a new player's hero, made
+    /// and selected as the player does, stands in the lobby with its name tag, the HUD shows its level, and the
+    /// shortcut bar's equipment button opens the bag, whose top menu shows the gold and crystals the server holds.
     /// </summary>
     public class LobbyStartTests
     {
         [Fact]
-        public void TheLobbyShowsTheHerosNameTagAndItsLevelOnTheHud()
+        public void TheLobbyShowsTheHerosNameTagItsLevelOnTheHudAndItsGoodsInTheBagsTopMenu()
         {
             using (Player p = Player.ToLobby("7120", "HudView1"))
             {
@@ -20,6 +22,15 @@ namespace Game.Tests
                 Assert.Contains("LabelNickName \"HudView1\"", screen);
                 Assert.Contains("lbl_level \"1\"", screen);
                 Assert.Contains("lbl_HpMax \"/ 100\"", screen);
+
+                GameServer.Hero hero = GameServer.State.HeroByName("HudView1");
+                string Goods(int id) => hero.Goods.GetValueOrDefault(id).ToString("N0");
+                p.Do("click UI_WorldMap/UI/Lobby/UI_Shortcut_MMO/Frame/btn_Armor", "wait 10");
+                Assert.True(p.Until(() =>
+                {
+                    string top = p.Do("show SupportManager/InventoryManager(Clone)/Panel_TopMenu");
+                    return top.Contains("LB_GoldNum \"" + Goods(50000001) + "\"") && top.Contains("LB_CashNum \"" + Goods(50000002) + "\"");
+                }));
             }
         }
     }

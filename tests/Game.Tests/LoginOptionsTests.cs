@@ -1,22 +1,14 @@
-using System;
-using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 namespace Game.Tests
 {
     /// <summary>The game options (job 63): set in the option popup, kept in PlayerPrefs, read back by the next start.</summary>
-    public class LoginOptionsTests : IDisposable
+    public class LoginOptionsTests
     {
         const string Menu = "UI_WorldMap/UI/Common/Top_Right/btn_Menu";
         const string OptionSlot = "UI_WorldMap/UI/UI_MainCategory/Right/Step_Top/Frame/Slot/0/Top_7/btn_icon";
         const string Popup = "UI_Common/Panel_Option/";
-
-        public void Dispose()
-        {
-            LoginStart.End();
-        }
 
         static string OpenOptions(Player p)
         {
@@ -40,14 +32,22 @@ namespace Game.Tests
                 Assert.Equal(1, GameServer.State.HeroByName("Optioner").Account.Part<GameServer.PushState>().Agreement);
                 Assert.Contains("AutoPartyOnToggle [x]", p.Do("show " + Popup + "PanelGame/AutoParty"));
             }
+            // Stored as well: English, and an effect option out of range (stored back as all).
+            PlayerPrefs.SetInt(E_OptionKeyName.LANGUAGE.ToString(), (int)e_Game_language.ENGLISH);
+            PlayerPrefs.SetInt(E_OptionKeyName.EFFECT_OPTION.ToString(), 9);
 
             // The next start of the app reads them back.
-            LoginStart.Launch(keepPlayerPrefs: true);
-            FakeGameServer.RunUntil(() => SceneManager.GetActiveScene().name == "Login", 3000);
-            Assert.True(GameOption.instance.isAutoParty);
-            Assert.False(GameOption.instance.vibration);
-            Assert.Equal(0, GameOption.instance.Grpahics_option);
-            Assert.Equal(1, PlayerPrefs.GetInt(E_OptionKeyName.PUSH.ToString()));
+            using (Player p = Player.Launch("8217", keepPlayerPrefs: true))
+            {
+                Assert.True(p.Until(() => p.Scene == "Login"));
+                Assert.True(GameOption.instance.isAutoParty);
+                Assert.False(GameOption.instance.vibration);
+                Assert.Equal(0, GameOption.instance.Grpahics_option);
+                Assert.Equal(1, PlayerPrefs.GetInt(E_OptionKeyName.PUSH.ToString()));
+                Assert.Equal("en", GameOption.instance.GetNationCode());
+                Assert.Equal((int)EffectDrawType.ALL, GameOption.instance.effectDrawType);
+                Assert.Equal((int)EffectDrawType.ALL, PlayerPrefs.GetInt(E_OptionKeyName.EFFECT_OPTION.ToString()));
+            }
         }
 
         [Fact]
@@ -66,23 +66,7 @@ namespace Game.Tests
             Assert.Equal("en", GameOption.instance.GetNationCode());
             Assert.Equal((int)e_Game_language.ENGLISH, PlayerPrefs.GetInt(E_OptionKeyName.LANGUAGE.ToString()));
             Assert.Equal("Server list", CommonMethod.GetLocalText("IDS_Maintitle_Btn"));
-            Assert.True(p.Until(() => SceneManager.GetActiveScene().name == "Login"));
-        }
-
-        [Fact]
-        public void StoredLanguagePicksTheNationCodeAndAnOutOfRangeEffectOptionIsStoredAsAll()
-        {
-            LoginStart.Launch(false);
-            FakeGameServer.RunUntil(() => SceneManager.GetActiveScene().name == "Login", 3000);
-            PlayerPrefs.SetInt(E_OptionKeyName.LANGUAGE.ToString(), (int)e_Game_language.ENGLISH);
-            PlayerPrefs.SetInt(E_OptionKeyName.EFFECT_OPTION.ToString(), 9);
-
-            LoginStart.Launch(true);
-            FakeGameServer.RunUntil(() => SceneManager.GetActiveScene().name == "Login", 3000);
-
-            Assert.Equal("en", GameOption.instance.GetNationCode());
-            Assert.Equal((int)EffectDrawType.ALL, GameOption.instance.effectDrawType);
-            Assert.Equal((int)EffectDrawType.ALL, PlayerPrefs.GetInt(E_OptionKeyName.EFFECT_OPTION.ToString()));
+            Assert.True(p.Until(() => p.Scene == "Login"));
         }
     }
 }

@@ -28,11 +28,11 @@ namespace Game.Tests
         {
         }
 
-        public static Player Launch(string userId)
+        public static Player Launch(string userId, bool keepPlayerPrefs = false)
         {
             GameServer.Server.Start();
             Environment.SetEnvironmentVariable("QUICKSDK_USER_ID", userId);
-            LoginStart.Launch();
+            LoginStart.Launch(keepPlayerPrefs);
             return new Player();
         }
 

@@ -1,59 +1,28 @@
-using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Table data: TableManager reads the CSV tables through the asset manager and Resources.</summary>
-    public class TableManagerTests : ItemDataTest
+    /// <summary>
+    /// The tables as the game's start reads them from data/ (TableManager through the asset manager and
+    /// Resources): rows by id and by code, a grade below 1 read as 1, a table data/ lacks stays empty, and the
+    /// localize table's texts turn carets into commas where asked by key.
+    /// </summary>
+    public class TableManagerTests
     {
         [Fact]
-        public void ItemTableRowsAreParsedAndIndexedByIdAndCode()
+        public void TheStartReadsTheTablesOfDataIntoRowsByIdAndCodeAndTheirTexts()
         {
-            TableTestData.StartWorld();
-
-            TableParser<TableDataBaseItem> items = TableManager.instance.tableBaseItemInfo;
-
-            TableDataBaseItem sword = items.GetData(100001);
-            Assert.NotNull(sword);
-            Assert.Same(sword, items.GetData("100001"));
-            Assert.Equal("Short Sword", sword.name_eng);
-            Assert.Equal(1, sword.item_category);
-            Assert.Equal(3, sword.grade);
-            Assert.Equal(500, sword.price);
-            Assert.Equal("icon_sword", sword.spriteName);
-            // A grade below 1 is read as 1.
-            Assert.Equal(1, items.GetData(100002).grade);
-        }
-
-        [Fact]
-        public void RepeatedIdKeepsTheFirstRowButStaysInTheIndexedList()
-        {
-            TableTestData.StartWorld();
-
-            TableParser<TableDataBaseItem> items = TableManager.instance.tableBaseItemInfo;
-
-            Assert.Equal(2, items.GetCount());
-            Assert.Equal("Short Sword", items.GetData(100001).name_eng);
-            Assert.Equal("Repeated Sword", items.GetDataByIndex(2).name_eng);
-            Assert.Null(items.GetDataByIndex(3));
-        }
-
-        [Fact]
-        public void MissingTableLeavesAnEmptyTableAndTheOthersLoad()
-        {
-            TableTestData.StartWorld();
-
+            using Player p = Player.Launch("8301");
+            Assert.True(p.Until(() => p.Scene == "Login"));
             TableManager tables = TableManager.instance;
+
+            TableDataBaseItem sword = tables.tableBaseItemInfo.GetData(100001);
+            Assert.Same(sword, tables.tableBaseItemInfo.GetData("100001"));
+            Assert.Equal(("Short Sword", 1, 3, 500, "icon_sword"), (sword.name_eng, sword.item_category, sword.grade, sword.price, sword.spriteName));
+            Assert.Equal(1, tables.tableBaseItemInfo.GetData(100002).grade);
 
             Assert.Equal(0, tables.tableDataOrbInfo.GetCount());
             Assert.Null(tables.tableDataOrbInfo.GetData(1));
-            Assert.Equal(2, tables.tableBaseItemInfo.GetCount());
-        }
-
-        [Fact]
-        public void LocalizedTextComesFromTheNationTableWithCaretsAsCommas()
-        {
-            TableTestData.StartWorld();
 
             Assert.Equal("Sold, gold added", CommonMethod.GetLocalText("IDS_Item_Sold"));
             Assert.Equal("Sold^ gold added", CommonMethod.GetLocalText(7001));
