@@ -6,8 +6,8 @@ namespace Game.Tests
 {
     /// <summary>
     /// Character select's rules, played against the stand-in server: a one-letter nickname is refused before any
-    /// request; each class's slot shows the level its exp reaches (LevelUpEXP_Character). The jobs' runs are
-    /// CharacterTests.
+    /// request; the random name is made of Random_Make_NickName's parts; each class's slot shows the level its exp
+    /// reaches (LevelUpEXP_Character). The jobs' runs are CharacterTests.
     /// </summary>
     public class CharacterSelectTests
     {
@@ -21,13 +21,16 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AOneLetterNameIsNotSentAndEachSlotShowsTheLevelOfItsClasssExp()
+        public void AOneLetterNameIsNotSentARandomNameIsMadeAndEachSlotShowsTheLevelOfItsClasssExp()
         {
             using (Player p = ToSelect("7130"))
             {
                 p.Do("click " + Player.SelectButton, "type " + Player.NicknameInput + " L", "click " + Player.NicknameOk, "wait 10");
                 Assert.Null(NetworkData.UserInfo.instance.data);
                 Assert.True(p.Active(Player.NicknameInput));
+                // The random name: one part of each column of Random_Make_NickName.
+                string random = p.Do("click UI_CharacterSelect_Renewal/Page_NickName/Btn_Random", "show " + Player.NicknameInput);
+                Assert.Matches("input=\"(Bel|Kor|Mir)(a|o|e)(n|th|ra)\"", random);
 
                 p.Do("type " + Player.NicknameInput + " Leveler", "click " + Player.NicknameOk);
                 Assert.True(p.Until(() => !WorldMap_PacketManager.instance.isCharacterChangeSelect));
