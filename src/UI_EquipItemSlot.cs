@@ -28,14 +28,15 @@ public class UI_EquipItemSlot : MonoBehaviour
 		}
 	}
 
-	/// <summary>The leader character's equipment: shown, not handled.</summary>
+	/// <summary>The managed character's worn equipment (UI_CharEquip): a worn piece is touched to open its popup (take off,
+	/// enchant ...); an empty slot is shown only.</summary>
 	public void SetSlot_LeaderChar(CommonClass.ItemInfo _item)
 	{
 		SetSlot(_item);
 		UI_ItemObjectSlot slot = GetComponentInChildren<UI_ItemObjectSlot>(true);
 		if (slot != null)
 		{
-			slot.SetViewOnly(true);
+			slot.SetViewOnly(_item == null);
 		}
 	}
 

@@ -62,6 +62,7 @@ namespace GameServer
         /// <summary>What the lobby entry pushes of growth: the stat points, the stat window and the skills.</summary>
         public static void Enter(Session s)
         {
+            PastTutorial(s.Hero);
             SendStatInfo(s, WorldMap_SM_Protocol.SM_HERO_STAT_INFO);
             SendStatWindow(s);
             Growing g = Of(s.Hero);
@@ -72,6 +73,16 @@ namespace GameServer
                     w.U32(id);
                 WriteSkills(w, g);
             });
+        }
+
+        /// <summary>The stand-in plays no tutorial: its heroes start past it, so the hero's quest data (Quests.cs's state, asked for after
+        /// the lobby entry) holds MMO_Quest's tutorial quests (REPEAT_TYPE 9, QuestRepeatType.TUTORIAL) as done.</summary>
+        static void PastTutorial(Hero hero)
+        {
+            List<uint> done = Quests.Of(hero).Done;
+            foreach (Dictionary<string, string> row in Tables.Rows("MMO_Quest").Where(r => Tables.Int(r, "REPEAT_TYPE") == (int)global::QuestRepeatType.TUTORIAL))
+                if (!done.Contains((uint)Tables.Int(row, "QUESTID")))
+                    done.Add((uint)Tables.Int(row, "QUESTID"));
         }
 
         static void SendStatInfo(Session s, WorldMap_SM_Protocol id)
