@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using CHAT;
 using MMO;
 
 namespace GameServer
@@ -364,6 +365,21 @@ namespace GameServer
                 }
                 long crystal = GoodsOf(s.Hero, Crystal);
                 s.Send(WorldMap_SM_Protocol.SM_INVEN_EQUIP_BUYSLOT, w => w.U16(bag.Slots).U64((ulong)crystal));
+            });
+
+            // Share: the chat server tells everyone in chat of the piece (its owner's name, the item, the owner's class).
+            router.On(WorldMap_CM_Protocol.CM_INVEN_SHARE_ITEMINFO, (s, r) =>
+            {
+                EquipItem item = BagOf(s.Hero).Equip(r.U64());
+                if (item == null)
+                    return;
+                foreach (Session chat in Server.Sessions(Channel.Chat))
+                    chat.Send(Chat_SM_Protocol.SM_CHAT_SYSTEM_SHARE_ITEMINFO, w =>
+                    {
+                        w.WFixed(s.Hero.Name, 34);
+                        item.Write(w);
+                        w.U32((uint)s.Hero.Class);
+                    });
             });
 
             RegisterStorage(router);
