@@ -37,6 +37,76 @@ namespace Game.Tests
             }
         }
     
+        // Job 26: the worn weapon (its slot in the equipment panel) is taken off; set 2 (past the tutorial quest 11023 the server holds done) is
+        // confirmed and worn empty, as the server's current set.
+        [Fact]
+        public void TakeOffAndChangeTheSet()
+        {
+            using (Player p = ToLobbyWithItems("18262", "Smith262"))
+            {
+                GameServer.Bag bag = GameServer.Items.BagOf(GameServer.State.HeroByName("Smith262"));
+                p.Do("wait 3", "click " + Inventory + "/Panel_Inven/Scroll View/ItemSlot(Clone)", "wait 2",
+                    "click " + Inventory + "/Popup_Select/Group_ItemInfo/Frame/BottomBtnGroup/Btn_Equip");
+                Assert.True(p.Until(() => p.Do("show " + Inventory + "/Panel_Equip/Slots/Slot_Weapon").Contains("Icon_Item sprite=icon_sword")));
+                p.Do("click " + Inventory + "/Panel_Equip/Slots/Slot_Weapon/ItemSlot", "wait 2",
+                    "click " + Inventory + "/Popup_Equip/Group_ItemInfo/Frame/BottomBtnGroup/Btn_TakeOff");
+                Assert.True(p.Until(() => !bag.Equips.Exists(e => e.Set == 1)));
+                Assert.True(p.Until(() => !p.Do("show " + Inventory + "/Panel_Equip/Slots/Slot_Weapon").Contains("icon_sword")));
+
+                p.Do("click " + Inventory + "/Panel_Equip/SetTabs/Set_2", "wait 3", "click UI_Common/Popup_TitleOneButton/Frame/SpriteFrame/ButtonOK");
+                Assert.True(p.Until(() => bag.CurrentSet == 2));
+                Assert.True(p.Until(() => p.Do("show " + Inventory + "/Panel_Equip/SetTabs/Set_2").Contains("TapLight_All")));
+            }
+        }
+
+        // Job 27: a potion set from its popup (past the tutorial quest 11010) sits in the HUD's first item quick slot, the server's too.
+        [Fact]
+        public void SetAQuickSlot()
+        {
+            using (Player p = ToLobbyWithItems("18273", "Smith273"))
+            {
+                p.Do("wait 3", "click " + Inventory + "/Panel_Inven/Tabs/Tab_Consum", "wait 2",
+                    "click " + Inventory + "/Panel_Inven/Scroll View/ItemSlot(Clone)#2", "wait 2",
+                    "click " + Inventory + "/Popup_Etc/Group_EtcItemInfo/Frame/BottomGroup_Btn/Btn_Equip");
+                Assert.True(p.Until(() => p.Do("show UI_WorldMap/UI/Common/Bottom_Right/UI_Buttons/Btn_ITEM_QUICK_SLOT1").Contains("Icon sprite=icon_potion")));
+                Assert.Equal(51000001u, GameServer.Items.BagOf(GameServer.State.HeroByName("Smith273")).QuickSlots[0]);
+            }
+        }
+
+        // Job 27: a weapon shared from its popup (the two-button popup confirms) reaches the chat as the hero's item.
+        [Fact]
+        public void ShareAnItem()
+        {
+            using (Player p = ToLobbyWithItems("18274", "Smith274"))
+            {
+                p.Do("wait 3", "click " + Inventory + "/Panel_Inven/Scroll View/ItemSlot(Clone)", "wait 2",
+                    "click " + Inventory + "/Popup_Select/Group_ItemInfo/Frame/BottomBtnGroup/Btn_Share", "wait 3",
+                    "click UI_Common/Popup_TitleTwoButton/Frame/SpriteFrame/ButtonTwo");
+                ChattingManager chat = UI_Chatting.instance.chat_manager;
+                Assert.True(p.Until(() => System.Linq.Enumerable.Any(chat.que_chatting_message, m => m.m_user_nick == "Smith274" && m.item_info != null && m.item_info.table_id == 11000001)
+                    || System.Linq.Enumerable.Any(chat.dic_type_messege.Values, l => l.Exists(m => m.m_user_nick == "Smith274" && m.item_info != null && m.item_info.table_id == 11000001))));
+            }
+        }
+
+        // Job 25: the main menu's titles screen lists BaseInfo_Title's titles; one worn shows its mark and take-off button, then is taken off.
+        [Fact]
+        public void WearAndTakeOffATitle()
+        {
+            using (Player p = Player.ToLobby("18025", "Smith25"))
+            {
+                const string List = "SupportManager/UI_NickNameTitle(Clone)/Frame/Panel_Scroll/Scroll View";
+                const string First = List + "/NickTitle_Slot(Clone)(Clone)";
+                p.Do("click UI_WorldMap/UI/Common/Top_Right/btn_Menu", "wait 20", "click UI_WorldMap/UI/UI_MainCategory/Left/Step_Top/Frame/Slot/0/Top_183/btn_icon", "wait 10");
+                Assert.True(p.Until(() => p.Do("show " + List).Contains("LB_nick_title_name \"Novice\"")));
+                p.Do("click " + First + "/Btn_Equip");
+                GameServer.Growing g = GameServer.Growth.Of(GameServer.State.HeroByName("Smith25"));
+                Assert.True(p.Until(() => g.Title != 0));
+                Assert.True(p.Until(() => p.Active(First + "/icon_equip_mark") && p.Active(First + "/Btn_UnEquip")));
+                p.Do("click " + First + "/Btn_UnEquip");
+                Assert.True(p.Until(() => g.Title == 0 && p.Active(First + "/Btn_Equip")));
+            }
+        }
+
         // Job 26: auto-equip wears the class's four pieces (weapon, helm, armor, ring) in set 1; the equipment panel shows them in their part slots.
         [Fact]
         public void AutoEquip()
