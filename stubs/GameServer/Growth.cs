@@ -119,11 +119,11 @@ namespace GameServer
                 WriteSkill(w, g, g.Skills[i].Key, g.Skills[i].Value, i);
         }
 
-        // CSPACKET_SKILLINFO (52 bytes): id, level, three runes (8 bytes each), slot, unlock level, sort index, skill book.
+        // CSPACKET_SKILLINFO (52 bytes): id, level, three runes (8 bytes each), slot, unlock level, sort index (from 1: the skill screen places a skill at index - 1), skill book.
         static void WriteSkill(PacketWriter w, Growing g, uint id, int level, int index)
         {
             int slot = Array.IndexOf(g.Selected, id);
-            w.U32(id).U32((uint)level).Zeros(24).U32((uint)(slot + 1)).U32(1).U32((uint)index);
+            w.U32(id).U32((uint)level).Zeros(24).U32((uint)(slot + 1)).U32(1).U32((uint)(index + 1));
             w.U64(g.Books.TryGetValue(id, out ulong book) ? book : 0);
         }
 
