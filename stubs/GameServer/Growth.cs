@@ -130,7 +130,7 @@ namespace GameServer
         /// <summary>LevelUpInfo_Skill's row of a skill at a level (keys: skill id, level).</summary>
         static Dictionary<string, string> LevelRow(uint id, int level)
         {
-            return Tables.Rows("LevelUpInfo_Skill").FirstOrDefault(r => Tables.Int(r, "C0") == (int)id && Tables.Int(r, "C1") == level);
+            return Tables.Rows("LevelUpInfo_Skill").FirstOrDefault(r => Tables.Int(r, "INDEX") == (int)id && Tables.Int(r, "LEVEL") == level);
         }
 
         public void Register(Router router)
@@ -171,7 +171,7 @@ namespace GameServer
                     return;
                 Dictionary<string, string> row = LevelRow(id, g.Skills[i].Value);
                 int cost = Math.Max(1, Tables.Int(row, "C16", 1));
-                int max = Tables.Int(row, "C2", 99);
+                int max = Tables.Int(row, "MAX_LEVEL", 99);
                 if (g.SkillPoint >= cost && g.Skills[i].Value < Math.Max(max, 1))
                 {
                     g.SkillPoint -= cost;
