@@ -29,8 +29,10 @@ namespace GameServer
         public const int StatPointsALevel = 5;
         /// <summary>Skill points at most (the plain rule).</summary>
         public const int MaxSkillPoint = 99;
-        /// <summary>Gold for one bought skill point (the plain rule).</summary>
+        /// <summary>Gold for one bought skill point where Wealth_Cost has no row (the plain rule).</summary>
         public const int SkillPointPrice = 1000;
+        /// <summary>Wealth_Cost's id of a skill point.</summary>
+        public const int SkillPointGoods = 50000004;
 
         /// <summary>The hero's growth; on first use, the skills of its class's skill list (BaseInfo_Character_SkillList; else BaseInfo_Skill's rows of its class) at level 1, the first three selected.</summary>
         public static Growing Of(Hero hero)
@@ -195,20 +197,27 @@ namespace GameServer
                         w.U32(id);
                 });
             });
+            // Bought points: Wealth_Cost's row of skill points (50000004, one point: its goods and amount a point), up to the class's
+            // buy limit (BaseInfo_Character's column 5).
             router.On(WorldMap_CM_Protocol.CM_SKILL_POINT_BUY, (s, r) =>
             {
                 int points = (int)r.U32();
                 Growing g = Of(s.Hero);
-                if (Items.GoodsOf(s.Hero, Items.Gold) >= (long)points * SkillPointPrice)
+                Dictionary<string, string> cost = Tables.Rows("Wealth_Cost").FirstOrDefault(x => Tables.Int(x, "C0") == SkillPointGoods && Tables.Int(x, "C3") == 1);
+                int goods = Tables.Int(cost, "C1", Items.Gold);
+                long price = (long)points * Tables.Int(cost, "C2", SkillPointPrice);
+                int limit = Tables.Int(Tables.Rows("BaseInfo_Character").FirstOrDefault(x => Tables.Int(x, "C0") == s.Hero.Class), "C5");
+                if (points > 0 && g.BoughtSkillPoint + points <= limit && Items.GoodsOf(s.Hero, goods) >= price)
                 {
-                    Items.AddGoods(s.Hero, Items.Gold, -(long)points * SkillPointPrice);
+                    Items.AddGoods(s.Hero, goods, -price);
                     g.SkillPoint += points;
                     g.BoughtSkillPoint += points;
                 }
                 s.Send(WorldMap_SM_Protocol.SM_SKILL_POINT_BUY, w => w.U32((uint)g.SkillPoint).U32(MaxSkillPoint).U32((uint)g.BoughtSkillPoint)
                     .U64((ulong)Items.GoodsOf(s.Hero, Items.Gold)).U64((ulong)Items.GoodsOf(s.Hero, Items.Crystal)).U64((ulong)Items.GoodsOf(s.Hero, Items.Cash)));
             });
-            // Reset: type 0 one skill, type 1 all; the levels above 1 give their points back.
+            // Reset: type 0 one skill, type 1 all; the levels above 1 give their points back, for LevelUpInfo_Skill's reset cost of
+            // each skill's level (C17 goods, C18 amount).
             router.On(WorldMap_CM_Protocol.CM_SKILL_POINT_INIT, (s, r) =>
             {
                 int type = r.U8();
@@ -216,8 +225,14 @@ namespace GameServer
                 Growing g = Of(s.Hero);
                 List<int> reset = new List<int>();
                 for (int i = 0; i < g.Skills.Count; i++)
-                    if (type == 1 || g.Skills[i].Key == id)
+                    if ((type == 1 || g.Skills[i].Key == id) && g.Skills[i].Value > 1)
                     {
+                        Dictionary<string, string> row = LevelRow(g.Skills[i].Key, g.Skills[i].Value);
+                        int goods = Tables.Int(row, "C17");
+                        if (goods != 0 && Items.GoodsOf(s.Hero, goods) < Tables.Int(row, "C18"))
+                            continue;
+                        if (goods != 0)
+                            Items.AddGoods(s.Hero, goods, -Tables.Int(row, "C18"));
                         g.SkillPoint += g.Skills[i].Value - 1;
                         g.Skills[i] = new KeyValuePair<uint, int>(g.Skills[i].Key, 1);
                         reset.Add(i);
