@@ -2,10 +2,91 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The skills the skill jobs rest on, from the start: the lobby entry's skill info reaches the character.</summary>
+    /// <summary>The skill jobs (22, 23) from the start: the main menu's skill screen against the stand-in server.</summary>
     public class ItemSkillTests
     {
-        // The class's skill list (BaseInfo_Character_SkillList) at level 1 and the server's five skill points.
+        const string Screen = "SupportManager/SkillManager(Clone)/UI SkillManagement(Clone)";
+        const string Points = Screen + "/Skill_Top/Panel_SkillPoint";
+        const string Confirm = "UI_Common/Popup_TitleTwoButton/Frame/SpriteFrame/ButtonTwo";
+
+        static Player ToSkills(string userId, string heroName)
+        {
+            Player p = Player.ToLobby(userId, heroName);
+            Assert.True(p.Until(() => NetworkData.UserInfo.instance.Character != null && NetworkData.UserInfo.instance.Character.Skills.Count > 0));
+            p.Do("click UI_WorldMap/UI/Common/Top_Right/btn_Menu", "wait 20", "click UI_WorldMap/UI/UI_MainCategory/Left/Step_Top/Frame/Slot/0/Top_182/btn_icon", "wait 20");
+            return p;
+        }
+
+        // Job 22: the warrior's skill levelled up twice (a point a level, LevelUpInfo_Skill), put in slot 2, two points bought
+        // (Wealth_Cost: 10 crystals a point), then reset (its two points back, for the level's 100 gold).
+        [Fact]
+        public void LevelUpEquipBuyAndResetSkillPoints()
+        {
+            using (Player p = ToSkills("18022", "Sage22"))
+            {
+                GameServer.Hero hero = GameServer.State.HeroByName("Sage22");
+                GameServer.Growing g = GameServer.Growth.Of(hero);
+                Assert.Contains("LB_havePoint \"5/99\"", p.Do("show " + Points));
+                for (int level = 2; level <= 3; level++)
+                {
+                    p.Do("click " + Screen + "/Skill_Center/Panel_SkillDesc/Btn_OpenUpgradeSkill", "wait 3", "click " + Confirm);
+                    Assert.True(p.Until(() => p.Do("show " + Screen + "/Skill_Right/Panel_ActiveMain/SkillSlot").Contains("lb_level \"" + level + "\"")));
+                    p.Do("wait 20");
+                }
+                Assert.Equal(3, g.Skills[0].Value);
+                Assert.Contains("LB_havePoint \"3/99\"", p.Do("show " + Points));
+
+                string setting = Screen + "/PopupGroup/Panel_SkillSettingDesc/Group_Popup";
+                p.Do("click " + Screen + "/Skill_Right/Panel_ActiveMain/Btn_ChangeSkill", "wait 3", "click " + setting + "/Btn_Skill_2");
+                Assert.True(p.Until(() => g.Selected[1] == 3112 && g.Selected[0] == 0));
+                Assert.True(p.Until(() => p.Do("show " + Screen + "/SKill_Left").Contains("Label_equipMark \"2\"")));
+
+                long crystal = GameServer.Items.GoodsOf(hero, GameServer.Items.Crystal);
+                string buy = Screen + "/PopupGroup/Panel_BuyPoint/Group_Popup";
+                p.Do("click " + Points + "/Btn_AddPoint", "wait 3", "press " + buy + "/Btn_Plus", "release " + buy + "/Btn_Plus",
+                    "press " + buy + "/Btn_Plus", "release " + buy + "/Btn_Plus", "click " + buy + "/Btn_Buy");
+                Assert.True(p.Until(() => p.Do("show " + Points).Contains("LB_havePoint \"5/99\"")));
+                Assert.Equal(crystal - 20, GameServer.Items.GoodsOf(hero, GameServer.Items.Crystal));
+                Assert.Equal(2, NetworkData.UserInfo.instance.Character.BuySkillPoint);
+
+                long gold = GameServer.Items.GoodsOf(hero, GameServer.Items.Gold);
+                p.Do("click " + Points + "/Btn_ResetPoint", "wait 3", "click " + Screen + "/PopupGroup/Panel_ResetPoint/Group_Popup/Btn_Confirm");
+                Assert.True(p.Until(() => p.Do("show " + Points).Contains("LB_havePoint \"7/99\"")));
+                Assert.Contains("lb_level \"1\"", p.Do("show " + Screen + "/Skill_Right/Panel_ActiveMain/SkillSlot"));
+                Assert.Equal(gold - 100, GameServer.Items.GoodsOf(hero, GameServer.Items.Gold));
+            }
+        }
+
+        // Job 23: a skill book (Skill_SecretBook) put in the skill from its book slot shows there, comes out again, and one sold
+        // from the popup's sale tab leaves the list for its 300 gold.
+        [Fact]
+        public void EquipTakeOffAndSellASkillBook()
+        {
+            using (Player p = ToSkills("18023", "Sage23"))
+            {
+                const string Slot = Screen + "/Skill_Right/Panel_ActiveMain/SkillBook_Slot";
+                const string Books = Screen + "/PopupGroup/Panel_SkillBook/Group_SkillBook";
+                GameServer.Hero hero = GameServer.State.HeroByName("Sage23");
+                p.Do("click " + Slot, "wait 3", "click " + Books + "/Scroll View/ItemObjectSlot_Small(Clone)", "click " + Books + "/Group_Btn_Inven/Btn_Equip");
+                Assert.True(p.Until(() => p.Do("show " + Slot).Contains("Icon_Item sprite=icon_skillbook")));
+                Assert.True(GameServer.Growth.Of(hero).Books.ContainsKey(3112));
+
+                p.Do("click " + Books + "/Group_Btn_Inven/Btn_UnEquip");
+                Assert.True(p.Until(() => !p.Do("show " + Slot).Contains("icon_skillbook")));
+                Assert.False(GameServer.Growth.Of(hero).Books.ContainsKey(3112));
+
+                long gold = GameServer.Items.GoodsOf(hero, GameServer.Items.Gold);
+                p.Do("click " + Books + "/Group_Btn_Inven/Btn_OpenSell", "wait 3", "click " + Books + "/Scroll View/ItemObjectSlot_Small(Clone)", "wait 2");
+                Assert.Contains("LB_CostSell \"300\"", p.Do("show " + Books + "/Group_Btn_Sell"));
+                p.Do("click " + Books + "/Group_Btn_Sell/Btn_Sell");
+                Assert.True(p.Until(() => GameServer.Items.BagOf(hero).Books.Count == 1));
+                Assert.Equal(gold + 300, GameServer.Items.GoodsOf(hero, GameServer.Items.Gold));
+                Assert.True(p.Until(() => NetworkData.UserInfo.instance.GetGoods(WealthType.Gold) == gold + 300));
+            }
+        }
+
+        // What the skill screen rests on: the lobby entry's skill info gives the class's skill list (BaseInfo_Character_SkillList) at
+        // level 1, sorted from 1, and the server's five points.
         [Fact]
         public void TheLobbyEntryGivesTheClassesSkillsAndPoints()
         {
@@ -15,6 +96,7 @@ namespace Game.Tests
                 Assert.True(p.Until(() => (character = NetworkData.UserInfo.instance.Character) != null && character.Skills != null && character.Skills.Count > 0));
                 Assert.Equal(GameServer.Growth.Of(GameServer.State.HeroByName("Skiller")).Skills.ConvertAll(k => (int)k.Key), character.Skills.ConvertAll(k => k.ID));
                 Assert.All(character.Skills, k => Assert.Equal(1, k.Lv));
+                Assert.Equal(1, character.Skills[0].TypeIndex);
                 Assert.Equal(5, character.SkillPoint);
             }
         }
