@@ -297,7 +297,8 @@ namespace GameServer
                 s.Send(WorldMap_SM_Protocol.SM_TITLE_CHANGE, w => w.U32((uint)s.Hero.Id).U32(title));
             });
 
-            // Rename: a name that another hero has gets the error the character creation gives (ERR_ACCOUNT_CHARACTER_MAKE_EXISTNAME).
+            // Rename: a name that another hero has gets the error the character creation gives (ERR_ACCOUNT_CHARACTER_MAKE_EXISTNAME);
+            // without the ticket nothing changes (the game's own check refuses before asking).
             router.On(WorldMap_CM_Protocol.CM_HERO_NICKNAME_CHANGE, (s, r) =>
             {
                 string name = r.WFixed(34);
@@ -306,8 +307,15 @@ namespace GameServer
                     s.Send(WorldMap_SM_Protocol.SM_ERROR, w => w.U32((uint)WorldMap_CM_Protocol.CM_HERO_NICKNAME_CHANGE).U16((int)E_ERR_PACKET.ERR_ACCOUNT_CHARACTER_MAKE_EXISTNAME));
                     return;
                 }
+                // The rename spends one of System_Variable 5015's item (the rename ticket), when the row names one.
+                uint ticket = (uint)Tables.Int(Tables.Rows("System_Variable").FirstOrDefault(x => Tables.Int(x, "ID") == 5015), "VALUE");
+                Bag bag = Items.BagOf(s.Hero);
+                if (ticket != 0 && bag.Count(ticket) < 1)
+                    return;
                 s.Hero.Name = name;
                 s.Send(WorldMap_SM_Protocol.SM_HERO_NICKNAME_CHANGE, w => w.WFixed(name, 34));
+                if (ticket != 0)
+                    Items.SendCountChanged(s, ticket, -1, bag.AddCount(ticket, -1));
             });
         }
     }

@@ -107,6 +107,25 @@ namespace Game.Tests
             }
         }
 
+        // Job 25: the options' rename (the bag holds System_Variable 5015's ticket): a name a hero has gets the game's refusal (the error
+        // table's text in a tooltip); a new one is the hero's, on its name tag, for one ticket.
+        [Fact]
+        public void RenameTheHero()
+        {
+            using (Player p = ToLobbyWithItems("18251", "Smith251"))
+            {
+                const string Popup = "UI_Common/Popup_NameChange";
+                p.Do("click UI_WorldMap/UI/Common/Top_Right/btn_Menu", "wait 20", "click UI_WorldMap/UI/UI_MainCategory/Right/Step_Top/Frame/Slot/0/Top_7/btn_icon", "wait 20",
+                    "click UI_Common/Panel_Option/PanelAccount/Buttons/NickNameChangeButton", "wait 3",
+                    "type " + Popup + "/InputGroup/InputName Smith251", "click " + Popup + "/Btn_Confirm");
+                Assert.True(p.Until(() => p.Do("show UI_Common/Tooltip").Contains("LabelContent \"That name is taken.\"")));
+                p.Do("type " + Popup + "/InputGroup/InputName Renamed251", "click " + Popup + "/Btn_Confirm");
+                Assert.True(p.Until(() => p.Do("show UI_WorldMap/UI/NickNames").Contains("LabelNickName \"Renamed251\"")));
+                Assert.NotNull(GameServer.State.HeroByName("Renamed251"));
+                Assert.Equal(4, GameItem.instance.GetItemAmount_UniqueID(51000020));
+            }
+        }
+
         // Job 26: auto-equip wears the class's four pieces (weapon, helm, armor, ring) in set 1; the equipment panel shows them in their part slots.
         [Fact]
         public void AutoEquip()
