@@ -697,12 +697,13 @@ public class UI_CharManagement : MonoBehaviour
         TopInfoSetting();
     }
 
-    private void RefreshEquip()
+    // The equipment panel shows the set a reply changed (the costume set in the costume view), else the selected set.
+    private void RefreshEquip(int _equip_set = -1)
     {
         if (IsInventory == false || equipPanel == null)
             return;
 
-        equipPanel.UpdateEquipItems(select_quick_equip);
+        equipPanel.UpdateEquipItems(_equip_set < 0 ? select_quick_equip : _equip_set);
         equipPanel.UpdateMesh(NetworkData.UserInfo.instance.Character.GetCurrentCharEquipInfo());
     }
 
@@ -848,7 +849,7 @@ public class UI_CharManagement : MonoBehaviour
 
         if (IsInventory)
         {
-            RefreshEquip();
+            RefreshEquip(_packet.info.equip_set);
             UI_PopupItemInfo popup = GetDetailPopup();
             if (popup != null && sendType == eINVEN_PACKET_SEND_TYPE.EQUIP)
                 NetworkComplete(popup);
@@ -871,7 +872,7 @@ public class UI_CharManagement : MonoBehaviour
 
         if (IsInventory)
         {
-            RefreshEquip();
+            RefreshEquip(_packet.info.equip_set);
             UI_PopupItemInfo popup = GetDetailPopup();
             if (popup != null && sendType == eINVEN_PACKET_SEND_TYPE.TAKEOFF)
                 NetworkComplete(popup);

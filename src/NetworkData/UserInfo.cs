@@ -776,7 +776,8 @@ public class UserInfo
 
         if (_equip_set == UI_CharManagement.costume_quick_equip)
         {
-            Character.SetCostume(_equip_type, 0);
+            // The costume set's part is the costume's item kind (100-103); the character keeps costumes by part (0-3).
+            Character.SetCostume(_equip_type >= 100 ? _equip_type - 100 : _equip_type, 0);
         }
         else if (_equip_set == Character.EquipNum && Character.Equip != null)
         {

@@ -127,11 +127,12 @@ namespace GameServer
             return bag;
         }
 
-        /// <summary>A new piece of equipment of a table row, with the row's grade and kind.</summary>
+        /// <summary>A new piece of equipment of a table row, with the row's grade and kind (a costume's item type 100-103 is its part, 0-3).</summary>
         public static EquipItem NewEquip(uint itemId)
         {
             Dictionary<string, string> row = ItemRow(itemId);
-            return new EquipItem { Id = (ulong)State.NextId(), ItemId = itemId, Kind = Tables.Int(row, "C2"), Grade = Math.Max(1, Tables.Int(row, "C6")) };
+            int kind = Tables.Int(row, "C2");
+            return new EquipItem { Id = (ulong)State.NextId(), ItemId = itemId, Kind = kind >= 100 ? kind - 100 : kind, Grade = Math.Max(1, Tables.Int(row, "C6")) };
         }
 
         public static Dictionary<string, string> ItemRow(uint itemId)

@@ -59,6 +59,26 @@ namespace Game.Tests
             }
         }
 
+        // Job 26: in the costume view (its tabs instead of the others) the warrior's hat is worn in the costume set, then shown on the hero
+        // (its view mark; the server keeps the setting).
+        [Fact]
+        public void WearAndShowACostume()
+        {
+            using (Player p = ToLobbyWithItems("18263", "Smith263"))
+            {
+                const string Hat = Inventory + "/Panel_Equip/Slots/Slot_Costume_Head";
+                p.Do("wait 3", "click " + Inventory + "/Panel_Equip/Btn_Costume", "wait 2", "click " + Inventory + "/Panel_Inven/Tabs/Tab_CostumeHead", "wait 2",
+                    "click " + Inventory + "/Panel_Inven/Scroll View/ItemSlot(Clone)", "wait 2",
+                    "click " + Inventory + "/Popup_Select/Group_ItemInfo/Frame/BottomBtnGroup/Btn_Equip");
+                Assert.True(p.Until(() => p.Do("show " + Hat).Contains("Icon_Item sprite=icon_hat")));
+                p.Do("click " + Hat + "/Btn_View");
+                Assert.True(p.Until(() => p.Active(Hat + "/ViewCheck")));
+                GameServer.Bag bag = GameServer.Items.BagOf(GameServer.State.HeroByName("Smith263"));
+                Assert.True(bag.CostumeShown[0]);
+                Assert.Equal(7, bag.Equips.Find(e => e.ItemId == 100003).Set);
+            }
+        }
+
         // Job 27: a potion set from its popup (past the tutorial quest 11010) sits in the HUD's first item quick slot, the server's too.
         [Fact]
         public void SetAQuickSlot()
