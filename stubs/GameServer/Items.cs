@@ -354,14 +354,14 @@ namespace GameServer
             router.On(WorldMap_CM_Protocol.LOBBY_CM_HERO_QUICKSLOTCHANGE, (s, r) => QuickSlot(s, r, WorldMap_SM_Protocol.LOBBY_SM_HERO_QUICKSLOTCHANGE));
             router.On(WorldMap_CM_Protocol.FIELD_CM_HERO_QUICKSLOTCHANGE, (s, r) => QuickSlot(s, r, WorldMap_SM_Protocol.FIELD_SM_HERO_QUICKSLOTCHANGE));
 
-            // More bag slots for crystals, SlotPrice a slot.
+            // More bag slots for crystals, Wealth_Cost's price a slot.
             router.On(WorldMap_CM_Protocol.CM_INVEN_EQUIP_BUYSLOT, (s, r) =>
             {
                 int qty = r.U16();
                 Bag bag = BagOf(s.Hero);
-                if (GoodsOf(s.Hero, Crystal) >= qty * SlotPrice)
+                if (GoodsOf(s.Hero, Crystal) >= qty * SlotCost(51000001))
                 {
-                    AddGoods(s.Hero, Crystal, -qty * SlotPrice);
+                    AddGoods(s.Hero, Crystal, -qty * SlotCost(51000001));
                     bag.Slots += qty;
                 }
                 long crystal = GoodsOf(s.Hero, Crystal);
@@ -396,8 +396,14 @@ namespace GameServer
                 };
         }
 
-        /// <summary>Crystals for one bag or storage slot.</summary>
+        /// <summary>Crystals for one bag or storage slot where Wealth_Cost has no row.</summary>
         public const int SlotPrice = 10;
+
+        /// <summary>A slot's crystals: Wealth_Cost's first tier of the group (51000001 bag slots, 51000002 storage slots).</summary>
+        static int SlotCost(int group)
+        {
+            return Tables.Int(Tables.Rows("Wealth_Cost").FirstOrDefault(x => Tables.Int(x, "C0") == group), "C2", SlotPrice);
+        }
 
         static int CountPrice(uint itemId)
         {
@@ -517,9 +523,9 @@ namespace GameServer
             {
                 int qty = r.U16();
                 Storage st = s.Account.Part<Storage>();
-                if (GoodsOf(s.Hero, Crystal) >= qty * SlotPrice)
+                if (GoodsOf(s.Hero, Crystal) >= qty * SlotCost(51000002))
                 {
-                    AddGoods(s.Hero, Crystal, -qty * SlotPrice);
+                    AddGoods(s.Hero, Crystal, -qty * SlotCost(51000002));
                     st.Slots += qty;
                     SendGoods(s, Crystal);
                 }

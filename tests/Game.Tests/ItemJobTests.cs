@@ -79,6 +79,24 @@ namespace Game.Tests
             }
         }
 
+        // Job 28: the bag's extend popup buys two slots (Wealth_Cost: 10 crystals a slot), confirmed; the bag's count shows the server's slots.
+        [Fact]
+        public void BuyBagSlots()
+        {
+            using (Player p = ToLobbyWithItems("18281", "Smith281"))
+            {
+                const string Frame = Inventory + "/Panel_BuyInvenBag/Group_BuyInvenBag/Frame";
+                GameServer.Hero hero = GameServer.State.HeroByName("Smith281");
+                long crystal = GameServer.Items.GoodsOf(hero, GameServer.Items.Crystal);
+                p.Do("wait 3", "click " + Inventory + "/Panel_Inven/Btn_ExtendInven", "wait 3", "click " + Frame + "/InfoGroup_Upgrade/Btn_Plus", "wait 2");
+                Assert.Contains("lb_cost_value \"20\"", p.Do("show " + Frame + "/BuyButton"));
+                p.Do("click " + Frame + "/BuyButton", "wait 3", "click UI_Common/Popup_TitleOneButton/Frame/SpriteFrame/ButtonOK");
+                Assert.True(p.Until(() => GameServer.Items.BagOf(hero).Slots == 102));
+                Assert.Equal(crystal - 20, GameServer.Items.GoodsOf(hero, GameServer.Items.Crystal));
+                Assert.True(p.Until(() => p.Do("show " + Inventory + "/Panel_Inven/LB_InvenCount").Contains("/102\"")));
+            }
+        }
+
         // Job 27: a potion set from its popup (past the tutorial quest 11010) sits in the HUD's first item quick slot, the server's too.
         [Fact]
         public void SetAQuickSlot()
