@@ -1,58 +1,104 @@
-using System;
-using System.Collections.Generic;
-using MMO;
 using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Skill jobs: level-up and bought points reaching the character's data through the lobby's process.</summary>
-    public class ItemSkillTests : ItemDataTest
+    /// <summary>The skill jobs (22, 23) from the start: the main menu's skill screen against the stand-in server.</summary>
+    public class ItemSkillTests
     {
-        [Fact]
-        public void SkillLevelUpAddsAnUnknownSkillThenRaisesItsLevelAndSetsThePoints()
+        const string Screen = "SupportManager/SkillManager(Clone)/UI SkillManagement(Clone)";
+        const string Points = Screen + "/Skill_Top/Panel_SkillPoint";
+        const string Confirm = "UI_Common/Popup_TitleTwoButton/Frame/SpriteFrame/ButtonTwo";
+
+        static Player ToSkills(string userId, string heroName)
         {
-            ItemTestWorld.StartLobby();
-            NetworkData.UserInfo.instance.Character = new CharacterStatus();
-
-            ItemTestWorld.Receive(WorldMap_SM_Protocol.SM_SKILL_LEVELUP, LevelUp(9, 3001, 1));
-            ItemTestWorld.Receive(WorldMap_SM_Protocol.SM_SKILL_LEVELUP, LevelUp(8, 3001, 2));
-
-            CSkillV skill = Assert.Single(NetworkData.UserInfo.instance.Character.Skills);
-            Assert.Equal(3001, skill.ID);
-            Assert.Equal(2, skill.Lv);
-            Assert.Equal(8, NetworkData.UserInfo.instance.Character.SkillPoint);
+            Player p = Player.ToLobby(userId, heroName);
+            Assert.True(p.Until(() => NetworkData.UserInfo.instance.Character != null && NetworkData.UserInfo.instance.Character.Skills.Count > 0));
+            p.Do("click UI_WorldMap/UI/Common/Top_Right/btn_Menu", "wait 20", "click UI_WorldMap/UI/UI_MainCategory/Left/Step_Top/Frame/Slot/0/Top_182/btn_icon", "wait 20");
+            return p;
         }
 
+        // Job 22: the warrior's skill levelled up twice (a point a level, LevelUpInfo_Skill), put in slot 2, two points bought
+        // (Wealth_Cost: 10 crystals a point), then reset (its two points back, for the level's 100 gold).
         [Fact]
-        public void BoughtSkillPointsSetThePointsAndTheThreeWealths()
+        public void LevelUpEquipBuyAndResetSkillPoints()
         {
-            ItemTestWorld.StartLobby();
-            NetworkData.UserInfo.instance.Character = new CharacterStatus();
+            using (Player p = ToSkills("18022", "Sage22"))
+            {
+                GameServer.Hero hero = GameServer.State.HeroByName("Sage22");
+                GameServer.Growing g = GameServer.Growth.Of(hero);
+                Assert.Contains("LB_havePoint \"5/99\"", p.Do("show " + Points));
+                for (int level = 2; level <= 3; level++)
+                {
+                    p.Do("click " + Screen + "/Skill_Center/Panel_SkillDesc/Btn_OpenUpgradeSkill", "wait 3", "click " + Confirm);
+                    Assert.True(p.Until(() => p.Do("show " + Screen + "/Skill_Right/Panel_ActiveMain/SkillSlot").Contains("lb_level \"" + level + "\"")));
+                    p.Do("wait 20");
+                }
+                Assert.Equal(3, g.Skills[0].Value);
+                Assert.Contains("LB_havePoint \"3/99\"", p.Do("show " + Points));
 
-            var body = new List<byte>();
-            foreach (uint point in new uint[] { 5, 40, 2 })
-                body.AddRange(BitConverter.GetBytes(point));
-            foreach (ulong wealth in new ulong[] { 7000, 30, 12 })
-                body.AddRange(BitConverter.GetBytes(wealth));
-            ItemTestWorld.Receive(WorldMap_SM_Protocol.SM_SKILL_POINT_BUY, body.ToArray());
+                string setting = Screen + "/PopupGroup/Panel_SkillSettingDesc/Group_Popup";
+                p.Do("click " + Screen + "/Skill_Right/Panel_ActiveMain/Btn_ChangeSkill", "wait 3", "click " + setting + "/Btn_Skill_2");
+                Assert.True(p.Until(() => g.Selected[1] == 3112 && g.Selected[0] == 0));
+                Assert.True(p.Until(() => p.Do("show " + Screen + "/SKill_Left").Contains("Label_equipMark \"2\"")));
 
-            CharacterStatus character = NetworkData.UserInfo.instance.Character;
-            Assert.Equal(new[] { 5, 40, 2 }, new[] { character.SkillPoint, character.TotalSkillPoint, character.BuySkillPoint });
-            Assert.Equal(7000L, NetworkData.UserInfo.instance.GetGoods(WealthType.Gold));
-            Assert.Equal(30L, NetworkData.UserInfo.instance.GetGoods(WealthType.Crystal));
-            Assert.Equal(12L, NetworkData.UserInfo.instance.GetGoods(WealthType.Cash));
+                long crystal = GameServer.Items.GoodsOf(hero, GameServer.Items.Crystal);
+                string buy = Screen + "/PopupGroup/Panel_BuyPoint/Group_Popup";
+                p.Do("click " + Points + "/Btn_AddPoint", "wait 3", "press " + buy + "/Btn_Plus", "release " + buy + "/Btn_Plus",
+                    "press " + buy + "/Btn_Plus", "release " + buy + "/Btn_Plus", "click " + buy + "/Btn_Buy");
+                Assert.True(p.Until(() => p.Do("show " + Points).Contains("LB_havePoint \"5/99\"")));
+                Assert.Equal(crystal - 20, GameServer.Items.GoodsOf(hero, GameServer.Items.Crystal));
+                Assert.Equal(2, NetworkData.UserInfo.instance.Character.BuySkillPoint);
+
+                long gold = GameServer.Items.GoodsOf(hero, GameServer.Items.Gold);
+                p.Do("click " + Points + "/Btn_ResetPoint", "wait 3", "click " + Screen + "/PopupGroup/Panel_ResetPoint/Group_Popup/Btn_Confirm");
+                Assert.True(p.Until(() => p.Do("show " + Points).Contains("LB_havePoint \"7/99\"")));
+                Assert.Contains("lb_level \"1\"", p.Do("show " + Screen + "/Skill_Right/Panel_ActiveMain/SkillSlot"));
+                Assert.Equal(gold - 100, GameServer.Items.GoodsOf(hero, GameServer.Items.Gold));
+            }
         }
 
-        // Receive_Skill_LevelUp: type (1; 0 = skill), points left (4), then the 52-byte skill record.
-        static byte[] LevelUp(uint pointsLeft, uint skillId, uint level)
+        // Job 23: a skill book (Skill_SecretBook) put in the skill from its book slot shows there, comes out again, and one sold
+        // from the popup's sale tab leaves the list for its 300 gold.
+        [Fact]
+        public void EquipTakeOffAndSellASkillBook()
         {
-            var body = new List<byte> { 0 };
-            body.AddRange(BitConverter.GetBytes(pointsLeft));
-            var skill = new byte[52];
-            BitConverter.GetBytes(skillId).CopyTo(skill, 0);
-            BitConverter.GetBytes(level).CopyTo(skill, 4);
-            body.AddRange(skill);
-            return body.ToArray();
+            using (Player p = ToSkills("18023", "Sage23"))
+            {
+                const string Slot = Screen + "/Skill_Right/Panel_ActiveMain/SkillBook_Slot";
+                const string Books = Screen + "/PopupGroup/Panel_SkillBook/Group_SkillBook";
+                GameServer.Hero hero = GameServer.State.HeroByName("Sage23");
+                p.Do("click " + Slot, "wait 3", "click " + Books + "/Scroll View/ItemObjectSlot_Small(Clone)", "click " + Books + "/Group_Btn_Inven/Btn_Equip");
+                Assert.True(p.Until(() => p.Do("show " + Slot).Contains("Icon_Item sprite=icon_skillbook")));
+                Assert.True(GameServer.Growth.Of(hero).Books.ContainsKey(3112));
+
+                p.Do("click " + Books + "/Group_Btn_Inven/Btn_UnEquip");
+                Assert.True(p.Until(() => !p.Do("show " + Slot).Contains("icon_skillbook")));
+                Assert.False(GameServer.Growth.Of(hero).Books.ContainsKey(3112));
+
+                long gold = GameServer.Items.GoodsOf(hero, GameServer.Items.Gold);
+                p.Do("click " + Books + "/Group_Btn_Inven/Btn_OpenSell", "wait 3", "click " + Books + "/Scroll View/ItemObjectSlot_Small(Clone)", "wait 2");
+                Assert.Contains("LB_CostSell \"300\"", p.Do("show " + Books + "/Group_Btn_Sell"));
+                p.Do("click " + Books + "/Group_Btn_Sell/Btn_Sell");
+                Assert.True(p.Until(() => GameServer.Items.BagOf(hero).Books.Count == 1));
+                Assert.Equal(gold + 300, GameServer.Items.GoodsOf(hero, GameServer.Items.Gold));
+                Assert.True(p.Until(() => NetworkData.UserInfo.instance.GetGoods(WealthType.Gold) == gold + 300));
+            }
+        }
+
+        // What the skill screen rests on: the lobby entry's skill info gives the class's skill list (BaseInfo_Character_SkillList) at
+        // level 1, sorted from 1, and the server's five points.
+        [Fact]
+        public void TheLobbyEntryGivesTheClassesSkillsAndPoints()
+        {
+            using (Player p = Player.ToLobby("18102", "Skiller"))
+            {
+                CharacterStatus character = null;
+                Assert.True(p.Until(() => (character = NetworkData.UserInfo.instance.Character) != null && character.Skills != null && character.Skills.Count > 0));
+                Assert.Equal(GameServer.Growth.Of(GameServer.State.HeroByName("Skiller")).Skills.ConvertAll(k => (int)k.Key), character.Skills.ConvertAll(k => k.ID));
+                Assert.All(character.Skills, k => Assert.Equal(1, k.Lv));
+                Assert.Equal(1, character.Skills[0].TypeIndex);
+                Assert.Equal(5, character.SkillPoint);
+            }
         }
     }
 }
