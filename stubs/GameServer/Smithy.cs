@@ -248,7 +248,7 @@ namespace GameServer
                 uint gives = (uint)Tables.Int(row, "C52");
                 int count = Math.Max(1, Tables.Int(row, "C53", 1));
                 if (gives != 0)
-                    bag.AddCount(gives, count);
+                    Items.SendCountChanged(s, gives, count, bag.AddCount(gives, count));
                 s.Send(WorldMap_SM_Protocol.SM_INVEN_EQUIP_DISASSEMBLE, w =>
                 {
                     w.U64(id).U16(gives != 0 ? 1 : 0);
