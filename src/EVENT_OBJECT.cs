@@ -4,7 +4,7 @@
 /// </summary>
 public static class EVENT_OBJECT
 {
-    public const int UI_NORMALMAKEITEM = 582;
+    public const int UI_NORMALMAKEITEM = EventManager.EventType.ET_OUTGAME;    // as WorldMapLobby raises the make-item replies: (26, 130/132)
 
     public enum TYPE
     {

@@ -100,7 +100,7 @@ public partial class EventManager
 
     public static class EventType
     {
-        public const int ET_OUTGAME = 69;
+        public const int ET_OUTGAME = 26;    // the make-item screen's main key, as WorldMapLobby raises its replies: (26, 130/132)
         public const int Event_UI = 120;
         public const int OnSmithyEvent = 234;
         public const int SealedMemory = 83; // the sealed memory's panels and its manager's EVENT_GROUP.EventGroup_SealedMemory: one key

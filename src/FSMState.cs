@@ -35,7 +35,7 @@ public enum FSMState
     EventBoard = 550,
     Inventory = 613,
     TradeAuction = 614,
-    Make = 615,
+    Make = EVENT_OBJECT.UI_NORMALMAKEITEM,    // as WorldMapLobby raises the make-item replies: (26, 130/132)
     PVP = 616,
     CostumeShop = 617,
     Shop = 618,

@@ -4,6 +4,6 @@
 /// </summary>
 public enum MakeSupportEventType
 {
-    PACKET_LIMIT_INFO = 552,
-    PACKET_MAKE_ITEM = 553,
+    PACKET_LIMIT_INFO = (int)EVENT_OBJECT_ID.MAKEITEM_QUANTITY,
+    PACKET_MAKE_ITEM = (int)EVENT_OBJECT_ID.ITEM_MAKE_SUCCESS,
 }

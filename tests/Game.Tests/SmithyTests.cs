@@ -38,5 +38,34 @@ namespace Game.Tests
                 Assert.Equal(7, BagOf("Forge32").Count(51000002));
             }
         }
+
+        // Job 33: the main menu's Crafting row opens the crafting screen on Normal_MakeItem's sword (three of the five ore, 1,000 gold); made, it is a second sword in the bag.
+        // A second try, with two ore left, is the game's own refusal: the make button dims (its collider off) and a touch sends nothing.
+        [Fact]
+        public void CraftASword()
+        {
+            using (Player p = Player.ToLobby("18333", "Forge33"))
+            {
+                const string Screen = "SupportManager/UI_MakeItem(Clone)";
+                GameServer.Hero hero = GameServer.State.HeroByName("Forge33");
+                Assert.True(p.Until(() => GameItem.instance != null && GameItem.instance.GetInventoryAllItemCount() > 0));
+                long gold = GameServer.Items.GoodsOf(hero, GameServer.Items.Gold);
+                p.Do("click UI_WorldMap/UI/Common/Top_Right/btn_Menu", "wait 20", "click UI_WorldMap/UI/UI_MainCategory/Right/Step_Top/Frame/Slot/0/Top_185/btn_icon", "wait 10");
+                Assert.Matches(@"Icon sprite=icon_ore\s+txt_Name """"\s+txt_Count ""5 / 3""", p.Do("show " + Screen + "/Materials"));
+                p.Do("click " + Screen + "/btn_Make");
+                Assert.True(p.Until(() => p.Active(Screen + "/ResultPopup/ResultList/Scroll View/Grid/UI_MakeItemResult(Clone)")));
+                Assert.Contains("GradeIcon sprite=Icon_Craft_Success", p.Do("wait 20", "show " + Screen + "/ResultPopup"));
+                Assert.Equal(2, GameServer.Items.BagOf(hero).Equips.FindAll(e => e.ItemId == 11000001).Count);
+                Assert.Equal(gold - 1000, GameServer.Items.GoodsOf(hero, GameServer.Items.Gold));
+                string screen = p.Do("wait 30", "show " + Screen);
+                Assert.Contains("Gold \"" + (gold - 1000).ToString("N0") + "\"", screen);
+                Assert.Contains("txt_Owned \"( : 2)\"", screen);
+                Assert.Matches(@"txt_Count ""2 / 3""[\s\S]*btn_Make sprite=btn_regular_03", screen);
+
+                p.Do("click " + Screen + "/ResultPopup/btn_Close", "wait 5", "click " + Screen + "/btn_Make", "wait 30");
+                Assert.Equal(2, GameServer.Items.BagOf(hero).Count(51000002));
+                Assert.Equal(2, GameServer.Items.BagOf(hero).Equips.FindAll(e => e.ItemId == 11000001).Count);
+            }
+        }
     }
 }
