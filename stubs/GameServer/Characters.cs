@@ -145,7 +145,7 @@ namespace GameServer
             {
                 HeroInfo(p, hero);
                 HeroDetail(p, hero);
-                p.U16(0);
+                Gacha.WriteBoxes(p, hero);
             });
             // Gold, crystals and cash (the top menu's goods; the lobby's load info sets only the gold), then any other goods.
             foreach (int goods in TopGoods.Union(hero.Goods.Keys))
@@ -178,13 +178,13 @@ namespace GameServer
                 .Zeros(16).Zeros(4);
         }
 
-        // The hero's details (CSPACKET_LOBBY_HEROINFO_DETAIL, 107 bytes): goods, hp, the bag's slots, exp; the rest empty.
+        // The hero's details (CSPACKET_LOBBY_HEROINFO_DETAIL, 107 bytes): the gacha box slots and next free opening, goods, hp, the bag's slots, exp; the rest empty.
         static void HeroDetail(PacketWriter p, Hero h)
         {
             long Goods(WealthType t) => h.Goods.GetValueOrDefault((int)t);
-            p.U16(0)
+            p.U16(Gacha.Of(h).Slots)
                 .U64((ulong)Goods(WealthType.Crystal)).U64((ulong)Goods(WealthType.Cash))
-                .U32(0).I64(0).Zeros(5).U64(0)
+                .U32(0).I64(Gacha.Of(h).NextFree).Zeros(5).U64(0)
                 .U32(100).U32(100)
                 .I32(0).U16(Items.BagOf(h).Slots).U8(0)
                 .U64((ulong)h.Exp)

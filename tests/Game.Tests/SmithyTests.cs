@@ -67,5 +67,38 @@ namespace Game.Tests
                 Assert.Equal(2, GameServer.Items.BagOf(hero).Equips.FindAll(e => e.ItemId == 11000001).Count);
             }
         }
+
+        // Job 29: the shortcut bar's box button shows the new hero's box (Gacha_Item's) in the first of two slots; the free opening gives a piece of
+        // equipment and shuts the inventory. Opened again, the free button is dimmed until tomorrow; the third slot's touch offers it for
+        // BoxSlot_Info's 100 crystals (the cost popup confirms) and it opens.
+        [Fact]
+        public void OpenAGachaBoxAndASlot()
+        {
+            using (Player p = Player.ToLobby("18329", "Forge29"))
+            {
+                const string Boxes = "UI_WorldMap/UI/Common/Top_Right/GachaInventory";
+                const string Button = "UI_WorldMap/UI/Lobby/UI_Shortcut_MMO/Frame/btn_Gacha";
+                GameServer.Hero hero = GameServer.State.HeroByName("Forge29");
+                Assert.True(p.Until(() => GameItem.instance != null && GameItem.instance.GetInventoryAllItemCount() > 0));
+                int equips = GameItem.instance.GetInventoryAllItemCount();
+                Assert.Contains("spt_Item_Icon sprite=icon_box_01", p.Do("click " + Button, "wait 10", "show " + Boxes + "/Frame/ItemList/Item_01"));
+                p.Do("click " + Boxes + "/Frame/ButtonGroup/btn_Free");
+                Assert.True(p.Until(() => !p.Active(Boxes)));
+                Assert.Equal(equips + 1, GameItem.instance.GetInventoryAllItemCount());
+                Assert.Empty(GameServer.Gacha.Of(hero).Boxes);
+
+                string panel = p.Do("click " + Button, "wait 10", "show " + Boxes);
+                Assert.Contains("btn_Free sprite=btn_party_02_dim", panel);
+                Assert.Matches(@"Item_01\s+spt_Item_Icon\s+spt_Item_BG sprite=ui/prefab/HUD/bg_mmo_box_00", panel);
+                long crystals = GameServer.Items.GoodsOf(hero, GameServer.Items.Crystal);
+                string slot = Boxes + "/Frame/ItemList/Item_03/spt_Item_BG";
+                p.Do("press " + slot, "release " + slot, "click " + slot, "wait 5");
+                Assert.Contains("LabelCost \"100\"", p.Do("show UI_Common/Popup_TwoButton_Cost"));
+                p.Do("click UI_Common/Popup_TwoButton_Cost/Frame/ConfirmButton");
+                Assert.True(p.Until(() => p.Do("show " + Boxes + "/Frame/ItemList/Item_03").Contains("spt_Item_BG sprite=ui/prefab/HUD/bg_mmo_box_00")));
+                Assert.Equal(3, GameServer.Gacha.Of(hero).Slots);
+                Assert.Equal(crystals - 100, GameServer.Items.GoodsOf(hero, GameServer.Items.Crystal));
+            }
+        }
     }
 }
