@@ -14,9 +14,6 @@ namespace GameServer
 
     public sealed class Smithy : IArea
     {
-        /// <summary>Gold for each reinforce material, and the exp it gives (the plain rule: 100 exp a level).</summary>
-        public const int ReinforceGold = 100;
-        public const int ExpALevel = 100;
         /// <summary>Crystals for an option reroll, and gold for buying an item back (the plain rule).</summary>
         public const int OptionCrystal = 10;
 
@@ -32,6 +29,19 @@ namespace GameServer
                 return 0;
             float baseValue = Tables.Int(data, "C2");
             return level <= 30 ? (long)(baseValue * level / 30f) : (long)baseValue;
+        }
+
+        /// <summary>An item's LevelUpInfo_Item row (reinforce gold, combine's next item and cost).</summary>
+        public static Dictionary<string, string> LevelUpRow(uint itemId)
+        {
+            return Tables.Rows("LevelUpInfo_Item").FirstOrDefault(x => Tables.Int(x, "ID") == (int)itemId);
+        }
+
+        /// <summary>The LevelUpExp_Item row of an item's level (BaseInfo_Item's exp id plus its level).</summary>
+        static Dictionary<string, string> ExpRow(EquipItem item)
+        {
+            int row = Tables.Int(Items.ItemRow(item.ItemId), "C21") + item.Level;
+            return Tables.Rows("LevelUpExp_Item").FirstOrDefault(x => Tables.Int(x, "ID") == row);
         }
 
         static void SendGold(Session s)
@@ -67,7 +77,7 @@ namespace GameServer
                 s.Send(WorldMap_SM_Protocol.SM_INVEN_EQUIP_ENCHANT, w => w.U64(id).U8(old).U8(item.Enchant).U8((int)ITEM_ENCHANT_RESULT.SUCCESS).U8(0));
             });
 
-            // Reinforce: the materials (other equipment) leave the bag and give their exp; ReinforceGold each.
+            // Reinforce: the materials (other equipment, neither worn nor locked) leave the bag for LevelUpInfo_Item's gold each and give LevelUpExp_Item's exp of their level; the item levels by LevelUpExp_Item's need of its level, to the row's top level.
             router.On(WorldMap_CM_Protocol.CM_INVEN_EQUIP_LEVELUP, (s, r) =>
             {
                 ulong id = r.U64();
@@ -78,19 +88,20 @@ namespace GameServer
                 {
                     ulong m = r.U64();
                     EquipItem material = bag.Equip(m);
-                    if (item == null || material == null || material == item || material.Set != 0 || material.Locked || Items.GoodsOf(s.Hero, Items.Gold) < ReinforceGold)
+                    long gold = material == null ? 0 : Tables.Int(LevelUpRow(material.ItemId), "LEVELUP_GOLDCOST");
+                    if (item == null || material == null || material == item || material.Set != 0 || material.Locked || Items.GoodsOf(s.Hero, Items.Gold) < gold)
                         continue;
                     bag.Equips.Remove(material);
-                    Items.AddGoods(s.Hero, Items.Gold, -ReinforceGold);
-                    item.Exp += ExpALevel;
+                    Items.AddGoods(s.Hero, Items.Gold, -gold);
+                    item.Exp += (uint)Tables.Int(ExpRow(material), "GIVE_EXP");
                     used[i] = m;
                 }
                 if (item == null)
                     return;
                 int top = Math.Max(1, Tables.Int(Items.ItemRow(item.ItemId), "C24", 10));
-                while (item.Exp >= ExpALevel && item.Level < top)
+                for (int need = Tables.Int(ExpRow(item), "NEED_EXP"); need > 0 && item.Exp >= need && item.Level < top; need = Tables.Int(ExpRow(item), "NEED_EXP"))
                 {
-                    item.Exp -= ExpALevel;
+                    item.Exp -= (uint)need;
                     item.Level++;
                 }
                 s.Send(WorldMap_SM_Protocol.SM_INVEN_EQUIP_LEVELUP, w =>
