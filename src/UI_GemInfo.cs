@@ -47,9 +47,10 @@ public class UI_GemInfo : MonoBehaviour
 		return remain;
 	}
 
+	// True when the selected socket cannot take a gem (none selected, or it holds one): UI_PanelEquipGem.OnClick_EquipGem refuses then.
 	public bool GetIsPossibleEuqip()
 	{
-		return GetRemainEquipSlot() > 0;
+		return selectSlot <= 0 || FindGem(selectSlot) != null;
 	}
 
 	public void SetSelectSlot(int _index, bool _isSelect)

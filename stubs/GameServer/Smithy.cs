@@ -142,7 +142,7 @@ namespace GameServer
                 });
             });
 
-            // Gems: one of the bag's gems into a slot of the item, or the slot emptied.
+            // Gems: one of the bag's gems into a socket of the item (the request's socket counts from 1), or the socket emptied and its gem back in the bag.
             router.On(WorldMap_CM_Protocol.CM_INVEN_EQUIP_JEWEL_MOUNT, (s, r) =>
             {
                 ulong id = r.U64();
@@ -150,9 +150,9 @@ namespace GameServer
                 uint gem = r.U32();
                 Bag bag = Items.BagOf(s.Hero);
                 EquipItem item = bag.Equip(id);
-                if (item == null || slot >= item.Jewels.Length || bag.Count(gem) <= 0)
+                if (item == null || slot < 1 || slot > item.Jewels.Length || bag.Count(gem) <= 0)
                     return;
-                item.Jewels[slot] = gem;
+                item.Jewels[slot - 1] = gem;
                 int left = bag.AddCount(gem, -1);
                 s.Send(WorldMap_SM_Protocol.SM_INVEN_EQUIP_JEWEL_MOUNT, w => w.U64(id).U8(slot).U32(gem).U16(left));
             });
@@ -160,10 +160,14 @@ namespace GameServer
             {
                 ulong id = r.U64();
                 int slot = r.U8();
-                EquipItem item = Items.BagOf(s.Hero).Equip(id);
-                if (item == null || slot >= item.Jewels.Length)
+                Bag bag = Items.BagOf(s.Hero);
+                EquipItem item = bag.Equip(id);
+                if (item == null || slot < 1 || slot > item.Jewels.Length)
                     return;
-                item.Jewels[slot] = 0;
+                uint gem = item.Jewels[slot - 1];
+                item.Jewels[slot - 1] = 0;
+                if (gem != 0)
+                    Items.SendCountChanged(s, gem, 1, bag.AddCount(gem, 1));
                 s.Send(WorldMap_SM_Protocol.SM_INVEN_EQUIP_JEWEL_UNMOUNT, w => w.U64(id).U8(slot));
             });
 

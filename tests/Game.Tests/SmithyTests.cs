@@ -125,5 +125,31 @@ namespace Game.Tests
                 Assert.Contains("LabelValue \"LV2        0 %\"", p.Do("show " + Panel + "/Popup_Reinforce/Frame/StatusGroup"));
             }
         }
+
+        // Job 31, gems: the weapon's popup opens the gem panel on the bag's rubies; one picked goes into the weapon's one socket (its quality
+        // grade); the socket touched and emptied (the one-button popup confirms), the ruby is back in the bag.
+        [Fact]
+        public void GemInAndOut()
+        {
+            using (Player p = ToBag("18331", "Forge31"))
+            {
+                const string Panel = Inventory + "/Panel_EquipGem/Group_EquipGem";
+                const string Socket = Panel + "/Popup_EquipGem/Frame/GemInfo/Slot_1";
+                GameServer.Bag bag = BagOf("Forge31");
+                GameServer.EquipItem sword = bag.Equips.Find(e => e.ItemId == 11000001);
+                p.Do("wait 3", "click " + Inventory + "/Panel_Inven/Scroll View/ItemSlot(Clone)", "wait 2", "click " + Popup + "Btn_EquipGem", "wait 3",
+                    "click " + Panel + "/Scroll View/ItemSlot(Clone)", "wait 3", "click " + Panel + "/Btn_Group/Btn_EquipGem");
+                Assert.True(p.Until(() => p.Active(Socket + "/Group_InfoText")));
+                Assert.Equal(40000001u, sword.Jewels[0]);
+                Assert.Equal(4, bag.Count(40000001));
+                Assert.Contains("LB_Count \"4\"", p.Do("show " + Panel + "/Scroll View"));
+
+                p.Do("click " + Socket, "wait 2", "click " + Panel + "/Popup_EquipGem/Frame/Btn_RemoveGem", "wait 3", "click UI_Common/Popup_TitleOneButton/Frame/SpriteFrame/ButtonOK");
+                Assert.True(p.Until(() => p.Active(Socket + "/Group_NoneInfoText")));
+                Assert.Equal(0u, sword.Jewels[0]);
+                Assert.Equal(5, bag.Count(40000001));
+                Assert.True(p.Until(() => p.Do("show " + Panel + "/Scroll View").Contains("LB_Count \"5\"")));
+            }
+        }
     }
 }
