@@ -139,16 +139,37 @@ namespace Game.Tests
                 GameServer.EquipItem sword = bag.Equips.Find(e => e.ItemId == 11000001);
                 p.Do("wait 3", "click " + Inventory + "/Panel_Inven/Scroll View/ItemSlot(Clone)", "wait 2", "click " + Popup + "Btn_EquipGem", "wait 3",
                     "click " + Panel + "/Scroll View/ItemSlot(Clone)", "wait 3", "click " + Panel + "/Btn_Group/Btn_EquipGem");
-                Assert.True(p.Until(() => p.Active(Socket + "/Group_InfoText")));
+                Assert.True(p.Until(() => p.Do("show " + Panel + "/Scroll View").Contains("LB_Count \"4\"")));
+                Assert.True(p.Active(Socket + "/Group_InfoText"));
                 Assert.Equal(40000001u, sword.Jewels[0]);
                 Assert.Equal(4, bag.Count(40000001));
-                Assert.Contains("LB_Count \"4\"", p.Do("show " + Panel + "/Scroll View"));
 
                 p.Do("click " + Socket, "wait 2", "click " + Panel + "/Popup_EquipGem/Frame/Btn_RemoveGem", "wait 3", "click UI_Common/Popup_TitleOneButton/Frame/SpriteFrame/ButtonOK");
                 Assert.True(p.Until(() => p.Active(Socket + "/Group_NoneInfoText")));
                 Assert.Equal(0u, sword.Jewels[0]);
                 Assert.Equal(5, bag.Count(40000001));
                 Assert.True(p.Until(() => p.Do("show " + Panel + "/Scroll View").Contains("LB_Count \"5\"")));
+            }
+        }
+
+        // Job 31, soul stones: a stone of the bag's stone tab opens the combining popup; one more to make (UpgradeItem's three stones and
+        // 100 gold each) and combined, the bag holds two stones and six of the next grade.
+        [Fact]
+        public void CombineStones()
+        {
+            using (Player p = ToBag("18341", "Forge41"))
+            {
+                const string Pop = Inventory + "/Popup_UpgradeCostItem/Group_UpgradeCostItem/Frame";
+                GameServer.Hero hero = GameServer.State.HeroByName("Forge41");
+                long gold = GameServer.Items.GoodsOf(hero, GameServer.Items.Gold);
+                p.Do("wait 3", "click " + Inventory + "/Panel_Inven/Tabs/Tab_Stone", "wait 2", "click " + Inventory + "/Panel_Inven/Scroll View/ItemSlot(Clone)#2", "wait 3");
+                Assert.Contains("LB_Cost \"100\"", p.Do("click " + Pop + "/InfoGroup_Upgrade/Btn_Increase", "wait 3", "show " + Pop + "/InfoGroup_Upgrade"));
+                p.Do("click " + Pop + "/Btn_Upgrade");
+                Assert.True(p.Until(() => p.Do("show " + Pop + "/InfoGroup_Main").Contains("LB_Amount \"6\"")));
+                Assert.Equal(2, BagOf("Forge41").Count(40000002));
+                Assert.Equal(6, BagOf("Forge41").Count(40000003));
+                Assert.Equal(gold - 100, GameServer.Items.GoodsOf(hero, GameServer.Items.Gold));
+                Assert.Matches(@"LB_Count ""6""[\s\S]*LB_Count ""2""", p.Do("wait 3", "show " + Inventory + "/Panel_Inven/Scroll View"));
             }
         }
     }
