@@ -1,4 +1,4 @@
-// Stand-in for the game server's gacha box inventory (not the real server): the hero's boxes and box slots, opening the boxes (free once a day, else for BoxSlot_Info's cost) and buying a slot, with the plainest rule: a box gives a piece of the hero's class's equipment.
+// Stand-in for the game server's gacha box inventory (not the real server): the hero's boxes and box slots, opening the boxes (free once a day, else for BoxSlot_Info's cost) and buying a slot, with the plainest rule: a box gives a piece of the hero's class's equipment with RandomOption's first option.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -47,7 +47,7 @@ namespace GameServer
 
         public void Register(Router router)
         {
-            // Opening every box held: free (type 0) when the day's free opening is due, else for BoxSlot_Info's opening cost of that many boxes; each box gives a piece of the class's equipment (BaseInfo_Item's rows of the class in turn).
+            // Opening every box held: free (type 0) when the day's free opening is due, else for BoxSlot_Info's opening cost of that many boxes; each box gives a piece of the class's equipment (BaseInfo_Item's rows of the class in turn) with RandomOption's first option at its lowest value.
             router.On(WorldMap_CM_Protocol.CM_INVEN_GACHA_BOX_OPEN, (s, r) =>
             {
                 int type = r.U8();
@@ -60,8 +60,14 @@ namespace GameServer
                 if (g.Boxes.Count > 0 && (type == 0 ? g.NextFree <= now : Items.GoodsOf(s.Hero, wealth) >= cost))
                 {
                     List<Dictionary<string, string>> equipment = Tables.Rows("BaseInfo_Item").Where(x => Tables.Int(x, "C5") == s.Hero.Class).ToList();
+                    Dictionary<string, string> option = Tables.Rows("RandomOption").FirstOrDefault();
                     for (int i = 0; i < g.Boxes.Count && equipment.Count > 0; i++)
-                        given.Add(Items.NewEquip((uint)Tables.Int(equipment[i % equipment.Count], "C0")));
+                    {
+                        EquipItem e = Items.NewEquip((uint)Tables.Int(equipment[i % equipment.Count], "C0"));
+                        e.OptionId[0] = (ushort)Tables.Int(option, "ID");
+                        e.OptionValue[0] = (ushort)Tables.Int(option, "BASEVALUE_MIN");
+                        given.Add(e);
+                    }
                     Items.BagOf(s.Hero).Equips.AddRange(given);
                     g.Boxes.Clear();
                     if (type == 0)

@@ -14,9 +14,6 @@ namespace GameServer
 
     public sealed class Smithy : IArea
     {
-        /// <summary>Crystals for an option reroll, and gold for buying an item back (the plain rule).</summary>
-        public const int OptionCrystal = 10;
-
         /// <summary>The next enchant level's cost, as the data gives it: Enchant_Data's cost of the item (its id less 1000 a grade above 1) times level / 30 (to level 30), in Enchant_Define's goods of the level.</summary>
         public static long EnchantCost(EquipItem item, out int costType)
         {
@@ -190,7 +187,7 @@ namespace GameServer
                 s.Send(WorldMap_SM_Protocol.SM_INVEN_COUNT_UPGRADEITEM_COMBINE, w => w.U32(itemId).U16(bag.Count(itemId)).U32(next).U16(bag.Count(next)).U64((ulong)Items.GoodsOf(s.Hero, Items.Gold)));
             });
 
-            // Option reroll: each chosen slot gets the row's next option (main type, a value one higher), for OptionCrystal crystals a slot.
+            // Option reroll: each chosen slot that holds an option gets RandomOption's next row (in turn) at its lowest value, for BaseInfo_Item's reroll cost in its goods, plus RandomOption's cost of each option kept.
             router.On(WorldMap_CM_Protocol.CM_INVEN_EQUIP_OPTION_CHANGE, (s, r) =>
             {
                 ulong id = r.U64();
@@ -198,19 +195,30 @@ namespace GameServer
                 EquipItem item = Items.BagOf(s.Hero).Equip(id);
                 if (item == null)
                     return;
-                int cost = chosen.Count(c => c != 0) * OptionCrystal;
-                bool paid = Items.GoodsOf(s.Hero, Items.Crystal) >= cost;
+                List<Dictionary<string, string>> options = Tables.Rows("RandomOption");
+                Dictionary<string, string> row = Items.ItemRow(item.ItemId);
+                int wealth = Tables.Int(row, "C25", Items.Crystal);
+                long cost = Tables.Int(row, "C19");
+                for (int i = 0; i < 7; i++)
+                    if (chosen[i] == 0 && item.OptionId[i] != 0)
+                        cost += Tables.Int(options.FirstOrDefault(x => Tables.Int(x, "ID") == item.OptionId[i]), "ADD_RANDOPTION_COST");
+                bool paid = options.Count > 0 && Items.GoodsOf(s.Hero, wealth) >= cost;
                 if (paid)
-                    Items.AddGoods(s.Hero, Items.Crystal, -cost);
+                {
+                    Items.AddGoods(s.Hero, wealth, -cost);
+                    Items.SendGoods(s, wealth);
+                }
                 s.Send(WorldMap_SM_Protocol.SM_INVEN_EQUIP_OPTION_CHANGE, w =>
                 {
                     w.U64(id).U64((ulong)Items.GoodsOf(s.Hero, Items.Crystal));
                     for (int i = 0; i < 7; i++)
                     {
-                        if (paid && chosen[i] != 0)
+                        if (paid && chosen[i] != 0 && item.OptionId[i] != 0)
                         {
-                            item.OptionId[i] = (ushort)Math.Max(1, Tables.Int(Items.ItemRow(item.ItemId), "C10", 1));
-                            item.OptionValue[i]++;
+                            int at = options.FindIndex(x => Tables.Int(x, "ID") == item.OptionId[i]);
+                            Dictionary<string, string> next = options[(at + 1) % options.Count];
+                            item.OptionId[i] = (ushort)Tables.Int(next, "ID");
+                            item.OptionValue[i] = (ushort)Tables.Int(next, "BASEVALUE_MIN");
                             w.U16(item.OptionId[i]).U32(item.OptionValue[i]).U8(i);
                         }
                         else

@@ -172,5 +172,31 @@ namespace Game.Tests
                 Assert.Matches(@"LB_Count ""6""[\s\S]*LB_Count ""2""", p.Do("wait 3", "show " + Inventory + "/Panel_Inven/Scroll View"));
             }
         }
+
+        // Job 31, option reroll: the free box gives a sword with RandomOption's first option; its popup's option button offers the reroll
+        // for BaseInfo_Item's 50 crystals; confirmed, the option is RandomOption's next one (the server's and the bag's).
+        [Fact]
+        public void RerollAnOption()
+        {
+            using (Player p = Player.ToLobby("18342", "Forge42"))
+            {
+                const string Boxes = "UI_WorldMap/UI/Common/Top_Right/GachaInventory";
+                const string Reroll = Inventory + "/Panel_ChangeOption/Popup_ChangeOption/Frame";
+                GameServer.Hero hero = GameServer.State.HeroByName("Forge42");
+                Assert.True(p.Until(() => GameItem.instance != null && GameItem.instance.GetInventoryAllItemCount() > 0));
+                p.Do("click UI_WorldMap/UI/Lobby/UI_Shortcut_MMO/Frame/btn_Gacha", "wait 10", "click " + Boxes + "/Frame/ButtonGroup/btn_Free");
+                Assert.True(p.Until(() => !p.Active(Boxes)));
+                GameServer.EquipItem sword = BagOf("Forge42").Equips.Find(e => e.OptionId[0] != 0);
+                long crystals = GameServer.Items.GoodsOf(hero, GameServer.Items.Crystal);
+                p.Do("click UI_WorldMap/UI/Common/Top_Right/btn_Menu", "wait 20", "click UI_WorldMap/UI/UI_MainCategory/Left/Step_Top/Frame/Slot/0/Top_181/btn_icon", "wait 20",
+                    "click " + Inventory + "/Panel_Inven/Scroll View/ItemSlot(Clone)", "wait 2", "click " + Popup + "Btn_ChangeOption", "wait 3");
+                Assert.Contains("LabelCost \"50\"", p.Do("show " + Reroll + "/ConfirmButton"));
+                p.Do("click " + Reroll + "/ConfirmButton");
+                Assert.True(p.Until(() => GameItem.instance.GetInventoryItem((long)sword.Id).equip_item.RandomAbility[0].ID == 2));
+                Assert.Equal(2, sword.OptionId[0]);
+                Assert.Equal(crystals - 50, GameServer.Items.GoodsOf(hero, GameServer.Items.Crystal));
+                Assert.Equal(crystals - 50, NetworkData.UserInfo.instance.GetGoods(WealthType.Crystal));
+            }
+        }
     }
 }
