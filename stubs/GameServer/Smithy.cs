@@ -110,7 +110,7 @@ namespace GameServer
                 });
             });
 
-            // Combine: the item becomes the next grade's row of its kind and class (the same row when there is none); the two materials and one supplement stone are spent.
+            // Combine: at its top level the item becomes LevelUpInfo_Item's upgrade item for its gold and stones (the next grade's row of its kind and class when the row names none); the equipment materials and one supplement stone are spent.
             router.On(WorldMap_CM_Protocol.CM_INVEN_EQUIP_UPGRADE, (s, r) =>
             {
                 ulong id = r.U64();
@@ -120,15 +120,25 @@ namespace GameServer
                 EquipItem item = bag.Equip(id);
                 if (item == null)
                     return;
-                foreach (ulong m in materials)
-                    bag.Equips.RemoveAll(e => e.Id == m && e != item);
-                int stoneLeft = stone != 0 ? bag.AddCount(stone, -1) : 0;
                 Dictionary<string, string> row = Items.ItemRow(item.ItemId);
-                Dictionary<string, string> next = Tables.Rows("BaseInfo_Item").FirstOrDefault(x => Tables.Int(x, "C2") == Tables.Int(row, "C2") && Tables.Int(x, "C5") == Tables.Int(row, "C5") && Tables.Int(x, "C6") == Tables.Int(row, "C6") + 1);
-                if (next != null)
+                Dictionary<string, string> levelUp = LevelUpRow(item.ItemId);
+                Dictionary<string, string> next = Items.ItemRow((uint)Tables.Int(levelUp, "UPGRADE_ID"))
+                    ?? Tables.Rows("BaseInfo_Item").FirstOrDefault(x => Tables.Int(x, "C2") == Tables.Int(row, "C2") && Tables.Int(x, "C5") == Tables.Int(row, "C5") && Tables.Int(x, "C6") == Tables.Int(row, "C6") + 1);
+                long gold = Tables.Int(levelUp, "UPGRADE_GOLDCOST");
+                uint soul = (uint)Tables.Int(levelUp, "UPGRADE_STONE_ID");
+                int souls = Tables.Int(levelUp, "UPGRADE_STONE_VALUE");
+                int stoneLeft = stone != 0 ? bag.Count(stone) : 0;
+                if (next != null && Items.GoodsOf(s.Hero, Items.Gold) >= gold && (soul == 0 || bag.Count(soul) >= souls))
                 {
+                    foreach (ulong m in materials)
+                        bag.Equips.RemoveAll(e => e.Id == m && e != item);
+                    if (stone != 0)
+                        stoneLeft = bag.AddCount(stone, -1);
+                    if (soul != 0 && souls > 0)
+                        Items.SendCountChanged(s, soul, -souls, bag.AddCount(soul, -souls));
+                    Items.AddGoods(s.Hero, Items.Gold, -gold);
                     item.ItemId = (uint)Tables.Int(next, "C0");
-                    item.Grade = Tables.Int(next, "C6");
+                    item.Grade = Math.Max(1, Tables.Int(next, "C6"));
                 }
                 s.Send(WorldMap_SM_Protocol.SM_INVEN_EQUIP_UPGRADE, w =>
                 {

@@ -198,5 +198,27 @@ namespace Game.Tests
                 Assert.Equal(crystals - 50, NetworkData.UserInfo.instance.GetGoods(WealthType.Crystal));
             }
         }
+
+        // Job 30, combine: the sword is at its top level (BaseInfo_Item's level 1), so its popup offers combine; the combine panel asks
+        // LevelUpInfo_Item's 1,000 gold and no stones; combined, the sword is its upgrade item (the grade 2 Sword1II).
+        [Fact]
+        public void CombineTheSword()
+        {
+            using (Player p = ToBag("18343", "Forge43"))
+            {
+                const string Panel = Inventory + "/Panel_Combine/Group_Combine/Popup_Combine/Frame";
+                GameServer.Hero hero = GameServer.State.HeroByName("Forge43");
+                GameServer.EquipItem sword = BagOf("Forge43").Equips.Find(e => e.ItemId == 11000001);
+                long gold = GameServer.Items.GoodsOf(hero, GameServer.Items.Gold);
+                p.Do("wait 3", "click " + Inventory + "/Panel_Inven/Scroll View/ItemSlot(Clone)", "wait 2", "click " + Popup + "Btn_Combine_Inven", "wait 3");
+                Assert.Contains("LB_Cost \"1,000\"", p.Do("show " + Panel + "/Btn_Combine"));
+                p.Do("click " + Panel + "/Btn_Combine");
+                Assert.True(p.Until(() => GameItem.instance.GetInventoryItem((long)sword.Id).table_id == 11000005));
+                Assert.Equal(11000005u, sword.ItemId);
+                Assert.Equal(2, sword.Grade);
+                Assert.Equal(gold - 1000, GameServer.Items.GoodsOf(hero, GameServer.Items.Gold));
+                Assert.Contains("LB_Cost \"0\"", p.Do("wait 3", "show " + Panel + "/Btn_Combine"));
+            }
+        }
     }
 }
