@@ -186,7 +186,7 @@ namespace GameServer
                 .U64((ulong)Goods(WealthType.Crystal)).U64((ulong)Goods(WealthType.Cash))
                 .U32(0).I64(Gacha.Of(h).NextFree).Zeros(5).U64(0)
                 .U32(100).U32(100)
-                .I32(0).U16(Items.BagOf(h).Slots).U8(0)
+                .I32(0).U16(h.Part<Bag>().Slots).U8(0)
                 .U64((ulong)h.Exp)
                 .U64(0).U64((ulong)Goods(WealthType.GuildPoint)).U64(0)
                 .U64((ulong)Goods(WealthType.Gold))
