@@ -2298,8 +2298,8 @@ public class WorldMap_PC_Controller : PlayerUnitController2
 	}
 
 	/// <summary>
-	/// Guard. Press requests GUARD_READY and release requests GUARD. Nothing is sent when the local
-	/// state change is refused.
+	/// Guard. Press enters the guard, which this unit holds in the ROLL state's slot (ActiveGuard);
+	/// release goes back to IDLE. Nothing is sent when the local state change is refused.
 	/// </summary>
 	public override void BtnEventGuard(GameObject obj, bool press)
 	{
@@ -2337,7 +2337,7 @@ public class WorldMap_PC_Controller : PlayerUnitController2
 			return;
 		}
 
-		if(pcState.ChangeState(press == true ? E_PC_State.GUARD_READY : E_PC_State.GUARD) == false)
+		if(pcState.ChangeState(press == true ? E_PC_State.ROLL : E_PC_State.IDLE) == false)
 		{
 			return;
 		}

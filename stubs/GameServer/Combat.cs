@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using MMO;
 
 namespace GameServer
@@ -34,6 +35,7 @@ namespace GameServer
             router.On(WorldMap_CM_Protocol.FIELD_CM_SKILLSTRIKE, SkillStrike);
             router.On(WorldMap_CM_Protocol.FIELD_CM_SKILL_ROLLING, Roll);
             router.On(WorldMap_CM_Protocol.FIELD_CM_GRABATTACK, Grab);
+            router.On(WorldMap_CM_Protocol.FIELD_CM_SKILL_DEFENCE, Guard);
             router.On(WorldMap_CM_Protocol.FIELD_CM_HERO_RESURRECTION, Resurrection);
             router.On(WorldMap_CM_Protocol.FIELD_CM_HERO_PKMODE, PkMode);
             router.On(WorldMap_CM_Protocol.CM_HERO_PK_HISTORY, PkHistory);
@@ -187,6 +189,53 @@ namespace GameServer
             uint coolTime = (uint)(SkillFloat(skillId, "COOLTIME") * 1000f);
             foreach (Session o in WithNeighbours(s))
                 o.Send(WorldMap_SM_Protocol.FIELD_SM_SKILL_ROLLING, w => w.U32(World.ObjectId(h)).U16(skillId).U32(coolTime).F32(x).F32(z).F32(nx).F32(nz).F32(dx).F32(dz));
+        }
+
+        /// <summary>How long (seconds) a guard's buff lasts: the client ends the guard when it runs out.</summary>
+        public const uint GuardSeconds = 3;
+
+        // FIELD_CM_SKILL_DEFENCE (skillID, pos, dir, press 1 / release 0): the guard is the buff of MMO_Buff whose first
+        // status is ALL_DAMAGE_REDUCE, shown to the field (FIELD_SM_USERBUFF: objectID, pos, dir, buff, duration, ten
+        // values, attacker) and ended (FIELD_SM_USERBUFF_END: objectID, buff, attacker, skill) on the release or, as the
+        // client waits for the end to leave its guard, when its time has run out.
+        static void Guard(Session s, PacketReader r)
+        {
+            if (s.Hero == null || !World.InField(s))
+                return;
+            uint id = World.ObjectId(s.Hero);
+            int skillId = r.U16();
+            float x = r.F32(), z = r.F32(), dx = r.F32(), dz = r.F32();
+            bool press = r.U8() == 1;
+            Dictionary<string, string> row = Tables.Rows("MMO_Buff").FirstOrDefault(b => Tables.Int(b, "C5") == (int)StateAttribute.ALL_DAMAGE_REDUCE);
+            if (row == null)
+            {
+                Console.WriteLine("  no guard buff in MMO_Buff");
+                return;
+            }
+            int buff = Tables.Int(row, "C0");
+            Place p = s.Hero.Part<Place>();
+            int guard = ++p.Guard;
+            if (!press)
+            {
+                EndGuard(s, buff, skillId);
+                return;
+            }
+            foreach (Session o in WithNeighbours(s))
+                o.Send(WorldMap_SM_Protocol.FIELD_SM_USERBUFF, w => w.U32(id).F32(x).F32(z).F32(dx).F32(dz).U16(buff).U32(GuardSeconds).Zeros(40).U32(id));
+            Task.Delay(TimeSpan.FromSeconds(GuardSeconds)).ContinueWith(_ =>
+            {
+                lock (Server.Gate)
+                    if (!s.Closed && p.Guard == guard && World.InField(s))
+                        EndGuard(s, buff, skillId);
+            });
+        }
+
+        static void EndGuard(Session s, int buff, int skillId)
+        {
+            uint id = World.ObjectId(s.Hero);
+            s.Hero.Part<Place>().Guard++;
+            foreach (Session o in WithNeighbours(s))
+                o.Send(WorldMap_SM_Protocol.FIELD_SM_USERBUFF_END, w => w.U32(id).U16(buff).U32(id).U16(skillId));
         }
 
         // FIELD_CM_GRABATTACK (pos, newPos, dir, target, skillID): a living monster near the hero is grabbed (error 0) and

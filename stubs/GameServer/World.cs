@@ -17,6 +17,8 @@ namespace GameServer
         public int Hp = World.HeroMaxHp, MaxHp = World.HeroMaxHp;
         public bool Dead;
         public byte PkMode;
+        /// <summary>Counts the hero's guards and their ends (Combat): a guard's timed end ends only its own guard.</summary>
+        public int Guard;
         /// <summary>The field monsters (object ids) that the client was sent, as the sector's objects.</summary>
         public readonly HashSet<uint> Seen = new HashSet<uint>();
     }
