@@ -1,4 +1,4 @@
-// Stand-in for the game's field combat server: attacks, skills, rolls, guards and grabs strike the field's monsters near the strike; a monster at 0 HP dies and drops its World_Monster reward; a struck monster strikes back; a hero dies at 0 HP and revives; PK mode, its history and the revenge move. No fight is decided: a strike's damage comes from the hero's level and the skill's row of LevelUpInfo_Skill.
+// Stand-in for the game's field combat server: attacks, skills and grabs strike the field's monsters near the strike; a monster at 0 HP dies and drops its World_Monster reward; rolls and guards are shown; a struck monster strikes back; a hero dies at 0 HP and revives; PK mode, its history and the revenge move. No fight is decided: a strike's damage comes from the hero's level and the skill's row of LevelUpInfo_Skill.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -238,22 +238,42 @@ namespace GameServer
                 o.Send(WorldMap_SM_Protocol.FIELD_SM_USERBUFF_END, w => w.U32(id).U16(buff).U32(id).U16(skillId));
         }
 
-        // FIELD_CM_GRABATTACK (pos, newPos, dir, target, skillID): a living monster near the hero is grabbed (error 0) and
-        // struck; another target is refused (error 1).
+        // FIELD_CM_GRABATTACK (pos, newPos, dir, target, skillID): a living monster near the hero is grabbed and thrown,
+        // shown to the field (FIELD_SM_GRABSTRUCK: the grab's hero, positions, skill, target, its two hits' damages, the
+        // target's HP, the hits' element damages, no other target struck by the throw); the two hits take the hero's
+        // damage raised by the grab's ADDDMG1 and ADDDMG2 (percent) of Character_Common_Skill. Another target is
+        // refused (FIELD_SM_GRABATTACK, error 1).
         static void Grab(Session s, PacketReader r)
         {
             if (s.Hero == null || !World.InField(s))
                 return;
             Hero h = s.Hero;
-            r.Skip(8);
-            float nx = r.F32(), nz = r.F32();
+            float x = r.F32(), z = r.F32(), nx = r.F32(), nz = r.F32();
             r.Skip(8);
             uint target = r.U32();
             int skillId = r.U16();
-            bool near = World.Monsters.TryGetValue(target, out FieldMonster m) && !m.Dead && World.Dist(nx, nz, m.X, m.Z) <= StrikeRange;
-            s.Send(WorldMap_SM_Protocol.FIELD_SM_GRABATTACK, w => w.U16(near ? 0 : 1));
-            if (near)
-                Strike(s, skillId, m.X, m.Z, WorldMap_SM_Protocol.FIELD_SM_NORMALSTRUCK);
+            Place place = h.Part<Place>();
+            bool near = World.Monsters.TryGetValue(target, out FieldMonster m) && m.Scene == place.Scene && !m.Dead && World.Dist(nx, nz, m.X, m.Z) <= StrikeRange;
+            if (!near)
+            {
+                s.Send(WorldMap_SM_Protocol.FIELD_SM_GRABATTACK, w => w.U16(1));
+                return;
+            }
+            h.X = nx;
+            h.Z = nz;
+            Dictionary<string, string> grab = Tables.Rows("Character_Common_Skill").FirstOrDefault(row => Tables.Int(row, "INDEX") == skillId);
+            int basic = Damage(h, 0);
+            int damage1 = basic * (100 + Tables.Int(grab, "ADDDMG1")) / 100, damage2 = basic * (100 + Tables.Int(grab, "ADDDMG2")) / 100;
+            m.Hp = Math.Max(0, m.Hp - damage1 - damage2);
+            if (m.Dead)
+                m.DiedAt = DateTime.UtcNow;
+            foreach (Session o in WithNeighbours(s))
+                o.Send(WorldMap_SM_Protocol.FIELD_SM_GRABSTRUCK, w => w.U32(World.ObjectId(h)).F32(x).F32(z).F32(nx).F32(nz).U16(skillId)
+                    .U32(m.ObjectId).F32(m.X).F32(m.Z).F32(m.X).F32(m.Z).I32(damage1).I32(damage2).U32((uint)m.Hp).Zeros(32).U16(0));
+            if (m.Dead)
+                Die(s, m);
+            else
+                StrikeBack(s, m);
         }
 
         // FIELD_CM_HERO_RESURRECTION (type): a dead hero comes back with full HP, where it fell (type 0) or where the

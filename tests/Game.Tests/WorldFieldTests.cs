@@ -6,8 +6,8 @@ namespace Game.Tests
     /// <summary>
     /// The world and its field, played from the start against the stand-in server (issue 17): walking in town,
     /// the channels and a change, the way into the field (Level_Field_A: its zone, its sector's monsters, placed), walking
-    /// there until the sector gains a monster, the way back to town, and a fight: blows and a skill lower a
-    /// monster's HP until it dies and drops its reward.
+    /// there until the sector gains a monster, the way back to town, and a fight: blows, a grab and a skill lower a
+    /// monster's HP until it dies and drops its reward; a dodge and a guard.
     /// </summary>
     public class WorldFieldTests
     {
@@ -89,7 +89,7 @@ namespace Game.Tests
         }
 
         // Job 15: two blows kill the wolf beside the entry; its panel shows its HP fall to 0, the drop panel its
-        // EXP and item, and the hero's EXP grows by the wolf's.
+        // EXP and item, and the hero's EXP grows by the wolf's; then a dodge.
         [Fact]
         public void BlowsLowerTheWolfsHpUntilItDiesAndDropsItsReward()
         {
@@ -105,9 +105,53 @@ namespace Game.Tests
                 Assert.Contains("EXP +40", screen);
                 Assert.Contains("spt_ItemIcon sprite=icon_sword", screen);
                 Assert.Equal(40, ServerHero("Slayer").Exp);
+
+                // The dodge: the hero rolls when the server shows its roll (the roll's move is its clip's, the engine's
+                // animation); the button cools down (skill 110's 2 s).
+                const string Dodge = "UI_WorldMap/UI/Common/Bottom_Right/UI_Buttons/Btn_DODGE";
+                p.Do("click " + Dodge);
+                Assert.True(p.Until(() => WorldMap_FieldManager.instance.GetLocalPlayerController().pcState.curState == E_PC_State.ROLL));
+                Assert.Contains("lbl_Time \"2\"", p.Do("show " + Dodge));
             }
         }
-    
+
+        // Job 15, the tanker's guard and a grab: its dodge button held is its guard, whose buff the server shows (its
+        // icon on the HUD) and ends; the grab (after the battle catch's search for a stunned monster near the hero, which
+        // measures the ground's height that only the engine's physics gives) holds the wolf, whose two hits (events of
+        // the grab's clip: the test fires them) kill it.
+        [Fact]
+        public void TheTankersGuardShowsItsBuffAndItsGrabKillsTheWolf()
+        {
+            using (Player p = Player.Launch("7178"))
+            {
+                const string Tanker = "click UI_CharacterSelect_Renewal/Page_SelectInfo/Btn_Tanker";
+                Assert.True(p.Until(() => p.Active(Player.RecentServer)));
+                p.Do("click " + Player.RecentServer);
+                Assert.True(p.Until(() => p.AtCharacterSelect));
+                p.Do(Tanker, "click " + Player.SelectButton, "type " + Player.NicknameInput + " Warden", "click " + Player.NicknameOk);
+                Assert.True(p.Until(() => !WorldMap_PacketManager.instance.isCharacterChangeSelect));
+                p.Do(Tanker, "click " + Player.SelectButton);
+                Assert.True(p.Until(() => p.Scene == Player.Lobby && WorldMapLobby.instance != null && !WorldMap_PacketManager.instance.packetProcessLock, 20000));
+                p.Do("wait 10", ToField);
+                Assert.True(p.Until(() => p.Scene == "Level_Field_A" && WorldMap_FieldManager.instance.GetLocalPlayerController() != null, 20000));
+
+                const string Guard = "UI_WorldMap/UI/Common/Bottom_Right/UI_Buttons/Btn_DODGE", Buffs = "UI_WorldMap/UI/Common/Top_Left/UI_UserInfo/Buff/Frame";
+                WorldMap_PC_Controller pc = WorldMap_FieldManager.instance.GetLocalPlayerController();
+                p.Do("wait 30", "press " + Guard, "wait 10", "release " + Guard);
+                Assert.True(p.Until(() => p.Do("show " + Buffs).Contains("sprite=icon_buff_guard")));
+                Assert.True(pc.isGuard);
+                Assert.True(p.Until(() => !pc.isGuard, 10000));
+                Assert.DoesNotContain("icon_buff_guard", p.Do("wait 2", "show " + Buffs));
+
+                pc.pcState.SendGrabAttackPacket(907001);
+                Assert.True(p.Until(() => pc.pcState.curState == E_PC_State.BACKHOLD));
+                pc.pcState.BackHoldHit();
+                pc.pcState.BackHoldHit();
+                Assert.True(p.Until(() => p.Do("show UI_WorldMap/UI/Field").Contains("EXP +40")));
+                Assert.Contains("LabelHP \"0/20\"", p.Do("show UI_WorldMap/UI/Field/UI_MonsterInfo"));
+            }
+        }
+
 
         // Job 16: the first skill's button sends it; the reply starts its cool-down on the button; its hit (an event of
         // the skill's animation clip, which only the engine's animation fires: the test fires it, as the clip would)
