@@ -252,8 +252,9 @@ public partial class EventManager
 
     public static class eEvent
     {
-        public const int USER_INFO_DETAIL_CLOSE = 17;
-        public const int USER_INFO_DETAIL_OPEN = 18;
+        // The detailed user info popup's close and open: the CommonEvent ids that CommonMethod sends under EventType.TOOLTIP.
+        public const int USER_INFO_DETAIL_CLOSE = (int)UI_Common.CommonEvent.ClosePopup_UserInfo_Detail;
+        public const int USER_INFO_DETAIL_OPEN = (int)UI_Common.CommonEvent.OpenPopup_UserInfo_Detail;
         public const int EVENT_MARKET_BUY_ITEM_REQUEST = 96;
         public const int EVENT_MARKET_CATEGORY_ITEM_BUY = 97;
         public const int EVENT_MARKET_CATEGORY_LIST_ITEM = 98;
@@ -269,7 +270,8 @@ public partial class EventManager
 
     public enum eEventBeHaveClass
     {
-        UI = 16,
+        // The state the detailed user info popup hears UI_Common's events in: UI_Common's one state, Default.
+        UI = UI_Common.CommonState.Default,
     }
 
     public static class eEventCategory
@@ -476,7 +478,8 @@ public partial class EventManager
 
     public enum eEventObjectCategoryAll
     {
-        LOBBY = 5,
+        // The detailed user info popup's main key: EventType.TOOLTIP, under which CommonMethod sends its open and close.
+        LOBBY = EventType.TOOLTIP,
     }
 
     public enum eEventObjectType

@@ -1,3 +1,5 @@
+using System;
+using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
 
@@ -62,6 +64,38 @@ namespace Game.Tests
                     "click UI_Common/Popup_TitleTwoButton/Frame/SpriteFrame/ButtonOne");
                 Assert.True(p.Until(() => p.Do("show " + Panel).Contains("lbl_ChanelID \"CH.2\""), 20000));
                 Assert.Equal(2, ServerHero("Hopper").Part<GameServer.Place>().Channel);
+            }
+        }
+
+        // Job 13: another player's hero in the town (its game is not running here: a world connection of its own that asks
+        // for the lobby's info); its name touched opens its simple info, whose info button opens its detailed info.
+        [Fact]
+        public void AnotherPlayersNameShowsItsSimpleThenItsDetailedInfo()
+        {
+            using (Player p = Player.ToLobby("7179", "Looker"))
+            {
+                GameServer.Hero seen = SocialTests.OtherHero("Seen");
+                lock (GameServer.Server.Gate)
+                    GameServer.Login.ExpectCheckIn(GameServer.Channel.World, seen.Account, s => s.Hero = seen);
+                using TcpClient tcp = new TcpClient("127.0.0.1", GameServer.Server.WorldPort);
+                byte[] checkIn = new byte[GameServer.Server.SealedSize];
+                BitConverter.GetBytes(checkIn.Length).CopyTo(checkIn, 0);
+                tcp.GetStream().Write(checkIn);
+                Assert.True(p.Until(() => { lock (GameServer.Server.Gate) return GameServer.State.SessionOf(seen) != null; }));
+                tcp.GetStream().Write(MmoPacketTests.Frame((MMO.WorldMap_SM_Protocol)MMO.WorldMap_CM_Protocol.LOBBY_CM_LOBBYINFO, new byte[0]));
+                Assert.True(p.Until(() => p.Do("show UI_WorldMap/UI/NickNames").Contains("LabelNickName \"Seen\"")));
+
+                const string Simple = "UI_WorldMap/UI/Common/Panel_PlayerInfo_Simple", Detail = "UI_Common/Popup_UserInfo_Detail";
+                p.Do("click UI_WorldMap/UI/NickNames/NickName(Clone)#2/Base/LabelNickName");
+                Assert.True(p.Until(() => p.Active(Simple)));
+                Assert.Contains("lbl_Name \"Seen\"", p.Do("show " + Simple));
+                Assert.Contains("lbl_Power \" : 300\"", p.Do("show " + Simple));
+
+                p.Do("click " + Simple + "/btn_UserInfo");
+                Assert.True(p.Until(() => p.Do("show " + Detail).Contains("lb_char_name \"Seen\"")));
+                Assert.Contains("lb_lv_value \"3.\"", p.Do("show " + Detail));
+                p.Do("click " + Detail + "/Frame/Btn_Close", "wait 2");
+                Assert.False(p.Active(Detail));
             }
         }
 
