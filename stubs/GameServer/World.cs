@@ -1,4 +1,4 @@
-// Stand-in for the game's world-map servers (lobby, field and guild lobby): moves, portals and region warps, the field's zone and sector (its monsters from the tables), channels, other players' info, return to town. A hero stands where its client says; every field is one sector of the tables' spawn points.
+// Stand-in for the game's world-map servers (lobby, field and guild lobby): moves, portals and region warps, the world map's direct move, the field's zone and sector (its monsters from the tables), channels, other players' info, return to town. A hero stands where its client says; every field is one sector of the tables' spawn points.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -68,6 +68,8 @@ namespace GameServer
             router.On(WorldMap_CM_Protocol.FIELD_CM_UPDATE_POSITION, (s, r) => FieldMove(s, r, WorldMap_SM_Protocol.FIELD_SM_UPDATE_POSITION));
             router.On(WorldMap_CM_Protocol.FIELD_CM_MOVE_END, (s, r) => FieldMove(s, r, WorldMap_SM_Protocol.FIELD_SM_MOVE_END));
             router.On(WorldMap_CM_Protocol.FIELD_CM_ADJUST_POSITION, (s, r) => FieldMove(s, r, WorldMap_SM_Protocol.FIELD_SM_ADJUST_POSITION));
+            router.On(WorldMap_CM_Protocol.LOBBY_CM_MAP_DIRECTMOVE, (s, r) => DirectMove(s, r, WorldMap_SM_Protocol.LOBBY_SM_REGION_WARP));
+            router.On(WorldMap_CM_Protocol.FIELD_CM_ACTION_DIRECTMOVE, (s, r) => DirectMove(s, r, WorldMap_SM_Protocol.FIELD_SM_REGION_WARP));
             router.On(WorldMap_CM_Protocol.FIELD_CM_ZONE_ALLINFO_RELOAD, (s, r) => { if (s.Hero != null) SendZone(s); });
             router.On(WorldMap_CM_Protocol.LOBBY_CM_CHANNEL_LIST, ChannelList);
             router.On(WorldMap_CM_Protocol.LOBBY_CM_CHANNEL_CHANGE, ChannelChange);
@@ -183,6 +185,30 @@ namespace GameServer
                     ?? rows.FirstOrDefault(r => Tables.Int(r, "MAP_ID") == mapId);
             return rows.Where(r => Tables.Int(r, "SCENE_NUM") == p.Scene)
                 .OrderBy(r => Dist(h.X, h.Z, Float(r, "START_POSX"), Float(r, "START_POSZ"))).FirstOrDefault();
+        }
+
+        // LOBBY_CM_MAP_DIRECTMOVE / FIELD_CM_ACTION_DIRECTMOVE (a BaseMapObject index): the world map's direct move, a region
+        // warp to where the object's portal of World_Portal (WORLD_POTAL_ID) leads: its target's scene, at its END_POS.
+        static void DirectMove(Session s, PacketReader r, WorldMap_SM_Protocol reply)
+        {
+            if (s.Hero == null)
+                return;
+            int id = r.I32();
+            Dictionary<string, string> obj = Tables.Rows("BaseMapObject").FirstOrDefault(o => Tables.Int(o, "INDEX") == id);
+            Dictionary<string, string> portal = Tables.Rows("World_Portal").FirstOrDefault(o => Tables.Int(o, "INDEX") == Tables.Int(obj, "WORLD_POTAL_ID"));
+            if (portal == null)
+            {
+                s.Send(WorldMap_SM_Protocol.SM_ERROR, w => w.U32((uint)(reply == WorldMap_SM_Protocol.LOBBY_SM_REGION_WARP ? WorldMap_CM_Protocol.LOBBY_CM_MAP_DIRECTMOVE : WorldMap_CM_Protocol.FIELD_CM_ACTION_DIRECTMOVE)).U16(1));
+                return;
+            }
+            Dictionary<string, string> arrival = Tables.Rows("World_Portal").FirstOrDefault(o => Tables.Int(o, "INDEX") == Tables.Int(portal, "TARGET_AREA")) ?? portal;
+            Hero h = s.Hero;
+            Place p = h.Part<Place>();
+            p.Scene = Tables.Int(arrival, "SCENE_NUM");
+            p.Region = RegionOfScene(p.Scene);
+            h.X = Float(portal, "END_POSX");
+            h.Z = Float(portal, "END_POSZ");
+            SendRegionWarp(s, reply, 0);
         }
 
         /// <summary>Back to the town's start, by a region warp (the town's region and position; World_FieldArea names the scene).</summary>

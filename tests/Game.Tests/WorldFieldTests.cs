@@ -67,6 +67,28 @@ namespace Game.Tests
             }
         }
 
+        // Job 10: in the field, the minimap opens the world map: its zone's list holds the town's gate (BaseMapObject 201),
+        // whose move button opens the move popup; the warp there is the server's direct move, into the town at the gate's end.
+        [Fact]
+        public void TheWorldMapsDirectMoveWarpsFromTheFieldToTheTown()
+        {
+            using (Player p = ToField_("7180", "Voyager"))
+            {
+                const string Map = "SupportManager/UI_WorldMap(Clone)/Camera", Row = Map + "/Main/ZoneInfo/Frame/ScrollViewPoint/Grid/1";
+                p.Do("wait 10", "click UI_WorldMap/UI/Common/Top_Right/UI_MiniMap/Map");
+                Assert.True(p.Until(() => p.Active(Row)));
+                Assert.Contains("img_Icon sprite=icon_map_portal", p.Do("show " + Map + "/Main/ZoneMap"));
+
+                p.Do("click " + Row, "click " + Row + "/btn_Move");
+                Assert.True(p.Until(() => p.Active(Map + "/Popup/Body/btn_Warp")));
+                Assert.Contains("txt_WarpCost \"0\"", p.Do("show " + Map + "/Popup"));
+                p.Do("click " + Map + "/Popup/Body/btn_Warp");
+                Assert.True(p.Until(() => p.Scene == "Level_ComLobby_A" && WorldMapLobby.instance.GetLocalPlayerController() != null, 20000));
+                Vector3 at = WorldMapLobby.instance.GetLocalPlayerController().transform.position;
+                Assert.Equal(new Vector2(80f, 50f), new Vector2(at.x, at.z));
+            }
+        }
+
         // Job 13: another player's hero in the town (its game is not running here: a world connection of its own that asks
         // for the lobby's info); its name touched opens its simple info, whose info button opens its detailed info.
         [Fact]
