@@ -16,7 +16,7 @@ namespace GameServer
     public sealed class PkEntry
     {
         public long Index;
-        /// <summary>0 = the hero killed the other, 1 = the other killed the hero.</summary>
+        /// <summary>The client's E_PK_RECORD: 0 = the hero died (the other killed it: its revenge move), 1 = the hero killed the other.</summary>
         public byte Type;
         public Hero Other;
     }
@@ -117,6 +117,32 @@ namespace GameServer
                 else
                     StrikeBack(s, m);
             }
+            if (place.PkMode != 0)
+                foreach (Session o in World.Neighbours(s).Where(o => World.InField(o) && !o.Hero.Part<Place>().Dead && World.Dist(x, z, o.Hero.X, o.Hero.Z) <= range).ToList())
+                    StrikeHero(s, o, damage);
+        }
+
+        static long s_PkIndex;
+
+        /// <summary>
+        /// A hero in a PK mode (not peace) strikes the field's other heroes too: the struck hero's HP falls by the damage
+        /// (FIELD_SM_SECTOR_OBJECT_HPCHANGE); at 0 it dies (FIELD_SM_DIE), and both heroes' PK histories keep it.
+        /// </summary>
+        static void StrikeHero(Session s, Session target, int damage)
+        {
+            Hero h = target.Hero;
+            Place p = h.Part<Place>();
+            p.Hp = Math.Max(0, p.Hp - damage);
+            foreach (Session o in WithNeighbours(target))
+                o.Send(WorldMap_SM_Protocol.FIELD_SM_SECTOR_OBJECT_HPCHANGE, w => w.U32(World.ObjectId(h)).U8(0).U32((uint)p.Hp).U32((uint)p.MaxHp));
+            if (p.Hp > 0)
+                return;
+            p.Dead = true;
+            foreach (Session o in WithNeighbours(target))
+                o.Send(WorldMap_SM_Protocol.FIELD_SM_DIE, w => w.U32(World.ObjectId(h)));
+            long index = ++s_PkIndex;
+            h.Part<PkRecord>().History.Add(new PkEntry { Index = index, Type = 0, Other = s.Hero });
+            s.Hero.Part<PkRecord>().History.Add(new PkEntry { Index = index, Type = 1, Other = h });
         }
 
         /// <summary>The hero's damage with a skill: its level's attack, raised by the skill's ADDDMG_PER (percent) of LevelUpInfo_Skill.</summary>

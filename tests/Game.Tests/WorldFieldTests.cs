@@ -22,6 +22,25 @@ namespace Game.Tests
                 return GameServer.State.HeroByName(name);
         }
 
+        /// <summary>Another player's world connection (its game is not running here), checked in for its hero.</summary>
+        static TcpClient Connect(Player p, GameServer.Hero hero)
+        {
+            TcpClient tcp = new TcpClient("127.0.0.1", GameServer.Server.WorldPort);
+            byte[] checkIn = new byte[GameServer.Server.SealedSize];
+            BitConverter.GetBytes(checkIn.Length).CopyTo(checkIn, 0);
+            tcp.GetStream().Write(checkIn);
+            Assert.True(p.Until(() => { lock (GameServer.Server.Gate) return GameServer.State.SessionOf(hero) != null; }));
+            return tcp;
+        }
+
+        static void Send(TcpClient tcp, MMO.WorldMap_CM_Protocol id, params float[] body)
+        {
+            byte[] bytes = new byte[body.Length * 4];
+            for (int i = 0; i < body.Length; i++)
+                BitConverter.GetBytes(body[i]).CopyTo(bytes, i * 4);
+            tcp.GetStream().Write(MmoPacketTests.Frame((MMO.WorldMap_SM_Protocol)id, bytes));
+        }
+
         static Player ToField_(string uid, string name)
         {
             Player p = Player.ToLobby(uid, name);
@@ -99,12 +118,8 @@ namespace Game.Tests
                 GameServer.Hero seen = SocialTests.OtherHero("Seen");
                 lock (GameServer.Server.Gate)
                     GameServer.Login.ExpectCheckIn(GameServer.Channel.World, seen.Account, s => s.Hero = seen);
-                using TcpClient tcp = new TcpClient("127.0.0.1", GameServer.Server.WorldPort);
-                byte[] checkIn = new byte[GameServer.Server.SealedSize];
-                BitConverter.GetBytes(checkIn.Length).CopyTo(checkIn, 0);
-                tcp.GetStream().Write(checkIn);
-                Assert.True(p.Until(() => { lock (GameServer.Server.Gate) return GameServer.State.SessionOf(seen) != null; }));
-                tcp.GetStream().Write(MmoPacketTests.Frame((MMO.WorldMap_SM_Protocol)MMO.WorldMap_CM_Protocol.LOBBY_CM_LOBBYINFO, new byte[0]));
+                using TcpClient tcp = Connect(p, seen);
+                Send(tcp, MMO.WorldMap_CM_Protocol.LOBBY_CM_LOBBYINFO);
                 Assert.True(p.Until(() => p.Do("show UI_WorldMap/UI/NickNames").Contains("LabelNickName \"Seen\"")));
 
                 const string Simple = "UI_WorldMap/UI/Common/Panel_PlayerInfo_Simple", Detail = "UI_Common/Popup_UserInfo_Detail";
@@ -118,6 +133,40 @@ namespace Game.Tests
                 Assert.Contains("lb_lv_value \"3.\"", p.Do("show " + Detail));
                 p.Do("click " + Detail + "/Frame/Btn_Close", "wait 2");
                 Assert.False(p.Active(Detail));
+            }
+        }
+
+        // Job 19: another player's hero enters the field beside the hero, in the murderer mode, and its four blows kill it;
+        // revived, the hero's PK panel shows the death in its record; its revenge move (a move ticket, the popup's accept)
+        // warps the hero to where the killer went.
+        [Fact]
+        public void AKilledHerosPkRecordLeadsItsRevengeMoveToTheKiller()
+        {
+            using (Player p = ToField_("7181", "Avenger"))
+            {
+                GameServer.Hero killer = SocialTests.OtherHero("Killer");
+                lock (GameServer.Server.Gate)
+                {
+                    GameServer.Place place = killer.Part<GameServer.Place>();
+                    (place.Scene, place.Region, killer.X, killer.Z) = (2002, 502, 120f, 50f);
+                    GameServer.World.ExpectArrival(killer);
+                }
+                using TcpClient tcp = Connect(p, killer);
+                tcp.GetStream().Write(MmoPacketTests.Frame((MMO.WorldMap_SM_Protocol)MMO.WorldMap_CM_Protocol.FIELD_CM_HERO_PKMODE, new byte[] { 3 }));
+                const string Die = "UI_WorldMap/UI/Common/Center/UI_WorldDie";
+                for (int i = 0; i < 4; i++)
+                    Send(tcp, MMO.WorldMap_CM_Protocol.FIELD_CM_NORMALATTACK, 120f, 50f, 120f, 50f, 1f, 0f, 0f);
+                Assert.True(p.Until(() => p.Active(Die), 10000));
+                p.Do("click " + Die + "/spt_Background/btn_Exit");
+                Assert.True(p.Until(() => !p.Active(Die)));
+                Send(tcp, MMO.WorldMap_CM_Protocol.FIELD_CM_UPDATE_POSITION, 140f, 60f, 1f, 0f);
+
+                const string Record = "UI_WorldMap/UI/PkMode(Clone)/MyPkRecord/Pk_Record/spt_Kill_Record_00";
+                p.Do("wait 10", "click UI_WorldMap/UI/Common/Top_Left/UI_UserInfo/Character/spt_PKModeIcon");
+                Assert.True(p.Until(() => p.Active(Record + "/btn_Teleport")));
+                p.Do("click " + Record + "/btn_Teleport", "wait 2", "click UI_Common/Popup_TitleTwoButton/Frame/SpriteFrame/ButtonTwo");
+                Assert.True(p.Until(() => WorldMap_FieldManager.instance?.GetLocalPlayerController() != null
+                    && WorldMap_FieldManager.instance.GetLocalPlayerPosition().x == 140f, 20000));
             }
         }
 
@@ -266,7 +315,7 @@ namespace Game.Tests
                 const string Icon = "UI_WorldMap/UI/Common/Top_Left/UI_UserInfo/Character/spt_PKModeIcon", Pk = "UI_WorldMap/UI/PkMode(Clone)";
                 p.Do("wait 10", "click " + Icon);
                 Assert.True(p.Until(() => p.Active(Pk)));
-                Assert.False(p.Active(Pk + "/MyPkRecord/Pk_Record/spt_Kill_Record_00"));
+                Assert.True(p.Until(() => !p.Active(Pk + "/MyPkRecord/Pk_Record/spt_Kill_Record_00")));
 
                 p.Do("click " + Pk + "/PKSelectWindow/PKModeButton/btn_PKMode_Murderer");
                 Assert.True(p.Until(() => p.Do("show " + Icon).Contains("sprite=icon_status_04")));
