@@ -1,4 +1,4 @@
-// Stand-in for the game's world-map servers (lobby, field and guild lobby): moves, portals and region warps, the world map's direct move, the field's zone and sector (its monsters from the tables), channels, other players' info, return to town. A hero stands where its client says; every field is one sector of the tables' spawn points.
+// Stand-in for the game's world-map servers (lobby, field and guild lobby): moves, portals and region warps, the world map's direct move, waypoints, the field's zone and sector (its monsters from the tables), channels, other players' info, return to town. A hero stands where its client says; every field is one sector of the tables' spawn points.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -21,6 +21,13 @@ namespace GameServer
         public int Guard;
         /// <summary>The field monsters (object ids) that the client was sent, as the sector's objects.</summary>
         public readonly HashSet<uint> Seen = new HashSet<uint>();
+    }
+
+    /// <summary>The waypoints (WayPoint) a hero has reached.</summary>
+    public sealed class WayPointsReached
+    {
+        public bool Started;
+        public readonly HashSet<int> Ids = new HashSet<int>();
     }
 
     /// <summary>A monster of a field, made at a spawn point of World_MapRP.</summary>
@@ -70,6 +77,10 @@ namespace GameServer
             router.On(WorldMap_CM_Protocol.FIELD_CM_ADJUST_POSITION, (s, r) => FieldMove(s, r, WorldMap_SM_Protocol.FIELD_SM_ADJUST_POSITION));
             router.On(WorldMap_CM_Protocol.LOBBY_CM_MAP_DIRECTMOVE, (s, r) => DirectMove(s, r, WorldMap_SM_Protocol.LOBBY_SM_REGION_WARP));
             router.On(WorldMap_CM_Protocol.FIELD_CM_ACTION_DIRECTMOVE, (s, r) => DirectMove(s, r, WorldMap_SM_Protocol.FIELD_SM_REGION_WARP));
+            router.On(WorldMap_CM_Protocol.FIELD_CM_WAYPOINT_ARRIVE, (s, r) => WayPointArrive(s, r, WorldMap_SM_Protocol.FIELD_SM_WAYPOINT_ARRIVE));
+            router.On(WorldMap_CM_Protocol.LOBBY_CM_WAYPOINT_ARRIVE, (s, r) => WayPointArrive(s, r, WorldMap_SM_Protocol.LOBBY_SM_WAYPOINT_ARRIVE));
+            router.On(WorldMap_CM_Protocol.FIELD_CM_WAYPOINT_MOVE, (s, r) => WayPointMove(s, r, WorldMap_SM_Protocol.FIELD_SM_REGION_WARP));
+            router.On(WorldMap_CM_Protocol.LOBBY_CM_WAYPOINT_MOVE, (s, r) => WayPointMove(s, r, WorldMap_SM_Protocol.LOBBY_SM_REGION_WARP));
             router.On(WorldMap_CM_Protocol.FIELD_CM_ZONE_ALLINFO_RELOAD, (s, r) => { if (s.Hero != null) SendZone(s); });
             router.On(WorldMap_CM_Protocol.LOBBY_CM_CHANNEL_LIST, ChannelList);
             router.On(WorldMap_CM_Protocol.LOBBY_CM_CHANNEL_CHANGE, ChannelChange);
@@ -195,12 +206,16 @@ namespace GameServer
                 return;
             int id = r.I32();
             Dictionary<string, string> obj = Tables.Rows("BaseMapObject").FirstOrDefault(o => Tables.Int(o, "INDEX") == id);
-            Dictionary<string, string> portal = Tables.Rows("World_Portal").FirstOrDefault(o => Tables.Int(o, "INDEX") == Tables.Int(obj, "WORLD_POTAL_ID"));
-            if (portal == null)
-            {
+            if (!WarpThroughPortal(s, Tables.Int(obj, "WORLD_POTAL_ID"), reply))
                 s.Send(WorldMap_SM_Protocol.SM_ERROR, w => w.U32((uint)(reply == WorldMap_SM_Protocol.LOBBY_SM_REGION_WARP ? WorldMap_CM_Protocol.LOBBY_CM_MAP_DIRECTMOVE : WorldMap_CM_Protocol.FIELD_CM_ACTION_DIRECTMOVE)).U16(1));
-                return;
-            }
+        }
+
+        /// <summary>A region warp to where a World_Portal row leads: its target's scene, at its END_POS; false without the row.</summary>
+        static bool WarpThroughPortal(Session s, int portalIndex, WorldMap_SM_Protocol reply)
+        {
+            Dictionary<string, string> portal = Tables.Rows("World_Portal").FirstOrDefault(o => Tables.Int(o, "INDEX") == portalIndex);
+            if (portal == null)
+                return false;
             Dictionary<string, string> arrival = Tables.Rows("World_Portal").FirstOrDefault(o => Tables.Int(o, "INDEX") == Tables.Int(portal, "TARGET_AREA")) ?? portal;
             Hero h = s.Hero;
             Place p = h.Part<Place>();
@@ -209,6 +224,60 @@ namespace GameServer
             h.X = Float(portal, "END_POSX");
             h.Z = Float(portal, "END_POSZ");
             SendRegionWarp(s, reply, 0);
+            return true;
+        }
+
+        // ---- Waypoints ----
+
+        /// <summary>The waypoints of WayPoint a hero has reached: at first those of the town's scene (Scene_total NAME).</summary>
+        public static HashSet<int> WayPoints(Hero h)
+        {
+            WayPointsReached reached = h.Part<WayPointsReached>();
+            if (!reached.Started)
+            {
+                reached.Started = true;
+                string town = Tables.Rows("Scene_total").Where(r => Tables.Int(r, "INDEX") == TownScene).Select(r => r["NAME"]).FirstOrDefault();
+                foreach (Dictionary<string, string> row in Tables.Rows("WayPoint").Where(r => r.TryGetValue("SCENE_NAME", out string n) && n == town))
+                    reached.Ids.Add(Tables.Int(row, "INDEX"));
+            }
+            return reached.Ids;
+        }
+
+        /// <summary>After a field's or lobby's entry: the waypoints the hero has reached (count, ids).</summary>
+        static void SendWayPoints(Session s, WorldMap_SM_Protocol reply)
+        {
+            List<int> ids = WayPoints(s.Hero).ToList();
+            s.Send(reply, w =>
+            {
+                w.U16(ids.Count);
+                foreach (int id in ids)
+                    w.U32((uint)id);
+            });
+        }
+
+        // FIELD/LOBBY_CM_WAYPOINT_ARRIVE (index): the hero has reached a waypoint of WayPoint; it is kept and confirmed.
+        static void WayPointArrive(Session s, PacketReader r, WorldMap_SM_Protocol reply)
+        {
+            if (s.Hero == null)
+                return;
+            int id = r.I32();
+            if (!Tables.Rows("WayPoint").Any(o => Tables.Int(o, "INDEX") == id))
+                return;
+            WayPoints(s.Hero).Add(id);
+            s.Send(reply, w => w.U32((uint)id));
+        }
+
+        // FIELD/LOBBY_CM_WAYPOINT_MOVE (index): a reached waypoint's move, a region warp to where its World_Portal row
+        // (WORLD_POTAL_ID) leads.
+        static void WayPointMove(Session s, PacketReader r, WorldMap_SM_Protocol reply)
+        {
+            if (s.Hero == null)
+                return;
+            int id = r.I32();
+            Dictionary<string, string> row = Tables.Rows("WayPoint").FirstOrDefault(o => Tables.Int(o, "INDEX") == id);
+            if (row == null || !WayPoints(s.Hero).Contains(id))
+                return;
+            WarpThroughPortal(s, Tables.Int(row, "WORLD_POTAL_ID"), reply);
         }
 
         /// <summary>Back to the town's start, by a region warp (the town's region and position; World_FieldArea names the scene).</summary>
@@ -351,6 +420,7 @@ namespace GameServer
                 w.U16(0);
             });
             SendZone(s);
+            SendWayPoints(s, WorldMap_SM_Protocol.FIELD_SM_WAYPOINT_INFO);
             foreach (Session o in Neighbours(s))
             {
                 o.Send(WorldMap_SM_Protocol.FIELD_SM_ZONE_NEWHERO, w => HeroInfo(w, h));

@@ -86,25 +86,37 @@ namespace Game.Tests
             }
         }
 
-        // Job 10: in the field, the minimap opens the world map: its zone's list holds the town's gate (BaseMapObject 201),
-        // whose move button opens the move popup; the warp there is the server's direct move, into the town at the gate's end.
+        // Job 10: in the field, the hero reaches the field's waypoint (its trigger is the engine's physics: the test opens it
+        // as the trigger does); the server keeps it, and its panel lists the town's waypoint, whose move warps the hero to the
+        // town. There the minimap opens the world map: its zone's list holds the field's gate (BaseMapObject 101), whose move
+        // button opens the move popup; the warp there is the server's direct move, into the field at the gate's end.
         [Fact]
-        public void TheWorldMapsDirectMoveWarpsFromTheFieldToTheTown()
+        public void TheWaypointAndTheWorldMapsDirectMoveWarpTheHero()
         {
             using (Player p = ToField_("7180", "Voyager"))
             {
+                const string Ways = "SupportManager/UI_WayPoint(Clone)/Camera/Anchor/Frame/ScrollViewPoint/Grid";
+                p.Do("wait 20");
+                SupportManager.instance.OpenWayPoint(1);
+                Assert.True(p.Until(() => p.Active(Ways + "/2")));
+                lock (GameServer.Server.Gate)
+                    Assert.Contains(1, GameServer.World.WayPoints(ServerHero("Voyager")));
+                p.Do("click " + Ways + "/2", "click " + Ways + "/2/btn_Move");
+                Assert.True(p.Until(() => p.Scene == "Level_ComLobby_A" && WorldMapLobby.instance.GetLocalPlayerController() != null, 20000));
+                Vector3 at = WorldMapLobby.instance.GetLocalPlayerController().transform.position;
+                Assert.Equal(new Vector2(80f, 50f), new Vector2(at.x, at.z));
+
                 const string Map = "SupportManager/UI_WorldMap(Clone)/Camera", Row = Map + "/Main/ZoneInfo/Frame/ScrollViewPoint/Grid/1";
                 p.Do("wait 10", "click UI_WorldMap/UI/Common/Top_Right/UI_MiniMap/Map");
                 Assert.True(p.Until(() => p.Active(Row)));
                 Assert.Contains("img_Icon sprite=icon_map_portal", p.Do("show " + Map + "/Main/ZoneMap"));
-
                 p.Do("click " + Row, "click " + Row + "/btn_Move");
                 Assert.True(p.Until(() => p.Active(Map + "/Popup/Body/btn_Warp")));
                 Assert.Contains("txt_WarpCost \"0\"", p.Do("show " + Map + "/Popup"));
                 p.Do("click " + Map + "/Popup/Body/btn_Warp");
-                Assert.True(p.Until(() => p.Scene == "Level_ComLobby_A" && WorldMapLobby.instance.GetLocalPlayerController() != null, 20000));
-                Vector3 at = WorldMapLobby.instance.GetLocalPlayerController().transform.position;
-                Assert.Equal(new Vector2(80f, 50f), new Vector2(at.x, at.z));
+                Assert.True(p.Until(() => p.Scene == "Level_Field_A" && WorldMap_FieldManager.instance.GetLocalPlayerController() != null, 20000));
+                at = WorldMap_FieldManager.instance.GetLocalPlayerPosition();
+                Assert.Equal(new Vector2(120f, 50f), new Vector2(at.x, at.z));
             }
         }
 
