@@ -361,7 +361,8 @@ public partial class EventManager
     public enum eEventGroup
     {
         Smithy = 13,
-        WINDOW = 371,
+        // The main key of the windows that CommonMethod opens and closes under EventType.TOOLTIP (the random boss's panel).
+        WINDOW = EventType.TOOLTIP,
     }
 
     public enum eEventID
@@ -385,8 +386,9 @@ public partial class EventManager
         WINDOW_NOTICE_CLOSE_1 = 377,
         WINDOW_NOTICE_OPEN = 378,
         WINDOW_NOTICE_OPEN_1 = 379,
-        WINDOW_RANDOMBOSS_CLOSE = 380,
-        WINDOW_RANDOMBOSS_OPEN = 381,
+        // The random boss panel's close and open: the CommonEvent ids that CommonMethod sends under EventType.TOOLTIP.
+        WINDOW_RANDOMBOSS_CLOSE = (int)UI_Common.CommonEvent.CloseTooltip_RandomBossShow,
+        WINDOW_RANDOMBOSS_OPEN = (int)UI_Common.CommonEvent.OpenTooltip_RandomBossShow,
     }
 
     public enum eEventIndexer

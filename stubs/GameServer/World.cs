@@ -1,4 +1,4 @@
-// Stand-in for the game's world-map servers (lobby, field and guild lobby): moves, portals and region warps, the world map's direct move, waypoints, the field's zone and sector (its monsters from the tables), channels, other players' info, return to town. A hero stands where its client says; every field is one sector of the tables' spawn points.
+// Stand-in for the game's world-map servers (lobby, field and guild lobby): moves, portals and region warps, the world map's direct move, waypoints, random bosses, the field's zone and sector (its monsters from the tables), channels, other players' info, return to town. A hero stands where its client says; every field is one sector of the tables' spawn points.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -81,6 +81,8 @@ namespace GameServer
             router.On(WorldMap_CM_Protocol.LOBBY_CM_WAYPOINT_ARRIVE, (s, r) => WayPointArrive(s, r, WorldMap_SM_Protocol.LOBBY_SM_WAYPOINT_ARRIVE));
             router.On(WorldMap_CM_Protocol.FIELD_CM_WAYPOINT_MOVE, (s, r) => WayPointMove(s, r, WorldMap_SM_Protocol.FIELD_SM_REGION_WARP));
             router.On(WorldMap_CM_Protocol.LOBBY_CM_WAYPOINT_MOVE, (s, r) => WayPointMove(s, r, WorldMap_SM_Protocol.LOBBY_SM_REGION_WARP));
+            router.On(WorldMap_CM_Protocol.FIELD_CM_RANDOMBOSS_MOVE, (s, r) => RandomBossMove(s, r, WorldMap_SM_Protocol.FIELD_SM_REGION_WARP));
+            router.On(WorldMap_CM_Protocol.LOBBY_CM_MAP_RANDOMBOSS_MOVE, (s, r) => RandomBossMove(s, r, WorldMap_SM_Protocol.LOBBY_SM_REGION_WARP));
             router.On(WorldMap_CM_Protocol.FIELD_CM_ZONE_ALLINFO_RELOAD, (s, r) => { if (s.Hero != null) SendZone(s); });
             router.On(WorldMap_CM_Protocol.LOBBY_CM_CHANNEL_LIST, ChannelList);
             router.On(WorldMap_CM_Protocol.LOBBY_CM_CHANNEL_CHANGE, ChannelChange);
@@ -280,6 +282,54 @@ namespace GameServer
             WarpThroughPortal(s, Tables.Int(row, "WORLD_POTAL_ID"), reply);
         }
 
+        // ---- Random bosses ----
+
+        /// <summary>The spawn point (World_MapRP) of a Random_Boss_Region row's boss (BOSS_ID, a World_Monster), or null.</summary>
+        static Dictionary<string, string> RandomBossSpawn(int index)
+        {
+            Dictionary<string, string> row = Tables.Rows("Random_Boss_Region").FirstOrDefault(o => Tables.Int(o, "INDEX") == index);
+            return row == null ? null : Tables.Rows("World_MapRP").FirstOrDefault(o => Tables.Int(o, "MONSTERID") == Tables.Int(row, "BOSS_ID"));
+        }
+
+        /// <summary>At a field's entry: the random bosses that stand in this field (Random_Boss_Region rows whose boss spawns here) are told (FIELD_SM_MAP_RANDOMBOSS_INFO: the row).</summary>
+        static void SendRandomBosses(Session s)
+        {
+            int scene = s.Hero.Part<Place>().Scene;
+            foreach (Dictionary<string, string> row in Tables.Rows("Random_Boss_Region"))
+            {
+                int index = Tables.Int(row, "INDEX");
+                if (Tables.Int(RandomBossSpawn(index), "WORLDMAP_SCENENUMBER") == scene)
+                    s.Send(WorldMap_SM_Protocol.FIELD_SM_MAP_RANDOMBOSS_INFO, w => w.U32((uint)index));
+            }
+        }
+
+        // FIELD_CM_RANDOMBOSS_MOVE / LOBBY_CM_MAP_RANDOMBOSS_MOVE (the Random_Boss_Region row): one move ticket (MaterialItem
+        // 57001001) is spent and a region warp takes the hero to the boss's spawn point.
+        static void RandomBossMove(Session s, PacketReader r, WorldMap_SM_Protocol reply)
+        {
+            if (s.Hero == null)
+                return;
+            Dictionary<string, string> spawn = RandomBossSpawn((int)r.U32());
+            Bag bag = Items.BagOf(s.Hero);
+            if (spawn == null || bag.Count(MoveTicket) < 1)
+            {
+                s.Send(WorldMap_SM_Protocol.SM_ERROR, w => w.U32((uint)(reply == WorldMap_SM_Protocol.LOBBY_SM_REGION_WARP ? WorldMap_CM_Protocol.LOBBY_CM_MAP_RANDOMBOSS_MOVE : WorldMap_CM_Protocol.FIELD_CM_RANDOMBOSS_MOVE)).U16(1));
+                return;
+            }
+            int left = bag.AddCount(MoveTicket, -1);
+            s.Send(InField(s) ? WorldMap_SM_Protocol.FIELD_SM_ITEM_COUNTCHANGED : WorldMap_SM_Protocol.LOBBY_SM_ITEM_COUNTCHANGED, w => w.U32(MoveTicket).I32(-1).U32((uint)left));
+            Hero h = s.Hero;
+            Place p = h.Part<Place>();
+            p.Scene = Tables.Int(spawn, "WORLDMAP_SCENENUMBER");
+            p.Region = RegionOfScene(p.Scene);
+            h.X = Float(spawn, "RESPAWNX");
+            h.Z = Float(spawn, "RESPAWNY");
+            SendRegionWarp(s, reply, 0);
+        }
+
+        /// <summary>The move ticket (MaterialItem) that the random boss move spends.</summary>
+        public const uint MoveTicket = 57001001;
+
         /// <summary>Back to the town's start, by a region warp (the town's region and position; World_FieldArea names the scene).</summary>
         public static void WarpToTown(Session s, WorldMap_SM_Protocol reply)
         {
@@ -421,6 +471,7 @@ namespace GameServer
             });
             SendZone(s);
             SendWayPoints(s, WorldMap_SM_Protocol.FIELD_SM_WAYPOINT_INFO);
+            SendRandomBosses(s);
             foreach (Session o in Neighbours(s))
             {
                 o.Send(WorldMap_SM_Protocol.FIELD_SM_ZONE_NEWHERO, w => HeroInfo(w, h));

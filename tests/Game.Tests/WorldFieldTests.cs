@@ -86,15 +86,27 @@ namespace Game.Tests
             }
         }
 
-        // Job 10: in the field, the hero reaches the field's waypoint (its trigger is the engine's physics: the test opens it
-        // as the trigger does); the server keeps it, and its panel lists the town's waypoint, whose move warps the hero to the
-        // town. There the minimap opens the world map: its zone's list holds the field's gate (BaseMapObject 101), whose move
-        // button opens the move popup; the warp there is the server's direct move, into the field at the gate's end.
+        // Job 10: the field's random boss (Random_Boss_Region: the orc) is told at its entry, as a chat line; touched, the line
+        // opens the boss's panel, whose warp (one move ticket, the cost popup's confirm) takes the hero to the orc. The hero
+        // reaches the field's waypoint (its trigger is the engine's physics: the test opens it as the trigger does); the
+        // server keeps it, and its panel lists the town's waypoint, whose move warps the hero to the town. There the minimap
+        // opens the world map: its zone's list holds the field's gate (BaseMapObject 101), whose move button opens the move
+        // popup; the warp there is the server's direct move, into the field at the gate's end.
         [Fact]
-        public void TheWaypointAndTheWorldMapsDirectMoveWarpTheHero()
+        public void TheRandomBossTheWaypointAndTheWorldMapsDirectMoveWarpTheHero()
         {
             using (Player p = ToField_("7180", "Voyager"))
             {
+                const string Boss = "UI_WorldMap/UI/Common/Bottom_Left/UI_Panel_RandomBossShow", Lines = "UI_Chatting/Panel_Detail/Scroll View/Table";
+                p.Do("wait 10", "click UI_Chatting/Panel_Simple/Btn_Open", "wait 5");
+                int last = p.Do("show " + Lines).Split("Slot_Chatting(Clone)(Clone)").Length - 1;
+                p.Do("click " + Lines + "/Slot_Chatting(Clone)(Clone)#" + last);
+                Assert.True(p.Until(() => p.Active(Boss + "/Info/btn_Warp")));
+                p.Do("click " + Boss + "/Info/btn_Warp", "wait 2", "click UI_Common/Popup_TwoButton_Cost/Frame/ConfirmButton");
+                Assert.True(p.Until(() => WorldMap_FieldManager.instance?.GetLocalPlayerController() != null
+                    && WorldMap_FieldManager.instance.GetLocalPlayerPosition().x == 165f, 20000));
+                Assert.Equal(4, GameItem.instance.GetItemCount(ProductType.MaterialItem, (int)GameServer.World.MoveTicket));
+
                 const string Ways = "SupportManager/UI_WayPoint(Clone)/Camera/Anchor/Frame/ScrollViewPoint/Grid";
                 p.Do("wait 20");
                 SupportManager.instance.OpenWayPoint(1);
