@@ -252,8 +252,9 @@ public partial class EventManager
 
     public static class eEvent
     {
-        public const int USER_INFO_DETAIL_CLOSE = 17;
-        public const int USER_INFO_DETAIL_OPEN = 18;
+        // The detailed user info popup's close and open: the CommonEvent ids that CommonMethod sends under EventType.TOOLTIP.
+        public const int USER_INFO_DETAIL_CLOSE = (int)UI_Common.CommonEvent.ClosePopup_UserInfo_Detail;
+        public const int USER_INFO_DETAIL_OPEN = (int)UI_Common.CommonEvent.OpenPopup_UserInfo_Detail;
         public const int EVENT_MARKET_BUY_ITEM_REQUEST = 96;
         public const int EVENT_MARKET_CATEGORY_ITEM_BUY = 97;
         public const int EVENT_MARKET_CATEGORY_LIST_ITEM = 98;
@@ -269,7 +270,8 @@ public partial class EventManager
 
     public enum eEventBeHaveClass
     {
-        UI = 16,
+        // The state the detailed user info popup hears UI_Common's events in: UI_Common's one state, Default.
+        UI = UI_Common.CommonState.Default,
     }
 
     public static class eEventCategory
@@ -359,7 +361,8 @@ public partial class EventManager
     public enum eEventGroup
     {
         Smithy = 13,
-        WINDOW = 371,
+        // The main key of the windows that CommonMethod opens and closes under EventType.TOOLTIP (the random boss's panel).
+        WINDOW = EventType.TOOLTIP,
     }
 
     public enum eEventID
@@ -383,8 +386,9 @@ public partial class EventManager
         WINDOW_NOTICE_CLOSE_1 = 377,
         WINDOW_NOTICE_OPEN = 378,
         WINDOW_NOTICE_OPEN_1 = 379,
-        WINDOW_RANDOMBOSS_CLOSE = 380,
-        WINDOW_RANDOMBOSS_OPEN = 381,
+        // The random boss panel's close and open: the CommonEvent ids that CommonMethod sends under EventType.TOOLTIP.
+        WINDOW_RANDOMBOSS_CLOSE = (int)UI_Common.CommonEvent.CloseTooltip_RandomBossShow,
+        WINDOW_RANDOMBOSS_OPEN = (int)UI_Common.CommonEvent.OpenTooltip_RandomBossShow,
     }
 
     public enum eEventIndexer
@@ -476,7 +480,8 @@ public partial class EventManager
 
     public enum eEventObjectCategoryAll
     {
-        LOBBY = 5,
+        // The detailed user info popup's main key: EventType.TOOLTIP, under which CommonMethod sends its open and close.
+        LOBBY = EventType.TOOLTIP,
     }
 
     public enum eEventObjectType

@@ -1,4 +1,4 @@
-// Stand-in for the game's world-map servers (lobby, field and guild lobby): moves, portals and region warps, the field's zone and sector (its monsters from the tables), channels, other players' info, return to town. A hero stands where its client says; every field is one sector of the tables' spawn points.
+// Stand-in for the game's world-map servers (lobby, field and guild lobby): moves, portals and region warps, the world map's direct move, waypoints, random bosses, the field's zone and sector (its monsters from the tables), channels, other players' info, return to town. A hero stands where its client says; every field is one sector of the tables' spawn points.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -17,8 +17,17 @@ namespace GameServer
         public int Hp = World.HeroMaxHp, MaxHp = World.HeroMaxHp;
         public bool Dead;
         public byte PkMode;
+        /// <summary>Counts the hero's guards and their ends (Combat): a guard's timed end ends only its own guard.</summary>
+        public int Guard;
         /// <summary>The field monsters (object ids) that the client was sent, as the sector's objects.</summary>
         public readonly HashSet<uint> Seen = new HashSet<uint>();
+    }
+
+    /// <summary>The waypoints (WayPoint) a hero has reached.</summary>
+    public sealed class WayPointsReached
+    {
+        public bool Started;
+        public readonly HashSet<int> Ids = new HashSet<int>();
     }
 
     /// <summary>A monster of a field, made at a spawn point of World_MapRP.</summary>
@@ -66,6 +75,14 @@ namespace GameServer
             router.On(WorldMap_CM_Protocol.FIELD_CM_UPDATE_POSITION, (s, r) => FieldMove(s, r, WorldMap_SM_Protocol.FIELD_SM_UPDATE_POSITION));
             router.On(WorldMap_CM_Protocol.FIELD_CM_MOVE_END, (s, r) => FieldMove(s, r, WorldMap_SM_Protocol.FIELD_SM_MOVE_END));
             router.On(WorldMap_CM_Protocol.FIELD_CM_ADJUST_POSITION, (s, r) => FieldMove(s, r, WorldMap_SM_Protocol.FIELD_SM_ADJUST_POSITION));
+            router.On(WorldMap_CM_Protocol.LOBBY_CM_MAP_DIRECTMOVE, (s, r) => DirectMove(s, r, WorldMap_SM_Protocol.LOBBY_SM_REGION_WARP));
+            router.On(WorldMap_CM_Protocol.FIELD_CM_ACTION_DIRECTMOVE, (s, r) => DirectMove(s, r, WorldMap_SM_Protocol.FIELD_SM_REGION_WARP));
+            router.On(WorldMap_CM_Protocol.FIELD_CM_WAYPOINT_ARRIVE, (s, r) => WayPointArrive(s, r, WorldMap_SM_Protocol.FIELD_SM_WAYPOINT_ARRIVE));
+            router.On(WorldMap_CM_Protocol.LOBBY_CM_WAYPOINT_ARRIVE, (s, r) => WayPointArrive(s, r, WorldMap_SM_Protocol.LOBBY_SM_WAYPOINT_ARRIVE));
+            router.On(WorldMap_CM_Protocol.FIELD_CM_WAYPOINT_MOVE, (s, r) => WayPointMove(s, r, WorldMap_SM_Protocol.FIELD_SM_REGION_WARP));
+            router.On(WorldMap_CM_Protocol.LOBBY_CM_WAYPOINT_MOVE, (s, r) => WayPointMove(s, r, WorldMap_SM_Protocol.LOBBY_SM_REGION_WARP));
+            router.On(WorldMap_CM_Protocol.FIELD_CM_RANDOMBOSS_MOVE, (s, r) => RandomBossMove(s, r, WorldMap_SM_Protocol.FIELD_SM_REGION_WARP));
+            router.On(WorldMap_CM_Protocol.LOBBY_CM_MAP_RANDOMBOSS_MOVE, (s, r) => RandomBossMove(s, r, WorldMap_SM_Protocol.LOBBY_SM_REGION_WARP));
             router.On(WorldMap_CM_Protocol.FIELD_CM_ZONE_ALLINFO_RELOAD, (s, r) => { if (s.Hero != null) SendZone(s); });
             router.On(WorldMap_CM_Protocol.LOBBY_CM_CHANNEL_LIST, ChannelList);
             router.On(WorldMap_CM_Protocol.LOBBY_CM_CHANNEL_CHANGE, ChannelChange);
@@ -182,6 +199,136 @@ namespace GameServer
             return rows.Where(r => Tables.Int(r, "SCENE_NUM") == p.Scene)
                 .OrderBy(r => Dist(h.X, h.Z, Float(r, "START_POSX"), Float(r, "START_POSZ"))).FirstOrDefault();
         }
+
+        // LOBBY_CM_MAP_DIRECTMOVE / FIELD_CM_ACTION_DIRECTMOVE (a BaseMapObject index): the world map's direct move, a region
+        // warp to where the object's portal of World_Portal (WORLD_POTAL_ID) leads: its target's scene, at its END_POS.
+        static void DirectMove(Session s, PacketReader r, WorldMap_SM_Protocol reply)
+        {
+            if (s.Hero == null)
+                return;
+            int id = r.I32();
+            Dictionary<string, string> obj = Tables.Rows("BaseMapObject").FirstOrDefault(o => Tables.Int(o, "INDEX") == id);
+            if (!WarpThroughPortal(s, Tables.Int(obj, "WORLD_POTAL_ID"), reply))
+                s.Send(WorldMap_SM_Protocol.SM_ERROR, w => w.U32((uint)(reply == WorldMap_SM_Protocol.LOBBY_SM_REGION_WARP ? WorldMap_CM_Protocol.LOBBY_CM_MAP_DIRECTMOVE : WorldMap_CM_Protocol.FIELD_CM_ACTION_DIRECTMOVE)).U16(1));
+        }
+
+        /// <summary>A region warp to where a World_Portal row leads: its target's scene, at its END_POS; false without the row.</summary>
+        static bool WarpThroughPortal(Session s, int portalIndex, WorldMap_SM_Protocol reply)
+        {
+            Dictionary<string, string> portal = Tables.Rows("World_Portal").FirstOrDefault(o => Tables.Int(o, "INDEX") == portalIndex);
+            if (portal == null)
+                return false;
+            Dictionary<string, string> arrival = Tables.Rows("World_Portal").FirstOrDefault(o => Tables.Int(o, "INDEX") == Tables.Int(portal, "TARGET_AREA")) ?? portal;
+            Hero h = s.Hero;
+            Place p = h.Part<Place>();
+            p.Scene = Tables.Int(arrival, "SCENE_NUM");
+            p.Region = RegionOfScene(p.Scene);
+            h.X = Float(portal, "END_POSX");
+            h.Z = Float(portal, "END_POSZ");
+            SendRegionWarp(s, reply, 0);
+            return true;
+        }
+
+        // ---- Waypoints ----
+
+        /// <summary>The waypoints of WayPoint a hero has reached: at first those of the town's scene (Scene_total NAME).</summary>
+        public static HashSet<int> WayPoints(Hero h)
+        {
+            WayPointsReached reached = h.Part<WayPointsReached>();
+            if (!reached.Started)
+            {
+                reached.Started = true;
+                string town = Tables.Rows("Scene_total").Where(r => Tables.Int(r, "INDEX") == TownScene).Select(r => r["NAME"]).FirstOrDefault();
+                foreach (Dictionary<string, string> row in Tables.Rows("WayPoint").Where(r => r.TryGetValue("SCENE_NAME", out string n) && n == town))
+                    reached.Ids.Add(Tables.Int(row, "INDEX"));
+            }
+            return reached.Ids;
+        }
+
+        /// <summary>After a field's or lobby's entry: the waypoints the hero has reached (count, ids).</summary>
+        static void SendWayPoints(Session s, WorldMap_SM_Protocol reply)
+        {
+            List<int> ids = WayPoints(s.Hero).ToList();
+            s.Send(reply, w =>
+            {
+                w.U16(ids.Count);
+                foreach (int id in ids)
+                    w.U32((uint)id);
+            });
+        }
+
+        // FIELD/LOBBY_CM_WAYPOINT_ARRIVE (index): the hero has reached a waypoint of WayPoint; it is kept and confirmed.
+        static void WayPointArrive(Session s, PacketReader r, WorldMap_SM_Protocol reply)
+        {
+            if (s.Hero == null)
+                return;
+            int id = r.I32();
+            if (!Tables.Rows("WayPoint").Any(o => Tables.Int(o, "INDEX") == id))
+                return;
+            WayPoints(s.Hero).Add(id);
+            s.Send(reply, w => w.U32((uint)id));
+        }
+
+        // FIELD/LOBBY_CM_WAYPOINT_MOVE (index): a reached waypoint's move, a region warp to where its World_Portal row
+        // (WORLD_POTAL_ID) leads.
+        static void WayPointMove(Session s, PacketReader r, WorldMap_SM_Protocol reply)
+        {
+            if (s.Hero == null)
+                return;
+            int id = r.I32();
+            Dictionary<string, string> row = Tables.Rows("WayPoint").FirstOrDefault(o => Tables.Int(o, "INDEX") == id);
+            if (row == null || !WayPoints(s.Hero).Contains(id))
+                return;
+            WarpThroughPortal(s, Tables.Int(row, "WORLD_POTAL_ID"), reply);
+        }
+
+        // ---- Random bosses ----
+
+        /// <summary>The spawn point (World_MapRP) of a Random_Boss_Region row's boss (BOSS_ID, a World_Monster), or null.</summary>
+        static Dictionary<string, string> RandomBossSpawn(int index)
+        {
+            Dictionary<string, string> row = Tables.Rows("Random_Boss_Region").FirstOrDefault(o => Tables.Int(o, "INDEX") == index);
+            return row == null ? null : Tables.Rows("World_MapRP").FirstOrDefault(o => Tables.Int(o, "MONSTERID") == Tables.Int(row, "BOSS_ID"));
+        }
+
+        /// <summary>At a field's entry: the random bosses that stand in this field (Random_Boss_Region rows whose boss spawns here) are told (FIELD_SM_MAP_RANDOMBOSS_INFO: the row).</summary>
+        static void SendRandomBosses(Session s)
+        {
+            int scene = s.Hero.Part<Place>().Scene;
+            foreach (Dictionary<string, string> row in Tables.Rows("Random_Boss_Region"))
+            {
+                int index = Tables.Int(row, "INDEX");
+                if (Tables.Int(RandomBossSpawn(index), "WORLDMAP_SCENENUMBER") == scene)
+                    s.Send(WorldMap_SM_Protocol.FIELD_SM_MAP_RANDOMBOSS_INFO, w => w.U32((uint)index));
+            }
+        }
+
+        // FIELD_CM_RANDOMBOSS_MOVE / LOBBY_CM_MAP_RANDOMBOSS_MOVE (the Random_Boss_Region row): one move ticket (MaterialItem
+        // 57001001) is spent and a region warp takes the hero to the boss's spawn point.
+        static void RandomBossMove(Session s, PacketReader r, WorldMap_SM_Protocol reply)
+        {
+            if (s.Hero == null)
+                return;
+            Dictionary<string, string> spawn = RandomBossSpawn((int)r.U32());
+            Bag bag = Items.BagOf(s.Hero);
+            if (spawn == null || bag.Count(MoveTicket) < 1)
+            {
+                s.Send(WorldMap_SM_Protocol.SM_ERROR, w => w.U32((uint)(reply == WorldMap_SM_Protocol.LOBBY_SM_REGION_WARP ? WorldMap_CM_Protocol.LOBBY_CM_MAP_RANDOMBOSS_MOVE : WorldMap_CM_Protocol.FIELD_CM_RANDOMBOSS_MOVE)).U16(1));
+                return;
+            }
+            int left = bag.AddCount(MoveTicket, -1);
+            s.Send(InField(s) ? WorldMap_SM_Protocol.FIELD_SM_ITEM_COUNTCHANGED : WorldMap_SM_Protocol.LOBBY_SM_ITEM_COUNTCHANGED, w => w.U32(MoveTicket).I32(-1).U32((uint)left));
+            Hero h = s.Hero;
+            Place p = h.Part<Place>();
+            p.Scene = Tables.Int(spawn, "WORLDMAP_SCENENUMBER");
+            p.Region = RegionOfScene(p.Scene);
+            h.X = Float(spawn, "RESPAWNX");
+            h.Z = Float(spawn, "RESPAWNY");
+            SendRegionWarp(s, reply, 0);
+        }
+
+        /// <summary>The move ticket (MaterialItem) that the random boss move spends.</summary>
+        public const uint MoveTicket = 57001001;
 
         /// <summary>Back to the town's start, by a region warp (the town's region and position; World_FieldArea names the scene).</summary>
         public static void WarpToTown(Session s, WorldMap_SM_Protocol reply)
@@ -323,6 +470,8 @@ namespace GameServer
                 w.U16(0);
             });
             SendZone(s);
+            SendWayPoints(s, WorldMap_SM_Protocol.FIELD_SM_WAYPOINT_INFO);
+            SendRandomBosses(s);
             foreach (Session o in Neighbours(s))
             {
                 o.Send(WorldMap_SM_Protocol.FIELD_SM_ZONE_NEWHERO, w => HeroInfo(w, h));

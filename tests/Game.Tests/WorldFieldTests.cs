@@ -1,3 +1,5 @@
+using System;
+using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
 
@@ -6,8 +8,8 @@ namespace Game.Tests
     /// <summary>
     /// The world and its field, played from the start against the stand-in server (issue 17): walking in town,
     /// the channels and a change, the way into the field (Level_Field_A: its zone, its sector's monsters, placed), walking
-    /// there until the sector gains a monster, the way back to town, and a fight: blows and a skill lower a
-    /// monster's HP until it dies and drops its reward.
+    /// there until the sector gains a monster, the way back to town, and a fight: blows, a grab and a skill lower a
+    /// monster's HP until it dies and drops its reward; a dodge and a guard.
     /// </summary>
     public class WorldFieldTests
     {
@@ -18,6 +20,25 @@ namespace Game.Tests
         {
             lock (GameServer.Server.Gate)
                 return GameServer.State.HeroByName(name);
+        }
+
+        /// <summary>Another player's world connection (its game is not running here), checked in for its hero.</summary>
+        static TcpClient Connect(Player p, GameServer.Hero hero)
+        {
+            TcpClient tcp = new TcpClient("127.0.0.1", GameServer.Server.WorldPort);
+            byte[] checkIn = new byte[GameServer.Server.SealedSize];
+            BitConverter.GetBytes(checkIn.Length).CopyTo(checkIn, 0);
+            tcp.GetStream().Write(checkIn);
+            Assert.True(p.Until(() => { lock (GameServer.Server.Gate) return GameServer.State.SessionOf(hero) != null; }));
+            return tcp;
+        }
+
+        static void Send(TcpClient tcp, MMO.WorldMap_CM_Protocol id, params float[] body)
+        {
+            byte[] bytes = new byte[body.Length * 4];
+            for (int i = 0; i < body.Length; i++)
+                BitConverter.GetBytes(body[i]).CopyTo(bytes, i * 4);
+            tcp.GetStream().Write(MmoPacketTests.Frame((MMO.WorldMap_SM_Protocol)id, bytes));
         }
 
         static Player ToField_(string uid, string name)
@@ -65,6 +86,114 @@ namespace Game.Tests
             }
         }
 
+        // Job 10: the field's random boss (Random_Boss_Region: the orc) is told at its entry, as a chat line; touched, the line
+        // opens the boss's panel, whose warp (one move ticket, the cost popup's confirm) takes the hero to the orc. The hero
+        // reaches the field's waypoint (its trigger is the engine's physics: the test opens it as the trigger does); the
+        // server keeps it, and its panel lists the town's waypoint, whose move warps the hero to the town. There the minimap
+        // opens the world map: its zone's list holds the field's gate (BaseMapObject 101), whose move button opens the move
+        // popup; the warp there is the server's direct move, into the field at the gate's end.
+        [Fact]
+        public void TheRandomBossTheWaypointAndTheWorldMapsDirectMoveWarpTheHero()
+        {
+            using (Player p = ToField_("7180", "Voyager"))
+            {
+                const string Boss = "UI_WorldMap/UI/Common/Bottom_Left/UI_Panel_RandomBossShow", Lines = "UI_Chatting/Panel_Detail/Scroll View/Table";
+                p.Do("wait 10", "click UI_Chatting/Panel_Simple/Btn_Open", "wait 5");
+                int last = p.Do("show " + Lines).Split("Slot_Chatting(Clone)(Clone)").Length - 1;
+                p.Do("click " + Lines + "/Slot_Chatting(Clone)(Clone)#" + last);
+                Assert.True(p.Until(() => p.Active(Boss + "/Info/btn_Warp")));
+                p.Do("click " + Boss + "/Info/btn_Warp", "wait 2", "click UI_Common/Popup_TwoButton_Cost/Frame/ConfirmButton");
+                Assert.True(p.Until(() => WorldMap_FieldManager.instance?.GetLocalPlayerController() != null
+                    && WorldMap_FieldManager.instance.GetLocalPlayerPosition().x == 165f, 20000));
+                Assert.Equal(4, GameItem.instance.GetItemCount(ProductType.MaterialItem, (int)GameServer.World.MoveTicket));
+
+                const string Ways = "SupportManager/UI_WayPoint(Clone)/Camera/Anchor/Frame/ScrollViewPoint/Grid";
+                p.Do("wait 20");
+                SupportManager.instance.OpenWayPoint(1);
+                Assert.True(p.Until(() => p.Active(Ways + "/2")));
+                lock (GameServer.Server.Gate)
+                    Assert.Contains(1, GameServer.World.WayPoints(ServerHero("Voyager")));
+                p.Do("click " + Ways + "/2", "click " + Ways + "/2/btn_Move");
+                Assert.True(p.Until(() => p.Scene == "Level_ComLobby_A" && WorldMapLobby.instance.GetLocalPlayerController() != null, 20000));
+                Vector3 at = WorldMapLobby.instance.GetLocalPlayerController().transform.position;
+                Assert.Equal(new Vector2(80f, 50f), new Vector2(at.x, at.z));
+
+                const string Map = "SupportManager/UI_WorldMap(Clone)/Camera", Row = Map + "/Main/ZoneInfo/Frame/ScrollViewPoint/Grid/1";
+                p.Do("wait 10", "click UI_WorldMap/UI/Common/Top_Right/UI_MiniMap/Map");
+                Assert.True(p.Until(() => p.Active(Row)));
+                Assert.Contains("img_Icon sprite=icon_map_portal", p.Do("show " + Map + "/Main/ZoneMap"));
+                p.Do("click " + Row, "click " + Row + "/btn_Move");
+                Assert.True(p.Until(() => p.Active(Map + "/Popup/Body/btn_Warp")));
+                Assert.Contains("txt_WarpCost \"0\"", p.Do("show " + Map + "/Popup"));
+                p.Do("click " + Map + "/Popup/Body/btn_Warp");
+                Assert.True(p.Until(() => p.Scene == "Level_Field_A" && WorldMap_FieldManager.instance.GetLocalPlayerController() != null, 20000));
+                at = WorldMap_FieldManager.instance.GetLocalPlayerPosition();
+                Assert.Equal(new Vector2(120f, 50f), new Vector2(at.x, at.z));
+            }
+        }
+
+        // Job 13: another player's hero in the town (its game is not running here: a world connection of its own that asks
+        // for the lobby's info); its name touched opens its simple info, whose info button opens its detailed info.
+        [Fact]
+        public void AnotherPlayersNameShowsItsSimpleThenItsDetailedInfo()
+        {
+            using (Player p = Player.ToLobby("7179", "Looker"))
+            {
+                GameServer.Hero seen = SocialTests.OtherHero("Seen");
+                lock (GameServer.Server.Gate)
+                    GameServer.Login.ExpectCheckIn(GameServer.Channel.World, seen.Account, s => s.Hero = seen);
+                using TcpClient tcp = Connect(p, seen);
+                Send(tcp, MMO.WorldMap_CM_Protocol.LOBBY_CM_LOBBYINFO);
+                Assert.True(p.Until(() => p.Do("show UI_WorldMap/UI/NickNames").Contains("LabelNickName \"Seen\"")));
+
+                const string Simple = "UI_WorldMap/UI/Common/Panel_PlayerInfo_Simple", Detail = "UI_Common/Popup_UserInfo_Detail";
+                p.Do("click UI_WorldMap/UI/NickNames/NickName(Clone)#2/Base/LabelNickName");
+                Assert.True(p.Until(() => p.Active(Simple)));
+                Assert.Contains("lbl_Name \"Seen\"", p.Do("show " + Simple));
+                Assert.Contains("lbl_Power \" : 300\"", p.Do("show " + Simple));
+
+                p.Do("click " + Simple + "/btn_UserInfo");
+                Assert.True(p.Until(() => p.Do("show " + Detail).Contains("lb_char_name \"Seen\"")));
+                Assert.Contains("lb_lv_value \"3.\"", p.Do("show " + Detail));
+                p.Do("click " + Detail + "/Frame/Btn_Close", "wait 2");
+                Assert.False(p.Active(Detail));
+            }
+        }
+
+        // Job 19: another player's hero enters the field beside the hero, in the murderer mode, and its four blows kill it;
+        // revived, the hero's PK panel shows the death in its record; its revenge move (a move ticket, the popup's accept)
+        // warps the hero to where the killer went.
+        [Fact]
+        public void AKilledHerosPkRecordLeadsItsRevengeMoveToTheKiller()
+        {
+            using (Player p = ToField_("7181", "Avenger"))
+            {
+                GameServer.Hero killer = SocialTests.OtherHero("Killer");
+                lock (GameServer.Server.Gate)
+                {
+                    GameServer.Place place = killer.Part<GameServer.Place>();
+                    (place.Scene, place.Region, killer.X, killer.Z) = (2002, 502, 120f, 50f);
+                    GameServer.World.ExpectArrival(killer);
+                }
+                using TcpClient tcp = Connect(p, killer);
+                tcp.GetStream().Write(MmoPacketTests.Frame((MMO.WorldMap_SM_Protocol)MMO.WorldMap_CM_Protocol.FIELD_CM_HERO_PKMODE, new byte[] { 3 }));
+                const string Die = "UI_WorldMap/UI/Common/Center/UI_WorldDie";
+                for (int i = 0; i < 4; i++)
+                    Send(tcp, MMO.WorldMap_CM_Protocol.FIELD_CM_NORMALATTACK, 120f, 50f, 120f, 50f, 1f, 0f, 0f);
+                Assert.True(p.Until(() => p.Active(Die), 10000));
+                p.Do("click " + Die + "/spt_Background/btn_Exit");
+                Assert.True(p.Until(() => !p.Active(Die)));
+                Send(tcp, MMO.WorldMap_CM_Protocol.FIELD_CM_UPDATE_POSITION, 140f, 60f, 1f, 0f);
+
+                const string Record = "UI_WorldMap/UI/PkMode(Clone)/MyPkRecord/Pk_Record/spt_Kill_Record_00";
+                p.Do("wait 10", "click UI_WorldMap/UI/Common/Top_Left/UI_UserInfo/Character/spt_PKModeIcon");
+                Assert.True(p.Until(() => p.Active(Record + "/btn_Teleport")));
+                p.Do("click " + Record + "/btn_Teleport", "wait 2", "click UI_Common/Popup_TitleTwoButton/Frame/SpriteFrame/ButtonTwo");
+                Assert.True(p.Until(() => WorldMap_FieldManager.instance?.GetLocalPlayerController() != null
+                    && WorldMap_FieldManager.instance.GetLocalPlayerPosition().x == 140f, 20000));
+            }
+        }
+
         // Job 9 (from the portal's request: the portal itself is a trigger of the engine's physics) and job 8 in
         // the field: the portal warp's scene with the hero at the portal's end and its sector's monsters; walking
         // east brings the orc into the sector; job 12: the exit's return to town.
@@ -89,7 +218,7 @@ namespace Game.Tests
         }
 
         // Job 15: two blows kill the wolf beside the entry; its panel shows its HP fall to 0, the drop panel its
-        // EXP and item, and the hero's EXP grows by the wolf's.
+        // EXP and item, and the hero's EXP grows by the wolf's; then a dodge.
         [Fact]
         public void BlowsLowerTheWolfsHpUntilItDiesAndDropsItsReward()
         {
@@ -105,9 +234,53 @@ namespace Game.Tests
                 Assert.Contains("EXP +40", screen);
                 Assert.Contains("spt_ItemIcon sprite=icon_sword", screen);
                 Assert.Equal(40, ServerHero("Slayer").Exp);
+
+                // The dodge: the hero rolls when the server shows its roll (the roll's move is its clip's, the engine's
+                // animation); the button cools down (skill 110's 2 s).
+                const string Dodge = "UI_WorldMap/UI/Common/Bottom_Right/UI_Buttons/Btn_DODGE";
+                p.Do("click " + Dodge);
+                Assert.True(p.Until(() => WorldMap_FieldManager.instance.GetLocalPlayerController().pcState.curState == E_PC_State.ROLL));
+                Assert.Contains("lbl_Time \"2\"", p.Do("show " + Dodge));
             }
         }
-    
+
+        // Job 15, the tanker's guard and a grab: its dodge button held is its guard, whose buff the server shows (its
+        // icon on the HUD) and ends; the grab (after the battle catch's search for a stunned monster near the hero, which
+        // measures the ground's height that only the engine's physics gives) holds the wolf, whose two hits (events of
+        // the grab's clip: the test fires them) kill it.
+        [Fact]
+        public void TheTankersGuardShowsItsBuffAndItsGrabKillsTheWolf()
+        {
+            using (Player p = Player.Launch("7178"))
+            {
+                const string Tanker = "click UI_CharacterSelect_Renewal/Page_SelectInfo/Btn_Tanker";
+                Assert.True(p.Until(() => p.Active(Player.RecentServer)));
+                p.Do("click " + Player.RecentServer);
+                Assert.True(p.Until(() => p.AtCharacterSelect));
+                p.Do(Tanker, "click " + Player.SelectButton, "type " + Player.NicknameInput + " Warden", "click " + Player.NicknameOk);
+                Assert.True(p.Until(() => !WorldMap_PacketManager.instance.isCharacterChangeSelect));
+                p.Do(Tanker, "click " + Player.SelectButton);
+                Assert.True(p.Until(() => p.Scene == Player.Lobby && WorldMapLobby.instance != null && !WorldMap_PacketManager.instance.packetProcessLock, 20000));
+                p.Do("wait 10", ToField);
+                Assert.True(p.Until(() => p.Scene == "Level_Field_A" && WorldMap_FieldManager.instance.GetLocalPlayerController() != null, 20000));
+
+                const string Guard = "UI_WorldMap/UI/Common/Bottom_Right/UI_Buttons/Btn_DODGE", Buffs = "UI_WorldMap/UI/Common/Top_Left/UI_UserInfo/Buff/Frame";
+                WorldMap_PC_Controller pc = WorldMap_FieldManager.instance.GetLocalPlayerController();
+                p.Do("wait 30", "press " + Guard, "wait 10", "release " + Guard);
+                Assert.True(p.Until(() => p.Do("show " + Buffs).Contains("sprite=icon_buff_guard")));
+                Assert.True(pc.isGuard);
+                Assert.True(p.Until(() => !pc.isGuard, 10000));
+                Assert.DoesNotContain("icon_buff_guard", p.Do("wait 2", "show " + Buffs));
+
+                pc.pcState.SendGrabAttackPacket(907001);
+                Assert.True(p.Until(() => pc.pcState.curState == E_PC_State.BACKHOLD));
+                pc.pcState.BackHoldHit();
+                pc.pcState.BackHoldHit();
+                Assert.True(p.Until(() => p.Do("show UI_WorldMap/UI/Field").Contains("EXP +40")));
+                Assert.Contains("LabelHP \"0/20\"", p.Do("show UI_WorldMap/UI/Field/UI_MonsterInfo"));
+            }
+        }
+
 
         // Job 16: the first skill's button sends it; the reply starts its cool-down on the button; its hit (an event of
         // the skill's animation clip, which only the engine's animation fires: the test fires it, as the clip would)
@@ -166,7 +339,7 @@ namespace Game.Tests
                 const string Icon = "UI_WorldMap/UI/Common/Top_Left/UI_UserInfo/Character/spt_PKModeIcon", Pk = "UI_WorldMap/UI/PkMode(Clone)";
                 p.Do("wait 10", "click " + Icon);
                 Assert.True(p.Until(() => p.Active(Pk)));
-                Assert.False(p.Active(Pk + "/MyPkRecord/Pk_Record/spt_Kill_Record_00"));
+                Assert.True(p.Until(() => !p.Active(Pk + "/MyPkRecord/Pk_Record/spt_Kill_Record_00")));
 
                 p.Do("click " + Pk + "/PKSelectWindow/PKModeButton/btn_PKMode_Murderer");
                 Assert.True(p.Until(() => p.Do("show " + Icon).Contains("sprite=icon_status_04")));
