@@ -4,7 +4,9 @@
 /// </summary>
 public static class EventType
 {
-    public const int UI = 16;
+    // The two screens that name it (the guild info and guild attendance panels, with UI_WINDOW_LIST) hear the
+    // events CommonMethod sends them under the tooltip key (CreateEventOpenGuildInfo, CreateEventOpenGuildAttendance).
+    public const int UI = EventManager.EventType.TOOLTIP;
     public const int BATTLE = 594;
     public const int CID_OpenPopup_UIGuildWar = 603;
     public const int GUILDWARLOBBY = 604;

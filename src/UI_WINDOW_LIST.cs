@@ -4,10 +4,11 @@
 /// </summary>
 public enum UI_WINDOW_LIST
 {
-    OPEN_GUILD_ATTENDANCE = 508,
-    CLOSE_GUILD_ATTENDANCE = 509,
-    OPEN_GUILD_INFO = 510,
-    CLOSE_GUILD_INFO = 511,
+    // The guild panels' open and close: the UI_Common.EventTooltip ids of the same names, which CommonMethod sends.
+    OPEN_GUILD_ATTENDANCE = (int)UI_Common.EventTooltip.OPEN_GUILD_ATTENDANCE,
+    CLOSE_GUILD_ATTENDANCE = (int)UI_Common.EventTooltip.CLOSE_GUILD_ATTENDANCE,
+    OPEN_GUILD_INFO = (int)UI_Common.EventTooltip.OPEN_GUILD_INFO,
+    CLOSE_GUILD_INFO = (int)UI_Common.EventTooltip.CLOSE_GUILD_INFO,
     OPEN_USER_INFO_DETAIL = 512,
     CLOSE_USER_INFO_DETAIL = 513,
 }

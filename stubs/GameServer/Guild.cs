@@ -235,7 +235,8 @@ namespace GameServer
             router.On(WorldMap_CM_Protocol.CM_GUILD_MEMBER_APPROVAL, (s, r) =>
             {
                 GuildRecord g = Of(s.Hero).Guild;
-                Hero h = g?.Applicants.FirstOrDefault(a => a.Id == (long)r.U64());
+                long id = (long)r.U64();
+                Hero h = g?.Applicants.FirstOrDefault(a => a.Id == id);
                 if (h == null || Of(s.Hero).Grade == 0)
                     return;
                 foreach (GuildRecord other in Guilds)
@@ -263,7 +264,8 @@ namespace GameServer
             router.On(WorldMap_CM_Protocol.CM_GUILD_AUTHORITY, (s, r) =>
             {
                 GuildRecord g = Of(s.Hero).Guild;
-                Hero h = g?.Members.FirstOrDefault(m => m.Id == (long)r.U64());
+                long id = (long)r.U64();
+                Hero h = g?.Members.FirstOrDefault(m => m.Id == id);
                 if (h == null || g.Master != s.Hero || h == s.Hero)
                     return;
                 g.Master = h;
@@ -279,7 +281,8 @@ namespace GameServer
             router.On(WorldMap_CM_Protocol.CM_GUILD_MEMBER_EXILE, (s, r) =>
             {
                 GuildRecord g = Of(s.Hero).Guild;
-                Hero h = g?.Members.FirstOrDefault(m => m.Id == (long)r.U64());
+                long id = (long)r.U64();
+                Hero h = g?.Members.FirstOrDefault(m => m.Id == id);
                 if (h == null || Of(s.Hero).Grade <= Of(h).Grade)
                     return;
                 Leave(g, h);

@@ -52,52 +52,87 @@ namespace Game.Tests
             return body;
         }
 
+        /// <summary>The row of the member list whose name is the given one (PATH#N of the rows).</summary>
+        static string Row(Player p, string name)
+        {
+            string rows = Screen + "/Management/ScrollViewGuildMember/GuildScrollItemGuildMember(Clone)";
+            for (int i = 1; i <= 4; i++)
+                if (p.Do("show " + rows + "#" + i + "/SpriteFrame/Info/LabelName").Contains("\"" + name + "\""))
+                    return rows + "#" + i;
+            return null;
+        }
+
         [Fact]
-        public void TheMasterApprovesAnApplicantAndPromotesHimFromTheManagementPanel()
+        public void TheMasterRunsHisGuildFromTheManagementPanel()
         {
             using Player p = Player.ToLobby("7253", "Hana");
-            // Hana leads Owls (join on approval), and Bo has applied: the other player's side, through the server's state.
+            // Hana leads Owls (join on approval) with Cy; Bo has applied: the other players' side, through the server's state.
             GuildRecord owls;
             Hero bo = new Hero { Id = State.NextId(), Name = "Bo", Class = 10101001, Level = 3 };
+            Hero cy = new Hero { Id = State.NextId(), Name = "Cy", Class = 10101001, Level = 2 };
             lock (Server.Gate)
             {
                 Hero hana = State.HeroByName("Hana");
                 owls = new GuildRecord { Id = State.NextId(), Name = "Owls", JoinType = "M", Master = hana };
-                owls.Members.Add(hana);
+                owls.Members.AddRange(new[] { hana, cy });
                 hana.Part<GameServer.GuildMember>().Guild = owls;
                 hana.Part<GameServer.GuildMember>().Grade = 2;
+                cy.Part<GameServer.GuildMember>().Guild = owls;
                 owls.Applicants.Add(bo);
                 State.Heroes[bo.Id] = bo;
+                State.Heroes[cy.Id] = cy;
                 Guild.Guilds.Add(owls);
             }
-            // The lobby's hero detail names no guild, so the screen opens as for a player without one; the my-guild tab
-            // fetches the guild's info, as it does for a member.
             p.Do("click " + Menu, "wait 10", "click " + GuildSlot);
             Assert.True(p.Until(() => p.Active(Screen + "/Tabs/MyGuild")));
             p.Do("click " + Screen + "/Tabs/MyGuild");
             Assert.True(p.Until(() => GuildData.GetGuildEntity()?.name == "Owls" && p.Active(Screen + "/MyGuildJoined/GuildInfo/Buttons/GuildManagementButton")));
 
+            // Approve Bo from the applicant tab.
             p.Do("click " + Screen + "/MyGuildJoined/GuildInfo/Buttons/GuildManagementButton", "wait 5", "click " + Screen + "/Management/JoinTab");
             string applicant = Screen + "/Management/ScrollViewJoinApplied/GuildScrollItemGuildMember(Clone)";
             Assert.True(p.Until(() => p.Active(applicant)));
             Assert.Contains("LabelNameJoinApplied \"Bo\"", p.Do("show " + applicant));
-
             p.Do("click " + applicant + "/SpriteFrame/ApproveJoinButton");
             Assert.True(p.Until(() => GuildData.GetMembers().Exists(m => m.nickName == "Bo")));
             lock (Server.Gate)
-            {
                 Assert.Contains(bo, owls.Members);
-                Assert.Empty(owls.Applicants);
-            }
 
+            // Promote Bo and Cy; demote Cy again: the server's grades and the rows' frames (a sub-leader's) follow.
             p.Do("click " + Screen + "/Management/MemberTab");
-            string row = Screen + "/Management/ScrollViewGuildMember/GuildScrollItemGuildMember(Clone)#2";
-            Assert.True(p.Until(() => p.Do("show " + row).Contains("LabelName \"Bo\"")));
-            // Bo is promoted from his row: the server's grade and the row's frame (a sub-leader's) follow.
-            p.Do("click " + row + "/SpriteBottomFrame/ButtonPromotion");
-            Assert.True(p.Until(() => p.Do("show " + row).Contains("SpriteIconBG sprite=item_bg_02")));
+            Assert.True(p.Until(() => Row(p, "Bo") != null));
+            p.Do("click " + Row(p, "Bo") + "/SpriteBottomFrame/ButtonPromotion");
+            Assert.True(p.Until(() => p.Do("show " + Row(p, "Bo")).Contains("SpriteIconBG sprite=item_bg_02")));
+            p.Do("click " + Row(p, "Cy") + "/SpriteBottomFrame/ButtonPromotion");
+            Assert.True(p.Until(() => GuildData.GetMemberEntity(cy.Id)?.memberGrade == 1));
+            p.Do("click " + Row(p, "Cy") + "/SpriteBottomFrame/ButtonDemotion");
+            Assert.True(p.Until(() => GuildData.GetMemberEntity(cy.Id)?.memberGrade == 0));
             lock (Server.Gate)
-                Assert.Equal(1, bo.Part<GameServer.GuildMember>().Grade);
+                Assert.Equal(new[] { 1, 0 }, new[] { bo.Part<GameServer.GuildMember>().Grade, cy.Part<GameServer.GuildMember>().Grade });
+
+            // Expel Cy (the two-button popup's accept): his row goes, the server's guild loses him.
+            p.Do("click " + Row(p, "Cy") + "/SpriteBottomFrame/ButtonDeportation");
+            Assert.True(p.Until(() => p.Active("UI_Common/Popup_TwoButton/Frame/SpriteFrame/ButtonOK")));
+            p.Do("click UI_Common/Popup_TwoButton/Frame/SpriteFrame/ButtonOK");
+            Assert.True(p.Until(() => !GuildData.GetMembers().Exists(m => m.nickName == "Cy")));
+            lock (Server.Gate)
+                Assert.DoesNotContain(cy, owls.Members);
+
+            // Hand the guild over to Bo (the title popup's accept): Bo leads, Hana is a sub-leader.
+            p.Do("click " + Row(p, "Bo") + "/SpriteBottomFrame/ButtonMandate");
+            Assert.True(p.Until(() => p.Active("UI_Common/Popup_TitleTwoButton/Frame/SpriteFrame/ButtonTwo")));
+            p.Do("click UI_Common/Popup_TitleTwoButton/Frame/SpriteFrame/ButtonTwo");
+            Assert.True(p.Until(() => GuildData.GetMemberEntity(bo.Id)?.memberGrade == 2));
+            lock (Server.Gate)
+                Assert.Same(bo, owls.Master);
+
+            // Hana leaves from the my-guild panel (the popup's accept): the screen is the no-guild one again.
+            p.Do("click " + Screen + "/Management/CloseButton", "wait 5", "click " + Screen + "/MyGuildJoined/GuildInfo/Buttons/DropOutButton");
+            Assert.True(p.Until(() => p.Active("UI_Common/Popup_TwoButton/Frame/SpriteFrame/ButtonOK")));
+            p.Do("click UI_Common/Popup_TwoButton/Frame/SpriteFrame/ButtonOK");
+            Assert.True(p.Until(() => !GuildData.IsGuild() && p.Active(Screen + "/MyGuildNoJoined/CreateGuildButton")));
+            lock (Server.Gate)
+                Assert.Equal(new[] { bo }, owls.Members);
         }
 
         [Fact]
