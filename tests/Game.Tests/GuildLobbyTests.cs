@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The guild lobby's jobs (45, 42's donation, the guild tools of 43-44): a guild master goes from the town to the guild lobby.</summary>
+    /// <summary>The guild lobby's jobs (45, 42's donation and attendance, the guild tools of 43-44): a guild master goes from the town to the guild lobby.</summary>
     public class GuildLobbyTests
     {
         const string Raid = "UI_WorldMap/UI/Panel_Dungeon/Frame/Slot_Panel/RaidView/Slot(Clone)";
@@ -13,9 +13,10 @@ namespace Game.Tests
         {
             using Player p = Player.ToLobby("7255", "Ude");
             GuildRecord lions;
+            Hero ude;
             lock (Server.Gate)
             {
-                Hero ude = State.HeroByName("Ude");
+                ude = State.HeroByName("Ude");
                 lions = new GuildRecord { Id = State.NextId(), Name = "Lions", JoinType = "A", Master = ude };
                 lions.Members.Add(ude);
                 ude.Part<GameServer.GuildMember>().Guild = lions;
@@ -38,11 +39,27 @@ namespace Game.Tests
             p.Do("click SupportManager/UI_GuildDonation(Clone)/DonationButton");
             Assert.True(p.Until(() => { lock (Server.Gate) return lions.Gold == 100; }));
 
+            // Attendance (job 42): the shortcut bar's button opens the panel with the server's count; attending counts Ude.
+            const string Attend = "UI_Common/Panel_GuildAttendance";
+            p.Do("click UI_WorldMap/UI/Lobby/UI_Shortcut_MMO/Frame/btn_GuildAttendance");
+            Assert.True(p.Until(() => p.Active(Attend + "/AttendButton")));
+            p.Do("click " + Attend + "/AttendButton");
+            Assert.True(p.Until(() => { lock (Server.Gate) return ude.Part<GameServer.GuildMember>().Attendance == 1; }));
+            Assert.True(p.Until(() => p.Do("show " + Attend + "/Guage/CurrPoint").Contains("Label \"1P\"")));
+            p.Do("click " + Attend + "/CloseButton");
+
             // The raid list (the server's raid info): Guild_Raid's raid, locked; its slot asks to unlock it for its price.
             p.Do("click UI_WorldMap/UI/Lobby/UI_Shortcut_MMO/Frame/btn_GuildRaid");
             Assert.True(p.Until(() => p.Active(Raid + "/Frame/lock")));
             p.Do("click " + Raid);
             Assert.True(p.Until(() => p.Active("UI_Common/Popup_TwoButton_Cost/Frame/ConfirmButton")));
+            p.Do("click UI_Common/Popup_TwoButton_Cost/Frame/ConfirmButton");
+            Assert.True(p.Until(() => { lock (Server.Gate) return lions.RaidsUnlocked.Count == 1; }));
+            // Open (the two-cost popup's guild gold, the row's second cost): the server opens it for the guild's members.
+            p.Do("wait 10", "click " + Raid);
+            Assert.True(p.Until(() => p.Active("UI_Common/TwoCostButton/Frame/ConfirmButton_02")));
+            p.Do("click UI_Common/TwoCostButton/Frame/ConfirmButton_02");
+            Assert.True(p.Until(() => { lock (Server.Gate) return lions.RaidOpen != 0; }));
         }
     }
 }
