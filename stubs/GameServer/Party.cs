@@ -184,7 +184,8 @@ namespace GameServer
                     Hero h = Of(s.Hero).Party?.Members.FirstOrDefault(m => m.Id == key);
                     if (h == null)
                         return;
-                    s.Hero.MapId = h.MapId;
+                    s.Hero.Part<Place>().Region = h.Part<Place>().Region;
+                    s.Hero.Part<Place>().Scene = h.Part<Place>().Scene;
                     s.Hero.X = h.X;
                     s.Hero.Y = h.Y;
                     s.Hero.Z = h.Z;
@@ -306,10 +307,11 @@ namespace GameServer
             return p.Members.Select(m => State.SessionOf(m)).Where(x => x != null).ToList();
         }
 
-        /// <summary>CSPACKET_PARTYMEMBERINFO: key 8, nickname 34, class, level, region, object id.</summary>
+        /// <summary>CSPACKET_PARTYMEMBERINFO: key 8, nickname 34, class, level, region (World's place; 0, which the client shows as offline, for a hero not in the world), object id.</summary>
         static void MemberInfo(PacketWriter w, Hero h)
         {
-            w.U64((ulong)h.Id).WFixed(h.Name, 34).U32((uint)h.Class).U32((uint)h.Level).U32((uint)h.MapId).U32(ObjectId(h));
+            int region = State.SessionOf(h) != null ? h.Part<Place>().Region : 0;
+            w.U64((ulong)h.Id).WFixed(h.Name, 34).U32((uint)h.Class).U32((uint)h.Level).U32((uint)region).U32(ObjectId(h));
         }
 
         /// <summary>CSPACKET_PARTY_BOARDINFO: board id 8, title 22, four members (nickname 34, class, level).</summary>

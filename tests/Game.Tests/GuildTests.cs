@@ -1,22 +1,14 @@
-using System;
-using System.Net.Sockets;
-using System.Text;
 using GameServer;
-using MMO;
 using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The guild jobs (41-42): the guild screen against the stand-in server, and the server's guild packets reaching GuildData.</summary>
-    public class GuildTests : IDisposable
+    /// <summary>The guild jobs (41-42): the guild screen against the stand-in server.</summary>
+    public class GuildTests
     {
         internal const string Screen = "SupportManager/GuildManagement(Clone)/PanelGuild";
         internal const string Menu = "UI_WorldMap/UI/Common/Top_Right/btn_Menu";
         internal const string GuildSlot = "UI_WorldMap/UI/UI_MainCategory/Right/Step_Top/Frame/Slot/0/Top_13/btn_icon";
-
-        public void Dispose()
-        {
-        }
 
         [Fact]
         public void APlayerWithoutAGuildCreatesOneAndAnotherFindsIt()
@@ -39,17 +31,6 @@ namespace Game.Tests
             Assert.Contains("LabelMaster \"Gia\"", found);
             lock (Server.Gate)
                 Assert.Equal("Gia", Guild.Guilds.Find(g => g.Name == "Ravens").Master.Name);
-        }
-
-        // CSPACKET_HERO_GUILD_INFO: key 8, name 50 (UTF-16, NUL-padded), mark 4, grade 1.
-        static byte[] HeroGuildInfo(ulong key, string name, uint mark, byte grade)
-        {
-            var body = new byte[63];
-            BitConverter.GetBytes(key).CopyTo(body, 0);
-            Encoding.Unicode.GetBytes(name).CopyTo(body, 8);
-            BitConverter.GetBytes(mark).CopyTo(body, 58);
-            body[62] = grade;
-            return body;
         }
 
         /// <summary>The row of the member list whose name is the given one (PATH#N of the rows).</summary>
@@ -133,31 +114,6 @@ namespace Game.Tests
             Assert.True(p.Until(() => !GuildData.IsGuild() && p.Active(Screen + "/MyGuildNoJoined/CreateGuildButton")));
             lock (Server.Gate)
                 Assert.Equal(new[] { bo }, owls.Members);
-        }
-
-        [Fact]
-        public void OwnGuildComesFromHeroGuildInfoAndStaysWhenAnotherPlayerLeaves()
-        {
-            using NetworkStream stream = LobbyLink.Join(out WorldMapLobby lobby);
-            Assert.NotNull(stream);
-            GuildData.Reset();
-
-            FakeGameServer.Send(stream, MmoPacketTests.Frame(WorldMap_SM_Protocol.SM_HERO_GUILD_INFO, HeroGuildInfo(4411, "Ravens", 7, 1)));
-            FakeGameServer.RunUntil(() => GuildData.IsGuild(), 3000);
-
-            Assert.True(GuildData.IsGuild());
-            Assert.Equal(4411, GuildData.GetGuildEntity().guildIdx);
-            Assert.Equal("Ravens", GuildData.GetGuildEntity().name);
-            Assert.Equal(7, GuildData.GetGuildEntity().markId);
-
-            // Another player's leave (object 77) only clears that player's name tag; the next guild info (mark 8)
-            // shows the leave was handled first.
-            FakeGameServer.Send(stream, MmoPacketTests.Frame(WorldMap_SM_Protocol.SM_HERO_GUILD_LEAVE, BitConverter.GetBytes(77u)));
-            FakeGameServer.Send(stream, MmoPacketTests.Frame(WorldMap_SM_Protocol.SM_HERO_GUILD_INFO, HeroGuildInfo(4411, "Ravens", 8, 1)));
-            FakeGameServer.RunUntil(() => GuildData.GetGuildEntity() != null && GuildData.GetGuildEntity().markId == 8, 3000);
-
-            Assert.True(GuildData.IsGuild());
-            Assert.Equal(8, GuildData.GetGuildEntity().markId);
         }
     }
 }

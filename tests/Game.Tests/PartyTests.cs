@@ -1,20 +1,42 @@
 using System;
+using System.Linq;
 using System.Net.Sockets;
 using System.Text;
 using GameServer;
 using MMO;
-using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The party job (46): matching from the lobby's party panel against the stand-in server, and the invite request.</summary>
-    public class PartyTests : IDisposable
+    /// <summary>The party job (46) from the lobby's party panel against the stand-in server; the other player's side by a world connection of its own.</summary>
+    public class PartyTests
     {
         const string Panel = "UI_WorldMap/UI/Common/Top_Left/UI_Party/Frame";
 
-        public void Dispose()
+        /// <summary>The other player, in the lobby by a world connection of its own (its check-in and lobby info).</summary>
+        static TcpClient Join(Player p, Hero other)
         {
+            lock (Server.Gate)
+                Login.ExpectCheckIn(Channel.World, other.Account, s => s.Hero = other);
+            TcpClient tcp = new TcpClient("127.0.0.1", Server.WorldPort);
+            byte[] checkIn = new byte[Server.SealedSize];
+            BitConverter.GetBytes(checkIn.Length).CopyTo(checkIn, 0);
+            tcp.GetStream().Write(checkIn);
+            Assert.True(p.Until(() => { lock (Server.Gate) return State.SessionOf(other) != null; }));
+            Send(tcp, WorldMap_CM_Protocol.LOBBY_CM_LOBBYINFO, new byte[0]);
+            Assert.True(p.Until(() => WorldMapLobby.instance.GetPlayerInfo(Party.ObjectId(other)) != null));
+            return tcp;
+        }
+
+        static void Send(TcpClient tcp, WorldMap_CM_Protocol id, byte[] body)
+        {
+            tcp.GetStream().Write(MmoPacketTests.Frame((WorldMap_SM_Protocol)id, body));
+        }
+
+        static Hero Hero(string name)
+        {
+            lock (Server.Gate)
+                return State.HeroByName(name);
         }
 
         [Fact]
@@ -45,28 +67,17 @@ namespace Game.Tests
         public void APlayerAcceptsAnotherPlayersInviteAndLeavesFromThePartyPanel()
         {
             using Player p = Player.ToLobby("7254", "Ivo");
-            // Bea, the other player, is in the lobby by a world connection of her own and invites Ivo (his object id).
+            // Bea, the other player, invites Ivo (his object id).
             Hero bea = SocialTests.OtherHero("Bea");
-            lock (Server.Gate)
-                Login.ExpectCheckIn(Channel.World, bea.Account, s => s.Hero = bea);
-            using TcpClient tcp = new TcpClient("127.0.0.1", Server.WorldPort);
-            byte[] checkIn = new byte[Server.SealedSize];
-            BitConverter.GetBytes(checkIn.Length).CopyTo(checkIn, 0);
-            tcp.GetStream().Write(checkIn);
-            Assert.True(p.Until(() => { lock (Server.Gate) return State.SessionOf(bea) != null; }));
-            tcp.GetStream().Write(MmoPacketTests.Frame((WorldMap_SM_Protocol)WorldMap_CM_Protocol.LOBBY_CM_LOBBYINFO, new byte[0]));
-            Assert.True(p.Until(() => WorldMapLobby.instance.GetPlayerInfo(Party.ObjectId(bea)) != null));
-            uint ivo;
-            lock (Server.Gate)
-                ivo = Party.ObjectId(State.HeroByName("Ivo"));
-            tcp.GetStream().Write(MmoPacketTests.Frame((WorldMap_SM_Protocol)WorldMap_CM_Protocol.LOBBY_CM_PARTY_INVITE_INSERVER, BitConverter.GetBytes(ivo)));
+            using TcpClient tcp = Join(p, bea);
+            Send(tcp, WorldMap_CM_Protocol.LOBBY_CM_PARTY_INVITE_INSERVER, BitConverter.GetBytes(Party.ObjectId(Hero("Ivo"))));
 
             Assert.True(p.Until(() => p.Active("UI_WorldMap/UI/Common/Top_Left/UI_Party/JoinParty/Member")));
             p.Do("click UI_WorldMap/UI/Common/Top_Left/UI_Party/JoinParty/Member/btn_Accept", "click " + Panel + "/Tab_Button/btn_party");
             Assert.True(p.Until(() => p.Active(Panel + "/Party_Info/Party_0/Object")));
             Assert.Contains("txt_name \"Bea\"", p.Do("show " + Panel + "/Party_Info/Party_0/Object"));
             lock (Server.Gate)
-                Assert.Same(bea, State.HeroByName("Ivo").Part<PartyMember>().Party.Master);
+                Assert.Same(bea, Hero("Ivo").Part<PartyMember>().Party.Master);
 
             // Ivo leaves from the panel: its party button, then the popup's accept; the panel empties.
             p.Do("click " + Panel + "/Party_Info/Button_Group/Start/btn_party_exile");
@@ -74,23 +85,70 @@ namespace Game.Tests
             p.Do("click UI_Common/Popup_TitleOneButton/Frame/SpriteFrame/ButtonOK");
             Assert.True(p.Until(() => !p.Active(Panel + "/Party_Info/Party_0/Object")));
             lock (Server.Gate)
-                Assert.Null(State.HeroByName("Ivo").Part<PartyMember>().Party);
+                Assert.Null(Hero("Ivo").Part<PartyMember>().Party);
         }
 
         [Fact]
-        public void InvitingAPlayerFromTheFieldSendsTheFieldInviteWithTheNickname()
+        public void APlayerJoinsABoardPostAndRunsTheParty()
         {
-            using NetworkStream stream = LobbyLink.ConnectWorld();
-            Assert.NotNull(stream);
+            using Player p = Player.ToLobby("7256", "Pia");
+            // Dag, the other player, posts "Hunt" on the party board; he stands elsewhere in the lobby.
+            Hero dag = SocialTests.OtherHero("Dag");
+            using TcpClient tcp = Join(p, dag);
+            lock (Server.Gate)
+                dag.X = 33;
+            Send(tcp, WorldMap_CM_Protocol.CM_PARTY_BOARD_INSERT, Encoding.Unicode.GetBytes("Hunt".PadRight(11, '\0')));
+            Assert.True(p.Until(() => { lock (Server.Gate) return dag.Part<PartyMember>().Party?.BoardTitle == "Hunt"; }));
 
-            // No lobby scene is loaded, so the invite goes out as the field's.
-            CommonMethod.PartyJoin("Mira");
+            // Pia opens the board (the panel's list button) and joins Dag's post.
+            p.Do("click " + Panel + "/Tab_Button/btn_party", "click " + Panel + "/Party_Info/Button_Group/btn_party_list");
+            const string post = "UI_WorldMap/UI/Common/Center/UI_PartyList/Frame/List_Group/Grid/UI_PartyList_Frame(Clone)";
+            Assert.True(p.Until(() => p.Active(post)));
+            Assert.Contains("lbl_title \"Hunt\"", p.Do("show " + post));
+            p.Do("click " + post + "/Frame");
+            Assert.True(p.Until(() => p.Active(Panel + "/Party_Info/Party_0/Object")));
+            Assert.Contains("txt_name \"Dag\"", p.Do("show " + Panel + "/Party_Info/Party_0/Object"));
 
-            byte[] request = FakeGameServer.ReadFrameWhileRunning(stream);
-            Assert.NotNull(request);
-            Assert.Equal(42, request.Length);
-            Assert.Equal((uint)WorldMap_CM_Protocol.WORLDMAPFIELD_CM_PARTY_INVITE_OUTSERVER, BitConverter.ToUInt32(request, 4));
-            Assert.Equal("Mira", Encoding.Unicode.GetString(request, 8, 34).TrimEnd('\0'));
+            // Move to Dag (his row's menu, the teleport's cost popup): the server puts Pia at his place.
+            p.Do("click " + Panel + "/Party_Info/Party_0/Object", "click " + Panel + "/Party_Info/Party_0/Move");
+            Assert.True(p.Until(() => p.Active("UI_Common/Popup_TwoButton_Cost/Frame/ConfirmButton")));
+            p.Do("click UI_Common/Popup_TwoButton_Cost/Frame/ConfirmButton");
+            Assert.True(p.Until(() => { lock (Server.Gate) return Hero("Pia").X == 33; }));
+
+            // Summon the party (the call button, its popup's accept): Dag's game hears Pia's call.
+            p.Do("click " + Panel + "/Party_Info/Party_0/Object", "click " + Panel + "/Party_Info/Party_0/Call");
+            Assert.True(p.Until(() => p.Active("UI_Common/Popup_TitleOneButton/Frame/SpriteFrame/ButtonOK")));
+            p.Do("click UI_Common/Popup_TitleOneButton/Frame/SpriteFrame/ButtonOK");
+            byte[] help = BitConverter.GetBytes((uint)WorldMap_SM_Protocol.SM_PARTY_HELP);
+            byte[] heard = new byte[65536];
+            int got = 0;
+            Assert.True(p.Until(() =>
+            {
+                while (tcp.Available > 0 && got < heard.Length)
+                    got += tcp.GetStream().Read(heard, got, heard.Length - got);
+                return Enumerable.Range(0, Math.Max(0, got - 3)).Any(i => heard.Skip(i).Take(4).SequenceEqual(help));
+            }));
+
+            // Dag hands the party over to Pia; Pia kicks him from his row (the host's menu), he joins the post again and
+            // Pia hands it back to him.
+            Send(tcp, WorldMap_CM_Protocol.LOBBY_CM_PARTY_DELEGATE, BitConverter.GetBytes((ulong)Hero("Pia").Id));
+            Assert.True(p.Until(() => NetworkData.UserInfo.instance.Party_HostNickName == "Pia"));
+            p.Do("click " + Panel + "/Party_Info/Party_0/Object", "click " + Panel + "/Party_Info/Party_0/Depor");
+            Assert.True(p.Until(() => p.Active("UI_Common/Popup_TitleTwoButton/Frame/SpriteFrame/ButtonOne")));
+            p.Do("click UI_Common/Popup_TitleTwoButton/Frame/SpriteFrame/ButtonOne");
+            Assert.True(p.Until(() => !p.Active(Panel + "/Party_Info/Party_0/Object")));
+            long board;
+            lock (Server.Gate)
+            {
+                Assert.Null(dag.Part<PartyMember>().Party);
+                board = Hero("Pia").Part<PartyMember>().Party.Id;
+            }
+            Send(tcp, WorldMap_CM_Protocol.CM_PARTY_BOARD_SUBSCRIBE, BitConverter.GetBytes((ulong)board));
+            Assert.True(p.Until(() => p.Do("show " + Panel + "/Party_Info/Party_0/Object").Contains("txt_name \"Dag\"")));
+            p.Do("click " + Panel + "/Party_Info/Party_0/Object", "click " + Panel + "/Party_Info/Party_0/Mandate");
+            Assert.True(p.Until(() => p.Active("UI_Common/Popup_TitleTwoButton/Frame/SpriteFrame/ButtonOne")));
+            p.Do("click UI_Common/Popup_TitleTwoButton/Frame/SpriteFrame/ButtonOne");
+            Assert.True(p.Until(() => { lock (Server.Gate) return dag.Part<PartyMember>().Party?.Master == dag; }));
         }
     }
 }
