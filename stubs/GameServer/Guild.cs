@@ -410,7 +410,7 @@ namespace GameServer
 
             // Job 45: the guild raid. Guild_Raid's rows name the raids; unlock needs the row's guild level and costs
             // its unlock value of guild gold, open costs its first open value and lasts its first open time
-            // (minutes); a reservation answers with this program's world-map address.
+            // (minutes); a reservation answers with this program's world-map address and announces the raid scene's field check-in.
             router.On(WorldMap_CM_Protocol.CM_GUILD_RAID_INFO, (s, r) => RaidInfo(s));
             router.On(WorldMap_CM_Protocol.CM_GUILD_RAID_UNLOCK, (s, r) =>
             {
@@ -444,6 +444,17 @@ namespace GameServer
                 uint id = r.U32();
                 if (g == null || g.RaidOpen != id || g.RaidEnd < DateTimeOffset.UtcNow.ToUnixTimeSeconds())
                     return;
+                // The client checks out and checks in at the raid's scene (Scene_total's row of the raid's id), a field:
+                // the hero stands at its region's first area.
+                Hero h = s.Hero;
+                Place place = h.Part<Place>();
+                place.Scene = (int)id;
+                place.Region = World.RegionOfScene((int)id);
+                Login.ExpectCheckIn(Channel.World, h.Account, joined =>
+                {
+                    joined.Hero = h;
+                    World.EnterField(joined);
+                });
                 s.Send(WorldMap_SM_Protocol.SM_GUILD_RAID_RESERVE, w => w.U32(id).SockAddr(Server.Address, Server.WorldPort));
             });
 

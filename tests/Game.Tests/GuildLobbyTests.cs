@@ -60,6 +60,9 @@ namespace Game.Tests
             Assert.True(p.Until(() => p.Active("UI_Common/TwoCostButton/Frame/ConfirmButton_02")));
             p.Do("click UI_Common/TwoCostButton/Frame/ConfirmButton_02");
             Assert.True(p.Until(() => { lock (Server.Gate) return lions.RaidOpen != 0; }));
+            // Book and enter: the open raid's slot reserves a place; the game goes to the raid's scene and checks in there.
+            p.Do("wait 10", "click " + Raid);
+            Assert.True(p.Until(() => p.Scene == "Level_GuildRaid_A" && WorldMap_FieldManager.instance?.GetLocalPlayerController() != null, 20000));
         }
     }
 }
