@@ -107,8 +107,13 @@ namespace Game.Tests
             lock (Server.Gate)
                 Assert.Same(bo, owls.Master);
 
-            // Hana leaves from the my-guild panel (the popup's accept): the screen is the no-guild one again.
-            p.Do("click " + Screen + "/Management/CloseButton", "wait 5", "click " + Screen + "/MyGuildJoined/GuildInfo/Buttons/DropOutButton");
+            // Hana signs up for the guild war (job 44's sign-up: the joined panel's war button), then leaves from that
+            // panel (the popup's accept): the screen is the no-guild one again.
+            p.Do("click " + Screen + "/Management/CloseButton", "wait 5", "click " + Screen + "/MyGuildJoined/GuildInfo/Buttons/EnterWarButton");
+            Assert.True(p.Until(() => GuildData.GetMyEntity()?.isEntryWar == 1));
+            lock (Server.Gate)
+                Assert.True(State.HeroByName("Hana").Part<GameServer.GuildMember>().EntryWar);
+            p.Do("click " + Screen + "/MyGuildJoined/GuildInfo/Buttons/DropOutButton");
             Assert.True(p.Until(() => p.Active("UI_Common/Popup_TwoButton/Frame/SpriteFrame/ButtonOK")));
             p.Do("click UI_Common/Popup_TwoButton/Frame/SpriteFrame/ButtonOK");
             Assert.True(p.Until(() => !GuildData.IsGuild() && p.Active(Screen + "/MyGuildNoJoined/CreateGuildButton")));
