@@ -285,7 +285,7 @@ namespace GameServer
                 Hero h = g?.Members.FirstOrDefault(m => m.Id == id);
                 if (h == null || Of(s.Hero).Grade <= Of(h).Grade)
                     return;
-                Leave(g, h);
+                Leave(g, h, true);
                 s.Send(WorldMap_SM_Protocol.SM_GUILD_MEMBER_EXILE, w => w.U64((ulong)h.Id));
             });
             router.On(WorldMap_CM_Protocol.CM_GUILD_MEMBER_UNREGIST, (s, r) =>
@@ -295,7 +295,7 @@ namespace GameServer
                 bool stays = g == null || (g.Master == s.Hero && g.Members.Count > 1);
                 if (!stays)
                 {
-                    Leave(g, s.Hero);
+                    Leave(g, s.Hero, false);
                     if (g.Members.Count == 0)
                         Guilds.Remove(g);
                 }
@@ -539,7 +539,11 @@ namespace GameServer
                 g.Members.Add(h);
         }
 
-        static void Leave(GuildRecord g, Hero h)
+        /// <summary>
+        /// A hero leaves or is expelled: the world's other games hear it (SM_HERO_GUILD_LEAVE: its name tag's guild goes), and an
+        /// expelled hero's own game too (it drops its guild); one who leaves has its own game's reply instead.
+        /// </summary>
+        static void Leave(GuildRecord g, Hero h, bool tellSelf)
         {
             g.Members.Remove(h);
             Of(h).Guild = null;
@@ -549,6 +553,8 @@ namespace GameServer
                 g.Master = g.Members[0];
                 Of(g.Master).Grade = 2;
             }
+            foreach (Session o in Server.Sessions(Channel.World).Where(o => o.Hero != null && (tellSelf || o.Hero != h)).ToList())
+                o.Send(WorldMap_SM_Protocol.SM_HERO_GUILD_LEAVE, w => w.U32(Party.ObjectId(h)));
         }
 
         static long Gold(Hero h)
