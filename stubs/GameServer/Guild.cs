@@ -235,7 +235,8 @@ namespace GameServer
             router.On(WorldMap_CM_Protocol.CM_GUILD_MEMBER_APPROVAL, (s, r) =>
             {
                 GuildRecord g = Of(s.Hero).Guild;
-                Hero h = g?.Applicants.FirstOrDefault(a => a.Id == (long)r.U64());
+                long id = (long)r.U64();
+                Hero h = g?.Applicants.FirstOrDefault(a => a.Id == id);
                 if (h == null || Of(s.Hero).Grade == 0)
                     return;
                 foreach (GuildRecord other in Guilds)
@@ -263,7 +264,8 @@ namespace GameServer
             router.On(WorldMap_CM_Protocol.CM_GUILD_AUTHORITY, (s, r) =>
             {
                 GuildRecord g = Of(s.Hero).Guild;
-                Hero h = g?.Members.FirstOrDefault(m => m.Id == (long)r.U64());
+                long id = (long)r.U64();
+                Hero h = g?.Members.FirstOrDefault(m => m.Id == id);
                 if (h == null || g.Master != s.Hero || h == s.Hero)
                     return;
                 g.Master = h;
@@ -279,10 +281,11 @@ namespace GameServer
             router.On(WorldMap_CM_Protocol.CM_GUILD_MEMBER_EXILE, (s, r) =>
             {
                 GuildRecord g = Of(s.Hero).Guild;
-                Hero h = g?.Members.FirstOrDefault(m => m.Id == (long)r.U64());
+                long id = (long)r.U64();
+                Hero h = g?.Members.FirstOrDefault(m => m.Id == id);
                 if (h == null || Of(s.Hero).Grade <= Of(h).Grade)
                     return;
-                Leave(g, h);
+                Leave(g, h, true);
                 s.Send(WorldMap_SM_Protocol.SM_GUILD_MEMBER_EXILE, w => w.U64((ulong)h.Id));
             });
             router.On(WorldMap_CM_Protocol.CM_GUILD_MEMBER_UNREGIST, (s, r) =>
@@ -292,7 +295,7 @@ namespace GameServer
                 bool stays = g == null || (g.Master == s.Hero && g.Members.Count > 1);
                 if (!stays)
                 {
-                    Leave(g, s.Hero);
+                    Leave(g, s.Hero, false);
                     if (g.Members.Count == 0)
                         Guilds.Remove(g);
                 }
@@ -407,7 +410,7 @@ namespace GameServer
 
             // Job 45: the guild raid. Guild_Raid's rows name the raids; unlock needs the row's guild level and costs
             // its unlock value of guild gold, open costs its first open value and lasts its first open time
-            // (minutes); a reservation answers with this program's world-map address.
+            // (minutes); a reservation answers with this program's world-map address and announces the raid scene's field check-in.
             router.On(WorldMap_CM_Protocol.CM_GUILD_RAID_INFO, (s, r) => RaidInfo(s));
             router.On(WorldMap_CM_Protocol.CM_GUILD_RAID_UNLOCK, (s, r) =>
             {
@@ -441,6 +444,17 @@ namespace GameServer
                 uint id = r.U32();
                 if (g == null || g.RaidOpen != id || g.RaidEnd < DateTimeOffset.UtcNow.ToUnixTimeSeconds())
                     return;
+                // The client checks out and checks in at the raid's scene (Scene_total's row of the raid's id), a field:
+                // the hero stands at its region's first area.
+                Hero h = s.Hero;
+                Place place = h.Part<Place>();
+                place.Scene = (int)id;
+                place.Region = World.RegionOfScene((int)id);
+                Login.ExpectCheckIn(Channel.World, h.Account, joined =>
+                {
+                    joined.Hero = h;
+                    World.EnterField(joined);
+                });
                 s.Send(WorldMap_SM_Protocol.SM_GUILD_RAID_RESERVE, w => w.U32(id).SockAddr(Server.Address, Server.WorldPort));
             });
 
@@ -525,7 +539,11 @@ namespace GameServer
                 g.Members.Add(h);
         }
 
-        static void Leave(GuildRecord g, Hero h)
+        /// <summary>
+        /// A hero leaves or is expelled: the world's other games hear it (SM_HERO_GUILD_LEAVE: its name tag's guild goes), and an
+        /// expelled hero's own game too (it drops its guild); one who leaves has its own game's reply instead.
+        /// </summary>
+        static void Leave(GuildRecord g, Hero h, bool tellSelf)
         {
             g.Members.Remove(h);
             Of(h).Guild = null;
@@ -535,6 +553,8 @@ namespace GameServer
                 g.Master = g.Members[0];
                 Of(g.Master).Grade = 2;
             }
+            foreach (Session o in Server.Sessions(Channel.World).Where(o => o.Hero != null && (tellSelf || o.Hero != h)).ToList())
+                o.Send(WorldMap_SM_Protocol.SM_HERO_GUILD_LEAVE, w => w.U32(Party.ObjectId(h)));
         }
 
         static long Gold(Hero h)

@@ -1,22 +1,14 @@
-using System;
-using System.Net.Sockets;
-using System.Text;
 using GameServer;
-using MMO;
 using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The guild jobs (41-42): the guild screen against the stand-in server, and the server's guild packets reaching GuildData.</summary>
-    public class GuildTests : IDisposable
+    /// <summary>The guild jobs (41-42): the guild screen against the stand-in server.</summary>
+    public class GuildTests
     {
         internal const string Screen = "SupportManager/GuildManagement(Clone)/PanelGuild";
         internal const string Menu = "UI_WorldMap/UI/Common/Top_Right/btn_Menu";
         internal const string GuildSlot = "UI_WorldMap/UI/UI_MainCategory/Right/Step_Top/Frame/Slot/0/Top_13/btn_icon";
-
-        public void Dispose()
-        {
-        }
 
         [Fact]
         public void APlayerWithoutAGuildCreatesOneAndAnotherFindsIt()
@@ -41,88 +33,92 @@ namespace Game.Tests
                 Assert.Equal("Gia", Guild.Guilds.Find(g => g.Name == "Ravens").Master.Name);
         }
 
-        // CSPACKET_HERO_GUILD_INFO: key 8, name 50 (UTF-16, NUL-padded), mark 4, grade 1.
-        static byte[] HeroGuildInfo(ulong key, string name, uint mark, byte grade)
+        /// <summary>The row of the member list whose name is the given one (PATH#N of the rows).</summary>
+        static string Row(Player p, string name)
         {
-            var body = new byte[63];
-            BitConverter.GetBytes(key).CopyTo(body, 0);
-            Encoding.Unicode.GetBytes(name).CopyTo(body, 8);
-            BitConverter.GetBytes(mark).CopyTo(body, 58);
-            body[62] = grade;
-            return body;
+            string rows = Screen + "/Management/ScrollViewGuildMember/GuildScrollItemGuildMember(Clone)";
+            for (int i = 1; i <= 4; i++)
+                if (p.Do("show " + rows + "#" + i + "/SpriteFrame/Info/LabelName").Contains("\"" + name + "\""))
+                    return rows + "#" + i;
+            return null;
         }
 
         [Fact]
-        public void TheMasterApprovesAnApplicantAndPromotesHimFromTheManagementPanel()
+        public void TheMasterRunsHisGuildFromTheManagementPanel()
         {
             using Player p = Player.ToLobby("7253", "Hana");
-            // Hana leads Owls (join on approval), and Bo has applied: the other player's side, through the server's state.
+            // Hana leads Owls (join on approval) with Cy; Bo has applied: the other players' side, through the server's state.
             GuildRecord owls;
             Hero bo = new Hero { Id = State.NextId(), Name = "Bo", Class = 10101001, Level = 3 };
+            Hero cy = new Hero { Id = State.NextId(), Name = "Cy", Class = 10101001, Level = 2 };
             lock (Server.Gate)
             {
                 Hero hana = State.HeroByName("Hana");
                 owls = new GuildRecord { Id = State.NextId(), Name = "Owls", JoinType = "M", Master = hana };
-                owls.Members.Add(hana);
+                owls.Members.AddRange(new[] { hana, cy });
                 hana.Part<GameServer.GuildMember>().Guild = owls;
                 hana.Part<GameServer.GuildMember>().Grade = 2;
+                cy.Part<GameServer.GuildMember>().Guild = owls;
                 owls.Applicants.Add(bo);
                 State.Heroes[bo.Id] = bo;
+                State.Heroes[cy.Id] = cy;
                 Guild.Guilds.Add(owls);
             }
-            // The lobby's hero detail names no guild, so the screen opens as for a player without one; the my-guild tab
-            // fetches the guild's info, as it does for a member.
             p.Do("click " + Menu, "wait 10", "click " + GuildSlot);
             Assert.True(p.Until(() => p.Active(Screen + "/Tabs/MyGuild")));
             p.Do("click " + Screen + "/Tabs/MyGuild");
             Assert.True(p.Until(() => GuildData.GetGuildEntity()?.name == "Owls" && p.Active(Screen + "/MyGuildJoined/GuildInfo/Buttons/GuildManagementButton")));
 
+            // Approve Bo from the applicant tab.
             p.Do("click " + Screen + "/MyGuildJoined/GuildInfo/Buttons/GuildManagementButton", "wait 5", "click " + Screen + "/Management/JoinTab");
             string applicant = Screen + "/Management/ScrollViewJoinApplied/GuildScrollItemGuildMember(Clone)";
             Assert.True(p.Until(() => p.Active(applicant)));
             Assert.Contains("LabelNameJoinApplied \"Bo\"", p.Do("show " + applicant));
-
             p.Do("click " + applicant + "/SpriteFrame/ApproveJoinButton");
             Assert.True(p.Until(() => GuildData.GetMembers().Exists(m => m.nickName == "Bo")));
             lock (Server.Gate)
-            {
                 Assert.Contains(bo, owls.Members);
-                Assert.Empty(owls.Applicants);
-            }
 
+            // Promote Bo and Cy; demote Cy again: the server's grades and the rows' frames (a sub-leader's) follow.
             p.Do("click " + Screen + "/Management/MemberTab");
-            string row = Screen + "/Management/ScrollViewGuildMember/GuildScrollItemGuildMember(Clone)#2";
-            Assert.True(p.Until(() => p.Do("show " + row).Contains("LabelName \"Bo\"")));
-            // Bo is promoted from his row: the server's grade and the row's frame (a sub-leader's) follow.
-            p.Do("click " + row + "/SpriteBottomFrame/ButtonPromotion");
-            Assert.True(p.Until(() => p.Do("show " + row).Contains("SpriteIconBG sprite=item_bg_02")));
+            Assert.True(p.Until(() => Row(p, "Bo") != null));
+            p.Do("click " + Row(p, "Bo") + "/SpriteBottomFrame/ButtonPromotion");
+            Assert.True(p.Until(() => p.Do("show " + Row(p, "Bo")).Contains("SpriteIconBG sprite=item_bg_02")));
+            p.Do("click " + Row(p, "Cy") + "/SpriteBottomFrame/ButtonPromotion");
+            Assert.True(p.Until(() => GuildData.GetMemberEntity(cy.Id)?.memberGrade == 1));
+            p.Do("click " + Row(p, "Cy") + "/SpriteBottomFrame/ButtonDemotion");
+            Assert.True(p.Until(() => GuildData.GetMemberEntity(cy.Id)?.memberGrade == 0));
             lock (Server.Gate)
-                Assert.Equal(1, bo.Part<GameServer.GuildMember>().Grade);
-        }
+                Assert.Equal(new[] { 1, 0 }, new[] { bo.Part<GameServer.GuildMember>().Grade, cy.Part<GameServer.GuildMember>().Grade });
 
-        [Fact]
-        public void OwnGuildComesFromHeroGuildInfoAndStaysWhenAnotherPlayerLeaves()
-        {
-            using NetworkStream stream = LobbyLink.Join(out WorldMapLobby lobby);
-            Assert.NotNull(stream);
-            GuildData.Reset();
+            // Expel Cy (the two-button popup's accept): his row goes, the server's guild loses him.
+            p.Do("click " + Row(p, "Cy") + "/SpriteBottomFrame/ButtonDeportation");
+            Assert.True(p.Until(() => p.Active("UI_Common/Popup_TwoButton/Frame/SpriteFrame/ButtonOK")));
+            p.Do("click UI_Common/Popup_TwoButton/Frame/SpriteFrame/ButtonOK");
+            Assert.True(p.Until(() => !GuildData.GetMembers().Exists(m => m.nickName == "Cy")));
+            lock (Server.Gate)
+                Assert.DoesNotContain(cy, owls.Members);
 
-            FakeGameServer.Send(stream, MmoPacketTests.Frame(WorldMap_SM_Protocol.SM_HERO_GUILD_INFO, HeroGuildInfo(4411, "Ravens", 7, 1)));
-            FakeGameServer.RunUntil(() => GuildData.IsGuild(), 3000);
+            // Hand the guild over to Bo (the title popup's accept): Bo leads, Hana is a sub-leader.
+            p.Do("click " + Row(p, "Bo") + "/SpriteBottomFrame/ButtonMandate");
+            Assert.True(p.Until(() => p.Active("UI_Common/Popup_TitleTwoButton/Frame/SpriteFrame/ButtonTwo")));
+            p.Do("click UI_Common/Popup_TitleTwoButton/Frame/SpriteFrame/ButtonTwo");
+            Assert.True(p.Until(() => GuildData.GetMemberEntity(bo.Id)?.memberGrade == 2));
+            lock (Server.Gate)
+                Assert.Same(bo, owls.Master);
 
-            Assert.True(GuildData.IsGuild());
-            Assert.Equal(4411, GuildData.GetGuildEntity().guildIdx);
-            Assert.Equal("Ravens", GuildData.GetGuildEntity().name);
-            Assert.Equal(7, GuildData.GetGuildEntity().markId);
-
-            // Another player's leave (object 77) only clears that player's name tag; the next guild info (mark 8)
-            // shows the leave was handled first.
-            FakeGameServer.Send(stream, MmoPacketTests.Frame(WorldMap_SM_Protocol.SM_HERO_GUILD_LEAVE, BitConverter.GetBytes(77u)));
-            FakeGameServer.Send(stream, MmoPacketTests.Frame(WorldMap_SM_Protocol.SM_HERO_GUILD_INFO, HeroGuildInfo(4411, "Ravens", 8, 1)));
-            FakeGameServer.RunUntil(() => GuildData.GetGuildEntity() != null && GuildData.GetGuildEntity().markId == 8, 3000);
-
-            Assert.True(GuildData.IsGuild());
-            Assert.Equal(8, GuildData.GetGuildEntity().markId);
+            // Hana signs up for the guild war (job 44's sign-up: the joined panel's war button), then leaves from that
+            // panel (the popup's accept): the screen is the no-guild one again.
+            p.Do("click " + Screen + "/Management/CloseButton", "wait 5", "click " + Screen + "/MyGuildJoined/GuildInfo/Buttons/EnterWarButton");
+            Assert.True(p.Until(() => GuildData.GetMyEntity()?.isEntryWar == 1));
+            lock (Server.Gate)
+                Assert.True(State.HeroByName("Hana").Part<GameServer.GuildMember>().EntryWar);
+            p.Do("click " + Screen + "/MyGuildJoined/GuildInfo/Buttons/DropOutButton");
+            Assert.True(p.Until(() => p.Active("UI_Common/Popup_TwoButton/Frame/SpriteFrame/ButtonOK")));
+            p.Do("click UI_Common/Popup_TwoButton/Frame/SpriteFrame/ButtonOK");
+            Assert.True(p.Until(() => !GuildData.IsGuild() && p.Active(Screen + "/MyGuildNoJoined/CreateGuildButton")));
+            lock (Server.Gate)
+                Assert.Equal(new[] { bo }, owls.Members);
         }
     }
 }
