@@ -103,6 +103,8 @@ namespace GameServer
             router.On(WorldMap_CM_Protocol.CM_MAP_DUNGEON_PORTALWARP, SpecialMapWarp);
             router.On(WorldMap_CM_Protocol.CM_FREEBATTLE_INFO, (s, r) => Hero(s, r, h => FreeBattleInfo(s, h)));
             router.On(WorldMap_CM_Protocol.CM_FREEBATTLE_REWARD, (s, r) => Hero(s, r, h => FreeBattleReward(s, r, h)));
+            router.On(WorldMap_CM_Protocol.CM_FREEBATTLE_ENTER_PVPZONE, (s, r) => Hero(s, r, h => FreeBattleEnter(s, h)));
+            router.On(WorldMap_CM_Protocol.CM_FREEBATTLE_USER_INFO_LIST, (s, r) => Hero(s, r, h => FreeBattleUsers(s)));
             router.On(WorldMap_CM_Protocol.CM_DUNGEON_LEAVE, (s, r) => Hero(s, r, h => Leave(s, h)));
         }
 
@@ -180,6 +182,44 @@ namespace GameServer
                 foreach ((int item, int qty) in items)
                     p.U32((uint)item).U16(qty);
                 p.U16(0);
+            });
+        }
+
+        /// <summary>Free battle's zone: the region of the free battle panel's start (UI_Pvp.PvpStart).</summary>
+        public const int FreeBattleRegion = 100002;
+
+        /// <summary>The heroes in free battle's zone now: those whose field connection is in its region.</summary>
+        static List<Hero> ZoneHeroes()
+        {
+            return Server.Sessions(Channel.World).Where(o => o.Hero != null && World.InField(o) && o.Hero.Part<Place>().Region == FreeBattleRegion)
+                .Select(o => o.Hero).Distinct().OrderBy(o => o.Id).ToList();
+        }
+
+        // Into the fight area (the zone's door closes behind the hero): the entry, the hero's score and the zone's users with
+        // their kills, their count.
+        static void FreeBattleEnter(Session s, Hero h)
+        {
+            List<Hero> users = ZoneHeroes();
+            s.Send(WorldMap_SM_Protocol.SM_FREEBATTLE_ENTER_PVPZONE);
+            s.Send(WorldMap_SM_Protocol.SM_FREEBATTLE_ALL_USERINFO, p =>
+            {
+                p.U32(h.Part<Progress>().FreeScore).U16(users.Count);
+                foreach (Hero u in users)
+                    p.U32(World.ObjectId(u)).WFixed(u.Name, 34).U32(u.Part<Progress>().Kills);
+            });
+            s.Send(WorldMap_SM_Protocol.SM_FREEBATTLE_ROOM_USER_COUNT, p => p.U16(users.Count));
+        }
+
+        // The zone's users (the list button): their count, then each one's object id, class, level, name and power.
+        static void FreeBattleUsers(Session s)
+        {
+            List<Hero> users = ZoneHeroes();
+            s.Send(WorldMap_SM_Protocol.SM_FREEBATTLE_ROOM_USER_COUNT, p => p.U16(users.Count));
+            s.Send(WorldMap_SM_Protocol.SM_FREEBATTLE_USER_INFO_LIST, p =>
+            {
+                p.U16(users.Count);
+                foreach (Hero u in users)
+                    p.U32(World.ObjectId(u)).U32((uint)u.Class).U16(u.Level).WFixed(u.Name, 34).U32((uint)World.BattlePower(u));
             });
         }
 

@@ -227,5 +227,33 @@ namespace Game.Tests
             Assert.True(p.Until(() => Progress("Sea7228").MemoryThemes.Contains(3100)));
             Assert.Equal(new byte[] { 3, 3, 3 }, Progress("Sea7228").Memory.Values.ToArray());
         }
+
+        // The mine (job 60): the hub's mine slot warps to its field; the back key asks to leave it, and yes goes back to town.
+        [Fact]
+        public void TheHubsMineSlotWarpsToTheMineWhichTheBackKeyLeavesForTheTown()
+        {
+            using Player p = Player.ToLobby("7229", "Min7229");
+            Enter(p, 6, "Level_Mine_A");
+            Assert.True(p.Until(() => p.Active("UI_WorldMap/UI/NickNames/NickName(Clone)"), 15000));
+            p.Do("wait 20", "key Escape", "wait 10", "click UI_Common/Popup_TitleTwoButton/Frame/SpriteFrame/ButtonOne");
+            Assert.True(p.Until(() => p.Scene == Player.Lobby && WorldMapLobby.instance != null, 15000));
+        }
+
+        // Free battle (job 59): the hub's slot opens its info, whose reward button takes the first reward; the start
+        // warps to the zone, whose user list shows the hero.
+        [Fact]
+        public void FreeBattleGivesItsFirstRewardAndItsZoneListsItsUsers()
+        {
+            using Player p = Player.ToLobby("7230", "Fre7230");
+            Enter(p, 7, Player.Lobby);
+            const string Info = "SupportManager/UI_PVP(Clone)/Panel_Main/Body/Info";
+            Assert.True(p.Until(() => p.Active(Info + "/btn_Start")));
+            p.Do("click " + Info + "/Gift/btn_Gift");
+            Assert.True(p.Until(() => Progress("Fre7230").FreeRewards.Contains(1)));
+            p.Do("click " + Info + "/btn_Start");
+            Assert.True(p.Until(() => p.Scene == "Level_Pvp_A" && p.Active("UI_WorldMap/UI/Common/Top_Right/PvPModeRight/btn_UserList"), 15000));
+            p.Do("wait 20", "click UI_WorldMap/UI/Common/Top_Right/PvPModeRight/btn_UserList", "wait 10");
+            Assert.Contains("txt_Name \"Fre7230\"", p.Do("show UI_WorldMap/UI/Common/Center/PvPModeCenter"));
+        }
     }
 }
