@@ -197,10 +197,10 @@ namespace Game.Tests
             p.Do("click UI Root/PVE/RankInfo/btn_seasonReward");
             Assert.True(p.Until(() => PVE_Data.isGetSeasonReward));
             Assert.True(Progress("Com7227").DailyTaken && Progress("Com7227").SeasonTaken);
-            // The rival change asks its price in UI_Common's cost popup, which this scene can't hold here (README): the
-            // popup's confirm goes on from the click.
-            p.Do("click UI Root/PVE/RankInfo/btn_refresh");
-            typeof(UI_PVE).GetMethod("ClickedConfirm_Refresh", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(UI_PVE.instance, null);
+            // The rival change asks its price (Reset_Wealth) in the common cost popup; its confirm asks the new list.
+            p.Do("click UI Root/PVE/RankInfo/btn_refresh", "wait 5");
+            Assert.Contains("LabelCost \"10\"", p.Do("show UI_Common/Popup_TwoButton_Cost"));
+            p.Do("click UI_Common/Popup_TwoButton_Cost/Frame/ConfirmButton");
             Assert.True(p.Until(() => PVE_Data.curBattleResetCnt == 1 && !UI_PVE.instance.isRefresh));
             Assert.Empty(Progress("Com7227").Beaten);
             p.Do("click UI Root/PVE/RankInfo/btn_challenge_tierUp");
