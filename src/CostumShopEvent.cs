@@ -4,5 +4,5 @@
 /// </summary>
 public enum CostumShopEvent
 {
-    PACKET_BUY = 478,
+    PACKET_BUY = 181,    // as WorldMapLobby raises the costume shop's buy reply: (29, 181)
 }

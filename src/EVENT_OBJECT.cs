@@ -8,12 +8,12 @@ public static class EVENT_OBJECT
 
     public enum TYPE
     {
-        UI_IO_EVENT = 631,
-        SYSTEM_EVENT = 632,
-        STORE_EVENT = 633,
-        IO_SYSTEM_EVENT = 634,
-        GAME_IO_EVENT = 635,
-        NETWORK_IO_EVENT = 636,
-        PROTOCOL_EVENT = 637,
+        UI_IO_EVENT = 12,    // the store's events: EventManager.UIType.Store; the subs below are UI_StoreManager.StoreEvent's
+        SYSTEM_EVENT = 6,    // ClickedBuyItem
+        STORE_EVENT = 7,    // ClickedBuyPopularItem
+        IO_SYSTEM_EVENT = 0,    // InitStore
+        GAME_IO_EVENT = 2,    // SetMenuTypeButton
+        NETWORK_IO_EVENT = 1,    // UpdateStore
+        PROTOCOL_EVENT = 24,    // ShopEventSetting
     }
 }

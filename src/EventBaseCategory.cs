@@ -4,5 +4,5 @@
 /// </summary>
 public static class EventBaseCategory
 {
-    public const int InGameUI = 201;
+    public const int InGameUI = 12;    // with EventSubType.UI_STORE: the store's buy event, EventManager.UIType.Store
 }

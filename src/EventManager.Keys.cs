@@ -215,7 +215,7 @@ public partial class EventManager
 
     public enum UIType
     {
-        Store = 281,
+        Store = 12,    // UI_StoreManager's events: the store's panels and WorldMapLobby name them by number (12, StoreEvent)
     }
 
     public enum UIWindowEvent
@@ -586,7 +586,7 @@ public partial class EventManager
 
     public enum eInGame
     {
-        STORE = 281,
+        STORE = 12,    // as UIType.Store
     }
 
     public static class eMajorEventDefine

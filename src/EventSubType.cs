@@ -4,5 +4,5 @@
 /// </summary>
 public enum EventSubType
 {
-    UI_STORE = 2052,
+    UI_STORE = 6,    // UI_StoreManager.StoreEvent.ClickedBuyItem
 }

@@ -9,5 +9,5 @@ public static class EventType
     public const int CID_OpenPopup_UIGuildWar = 603;
     public const int GUILDWARLOBBY = 604;
     public const int TIMER = 605;
-    public const int RES_SHOP_LOAD = 606;
+    public const int RES_SHOP_LOAD = 12;    // the store's events: EventManager.UIType.Store
 }

@@ -37,8 +37,8 @@ public enum FSMState
     TradeAuction = 614,
     Make = 615,
     PVP = 616,
-    CostumeShop = 617,
-    Shop = 618,
+    CostumeShop = 29,    // the costume shop's events, as WorldMapLobby raises them: (29, 181)
+    Shop = 12,    // the store's events: EventManager.UIType.Store
     GuildexWar_Ready = 619,
     GuildWar = 620,
     TradeGuildFields = 621,

@@ -4,8 +4,8 @@
 /// </summary>
 public enum ShopEvent
 {
-    PACKET_BUY = 478,
-    PACKET_BUY_PRE = 540,
-    PACKET_COMPLETE = 541,
-    PACKET_PURCHASELIMIT = 542,
+    PACKET_BUY = 16,    // UI_StoreManager.StoreEvent.MMO_Reward_Packet_Received
+    PACKET_BUY_PRE = 17,    // StoreEvent.MMO_Buy_Precheck_Packet_Received
+    PACKET_COMPLETE = 18,    // StoreEvent.MMO_Mission_Complete_Packet_Received
+    PACKET_PURCHASELIMIT = 25,    // StoreEvent.LimitCountInit
 }

@@ -31,6 +31,7 @@ namespace GameServer
         const uint Gold = 50000001, Crystal = 50000002, AP = 50000003;
         const ulong Forever = 4102444800; // 2100-01-01: the catalogue's rows sell from 1970 until then
         const int PackageSlots = 7, RewardSlots = 3;
+        const string Icons = "UI/Atlas/Shop/";
 
         /// <summary>A row of the catalogue: what it sells (goods by type), what it costs, its limit and in-app product.</summary>
         sealed class Offer
@@ -39,7 +40,10 @@ namespace GameServer
             public int Category;
             /// <summary>1: a shop item (TBL_SHOP); 2: a package (TBL_PACKAGEGOODS); 3: a costume (a package of the costume shop).</summary>
             public int Kind;
+            /// <summary>The Localize key of its name.</summary>
             public string Name;
+            /// <summary>Its icon: an atlas (data/Resources/UI/Atlas/Shop) and a sprite of it.</summary>
+            public string Icon;
             public uint[] Goods;
             public uint[] Counts;
             public uint CostType, Cost;
@@ -51,12 +55,12 @@ namespace GameServer
 
         static readonly Offer[] s_Offers =
         {
-            new Offer { Id = 1001, Category = 1, Kind = 1, Name = "AP x50", Goods = new[] { AP }, Counts = new uint[] { 50 }, CostType = Gold, Cost = 500 },
-            new Offer { Id = 1002, Category = 1, Kind = 1, Name = "Crystal x10", Goods = new[] { Crystal }, Counts = new uint[] { 10 }, CostType = Gold, Cost = 2000, Limit = 1 },
-            new Offer { Id = 1003, Category = 1, Kind = 1, Name = "Crystal x100", Goods = new[] { Crystal }, Counts = new uint[] { 100 }, PurchaseId = 1 },
-            new Offer { Id = 2001, Category = 2, Kind = 2, Name = "Starter", Goods = new[] { Gold, AP }, Counts = new uint[] { 1000, 50 }, CostType = Crystal, Cost = 10 },
-            new Offer { Id = 2002, Category = 100, Kind = 2, Name = "Growth", Goods = new uint[0], Counts = new uint[0], CostType = Gold, Cost = 100, MissionPackage = 4000 },
-            new Offer { Id = 3001, Category = 1, Kind = 3, Name = "Costume", Goods = new[] { Gold }, Counts = new uint[] { 1 }, CostType = Crystal, Cost = 30, Job = 10101001 },
+            new Offer { Id = 1001, Category = 1, Kind = 1, Name = "IDS_Shop_Goods_1001", Icon = Icons + "icon_ap", Goods = new[] { AP }, Counts = new uint[] { 50 }, CostType = Gold, Cost = 500 },
+            new Offer { Id = 1002, Category = 1, Kind = 1, Name = "IDS_Shop_Goods_1002", Icon = Icons + "icon_crystal", Goods = new[] { Crystal }, Counts = new uint[] { 10 }, CostType = Gold, Cost = 2000, Limit = 1 },
+            new Offer { Id = 1003, Category = 1, Kind = 1, Name = "IDS_Shop_Goods_1003", Icon = Icons + "icon_crystal", Goods = new[] { Crystal }, Counts = new uint[] { 100 }, PurchaseId = 1 },
+            new Offer { Id = 2001, Category = 2, Kind = 2, Name = "IDS_Shop_Goods_2001", Icon = Icons + "icon_package", Goods = new[] { Gold, AP }, Counts = new uint[] { 1000, 50 }, CostType = Crystal, Cost = 10 },
+            new Offer { Id = 2002, Category = 100, Kind = 2, Name = "IDS_Shop_Goods_2002", Icon = Icons + "icon_package", Goods = new uint[0], Counts = new uint[0], CostType = Gold, Cost = 100, MissionPackage = 4000 },
+            new Offer { Id = 3001, Category = 1, Kind = 3, Name = "IDS_Shop_Goods_3001", Icon = Icons + "icon_package", Goods = new[] { Gold }, Counts = new uint[] { 1 }, CostType = Crystal, Cost = 30, Job = 10101001 },
         };
 
         /// <summary>The mission package 4000 (its head row) and its missions 4001-4002: reach a level, get the reward by mail.</summary>
@@ -78,6 +82,24 @@ namespace GameServer
             router.On(WorldMap_CM_Protocol.CM_SHOP_PPURCHASELIMIT_INIT, LimitInit);
             router.On(WorldMap_CM_Protocol.CM_SHOP_COSTUME_INFOS, CostumeInfos);
             router.On(WorldMap_CM_Protocol.CM_SHOP_INAPP_RESERVE, InAppReserve);
+
+            // The store opens once the tutorial's quest 11023 is rewarded (SupportManager.OpenShop). The stand-in plays no
+            // tutorial scene: a hero comes to the lobby with the tutorial behind it, the MMO_Quest rows marked TUTORIAL done,
+            // before Quests.cs answers the lobby's first quest request.
+            if (router.world.TryGetValue((uint)WorldMap_CM_Protocol.CM_QUEST_INFO, out Action<Session, PacketReader> questInfo))
+                router.world[(uint)WorldMap_CM_Protocol.CM_QUEST_INFO] = (s, r) =>
+                {
+                    if (s.Hero != null)
+                        TutorialDone(Quests.Of(s.Hero));
+                    questInfo(s, r);
+                };
+        }
+
+        static void TutorialDone(QuestState q)
+        {
+            foreach (Dictionary<string, string> row in Tables.Rows("MMO_Quest").Where(x => Tables.Int(x, "TUTORIAL") != 0))
+                if (!q.Done.Contains((uint)Tables.Int(row, "QUESTID")))
+                    q.Done.Add((uint)Tables.Int(row, "QUESTID"));
         }
 
         static void Error(Session s, WorldMap_CM_Protocol request, E_ERR_PACKET code)
@@ -107,7 +129,7 @@ namespace GameServer
             w.U32(o.Id).U16(o.Category).U16(1).U64(0).U64(Forever).U16(0).U16(1).U32(o.Goods[0]).U32(o.Counts[0]).U32(0)
                 .U32(0).U16(0).U16(0).U32(0).U16(0).U32(o.CostType).U32(o.Cost).U16(0).U16(0).U16(0).U16((int)o.PurchaseId).U16(0).U16(0)
                 .U8(o.Limit > 0 ? 1 : 0).U16(o.Limit).U16(0);
-            foreach (string t in new[] { o.Name, o.Name, "", "", "", "", "" })
+            foreach (string t in new[] { o.Name, o.Name, "", "", o.Icon, "", "" })
                 Text(w, t);
         }
 
@@ -123,7 +145,7 @@ namespace GameServer
                 w.U32(i < o.Counts.Length ? o.Counts[i] : 0u);
             w.U32(0).U32(o.CostType).U32(o.Cost).U16(0).U32(o.MissionPackage).U64(0).U64(Forever).U32(0).U32(o.Job).U32(o.PurchaseId)
                 .U16(0).U16(0).U32(0).U32(0).U16(0);
-            foreach (string t in new[] { o.Name, "", "", "", "", "" })
+            foreach (string t in new[] { o.Name, "", o.Icon, o.Icon, "", "" })
                 Text(w, t);
             w.U8(o.Limit > 0 ? 1 : 0).U16(o.Limit).U16(0);
             Text(w, "");
@@ -243,6 +265,9 @@ namespace GameServer
                     bought.Missions.Add(m);
                 p.Packages.Add(bought);
             }
+            // The goods' new totals come first (the store's top bar reads them when the buy's reply comes).
+            foreach (uint goods in changed.Keys)
+                s.Send(WorldMap_SM_Protocol.SM_HERO_WEALTH_INFO, w => w.U32(goods).U64((ulong)h.Goods[(int)goods]));
             s.Send(WorldMap_SM_Protocol.SM_SHOP_BUY, w =>
             {
                 w.U32(Version).U16(changed.Count);

@@ -16,6 +16,11 @@ namespace UnityEngine
         private List<Property> m_Properties = new List<Property>();
         private List<string> m_Keywords = new List<string>();
 
+        // A material asset file (.mat) loads through this one: its lists made, no shader.
+        private Material()
+        {
+        }
+
         public Material(Shader shader)
         {
             m_Shader = shader;

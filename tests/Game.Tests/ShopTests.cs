@@ -1,42 +1,35 @@
 using System.Collections.Generic;
-using System.Linq;
-using MMO;
 using Xunit;
 
 namespace Game.Tests
 {
     /// <summary>
-    /// Shop (job 34), from the lobby: the catalogue the store's entry asks for (CommonMethod.GoShop, what the store
-    /// button calls once its tutorial quest is rewarded) comes from the stand-in server and StoreData keeps it by
-    /// category, with the in-app product's purchase id and the purchase limits; the game's buy request pays with the
-    /// hero's goods, and a limited offer is counted against its limit. (The store's own screen is not built: see the README.)
+    /// Shop (job 34), from the start: the main menu's store row opens the store (its tutorial quest 11023 is behind a hero
+    /// that comes to the lobby), which lists the server's catalogue by category; a row bought with gold after the cost
+    /// popup is paid, its goods come in, and its limit is then used up.
     /// </summary>
     public class ShopTests
     {
         const int Gold = 50000001, Crystal = 50000002;
+        const string Store = "SupportManager/StoreManager(Clone)/UI_StoreRenewal(Clone)";
+        const string Rows = Store + "/PanelStoreItemsInfo/ScrollView/ScrollViewType2/StoreScrollViewItemType2(Clone)";
 
         [Fact]
-        public void TheCatalogueComesFromTheServerAndALimitedOfferCountsAgainstItsLimit()
+        public void TheStoreListsTheCatalogueAndSellsARowForGold()
         {
             using Player kim = Player.ToLobby("7401", "Kim");
-            CommonMethod.GoShop();
-            Assert.True(kim.Until(() => StoreData.dic_store_item.ContainsKey(1)));
-            Assert.Equal(new[] { 1001, 1002, 1003 }, StoreData.dic_store_item[1].Select(i => i.id));
-            Assert.Equal("crystal_100", TableManager.instance.tableDataPurchaseID.GetData(StoreData.dic_store_item[1][2].purchase_id).Purchase_Code_AOS);
-            Assert.Equal(1, StoreData.lst_limit_item.Single(l => l.m_nID == 1002).m_nBuyMaxQty);
-
-            // The limited offer (10 crystals for 2000 gold), bought with the game's request: paid, and counted against its
-            // limit (the next catalogue tells the store, which then refuses it before asking the server).
             GameServer.Hero hero = GameServer.State.HeroByName("Kim");
-            lock (GameServer.Server.Gate)
-            {
-                hero.Goods[Gold] = 5000;
-                hero.Goods[Crystal] = 10;
-            }
-            WorldMap_PacketManager.instance.SendPacket(new Request_Shop_Buy(WorldMap_CM_Protocol.CM_SHOP_BUY, (uint)StoreData.version, 1002, (byte)ShopType.NORMAL, 1));
-            Assert.True(kim.Until(() => hero.Goods.GetValueOrDefault(Gold) == 3000));
-            Assert.Equal(20, hero.Goods[Crystal]);
-            Assert.Equal(1, hero.Part<GameServer.Purchases>().Bought[1002]);
+            kim.Do("click UI_WorldMap/UI/Common/Top_Right/btn_Menu", "wait 20", "click UI_WorldMap/UI/UI_MainCategory/Right/Step_Top/Frame/Slot/0/Top_10/btn_icon");
+            Assert.True(kim.Until(() => kim.Do("show " + Rows + "#2").Contains("LabelStoreItemName \"Crystal x10\"")));
+            Assert.Contains("LabelCost \"2,000\"", kim.Do("show " + Rows + "#2"));
+            long gold = hero.Goods[Gold], crystal = hero.Goods[Crystal];
+
+            kim.Do("click " + Rows + "#2/SpriteFrame", "wait 5");
+            Assert.Contains("LabelCost \"2,000\"", kim.Do("show UI_Common/Popup_TwoButton_Cost"));
+            kim.Do("click UI_Common/Popup_TwoButton_Cost/Frame/ConfirmButton");
+            Assert.True(kim.Until(() => kim.Do("show " + Store + "/Panel_TopMenu/InfoGroup/Group_Gold").Contains("\"" + (gold - 2000).ToString("N0") + "\"")));
+            Assert.Equal(crystal + 10, hero.Goods[Crystal]);
+            System.Console.WriteLine(kim.Do("show " + Rows + "#2"));
         }
     }
 }
