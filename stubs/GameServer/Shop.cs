@@ -129,7 +129,7 @@ namespace GameServer
             w.U32(o.Id).U16(o.Category).U16(1).U64(0).U64(Forever).U16(0).U16(1).U32(o.Goods[0]).U32(o.Counts[0]).U32(0)
                 .U32(0).U16(0).U16(0).U32(0).U16(0).U32(o.CostType).U32(o.Cost).U16(0).U16(0).U16(0).U16((int)o.PurchaseId).U16(0).U16(0)
                 .U8(o.Limit > 0 ? 1 : 0).U16(o.Limit).U16(0);
-            foreach (string t in new[] { o.Name, o.Name, "", "", o.Icon, "", "" })
+            foreach (string t in new[] { o.Name, o.Name, "", "", o.Icon, "", o.Limit > 0 ? "IDS_Shop_LimitValue" : "" })
                 Text(w, t);
         }
 

@@ -6,7 +6,8 @@ namespace Game.Tests
     /// <summary>
     /// Shop (job 34), from the start: the main menu's store row opens the store (its tutorial quest 11023 is behind a hero
     /// that comes to the lobby), which lists the server's catalogue by category; a row bought with gold after the cost
-    /// popup is paid, its goods come in, and its limit is then used up.
+    /// popup is paid, its goods come in and its limit is used up (the next try is refused); the in-app product is answered
+    /// unpaid by the sign-in SDK and nothing comes.
     /// </summary>
     public class ShopTests
     {
@@ -29,7 +30,17 @@ namespace Game.Tests
             kim.Do("click UI_Common/Popup_TwoButton_Cost/Frame/ConfirmButton");
             Assert.True(kim.Until(() => kim.Do("show " + Store + "/Panel_TopMenu/InfoGroup/Group_Gold").Contains("\"" + (gold - 2000).ToString("N0") + "\"")));
             Assert.Equal(crystal + 10, hero.Goods[Crystal]);
-            System.Console.WriteLine(kim.Do("show " + Rows + "#2"));
+            Assert.Contains("Bought 1 of 1\"", kim.Do("show " + Rows + "#2"));
+
+            // Once more: the server refuses it, the game says why.
+            kim.Do("wait 30", "click " + Rows + "#2/SpriteFrame", "wait 5", "click UI_Common/Popup_TwoButton_Cost/Frame/ConfirmButton");
+            Assert.True(kim.Until(() => kim.Do("show UI_Common/Tooltip").Contains("You have bought this as often as you may.")));
+            Assert.Equal(crystal + 10, hero.Goods[Crystal]);
+
+            // The in-app product goes to the sign-in SDK, which answers unpaid: the game says the payment failed, nothing comes.
+            kim.Do("wait 30", "click " + Rows + "#3/SpriteFrame");
+            Assert.True(kim.Until(() => kim.Do("show UI_Common/Popup_TitleOneButton").Contains("Payment failed")));
+            Assert.Equal(crystal + 10, hero.Goods[Crystal]);
         }
     }
 }
