@@ -254,12 +254,12 @@ public partial class EventManager
     {
         public const int USER_INFO_DETAIL_CLOSE = 17;
         public const int USER_INFO_DETAIL_OPEN = 18;
-        public const int EVENT_MARKET_BUY_ITEM_REQUEST = 96;
-        public const int EVENT_MARKET_CATEGORY_ITEM_BUY = 97;
-        public const int EVENT_MARKET_CATEGORY_LIST_ITEM = 98;
-        public const int EVENT_MARKET_ITEM_INFO = 99;
-        public const int EVENT_MARKET_LIST_ITEM_SOLD = 100;
-        public const int EVENT_MARKET_LIST_ITEM_SUB = 101;
+        public const int EVENT_MARKET_BUY_ITEM_REQUEST = 119;    // the market rows' events: eEventNetWork.Market_BuyItem (main key eEventType.EventType_World)
+        public const int EVENT_MARKET_CATEGORY_ITEM_BUY = 114;    // Market_SearchCategoryReq
+        public const int EVENT_MARKET_CATEGORY_LIST_ITEM = 112;    // Market_CategoryListItemClick
+        public const int EVENT_MARKET_ITEM_INFO = 113;    // Market_IteminfoPopup
+        public const int EVENT_MARKET_LIST_ITEM_SOLD = 125;    // Market_SoldItemReq
+        public const int EVENT_MARKET_LIST_ITEM_SUB = 123;    // Market_UnRegisterReq
         public const int NOTICE = 227;
         public const int OTHER_CHAR_COL__AUTO_FALSE = 242;
         public const int OTHER_CHAR_COL__STORY = 243;
@@ -455,23 +455,23 @@ public partial class EventManager
 
     public enum eEventNetWork
     {
-        GameStart_MarketClose = 125,
-        Market_BuyItem = 209,
-        Market_BuyItemSuccess = 210,
-        Market_CategoryListItemClick = 211,
-        Market_IteminfoPopup = 212,
-        Market_RegisterSuccess = 213,
-        Market_ReRegisterSuccess = 214,
-        Market_SearchByNickNameSuccess = 215,
-        Market_SearchCategoryReq = 216,
-        Market_SearchCategorySuccess = 217,
-        Market_SearchMineSellSuccess = 218,
-        Market_SearchMineSoldSuccess = 219,
-        Market_SelllistReset = 220,
-        Market_SoldItemReq = 221,
-        Market_SoldItemSucess = 222,
-        Market_UnRegisterReq = 223,
-        Market_UnRegisterSuccess = 224,
+        GameStart_MarketClose = 127,
+        Market_BuyItem = 119,
+        Market_BuyItemSuccess = 120,
+        Market_CategoryListItemClick = 112,
+        Market_IteminfoPopup = 113,
+        Market_RegisterSuccess = 121,
+        Market_ReRegisterSuccess = 122,
+        Market_SearchByNickNameSuccess = 116,
+        Market_SearchCategoryReq = 114,
+        Market_SearchCategorySuccess = 115,
+        Market_SearchMineSellSuccess = 117,
+        Market_SearchMineSoldSuccess = 118,
+        Market_SelllistReset = 128,
+        Market_SoldItemReq = 125,
+        Market_SoldItemSucess = 126,
+        Market_UnRegisterReq = 123,
+        Market_UnRegisterSuccess = 124,
     }
 
     public enum eEventObjectCategoryAll
@@ -546,7 +546,7 @@ public partial class EventManager
         public const int Event = 70;
         public const int EVENT_GUILD = 5;    // the guild screen (eEventLocalObject.GuildManager), which the guild screen's other side names
         public const int Event_Info = 85;
-        public const int EventType_World = 119;
+        public const int EventType_World = 24;    // the market's events, as WorldMapLobby and UI_ItemObjectSlot raise them: (24, 112-128)
         public const int Game_Pause_AC_Visible = 123;
         public const int GUI = 127;
         public const int InGame_Play_AlphaCanvas = 198;

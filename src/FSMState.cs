@@ -34,7 +34,7 @@ public enum FSMState
     Guild = 455,
     EventBoard = 550,
     Inventory = 613,
-    TradeAuction = 614,
+    TradeAuction = 24,    // the market's events: EventManager.eEventType.EventType_World
     Make = 615,
     PVP = 616,
     CostumeShop = 29,    // the costume shop's events, as WorldMapLobby raises them: (29, 181)

@@ -66,7 +66,8 @@ public class UI_MarketListItem : MonoBehaviour
         UI_Market.MarketListItemData m_data = new UI_Market.MarketListItemData();
         m_data.ListItemType = Type;
         m_data.Path = NODE_PATH;
-        EventManager.Event ev_e = EventManager.instance.CreateEventRegister<EventManager.EventParam>(EventManager.eEvent.EVENT_MARKET_CATEGORY_LIST_ITEM, EventManager.eEventDisseminate.None);
+        // The rows' events go to UI_Market under the market's main key (EventType_World), as its other events.
+        EventManager.Event ev_e = EventManager.instance.CreateEventRegister<EventManager.EventParam>(EventManager.eEventType.EventType_World, EventManager.eEvent.EVENT_MARKET_CATEGORY_LIST_ITEM, EventManager.eEventDisseminate.None);
         ev_e.event_param.param = m_data;
     }
 
@@ -78,7 +79,7 @@ public class UI_MarketListItem : MonoBehaviour
     {
         if (ListType.Equals(UI_Market.MARKET_LIST_ITEM_TYPE.SELL))
         {
-            EventManager.Event ev_e = EventManager.instance.CreateEventRegister<EventManager.EventParam>(EventManager.eEvent.EVENT_MARKET_LIST_ITEM_SUB, EventManager.eEventDisseminate.None);
+            EventManager.Event ev_e = EventManager.instance.CreateEventRegister<EventManager.EventParam>(EventManager.eEventType.EventType_World, EventManager.eEvent.EVENT_MARKET_LIST_ITEM_SUB, EventManager.eEventDisseminate.None);
             ev_e.event_param.param = netWorkDataMy;
         }
 
@@ -86,7 +87,7 @@ public class UI_MarketListItem : MonoBehaviour
 
     public void SoldButtonClick()
     {
-        EventManager.Event ev_e = EventManager.instance.CreateEventRegister<EventManager.EventParam>(EventManager.eEvent.EVENT_MARKET_LIST_ITEM_SOLD, EventManager.eEventDisseminate.None);
+        EventManager.Event ev_e = EventManager.instance.CreateEventRegister<EventManager.EventParam>(EventManager.eEventType.EventType_World, EventManager.eEvent.EVENT_MARKET_LIST_ITEM_SOLD, EventManager.eEventDisseminate.None);
         ev_e.event_param.param = netWorkDataSold;
     }
 
@@ -113,7 +114,7 @@ public class UI_MarketListItem : MonoBehaviour
 
         data.IsDone = IsDone;
         data.netDataMy = netWorkDataMy;
-        EventManager.Event ev_e = EventManager.instance.CreateEventRegister<EventManager.EventParam>(EventManager.eEvent.EVENT_MARKET_ITEM_INFO, EventManager.eEventDisseminate.None);
+        EventManager.Event ev_e = EventManager.instance.CreateEventRegister<EventManager.EventParam>(EventManager.eEventType.EventType_World, EventManager.eEvent.EVENT_MARKET_ITEM_INFO, EventManager.eEventDisseminate.None);
         ev_e.event_param.param = data;
     }
 
@@ -132,12 +133,12 @@ public class UI_MarketListItem : MonoBehaviour
             category.page = 1;
 
 
-            EventManager.Event ev_e = EventManager.instance.CreateEventRegister<EventManager.EventParam>(EventManager.eEvent.EVENT_MARKET_CATEGORY_ITEM_BUY, EventManager.eEventDisseminate.None);
+            EventManager.Event ev_e = EventManager.instance.CreateEventRegister<EventManager.EventParam>(EventManager.eEventType.EventType_World, EventManager.eEvent.EVENT_MARKET_CATEGORY_ITEM_BUY, EventManager.eEventDisseminate.None);
             ev_e.event_param.param = category;
         }
         else if (ListType.Equals(UI_Market.MARKET_LIST_ITEM_TYPE.SEARCH))
         {
-            EventManager.Event ev_e = EventManager.instance.CreateEventRegister<EventManager.EventParam>(EventManager.eEvent.EVENT_MARKET_BUY_ITEM_REQUEST, EventManager.eEventDisseminate.None);
+            EventManager.Event ev_e = EventManager.instance.CreateEventRegister<EventManager.EventParam>(EventManager.eEventType.EventType_World, EventManager.eEvent.EVENT_MARKET_BUY_ITEM_REQUEST, EventManager.eEventDisseminate.None);
             ev_e.event_param.param = netWorkData;
         }
 
