@@ -26,7 +26,8 @@ namespace GameServer
         public static string NoticeOfTheDay = "Welcome to the stand-in server";
 
         static readonly Dictionary<int, int> s_Channel = new Dictionary<int, int>();
-        static readonly Dictionary<uint, Tuple<Hero, int, float, float>> s_Shared = new Dictionary<uint, Tuple<Hero, int, float, float>>();
+        /// <summary>A shared position by its number: who shared it, the region and scene it was in, its x and z.</summary>
+        static readonly Dictionary<uint, Tuple<Hero, Tuple<int, int>, float, float>> s_Shared = new Dictionary<uint, Tuple<Hero, Tuple<int, int>, float, float>>();
         static uint s_NextShare;
 
         public void Register(Router router)
@@ -44,6 +45,7 @@ namespace GameServer
             router.OnChat(Chat_CM_Protocol.CM_CHAT_BLOCK_USER_DELETE, BlockDelete);
             router.OnChat(Chat_CM_Protocol.CM_SYS_KEEPALIVE, (s, r) => s.Send(Chat_SM_Protocol.SM_SYS_KEEPALIVE));
             router.On(WorldMap_CM_Protocol.CM_POSITION_SHARING, PositionSharing);
+            router.On(WorldMap_CM_Protocol.CM_POSITION_SHARING_MOVE, PositionSharingMove);
             router.OnClose(Channel.Chat, s => s_Channel.Remove(s.Id));
 
             // A hero that comes into the lobby (Characters.cs answers its lobby info) is seated in a chat channel: the chat
@@ -203,7 +205,7 @@ namespace GameServer
             if (me == null || mine == null)
                 return;
             uint no = ++s_NextShare;
-            s_Shared[no] = Tuple.Create(me, me.MapId, me.X, me.Z);
+            s_Shared[no] = Tuple.Create(me, Tuple.Create(me.Part<Place>().Region, me.Part<Place>().Scene), me.X, me.Z);
             IEnumerable<Session> to;
             if (chatType == 1)
                 to = PartyMembers(me).Select(ChatOf);
@@ -216,6 +218,28 @@ namespace GameServer
             }
             foreach (Session other in to.Append(mine).Where(o => o != null).Distinct())
                 other.Send(Chat_SM_Protocol.SM_CHAT_SYSTEM_CHAR_POSITION_SHARRING, w => w.U8(chatType).WFixed(me.Name, 34).U32(no).U32((uint)me.MapId).F32(me.X).F32(me.Z));
+        }
+
+        // A world request (chat tab type, the shared position's number): the hero goes to that place, in the region it was
+        // shared from, by a region warp of the server the hero is on (the move's cost, System_Variable 5021/5022, is not in data/).
+        static void PositionSharingMove(Session s, PacketReader r)
+        {
+            r.U8();
+            uint no = r.U32();
+            Hero me = s.Hero;
+            if (me == null)
+                return;
+            if (!s_Shared.TryGetValue(no, out Tuple<Hero, Tuple<int, int>, float, float> shared))
+            {
+                s.Send(WorldMap_SM_Protocol.SM_ERROR, w => w.U32((uint)WorldMap_CM_Protocol.CM_POSITION_SHARING_MOVE).U16((int)global::E_ERR_PACKET.ERR_WARP_NOTVALIDDEST));
+                return;
+            }
+            Place p = me.Part<Place>();
+            p.Region = shared.Item2.Item1;
+            p.Scene = shared.Item2.Item2;
+            me.X = shared.Item3;
+            me.Z = shared.Item4;
+            World.SendRegionWarp(s, World.InField(s) ? WorldMap_SM_Protocol.FIELD_SM_REGION_WARP : WorldMap_SM_Protocol.LOBBY_SM_REGION_WARP, 0);
         }
 
         /// <summary>A system notice (a localize text id) pushed to every chat connection, as the server's schedule would.</summary>

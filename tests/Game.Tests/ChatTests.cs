@@ -46,6 +46,54 @@ namespace Game.Tests
             Assert.DoesNotContain("spam", mira.Do(Simple));
         }
 
+        /// <summary>
+        /// Party chat and a shared position (job 40), from the start: the player joins Bram's party by the party panel's auto
+        /// match, speaks in the chat's party tab and reads Bram's party line; Bram shares his place with the party (his
+        /// world connection's request), and the player's click on that line, confirmed, takes the player there.
+        /// </summary>
+        [Fact]
+        public void APartyChatsAndAMemberGoesToThePlaceAnotherShared()
+        {
+            using Player pia = Player.ToLobby("7311", "Pia");
+            using OtherChat bram = OtherChat.Join(pia, "Bram");
+            GameServer.Hero hero = GameServer.State.HeroByName("Bram");
+            lock (GameServer.Server.Gate)
+            {
+                GameServer.PartyRecord party = new GameServer.PartyRecord { Id = GameServer.State.NextId(), Master = hero, Matching = true };
+                party.Members.Add(hero);
+                hero.Part<GameServer.PartyMember>().Party = party;
+                GameServer.Party.Parties.Insert(0, party);
+            }
+            const string Party = "UI_WorldMap/UI/Common/Top_Left/UI_Party/Frame";
+            pia.Do("click " + Party + "/Tab_Button/btn_party", "click " + Party + "/Party_Info/Button_Group/btn_party_auto");
+            Assert.True(pia.Until(() => pia.Active(Party + "/Party_Info/Party_0/Object")));
+
+            pia.Do("click UI_Chatting/Panel_Simple/Btn_Open", "click " + Detail + "Group_Tab/Tab_Party", "type " + Detail + "Input_Field hi party");
+            Assert.Contains("hi party", bram.Read(Chat_SM_Protocol.SM_CHAT_PARTY));
+            bram.Say(Chat_CM_Protocol.CM_CHAT_PARTY, "hello Pia");
+            Assert.True(pia.Until(() => pia.Do("show " + Detail + "Scroll View").Contains("hello Pia")));
+
+            // Bram, in the lobby by a world connection of his own at (40, 25), shares his place with the party.
+            lock (GameServer.Server.Gate)
+            {
+                GameServer.Login.ExpectCheckIn(GameServer.Channel.World, hero.Account, s => s.Hero = hero);
+                hero.X = 40;
+                hero.Z = 25;
+            }
+            using TcpClient world = new TcpClient("127.0.0.1", GameServer.Server.WorldPort);
+            byte[] checkIn = new byte[GameServer.Server.SealedSize];
+            BitConverter.GetBytes(checkIn.Length).CopyTo(checkIn, 0);
+            world.GetStream().Write(checkIn);
+            Assert.True(pia.Until(() => { lock (GameServer.Server.Gate) return GameServer.State.SessionOf(hero) != null; }));
+            world.GetStream().Write(MmoPacketTests.Frame((MMO.WorldMap_SM_Protocol)MMO.WorldMap_CM_Protocol.CM_POSITION_SHARING, new byte[] { 1 }));
+            Assert.True(pia.Until(() => pia.Do("show " + Detail + "Scroll View/Table/Slot_Chatting(Clone)(Clone)#3").Contains("Bram")));
+            pia.Do("click " + Detail + "Scroll View/Table/Slot_Chatting(Clone)(Clone)#3", "wait 5", "click UI_Common/Popup_TwoButton_Cost/Frame/ConfirmButton");
+            Assert.True(pia.Until(() => WorldMapLobby.instance != null && WorldMapLobby.instance.GetLocalPlayerController() != null
+                && WorldMapLobby.instance.GetLocalPlayerController().transform.position.x == 40));
+            lock (GameServer.Server.Gate)
+                Assert.Equal(25, GameServer.State.HeroByName("Pia").Z);
+        }
+
         /// <summary>Another player's chat connection: plain frames (size with header, id, body), as the chat server reads them.</summary>
         sealed class OtherChat : IDisposable
         {
