@@ -36,7 +36,7 @@ namespace Game.Tests
             Assert.Equal(crystals - 30, me.Goods[50000002]);
             lock (GameServer.Server.Gate)
                 Assert.Contains(GameServer.Market.Listings, l => l.Seller == sella && l.Buyer == me);
-            Assert.Contains("Label \"" + (crystals - 30).ToString("N0") + "\"", bo.Do("show " + Market + "/Top/Dia"));
+            Assert.True(bo.Until(() => bo.Do("show " + Market + "/Top/Dia").Contains("Label \"" + (crystals - 30).ToString("N0") + "\"")));
         }
     }
 }
