@@ -5,15 +5,16 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Market (job 35), from the start: the main menu's market row opens the market on its first category, whose item kind
-    /// searches the listings; another player's listing is bought from its item popup, paid in crystals.
+    /// Market (job 35), from the start: the main menu's market row opens the market; an item of the bag is put up for sale from
+    /// the sell tab and taken back; the buy tab's first category's item kind finds another player's listing, bought from its
+    /// item popup for crystals.
     /// </summary>
     public class MarketTests
     {
         const string Market = "SupportManager/UI_Market(Clone)";
 
         [Fact]
-        public void APlayerFindsAnotherPlayersListingByCategoryAndBuysIt()
+        public void APlayerPutsAnItemUpTakesItBackAndBuysAnothersListing()
         {
             using Player bo = Player.ToLobby("7601", "Mara");
             GameServer.Hero sella = SocialTests.OtherHero("Sella");
@@ -21,15 +22,34 @@ namespace Game.Tests
                 GameServer.Market.Listings.Add(new GameServer.Listing { Idx = (ulong)GameServer.State.NextId(), Seller = sella, ItemId = 51000003, Qty = 2, Price = 30,
                     Expire = (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 86400 });
             bo.Do("click UI_WorldMap/UI/Common/Top_Right/btn_Menu", "wait 20", "click UI_WorldMap/UI/UI_MainCategory/Right/Step_Top/Frame/Slot/0/Top_11/btn_icon", "wait 30");
+            GameServer.Hero me = GameServer.State.HeroByName("Mara");
+
+            // Up for sale: the sell tab's register button, the bag's consumables, Blessing (5), its popup's register, a price of 40
+            // each on the number pad; the server lists it and the sell tab shows it.
+            const string Found = Market + "/Main/List/PageScrollView/Grid/UI_MarketLietItem(Clone)";
+            bo.Do("click " + Market + "/Top/Tabs/Sell", "wait 10", "click " + Market + "/Main/Left/Sell/RegisterButton", "wait 5", "click " + Market + "/InvenPopup/Tabs/Consume", "wait 5");
+            Assert.Contains("label_name \"Blessing\"", bo.Do("show " + Market + "/InvenPopup/ScrollView/ItemObjectSlot_Small(Clone)"));
+            bo.Do("click " + Market + "/InvenPopup/ScrollView/ItemObjectSlot_Small(Clone)", "wait 5", "click " + Market + "/Popups/ItemPopup/EtcPopup/MarketButtons/Register", "wait 5",
+                "click " + Market + "/Popups/RegisterPopup/NumberPad/4", "click " + Market + "/Popups/RegisterPopup/NumberPad/0");
+            Assert.Contains("TotalCost \"200\"", bo.Do("show " + Market + "/Popups/RegisterPopup/Labels"));
+            bo.Do("click " + Market + "/Popups/RegisterPopup/EnterButton");
+            Assert.True(bo.Until(() => bo.Do("show " + Found).Contains("txt_Cost \"200\"")));
+            lock (GameServer.Server.Gate)
+                Assert.Contains(GameServer.Market.Listings, l => l.Seller == me && l.ItemId == 51000003 && l.Qty == 5 && l.Price == 200);
+
+            // Taken back: the row's button, the question's yes.
+            bo.Do("click " + Market + "/Popups/SubPopup/Buttons/Complete", "click " + Found + "/Sell/btn_SubButton", "wait 5", "click " + Market + "/Popups/SubPopup/Buttons/Button2");
+            Assert.True(bo.Until(() => { lock (GameServer.Server.Gate) return !GameServer.Market.Listings.Exists(l => l.Seller == me); }));
+            Assert.True(bo.Until(() => !bo.Active(Found)));
+
+            bo.Do("wait 20", "click " + Market + "/Top/Tabs/Buy", "wait 10");
             const string Kind = Market + "/Main/List/ListScrollView/UI_MarketLietItem(Clone)";
             Assert.True(bo.Until(() => bo.Do("show " + Kind).Contains("txt_ItemName \"Blessing\"")));
             bo.Do("click " + Kind + "/Buy/btn_MarketListItem");
-            const string Found = Market + "/Main/List/PageScrollView/Grid/UI_MarketLietItem(Clone)";
             Assert.True(bo.Until(() => bo.Do("show " + Found).Contains("txt_UserName \"Sella\"")));
             Assert.Contains("txt_Cost \"30\"", bo.Do("show " + Found));
 
             // The listing's popup buys it: 30 crystals go, the server gives the item and tells the market it is bought.
-            GameServer.Hero me = GameServer.State.HeroByName("Mara");
             long crystals = me.Goods[50000002];
             bo.Do("click " + Found, "wait 5", "click " + Market + "/Popups/ItemPopup/EtcPopup/MarketButtons/Buy");
             Assert.True(bo.Until(() => bo.Do("show " + Market + "/Popups/SubPopup").Contains("Title \"Bought\"")));
