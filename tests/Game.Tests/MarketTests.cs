@@ -7,14 +7,14 @@ namespace Game.Tests
     /// <summary>
     /// Market (job 35), from the start: the main menu's market row opens the market; an item of the bag is put up for sale from
     /// the sell tab and taken back; the buy tab's first category's item kind finds another player's listing, bought from its
-    /// item popup for crystals.
+    /// item popup for crystals; put up again and bought by that player, the settle tab's row pays its price.
     /// </summary>
     public class MarketTests
     {
         const string Market = "SupportManager/UI_Market(Clone)";
 
         [Fact]
-        public void APlayerPutsAnItemUpTakesItBackAndBuysAnothersListing()
+        public void APlayerPutsAnItemUpTakesItBackBuysAnothersListingAndSettlesASale()
         {
             using Player bo = Player.ToLobby("7601", "Mara");
             GameServer.Hero sella = SocialTests.OtherHero("Sella");
@@ -57,6 +57,19 @@ namespace Game.Tests
             lock (GameServer.Server.Gate)
                 Assert.Contains(GameServer.Market.Listings, l => l.Seller == sella && l.Buyer == me);
             Assert.True(bo.Until(() => bo.Do("show " + Market + "/Top/Dia").Contains("Label \"" + (crystals - 30).ToString("N0") + "\"")));
+
+            // Put up again, and bought by Sella (the server's side of her game); the settle tab's row settles it: the price comes in.
+            bo.Do("click " + Market + "/Popups/SubPopup/Buttons/Complete", "click " + Market + "/Top/Tabs/Sell", "wait 10", "click " + Market + "/Main/Left/Sell/RegisterButton", "wait 5",
+                "click " + Market + "/InvenPopup/Tabs/Consume", "wait 5", "click " + Market + "/InvenPopup/ScrollView/ItemObjectSlot_Small(Clone)", "wait 5",
+                "click " + Market + "/Popups/ItemPopup/EtcPopup/MarketButtons/Register", "wait 5", "click " + Market + "/Popups/RegisterPopup/NumberPad/4",
+                "click " + Market + "/Popups/RegisterPopup/NumberPad/0", "click " + Market + "/Popups/RegisterPopup/EnterButton");
+            Assert.True(bo.Until(() => { lock (GameServer.Server.Gate) return GameServer.Market.Listings.Exists(l => l.Seller == me); }));
+            lock (GameServer.Server.Gate)
+                GameServer.Market.Listings.Find(l => l.Seller == me).Buyer = sella;
+            long before = me.Goods[50000002];
+            bo.Do("wait 20", "click " + Market + "/Top/Tabs/Result", "wait 10", "click " + Found + "/Sold/btn_Sold", "wait 5", "click " + Market + "/Popups/ItemPopup/EtcPopup/MarketButtons/Sold");
+            Assert.True(bo.Until(() => bo.Do("show " + Market + "/Popups/SubPopup/Complete1").Contains("L0 \"200\"")));
+            Assert.Equal(before + 200, me.Goods[50000002]);
         }
     }
 }
