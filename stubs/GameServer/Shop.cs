@@ -66,7 +66,7 @@ namespace GameServer
         /// <summary>The mission package 4000 (its head row) and its missions 4001-4002: reach a level, get the reward by mail.</summary>
         static readonly (uint Id, int Type, int Num, uint Min, uint Max, int ClearValue, uint Reward, uint Count)[] s_Missions =
         {
-            (4000, 6, 2, 4001, 4002, 0, 0, 0),
+            (4000, 1, 2, 4001, 4002, 0, 0, 0),
             (4001, 6, 0, 0, 0, 1, Gold, 500),
             (4002, 6, 0, 0, 0, 5, Crystal, 20),
         };

@@ -42,5 +42,24 @@ namespace Game.Tests
             Assert.True(kim.Until(() => kim.Do("show UI_Common/Popup_TitleOneButton").Contains("Payment failed")));
             Assert.Equal(crystal + 10, hero.Goods[Crystal]);
         }
+
+        [Fact]
+        public void TheMissionStoreSellsAMissionPackageWithItsMissions()
+        {
+            using Player lee = Player.ToLobby("7402", "Lee");
+            lee.Do("click UI_WorldMap/UI/Common/Top_Right/btn_Menu", "wait 20", "click UI_WorldMap/UI/UI_MainCategory/Right/Step_Top/Frame/Slot/0/Top_10/btn_icon");
+            Assert.True(lee.Until(() => lee.Active(Rows)));
+            // The menu's mission package button: the package and its two missions (rewards 500 and 20), bought for 100 gold.
+            const string Package = Store + "/PanelStoreItemsInfo/MissionStore/Type1";
+            lee.Do("click " + Store + "/PanelSelectMenu/MissionPackageButton");
+            Assert.True(lee.Until(() => lee.Do("show " + Package).Contains("LabelCount \"20\"")));
+            Assert.Contains("LabelCost \"Growth package\"", lee.Do("show " + Package));
+            GameServer.Hero hero = GameServer.State.HeroByName("Lee");
+            long gold = hero.Goods[Gold];
+            lee.Do("click " + Package + "/ImmediatelyReward/BuyButton", "wait 5", "click UI_Common/Popup_TwoButton_Cost/Frame/ConfirmButton");
+            Assert.True(lee.Until(() => { lock (GameServer.Server.Gate) return hero.Part<GameServer.Purchases>().Packages.Count == 1; }));
+            Assert.Equal(gold - 100, hero.Goods[Gold]);
+            Assert.Equal(new uint[] { 4001, 4002 }, hero.Part<GameServer.Purchases>().Packages[0].Missions);
+        }
     }
 }
