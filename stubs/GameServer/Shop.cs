@@ -63,12 +63,13 @@ namespace GameServer
             new Offer { Id = 3001, Category = 1, Kind = 3, Name = "IDS_Shop_Goods_3001", Icon = Icons + "icon_package", Goods = new[] { Gold }, Counts = new uint[] { 1 }, CostType = Crystal, Cost = 30, Job = 10101001 },
         };
 
-        /// <summary>The mission package 4000 (its head row) and its missions 4001-4002: reach a level, get the reward by mail.</summary>
+        /// <summary>The mission package 4000 (its head row) and its missions 4001-4002: reach a level (met once the hero has it), get the
+        /// reward by mail; the package's claim takes every met mission's reward.</summary>
         static readonly (uint Id, int Type, int Num, uint Min, uint Max, int ClearValue, uint Reward, uint Count)[] s_Missions =
         {
             (4000, 1, 2, 4001, 4002, 0, 0, 0),
             (4001, 6, 0, 0, 0, 1, Gold, 500),
-            (4002, 6, 0, 0, 0, 5, Crystal, 20),
+            (4002, 6, 0, 0, 0, 1, Crystal, 20),
         };
 
         static readonly (uint Id, string Code, string Name)[] s_PurchaseIds = { (1, "crystal_100", "Crystal x100") };
@@ -138,7 +139,7 @@ namespace GameServer
         {
             w.U32(o.Id).U16(o.Category).U16(1);
             for (int i = 0; i < PackageSlots; i++)
-                w.U32(0); // goods type: ProductType 0, goods
+                w.U32(i < o.Goods.Length ? 0u : uint.MaxValue); // goods type: ProductType 0, goods; -1 for no goods
             for (int i = 0; i < PackageSlots; i++)
                 w.U32(i < o.Goods.Length ? o.Goods[i] : 0u);
             for (int i = 0; i < PackageSlots; i++)
@@ -189,11 +190,11 @@ namespace GameServer
                 w.U32(Version).U8(version == Version ? 0 : 1).U8(0).U16(0);
                 w.U16(p.Packages.Count);
                 foreach (BoughtPackage b in p.Packages)
-                    w.U64(b.Idx).U32(b.Id).U16(b.Missions.Count).U16(b.Done.Count).U8(0).U64(b.BuyDate).U64(b.AllDone ? Now : 0);
+                    w.U64(b.Idx).U32(b.Id).U16(b.Missions.Count).U16(Met(h, b)).U8(b.AllDone ? 1 : 0).U64(b.BuyDate).U64(b.AllDone ? Now : 0);
                 w.U16(p.Packages.Sum(b => b.Missions.Count));
                 foreach (BoughtPackage b in p.Packages)
                     foreach (uint m in b.Missions)
-                        w.U64(b.Idx).U32(m).U32(b.Done.Contains(m) ? 1u : 0u).U8(b.Done.Contains(m) ? 1 : 0).U64(0);
+                        w.U64(b.Idx).U32(m).U32(Met(h, m) ? 1u : 0u).U8(b.Done.Contains(m) ? 2 : Met(h, m) ? 1 : 0).U64(0);
                 Limits(w, h);
                 w.Bytes(packed);
             });
@@ -276,11 +277,11 @@ namespace GameServer
                 w.U16(0).U16(0).U16(0);
                 w.U16(bought == null ? 0 : 1);
                 if (bought != null)
-                    w.U64(bought.Idx).U32(bought.Id).U16(bought.Missions.Count).U16(0).U8(0).U64(bought.BuyDate).U64(0).U64((ulong)h.Id);
+                    w.U64(bought.Idx).U32(bought.Id).U16(bought.Missions.Count).U16(Met(h, bought)).U8(0).U64(bought.BuyDate).U64(0).U64((ulong)h.Id);
                 w.U16(bought == null ? 0 : bought.Missions.Count);
                 if (bought != null)
                     foreach (uint m in bought.Missions)
-                        w.U64(bought.Idx).U32(m).U32(0).U8(0).U64(0);
+                        w.U64(bought.Idx).U32(m).U32(Met(h, m) ? 1u : 0u).U8(Met(h, m) ? 1 : 0).U64(0);
             });
         }
 
@@ -291,26 +292,43 @@ namespace GameServer
             uint id = r.U32();
             Hero h = s.Hero;
             BoughtPackage b = h?.Part<Purchases>().Packages.FirstOrDefault(x => x.Idx == idx);
-            if (b == null || !b.Missions.Contains(id))
+            // The package's own id claims every mission it holds (the mission store's claim), else one mission.
+            bool whole = b != null && s_Offers.Any(o => o.Id == b.Id && o.MissionPackage == id);
+            if (b == null || (!whole && !b.Missions.Contains(id)))
             {
                 Error(s, WorldMap_CM_Protocol.CM_SHOP_MISSION_COMPLETE, E_ERR_PACKET.ERR_SHOP_CAN_NOT_FIND_BUY_PACKAGE_MISSION);
                 return;
             }
-            var m = s_Missions.First(x => x.Id == id);
-            if (b.Done.Contains(id))
+            List<uint> claimed = (whole ? b.Missions : new List<uint> { id }).Where(m => !b.Done.Contains(m)).ToList();
+            if (claimed.Count == 0)
             {
                 Error(s, WorldMap_CM_Protocol.CM_SHOP_MISSION_COMPLETE, E_ERR_PACKET.ERR_SHOP_MISSION_ALREADY_COMPLETE);
                 return;
             }
-            if (h.Level < m.ClearValue)
+            if (!claimed.All(m => Met(h, m)))
             {
                 Error(s, WorldMap_CM_Protocol.CM_SHOP_MISSION_COMPLETE, E_ERR_PACKET.ERR_SHOP_NOTENOUGH_COMPLETE_CONDITION);
                 return;
             }
-            b.Done.Add(id);
-            Mail.Deliver(h, new Post { Sender = "Shop", Box = 2, Message = "Mission " + id, ItemType = 0, ItemId = m.Reward, ItemValue = m.Count });
+            foreach (uint c in claimed)
+            {
+                var m = s_Missions.First(x => x.Id == c);
+                b.Done.Add(c);
+                Mail.Deliver(h, new Post { Sender = "Shop", Box = 2, Message = "Mission " + c, ItemType = 0, ItemId = m.Reward, ItemValue = m.Count });
+            }
             s.Send(WorldMap_SM_Protocol.SM_SHOP_MISSION_COMPLETE, w => w.U64(b.Idx).U16(b.Done.Count).U8(b.AllDone ? 1 : 0).U64(b.AllDone ? Now : 0)
                 .U32(id).U32(1).U8(1).U64(Now));
+        }
+
+        // A mission is met once the hero has reached its level.
+        static bool Met(Hero h, uint mission)
+        {
+            return h.Level >= s_Missions.First(x => x.Id == mission).ClearValue;
+        }
+
+        static int Met(Hero h, BoughtPackage b)
+        {
+            return b.Missions.Count(m => Met(h, m));
         }
 
         // A limit's count starts again (the client asks with an item that resets it).

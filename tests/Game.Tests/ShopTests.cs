@@ -44,7 +44,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheMissionStoreSellsAMissionPackageWithItsMissions()
+        public void TheMissionStoreSellsAMissionPackageWhoseMetMissionsAreClaimed()
         {
             using Player lee = Player.ToLobby("7402", "Lee");
             lee.Do("click UI_WorldMap/UI/Common/Top_Right/btn_Menu", "wait 20", "click UI_WorldMap/UI/UI_MainCategory/Right/Step_Top/Frame/Slot/0/Top_10/btn_icon");
@@ -60,6 +60,13 @@ namespace Game.Tests
             Assert.True(lee.Until(() => { lock (GameServer.Server.Gate) return hero.Part<GameServer.Purchases>().Packages.Count == 1; }));
             Assert.Equal(gold - 100, hero.Goods[Gold]);
             Assert.Equal(new uint[] { 4001, 4002 }, hero.Part<GameServer.Purchases>().Packages[0].Missions);
+
+            // Its missions are met (the hero's level): the package's button claims them, their rewards come by mail.
+            int posts = GameServer.Mail.Box(hero).Posts.Count;
+            Assert.True(lee.Until(() => lee.Do("show " + Package + "/ImmediatelyReward/BuyButton").Contains("Label \"Claim\"")));
+            lee.Do("wait 30", "click " + Package + "/ImmediatelyReward/BuyButton");
+            Assert.True(lee.Until(() => { lock (GameServer.Server.Gate) return GameServer.Mail.Box(hero).Posts.Count == posts + 2; }));
+            Assert.True(hero.Part<GameServer.Purchases>().Packages[0].AllDone);
         }
     }
 }
