@@ -5,5 +5,5 @@
 public enum EVENT_GROUP
 {
     EventGroup_SealedMemory = 83,
-    PANEL = 245,
+    PANEL = 29,    // the costume shop's events, as WorldMapLobby raises its buy reply: (29, 181)
 }

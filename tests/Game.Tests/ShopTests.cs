@@ -68,5 +68,20 @@ namespace Game.Tests
             Assert.True(lee.Until(() => { lock (GameServer.Server.Gate) return GameServer.Mail.Box(hero).Posts.Count == posts + 2; }));
             Assert.True(hero.Part<GameServer.Purchases>().Packages[0].AllDone);
         }
+
+        [Fact]
+        public void TheCostumeShopSellsTheClassesCostume()
+        {
+            using Player cory = Player.ToLobby("7403", "Cory");
+            // The shortcut bar's costume store: the class's costume, tried on, bought for 30 crystals through the cost popup.
+            const string Shop = "SupportManager/UI_CostumeShop";
+            GameServer.Hero hero = GameServer.State.HeroByName("Cory");
+            cory.Do("click UI_WorldMap/UI/Lobby/UI_Shortcut_MMO/Frame/btn_CostumeStore");
+            Assert.True(cory.Until(() => cory.Do("show " + Shop + "/List/Grid/0").Contains("CostLabel \"30\"")));
+            long crystals = hero.Goods[Crystal];
+            cory.Do("click " + Shop + "/List/Grid/0", "wait 5", "click " + Shop + "/BuyButton", "wait 5", "click UI_Common/Popup_TwoButton_Cost/Frame/ConfirmButton");
+            Assert.True(cory.Until(() => cory.Do("show " + Shop + "/List/Grid/0").Contains("CostLabel \"Owned\"")));
+            Assert.Equal(crystals - 30, hero.Goods[Crystal]);
+        }
     }
 }
