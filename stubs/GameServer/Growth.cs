@@ -41,7 +41,7 @@ namespace GameServer
             if (g.Filled)
                 return g;
             g.Filled = true;
-            IEnumerable<int> ids = Tables.Rows("BaseInfo_Character_SkillList").Where(r => r.TryGetValue("C1", out string job) && job == hero.Class.ToString()).Select(r => Tables.Int(r, "C0"));
+            IEnumerable<int> ids = Tables.Rows("BaseInfo_Character_SkillList").Where(r => r.TryGetValue("JOB_ID", out string job) && job == hero.Class.ToString()).Select(r => Tables.Int(r, "SKILL_ID"));
             if (!ids.Any())
                 ids = Tables.Rows("BaseInfo_Skill").Where(r => Tables.Int(r, "C3") == hero.Class || Tables.Int(r, "C3") == 0).Select(r => Tables.Int(r, "C0"));
             foreach (int id in ids.Distinct().Take(12))
