@@ -54,6 +54,7 @@ namespace GameServer
             router.On(WorldMap_CM_Protocol.CM_QUEST_COMPLETE, Complete);
             router.On(WorldMap_CM_Protocol.CM_QUEST_GRADE_CHANGE, GradeChange);
             router.On(WorldMap_CM_Protocol.CM_QUEST_GIVEUP, GiveUp);
+            router.On(WorldMap_CM_Protocol.CM_QUEST_DIRECTMOVE, DirectMove);
             router.On(WorldMap_CM_Protocol.CM_DAILY_QUEST_INFO, (s, r) => SendDailyInfo(s));
             router.On(WorldMap_CM_Protocol.CM_DAILY_QUEST_REWARD, DailyReward);
             router.On(WorldMap_CM_Protocol.CM_DAILY_QUEST_ALL_COMPLETE, DailyAll);
@@ -166,6 +167,15 @@ namespace GameServer
                     q.Current.Add(new QuestState.Quest { Id = (uint)Tables.Int(nextRow, "QUESTID") });
             }
 
+            // The row's item rewards (REWARDn: product type, id, count): stacked items into the bag, goods to the hero.
+            for (int i = 1; i <= 3 && quest != null; i++)
+            {
+                int id = Tables.Int(row, "REWARD" + i + "_PRODUCTTABLE_ID"), count = Tables.Int(row, "REWARD" + i + "_COUNT");
+                if (Tables.Int(row, "REWARD" + i + "_PRODUCTTABLE_TYPE") == (int)ProductType.MaterialItem && id != 0 && count > 0)
+                    Items.SendCountChanged(s, (uint)id, count, Items.BagOf(hero).AddCount((uint)id, count));
+                else if (Tables.Int(row, "REWARD" + i + "_PRODUCTTABLE_TYPE") == (int)ProductType.Goods)
+                    Give(s, id, count);
+            }
             hero.Goods.TryGetValue((int)WealthType.Gold, out long have);
             hero.Goods[(int)WealthType.Gold] = have + gold;
             // EXP is added; the level is left to the combat's level-up (no level rises here).
@@ -224,6 +234,47 @@ namespace GameServer
                 return;
             }
             s.Send(WorldMap_SM_Protocol.SM_QUEST_GIVEUP, w => w.U32(questId));
+        }
+
+        // Request_Quest_DirectMove: questID of a quest under way. Its move tickets (DIRECTMOVE_TICKET_ID, _FEE) are taken
+        // from the bag and the hero goes by a region warp through the portal the row names (PROGRESS_NPC_PORTALID, once
+        // met COMPLETE_NPC_PORTALID: a World_Portal row) to where that portal leads, as the portal itself would take it.
+        static void DirectMove(Session s, PacketReader r)
+        {
+            uint questId = r.U32();
+            Hero hero = s.Hero;
+            QuestState.Quest quest = Of(hero).Current.FirstOrDefault(c => c.Id == questId);
+            Dictionary<string, string> row = QuestRow(questId);
+            if (quest == null || row == null)
+            {
+                Error(s, WorldMap_CM_Protocol.CM_QUEST_DIRECTMOVE, ErrQuestNotMine);
+                return;
+            }
+            bool met = quest.Value >= Math.Max(1, Tables.Int(row, "COUNT_CONDITION"));
+            int portalIndex = Tables.Int(row, met ? "COMPLETE_NPC_PORTALID" : "PROGRESS_NPC_PORTALID");
+            Dictionary<string, string> portal = Tables.Rows("World_Portal").FirstOrDefault(x => Tables.Int(x, "INDEX") == portalIndex);
+            if (portal == null)
+            {
+                Error(s, WorldMap_CM_Protocol.CM_QUEST_DIRECTMOVE, (int)E_ERR_PACKET.ERR_QUEST_DIRECTMOVE_INVALIDPORTALID);
+                return;
+            }
+            uint ticket = (uint)Tables.Int(row, "DIRECTMOVE_TICKET_ID");
+            int fee = Tables.Int(row, "DIRECTMOVE_TICKET_FEE");
+            Bag bag = Items.BagOf(hero);
+            if (bag.Count(ticket) < fee)
+            {
+                Error(s, WorldMap_CM_Protocol.CM_QUEST_DIRECTMOVE, (int)E_ERR_PACKET.ERR_QUEST_DIRECTMOVE_NOTENOUGHCOST);
+                return;
+            }
+            if (fee > 0)
+                Items.SendCountChanged(s, ticket, -fee, bag.AddCount(ticket, -fee));
+            Dictionary<string, string> arrival = Tables.Rows("World_Portal").FirstOrDefault(x => Tables.Int(x, "INDEX") == Tables.Int(portal, "TARGET_AREA")) ?? portal;
+            Place place = hero.Part<Place>();
+            place.Scene = Tables.Int(arrival, "SCENE_NUM");
+            place.Region = World.RegionOfScene(place.Scene);
+            hero.X = World.Float(portal, "END_POSX");
+            hero.Z = World.Float(portal, "END_POSZ");
+            World.SendRegionWarp(s, World.InField(s) ? WorldMap_SM_Protocol.FIELD_SM_REGION_WARP : WorldMap_SM_Protocol.LOBBY_SM_REGION_WARP, 0);
         }
 
         // Daily quests: every Daily_Quest row, counted as reached (the stand-in counts no deeds), the claimed ones done.

@@ -17,15 +17,26 @@ namespace Game.Tests
             const string Slot = "UI_WorldMap/UI/Common/Left/UI_WorldQuest/ScrollView/Template(Clone)";
             const string Info = "UI_WorldMap/UI/Common/Center/UI_WorldQuest_Info";
             QuestGuideManager quests = QuestGuideManager.instance;
-            Assert.True(p.Until(() => p.Do("show " + Slot).Contains("lbl_title \"First steps\"")));
+            // The story opens on the tutorial quests (no count, no end NPC): the first is handed in from the slot's info;
+            // the info hands in the next ones as the player opens it (its hand-in or at once, as the game goes on).
+            Assert.True(p.Until(() => p.Do("show " + Slot).Contains("lbl_title \"Talismans\"")));
+            p.Do("click " + Slot + "/Normal/btn_info", "wait 5");
+            Assert.Contains("lbl_text \"Hand in\"", p.Do("show " + Info + "/Buttons/btn_right"));
+            Assert.True(p.Until(() =>
+            {
+                p.Do("click " + (p.Active(Info) ? Info + "/Buttons/btn_right" : Slot + "/Normal/btn_info"), "wait 10");
+                return p.Do("show " + Slot).Contains("lbl_title \"First steps\"");
+            }));
+            // What the shop, unequipping and the quick slots wait for: quests 11008, 11010 and 11023 rewarded.
+            Assert.True(new[] { 11008, 11010, 11023 }.All(id => quests.FindQuest_ID(id)._qinfo.Reward));
 
             // Taken up as the start NPC's talk would (the lobby's view has no NPC): the talk quest is then met.
             quests.Request_QuestProgress(1001, QuestType.MMO, 0);
             Assert.True(p.Until(() => quests.GetCurrentQuestInfo(1001) != null && quests.GetCurrentQuestInfo(1001).Complete));
-            // The slot's info: a quest with no end NPC is handed in from it.
+            // The slot's info: the met quest, with no end NPC, is handed in from it.
             p.Do("click " + Slot + "/Normal/btn_info", "wait 5");
-            Assert.Contains("lbl_text \"Hand in\"", p.Do("show " + Info + "/Buttons/btn_right"));
-            p.Do("click " + Info + "/Buttons/btn_right");
+            if (p.Active(Info))
+                p.Do("click " + Info + "/Buttons/btn_right");
             Assert.True(p.Until(() => p.Do("show " + Slot).Contains("lbl_title \"On the road\"")));
             Assert.Contains(1001, quests.ReceivedQuestInfo.questDoneList.Select(q => q.tableId));
             // The quest's grade-1 gold (MMO_Quest), added by the server to the hero's gold.
