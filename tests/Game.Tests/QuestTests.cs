@@ -47,6 +47,14 @@ namespace Game.Tests
             p.Do("click " + Info + "/Buttons/btn_grade");
             Assert.True(p.Until(() => quests.GetCurrentQuestInfo(1002)?.eRank == eQuestRank.GRADE_B));
             Assert.Contains("spt_rank sprite=icon_rank_4", p.Do("show " + Info + "/Reward"));
+
+            // Its direct move: a move ticket taken, and a region warp to the field its portal leads to.
+            int tickets = GameServer.Items.BagOf(GameServer.State.HeroByName("Quester")).Count(57001001);
+            p.Do("click " + Info + "/Buttons/btn_left", "wait 5", "click UI_Common/Popup_TwoButton_Cost/Frame/ConfirmButton");
+            Assert.True(p.Until(() => p.Scene == "Level_Field_A", 20000));
+            Assert.Equal(tickets - 1, GameServer.Items.BagOf(GameServer.State.HeroByName("Quester")).Count(57001001));
+            // There the quest's auto-move takes the hero on toward its target, the distance left shown.
+            Assert.True(p.Until(() => p.Do("show UI_WorldMap/UI/Common/Center/UI_AutoHunting").Contains("m to go\"")));
         }
 
         [Fact]
