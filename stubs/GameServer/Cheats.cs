@@ -61,7 +61,8 @@ namespace GameServer
 
         // Request_CheatKey: the typed "@command args", 128 bytes of ASCII. The command the client's own code sends is
         // "@fillmaxquest <repeat type>" (GameCheat's F5): the hero's quests under way of that repeat type reach their
-        // count; the client then asks for its quests again. Any other command is logged and changes nothing.
+        // count, and the hero's quests are pushed (SM_QUEST_INFO), as the quest HUD reads them. Any other command is logged
+        // and changes nothing.
         static void CheatCommand(Session s, PacketReader r)
         {
             string line = r.AFixed(128).Trim();
@@ -76,6 +77,7 @@ namespace GameServer
                     if (Tables.Int(row, "REPEAT_TYPE") == repeat)
                         q.Value = (uint)Math.Max(1, Tables.Int(row, "COUNT_CONDITION"));
                 }
+                Quests.SendInfo(s);
                 return;
             }
             Console.WriteLine("  cheat \"" + command + "\": no such command");

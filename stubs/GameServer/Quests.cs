@@ -99,7 +99,7 @@ namespace GameServer
             w.U32(q.Id).U32(q.Value).U32(q.Grade).U32(q.Changes);
         }
 
-        static void SendInfo(Session s)
+        public static void SendInfo(Session s)
         {
             if (s.Hero == null)
                 return;

@@ -9,24 +9,33 @@ namespace Game.Tests
         const string Menu = "UI_WorldMap/UI/Common/Top_Right/btn_Menu";
         const string OptionSlot = "UI_WorldMap/UI/UI_MainCategory/Right/Step_Top/Frame/Slot/0/Top_7/btn_icon";
         const string CouponPopup = "UI_Common/Popup_TitleTwoButton/Frame/SpriteFrame/";
+        const string Slot = "UI_WorldMap/UI/Common/Left/UI_WorldQuest/ScrollView/Template(Clone)";
+        const string Info = "UI_WorldMap/UI/Common/Center/UI_WorldQuest_Info";
+
+        /// <summary>
+        /// A new hero's tutorial quests (11008, 11010, 11023: what the shop, selling, unequipping, the equipment sets and the
+        /// quick slots wait for), handed in as a player does in the lobby: the HUD quest slot's info, its hand-in (or the
+        /// info hands in at once, as the game goes on), until the story's "First steps" is the quest under way.
+        /// </summary>
+        internal static void HandInTutorialQuests(Player p)
+        {
+            Assert.True(p.Until(() =>
+            {
+                p.Do("click " + (p.Active(Info) ? Info + "/Buttons/btn_right" : Slot + "/Normal/btn_info"), "wait 10");
+                return p.Do("show " + Slot).Contains("lbl_title \"First steps\"");
+            }, 20000));
+        }
 
         [Fact]
         public void TheStoryQuestIsListedHandedInFromItsInfoAndTheNextOnesGradeChanged()
         {
             using Player p = Player.ToLobby("8211", "Quester");
-            const string Slot = "UI_WorldMap/UI/Common/Left/UI_WorldQuest/ScrollView/Template(Clone)";
-            const string Info = "UI_WorldMap/UI/Common/Center/UI_WorldQuest_Info";
             QuestGuideManager quests = QuestGuideManager.instance;
-            // The story opens on the tutorial quests (no count, no end NPC): the first is handed in from the slot's info;
-            // the info hands in the next ones as the player opens it (its hand-in or at once, as the game goes on).
+            // The story opens on the tutorial quests (no count, no end NPC): the first is handed in from the slot's info.
             Assert.True(p.Until(() => p.Do("show " + Slot).Contains("lbl_title \"Talismans\"")));
             p.Do("click " + Slot + "/Normal/btn_info", "wait 5");
             Assert.Contains("lbl_text \"Hand in\"", p.Do("show " + Info + "/Buttons/btn_right"));
-            Assert.True(p.Until(() =>
-            {
-                p.Do("click " + (p.Active(Info) ? Info + "/Buttons/btn_right" : Slot + "/Normal/btn_info"), "wait 10");
-                return p.Do("show " + Slot).Contains("lbl_title \"First steps\"");
-            }));
+            HandInTutorialQuests(p);
             // What the shop, unequipping and the quick slots wait for: quests 11008, 11010 and 11023 rewarded.
             Assert.True(new[] { 11008, 11010, 11023 }.All(id => quests.FindQuest_ID(id)._qinfo.Reward));
 

@@ -1,0 +1,23 @@
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>Cheats (job 66), from the start against the stand-in server.</summary>
+    public class CheatTests
+    {
+        [Fact]
+        public void ACheatTypedInTheFieldsChatFillsTheQuestUnderWay()
+        {
+            using Player p = Player.ToLobby("8217", "Cheater");
+            QuestTests.HandInTutorialQuests(p);
+            p.Do("wait 10", "click LobbyUI/Btn_GoToField");
+            Assert.True(p.Until(() => p.Scene == "Level_Field_A" && WorldMap_FieldManager.instance.GetLocalPlayerController() != null, 20000));
+
+            // "@..." in the chat's input goes to the field server as a cheat, shown in the chat, never sent as a line.
+            p.Do("click UI_Chatting/Panel_Simple/Btn_Open", "type UI_Chatting/Panel_Detail/Input_Field @fillmaxquest 2");
+            // The quest under way (the story's talk quest, repeat type 2) is met: the server pushes the hero's quests.
+            Assert.True(p.Until(() => p.Do("show UI_WorldMap/UI/Common/Left/UI_WorldQuest").Contains("lbl_progress \"Talk to the town 1/1\"")));
+            Assert.Contains("lb_chat_text \"[FFDA81]@fillmaxquest 2[-]\"", p.Do("show UI_Chatting/Panel_Detail/Scroll View"));
+        }
+    }
+}
