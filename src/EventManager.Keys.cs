@@ -108,7 +108,9 @@ public partial class EventManager
         // (UI_Rank_Board, UI_Count: CreateEventObject(3, CommonEvent id)).
         public const int TOOLTIP = 3;
         public const int TOOLTIP_EXCEPTION = 289;
-        public const int TUTORIAL = 290;
+        // The start-up notices' next step (CreateEventImplementNextBeginingNotice): 23, the key its one receiver,
+        // BeginingNoticeManager, registers (CreateEventObject(23, ImplementNextBeginingNotice)).
+        public const int TUTORIAL = 23;
     }
 
     public enum EventTypeCharacter
@@ -220,7 +222,7 @@ public partial class EventManager
 
     public enum UIWindowEvent
     {
-        UIEvent_EventBoardDepth0 = 297,
+        UIEvent_EventBoardDepth0 = (int)UI_Common.CommonEvent.SelectEventBoard,    // the depth tab's pick: what UI_EventBoard hears as EVENTBOARD_SELECT_DEPTH
     }
 
     public enum UI_EVENT_ID
@@ -364,17 +366,18 @@ public partial class EventManager
 
     public enum eEventID
     {
-        EVENTBOARD_CHANGE_DAY = 71,
-        EVENTBOARD_CHANGE_INFO = 72,
-        EVENTBOARD_CLOSE = 73,
-        EVENTBOARD_CLOSE_BEGIN_UPDATE = 74,
-        EVENTBOARD_COMPLETE = 75,
-        EVENTBOARD_OPEN = 76,
-        EVENTBOARD_OPEN_BEGIN_UPDATE = 77,
-        EVENTBOARD_SELECT_DEPTH = 78,
-        EVENTBOARD_TABLE_INFO = 79,
-        EVENTBOARD_UPDATE_INFO = 80,
-        EVENTBOARD_UPDATE_SERVERINFO = 81,
+        // The event board's events: the CommonEvent ids that CommonMethod's senders raise under EventType.TOOLTIP.
+        EVENTBOARD_CHANGE_DAY = (int)UI_Common.CommonEvent.ChangeSelectDayEventBoard,
+        EVENTBOARD_CHANGE_INFO = (int)UI_Common.CommonEvent.ChangeInfoEventBoard,
+        EVENTBOARD_CLOSE = (int)UI_Common.CommonEvent.CloseEventBoard,
+        EVENTBOARD_CLOSE_BEGIN_UPDATE = (int)UI_Common.CommonEvent.CloseFirstUpdate,
+        EVENTBOARD_COMPLETE = (int)UI_Common.CommonEvent.CompleteInfoEventBoard,
+        EVENTBOARD_OPEN = (int)UI_Common.CommonEvent.OpenEventBoard,
+        EVENTBOARD_OPEN_BEGIN_UPDATE = (int)UI_Common.CommonEvent.OpenFirstUpdate,
+        EVENTBOARD_SELECT_DEPTH = (int)UI_Common.CommonEvent.SelectEventBoard,
+        EVENTBOARD_TABLE_INFO = (int)UI_Common.CommonEvent.InitTableEventBoard,
+        EVENTBOARD_UPDATE_INFO = (int)UI_Common.CommonEvent.UpdateInfoEventBoard,
+        EVENTBOARD_UPDATE_SERVERINFO = (int)UI_Common.CommonEvent.ChangeInfoServerKill,
         WINDOW_ACHIEVEMENT_CLOSE = 372,
         WINDOW_ACHIEVEMENT_OPEN = 373,
         WINDOW_COMBATPOWER_APPEAR = 374,
@@ -394,7 +397,7 @@ public partial class EventManager
 
     public enum eEventKind
     {
-        EVENT_UI = 120,
+        EVENT_UI = EventType.TOOLTIP,    // the event board's main key: the tooltip key its senders (CommonMethod) use
     }
 
     public enum eEventLayerType
@@ -599,7 +602,9 @@ public partial class EventManager
 
     public enum ePriority
     {
-        Lv2 = 208,
+        // The state the event board's handlers are set for under UI_Common's key: UI_Common's one state,
+        // CommonState.Default, in which they run.
+        Lv2 = UI_Common.CommonState.Default,
     }
 
     public enum eProtocol

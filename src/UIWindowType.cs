@@ -4,5 +4,5 @@
 /// </summary>
 public enum UIWindowType
 {
-    EVENTBOARD = 550,
+    EVENTBOARD = EventManager.EventType.TOOLTIP,    // the event board's main key, which UI_EventBoard registers (eEventKind.EVENT_UI)
 }

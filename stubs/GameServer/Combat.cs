@@ -137,6 +137,7 @@ namespace GameServer
             Hero h = s.Hero;
             foreach (Session o in WithNeighbours(s))
                 o.Send(WorldMap_SM_Protocol.FIELD_SM_DIE, w => w.U32(m.ObjectId));
+            Events.MonsterKilled(s);    // the server-kill event's count (Events.cs)
             foreach (Session o in Server.Sessions(Channel.World).Where(o => o.Hero != null))
                 o.Hero.Part<Place>().Seen.Remove(m.ObjectId);
             h.Exp += m.Exp;

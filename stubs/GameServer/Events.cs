@@ -1,11 +1,44 @@
-// Stand-in for the game server's events: the hot-time buffs and event buttons it pushes at login, and coupons; replies built from the request and a small operator set-up kept here.
+// Stand-in for the game server's events: the hot-time buffs, event buttons and event board it pushes at login (a login event whose missions a hero claims, a server-kill event counting the run's field kills), coupons; replies built from the request, the per-run state and a small operator set-up kept here.
 using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
 using MMO;
 
 namespace GameServer
 {
+    /// <summary>The hero's claimed event missions (event id, mission id).</summary>
+    public sealed class EventState
+    {
+        public readonly HashSet<(uint Event, uint Mission)> Claimed = new HashSet<(uint Event, uint Mission)>();
+    }
+
     public sealed class Events : IArea
     {
+        /// <summary>One mission of the event board (CSPACKET_TABLE_EVENT_COMMON_INFO): its condition count, its goods reward, its text keys.</summary>
+        sealed class Mission
+        {
+            public uint Event, Id, Count, Goods, Amount;
+            public string Condition;
+        }
+
+        // The event board's events (eEventBoardType): a login event (1060) whose missions count the account's login days,
+        // and a server-kill event (1040) counting the monsters the run's heroes kill in the field.
+        const uint LoginEvent = 1, ServerKillEvent = 2;
+        static readonly (uint Id, uint Type, string Title)[] s_Events = { (LoginEvent, 1060, "EVENT_LOGIN_TITLE"), (ServerKillEvent, 1040, "EVENT_SERVERKILL_TITLE") };
+        static readonly Mission[] s_Missions =
+        {
+            new Mission { Event = LoginEvent, Id = 1, Count = 1, Goods = (uint)WealthType.Gold, Amount = 1000, Condition = "EVENT_LOGIN_DAYS" },
+            new Mission { Event = LoginEvent, Id = 2, Count = 3, Goods = (uint)WealthType.Crystal, Amount = 100, Condition = "EVENT_LOGIN_DAYS" },
+            new Mission { Event = ServerKillEvent, Id = 1, Count = 1, Goods = (uint)WealthType.Gold, Amount = 500, Condition = "EVENT_SERVERKILL_COUNT" },
+            new Mission { Event = ServerKillEvent, Id = 2, Count = 100, Goods = (uint)WealthType.Gold, Amount = 5000, Condition = "EVENT_SERVERKILL_COUNT" },
+        };
+
+        /// <summary>The field kills of this run, and the hero whose kill reached each server-kill mission.</summary>
+        static uint s_Kills;
+        static readonly Dictionary<uint, string> s_KillMissionHeroes = new Dictionary<uint, string>();
+
         /// <summary>The stand-in's one hot time: from the server's start for an hour, EXP and gold each 100 percent more.</summary>
         static readonly DateTime s_HotTimeStart = DateTime.UtcNow;
 
@@ -18,11 +51,121 @@ namespace GameServer
         public void Register(Router router)
         {
             router.On(WorldMap_CM_Protocol.CM_COUPON_USE, Coupon);
+            router.On(WorldMap_CM_Protocol.CM_EVENT_SERVERKILL_INFO, (s, r) => SendServerKill(s, r.U32()));
+            router.On(WorldMap_CM_Protocol.CM_EVENT_COMPLETE, Complete);
         }
 
-        /// <summary>Pushed once a login, with the attendance (Quests.cs): the hot times running and the event buttons.</summary>
+        /// <summary>A monster killed in the field (Combat.cs): the server-kill event counts it; the hero whose kill reaches a mission's count is named on it and given its reward.</summary>
+        public static void MonsterKilled(Session s)
+        {
+            s_Kills++;
+            foreach (Mission m in s_Missions.Where(m => m.Event == ServerKillEvent && m.Count == s_Kills && s.Hero != null))
+            {
+                s_KillMissionHeroes[m.Id] = s.Hero.Name;
+                Give(s, m);
+            }
+        }
+
+        static void Give(Session s, Mission m)
+        {
+            s.Hero.Goods.TryGetValue((int)m.Goods, out long have);
+            s.Hero.Goods[(int)m.Goods] = have + m.Amount;
+            s.Send(WorldMap_SM_Protocol.SM_HERO_WEALTH_INFO, w => w.U32(m.Goods).U64((ulong)(have + m.Amount)));
+        }
+
+        // The login event's missions for the hero: the account's login days (Quests.cs's attendance) against each count.
+        static void SendEventInfo(Session s)
+        {
+            int days = s.Hero.Account.Part<AttendanceState>().Normal;
+            EventState e = s.Hero.Part<EventState>();
+            List<Mission> login = s_Missions.Where(m => m.Event == LoginEvent).ToList();
+            s.Send(WorldMap_SM_Protocol.SM_EVENT_INFO, w =>
+            {
+                w.U16(0).U16(0).U16(login.Count);
+                foreach (Mission m in login)
+                    w.U32(m.Event).U32(m.Id).U32((uint)Math.Min(days, (int)m.Count)).Bool(e.Claimed.Contains((m.Event, m.Id)));
+            });
+        }
+
+        // The event table (SM_EVENT_TABLE_INFO): its body zlib-compressed, as Receive_Event_TableInfo inflates it; each record
+        // behind its byte size; texts as a UInt16 character count and the characters with their closing NUL.
+        static void SendTable(Session s)
+        {
+            ulong start = (ulong)new DateTimeOffset(s_HotTimeStart.AddDays(-1)).ToUnixTimeSeconds();
+            ulong end = (ulong)new DateTimeOffset(s_HotTimeStart.AddDays(30)).ToUnixTimeSeconds();
+            PacketWriter table = new PacketWriter();
+            table.U16(s_Events.Length);
+            foreach ((uint id, uint type, string title) in s_Events)
+                Record(table, w => w.U32(id).U32(id).U64(start).U64(end).U32(1).U32(type).U32(id).WCounted("\0").WCounted(title + "\0"));
+            table.U16(0).U16(0).U16(0).U16(s_Missions.Length);
+            foreach (Mission m in s_Missions)
+            {
+                string title = s_Events.First(e => e.Id == m.Event).Title;
+                Record(table, w => w.U32(m.Event).U32(m.Id).WCounted(title + "\0").WCounted(title + "\0").WCounted(title + "_DESC\0")
+                    .U32(0).U32(0).U32(m.Count).WCounted(m.Condition + "\0")
+                    .U16(1).U8((int)RewardType.GOODS).U32(m.Goods).U32(m.Amount)
+                    .WCounted("\0").WCounted("\0").WCounted("\0").WCounted(title + "\0"));
+            }
+            byte[] body = Body(table);
+            MemoryStream packed = new MemoryStream();
+            using (ZLibStream z = new ZLibStream(packed, CompressionLevel.Optimal, true))
+                z.Write(body, 0, body.Length);
+            s.Send(WorldMap_SM_Protocol.SM_EVENT_TABLE_INFO, w => w.Bytes(packed.ToArray()));
+        }
+
+        static void Record(PacketWriter table, Action<PacketWriter> record)
+        {
+            PacketWriter r = new PacketWriter();
+            record(r);
+            byte[] b = Body(r);
+            table.U32((uint)b.Length).Bytes(b);
+        }
+
+        static byte[] Body(PacketWriter w)
+        {
+            return w.Frame(0).Skip(8).ToArray();
+        }
+
+        // Request_ServerKill_Info: the event's kill count of the run and its missions, each with the name of the hero whose
+        // kill reached it (34 bytes, empty while none has).
+        static void SendServerKill(Session s, uint eventId)
+        {
+            List<Mission> missions = s_Missions.Where(m => m.Event == eventId).ToList();
+            s.Send(WorldMap_SM_Protocol.SM_EVENT_SERVERKILL_INFO, w =>
+            {
+                w.U32(eventId).U32(s_Kills).U16(missions.Count);
+                foreach (Mission m in missions)
+                    w.U32(eventId).U32(m.Id).WFixed(s_KillMissionHeroes.TryGetValue(m.Id, out string name) ? name : "", 34);
+            });
+        }
+
+        // Request_Event_Complete: event id, day (0), mission id. A login mission whose count the account's days reach, not
+        // claimed before, is claimed: its goods are given and the reply names it; else the game's refusal.
+        static void Complete(Session s, PacketReader r)
+        {
+            uint eventId = r.U32();
+            int day = r.U8();
+            uint missionId = r.U32();
+            Mission m = s_Missions.FirstOrDefault(x => x.Event == eventId && x.Id == missionId && x.Event == LoginEvent);
+            EventState e = s.Hero.Part<EventState>();
+            E_ERR_PACKET refusal = m == null ? E_ERR_PACKET.ERR_EVENT_NOT_FOUND_MISSION_TABLE_DATA
+                : e.Claimed.Contains((eventId, missionId)) ? E_ERR_PACKET.ERR_EVENT_ALREADY_GET_REWARD
+                : s.Hero.Account.Part<AttendanceState>().Normal < m.Count ? E_ERR_PACKET.ERR_EVENT_NOT_ENOUGH_CONDITION : 0;
+            if (refusal != 0)
+            {
+                s.Send(WorldMap_SM_Protocol.SM_ERROR, w => w.U32((uint)WorldMap_CM_Protocol.CM_EVENT_COMPLETE).U16((int)refusal));
+                return;
+            }
+            e.Claimed.Add((eventId, missionId));
+            Give(s, m);
+            s.Send(WorldMap_SM_Protocol.SM_EVENT_COMPLETE, w => w.U32(eventId).U8(day).U32(missionId));
+        }
+
+        /// <summary>Pushed once a login, with the attendance (Quests.cs): the hot times running, the event buttons, the event board's table and the hero's missions.</summary>
         public static void PushAtLogin(Session s)
         {
+            SendTable(s);
+            SendEventInfo(s);
             // Start and end as HHMM (UI_BuffIcon reads 1930 as 19:30); the rates in percent.
             DateTime end = s_HotTimeStart.AddHours(1);
             uint start = (uint)(s_HotTimeStart.Hour * 100 + s_HotTimeStart.Minute);

@@ -114,5 +114,32 @@ namespace Game.Tests
             Assert.True(p.Until(() => p.Active("UI_Common/Popup_TitleOneButton")));
             Assert.Contains("That coupon does not exist.", p.Do("show UI_Common/Popup_TitleOneButton"));
         }
+
+        [Fact]
+        public void TheEventBoardsLoginMissionIsClaimedAndTheServerKillEventCountsAFieldKill()
+        {
+            using Player p = Player.ToLobby("8218", "Eventer");
+            const string Board = "UI_Common/UI_EventBoard/Frame/";
+            const string OpenBoard = "click UI_WorldMap/UI/UI_MainCategory/Left/Step_Top/Frame/Slot/0/Top_3/btn_icon";
+            p.Do("click " + Menu, "wait 20", OpenBoard, "wait 20");
+            string board = p.Do("show " + Board + "Depth_0");
+            Assert.Contains("lbl_text \"Login event\"", board);
+            Assert.Contains("lbl_text \"Server hunt\"", board);
+
+            // The login event's first mission (one day: this login) is claimed from its row: the server's 1,000 gold.
+            long gold = NetworkData.UserInfo.instance.GetGoods(WealthType.Gold);
+            p.Do("click " + Board + "Board_Tran/Event_Login(Clone)/Frame/Day_Mission/Grid/Template(Clone)", "wait 20");
+            Assert.Contains("lbl_text \"Claimed\"", p.Do("show " + Board + "Board_Tran/Event_Login(Clone)/Frame/Day_Mission/Grid/Template(Clone)"));
+            Assert.True(p.Until(() => NetworkData.UserInfo.instance.GetGoods(WealthType.Gold) == gold + 1000));
+
+            // A monster killed in the field counts for the server-kill event, whose first mission names the killer.
+            p.Do("click " + Board + "BG/btn_close", "wait 10", "click LobbyUI/Btn_GoToField");
+            Assert.True(p.Until(() => p.Scene == "Level_Field_A" && WorldMap_FieldManager.instance.GetLocalPlayerController() != null, 20000));
+            p.Do("wait 30", "click UI_WorldMap/UI/Common/Bottom_Right/UI_Buttons/Btn_ATTACK", "wait 40", "click UI_WorldMap/UI/Common/Bottom_Right/UI_Buttons/Btn_ATTACK", "wait 40");
+            p.Do("click " + Menu, "wait 20", OpenBoard, "wait 20", "click " + Board + "Depth_0/Grid/Event_Depth1(Clone)#2/Border", "wait 20");
+            string kills = p.Do("show " + Board + "Board_Tran/Event_MonsterKill_Server(Clone)");
+            Assert.Contains("lbl_value \"1\"", kills);
+            Assert.Contains("lbl_text \"Eventer\"", kills);
+        }
     }
 }
