@@ -1456,6 +1456,7 @@ public class WorldMapLobby : MonoBehaviour
 					{
 						UI_CollectionBook.ReciveCollectionBookInfo info = new UI_CollectionBook.ReciveCollectionBookInfo();
 						info.GroupId = (int)recv.m_nGroupID;
+						info.wealthlst = recv.m_listWealths;
 						EventManager.Event _event = EventManager.instance.CreateEventRegister<EventManager.EventParam>(21, 109);
 						_event.event_param.param = info;
 					}

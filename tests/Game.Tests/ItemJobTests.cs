@@ -74,6 +74,7 @@ namespace Game.Tests
         {
             using (Player p = ToLobbyWithItems("18272", "Smith272"))
             {
+                QuestTests.HandInTutorialQuests(p);    // the sale waits for tutorial quest 11023 (UI_Inventory.OnClick_SellItem)
                 GameServer.Hero hero = GameServer.State.HeroByName("Smith272");
                 long gold = GameServer.Items.GoodsOf(hero, GameServer.Items.Gold);
                 int count = GameServer.Items.BagOf(hero).Equips.Count;

@@ -1,0 +1,34 @@
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>The monster collection book (job 62), from the start against the stand-in server.</summary>
+    public class CollectionTests
+    {
+        [Fact]
+        public void TheBookRegistersAMonstersPagesLevelsItUpAndGivesItsAreasReward()
+        {
+            using Player p = Player.ToLobby("8219", "Pager");
+            const string Book = "SupportManager/UI_CollectionBook(Clone)";
+            const string Wolf = Book + "/Monster/ScrollView/Grid/0";
+            p.Do("click UI_WorldMap/UI/Common/Top_Right/btn_Menu", "wait 20",
+                "click UI_WorldMap/UI/UI_MainCategory/Right/Step_Top/Frame/Slot/0/Top_6/btn_icon", "wait 40");
+            // The first area's first sub-area opens with its monsters (the server's book info): the wolf, no page in yet.
+            string wolf = p.Do("show " + Wolf);
+            Assert.Contains("txt_Name \"Wolf (Wolf page)\"", wolf);
+            Assert.Contains("txt_Value \"0/3\"", wolf);
+
+            // Its button registers the pages held (the bag's five), then, the level's three in, levels it up to its last level.
+            p.Do("click " + Wolf + "/btn_LevelUp", "wait 30");
+            Assert.Contains("txt_Value \"5/3\"", p.Do("show " + Wolf));
+            p.Do("click " + Wolf + "/btn_LevelUp", "wait 30");
+            Assert.Contains("txt_Level \"MAX\"", p.Do("show " + Wolf));
+
+            // Every monster of the sub-area past level 1: its reward (Zone_Reward: 1,000 gold) is claimed.
+            Assert.Contains("ValueLabel \"1/1\"", p.Do("show " + Book + "/MainGift"));
+            long gold = NetworkData.UserInfo.instance.GetGoods(WealthType.Gold);
+            p.Do("click " + Book + "/MainGift/btn_Gift");
+            Assert.True(p.Until(() => NetworkData.UserInfo.instance.GetGoods(WealthType.Gold) == gold + 1000));
+        }
+    }
+}
