@@ -9,9 +9,11 @@ namespace Game.Tests
         const string Inventory = "InventoryManager(Clone)";
 
         /// <summary>A new player's way into the lobby (the hero's first items come after the lobby entry), then the main menu's Equipment entry.</summary>
-        static Player ToLobbyWithItems(string userId, string heroName)
+        static Player ToLobbyWithItems(string userId, string heroName, bool tutorialQuestsDone = false)
         {
             Player p = Player.ToLobby(userId, heroName);
+            if (tutorialQuestsDone)
+                QuestTests.HandInTutorialQuests(p);
             Assert.True(p.Until(() => GameItem.instance != null && GameItem.instance.GetInventoryAllItemCount() > 0));
             p.Do("click UI_WorldMap/UI/Common/Top_Right/btn_Menu", "wait 20", "click UI_WorldMap/UI/UI_MainCategory/Left/Step_Top/Frame/Slot/0/Top_181/btn_icon", "wait 20");
             return p;
@@ -72,9 +74,9 @@ namespace Game.Tests
         [Fact]
         public void SellAnItem()
         {
-            using (Player p = ToLobbyWithItems("18272", "Smith272"))
+            // The sale waits for tutorial quest 11023 (UI_Inventory.OnClick_SellItem): handed in first.
+            using (Player p = ToLobbyWithItems("18272", "Smith272", true))
             {
-                QuestTests.HandInTutorialQuests(p);    // the sale waits for tutorial quest 11023 (UI_Inventory.OnClick_SellItem)
                 GameServer.Hero hero = GameServer.State.HeroByName("Smith272");
                 long gold = GameServer.Items.GoodsOf(hero, GameServer.Items.Gold);
                 int count = GameServer.Items.BagOf(hero).Equips.Count;

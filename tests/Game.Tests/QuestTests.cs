@@ -15,15 +15,19 @@ namespace Game.Tests
         /// <summary>
         /// A new hero's tutorial quests (11008, 11010, 11023: what the shop, selling, unequipping, the equipment sets and the
         /// quick slots wait for), handed in as a player does in the lobby: the HUD quest slot's info, its hand-in (or the
-        /// info hands in at once, as the game goes on), until the story's "First steps" is the quest under way.
+        /// info hands in at once, as the game goes on), until the story's "First steps" is the quest under way; its info closed.
         /// </summary>
         internal static void HandInTutorialQuests(Player p)
         {
             Assert.True(p.Until(() =>
             {
+                if (p.Do("show " + Slot).Contains("lbl_title \"First steps\""))
+                    return true;
                 p.Do("click " + (p.Active(Info) ? Info + "/Buttons/btn_right" : Slot + "/Normal/btn_info"), "wait 10");
-                return p.Do("show " + Slot).Contains("lbl_title \"First steps\"");
+                return false;
             }, 20000));
+            if (p.Active(Info))
+                p.Do("click " + Info + "/btn_close", "wait 5");
         }
 
         [Fact]
@@ -45,14 +49,16 @@ namespace Game.Tests
             // The slot's info: the met quest, with no end NPC, is handed in from it.
             p.Do("click " + Slot + "/Normal/btn_info", "wait 5");
             if (p.Active(Info))
-                p.Do("click " + Info + "/Buttons/btn_right");
+                p.Do("click " + Info + "/Buttons/btn_right", "wait 10");
             Assert.True(p.Until(() => p.Do("show " + Slot).Contains("lbl_title \"On the road\"")));
             Assert.Contains(1001, quests.ReceivedQuestInfo.questDoneList.Select(q => q.tableId));
             // The quest's grade-1 gold (MMO_Quest), added by the server to the hero's gold.
             Assert.Equal(GameServer.State.HeroByName("Quester").Goods[(int)WealthType.Gold], NetworkData.UserInfo.instance.GetGoods(WealthType.Gold));
 
-            // The next quest's info changes its grade from C up to B (for the table's gold).
-            p.Do("click " + Slot + "/Normal/btn_info", "wait 5");
+            // The next quest's info (opened from its slot once the game has settled) changes its grade from C up to B (for the
+            // table's gold).
+            p.Do("wait 30");
+            Assert.True(p.Until(() => p.Active(Info) || p.Do("click " + Slot + "/Normal/btn_info", "wait 10").Length < 0));
             p.Do("click " + Info + "/Buttons/btn_grade");
             Assert.True(p.Until(() => quests.GetCurrentQuestInfo(1002)?.eRank == eQuestRank.GRADE_B));
             Assert.Contains("spt_rank sprite=icon_rank_4", p.Do("show " + Info + "/Reward"));
