@@ -406,6 +406,7 @@ namespace GameServer
             int left = bag.AddCount(itemId, -used);
             s.Send(reply, w => w.U32(itemId).U32((uint)left).U16(0));
             Collection.PagesUsed(s, itemId, used);    // a monster's pages register in the collection book (Collection.cs)
+            Quests.ScrollUsed(s, itemId);    // a quest scroll takes its quest on (Quests.cs)
         }
 
         static void QuickSlot(Session s, PacketReader r, WorldMap_SM_Protocol reply)

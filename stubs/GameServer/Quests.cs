@@ -223,6 +223,22 @@ namespace GameServer
             });
         }
 
+        /// <summary>
+        /// A quest scroll used from the bag (Items.cs's item use): the MissionScroll quest its MaterialItem row names (column
+        /// 19) is taken on, and the hero's quests pushed. A scroll already under way is not taken twice.
+        /// </summary>
+        public static void ScrollUsed(Session s, uint itemId)
+        {
+            Dictionary<string, string> item = Tables.Rows("MaterialItem").FirstOrDefault(x => Tables.Int(x, "C0") == (int)itemId);
+            int questId = Tables.Int(item, "C19");
+            Dictionary<string, string> row = Tables.Rows("MissionScroll").FirstOrDefault(x => questId != 0 && Tables.Int(x, "QUESTID") == questId);
+            QuestState q = Of(s.Hero);
+            if (row == null || q.Scrolls.Any(c => c.Id == questId))
+                return;
+            q.Scrolls.Add(new QuestState.Scroll { Type = (uint)Tables.Int(row, "REPEAT_TYPE"), Id = (uint)questId });
+            SendInfo(s);
+        }
+
         // Request_Quest_GiveUp: questID of a scroll quest, dropped.
         static void GiveUp(Session s, PacketReader r)
         {

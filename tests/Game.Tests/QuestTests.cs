@@ -73,6 +73,27 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AQuestScrollUsedFromTheBagIsTakenOnAndGivenUp()
+        {
+            using Player p = Player.ToLobby("8220", "Scroller");
+            HandInTutorialQuests(p);
+            const string Inventory = "InventoryManager(Clone)";
+            const string ScrollInfo = "UI_WorldMap/UI/Common/Center/UI_QuestInfo_Scroll";
+            // The wolf hunt scroll (the bag's etc tab) used: its quest is taken on, listed after the story's.
+            p.Do("click " + Menu, "wait 20", "click UI_WorldMap/UI/UI_MainCategory/Left/Step_Top/Frame/Slot/0/Top_181/btn_icon", "wait 20",
+                "click " + Inventory + "/Panel_Inven/Tabs/Tab_Etc", "wait 5", "click " + Inventory + "/Panel_Inven/Scroll View/ItemSlot(Clone)#3", "wait 5",
+                "click " + Inventory + "/Popup_Etc/Group_EtcItemInfo/Frame/BottomGroup_Btn/Btn_Use");
+            Assert.True(p.Until(() => p.Do("show " + Slot + "#2/Normal").Contains("lbl_progress \"Hunt wolves 0/5\"")));
+
+            // Its info's give-up, confirmed: the server drops it and the slot is a free one again.
+            p.Do("click " + Slot + "#2/Normal/btn_info", "wait 5", "click " + ScrollInfo + "/Buttons/btn_giveup", "wait 5");
+            Assert.Contains("LabelContent \"Give up Wolf hunt?\"", p.Do("show UI_Common/Popup_TitleOneButton"));
+            p.Do("click UI_Common/Popup_TitleOneButton/Frame/SpriteFrame/ButtonOK");
+            Assert.True(p.Until(() => !p.Do("show UI_WorldMap/UI/Common/Left/UI_WorldQuest").Contains("Wolf hunt")));
+            Assert.Empty(GameServer.State.HeroByName("Scroller").Part<GameServer.QuestState>().Scrolls);
+        }
+
+        [Fact]
         public void TheFirstLoginOfTheRunCountsADayThatTheAttendancePopupChecksAndAHotTimeBuff()
         {
             using Player p = Player.ToLobby("8213", "Attender");
