@@ -4,6 +4,6 @@
 /// </summary>
 public enum EventBoardTypeEvent
 {
-    PACKET_SM_EVENT_BOARD_ROULETTE_PLAY = 555,
-    PACKET_SM_EVENT_BOARD_ROULETTE_POINT_BUYITEM = 556,
+    PACKET_SM_EVENT_BOARD_ROULETTE_PLAY = 189,    // as the lobby raises it (27, 189): UI_EventBoard_Roulette's ApplyResult
+    PACKET_SM_EVENT_BOARD_ROULETTE_POINT_BUYITEM = 190,    // (27, 190): its BuyItem
 }

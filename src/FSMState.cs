@@ -32,7 +32,7 @@ public enum FSMState
 {
     WorldField = EventManager.EventType.TOOLTIP,    // as WorldMapLobby raises the mail replies: (3, 210-214)
     Guild = 455,
-    EventBoard = 550,
+    EventBoard = 27,    // the roulette's replies in the field: the key the lobby raises them under (27)
     Inventory = 613,
     TradeAuction = 614,
     Make = 615,

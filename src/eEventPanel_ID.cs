@@ -4,7 +4,7 @@
 /// </summary>
 public enum eEventPanel_ID
 {
-    EventBoard_Roulette_ApplyResult = 2046,
-    EventBoard_Roulette_BuyItem = 2047,
+    EventBoard_Roulette_ApplyResult = 189,    // SM_EVENT_ROULETTE_PLAY, as WorldMapLobby raises it (27, 189)
+    EventBoard_Roulette_BuyItem = 190,    // SM_EVENT_ROULETTE_POINT_BUYITEM (27, 190)
     EventBoard_Roulette_ClickItemSlot = 2048,
 }

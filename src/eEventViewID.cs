@@ -4,5 +4,5 @@
 /// </summary>
 public enum eEventViewID
 {
-    EventPanel = 2045,
+    EventPanel = 27,    // the roulette's replies' main key, as WorldMapLobby raises them (27, 189 and 190)
 }

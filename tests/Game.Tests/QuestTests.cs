@@ -53,7 +53,8 @@ namespace Game.Tests
             Assert.True(p.Until(() => p.Do("show " + Slot).Contains("lbl_title \"On the road\"")));
             Assert.Contains(1001, quests.ReceivedQuestInfo.questDoneList.Select(q => q.tableId));
             // The quest's grade-1 gold (MMO_Quest), added by the server to the hero's gold.
-            Assert.Equal(GameServer.State.HeroByName("Quester").Goods[(int)WealthType.Gold], NetworkData.UserInfo.instance.GetGoods(WealthType.Gold));
+            Assert.True(p.Until(() => GameServer.State.HeroByName("Quester").Goods[(int)WealthType.Gold] == NetworkData.UserInfo.instance.GetGoods(WealthType.Gold)),
+                GameServer.State.HeroByName("Quester").Goods[(int)WealthType.Gold] + " " + NetworkData.UserInfo.instance.GetGoods(WealthType.Gold));
 
             // The next quest's info (opened from its slot once the game has settled) changes its grade from C up to B (for the
             // table's gold).
