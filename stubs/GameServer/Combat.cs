@@ -1,7 +1,8 @@
-// Stand-in for the game's field combat server: attacks, skills, rolls, guards and grabs strike the field's monsters near the strike; a monster at 0 HP dies and drops its World_Monster reward; a struck monster strikes back; a hero dies at 0 HP and revives; PK mode, its history and the revenge move. No fight is decided: a strike's damage comes from the hero's level and the skill's row of LevelUpInfo_Skill.
+// Stand-in for the game's field combat server: attacks, skills and grabs strike the field's monsters near the strike; a monster at 0 HP dies and drops its World_Monster reward; rolls and guards are shown; a struck monster strikes back; a hero dies at 0 HP and revives; PK mode, its history and the revenge move. No fight is decided: a strike's damage comes from the hero's level and the skill's row of LevelUpInfo_Skill.
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using MMO;
 
 namespace GameServer
@@ -15,7 +16,7 @@ namespace GameServer
     public sealed class PkEntry
     {
         public long Index;
-        /// <summary>0 = the hero killed the other, 1 = the other killed the hero.</summary>
+        /// <summary>The client's E_PK_RECORD: 0 = the hero died (the other killed it: its revenge move), 1 = the hero killed the other.</summary>
         public byte Type;
         public Hero Other;
     }
@@ -34,6 +35,7 @@ namespace GameServer
             router.On(WorldMap_CM_Protocol.FIELD_CM_SKILLSTRIKE, SkillStrike);
             router.On(WorldMap_CM_Protocol.FIELD_CM_SKILL_ROLLING, Roll);
             router.On(WorldMap_CM_Protocol.FIELD_CM_GRABATTACK, Grab);
+            router.On(WorldMap_CM_Protocol.FIELD_CM_SKILL_DEFENCE, Guard);
             router.On(WorldMap_CM_Protocol.FIELD_CM_HERO_RESURRECTION, Resurrection);
             router.On(WorldMap_CM_Protocol.FIELD_CM_HERO_PKMODE, PkMode);
             router.On(WorldMap_CM_Protocol.CM_HERO_PK_HISTORY, PkHistory);
@@ -115,6 +117,32 @@ namespace GameServer
                 else
                     StrikeBack(s, m);
             }
+            if (place.PkMode != 0)
+                foreach (Session o in World.Neighbours(s).Where(o => World.InField(o) && !o.Hero.Part<Place>().Dead && World.Dist(x, z, o.Hero.X, o.Hero.Z) <= range).ToList())
+                    StrikeHero(s, o, damage);
+        }
+
+        static long s_PkIndex;
+
+        /// <summary>
+        /// A hero in a PK mode (not peace) strikes the field's other heroes too: the struck hero's HP falls by the damage
+        /// (FIELD_SM_SECTOR_OBJECT_HPCHANGE); at 0 it dies (FIELD_SM_DIE), and both heroes' PK histories keep it.
+        /// </summary>
+        static void StrikeHero(Session s, Session target, int damage)
+        {
+            Hero h = target.Hero;
+            Place p = h.Part<Place>();
+            p.Hp = Math.Max(0, p.Hp - damage);
+            foreach (Session o in WithNeighbours(target))
+                o.Send(WorldMap_SM_Protocol.FIELD_SM_SECTOR_OBJECT_HPCHANGE, w => w.U32(World.ObjectId(h)).U8(0).U32((uint)p.Hp).U32((uint)p.MaxHp));
+            if (p.Hp > 0)
+                return;
+            p.Dead = true;
+            foreach (Session o in WithNeighbours(target))
+                o.Send(WorldMap_SM_Protocol.FIELD_SM_DIE, w => w.U32(World.ObjectId(h)));
+            long index = ++s_PkIndex;
+            h.Part<PkRecord>().History.Add(new PkEntry { Index = index, Type = 0, Other = s.Hero });
+            s.Hero.Part<PkRecord>().History.Add(new PkEntry { Index = index, Type = 1, Other = h });
         }
 
         /// <summary>The hero's damage with a skill: its level's attack, raised by the skill's ADDDMG_PER (percent) of LevelUpInfo_Skill.</summary>
@@ -190,22 +218,89 @@ namespace GameServer
                 o.Send(WorldMap_SM_Protocol.FIELD_SM_SKILL_ROLLING, w => w.U32(World.ObjectId(h)).U16(skillId).U32(coolTime).F32(x).F32(z).F32(nx).F32(nz).F32(dx).F32(dz));
         }
 
-        // FIELD_CM_GRABATTACK (pos, newPos, dir, target, skillID): a living monster near the hero is grabbed (error 0) and
-        // struck; another target is refused (error 1).
+        /// <summary>How long (seconds) a guard's buff lasts: the client ends the guard when it runs out.</summary>
+        public const uint GuardSeconds = 3;
+
+        // FIELD_CM_SKILL_DEFENCE (skillID, pos, dir, press 1 / release 0): the guard is the buff of MMO_Buff whose first
+        // status is ALL_DAMAGE_REDUCE, shown to the field (FIELD_SM_USERBUFF: objectID, pos, dir, buff, duration, ten
+        // values, attacker) and ended (FIELD_SM_USERBUFF_END: objectID, buff, attacker, skill) on the release or, as the
+        // client waits for the end to leave its guard, when its time has run out.
+        static void Guard(Session s, PacketReader r)
+        {
+            if (s.Hero == null || !World.InField(s))
+                return;
+            uint id = World.ObjectId(s.Hero);
+            int skillId = r.U16();
+            float x = r.F32(), z = r.F32(), dx = r.F32(), dz = r.F32();
+            bool press = r.U8() == 1;
+            Dictionary<string, string> row = Tables.Rows("MMO_Buff").FirstOrDefault(b => Tables.Int(b, "C5") == (int)StateAttribute.ALL_DAMAGE_REDUCE);
+            if (row == null)
+            {
+                Console.WriteLine("  no guard buff in MMO_Buff");
+                return;
+            }
+            int buff = Tables.Int(row, "C0");
+            Place p = s.Hero.Part<Place>();
+            int guard = ++p.Guard;
+            if (!press)
+            {
+                EndGuard(s, buff, skillId);
+                return;
+            }
+            foreach (Session o in WithNeighbours(s))
+                o.Send(WorldMap_SM_Protocol.FIELD_SM_USERBUFF, w => w.U32(id).F32(x).F32(z).F32(dx).F32(dz).U16(buff).U32(GuardSeconds).Zeros(40).U32(id));
+            Task.Delay(TimeSpan.FromSeconds(GuardSeconds)).ContinueWith(_ =>
+            {
+                lock (Server.Gate)
+                    if (!s.Closed && p.Guard == guard && World.InField(s))
+                        EndGuard(s, buff, skillId);
+            });
+        }
+
+        static void EndGuard(Session s, int buff, int skillId)
+        {
+            uint id = World.ObjectId(s.Hero);
+            s.Hero.Part<Place>().Guard++;
+            foreach (Session o in WithNeighbours(s))
+                o.Send(WorldMap_SM_Protocol.FIELD_SM_USERBUFF_END, w => w.U32(id).U16(buff).U32(id).U16(skillId));
+        }
+
+        // FIELD_CM_GRABATTACK (pos, newPos, dir, target, skillID): a living monster near the hero is grabbed and thrown,
+        // shown to the field (FIELD_SM_GRABSTRUCK: the grab's hero, positions, skill, target, its two hits' damages, the
+        // target's HP, the hits' element damages, no other target struck by the throw); the two hits take the hero's
+        // damage raised by the grab's ADDDMG1 and ADDDMG2 (percent) of Character_Common_Skill. Another target is
+        // refused (FIELD_SM_GRABATTACK, error 1).
         static void Grab(Session s, PacketReader r)
         {
             if (s.Hero == null || !World.InField(s))
                 return;
             Hero h = s.Hero;
-            r.Skip(8);
-            float nx = r.F32(), nz = r.F32();
+            float x = r.F32(), z = r.F32(), nx = r.F32(), nz = r.F32();
             r.Skip(8);
             uint target = r.U32();
             int skillId = r.U16();
-            bool near = World.Monsters.TryGetValue(target, out FieldMonster m) && !m.Dead && World.Dist(nx, nz, m.X, m.Z) <= StrikeRange;
-            s.Send(WorldMap_SM_Protocol.FIELD_SM_GRABATTACK, w => w.U16(near ? 0 : 1));
-            if (near)
-                Strike(s, skillId, m.X, m.Z, WorldMap_SM_Protocol.FIELD_SM_NORMALSTRUCK);
+            Place place = h.Part<Place>();
+            bool near = World.Monsters.TryGetValue(target, out FieldMonster m) && m.Scene == place.Scene && !m.Dead && World.Dist(nx, nz, m.X, m.Z) <= StrikeRange;
+            if (!near)
+            {
+                s.Send(WorldMap_SM_Protocol.FIELD_SM_GRABATTACK, w => w.U16(1));
+                return;
+            }
+            h.X = nx;
+            h.Z = nz;
+            Dictionary<string, string> grab = Tables.Rows("Character_Common_Skill").FirstOrDefault(row => Tables.Int(row, "INDEX") == skillId);
+            int basic = Damage(h, 0);
+            int damage1 = basic * (100 + Tables.Int(grab, "ADDDMG1")) / 100, damage2 = basic * (100 + Tables.Int(grab, "ADDDMG2")) / 100;
+            m.Hp = Math.Max(0, m.Hp - damage1 - damage2);
+            if (m.Dead)
+                m.DiedAt = DateTime.UtcNow;
+            foreach (Session o in WithNeighbours(s))
+                o.Send(WorldMap_SM_Protocol.FIELD_SM_GRABSTRUCK, w => w.U32(World.ObjectId(h)).F32(x).F32(z).F32(nx).F32(nz).U16(skillId)
+                    .U32(m.ObjectId).F32(m.X).F32(m.Z).F32(m.X).F32(m.Z).I32(damage1).I32(damage2).U32((uint)m.Hp).Zeros(32).U16(0));
+            if (m.Dead)
+                Die(s, m);
+            else
+                StrikeBack(s, m);
         }
 
         // FIELD_CM_HERO_RESURRECTION (type): a dead hero comes back with full HP, where it fell (type 0) or where the

@@ -29,8 +29,10 @@ namespace GameServer
         public const int StatPointsALevel = 5;
         /// <summary>Skill points at most (the plain rule).</summary>
         public const int MaxSkillPoint = 99;
-        /// <summary>Gold for one bought skill point (the plain rule).</summary>
+        /// <summary>Gold for one bought skill point where Wealth_Cost has no row (the plain rule).</summary>
         public const int SkillPointPrice = 1000;
+        /// <summary>Wealth_Cost's id of a skill point.</summary>
+        public const int SkillPointGoods = 50000004;
 
         /// <summary>The hero's growth; on first use, the skills of its class's skill list (BaseInfo_Character_SkillList; else BaseInfo_Skill's rows of its class) at level 1, the first three selected.</summary>
         public static Growing Of(Hero hero)
@@ -62,6 +64,7 @@ namespace GameServer
         /// <summary>What the lobby entry pushes of growth: the stat points, the stat window and the skills.</summary>
         public static void Enter(Session s)
         {
+            PastTutorial(s.Hero);
             SendStatInfo(s, WorldMap_SM_Protocol.SM_HERO_STAT_INFO);
             SendStatWindow(s);
             Growing g = Of(s.Hero);
@@ -72,6 +75,16 @@ namespace GameServer
                     w.U32(id);
                 WriteSkills(w, g);
             });
+        }
+
+        /// <summary>The stand-in plays no tutorial: its heroes start past it, so the hero's quest data (Quests.cs's state, asked for after
+        /// the lobby entry) holds MMO_Quest's tutorial quests (REPEAT_TYPE 9, QuestRepeatType.TUTORIAL) as done.</summary>
+        static void PastTutorial(Hero hero)
+        {
+            List<uint> done = Quests.Of(hero).Done;
+            foreach (Dictionary<string, string> row in Tables.Rows("MMO_Quest").Where(r => Tables.Int(r, "REPEAT_TYPE") == (int)global::QuestRepeatType.TUTORIAL))
+                if (!done.Contains((uint)Tables.Int(row, "QUESTID")))
+                    done.Add((uint)Tables.Int(row, "QUESTID"));
         }
 
         static void SendStatInfo(Session s, WorldMap_SM_Protocol id)
@@ -108,18 +121,18 @@ namespace GameServer
                 WriteSkill(w, g, g.Skills[i].Key, g.Skills[i].Value, i);
         }
 
-        // CSPACKET_SKILLINFO (52 bytes): id, level, three runes (8 bytes each), slot, unlock level, sort index, skill book.
+        // CSPACKET_SKILLINFO (52 bytes): id, level, three runes (8 bytes each), slot, unlock level, sort index (from 1: the skill screen places a skill at index - 1), skill book.
         static void WriteSkill(PacketWriter w, Growing g, uint id, int level, int index)
         {
             int slot = Array.IndexOf(g.Selected, id);
-            w.U32(id).U32((uint)level).Zeros(24).U32((uint)(slot + 1)).U32(1).U32((uint)index);
+            w.U32(id).U32((uint)level).Zeros(24).U32((uint)(slot + 1)).U32(1).U32((uint)(index + 1));
             w.U64(g.Books.TryGetValue(id, out ulong book) ? book : 0);
         }
 
         /// <summary>LevelUpInfo_Skill's row of a skill at a level (keys: skill id, level).</summary>
         static Dictionary<string, string> LevelRow(uint id, int level)
         {
-            return Tables.Rows("LevelUpInfo_Skill").FirstOrDefault(r => Tables.Int(r, "C0") == (int)id && Tables.Int(r, "C1") == level);
+            return Tables.Rows("LevelUpInfo_Skill").FirstOrDefault(r => Tables.Int(r, "INDEX") == (int)id && Tables.Int(r, "LEVEL") == level);
         }
 
         public void Register(Router router)
@@ -160,7 +173,7 @@ namespace GameServer
                     return;
                 Dictionary<string, string> row = LevelRow(id, g.Skills[i].Value);
                 int cost = Math.Max(1, Tables.Int(row, "C16", 1));
-                int max = Tables.Int(row, "C2", 99);
+                int max = Tables.Int(row, "MAX_LEVEL", 99);
                 if (g.SkillPoint >= cost && g.Skills[i].Value < Math.Max(max, 1))
                 {
                     g.SkillPoint -= cost;
@@ -184,20 +197,27 @@ namespace GameServer
                         w.U32(id);
                 });
             });
+            // Bought points: Wealth_Cost's row of skill points (50000004, one point: its goods and amount a point), up to the class's
+            // buy limit (BaseInfo_Character's column 5).
             router.On(WorldMap_CM_Protocol.CM_SKILL_POINT_BUY, (s, r) =>
             {
                 int points = (int)r.U32();
                 Growing g = Of(s.Hero);
-                if (Items.GoodsOf(s.Hero, Items.Gold) >= (long)points * SkillPointPrice)
+                Dictionary<string, string> cost = Tables.Rows("Wealth_Cost").FirstOrDefault(x => Tables.Int(x, "C0") == SkillPointGoods && Tables.Int(x, "C3") == 1);
+                int goods = Tables.Int(cost, "C1", Items.Gold);
+                long price = (long)points * Tables.Int(cost, "C2", SkillPointPrice);
+                int limit = Tables.Int(Tables.Rows("BaseInfo_Character").FirstOrDefault(x => Tables.Int(x, "C0") == s.Hero.Class), "C5");
+                if (points > 0 && g.BoughtSkillPoint + points <= limit && Items.GoodsOf(s.Hero, goods) >= price)
                 {
-                    Items.AddGoods(s.Hero, Items.Gold, -(long)points * SkillPointPrice);
+                    Items.AddGoods(s.Hero, goods, -price);
                     g.SkillPoint += points;
                     g.BoughtSkillPoint += points;
                 }
                 s.Send(WorldMap_SM_Protocol.SM_SKILL_POINT_BUY, w => w.U32((uint)g.SkillPoint).U32(MaxSkillPoint).U32((uint)g.BoughtSkillPoint)
                     .U64((ulong)Items.GoodsOf(s.Hero, Items.Gold)).U64((ulong)Items.GoodsOf(s.Hero, Items.Crystal)).U64((ulong)Items.GoodsOf(s.Hero, Items.Cash)));
             });
-            // Reset: type 0 one skill, type 1 all; the levels above 1 give their points back.
+            // Reset: type 0 one skill, type 1 all; the levels above 1 give their points back, for LevelUpInfo_Skill's reset cost of
+            // each skill's level (C17 goods, C18 amount).
             router.On(WorldMap_CM_Protocol.CM_SKILL_POINT_INIT, (s, r) =>
             {
                 int type = r.U8();
@@ -205,8 +225,14 @@ namespace GameServer
                 Growing g = Of(s.Hero);
                 List<int> reset = new List<int>();
                 for (int i = 0; i < g.Skills.Count; i++)
-                    if (type == 1 || g.Skills[i].Key == id)
+                    if ((type == 1 || g.Skills[i].Key == id) && g.Skills[i].Value > 1)
                     {
+                        Dictionary<string, string> row = LevelRow(g.Skills[i].Key, g.Skills[i].Value);
+                        int goods = Tables.Int(row, "C17");
+                        if (goods != 0 && Items.GoodsOf(s.Hero, goods) < Tables.Int(row, "C18"))
+                            continue;
+                        if (goods != 0)
+                            Items.AddGoods(s.Hero, goods, -Tables.Int(row, "C18"));
                         g.SkillPoint += g.Skills[i].Value - 1;
                         g.Skills[i] = new KeyValuePair<uint, int>(g.Skills[i].Key, 1);
                         reset.Add(i);
@@ -271,7 +297,8 @@ namespace GameServer
                 s.Send(WorldMap_SM_Protocol.SM_TITLE_CHANGE, w => w.U32((uint)s.Hero.Id).U32(title));
             });
 
-            // Rename: a name that another hero has gets the error the character creation gives (ERR_ACCOUNT_CHARACTER_MAKE_EXISTNAME).
+            // Rename: a name that another hero has gets the error the character creation gives (ERR_ACCOUNT_CHARACTER_MAKE_EXISTNAME);
+            // without the ticket nothing changes (the game's own check refuses before asking).
             router.On(WorldMap_CM_Protocol.CM_HERO_NICKNAME_CHANGE, (s, r) =>
             {
                 string name = r.WFixed(34);
@@ -280,8 +307,15 @@ namespace GameServer
                     s.Send(WorldMap_SM_Protocol.SM_ERROR, w => w.U32((uint)WorldMap_CM_Protocol.CM_HERO_NICKNAME_CHANGE).U16((int)E_ERR_PACKET.ERR_ACCOUNT_CHARACTER_MAKE_EXISTNAME));
                     return;
                 }
+                // The rename spends one of System_Variable 5015's item (the rename ticket), when the row names one.
+                uint ticket = (uint)Tables.Int(Tables.Rows("System_Variable").FirstOrDefault(x => Tables.Int(x, "ID") == 5015), "VALUE");
+                Bag bag = Items.BagOf(s.Hero);
+                if (ticket != 0 && bag.Count(ticket) < 1)
+                    return;
                 s.Hero.Name = name;
                 s.Send(WorldMap_SM_Protocol.SM_HERO_NICKNAME_CHANGE, w => w.WFixed(name, 34));
+                if (ticket != 0)
+                    Items.SendCountChanged(s, ticket, -1, bag.AddCount(ticket, -1));
             });
         }
     }

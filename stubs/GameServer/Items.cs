@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using CHAT;
 using MMO;
 
 namespace GameServer
@@ -126,11 +127,12 @@ namespace GameServer
             return bag;
         }
 
-        /// <summary>A new piece of equipment of a table row, with the row's grade and kind.</summary>
+        /// <summary>A new piece of equipment of a table row, with the row's grade and kind (a costume's item type 100-103 is its part, 0-3).</summary>
         public static EquipItem NewEquip(uint itemId)
         {
             Dictionary<string, string> row = ItemRow(itemId);
-            return new EquipItem { Id = (ulong)State.NextId(), ItemId = itemId, Kind = Tables.Int(row, "C2"), Grade = Math.Max(1, Tables.Int(row, "C6")) };
+            int kind = Tables.Int(row, "C2");
+            return new EquipItem { Id = (ulong)State.NextId(), ItemId = itemId, Kind = kind >= 100 ? kind - 100 : kind, Grade = Math.Max(1, Tables.Int(row, "C6")) };
         }
 
         public static Dictionary<string, string> ItemRow(uint itemId)
@@ -352,18 +354,33 @@ namespace GameServer
             router.On(WorldMap_CM_Protocol.LOBBY_CM_HERO_QUICKSLOTCHANGE, (s, r) => QuickSlot(s, r, WorldMap_SM_Protocol.LOBBY_SM_HERO_QUICKSLOTCHANGE));
             router.On(WorldMap_CM_Protocol.FIELD_CM_HERO_QUICKSLOTCHANGE, (s, r) => QuickSlot(s, r, WorldMap_SM_Protocol.FIELD_SM_HERO_QUICKSLOTCHANGE));
 
-            // More bag slots for crystals, SlotPrice a slot.
+            // More bag slots for crystals, Wealth_Cost's price a slot.
             router.On(WorldMap_CM_Protocol.CM_INVEN_EQUIP_BUYSLOT, (s, r) =>
             {
                 int qty = r.U16();
                 Bag bag = BagOf(s.Hero);
-                if (GoodsOf(s.Hero, Crystal) >= qty * SlotPrice)
+                if (GoodsOf(s.Hero, Crystal) >= qty * SlotCost(51000001))
                 {
-                    AddGoods(s.Hero, Crystal, -qty * SlotPrice);
+                    AddGoods(s.Hero, Crystal, -qty * SlotCost(51000001));
                     bag.Slots += qty;
                 }
                 long crystal = GoodsOf(s.Hero, Crystal);
                 s.Send(WorldMap_SM_Protocol.SM_INVEN_EQUIP_BUYSLOT, w => w.U16(bag.Slots).U64((ulong)crystal));
+            });
+
+            // Share: the chat server tells everyone in chat of the piece (its owner's name, the item, the owner's class).
+            router.On(WorldMap_CM_Protocol.CM_INVEN_SHARE_ITEMINFO, (s, r) =>
+            {
+                EquipItem item = BagOf(s.Hero).Equip(r.U64());
+                if (item == null)
+                    return;
+                foreach (Session chat in Server.Sessions(Channel.Chat))
+                    chat.Send(Chat_SM_Protocol.SM_CHAT_SYSTEM_SHARE_ITEMINFO, w =>
+                    {
+                        w.WFixed(s.Hero.Name, 34);
+                        item.Write(w);
+                        w.U32((uint)s.Hero.Class);
+                    });
             });
 
             RegisterStorage(router);
@@ -379,8 +396,14 @@ namespace GameServer
                 };
         }
 
-        /// <summary>Crystals for one bag or storage slot.</summary>
+        /// <summary>Crystals for one bag or storage slot where Wealth_Cost has no row.</summary>
         public const int SlotPrice = 10;
+
+        /// <summary>A slot's crystals: Wealth_Cost's first tier of the group (51000001 bag slots, 51000002 storage slots).</summary>
+        static int SlotCost(int group)
+        {
+            return Tables.Int(Tables.Rows("Wealth_Cost").FirstOrDefault(x => Tables.Int(x, "C0") == group), "C2", SlotPrice);
+        }
 
         static int CountPrice(uint itemId)
         {
@@ -502,9 +525,9 @@ namespace GameServer
             {
                 int qty = r.U16();
                 Storage st = s.Account.Part<Storage>();
-                if (GoodsOf(s.Hero, Crystal) >= qty * SlotPrice)
+                if (GoodsOf(s.Hero, Crystal) >= qty * SlotCost(51000002))
                 {
-                    AddGoods(s.Hero, Crystal, -qty * SlotPrice);
+                    AddGoods(s.Hero, Crystal, -qty * SlotCost(51000002));
                     st.Slots += qty;
                     SendGoods(s, Crystal);
                 }

@@ -81,7 +81,9 @@ namespace GameServer
         static bool IsStory(Dictionary<string, string> row)
         {
             int repeat = Tables.Int(row, "REPEAT_TYPE");
-            return repeat != (int)global::QuestRepeatType.SCROLL_SINGLE && repeat != (int)global::QuestRepeatType.SCROLL_PARTY;
+            // Scroll quests are taken on from their scrolls; the tutorial's (Growth.cs holds them done) start no story.
+            return repeat != (int)global::QuestRepeatType.SCROLL_SINGLE && repeat != (int)global::QuestRepeatType.SCROLL_PARTY
+                && repeat != (int)global::QuestRepeatType.TUTORIAL;
         }
 
         static Dictionary<string, string> QuestRow(uint id)

@@ -14,12 +14,6 @@ namespace GameServer
 
     public sealed class Smithy : IArea
     {
-        /// <summary>Gold for each reinforce material, and the exp it gives (the plain rule: 100 exp a level).</summary>
-        public const int ReinforceGold = 100;
-        public const int ExpALevel = 100;
-        /// <summary>Crystals for an option reroll, and gold for buying an item back (the plain rule).</summary>
-        public const int OptionCrystal = 10;
-
         /// <summary>The next enchant level's cost, as the data gives it: Enchant_Data's cost of the item (its id less 1000 a grade above 1) times level / 30 (to level 30), in Enchant_Define's goods of the level.</summary>
         public static long EnchantCost(EquipItem item, out int costType)
         {
@@ -32,6 +26,19 @@ namespace GameServer
                 return 0;
             float baseValue = Tables.Int(data, "C2");
             return level <= 30 ? (long)(baseValue * level / 30f) : (long)baseValue;
+        }
+
+        /// <summary>An item's LevelUpInfo_Item row (reinforce gold, combine's next item and cost).</summary>
+        public static Dictionary<string, string> LevelUpRow(uint itemId)
+        {
+            return Tables.Rows("LevelUpInfo_Item").FirstOrDefault(x => Tables.Int(x, "ID") == (int)itemId);
+        }
+
+        /// <summary>The LevelUpExp_Item row of an item's level (BaseInfo_Item's exp id plus its level).</summary>
+        static Dictionary<string, string> ExpRow(EquipItem item)
+        {
+            int row = Tables.Int(Items.ItemRow(item.ItemId), "C21") + item.Level;
+            return Tables.Rows("LevelUpExp_Item").FirstOrDefault(x => Tables.Int(x, "ID") == row);
         }
 
         static void SendGold(Session s)
@@ -67,7 +74,7 @@ namespace GameServer
                 s.Send(WorldMap_SM_Protocol.SM_INVEN_EQUIP_ENCHANT, w => w.U64(id).U8(old).U8(item.Enchant).U8((int)ITEM_ENCHANT_RESULT.SUCCESS).U8(0));
             });
 
-            // Reinforce: the materials (other equipment) leave the bag and give their exp; ReinforceGold each.
+            // Reinforce: the materials (other equipment, neither worn nor locked) leave the bag for LevelUpInfo_Item's gold each and give LevelUpExp_Item's exp of their level; the item levels by LevelUpExp_Item's need of its level, to the row's top level.
             router.On(WorldMap_CM_Protocol.CM_INVEN_EQUIP_LEVELUP, (s, r) =>
             {
                 ulong id = r.U64();
@@ -78,19 +85,20 @@ namespace GameServer
                 {
                     ulong m = r.U64();
                     EquipItem material = bag.Equip(m);
-                    if (item == null || material == null || material == item || material.Set != 0 || material.Locked || Items.GoodsOf(s.Hero, Items.Gold) < ReinforceGold)
+                    long gold = material == null ? 0 : Tables.Int(LevelUpRow(material.ItemId), "LEVELUP_GOLDCOST");
+                    if (item == null || material == null || material == item || material.Set != 0 || material.Locked || Items.GoodsOf(s.Hero, Items.Gold) < gold)
                         continue;
                     bag.Equips.Remove(material);
-                    Items.AddGoods(s.Hero, Items.Gold, -ReinforceGold);
-                    item.Exp += ExpALevel;
+                    Items.AddGoods(s.Hero, Items.Gold, -gold);
+                    item.Exp += (uint)Tables.Int(ExpRow(material), "GIVE_EXP");
                     used[i] = m;
                 }
                 if (item == null)
                     return;
                 int top = Math.Max(1, Tables.Int(Items.ItemRow(item.ItemId), "C24", 10));
-                while (item.Exp >= ExpALevel && item.Level < top)
+                for (int need = Tables.Int(ExpRow(item), "NEED_EXP"); need > 0 && item.Exp >= need && item.Level < top; need = Tables.Int(ExpRow(item), "NEED_EXP"))
                 {
-                    item.Exp -= ExpALevel;
+                    item.Exp -= (uint)need;
                     item.Level++;
                 }
                 s.Send(WorldMap_SM_Protocol.SM_INVEN_EQUIP_LEVELUP, w =>
@@ -102,7 +110,7 @@ namespace GameServer
                 });
             });
 
-            // Combine: the item becomes the next grade's row of its kind and class (the same row when there is none); the two materials and one supplement stone are spent.
+            // Combine: at its top level the item becomes LevelUpInfo_Item's upgrade item for its gold and stones (the next grade's row of its kind and class when the row names none); the equipment materials and one supplement stone are spent.
             router.On(WorldMap_CM_Protocol.CM_INVEN_EQUIP_UPGRADE, (s, r) =>
             {
                 ulong id = r.U64();
@@ -112,15 +120,25 @@ namespace GameServer
                 EquipItem item = bag.Equip(id);
                 if (item == null)
                     return;
-                foreach (ulong m in materials)
-                    bag.Equips.RemoveAll(e => e.Id == m && e != item);
-                int stoneLeft = stone != 0 ? bag.AddCount(stone, -1) : 0;
                 Dictionary<string, string> row = Items.ItemRow(item.ItemId);
-                Dictionary<string, string> next = Tables.Rows("BaseInfo_Item").FirstOrDefault(x => Tables.Int(x, "C2") == Tables.Int(row, "C2") && Tables.Int(x, "C5") == Tables.Int(row, "C5") && Tables.Int(x, "C6") == Tables.Int(row, "C6") + 1);
-                if (next != null)
+                Dictionary<string, string> levelUp = LevelUpRow(item.ItemId);
+                Dictionary<string, string> next = Items.ItemRow((uint)Tables.Int(levelUp, "UPGRADE_ID"))
+                    ?? Tables.Rows("BaseInfo_Item").FirstOrDefault(x => Tables.Int(x, "C2") == Tables.Int(row, "C2") && Tables.Int(x, "C5") == Tables.Int(row, "C5") && Tables.Int(x, "C6") == Tables.Int(row, "C6") + 1);
+                long gold = Tables.Int(levelUp, "UPGRADE_GOLDCOST");
+                uint soul = (uint)Tables.Int(levelUp, "UPGRADE_STONE_ID");
+                int souls = Tables.Int(levelUp, "UPGRADE_STONE_VALUE");
+                int stoneLeft = stone != 0 ? bag.Count(stone) : 0;
+                if (next != null && Items.GoodsOf(s.Hero, Items.Gold) >= gold && (soul == 0 || bag.Count(soul) >= souls))
                 {
+                    foreach (ulong m in materials)
+                        bag.Equips.RemoveAll(e => e.Id == m && e != item);
+                    if (stone != 0)
+                        stoneLeft = bag.AddCount(stone, -1);
+                    if (soul != 0 && souls > 0)
+                        Items.SendCountChanged(s, soul, -souls, bag.AddCount(soul, -souls));
+                    Items.AddGoods(s.Hero, Items.Gold, -gold);
                     item.ItemId = (uint)Tables.Int(next, "C0");
-                    item.Grade = Tables.Int(next, "C6");
+                    item.Grade = Math.Max(1, Tables.Int(next, "C6"));
                 }
                 s.Send(WorldMap_SM_Protocol.SM_INVEN_EQUIP_UPGRADE, w =>
                 {
@@ -131,7 +149,7 @@ namespace GameServer
                 });
             });
 
-            // Gems: one of the bag's gems into a slot of the item, or the slot emptied.
+            // Gems: one of the bag's gems into a socket of the item (the request's socket counts from 1), or the socket emptied and its gem back in the bag.
             router.On(WorldMap_CM_Protocol.CM_INVEN_EQUIP_JEWEL_MOUNT, (s, r) =>
             {
                 ulong id = r.U64();
@@ -139,9 +157,9 @@ namespace GameServer
                 uint gem = r.U32();
                 Bag bag = Items.BagOf(s.Hero);
                 EquipItem item = bag.Equip(id);
-                if (item == null || slot >= item.Jewels.Length || bag.Count(gem) <= 0)
+                if (item == null || slot < 1 || slot > item.Jewels.Length || bag.Count(gem) <= 0)
                     return;
-                item.Jewels[slot] = gem;
+                item.Jewels[slot - 1] = gem;
                 int left = bag.AddCount(gem, -1);
                 s.Send(WorldMap_SM_Protocol.SM_INVEN_EQUIP_JEWEL_MOUNT, w => w.U64(id).U8(slot).U32(gem).U16(left));
             });
@@ -149,10 +167,14 @@ namespace GameServer
             {
                 ulong id = r.U64();
                 int slot = r.U8();
-                EquipItem item = Items.BagOf(s.Hero).Equip(id);
-                if (item == null || slot >= item.Jewels.Length)
+                Bag bag = Items.BagOf(s.Hero);
+                EquipItem item = bag.Equip(id);
+                if (item == null || slot < 1 || slot > item.Jewels.Length)
                     return;
-                item.Jewels[slot] = 0;
+                uint gem = item.Jewels[slot - 1];
+                item.Jewels[slot - 1] = 0;
+                if (gem != 0)
+                    Items.SendCountChanged(s, gem, 1, bag.AddCount(gem, 1));
                 s.Send(WorldMap_SM_Protocol.SM_INVEN_EQUIP_JEWEL_UNMOUNT, w => w.U64(id).U8(slot));
             });
 
@@ -175,7 +197,7 @@ namespace GameServer
                 s.Send(WorldMap_SM_Protocol.SM_INVEN_COUNT_UPGRADEITEM_COMBINE, w => w.U32(itemId).U16(bag.Count(itemId)).U32(next).U16(bag.Count(next)).U64((ulong)Items.GoodsOf(s.Hero, Items.Gold)));
             });
 
-            // Option reroll: each chosen slot gets the row's next option (main type, a value one higher), for OptionCrystal crystals a slot.
+            // Option reroll: each chosen slot that holds an option gets RandomOption's next row (in turn) at its lowest value, for BaseInfo_Item's reroll cost in its goods, plus RandomOption's cost of each option kept.
             router.On(WorldMap_CM_Protocol.CM_INVEN_EQUIP_OPTION_CHANGE, (s, r) =>
             {
                 ulong id = r.U64();
@@ -183,19 +205,30 @@ namespace GameServer
                 EquipItem item = Items.BagOf(s.Hero).Equip(id);
                 if (item == null)
                     return;
-                int cost = chosen.Count(c => c != 0) * OptionCrystal;
-                bool paid = Items.GoodsOf(s.Hero, Items.Crystal) >= cost;
+                List<Dictionary<string, string>> options = Tables.Rows("RandomOption");
+                Dictionary<string, string> row = Items.ItemRow(item.ItemId);
+                int wealth = Tables.Int(row, "C25", Items.Crystal);
+                long cost = Tables.Int(row, "C19");
+                for (int i = 0; i < 7; i++)
+                    if (chosen[i] == 0 && item.OptionId[i] != 0)
+                        cost += Tables.Int(options.FirstOrDefault(x => Tables.Int(x, "ID") == item.OptionId[i]), "ADD_RANDOPTION_COST");
+                bool paid = options.Count > 0 && Items.GoodsOf(s.Hero, wealth) >= cost;
                 if (paid)
-                    Items.AddGoods(s.Hero, Items.Crystal, -cost);
+                {
+                    Items.AddGoods(s.Hero, wealth, -cost);
+                    Items.SendGoods(s, wealth);
+                }
                 s.Send(WorldMap_SM_Protocol.SM_INVEN_EQUIP_OPTION_CHANGE, w =>
                 {
                     w.U64(id).U64((ulong)Items.GoodsOf(s.Hero, Items.Crystal));
                     for (int i = 0; i < 7; i++)
                     {
-                        if (paid && chosen[i] != 0)
+                        if (paid && chosen[i] != 0 && item.OptionId[i] != 0)
                         {
-                            item.OptionId[i] = (ushort)Math.Max(1, Tables.Int(Items.ItemRow(item.ItemId), "C10", 1));
-                            item.OptionValue[i]++;
+                            int at = options.FindIndex(x => Tables.Int(x, "ID") == item.OptionId[i]);
+                            Dictionary<string, string> next = options[(at + 1) % options.Count];
+                            item.OptionId[i] = (ushort)Tables.Int(next, "ID");
+                            item.OptionValue[i] = (ushort)Tables.Int(next, "BASEVALUE_MIN");
                             w.U16(item.OptionId[i]).U32(item.OptionValue[i]).U8(i);
                         }
                         else
@@ -248,7 +281,7 @@ namespace GameServer
                 uint gives = (uint)Tables.Int(row, "C52");
                 int count = Math.Max(1, Tables.Int(row, "C53", 1));
                 if (gives != 0)
-                    bag.AddCount(gives, count);
+                    Items.SendCountChanged(s, gives, count, bag.AddCount(gives, count));
                 s.Send(WorldMap_SM_Protocol.SM_INVEN_EQUIP_DISASSEMBLE, w =>
                 {
                     w.U64(id).U16(gives != 0 ? 1 : 0);

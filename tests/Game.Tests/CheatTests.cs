@@ -9,7 +9,6 @@ namespace Game.Tests
         public void ACheatTypedInTheFieldsChatFillsTheQuestUnderWay()
         {
             using Player p = Player.ToLobby("8217", "Cheater");
-            QuestTests.HandInTutorialQuests(p);
             p.Do("wait 10", "click LobbyUI/Btn_GoToField");
             Assert.True(p.Until(() => p.Scene == "Level_Field_A" && WorldMap_FieldManager.instance.GetLocalPlayerController() != null, 20000));
 

@@ -12,36 +12,12 @@ namespace Game.Tests
         const string Slot = "UI_WorldMap/UI/Common/Left/UI_WorldQuest/ScrollView/Template(Clone)";
         const string Info = "UI_WorldMap/UI/Common/Center/UI_WorldQuest_Info";
 
-        /// <summary>
-        /// A new hero's tutorial quests (11008, 11010, 11023: what the shop, selling, unequipping, the equipment sets and the
-        /// quick slots wait for), handed in as a player does in the lobby: the HUD quest slot's info, its hand-in (or the
-        /// info hands in at once, as the game goes on), until the story's "First steps" is the quest under way; its info closed.
-        /// </summary>
-        internal static void HandInTutorialQuests(Player p)
-        {
-            Assert.True(p.Until(() =>
-            {
-                if (p.Do("show " + Slot).Contains("lbl_title \"First steps\""))
-                    return true;
-                p.Do("click " + (p.Active(Info) ? Info + "/Buttons/btn_right" : Slot + "/Normal/btn_info"), "wait 10");
-                return false;
-            }, 20000));
-            if (p.Active(Info))
-                p.Do("click " + Info + "/btn_close", "wait 5");
-        }
-
         [Fact]
         public void TheStoryQuestIsListedHandedInFromItsInfoAndTheNextOnesGradeChanged()
         {
             using Player p = Player.ToLobby("8211", "Quester");
             QuestGuideManager quests = QuestGuideManager.instance;
-            // The story opens on the tutorial quests (no count, no end NPC): the first is handed in from the slot's info.
-            Assert.True(p.Until(() => p.Do("show " + Slot).Contains("lbl_title \"Talismans\"")));
-            p.Do("click " + Slot + "/Normal/btn_info", "wait 5");
-            Assert.Contains("lbl_text \"Hand in\"", p.Do("show " + Info + "/Buttons/btn_right"));
-            HandInTutorialQuests(p);
-            // What the shop, unequipping and the quick slots wait for: quests 11008, 11010 and 11023 rewarded.
-            Assert.True(new[] { 11008, 11010, 11023 }.All(id => quests.FindQuest_ID(id)._qinfo.Reward));
+            Assert.True(p.Until(() => p.Do("show " + Slot).Contains("lbl_title \"First steps\"")));
 
             // Taken up as the start NPC's talk would (the lobby's view has no NPC): the talk quest is then met.
             quests.Request_QuestProgress(1001, QuestType.MMO, 0);
@@ -77,7 +53,6 @@ namespace Game.Tests
         public void AQuestScrollUsedFromTheBagIsTakenOnAndGivenUp()
         {
             using Player p = Player.ToLobby("8220", "Scroller");
-            HandInTutorialQuests(p);
             const string Inventory = "InventoryManager(Clone)";
             const string ScrollInfo = "UI_WorldMap/UI/Common/Center/UI_QuestInfo_Scroll";
             // The wolf hunt scroll (the bag's etc tab) used: its quest is taken on, listed after the story's.
