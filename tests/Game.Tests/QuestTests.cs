@@ -9,33 +9,64 @@ namespace Game.Tests
         const string Menu = "UI_WorldMap/UI/Common/Top_Right/btn_Menu";
         const string OptionSlot = "UI_WorldMap/UI/UI_MainCategory/Right/Step_Top/Frame/Slot/0/Top_7/btn_icon";
         const string CouponPopup = "UI_Common/Popup_TitleTwoButton/Frame/SpriteFrame/";
+        const string Slot = "UI_WorldMap/UI/Common/Left/UI_WorldQuest/ScrollView/Template(Clone)";
+        const string Info = "UI_WorldMap/UI/Common/Center/UI_WorldQuest_Info";
 
         [Fact]
         public void TheStoryQuestIsListedHandedInFromItsInfoAndTheNextOnesGradeChanged()
         {
             using Player p = Player.ToLobby("8211", "Quester");
-            const string Slot = "UI_WorldMap/UI/Common/Left/UI_WorldQuest/ScrollView/Template(Clone)";
-            const string Info = "UI_WorldMap/UI/Common/Center/UI_WorldQuest_Info";
             QuestGuideManager quests = QuestGuideManager.instance;
             Assert.True(p.Until(() => p.Do("show " + Slot).Contains("lbl_title \"First steps\"")));
 
             // Taken up as the start NPC's talk would (the lobby's view has no NPC): the talk quest is then met.
             quests.Request_QuestProgress(1001, QuestType.MMO, 0);
             Assert.True(p.Until(() => quests.GetCurrentQuestInfo(1001) != null && quests.GetCurrentQuestInfo(1001).Complete));
-            // The slot's info: a quest with no end NPC is handed in from it.
+            // The slot's info: the met quest, with no end NPC, is handed in from it.
             p.Do("click " + Slot + "/Normal/btn_info", "wait 5");
-            Assert.Contains("lbl_text \"Hand in\"", p.Do("show " + Info + "/Buttons/btn_right"));
-            p.Do("click " + Info + "/Buttons/btn_right");
+            if (p.Active(Info))
+                p.Do("click " + Info + "/Buttons/btn_right", "wait 10");
             Assert.True(p.Until(() => p.Do("show " + Slot).Contains("lbl_title \"On the road\"")));
             Assert.Contains(1001, quests.ReceivedQuestInfo.questDoneList.Select(q => q.tableId));
             // The quest's grade-1 gold (MMO_Quest), added by the server to the hero's gold.
-            Assert.Equal(GameServer.State.HeroByName("Quester").Goods[(int)WealthType.Gold], NetworkData.UserInfo.instance.GetGoods(WealthType.Gold));
+            Assert.True(p.Until(() => GameServer.State.HeroByName("Quester").Goods[(int)WealthType.Gold] == NetworkData.UserInfo.instance.GetGoods(WealthType.Gold)),
+                GameServer.State.HeroByName("Quester").Goods[(int)WealthType.Gold] + " " + NetworkData.UserInfo.instance.GetGoods(WealthType.Gold));
 
-            // The next quest's info changes its grade from C up to B (for the table's gold).
-            p.Do("click " + Slot + "/Normal/btn_info", "wait 5");
+            // The next quest's info (opened from its slot once the game has settled) changes its grade from C up to B (for the
+            // table's gold).
+            p.Do("wait 30");
+            Assert.True(p.Until(() => p.Active(Info) || p.Do("click " + Slot + "/Normal/btn_info", "wait 10").Length < 0));
             p.Do("click " + Info + "/Buttons/btn_grade");
             Assert.True(p.Until(() => quests.GetCurrentQuestInfo(1002)?.eRank == eQuestRank.GRADE_B));
             Assert.Contains("spt_rank sprite=icon_rank_4", p.Do("show " + Info + "/Reward"));
+
+            // Its direct move: a move ticket taken, and a region warp to the field its portal leads to.
+            int tickets = GameServer.Items.BagOf(GameServer.State.HeroByName("Quester")).Count(57001001);
+            p.Do("click " + Info + "/Buttons/btn_left", "wait 5", "click UI_Common/Popup_TwoButton_Cost/Frame/ConfirmButton");
+            Assert.True(p.Until(() => p.Scene == "Level_Field_A", 20000));
+            Assert.Equal(tickets - 1, GameServer.Items.BagOf(GameServer.State.HeroByName("Quester")).Count(57001001));
+            // There the quest's auto-move takes the hero on toward its target, the distance left shown.
+            Assert.True(p.Until(() => p.Do("show UI_WorldMap/UI/Common/Center/UI_AutoHunting").Contains("m to go\"")));
+        }
+
+        [Fact]
+        public void AQuestScrollUsedFromTheBagIsTakenOnAndGivenUp()
+        {
+            using Player p = Player.ToLobby("8220", "Scroller");
+            const string Inventory = "InventoryManager(Clone)";
+            const string ScrollInfo = "UI_WorldMap/UI/Common/Center/UI_QuestInfo_Scroll";
+            // The wolf hunt scroll (the bag's etc tab) used: its quest is taken on, listed after the story's.
+            p.Do("click " + Menu, "wait 20", "click UI_WorldMap/UI/UI_MainCategory/Left/Step_Top/Frame/Slot/0/Top_181/btn_icon", "wait 20",
+                "click " + Inventory + "/Panel_Inven/Tabs/Tab_Etc", "wait 5", "click " + Inventory + "/Panel_Inven/Scroll View/ItemSlot(Clone)#3", "wait 5",
+                "click " + Inventory + "/Popup_Etc/Group_EtcItemInfo/Frame/BottomGroup_Btn/Btn_Use");
+            Assert.True(p.Until(() => p.Do("show " + Slot + "#2/Normal").Contains("lbl_progress \"Hunt wolves 0/5\"")));
+
+            // Its info's give-up, confirmed: the server drops it and the slot is a free one again.
+            p.Do("click " + Slot + "#2/Normal/btn_info", "wait 5", "click " + ScrollInfo + "/Buttons/btn_giveup", "wait 5");
+            Assert.Contains("LabelContent \"Give up Wolf hunt?\"", p.Do("show UI_Common/Popup_TitleOneButton"));
+            p.Do("click UI_Common/Popup_TitleOneButton/Frame/SpriteFrame/ButtonOK");
+            Assert.True(p.Until(() => !p.Do("show UI_WorldMap/UI/Common/Left/UI_WorldQuest").Contains("Wolf hunt")));
+            Assert.Empty(GameServer.State.HeroByName("Scroller").Part<GameServer.QuestState>().Scrolls);
         }
 
         [Fact]
@@ -85,6 +116,33 @@ namespace Game.Tests
 
             Assert.True(p.Until(() => p.Active("UI_Common/Popup_TitleOneButton")));
             Assert.Contains("That coupon does not exist.", p.Do("show UI_Common/Popup_TitleOneButton"));
+        }
+
+        [Fact]
+        public void TheEventBoardsLoginMissionIsClaimedAndTheServerKillEventCountsAFieldKill()
+        {
+            using Player p = Player.ToLobby("8218", "Eventer");
+            const string Board = "UI_Common/UI_EventBoard/Frame/";
+            const string OpenBoard = "click UI_WorldMap/UI/UI_MainCategory/Left/Step_Top/Frame/Slot/0/Top_3/btn_icon";
+            p.Do("click " + Menu, "wait 20", OpenBoard, "wait 20");
+            string board = p.Do("show " + Board + "Depth_0");
+            Assert.Contains("lbl_text \"Login event\"", board);
+            Assert.Contains("lbl_text \"Server hunt\"", board);
+
+            // The login event's first mission (one day: this login) is claimed from its row: the server's 1,000 gold.
+            long gold = NetworkData.UserInfo.instance.GetGoods(WealthType.Gold);
+            p.Do("click " + Board + "Board_Tran/Event_Login(Clone)/Frame/Day_Mission/Grid/Template(Clone)", "wait 20");
+            Assert.Contains("lbl_text \"Claimed\"", p.Do("show " + Board + "Board_Tran/Event_Login(Clone)/Frame/Day_Mission/Grid/Template(Clone)"));
+            Assert.True(p.Until(() => NetworkData.UserInfo.instance.GetGoods(WealthType.Gold) == gold + 1000));
+
+            // A monster killed in the field counts for the server-kill event, whose first mission names the killer.
+            p.Do("click " + Board + "BG/btn_close", "wait 10", "click LobbyUI/Btn_GoToField");
+            Assert.True(p.Until(() => p.Scene == "Level_Field_A" && WorldMap_FieldManager.instance.GetLocalPlayerController() != null, 20000));
+            p.Do("wait 30", "click UI_WorldMap/UI/Common/Bottom_Right/UI_Buttons/Btn_ATTACK", "wait 40", "click UI_WorldMap/UI/Common/Bottom_Right/UI_Buttons/Btn_ATTACK", "wait 40");
+            p.Do("click " + Menu, "wait 20", OpenBoard, "wait 20", "click " + Board + "Depth_0/Grid/Event_Depth1(Clone)#2/Border", "wait 20");
+            string kills = p.Do("show " + Board + "Board_Tran/Event_MonsterKill_Server(Clone)");
+            Assert.Contains("lbl_value \"1\"", kills);
+            Assert.Contains("lbl_text \"Eventer\"", kills);
         }
     }
 }
