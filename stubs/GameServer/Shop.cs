@@ -83,24 +83,6 @@ namespace GameServer
             router.On(WorldMap_CM_Protocol.CM_SHOP_PPURCHASELIMIT_INIT, LimitInit);
             router.On(WorldMap_CM_Protocol.CM_SHOP_COSTUME_INFOS, CostumeInfos);
             router.On(WorldMap_CM_Protocol.CM_SHOP_INAPP_RESERVE, InAppReserve);
-
-            // The store opens once the tutorial's quest 11023 is rewarded (SupportManager.OpenShop). The stand-in plays no
-            // tutorial scene: a hero comes to the lobby with the tutorial behind it, the MMO_Quest rows marked TUTORIAL done,
-            // before Quests.cs answers the lobby's first quest request.
-            if (router.world.TryGetValue((uint)WorldMap_CM_Protocol.CM_QUEST_INFO, out Action<Session, PacketReader> questInfo))
-                router.world[(uint)WorldMap_CM_Protocol.CM_QUEST_INFO] = (s, r) =>
-                {
-                    if (s.Hero != null)
-                        TutorialDone(Quests.Of(s.Hero));
-                    questInfo(s, r);
-                };
-        }
-
-        static void TutorialDone(QuestState q)
-        {
-            foreach (Dictionary<string, string> row in Tables.Rows("MMO_Quest").Where(x => Tables.Int(x, "TUTORIAL") != 0))
-                if (!q.Done.Contains((uint)Tables.Int(row, "QUESTID")))
-                    q.Done.Add((uint)Tables.Int(row, "QUESTID"));
         }
 
         static void Error(Session s, WorldMap_CM_Protocol request, E_ERR_PACKET code)
