@@ -17,6 +17,11 @@ namespace UnityEngine
         public float height { get { return m_Height; } set { m_Height = value; } }
         public Vector3 center { get; set; }
 
+        internal override Bounds Shape(Vector3 scale)
+        {
+            return Box(center, new Vector3(2f * m_Radius, System.Math.Max(m_Height, 2f * m_Radius), 2f * m_Radius), scale);
+        }
+
         // Standing on the ground plane.
         public bool isGrounded { get { return transform.position.y <= 0f; } }
 

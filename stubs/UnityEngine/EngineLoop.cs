@@ -1,4 +1,4 @@
-// Stand-in for the engine's player loop: one frame runs scene loads, Start, FixedUpdate, Update, coroutines, Invoke, LateUpdate, end-of-frame waits and destroys. The host and the tests drive it.
+// Stand-in for the engine's player loop: one frame runs scene loads, Start, FixedUpdate, Update, coroutines, trigger events, Invoke, LateUpdate, end-of-frame waits and destroys. The host and the tests drive it.
 using System;
 using System.Collections.Generic;
 
@@ -72,6 +72,7 @@ namespace UnityEngine
             foreach (Coroutine co in s_Coroutines.ToArray())
                 if (co.ReadyInUpdate())
                     co.Step();
+            TriggerPass.Run();
             RunInvokes();
             CallOnBehaviours("LateUpdate");
             foreach (Coroutine co in s_Coroutines.ToArray())
@@ -109,6 +110,7 @@ namespace UnityEngine
             s_Coroutines.Clear();
             s_Invokes.Clear();
             s_Destroys.Clear();
+            TriggerPass.Reset();
             s_FixedAccumulator = 0f;
             s_Quitting = false;
             s_Dirty = false;
