@@ -6,9 +6,10 @@ public static class EventNumber
 {
     public enum UI
     {
-        CommonAnyButtonOpen = 622,
-        CommonAnyButtonClose = 623,
-        OnOffMakeNPCPush = 624,
+        // The NPC service button's keys are the CommonEvent ids that CommonMethod sends it (OPEN_/CLOSE_ANYBUTTONS).
+        CommonAnyButtonOpen = UI_Common.CommonEvent.OpenAnyButtons,
+        CommonAnyButtonClose = UI_Common.CommonEvent.CloseAnyButtons,
+        OnOffMakeNPCPush = UI_Common.CommonEvent.OnoffMakeNPCPush,
         OpenCommonLog = 625,
         CloseCommonLog = 626,
         OpenControllInputLimitation = 627,

@@ -6,6 +6,7 @@ public static class MapEvent
 {
     public enum eEventGroup
     {
-        UI = 16,
+        // The common UI's events go under the group that CommonMethod sends them in (EventType.TOOLTIP).
+        UI = EventManager.EventType.TOOLTIP,
     }
 }
