@@ -1196,16 +1196,16 @@ public class UI_ItemObjectSlot : MonoBehaviour
         if (itemInfo.isUseWarehouse == true)
             return;
 
-        // Storage-side slots send 25/176 and inventory-side slots send 25/175. Both carry the
-        // item.
+        // Storage-side slots send STORAGE_SLOT_CLICK and inventory-side slots INVENTORY_SLOT_CLICK, the keys the
+        // storage window listens on. Both carry the item.
         if (isStorage == true)
         {
-            EventManager.Event _e = EventManager.instance.CreateEventRegister<EventManager.EventParam>(25, 176, EventManager.eEventDisseminate.None);
+            EventManager.Event _e = EventManager.instance.CreateEventRegister<EventManager.EventParam>(EventTable.ID.STORAGE_SLOT_CLICK, EventManager.eEventDisseminate.None);
             _e.event_param.param = itemInfo;
         }
         else
         {
-            EventManager.Event _e = EventManager.instance.CreateEventRegister<EventManager.EventParam>(25, 175, EventManager.eEventDisseminate.None);
+            EventManager.Event _e = EventManager.instance.CreateEventRegister<EventManager.EventParam>(EventTable.ID.INVENTORY_SLOT_CLICK, EventManager.eEventDisseminate.None);
             _e.event_param.param = itemInfo;
         }
     }

@@ -1985,7 +1985,7 @@ public class WorldMapLobby : MonoBehaviour
 						{
 							if (SupportManager.instance.IsStorage)
 							{
-								EventManager.instance.CreateEventRegister<EventManager.EventParam>(25, 177);
+								EventManager.instance.CreateEventRegister<EventManager.EventParam>(EventTable.ID.UPDATE_INVEN_SIZE);
 							}
 						}
 					}
@@ -2445,7 +2445,7 @@ public class WorldMapLobby : MonoBehaviour
 					Receive_Awarehouse_CountItem_Qty_Changed recv = _packet as Receive_Awarehouse_CountItem_Qty_Changed;
 					if(recv != null)
 					{
-						EventManager.Event _event = EventManager.instance.CreateEventRegister<EventManager.EventParam>(25, 164);
+						EventManager.Event _event = EventManager.instance.CreateEventRegister<EventManager.EventParam>(EventTable.ID.RECV_ITEM_CONSUME);
 						_event.event_param.param = recv;
 					}
 				}
@@ -2467,7 +2467,7 @@ public class WorldMapLobby : MonoBehaviour
 					Receive_Awarehouse_Slot_Buy recv = _packet as Receive_Awarehouse_Slot_Buy;
 					if(recv != null)
 					{
-						EventManager.Event _event = EventManager.instance.CreateEventRegister<EventManager.EventParam>(25, 167);
+						EventManager.Event _event = EventManager.instance.CreateEventRegister<EventManager.EventParam>(EventTable.ID.RECV_SLOT_BUY);
 						_event.event_param.param = recv;
 					}
 				}
@@ -2477,7 +2477,7 @@ public class WorldMapLobby : MonoBehaviour
 					Receive_Awarehouse_Gold_Keep recv = _packet as Receive_Awarehouse_Gold_Keep;
 					if(recv != null)
 					{
-						EventManager.Event _event = EventManager.instance.CreateEventRegister<EventManager.EventParam>(25, 165);
+						EventManager.Event _event = EventManager.instance.CreateEventRegister<EventManager.EventParam>(EventTable.ID.RECV_GOLD_KEEP);
 						_event.event_param.param = recv;
 					}
 				}
@@ -2487,7 +2487,7 @@ public class WorldMapLobby : MonoBehaviour
 					Receive_Awarehouse_Gold_Take recv = _packet as Receive_Awarehouse_Gold_Take;
 					if(recv != null)
 					{
-						EventManager.Event _event = EventManager.instance.CreateEventRegister<EventManager.EventParam>(25, 166);
+						EventManager.Event _event = EventManager.instance.CreateEventRegister<EventManager.EventParam>(EventTable.ID.RECV_GOLD_TAKE);
 						_event.event_param.param = recv;
 					}
 				}
@@ -2497,7 +2497,7 @@ public class WorldMapLobby : MonoBehaviour
 					Receive_Awarehouse_Equip_Keep recv = _packet as Receive_Awarehouse_Equip_Keep;
 					if(recv != null)
 					{
-						EventManager.Event _event = EventManager.instance.CreateEventRegister<EventManager.EventParam>(25, 168);
+						EventManager.Event _event = EventManager.instance.CreateEventRegister<EventManager.EventParam>(EventTable.ID.RECV_EQUIP_KEEP);
 						_event.event_param.param = recv;
 					}
 				}
@@ -2507,7 +2507,7 @@ public class WorldMapLobby : MonoBehaviour
 					Receive_Awarehouse_Equip_Take recv = _packet as Receive_Awarehouse_Equip_Take;
 					if(recv != null)
 					{
-						EventManager.Event _event = EventManager.instance.CreateEventRegister<EventManager.EventParam>(25, 169);
+						EventManager.Event _event = EventManager.instance.CreateEventRegister<EventManager.EventParam>(EventTable.ID.RECV_EQUIP_TAKE);
 						_event.event_param.param = recv;
 					}
 				}
@@ -2517,7 +2517,7 @@ public class WorldMapLobby : MonoBehaviour
 					Receive_Awarehouse_Count_Keep recv = _packet as Receive_Awarehouse_Count_Keep;
 					if(recv != null)
 					{
-						EventManager.Event _event = EventManager.instance.CreateEventRegister<EventManager.EventParam>(25, 172);
+						EventManager.Event _event = EventManager.instance.CreateEventRegister<EventManager.EventParam>(EventTable.ID.RECV_ITEM_KEEP);
 						_event.event_param.param = recv;
 					}
 				}
@@ -2527,7 +2527,7 @@ public class WorldMapLobby : MonoBehaviour
 					Receive_Awarehouse_Count_Take recv = _packet as Receive_Awarehouse_Count_Take;
 					if(recv != null)
 					{
-						EventManager.Event _event = EventManager.instance.CreateEventRegister<EventManager.EventParam>(25, 173);
+						EventManager.Event _event = EventManager.instance.CreateEventRegister<EventManager.EventParam>(EventTable.ID.RECV_ITEM_TAKE);
 						_event.event_param.param = recv;
 					}
 				}
@@ -2537,7 +2537,7 @@ public class WorldMapLobby : MonoBehaviour
 					Receive_Awarehouse_SkillBook_Keep recv = _packet as Receive_Awarehouse_SkillBook_Keep;
 					if(recv != null)
 					{
-						EventManager.Event _event = EventManager.instance.CreateEventRegister<EventManager.EventParam>(25, 170);
+						EventManager.Event _event = EventManager.instance.CreateEventRegister<EventManager.EventParam>(EventTable.ID.RECV_SKILLBOOK_KEEP);
 						_event.event_param.param = recv;
 					}
 				}
@@ -2547,7 +2547,7 @@ public class WorldMapLobby : MonoBehaviour
 					Receive_Awarehouse_SkillBook_Take recv = _packet as Receive_Awarehouse_SkillBook_Take;
 					if(recv != null)
 					{
-						EventManager.Event _event = EventManager.instance.CreateEventRegister<EventManager.EventParam>(25, 171);
+						EventManager.Event _event = EventManager.instance.CreateEventRegister<EventManager.EventParam>(EventTable.ID.RECV_SKILLBOOK_TAKE);
 						_event.event_param.param = recv;
 					}
 				}
