@@ -178,7 +178,7 @@ namespace GameServer
                 .Zeros(16).Zeros(4);
         }
 
-        // The hero's details (CSPACKET_LOBBY_HEROINFO_DETAIL, 107 bytes): goods, hp, exp; the rest empty.
+        // The hero's details (CSPACKET_LOBBY_HEROINFO_DETAIL, 107 bytes): goods, hp, exp, the bag's size; the rest empty.
         static void HeroDetail(PacketWriter p, Hero h)
         {
             long Goods(WealthType t) => h.Goods.GetValueOrDefault((int)t);
@@ -186,7 +186,7 @@ namespace GameServer
                 .U64((ulong)Goods(WealthType.Crystal)).U64((ulong)Goods(WealthType.Cash))
                 .U32(0).I64(0).Zeros(5).U64(0)
                 .U32(100).U32(100)
-                .I32(0).U16(0).U8(0)
+                .I32(0).U16(Items.BagOf(h).Slots).U8(0)
                 .U64((ulong)h.Exp)
                 .U64(0).U64((ulong)Goods(WealthType.GuildPoint)).U64(0)
                 .U64((ulong)Goods(WealthType.Gold))

@@ -5,28 +5,49 @@ namespace Game.Tests
 {
     /// <summary>
     /// The account storage (job 28), from the lobby: the hero walks with the stick into the storage keeper's trigger
-    /// (MMO_NPC 90004), whose service button opens the storage; gold and an item are kept and taken back and a storage
+    /// (MMO_NPC 90004), whose service button opens the storage; gold and a sword are kept and taken back and a storage
     /// slot is bought; the server keeps the goods.
     /// </summary>
     public class StorageTests
     {
         const string Button = "UI_Common/UI_CommonAnyButtons/SmithyButton";
         const string W = "SupportManager/UI_Storage(Clone)/";
+        const string Count = W + "CountPopup/Frame/";
 
         [Fact]
         public void TheStorageKeepsAndGivesBackGoldAndAnItemAndSellsASlot()
         {
             using Player p = Player.ToLobby("7801", "Storer");
             GameServer.Hero me = GameServer.State.HeroByName("Storer");
+            GameServer.Storage st = GameServer.State.SessionOf(me).Account.Part<GameServer.Storage>();
             p.Do("wait 10", "stick 1 0 40", "wait 20");
             // Inside the keeper's trigger the NPC's service button turns to the storage's (its icon, btn_action_09).
             Assert.True(p.Until(() => p.Do("show " + Button).Contains("btn_action_09")));
             p.Do("click " + Button);
-            Assert.True(p.Until(() => p.Active(W + "Panel_Storage")), "storage");
-            System.Console.Error.WriteLine("DBGW " + p.Do("show " + W.TrimEnd('/')));
+            Assert.True(p.Until(() => p.Active(W + "Panel_Storage")));
+
             long gold = me.Goods.GetValueOrDefault(50000001);
-            p.Do("click " + W + "Panel_Inven/Btn_GoldDeposit", "wait 2", "click " + W + "CountPopup/Frame/Btn_Max", "wait 2", "click " + W + "CountPopup/Frame/Btn_Confirm");
-            Assert.True(p.Until(() => p.Do("show " + W + "Panel_Storage/LB_Gold").Contains(gold.ToString("N0"))), p.Do("show " + W.TrimEnd('/')));
+            p.Do("click " + W + "Panel_Inven/Btn_GoldDeposit", "wait 2", "click " + Count + "Btn_Max", "wait 2", "click " + Count + "Btn_Confirm");
+            Assert.True(p.Until(() => p.Do("show " + W + "Panel_Storage/LB_Gold").Contains(gold.ToString("N0"))));
+            Assert.Equal(gold, st.Gold);
+            Assert.Equal(0, me.Goods.GetValueOrDefault(50000001));
+            p.Do("click " + W + "Panel_Storage/Btn_GoldWithdrawal", "wait 2", "click " + Count + "Btn_Max", "wait 2", "click " + Count + "Btn_Confirm");
+            Assert.True(p.Until(() => p.Do("show " + W + "Panel_Storage/LB_Gold").Contains("\"0\"")));
+            Assert.Equal(gold, me.Goods.GetValueOrDefault(50000001));
+
+            // The sword: kept from the bag's list, given back from the storage's.
+            p.Do("click " + W + "Panel_Inven/Scroll View/ItemObjectSlot_Big(Clone)");
+            Assert.True(p.Until(() => p.Active(W + "Panel_Storage/Scroll View/ItemObjectSlot_Big(Clone)") && st.Equips.Count == 1));
+            Assert.False(p.Active(W + "Panel_Inven/Scroll View/ItemObjectSlot_Big(Clone)"));
+            p.Do("click " + W + "Panel_Storage/Scroll View/ItemObjectSlot_Big(Clone)");
+            Assert.True(p.Until(() => p.Active(W + "Panel_Inven/Scroll View/ItemObjectSlot_Big(Clone)") && st.Equips.Count == 0));
+
+            // A storage slot, for the table's crystals.
+            long crystals = me.Goods.GetValueOrDefault(50000002);
+            p.Do("click " + W + "Panel_Storage/Btn_Extend", "wait 2", "click " + W + "Panel_BuyInvenBag/Group_BuyInvenBag/Frame/BuyButton", "wait 5", "click UI_Common/Popup_TitleOneButton/Frame/SpriteFrame/ButtonOK");
+            Assert.True(p.Until(() => p.Do("show " + W + "Panel_Storage/LB_Count").Contains("0/21")));
+            Assert.Equal(21, st.Slots);
+            Assert.Equal(crystals - 10, me.Goods.GetValueOrDefault(50000002));
         }
     }
 }
