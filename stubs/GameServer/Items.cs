@@ -462,6 +462,7 @@ namespace GameServer
                 long gold = Math.Min((long)r.U64(), GoodsOf(s.Hero, Gold));
                 AddGoods(s.Hero, Gold, -gold);
                 st.Gold += gold;
+                SendGoods(s, Gold);
                 s.Send(WorldMap_SM_Protocol.SM_AWAREHOUSE_GOLD_KEEP, w => w.U64((ulong)gold).U64((ulong)st.Gold).U64((ulong)GoodsOf(s.Hero, Gold)));
             });
             router.On(WorldMap_CM_Protocol.CM_AWAREHOUSE_GOLD_TAKE, (s, r) =>
@@ -470,6 +471,7 @@ namespace GameServer
                 long gold = Math.Min((long)r.U64(), st.Gold);
                 st.Gold -= gold;
                 AddGoods(s.Hero, Gold, gold);
+                SendGoods(s, Gold);
                 s.Send(WorldMap_SM_Protocol.SM_AWAREHOUSE_GOLD_TAKE, w => w.U64((ulong)gold).U64((ulong)st.Gold).U64((ulong)GoodsOf(s.Hero, Gold)));
             });
             router.On(WorldMap_CM_Protocol.CM_AWAREHOUSE_EQUIP_KEEP, (s, r) =>

@@ -31,6 +31,7 @@ namespace Game.Tests
             Assert.True(p.Until(() => p.Do("show " + W + "Panel_Storage/LB_Gold").Contains(gold.ToString("N0"))));
             Assert.Equal(gold, st.Gold);
             Assert.Equal(0, me.Goods.GetValueOrDefault(50000001));
+            Assert.Contains("LB_Gold \"0\"", p.Do("show " + W + "Top"));
             p.Do("click " + W + "Panel_Storage/Btn_GoldWithdrawal", "wait 2", "click " + Count + "Btn_Max", "wait 2", "click " + Count + "Btn_Confirm");
             Assert.True(p.Until(() => p.Do("show " + W + "Panel_Storage/LB_Gold").Contains("\"0\"")));
             Assert.Equal(gold, me.Goods.GetValueOrDefault(50000001));
