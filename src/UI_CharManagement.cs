@@ -299,7 +299,7 @@ public class UI_CharManagement : MonoBehaviour
                 break;
             case CHAR_MANAGEMENT_TAB.TRANSCENDENCE:
                 // The transcendence panel registers its own back handling.
-                if (panel_transcendence != null && _isOpenUI == false)
+                if (panel_transcendence != null)
                     panel_transcendence.OpenPopup(SelectedItem);
                 _isOpenUI = false;
                 break;

@@ -127,12 +127,20 @@ namespace GameServer
             return bag;
         }
 
-        /// <summary>A new piece of equipment of a table row, with the row's grade and kind (a costume's item type 100-103 is its part, 0-3).</summary>
+        /// <summary>A new piece of equipment of a table row, with the row's grade and kind (a costume's item type 100-103 is its part, 0-3); from grade 5 on, with an option.</summary>
         public static EquipItem NewEquip(uint itemId)
         {
             Dictionary<string, string> row = ItemRow(itemId);
             int kind = Tables.Int(row, "C2");
-            return new EquipItem { Id = (ulong)State.NextId(), ItemId = itemId, Kind = kind >= 100 ? kind - 100 : kind, Grade = Math.Max(1, Tables.Int(row, "C6")) };
+            EquipItem e = new EquipItem { Id = (ulong)State.NextId(), ItemId = itemId, Kind = kind >= 100 ? kind - 100 : kind, Grade = Math.Max(1, Tables.Int(row, "C6")) };
+            // Equipment of grade 5 and up comes with RandomOption's first option at its lowest value.
+            Dictionary<string, string> option = e.Grade >= 5 ? Tables.Rows("RandomOption").FirstOrDefault() : null;
+            if (option != null)
+            {
+                e.OptionId[0] = (ushort)Tables.Int(option, "ID");
+                e.OptionValue[0] = (ushort)Tables.Int(option, "BASEVALUE_MIN");
+            }
+            return e;
         }
 
         public static Dictionary<string, string> ItemRow(uint itemId)

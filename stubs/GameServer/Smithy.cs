@@ -28,6 +28,12 @@ namespace GameServer
             return level <= 30 ? (long)(baseValue * level / 30f) : (long)baseValue;
         }
 
+        /// <summary>A System_Variable row's value by its id (the fallback when the data has no such row).</summary>
+        static int SystemValue(int id, int fallback)
+        {
+            return Tables.Int(Tables.Rows("System_Variable").FirstOrDefault(x => Tables.Int(x, "ID") == id), "VALUE", fallback);
+        }
+
         /// <summary>An item's LevelUpInfo_Item row (reinforce gold, combine's next item and cost).</summary>
         public static Dictionary<string, string> LevelUpRow(uint itemId)
         {
@@ -237,22 +243,42 @@ namespace GameServer
                 });
             });
 
-            // Transcendence: the material item is spent; type 1 adds an option, type 2 a gem socket (the request's type, as the panel names it).
+            // Transcendence (type 1 an option, 2 a gem socket): the material equipment (not the item, not worn) is spent with System_Variable's cost of the
+            // item's grade (5007/5006/5005 for grades 5/6/7, in 5004's goods); it always takes: type 1 adds RandomOption's first option at its lowest value
+            // in the next empty slot, type 2 one more socket (the quality grade). Refused (no material, too few goods): result 0, nothing spent.
             router.On(WorldMap_CM_Protocol.CM_INVEN_ITEM_TRANSCEND, (s, r) =>
             {
                 int type = r.U8();
                 ulong id = r.U64();
                 r.U8();
                 r.U8();
-                ulong material = r.U64();
+                ulong materialId = r.U64();
                 Bag bag = Items.BagOf(s.Hero);
                 EquipItem item = bag.Equip(id);
+                EquipItem material = bag.Equip(materialId);
                 if (item == null)
                     return;
-                bag.Equips.RemoveAll(e => e.Id == material && e != item);
-                int option = Math.Max(1, Tables.Int(Items.ItemRow(item.ItemId), "C10", 1));
-                int sockets = item.Jewels.Count(j => j != 0) + 1;
-                s.Send(WorldMap_SM_Protocol.SM_INVEN_ITEM_TRANSCEND, w => w.U8(1).U64(id).U32((uint)option).U32(1).U32((uint)sockets).U64(material));
+                int wealth = SystemValue(5004, Items.Gold);
+                long cost = item.Grade >= 5 && item.Grade <= 7 ? SystemValue(5012 - item.Grade, 0) : 0;
+                Dictionary<string, string> option = Tables.Rows("RandomOption").FirstOrDefault();
+                int slot = Array.IndexOf(item.OptionId, (ushort)0);
+                bool done = material != null && material != item && material.Set == 0 && Items.GoodsOf(s.Hero, wealth) >= cost
+                    && (type == 1 ? option != null && slot >= 0 : type == 2 && item.Grade < item.Jewels.Length);
+                uint optionId = 0, optionValue = 0;
+                if (done)
+                {
+                    bag.Equips.Remove(material);
+                    Items.AddGoods(s.Hero, wealth, -cost);
+                    Items.SendGoods(s, wealth);
+                    if (type == 1)
+                    {
+                        item.OptionId[slot] = (ushort)(optionId = (uint)Tables.Int(option, "ID"));
+                        item.OptionValue[slot] = (ushort)(optionValue = (uint)Tables.Int(option, "BASEVALUE_MIN"));
+                    }
+                    else
+                        item.Grade++;
+                }
+                s.Send(WorldMap_SM_Protocol.SM_INVEN_ITEM_TRANSCEND, w => w.U8(done ? 1 : 0).U64(id).U32(optionId).U32(optionValue).U32((uint)item.Grade).U64(done ? materialId : 0));
             });
             router.On(WorldMap_CM_Protocol.CM_INVEN_ITEM_TRANSCEND_ENCHANT, (s, r) =>
             {
