@@ -15,7 +15,7 @@ namespace Game.Tests
                 Assert.True(p.Until(() => GameItem.instance != null && GameItem.instance.GetInventoryItem((long)GameServer.Items.BagOf(GameServer.State.HeroByName("Bagger")).Equips[0].Id) != null));
                 GameServer.Bag bag = GameServer.Items.BagOf(GameServer.State.HeroByName("Bagger"));
                 Assert.All(bag.Equips, e => Assert.False(GameItem.instance.GetInventoryItem((long)e.Id).isEquip));
-                Assert.Equal(new uint[] { 11000001, 11000002, 11000003, 11000004, 100003 }, bag.Equips.ConvertAll(e => e.ItemId));
+                Assert.Equal(new uint[] { 11000001, 11000002, 11000003, 11000004, 100003, 11000006, 11000007 }, bag.Equips.ConvertAll(e => e.ItemId));
                 Assert.Equal(5, GameItem.instance.GetItemCount(ProductType.MaterialItem, 51000001));
             }
         }

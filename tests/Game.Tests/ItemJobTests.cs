@@ -250,13 +250,14 @@ namespace Game.Tests
         }
 
         // The game's own check: a ring's first enchant costs more gold than the hero has (6,000,000 / 30 = 200,000; the hero has 100,000 and the day's attendance gold), so the buttons are dimmed and a try sends nothing.
+        // The ring (Ring1) is the accessory tab's third, after the two grade-5 rings.
         [Fact]
         public void AnEnchantCostingMoreThanTheGoldIsRefused()
         {
             using (Player p = ToLobbyWithItems("18031", "Smith31"))
             {
                 p.Do("wait 3", "click " + Inventory + "/Panel_Inven/Tabs/Tab_Accessory", "wait 2",
-                    "click " + Inventory + "/Panel_Inven/Scroll View/ItemSlot(Clone)", "wait 2",
+                    "click " + Inventory + "/Panel_Inven/Scroll View/ItemSlot(Clone)#3", "wait 2",
                     "click " + Inventory + "/Popup_Select/Group_ItemInfo/Frame/BottomBtnGroup/Btn_Enchant_Inven", "wait 2");
                 Assert.True(p.Active(Inventory + "/Panel_Enchant/Group_Enchant/Btn_Enchant_Ten/img_dimmed"));
                 GameServer.Hero hero = GameServer.State.HeroByName("Smith31");

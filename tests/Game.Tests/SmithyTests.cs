@@ -186,7 +186,7 @@ namespace Game.Tests
                 Assert.True(p.Until(() => GameItem.instance != null && GameItem.instance.GetInventoryAllItemCount() > 0));
                 p.Do("click UI_WorldMap/UI/Lobby/UI_Shortcut_MMO/Frame/btn_Gacha", "wait 10", "click " + Boxes + "/Frame/ButtonGroup/btn_Free");
                 Assert.True(p.Until(() => !p.Active(Boxes)));
-                GameServer.EquipItem sword = BagOf("Forge42").Equips.Find(e => e.OptionId[0] != 0);
+                GameServer.EquipItem sword = BagOf("Forge42").Equips.Find(e => e.ItemId == 11000001 && e.OptionId[0] != 0);
                 long crystals = GameServer.Items.GoodsOf(hero, GameServer.Items.Crystal);
                 p.Do("click UI_WorldMap/UI/Common/Top_Right/btn_Menu", "wait 20", "click UI_WorldMap/UI/UI_MainCategory/Left/Step_Top/Frame/Slot/0/Top_181/btn_icon", "wait 20",
                     "click " + Inventory + "/Panel_Inven/Scroll View/ItemSlot(Clone)", "wait 2", "click " + Popup + "Btn_ChangeOption", "wait 3");
@@ -218,6 +218,35 @@ namespace Game.Tests
                 Assert.Equal(2, sword.Grade);
                 Assert.Equal(gold - 1000, GameServer.Items.GoodsOf(hero, GameServer.Items.Gold));
                 Assert.Contains("LB_Cost \"0\"", p.Do("wait 3", "show " + Panel + "/Btn_Combine"));
+            }
+        }
+
+        // Job 31, transcendence: the first bag's grade-5 rings (BaseInfo_Item 11000006/7, each with RandomOption's first option); the first one's popup
+        // opens the select popup, its option kind the material list (the other ring); transcended for System_Variable's 1,000 gold (5004, 5007),
+        // the ring holds a second option (the server's and the bag's), the other ring is spent and the result panel shows the success.
+        [Fact]
+        public void TranscendARing()
+        {
+            using (Player p = ToBag("18344", "Forge44"))
+            {
+                const string Panel = Inventory + "/Panel_Transcendence";
+                const string Result = Inventory + "/Panel_TranscendenceResult/Group_Transcendence_Result";
+                GameServer.Hero hero = GameServer.State.HeroByName("Forge44");
+                long gold = GameServer.Items.GoodsOf(hero, GameServer.Items.Gold);
+                p.Do("wait 3", "click " + Inventory + "/Panel_Inven/Tabs/Tab_Accessory", "wait 2", "click " + Inventory + "/Panel_Inven/Scroll View/ItemSlot(Clone)", "wait 2",
+                    "click " + Popup + "Btn_Transcendence_Inven", "wait 3", "click " + Panel + "/Popup_SelectTranscendence/Group_SelectTranscendence/OptionGroup/Btn_Option", "wait 3");
+                CommonClass.ItemInfo ring = UI_CharManagement.instance.SelectedItem;
+                Assert.Equal(5, ring.grade);
+                Assert.Contains("LB_Cost \"1,000\"", p.Do("click " + Panel + "/Group_Transcendence/Scroll_EquipItem/Scroll View_EquipItem/ItemSlot(Clone)", "wait 3",
+                    "show " + Panel + "/Group_Transcendence/Popup_Transcendence/Frame/Btn_Transcendence"));
+                p.Do("click " + Panel + "/Group_Transcendence/Popup_Transcendence/Frame/Btn_Transcendence");
+                Assert.True(p.Until(() => p.Active(Result)));
+                Assert.Contains("lb_result_title_text \"Transcended\"", p.Do("click " + Result + "/Panel_BG/Btn_Skip", "wait 2", "show " + Result));
+                Assert.Equal(2, GameItem.instance.GetInventoryItem(ring.unique_id).equip_item.RandomAbility.Count);
+                Assert.Equal(1, BagOf("Forge44").Equips.Find(e => e.Id == (ulong)ring.unique_id).OptionId[1]);
+                Assert.Single(BagOf("Forge44").Equips, e => e.Grade == 5);
+                Assert.Equal(gold - 1000, GameServer.Items.GoodsOf(hero, GameServer.Items.Gold));
+                Assert.Equal(gold - 1000, NetworkData.UserInfo.instance.GetGoods(WealthType.Gold));
             }
         }
     }
