@@ -5,6 +5,6 @@
 public enum EventSubscriber
 {
     OPEN_GUILDINFO = 5,    // the guild screen (EventManager.eEventLocalObject.GuildManager); sub key 0 opens it
-    GUILD_WAR_INFO = 545,
+    GUILD_WAR_INFO = EventType.GUILDWARLOBBY,    // the guild lobby's events (UI_GuildLobbyManager): sub key 2 is its war button (GuildLobbyEvent.ClickedGuildWarButton)
     GUILD_TOWER_INFO = 546,
 }

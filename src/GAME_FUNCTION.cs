@@ -5,5 +5,5 @@
 public enum GAME_FUNCTION
 {
     GUILD = 5,    // the guild screen (EventManager.eEventLocalObject.GuildManager): only its check boxes name it
-    GUILD_LOBBY = 456,
+    GUILD_LOBBY = EventType.GUILDWARLOBBY,    // the guild lobby's events (UI_GuildLobbyManager), which its panels name
 }

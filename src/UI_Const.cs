@@ -46,36 +46,36 @@ public static class UI_Const
 
     public enum eGuildLobbyManagerState
     {
-        ReceptionPanel = 394,
+        ReceptionPanel = (int)UI_GuildLobbyManager.GuildLobbyEvent.Refresh,    // the guild lobby's refresh, which its panels name
         WaitingPanel = 395,
     }
 
     public enum eGuildLobbyDataState
     {
-        Acquired = 387,
+        Acquired = (int)UI_GuildLobbyManager.GuildLobbyState.Default,    // the guild lobby's root state (always), which its panels name
     }
 
     public static class eGuildLobbyPanelGuildReward
     {
-        public const int Open = 396;
-        public const int CloseButtonClicked = 397;
+        public const int Open = (int)UI_GuildLobbyManager.GuildLobbyState.RewardOpend;    // which the guild lobby (UI_GuildLobbyManager) names
+        public const int CloseButtonClicked = (int)UI_GuildLobbyManager.GuildLobbyEvent.ClickedResultPanelCloseButton;    // which the guild lobby (UI_GuildLobbyManager) names
         public const int ParticipationButtonClicked = 398;
     }
 
     public static class eGuildLobbyPanelParticipation
     {
-        public const int Open = 396;
-        public const int CloseButtonClicked = 397;
-        public const int ParticipationButtonClicked = 398;
-        public const int DataFirstSetting = 399;
-        public const int DataUpdated = 400;
-        public const int AllSelectButtonClicked = 401;
-        public const int AllLiftButtonClicked = 402;
+        public const int Open = (int)UI_GuildLobbyManager.GuildLobbyState.ParticipationOpened;    // which the guild lobby (UI_GuildLobbyManager) names
+        public const int CloseButtonClicked = (int)UI_GuildLobbyManager.GuildLobbyEvent.ClickedParticipationPanelCloseButton;    // which the guild lobby (UI_GuildLobbyManager) names
+        public const int ParticipationButtonClicked = (int)UI_GuildLobbyManager.GuildLobbyEvent.ClickedParticipationButton;    // which the guild lobby (UI_GuildLobbyManager) names
+        public const int DataFirstSetting = (int)UI_GuildLobbyManager.GuildLobbyEvent.SetParticipationPanel;    // which the guild lobby (UI_GuildLobbyManager) names
+        public const int DataUpdated = (int)UI_GuildLobbyManager.GuildLobbyEvent.UpdateParticipationPanel;    // which the guild lobby (UI_GuildLobbyManager) names
+        public const int AllSelectButtonClicked = (int)UI_GuildLobbyManager.GuildLobbyEvent.ClickedParticipationPanelAllSelectButton;    // which the guild lobby (UI_GuildLobbyManager) names
+        public const int AllLiftButtonClicked = (int)UI_GuildLobbyManager.GuildLobbyEvent.ClickedParticipationAllLiftButton;    // which the guild lobby (UI_GuildLobbyManager) names
     }
 
     public static class eGuildLobbyScrollItemParticipation
     {
-        public const int CheckBoxClicked = 403;
+        public const int CheckBoxClicked = (int)UI_GuildLobbyManager.GuildLobbyEvent.ClickedScrollItemCheckBox;    // which the guild lobby (UI_GuildLobbyManager) names
     }
 
     public enum eGuildLobbyScrollViewReward
@@ -85,8 +85,8 @@ public static class UI_Const
 
     public static class eGuildLobbyWarNotice
     {
-        public const int Open = 396;
-        public const int IntoWarCanceledClicked = 405;
-        public const int IntoWarClicked = 406;
+        public const int Open = (int)UI_GuildLobbyManager.GuildLobbyState.WarNoticeOpened;    // which the guild lobby (UI_GuildLobbyManager) names
+        public const int IntoWarCanceledClicked = (int)UI_GuildLobbyManager.GuildLobbyEvent.ClickedGuildWarCancelButton;    // which the guild lobby (UI_GuildLobbyManager) names
+        public const int IntoWarClicked = (int)UI_GuildLobbyManager.GuildLobbyEvent.ClickedGuildWarButton;    // which the guild lobby (UI_GuildLobbyManager) names
     }
 }

@@ -30,6 +30,15 @@ namespace GameServer
         public readonly List<int[]> WarSettings = new List<int[]>();
         public int WarState;
         public int WarCount, WarWins;
+        /// <summary>The war this guild is in (job 44): the members the master sent, the guild it is matched with, its times (Unix seconds).</summary>
+        public readonly List<Hero> WarMembers = new List<Hero>();
+        public GuildRecord Opponent;
+        public long WarStart, WarEnd;
+        /// <summary>The attacks of this war: attacker, defender, stars, destroyed (hundredths of a percent).</summary>
+        public readonly List<(Hero attacker, string defender, int star, int destroy)> Attacks = new List<(Hero, string, int, int)>();
+        /// <summary>The last war's result (CSPACKET_Guild_War_History): the opponent, then stars and destroyed of each side.</summary>
+        public GuildRecord LastOpponent;
+        public int LastStars, LastDestroy, LastOpponentStars, LastOpponentDestroy;
         public readonly List<uint> RaidsUnlocked = new List<uint>();
         public uint RaidOpen;
         public long RaidEnd;
@@ -408,6 +417,84 @@ namespace GameServer
                 s.Send(WorldMap_SM_Protocol.SM_GUILD_WAR_STATUS, w => w.U32((uint)(g?.WarState ?? 0)).U64((ulong)now).U64((ulong)(now + 86400)));
             });
 
+            // Job 44, the master's side: the members sent to the war (the participation panel). The war is matched at once
+            // with another guild of this run (the first one), both in battle for an hour; with none the guild waits.
+            router.On(WorldMap_CM_Protocol.CM_GUILD_WAR_PARTICIPATION, (s, r) =>
+            {
+                GuildRecord g = Of(s.Hero).Guild;
+                int count = r.U16();
+                List<long> ids = Enumerable.Range(0, count).Select(_ => (long)r.U64()).ToList();
+                if (g == null || g.Master != s.Hero)
+                    return;
+                g.WarMembers.Clear();
+                g.WarMembers.AddRange(g.Members.Where(m => ids.Contains(m.Id)));
+                g.Attacks.Clear();
+                g.Opponent = Guilds.FirstOrDefault(o => o != g && o.Members.Count > 0);
+                g.WarStart = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+                g.WarEnd = g.WarStart + 3600;
+                g.WarState = g.Opponent == null ? 3 : 7;
+                if (g.Opponent != null)
+                {
+                    GuildRecord o = g.Opponent;
+                    o.Opponent = g;
+                    o.WarState = 7;
+                    (o.WarStart, o.WarEnd) = (g.WarStart, g.WarEnd);
+                    o.Attacks.Clear();
+                    if (o.WarMembers.Count == 0)
+                        o.WarMembers.AddRange(o.Members);
+                }
+                s.Send(WorldMap_SM_Protocol.SM_GUILD_WAR_PARTICIPATION, w => WarInfo(w, g));
+            });
+            router.On(WorldMap_CM_Protocol.CM_GUILD_WAR_PARTICIPATION_INFO, (s, r) =>
+            {
+                GuildRecord g = Of(s.Hero).Guild;
+                if (g == null)
+                    return;
+                s.Send(WorldMap_SM_Protocol.SM_GUILD_WAR_PARTICIPATION_INFO, w => WarInfo(w, g));
+            });
+            // The towers set for the war's defence (slot, type, unit id), kept as sent.
+            router.On(WorldMap_CM_Protocol.CM_GUILD_WAR_TOWER_SETTING, (s, r) =>
+            {
+                GuildRecord g = Of(s.Hero).Guild;
+                int count = r.U16();
+                List<int[]> sets = Enumerable.Range(0, count).Select(_ => new[] { r.U16(), r.U16(), (int)r.U32() }).ToList();
+                if (g == null || Of(s.Hero).Grade == 0)
+                    return;
+                g.WarSettings.Clear();
+                g.WarSettings.AddRange(sets);
+                s.Send(WorldMap_SM_Protocol.SM_GUILD_WAR_TOWER_SETTING, w =>
+                {
+                    w.U32((uint)g.WarState);
+                    Settings(w, g);
+                });
+            });
+            // An attack's end (the battle scene's result): it is kept; when each of the war's members has attacked once,
+            // the war ends for both guilds (more stars, then more destroyed, wins) and its result is kept.
+            router.On(WorldMap_CM_Protocol.CM_GUILD_WAR_BATTLE_RESULT, (s, r) =>
+            {
+                GuildRecord g = Of(s.Hero).Guild;
+                string enemy = r.WCounted();
+                uint score = r.U32(), guard = r.U32(), tower = r.U32();
+                r.U32();
+                int success = r.U16();
+                if (g == null || g.WarState != 7)
+                    return;
+                int star = success != 0 ? 3 : (int)Math.Min(2, score / 100);
+                int destroy = success != 0 ? 10000 : (int)Math.Min(9999, (guard + tower) * 1000);
+                g.Attacks.Add((s.Hero, enemy, star, destroy));
+                s.Send(WorldMap_SM_Protocol.SM_GUILD_WAR_BATTLE_RESULT, w => w.U32((uint)star).U32((uint)destroy)
+                    .U64(0).U64(0).U64(0).U64(0).U64(0).U64(0));
+                if (g.WarMembers.All(m => g.Attacks.Any(a => a.attacker == m)))
+                    EndWar(g);
+            });
+            router.On(WorldMap_CM_Protocol.CM_GUILD_WAR_RESULT, (s, r) =>
+            {
+                GuildRecord g = Of(s.Hero).Guild;
+                if (g == null)
+                    return;
+                s.Send(WorldMap_SM_Protocol.SM_GUILD_WAR_RESULT, w => History(w, g));
+            });
+
             // Job 45: the guild raid. Guild_Raid's rows name the raids; unlock needs the row's guild level and costs
             // its unlock value of guild gold, open costs its first open value and lasts its first open time
             // (minutes); a reservation answers with this program's world-map address and announces the raid scene's field check-in.
@@ -469,6 +556,70 @@ namespace GameServer
                 }
                 Attendance(s, WorldMap_SM_Protocol.SM_GUILD_MEMBER_ATTENDANCE);
             });
+        }
+
+        /// <summary>The war's end: both guilds count it, the winner (stars, then destroyed) a win; each keeps the result.</summary>
+        static void EndWar(GuildRecord g)
+        {
+            GuildRecord o = g.Opponent;
+            int stars = g.Attacks.Sum(a => a.star), destroy = g.Attacks.Sum(a => a.destroy);
+            int oStars = o?.Attacks.Sum(a => a.star) ?? 0, oDestroy = o?.Attacks.Sum(a => a.destroy) ?? 0;
+            foreach ((GuildRecord x, GuildRecord y, int sx, int dx, int sy, int dy) in new[] { (g, o, stars, destroy, oStars, oDestroy), (o, g, oStars, oDestroy, stars, destroy) })
+            {
+                if (x == null)
+                    continue;
+                x.WarState = 8;
+                x.WarCount++;
+                if (sx > sy || (sx == sy && dx > dy))
+                    x.WarWins++;
+                x.LastOpponent = y;
+                (x.LastStars, x.LastDestroy, x.LastOpponentStars, x.LastOpponentDestroy) = (sx, dx, sy, dy);
+            }
+        }
+
+        /// <summary>CSPACKET_Guild_War_History: the last war's result, as this guild saw it.</summary>
+        static void History(PacketWriter w, GuildRecord g)
+        {
+            GuildRecord o = g.LastOpponent;
+            Hero m = o?.Master;
+            int wins = g.WarWins, oWins = o?.WarWins ?? 0;
+            w.U64((ulong)(o?.Id ?? 0)).WCounted(o?.Name).U32((uint)(o?.Mark ?? 0)).WCounted(m?.Name).U32((uint)(m?.Class ?? 0)).U32((uint)(m?.Level ?? 0))
+                .U32((uint)g.LastStars).U32((uint)g.LastDestroy).U32((uint)wins).U32((uint)g.LastStars)
+                .U32((uint)g.LastOpponentStars).U32((uint)g.LastOpponentDestroy).U32((uint)oWins).U32((uint)g.LastOpponentStars)
+                .U64(0).U64(0).U64(0);
+        }
+
+        /// <summary>Receive_Guild_War_Participation(_Info): the state, the last result, the match, then each side's summary, members, units, towers and attack count.</summary>
+        static void WarInfo(PacketWriter w, GuildRecord g)
+        {
+            GuildRecord o = g.Opponent;
+            w.U32((uint)g.WarState);
+            History(w, g);
+            w.U64((ulong)g.Id).U64((ulong)g.Id).WCounted(g.Name).U64((ulong)(o?.Id ?? 0)).WCounted(o?.Name)
+                .U64((ulong)g.WarStart).U64((ulong)g.WarEnd).U64((ulong)g.WarStart).U64((ulong)g.WarEnd);
+            WarSide(w, g);
+            WarSide(w, o);
+        }
+
+        static void WarSide(PacketWriter w, GuildRecord g)
+        {
+            Hero master = g?.Master;
+            w.U64((ulong)(g?.Id ?? 0)).WCounted(g?.Name).U32((uint)(g?.Mark ?? 0)).WCounted(master?.Name).U32((uint)(master?.Class ?? 0)).U32((uint)(master?.Level ?? 0)).U16(0);
+            List<Hero> members = g?.WarMembers ?? new List<Hero>();
+            w.U16(members.Count);
+            foreach (Hero h in members)
+            {
+                // The attacks this member made (at most two), and whether it defends (every member of the war does).
+                var made = g.Attacks.Where(a => a.attacker == h).Take(2).ToList();
+                w.U64((ulong)h.Id).WCounted(h.Name).U64((ulong)h.Id).U32((uint)h.Class).U32((uint)h.Level).U32((uint)(100 * h.Level)).U32((uint)Of(h).Grade).U32(0);
+                for (int i = 0; i < 2; i++)
+                    w.WCounted(i < made.Count ? made[i].defender : "").U16(i < made.Count ? made[i].star : 0).U32((uint)(i < made.Count ? made[i].destroy : 0));
+                w.U32((uint)made.Count).U16(1);
+            }
+            Units(w, g);
+            Settings(w, g);
+            // One attack a member.
+            w.U32(1);
         }
 
         static void Entry(Session s, bool entry, WorldMap_SM_Protocol reply)

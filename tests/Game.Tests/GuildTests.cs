@@ -120,5 +120,42 @@ namespace Game.Tests
             lock (Server.Gate)
                 Assert.Equal(new[] { bo }, owls.Members);
         }
+
+        [Fact]
+        public void AMasterSendsHisGuildToWarFromTheGuildLobby()
+        {
+            using Player p = Player.ToLobby("7258", "Vik");
+            // Bears (Bru's guild) is another guild of this run, so the war has an opponent (the other player's side, through the server's state).
+            lock (Server.Gate)
+            {
+                Hero bru = new Hero { Id = State.NextId(), Name = "Bru", Class = 10101001, Level = 4 };
+                State.Heroes[bru.Id] = bru;
+                GuildRecord bears = new GuildRecord { Id = State.NextId(), Name = "Bears", Master = bru };
+                bears.Members.Add(bru);
+                bru.Part<GameServer.GuildMember>().Guild = bears;
+                Guild.Guilds.Add(bears);
+            }
+            // In the guild lobby Vik makes his guild: the shortcut bar shows the master's participation button.
+            const string Bar = "UI_WorldMap/UI/Lobby/UI_Shortcut_MMO/Frame/";
+            p.Do("click LobbyUI/Btn_GoToGuildLobby");
+            Assert.True(p.Until(() => p.Scene == "Level_GuildLobby_A" && WorldMapLobby.instance?.GetLocalPlayerController() != null));
+            p.Do("click " + Menu, "wait 10", "click " + GuildSlot);
+            Assert.True(p.Until(() => p.Active(Screen + "/MyGuildNoJoined/CreateGuildButton")));
+            p.Do("click " + Screen + "/MyGuildNoJoined/CreateGuildButton", "wait 5",
+                "type " + Screen + "/CreateGuild/GuildInfo/Input Vikings", "click " + Screen + "/CreateGuild/CreateButton");
+            Assert.True(p.Until(() => p.Active(Bar + "btn_GuildWar_Participation")));
+
+            // The participation panel: all members (System_Variable's war size, 1), then the decision; the server matches the war with another guild: both in battle.
+            p.Do("click " + Bar + "btn_GuildWar_Participation");
+            Assert.True(p.Until(() => p.Active("UI_GuildLobby/PanelParticipation/ScrollView/GuildLobbyScrollItemParticipation(Clone)")));
+            p.Do("click UI_GuildLobby/PanelParticipation/AllSelectButton", "wait 2", "click UI_GuildLobby/PanelParticipation/SpriteFrame/DecisionButton");
+            Assert.True(p.Until(() => GuildData.GuildWarState() == GuildWarState.BATTLE && !p.Active("UI_GuildLobby/PanelParticipation")));
+            lock (Server.Gate)
+            {
+                GuildRecord vikings = Guild.Guilds.Find(g => g.Name == "Vikings");
+                Assert.Equal(7, vikings.Opponent.WarState);
+                Assert.Equal(new[] { "Vik" }, vikings.WarMembers.ConvertAll(h => h.Name));
+            }
+        }
     }
 }
