@@ -18,6 +18,8 @@ namespace GameServer
         /// <summary>The party board's post (up to 10 characters), or null.</summary>
         public string BoardTitle;
         public bool Field;
+        /// <summary>The party portal the master took (job 46): a member who accepts goes through it; null when none.</summary>
+        public Action<Session> Follow;
     }
 
     /// <summary>A hero's part of the party state.</summary>
@@ -245,7 +247,25 @@ namespace GameServer
                     return;
                 foreach (Session m in Sessions(p).Where(m => m.Hero != s.Hero))
                     m.Send(WorldMap_SM_Protocol.SM_PORTAL_PARTYMOVE_REPLY, w => w.U32(ObjectId(s.Hero)).U8(reply));
+                // One who accepts follows the master through the portal.
+                if (reply == 1 && p.Follow != null && p.Master != s.Hero)
+                    p.Follow(s);
             });
+        }
+
+        /// <summary>
+        /// The party portal (job 46): when a party's master takes a portal (portalIndex, World_Portal's INDEX), every member's
+        /// game is asked (SM_PORTAL_PARTYMOVE_ASK: the master's object id, the portal, no instance, 30 s to answer; the master's
+        /// own game marks its slot agreed); a member's accept calls follow for its session.
+        /// </summary>
+        public static void AskToFollow(Session master, int portalIndex, Action<Session> follow)
+        {
+            PartyRecord p = Of(master.Hero).Party;
+            if (p == null || p.Master != master.Hero || p.Members.Count < 2)
+                return;
+            p.Follow = follow;
+            foreach (Session m in Sessions(p))
+                m.Send(WorldMap_SM_Protocol.SM_PORTAL_PARTYMOVE_ASK, w => w.U32(ObjectId(master.Hero)).U32((uint)portalIndex).U32(0).U32(30));
         }
 
         /// <summary>The answer to an invite: 1 (joined) puts the invited hero in the inviter's party (made if need be); a full party answers 2.</summary>

@@ -143,6 +143,7 @@ namespace GameServer
                 Console.WriteLine("  no portal of World_Portal at " + s.Hero.X + "," + s.Hero.Z);
                 return;
             }
+            PartyPortal(s, portal);
             SendPortalWarp(s, portal, WorldMap_SM_Protocol.LOBBY_SM_MAP_PORTALWARP);
         }
 
@@ -155,7 +156,15 @@ namespace GameServer
             Dictionary<string, string> portal = index > 0 ? Tables.Rows("World_Portal").FirstOrDefault(p => Tables.Int(p, "INDEX") == index) : PortalAt(s.Hero, 0);
             if (portal == null)
                 return;
+            PartyPortal(s, portal);
             SendPortalWarp(s, portal, WorldMap_SM_Protocol.FIELD_SM_PORTAL_WARP);
+        }
+
+        /// <summary>The party portal (job 46, Party.cs): a party master's portal asks the members; one who accepts goes through it too.</summary>
+        static void PartyPortal(Session s, Dictionary<string, string> portal)
+        {
+            Party.AskToFollow(s, Tables.Int(portal, "INDEX"), member => SendPortalWarp(member, portal,
+                IsFieldScene(member.Hero.Part<Place>().Scene) ? WorldMap_SM_Protocol.FIELD_SM_PORTAL_WARP : WorldMap_SM_Protocol.LOBBY_SM_MAP_PORTALWARP));
         }
 
         static void SendPortalWarp(Session s, Dictionary<string, string> departure, WorldMap_SM_Protocol reply)

@@ -155,5 +155,27 @@ namespace Game.Tests
             p.Do("click UI_Common/Popup_TitleTwoButton/Frame/SpriteFrame/ButtonOne");
             Assert.True(p.Until(() => { lock (Server.Gate) return dag.Part<PartyMember>().Party?.Master == dag; }));
         }
+
+        [Fact]
+        public void AMemberFollowsTheMasterThroughTheMastersPortal()
+        {
+            using Player p = Player.ToLobby("7259", "Ola");
+            // Ned, the other player, invites Ola; she accepts: Ned leads the party.
+            Hero ned = SocialTests.OtherHero("Ned");
+            using TcpClient tcp = Join(p, ned);
+            Send(tcp, WorldMap_CM_Protocol.LOBBY_CM_PARTY_INVITE_INSERVER, BitConverter.GetBytes(Party.ObjectId(Hero("Ola"))));
+            Assert.True(p.Until(() => p.Active("UI_WorldMap/UI/Common/Top_Left/UI_Party/JoinParty/Member")));
+            p.Do("click UI_WorldMap/UI/Common/Top_Left/UI_Party/JoinParty/Member/btn_Accept");
+            Assert.True(p.Until(() => { lock (Server.Gate) return Hero("Ola").Part<PartyMember>().Party?.Master == ned; }));
+
+            // Ned takes the town's field portal (the lobby's map 2): Ola's game shows the party move alarm; its button opens the
+            // answer box, whose accept takes her through the same portal to the field.
+            Send(tcp, WorldMap_CM_Protocol.LOBBY_CM_MAP_PORTALWARP, BitConverter.GetBytes(2));
+            Assert.True(p.Until(() => p.Active("UI_WorldMap/UI/Common/PartyMove_Alarm")));
+            p.Do("click UI_WorldMap/UI/Common/PartyMove_Alarm/Popup/action/btn_alarm");
+            Assert.True(p.Until(() => p.Active("UI_WorldMap/UI/Common/PartyMove_AnswerBox/Frame/Action/Accept/spt_bg")));
+            p.Do("click UI_WorldMap/UI/Common/PartyMove_AnswerBox/Frame/Action/Accept/spt_bg");
+            Assert.True(p.Until(() => p.Scene == "Level_Field_A", 20000));
+        }
     }
 }
