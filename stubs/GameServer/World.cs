@@ -627,7 +627,7 @@ namespace GameServer
             w.Zeros(5).U16(100).U32(0);
             w.U64((ulong)Goods(h, WealthType.Crystal)).U64((ulong)Goods(h, WealthType.Cash)).U32((uint)Goods(h, WealthType.PKGold));
             w.I64(0).U32((uint)Goods(h, WealthType.PKPoint)).U64((ulong)Goods(h, WealthType.MinePoint)).I32(BattlePower(h));
-            w.U16(100).U8(0).U64((ulong)h.Exp).U64(0).U64(0).U64(0).U64((ulong)Goods(h, WealthType.Gold)).U8(1).U64((ulong)Goods(h, WealthType.Mileage));
+            w.U16(100).U8(0).U64((ulong)h.Exp).U64(0).U64(0).U64(0).U64((ulong)Goods(h, WealthType.Gold)).U8(Tutorial.Step(h)).U64((ulong)Goods(h, WealthType.Mileage));
         }
 
         /// <summary>CSPACKET_OBJINFO_HERO: 43 bytes.</summary>
