@@ -40,6 +40,29 @@ namespace UnityEngine
             return point.x >= lo.x && point.x <= hi.x && point.y >= lo.y && point.y <= hi.y && point.z >= lo.z && point.z <= hi.z;
         }
 
+        // The slab test: where the ray first enters the box (0 when it starts inside).
+        public bool IntersectRay(Ray ray, out float distance)
+        {
+            float near = 0f, far = float.MaxValue;
+            Vector3 lo = min, hi = max, o = ray.origin, d = ray.direction;
+            for (int axis = 0; axis < 3; axis++)
+            {
+                float oa = axis == 0 ? o.x : axis == 1 ? o.y : o.z, da = axis == 0 ? d.x : axis == 1 ? d.y : d.z;
+                float la = axis == 0 ? lo.x : axis == 1 ? lo.y : lo.z, ha = axis == 0 ? hi.x : axis == 1 ? hi.y : hi.z;
+                if (Math.Abs(da) < 1e-9f)
+                {
+                    if (oa < la || oa > ha) { distance = 0f; return false; }
+                    continue;
+                }
+                float t1 = (la - oa) / da, t2 = (ha - oa) / da;
+                near = Math.Max(near, Math.Min(t1, t2));
+                far = Math.Min(far, Math.Max(t1, t2));
+                if (near > far) { distance = 0f; return false; }
+            }
+            distance = near;
+            return true;
+        }
+
         public static bool operator ==(Bounds lhs, Bounds rhs) { return lhs.center == rhs.center && lhs.extents == rhs.extents; }
         public static bool operator !=(Bounds lhs, Bounds rhs) { return !(lhs == rhs); }
 

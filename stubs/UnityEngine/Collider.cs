@@ -9,7 +9,7 @@ namespace UnityEngine
         public bool isTrigger { get; set; }
 
         // No shape is simulated: the bounds are the point where the collider sits.
-        public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
+        public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
 
         // There is no shape to hit.
         public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Physics (no physics world: casts hit nothing; settings are kept).
+// Stand-in for UnityEngine.Physics (no physics world: a ray cast hits only the active BoxColliders of its layers, by their boxes; settings are kept).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -28,11 +28,25 @@ namespace UnityEngine
             return Raycast(origin, direction, out hitInfo, maxDistance, DefaultRaycastLayers);
         }
 
-        // There are no shapes to hit.
+        // The nearest box of an active BoxCollider on the mask's layers that the ray meets within its distance.
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask)
         {
             hitInfo = new RaycastHit();
-            return false;
+            Ray ray = new Ray(origin, direction);
+            bool hit = false;
+            foreach (BoxCollider box in BoxCollider.Live())
+            {
+                float distance;
+                if (!box.enabled || (layerMask & (1 << box.gameObject.layer)) == 0 || !box.gameObject.activeInHierarchy)
+                    continue;
+                if (box.bounds.IntersectRay(ray, out distance) && distance <= maxDistance)
+                {
+                    maxDistance = distance;
+                    hitInfo = new RaycastHit { point = ray.origin + ray.direction * distance, collider = box, distance = distance };
+                    hit = true;
+                }
+            }
+            return hit;
         }
 
         public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore)

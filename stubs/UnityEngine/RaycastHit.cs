@@ -6,8 +6,9 @@ namespace UnityEngine
         private Vector3 m_Point;
 
         public Vector3 point { get { return m_Point; } set { m_Point = value; } }
-        // No physics world: a cast never hits a collider.
-        public Collider collider { get; }
+        // The BoxCollider that a cast hit (Physics.Raycast), and how far along the ray.
+        public Collider collider { get; internal set; }
+        public float distance { get; internal set; }
         public Transform transform { get { return collider != null ? collider.transform : null; } }
     }
 }
