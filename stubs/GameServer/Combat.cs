@@ -114,12 +114,32 @@ namespace GameServer
             {
                 if (m.Dead)
                     Die(s, m);
-                else
+                else if (!Status(s, m, skillId))
                     StrikeBack(s, m);
             }
             if (place.PkMode != 0)
                 foreach (Session o in World.Neighbours(s).Where(o => World.InField(o) && !o.Hero.Part<Place>().Dead && World.Dist(x, z, o.Hero.X, o.Hero.Z) <= range).ToList())
                     StrikeHero(s, o, damage);
+        }
+
+        /// <summary>
+        /// The skill's status (LevelUpInfo_Skill STATUS_ID: a buff of MMO_Buff, for STATUS_LIFETIME seconds; STATUS_PER, its
+        /// chance, taken as sure when it is set) holds a struck monster that lives: shown to the field (FIELD_SM_USERBUFF:
+        /// the monster, its position, the buff, its time, ten values, the attacker). A stun (the buff's first status,
+        /// StateAttribute.STUN) keeps the monster from striking back while it lasts; true when the monster is held.
+        /// </summary>
+        static bool Status(Session s, FieldMonster m, int skillId)
+        {
+            int buff = (int)SkillFloat(skillId, "STATUS_ID"), seconds = (int)SkillFloat(skillId, "STATUS_LIFETIME");
+            if (buff <= 0 || SkillFloat(skillId, "STATUS_PER") <= 0f)
+                return m.StunnedUntil > DateTime.UtcNow;
+            Dictionary<string, string> row = Tables.Rows("MMO_Buff").FirstOrDefault(b => Tables.Int(b, "C0") == buff);
+            if (Tables.Int(row, "C5") == (int)StateAttribute.STUN)
+                m.StunnedUntil = DateTime.UtcNow.AddSeconds(seconds);
+            uint attacker = World.ObjectId(s.Hero);
+            foreach (Session o in WithNeighbours(s))
+                o.Send(WorldMap_SM_Protocol.FIELD_SM_USERBUFF, w => w.U32(m.ObjectId).F32(m.X).F32(m.Z).F32(0f).F32(1f).U16(buff).U32((uint)seconds).Zeros(40).U32(attacker));
+            return m.StunnedUntil > DateTime.UtcNow;
         }
 
         static long s_PkIndex;

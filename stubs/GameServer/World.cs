@@ -44,6 +44,8 @@ namespace GameServer
         /// <summary>Seconds after its death that the monster stands again (World_MapRP RESPAWNTIME), and when it died.</summary>
         public int Respawn;
         public DateTime DiedAt;
+        /// <summary>Until when a skill's status (a stun) holds the monster (Combat): it strikes no one back, and a grab may take it.</summary>
+        public DateTime StunnedUntil;
         public bool Dead => Hp <= 0;
     }
 

@@ -1,4 +1,4 @@
-// Stand-in for the engine's player loop: one frame runs scene loads, Start, FixedUpdate, Update, coroutines, Invoke, LateUpdate, end-of-frame waits and destroys. The host and the tests drive it.
+// Stand-in for the engine's player loop: one frame runs scene loads, Start, FixedUpdate and the triggers, Update, coroutines, Invoke, LateUpdate, end-of-frame waits and destroys. The host and the tests drive it.
 using System;
 using System.Collections.Generic;
 
@@ -60,6 +60,7 @@ namespace UnityEngine
                 steps++;
                 Time.BeginFixedStep();
                 CallOnBehaviours("FixedUpdate");
+                Physics.StepTriggers();
                 foreach (Coroutine co in s_Coroutines.ToArray())
                     if (!co.m_Done && co.m_Wait == Coroutine.WaitKind.FixedUpdate)
                         co.Step();

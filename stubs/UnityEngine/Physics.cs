@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Physics (no physics world: a ray cast hits only the active BoxColliders of its layers, by their boxes; settings are kept).
+// Stand-in for UnityEngine.Physics (no physics world: a ray cast hits only the active BoxColliders of its layers, by their boxes; a trigger sphere touches the capsules, spheres and character controllers that reach it, for OnTriggerEnter and OnTriggerExit; settings are kept).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -47,6 +47,60 @@ namespace UnityEngine
                 }
             }
             return hit;
+        }
+
+        private static HashSet<KeyValuePair<Collider, Collider>> s_Touching = new HashSet<KeyValuePair<Collider, Collider>>();
+
+        // After each fixed step (the engine's physics step): the pairs of an active trigger SphereCollider and another
+        // active collider (a capsule, sphere or character controller, by its radius around its center) that reach each
+        // other; a new pair calls OnTriggerEnter on both objects' scripts (each given the other's collider), a pair that
+        // parted OnTriggerExit. Rotation and scale are not simulated.
+        internal static void StepTriggers()
+        {
+            List<Collider> all = new List<Collider>();
+            foreach (Object o in EngineLoop.EnumerateLiveObjects(typeof(Collider), false))
+                if (((Collider)o).enabled && Radius((Collider)o) >= 0f)
+                    all.Add((Collider)o);
+            HashSet<KeyValuePair<Collider, Collider>> now = new HashSet<KeyValuePair<Collider, Collider>>();
+            foreach (Collider trigger in all)
+            {
+                SphereCollider sphere = trigger as SphereCollider;
+                if (sphere == null || !trigger.isTrigger)
+                    continue;
+                foreach (Collider other in all)
+                    if (other.gameObject != trigger.gameObject && !other.isTrigger
+                        && Vector3.Distance(trigger.transform.position, Center(other)) <= sphere.radius + Radius(other))
+                        now.Add(new KeyValuePair<Collider, Collider>(trigger, other));
+            }
+            foreach (KeyValuePair<Collider, Collider> pair in now)
+                if (!s_Touching.Contains(pair))
+                {
+                    pair.Key.gameObject.DeliverMessage("OnTriggerEnter", pair.Value);
+                    pair.Value.gameObject.DeliverMessage("OnTriggerEnter", pair.Key);
+                }
+            foreach (KeyValuePair<Collider, Collider> pair in s_Touching)
+                if (!now.Contains(pair) && pair.Key && pair.Value && pair.Key.gameObject.activeInHierarchy && pair.Value.gameObject.activeInHierarchy)
+                {
+                    pair.Key.gameObject.DeliverMessage("OnTriggerExit", pair.Value);
+                    pair.Value.gameObject.DeliverMessage("OnTriggerExit", pair.Key);
+                }
+            s_Touching = now;
+        }
+
+        // A collider's reach around its center: -1 for the shapes the triggers do not test (boxes).
+        private static float Radius(Collider c)
+        {
+            if (c is SphereCollider) return ((SphereCollider)c).radius;
+            if (c is CapsuleCollider) return ((CapsuleCollider)c).radius;
+            if (c is CharacterController) return ((CharacterController)c).radius;
+            return -1f;
+        }
+
+        private static Vector3 Center(Collider c)
+        {
+            if (c is CapsuleCollider) return c.transform.position + ((CapsuleCollider)c).center;
+            if (c is CharacterController) return c.transform.position + ((CharacterController)c).center;
+            return c.transform.position;
         }
 
         public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore)

@@ -245,9 +245,9 @@ namespace Game.Tests
         }
 
         // Job 15, the tanker's guard and a grab: its dodge button held is its guard, whose buff the server shows (its
-        // icon on the HUD) and ends; the grab (after the battle catch's search for a stunned monster near the hero, which
-        // measures the ground's height that only the engine's physics gives) holds the wolf, whose two hits (events of
-        // the grab's clip: the test fires them) kill it.
+        // icon on the HUD) and ends; its blow stuns the wolf, and the attack button's grab (the battle catch: a stunned
+        // monster near the hero, on the field's ground) holds it; its two hits (events of the grab's clip: the test fires
+        // them) kill it.
         [Fact]
         public void TheTankersGuardShowsItsBuffAndItsGrabKillsTheWolf()
         {
@@ -272,7 +272,12 @@ namespace Game.Tests
                 Assert.True(p.Until(() => !pc.isGuard, 10000));
                 Assert.DoesNotContain("icon_buff_guard", p.Do("wait 2", "show " + Buffs));
 
-                pc.pcState.SendGrabAttackPacket(907001);
+                // The tanker's first blow (skill 201, whose row's status is MMO_Buff's stun) stuns the wolf; the attack
+                // button, with a stunned wolf within its grab distance, grabs it.
+                p.Do(Attack, "wait 40");
+                WorldMap_Monster_Controller wolf = WorldMap_FieldManager.instance.GetMonster(907001).GetComponent<WorldMap_Monster_Controller>();
+                Assert.True(p.Until(() => wolf.buffState.CheckBuff(StateAttribute.STUN)));
+                p.Do(Attack);
                 Assert.True(p.Until(() => pc.pcState.curState == E_PC_State.BACKHOLD));
                 pc.pcState.BackHoldHit();
                 pc.pcState.BackHoldHit();
