@@ -353,5 +353,19 @@ namespace Game.Tests
                 Assert.False(p.Active(Pk));
             }
         }
+
+        // Job 17: the auto button starts the auto-hunt: the hero's AI finds the wolf beside the entry (its detect area)
+        // and attacks it by itself until it dies.
+        [Fact]
+        public void TheAutoHuntAttacksTheWolfByItself()
+        {
+            using (Player p = ToField_("7182", "Hunter"))
+            {
+                p.Do("wait 30", "click UI_WorldMap/UI/Common/Bottom_Right/UI_Buttons/Btn_AUTO");
+                Assert.True(p.Until(() => WorldMap_FieldManager.instance.GetLocalPlayerController().IsAuto()));
+                Assert.True(p.Until(() => { lock (GameServer.Server.Gate) return GameServer.World.Monsters[907001].Dead; }, 20000));
+                Assert.True(p.Until(() => p.Active("UI_WorldMap/UI/Field/UI_FieldDrop/Drop_Exp/Exp0")));
+            }
+        }
     }
 }
