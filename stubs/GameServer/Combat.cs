@@ -40,6 +40,7 @@ namespace GameServer
             router.On(WorldMap_CM_Protocol.FIELD_CM_HERO_PKMODE, PkMode);
             router.On(WorldMap_CM_Protocol.CM_HERO_PK_HISTORY, PkHistory);
             router.On(WorldMap_CM_Protocol.CM_REVENG_MOVE, RevengeMove);
+            router.On(WorldMap_CM_Protocol.FIELD_CM_HERO_USE_QUICKSLOT, UseQuickSlot);
         }
 
         static IEnumerable<Session> WithNeighbours(Session s)
@@ -349,6 +350,33 @@ namespace GameServer
                 o.Send(WorldMap_SM_Protocol.FIELD_SM_HERO_RESURRECTION, w => w.U32(World.ObjectId(h)).F32(h.X).F32(h.Z));
                 o.Send(WorldMap_SM_Protocol.FIELD_SM_SECTOR_OBJECT_HPCHANGE, w => w.U32(World.ObjectId(h)).U8(0).U32((uint)p.Hp).U32((uint)p.MaxHp));
             }
+        }
+
+        // FIELD_CM_HERO_USE_QUICKSLOT (slot): the item the hero set in the slot (its bag's quick slot) is used: one fewer
+        // (FIELD_SM_ITEM_COUNTCHANGED: item, change, count), its MaterialItem value (C17) heals the hero up to its full HP
+        // (FIELD_SM_HERO_RECOVERHP to the field: object, amount, HP), and the slot is told again with the item's cool-down
+        // (C18, SM_HERO_QUICKSLOT_INFO). A slot without the item: the quick slot's error.
+        static void UseQuickSlot(Session s, PacketReader r)
+        {
+            if (s.Hero == null || !World.InField(s))
+                return;
+            Hero h = s.Hero;
+            int slot = r.U16();
+            Bag bag = Items.BagOf(h);
+            if (!bag.QuickSlots.TryGetValue(slot, out uint item) || bag.Count(item) <= 0)
+            {
+                s.Send(WorldMap_SM_Protocol.SM_ERROR, w => w.U32((uint)WorldMap_CM_Protocol.FIELD_CM_HERO_USE_QUICKSLOT).U16((int)E_ERR_PACKET.ERR_QUICKSLOT_NOTEXISTITEM));
+                return;
+            }
+            int left = bag.AddCount(item, -1);
+            Dictionary<string, string> row = Tables.Rows("MaterialItem").FirstOrDefault(x => Tables.Int(x, "C0") == (int)item);
+            Place p = h.Part<Place>();
+            int healed = Math.Min(Tables.Int(row, "C17"), p.MaxHp - p.Hp);
+            p.Hp += healed;
+            s.Send(WorldMap_SM_Protocol.FIELD_SM_ITEM_COUNTCHANGED, w => w.U32(item).I32(-1).U32((uint)left));
+            foreach (Session o in WithNeighbours(s))
+                o.Send(WorldMap_SM_Protocol.FIELD_SM_HERO_RECOVERHP, w => w.U32(World.ObjectId(h)).U32((uint)healed).U32((uint)p.Hp));
+            s.Send(WorldMap_SM_Protocol.SM_HERO_QUICKSLOT_INFO, w => w.U16(slot).U32(left > 0 ? item : 0).U32((uint)Tables.Int(row, "C18")));
         }
 
         // FIELD_CM_HERO_PKMODE (mode): the hero's PK mode, shown to the field.

@@ -367,5 +367,26 @@ namespace Game.Tests
                 Assert.True(p.Until(() => p.Active("UI_WorldMap/UI/Field/UI_FieldDrop/Drop_Exp/Exp0")));
             }
         }
+
+        // Job 17: the potion from the quick slot: the wolf's strike back leaves the hero 70 of its 100 HP; the empty quick
+        // slot's button opens the bag's consumables, where the potion is set in the slot; its button then heals the hero.
+        [Fact]
+        public void ThePotionOfTheQuickSlotHealsTheHero()
+        {
+            using (Player p = ToField_("7183", "Medic"))
+            {
+                const string Potion = "click UI_WorldMap/UI/Common/Bottom_Right/UI_Buttons/Btn_ITEM_QUICK_SLOT1", Bag = "InventoryManager(Clone)";
+                WorldMap_PC_Controller pc = WorldMap_FieldManager.instance.GetLocalPlayerController();
+                p.Do("wait 30", Attack);
+                Assert.True(p.Until(() => pc.unitData.hp == 70));
+                p.Do(Potion, "wait 20", "click " + Bag + "/Panel_Inven/Scroll View/ItemSlot(Clone)#2", "wait 2",
+                    "click " + Bag + "/Popup_Etc/Group_EtcItemInfo/Frame/BottomGroup_Btn/Btn_Equip");
+                Assert.True(p.Until(() => p.Do("show UI_WorldMap/UI/Common/Bottom_Right/UI_Buttons/Btn_ITEM_QUICK_SLOT1").Contains("Icon sprite=icon_potion")));
+                p.Do("wait 60", Potion);
+                Assert.True(p.Until(() => pc.unitData.hp == 100));
+                lock (GameServer.Server.Gate)
+                    Assert.Equal(4, GameServer.Items.BagOf(ServerHero("Medic")).Count(51000001));
+            }
+        }
     }
 }
