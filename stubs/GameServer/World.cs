@@ -92,6 +92,9 @@ namespace GameServer
             router.On(WorldMap_CM_Protocol.FIELD_CM_ZONE_HEROINFO, (s, r) => MapHeroInfo(s, r, WorldMap_SM_Protocol.FIELD_SM_ZONE_HEROINFO));
             router.On(WorldMap_CM_Protocol.CM_HERO_OTHER_HERO_INFO, OtherHeroInfo);
             router.OnClose(Channel.World, s => LeaveField(s));
+            router.On(WorldMap_CM_Protocol.FIELD_CM_USEOBJECT_READY, UseObjectReady);
+            router.On(WorldMap_CM_Protocol.FIELD_CM_USEOBJECT, UseObject);
+            router.On(WorldMap_CM_Protocol.CM_USEOBJECT_CANCEL, UseObjectCancel);
         }
 
         public static uint ObjectId(Hero h)
@@ -474,6 +477,7 @@ namespace GameServer
             SendZone(s);
             SendWayPoints(s, WorldMap_SM_Protocol.FIELD_SM_WAYPOINT_INFO);
             SendRandomBosses(s);
+            SendGadgets(s);
             foreach (Session o in Neighbours(s))
             {
                 o.Send(WorldMap_SM_Protocol.FIELD_SM_ZONE_NEWHERO, w => HeroInfo(w, h));
@@ -548,6 +552,120 @@ namespace GameServer
                 p.Seen.Remove(id);
                 s.Send(WorldMap_SM_Protocol.FIELD_SM_SECTOR_REMOBJECT, w => w.U32(id));
             }
+        }
+
+        // ---- Field objects (gadgets) ----
+
+        /// <summary>A field object of World_GimmickRP (its World_Gimmick row), and the hero using it.</summary>
+        public sealed class Gadget
+        {
+            public uint ObjectId;
+            public int Zen, GimmickId, Scene;
+            public float X, Z;
+            public int Count;
+            public Hero User;
+        }
+
+        const uint GadgetObjectBase = 800000;
+        public static readonly Dictionary<uint, Gadget> Gadgets = new Dictionary<uint, Gadget>();
+
+        /// <summary>
+        /// After a field's entry: the scene's field objects (one at each World_GimmickRP row of its scene, made on the first
+        /// entry, with World_Gimmick's TOTAL_COUNT uses) near the hero, each a sector object (FIELD_SM_SECOTR_NEWOBJECT_GIMMICK:
+        /// object, type, state idle, position, direction, owner, its row, its gimmick, gadget type 0, duration, uses left).
+        /// </summary>
+        static void SendGadgets(Session s)
+        {
+            Hero h = s.Hero;
+            int scene = h.Part<Place>().Scene;
+            foreach (Dictionary<string, string> rp in Tables.Rows("World_GimmickRP").Where(r => Tables.Int(r, "WORLDMAP_ID") == scene))
+            {
+                uint id = GadgetObjectBase + (uint)Tables.Int(rp, "INDEX");
+                if (!Gadgets.ContainsKey(id))
+                    Gadgets[id] = new Gadget
+                    {
+                        ObjectId = id, Zen = Tables.Int(rp, "INDEX"), GimmickId = Tables.Int(rp, "GIMMICK_ID"), Scene = scene,
+                        X = Float(rp, "POSITION_X"), Z = Float(rp, "POSITION_Y"), Count = Tables.Int(GimmickRow(Tables.Int(rp, "GIMMICK_ID")), "TOTAL_COUNT", 1),
+                    };
+            }
+            foreach (Gadget g in Gadgets.Values.Where(g => g.Scene == scene && g.Count > 0 && Dist(h.X, h.Z, g.X, g.Z) <= SectorRange))
+                s.Send(WorldMap_SM_Protocol.FIELD_SM_SECOTR_NEWOBJECT_GIMMICK, w => w.U32(g.ObjectId).U8(3).U8(1).F32(g.X).F32(g.Z).F32(0f).F32(1f)
+                    .U32(0).U32((uint)g.Zen).U16(g.GimmickId).U8(0).U32(0).U32((uint)g.Count));
+        }
+
+        static Dictionary<string, string> GimmickRow(int gimmickId)
+        {
+            return Tables.Rows("World_Gimmick").FirstOrDefault(r => Tables.Int(r, "GIMMICKID") == gimmickId);
+        }
+
+        /// <summary>The field object of a request (its object id), when it is in the hero's scene and has uses left.</summary>
+        static Gadget GadgetOf(Session s, PacketReader r)
+        {
+            if (s.Hero == null || !InField(s))
+                return null;
+            return Gadgets.TryGetValue(r.U32(), out Gadget g) && g.Scene == s.Hero.Part<Place>().Scene && g.Count > 0 ? g : null;
+        }
+
+        // FIELD_CM_USEOBJECT_READY (object): the hero starts to use the object, shown to the field with its hold time
+        // (World_Gimmick HOLDTIME, ms); one in use by another hero, or used up, is refused (the gadget error).
+        static void UseObjectReady(Session s, PacketReader r)
+        {
+            Gadget g = GadgetOf(s, r);
+            if (g == null || (g.User != null && g.User != s.Hero))
+            {
+                s.Send(WorldMap_SM_Protocol.SM_ERROR, w => w.U32((uint)WorldMap_CM_Protocol.FIELD_CM_USEOBJECT_READY).U16((int)E_ERR_PACKET.ERR_USE_OBJECT_ALREADY_USE_OTHER_USER));
+                return;
+            }
+            g.User = s.Hero;
+            ulong hold = (ulong)Tables.Int(GimmickRow(g.GimmickId), "HOLDTIME");
+            foreach (Session o in new[] { s }.Concat(Neighbours(s)))
+                o.Send(WorldMap_SM_Protocol.FIELD_SM_USEOBJECT_READY, w => w.U32(ObjectId(s.Hero)).U32(g.ObjectId).U64(hold));
+        }
+
+        // FIELD_CM_USEOBJECT (object): the use done: one use fewer (SM_GIMMICK_COUNT_CHANGED), shown to the field
+        // (FIELD_SM_USEOBJECT: hero, object), and its reward to the hero (World_Gimmick's REWARD_ITEM, REWARD_COUNT into
+        // the bag, REWARD_EXP: FIELD_SM_HERO_REWARD_COLLECT: hero, object, EXP, total EXP, level, the items), which the
+        // field's drop panel shows.
+        static void UseObject(Session s, PacketReader r)
+        {
+            Gadget g = GadgetOf(s, r);
+            if (g == null || g.User != s.Hero)
+            {
+                s.Send(WorldMap_SM_Protocol.SM_ERROR, w => w.U32((uint)WorldMap_CM_Protocol.FIELD_CM_USEOBJECT).U16((int)E_ERR_PACKET.ERR_USE_OBJECT_ALREADY_USE_OTHER_USER));
+                return;
+            }
+            Hero h = s.Hero;
+            g.User = null;
+            g.Count--;
+            Dictionary<string, string> row = GimmickRow(g.GimmickId);
+            uint item = (uint)Tables.Int(row, "REWARD_ITEM");
+            int count = Tables.Int(row, "REWARD_COUNT"), exp = Tables.Int(row, "REWARD_EXP");
+            h.Exp += exp;
+            if (item > 0)
+                Items.BagOf(h).AddCount(item, count);
+            foreach (Session o in new[] { s }.Concat(Neighbours(s)))
+            {
+                o.Send(WorldMap_SM_Protocol.SM_GIMMICK_COUNT_CHANGED, w => w.U32(g.ObjectId).U32((uint)g.Count));
+                o.Send(WorldMap_SM_Protocol.FIELD_SM_USEOBJECT, w => w.U32(ObjectId(h)).U32(g.ObjectId));
+            }
+            s.Send(WorldMap_SM_Protocol.FIELD_SM_HERO_REWARD_COLLECT, w =>
+            {
+                w.U32(ObjectId(h)).U32(g.ObjectId).U64((ulong)exp).U64((ulong)h.Exp).U16(h.Level);
+                if (item > 0)
+                    w.U16(1).U32(item).U16(count);
+                else
+                    w.U16(0);
+            });
+        }
+
+        // CM_USEOBJECT_CANCEL (object): the hero stops using the object, which is free again (SM_USEOBJECT_CANCEL: hero, object).
+        static void UseObjectCancel(Session s, PacketReader r)
+        {
+            Gadget g = GadgetOf(s, r);
+            if (g == null || g.User != s.Hero)
+                return;
+            g.User = null;
+            s.Send(WorldMap_SM_Protocol.SM_USEOBJECT_CANCEL, w => w.U32(ObjectId(s.Hero)).U32(g.ObjectId));
         }
 
         static void LeaveField(Session s)

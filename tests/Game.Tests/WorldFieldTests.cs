@@ -388,5 +388,29 @@ namespace Game.Tests
                     Assert.Equal(4, GameServer.Items.BagOf(ServerHero("Medic")).Count(51000001));
             }
         }
+
+        // Job 20: the ore vein beside the entry (World_GimmickRP, World_Gimmick: a held gathering) offers its action button to the
+        // hero in its trigger; a touch starts the hold, a move cancels it; touched again and held to its end, the vein is
+        // gathered: its ore reaches the drop panel and the bag.
+        [Fact]
+        public void TheOreVeinIsGatheredFromItsActionButtonAfterACancel()
+        {
+            using (Player p = ToField_("7184", "Gatherer"))
+            {
+                const string Button = "UI_WorldMap/UI/Common/Bottom_Right/UI_Gadget_ActionButton/btn_Gadget";
+                WorldMap_PC_Controller pc = WorldMap_FieldManager.instance.GetLocalPlayerController();
+                Assert.True(p.Until(() => p.Active(Button)));
+                p.Do("click " + Button);
+                Assert.True(p.Until(() => pc.pcState.curState == E_PC_State.ACTIVATE_GADGET));
+                p.Do("stick 0 1 3");
+                Assert.True(p.Until(() => { lock (GameServer.Server.Gate) return GameServer.World.Gadgets[808001].User == null; }));
+
+                Assert.True(p.Until(() => p.Active(Button)));
+                p.Do("click " + Button);
+                Assert.True(p.Until(() => p.Do("show UI_WorldMap/UI/Field/UI_FieldDrop").Contains("icon_ore"), 10000));
+                lock (GameServer.Server.Gate)
+                    Assert.Equal(7, GameServer.Items.BagOf(ServerHero("Gatherer")).Count(51000002));
+            }
+        }
     }
 }
