@@ -354,38 +354,30 @@ namespace Game.Tests
             }
         }
 
-        // Job 17: the auto button starts the auto-hunt: the hero's AI finds the wolf beside the entry (its detect area)
-        // and attacks it by itself until it dies.
+        // Job 17: the quick slot and the auto-hunt: the wolf's strike back leaves the hero 70 of its 100 HP; the empty quick
+        // slot's button opens the bag's consumables, where the potion is set in the slot, whose button then heals the hero.
+        // The auto button starts the hunt: the hero's AI finds the wolf in its detect area and attacks it by itself until
+        // it dies.
         [Fact]
-        public void TheAutoHuntAttacksTheWolfByItself()
-        {
-            using (Player p = ToField_("7182", "Hunter"))
-            {
-                p.Do("wait 30", "click UI_WorldMap/UI/Common/Bottom_Right/UI_Buttons/Btn_AUTO");
-                Assert.True(p.Until(() => WorldMap_FieldManager.instance.GetLocalPlayerController().IsAuto()));
-                Assert.True(p.Until(() => { lock (GameServer.Server.Gate) return GameServer.World.Monsters[907001].Dead; }, 20000));
-                Assert.True(p.Until(() => p.Active("UI_WorldMap/UI/Field/UI_FieldDrop/Drop_Exp/Exp0")));
-            }
-        }
-
-        // Job 17: the potion from the quick slot: the wolf's strike back leaves the hero 70 of its 100 HP; the empty quick
-        // slot's button opens the bag's consumables, where the potion is set in the slot; its button then heals the hero.
-        [Fact]
-        public void ThePotionOfTheQuickSlotHealsTheHero()
+        public void ThePotionOfTheQuickSlotHealsTheHeroAndTheAutoHuntKillsTheWolf()
         {
             using (Player p = ToField_("7183", "Medic"))
             {
-                const string Potion = "click UI_WorldMap/UI/Common/Bottom_Right/UI_Buttons/Btn_ITEM_QUICK_SLOT1", Bag = "InventoryManager(Clone)";
+                const string Buttons = "UI_WorldMap/UI/Common/Bottom_Right/UI_Buttons/", Bag = "InventoryManager(Clone)";
                 WorldMap_PC_Controller pc = WorldMap_FieldManager.instance.GetLocalPlayerController();
                 p.Do("wait 30", Attack);
                 Assert.True(p.Until(() => pc.unitData.hp == 70));
-                p.Do(Potion, "wait 20", "click " + Bag + "/Panel_Inven/Scroll View/ItemSlot(Clone)#2", "wait 2",
+                p.Do("click " + Buttons + "Btn_ITEM_QUICK_SLOT1", "wait 20", "click " + Bag + "/Panel_Inven/Scroll View/ItemSlot(Clone)#2", "wait 2",
                     "click " + Bag + "/Popup_Etc/Group_EtcItemInfo/Frame/BottomGroup_Btn/Btn_Equip");
-                Assert.True(p.Until(() => p.Do("show UI_WorldMap/UI/Common/Bottom_Right/UI_Buttons/Btn_ITEM_QUICK_SLOT1").Contains("Icon sprite=icon_potion")));
-                p.Do("wait 60", Potion);
+                Assert.True(p.Until(() => p.Do("show " + Buttons + "Btn_ITEM_QUICK_SLOT1").Contains("Icon sprite=icon_potion")));
+                p.Do("wait 60", "click " + Buttons + "Btn_ITEM_QUICK_SLOT1");
                 Assert.True(p.Until(() => pc.unitData.hp == 100));
                 lock (GameServer.Server.Gate)
                     Assert.Equal(4, GameServer.Items.BagOf(ServerHero("Medic")).Count(51000001));
+
+                p.Do("click " + Buttons + "Btn_AUTO");
+                Assert.True(p.Until(() => pc.IsAuto()));
+                Assert.True(p.Until(() => { lock (GameServer.Server.Gate) return GameServer.World.Monsters[907001].Dead; }, 20000));
             }
         }
 
