@@ -127,12 +127,20 @@ namespace GameServer
             return bag;
         }
 
-        /// <summary>A new piece of equipment of a table row, with the row's grade and kind (a costume's item type 100-103 is its part, 0-3).</summary>
+        /// <summary>A new piece of equipment of a table row, with the row's grade and kind (a costume's item type 100-103 is its part, 0-3); from grade 5 on, with an option.</summary>
         public static EquipItem NewEquip(uint itemId)
         {
             Dictionary<string, string> row = ItemRow(itemId);
             int kind = Tables.Int(row, "C2");
-            return new EquipItem { Id = (ulong)State.NextId(), ItemId = itemId, Kind = kind >= 100 ? kind - 100 : kind, Grade = Math.Max(1, Tables.Int(row, "C6")) };
+            EquipItem e = new EquipItem { Id = (ulong)State.NextId(), ItemId = itemId, Kind = kind >= 100 ? kind - 100 : kind, Grade = Math.Max(1, Tables.Int(row, "C6")) };
+            // Equipment of grade 5 and up comes with RandomOption's first option at its lowest value.
+            Dictionary<string, string> option = e.Grade >= 5 ? Tables.Rows("RandomOption").FirstOrDefault() : null;
+            if (option != null)
+            {
+                e.OptionId[0] = (ushort)Tables.Int(option, "ID");
+                e.OptionValue[0] = (ushort)Tables.Int(option, "BASEVALUE_MIN");
+            }
+            return e;
         }
 
         public static Dictionary<string, string> ItemRow(uint itemId)
@@ -428,6 +436,8 @@ namespace GameServer
             int used = Math.Min(Math.Max(count, 1), bag.Count(itemId));
             int left = bag.AddCount(itemId, -used);
             s.Send(reply, w => w.U32(itemId).U32((uint)left).U16(0));
+            Collection.PagesUsed(s, itemId, used);    // a monster's pages register in the collection book (Collection.cs)
+            Quests.ScrollUsed(s, itemId);    // a quest scroll takes its quest on (Quests.cs)
         }
 
         static void QuickSlot(Session s, PacketReader r, WorldMap_SM_Protocol reply)
@@ -462,6 +472,7 @@ namespace GameServer
                 long gold = Math.Min((long)r.U64(), GoodsOf(s.Hero, Gold));
                 AddGoods(s.Hero, Gold, -gold);
                 st.Gold += gold;
+                SendGoods(s, Gold);
                 s.Send(WorldMap_SM_Protocol.SM_AWAREHOUSE_GOLD_KEEP, w => w.U64((ulong)gold).U64((ulong)st.Gold).U64((ulong)GoodsOf(s.Hero, Gold)));
             });
             router.On(WorldMap_CM_Protocol.CM_AWAREHOUSE_GOLD_TAKE, (s, r) =>
@@ -470,6 +481,7 @@ namespace GameServer
                 long gold = Math.Min((long)r.U64(), st.Gold);
                 st.Gold -= gold;
                 AddGoods(s.Hero, Gold, gold);
+                SendGoods(s, Gold);
                 s.Send(WorldMap_SM_Protocol.SM_AWAREHOUSE_GOLD_TAKE, w => w.U64((ulong)gold).U64((ulong)st.Gold).U64((ulong)GoodsOf(s.Hero, Gold)));
             });
             router.On(WorldMap_CM_Protocol.CM_AWAREHOUSE_EQUIP_KEEP, (s, r) =>

@@ -16,8 +16,7 @@ namespace UnityEngine
         public Vector3 center { get; set; }
         public Vector3 size { get { return m_Size; } set { m_Size = value; } }
 
-        // The box in the world: its center from the object's position, its size unscaled (no rotation or scale is simulated).
-        public override Bounds bounds { get { return new Bounds(transform.position + center, m_Size); } }
+        internal override Bounds Shape(Vector3 scale) { return Box(center, m_Size, scale); }
 
         // The boxes not destroyed, for the ray casts.
         internal static List<BoxCollider> Live()
@@ -35,6 +34,13 @@ namespace UnityEngine
         private float m_Radius = 0.5f;
 
         public float radius { get { return m_Radius; } set { m_Radius = value; } }
+        public Vector3 center { get; set; }
+
+        internal override Bounds Shape(Vector3 scale)
+        {
+            float r = m_Radius * System.Math.Max(System.Math.Abs(scale.x), System.Math.Max(System.Math.Abs(scale.y), System.Math.Abs(scale.z)));
+            return new Bounds(transform.position + Vector3.Scale(center, scale), new Vector3(2f * r, 2f * r, 2f * r));
+        }
     }
 
     public class CapsuleCollider : Collider
@@ -47,5 +53,11 @@ namespace UnityEngine
         public float radius { get { return m_Radius; } set { m_Radius = value; } }
         public float height { get { return m_Height; } set { m_Height = value; } }
         public int direction { get { return m_Direction; } set { m_Direction = value; } }
+
+        internal override Bounds Shape(Vector3 scale)
+        {
+            float d = 2f * m_Radius, h = System.Math.Max(m_Height, d);
+            return Box(center, new Vector3(m_Direction == 0 ? h : d, m_Direction == 1 ? h : d, m_Direction == 2 ? h : d), scale);
+        }
     }
 }
