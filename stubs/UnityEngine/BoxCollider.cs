@@ -1,14 +1,32 @@
-// Stand-in for UnityEngine.BoxCollider, SphereCollider and CapsuleCollider (plain holders of their shape).
+// Stand-in for UnityEngine.BoxCollider, SphereCollider and CapsuleCollider (plain holders of their shape; a box is what Physics.Raycast hits).
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
     public class BoxCollider : Collider
     {
+        private static readonly List<BoxCollider> s_Made = new List<BoxCollider>();
         private Vector3 m_Size = Vector3.one;
+
+        public BoxCollider()
+        {
+            lock (s_Made) s_Made.Add(this);
+        }
 
         public Vector3 center { get; set; }
         public Vector3 size { get { return m_Size; } set { m_Size = value; } }
 
         internal override Bounds Shape(Vector3 scale) { return Box(center, m_Size, scale); }
+
+        // The boxes not destroyed, for the ray casts.
+        internal static List<BoxCollider> Live()
+        {
+            lock (s_Made)
+            {
+                s_Made.RemoveAll(b => b.m_Destroyed);
+                return new List<BoxCollider>(s_Made);
+            }
+        }
     }
 
     public class SphereCollider : Collider

@@ -1,6 +1,6 @@
 // Stand-in for the engine's trigger events (the plainest pass of its physics step): once a frame, after Update, each
-// active trigger collider and each other active collider whose object moves (a Rigidbody or a CharacterController on
-// it, as the engine requires) get OnTriggerEnter / OnTriggerExit(Collider other) on both objects' behaviours when
+// active trigger collider and each other active collider whose object moves (a Rigidbody on it or above it, or a
+// CharacterController, as the engine requires) get OnTriggerEnter / OnTriggerExit(Collider other) on both objects' behaviours when
 // their bounds start or stop overlapping. No contacts, no collisions, no rotation of shapes.
 using System.Collections.Generic;
 
@@ -51,7 +51,8 @@ namespace UnityEngine
 
         static bool Moves(Collider c)
         {
-            return c is CharacterController || (object)c.GetComponent<Rigidbody>() != null;
+            // A collider under a Rigidbody's object moves with it, as the engine's compound colliders do.
+            return c is CharacterController || (object)c.GetComponentInParent<Rigidbody>() != null;
         }
 
         static bool Overlap(Bounds a, Bounds b)

@@ -245,9 +245,9 @@ namespace Game.Tests
         }
 
         // Job 15, the tanker's guard and a grab: its dodge button held is its guard, whose buff the server shows (its
-        // icon on the HUD) and ends; the grab (after the battle catch's search for a stunned monster near the hero, which
-        // measures the ground's height that only the engine's physics gives) holds the wolf, whose two hits (events of
-        // the grab's clip: the test fires them) kill it.
+        // icon on the HUD) and ends; its blow stuns the wolf, and the attack button's grab (the battle catch: a stunned
+        // monster near the hero, on the field's ground) holds it; its two hits (events of the grab's clip: the test fires
+        // them) kill it.
         [Fact]
         public void TheTankersGuardShowsItsBuffAndItsGrabKillsTheWolf()
         {
@@ -272,7 +272,12 @@ namespace Game.Tests
                 Assert.True(p.Until(() => !pc.isGuard, 10000));
                 Assert.DoesNotContain("icon_buff_guard", p.Do("wait 2", "show " + Buffs));
 
-                pc.pcState.SendGrabAttackPacket(907001);
+                // The tanker's first blow (skill 201, whose row's status is MMO_Buff's stun) stuns the wolf; the attack
+                // button, with a stunned wolf within its grab distance, grabs it.
+                p.Do(Attack, "wait 40");
+                WorldMap_Monster_Controller wolf = WorldMap_FieldManager.instance.GetMonster(907001).GetComponent<WorldMap_Monster_Controller>();
+                Assert.True(p.Until(() => wolf.buffState.CheckBuff(StateAttribute.STUN)));
+                p.Do(Attack);
                 Assert.True(p.Until(() => pc.pcState.curState == E_PC_State.BACKHOLD));
                 pc.pcState.BackHoldHit();
                 pc.pcState.BackHoldHit();
@@ -346,6 +351,57 @@ namespace Game.Tests
                 Assert.Equal(3, ServerHero("Outlaw").Part<GameServer.Place>().PkMode);
                 p.Do("click " + Pk + "/btn_Close", "wait 5");
                 Assert.False(p.Active(Pk));
+            }
+        }
+
+        // Job 17: the quick slot and the auto-hunt: the wolf's strike back leaves the hero 70 of its 100 HP; the empty quick
+        // slot's button opens the bag's consumables, where the potion is set in the slot, whose button then heals the hero.
+        // The auto button starts the hunt: the hero's AI finds the wolf in its detect area and attacks it by itself until
+        // it dies.
+        [Fact]
+        public void ThePotionOfTheQuickSlotHealsTheHeroAndTheAutoHuntKillsTheWolf()
+        {
+            using (Player p = ToField_("7183", "Medic"))
+            {
+                const string Buttons = "UI_WorldMap/UI/Common/Bottom_Right/UI_Buttons/", Bag = "InventoryManager(Clone)";
+                WorldMap_PC_Controller pc = WorldMap_FieldManager.instance.GetLocalPlayerController();
+                p.Do("wait 30", Attack);
+                Assert.True(p.Until(() => pc.unitData.hp == 70));
+                p.Do("click " + Buttons + "Btn_ITEM_QUICK_SLOT1", "wait 20", "click " + Bag + "/Panel_Inven/Scroll View/ItemSlot(Clone)#2", "wait 2",
+                    "click " + Bag + "/Popup_Etc/Group_EtcItemInfo/Frame/BottomGroup_Btn/Btn_Equip");
+                Assert.True(p.Until(() => p.Do("show " + Buttons + "Btn_ITEM_QUICK_SLOT1").Contains("Icon sprite=icon_potion")));
+                p.Do("wait 60", "click " + Buttons + "Btn_ITEM_QUICK_SLOT1");
+                Assert.True(p.Until(() => pc.unitData.hp == 100));
+                lock (GameServer.Server.Gate)
+                    Assert.Equal(4, GameServer.Items.BagOf(ServerHero("Medic")).Count(51000001));
+
+                p.Do("click " + Buttons + "Btn_AUTO");
+                Assert.True(p.Until(() => pc.IsAuto()));
+                Assert.True(p.Until(() => { lock (GameServer.Server.Gate) return GameServer.World.Monsters[907001].Dead; }, 20000));
+            }
+        }
+
+        // Job 20: the ore vein beside the entry (World_GimmickRP, World_Gimmick: a held gathering) offers its action button to the
+        // hero in its trigger; a touch starts the hold, a move cancels it; touched again and held to its end, the vein is
+        // gathered: its ore reaches the drop panel and the bag.
+        [Fact]
+        public void TheOreVeinIsGatheredFromItsActionButtonAfterACancel()
+        {
+            using (Player p = ToField_("7184", "Gatherer"))
+            {
+                const string Button = "UI_WorldMap/UI/Common/Bottom_Right/UI_Gadget_ActionButton/btn_Gadget";
+                WorldMap_PC_Controller pc = WorldMap_FieldManager.instance.GetLocalPlayerController();
+                Assert.True(p.Until(() => p.Active(Button)));
+                p.Do("click " + Button);
+                Assert.True(p.Until(() => pc.pcState.curState == E_PC_State.ACTIVATE_GADGET));
+                p.Do("stick 0 1 3");
+                Assert.True(p.Until(() => { lock (GameServer.Server.Gate) return GameServer.World.Gadgets[808001].User == null; }));
+
+                Assert.True(p.Until(() => p.Active(Button)));
+                p.Do("click " + Button);
+                Assert.True(p.Until(() => p.Do("show UI_WorldMap/UI/Field/UI_FieldDrop").Contains("icon_ore"), 10000));
+                lock (GameServer.Server.Gate)
+                    Assert.Equal(7, GameServer.Items.BagOf(ServerHero("Gatherer")).Count(51000002));
             }
         }
     }
