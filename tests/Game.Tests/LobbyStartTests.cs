@@ -25,6 +25,10 @@ namespace Game.Tests
 
                 GameServer.Hero hero = GameServer.State.HeroByName("HudView1");
                 string Goods(int id) => hero.Goods.GetValueOrDefault(id).ToString("N0");
+                // The first login's attendance goods come after the lobby's info: the bag is opened once they are in (its
+                // top menu draws the goods when it opens).
+                Assert.True(p.Until(() => NetworkData.UserInfo.instance.GetGoods(WealthType.Gold) == hero.Goods.GetValueOrDefault(50000001)
+                    && NetworkData.UserInfo.instance.GetGoods(WealthType.Crystal) == hero.Goods.GetValueOrDefault(50000002)));
                 p.Do("click UI_WorldMap/UI/Lobby/UI_Shortcut_MMO/Frame/btn_Armor", "wait 10");
                 Assert.True(p.Until(() =>
                 {
