@@ -27,6 +27,8 @@ namespace GameServer
         public const int AttackPerLevel = 10;
         /// <summary>How far from the strike's position a target is struck, when the skill's row gives no range.</summary>
         public const float StrikeRange = 3f;
+        /// <summary>A monster struck dead, by whom (the party dungeon's boss: Indun.cs).</summary>
+        public static event Action<Session, FieldMonster> Killed;
 
         public void Register(Router router)
         {
@@ -181,6 +183,7 @@ namespace GameServer
                     w.U16(0);
                 w.U16(0);
             });
+            Killed?.Invoke(s, m);
         }
 
         // A struck monster that lives strikes its attacker back with its World_Monster ATTACK: the hero's HP

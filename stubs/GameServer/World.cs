@@ -601,7 +601,7 @@ namespace GameServer
         public static bool IsFieldScene(int scene)
         {
             Dictionary<string, string> row = Tables.Rows("Scene_total").FirstOrDefault(r => Tables.Int(r, "INDEX") == scene);
-            return Tables.Int(row, "TYPE") == 5;
+            return Tables.Int(row, "TYPE") == 5 || Tables.Int(row, "TYPE") == 8; // a field, or a dungeon (DUNGEON: the party dungeon)
         }
 
         // ---- Records ----
