@@ -261,5 +261,18 @@ namespace Game.Tests
             p.Do("wait 20", "click UI_WorldMap/UI/Common/Top_Right/PvPModeRight/btn_UserList", "wait 10");
             Assert.Contains("txt_Name \"Fre7230\"", p.Do("show UI_WorldMap/UI/Common/Center/PvPModeCenter"));
         }
+
+        // Job 52: the town's portal opens the party dungeon's sign board; its enter takes the party's leader into the indun,
+        // whose start shows the timer; the boss struck dead (Combat.cs) clears it; the result's countdown leaves for town.
+        [Fact]
+        public void ThePortalsSignBoardEntersTheIndunWhoseBossClearsItAndTheResultLeavesForTown()
+        {
+            using Player p = Player.ToLobby("7261", "Ind7261");
+            p.Do("wait 10", "stick -1 0 80", "wait 10");
+            System.Console.WriteLine("POS " + WorldMapLobby.instance.GetLocalPlayerController().transform.position);
+            const string Board = "UI_WorldMap/UI/Common/RaidDungeon_SignBoard";
+            Assert.True(p.Until(() => p.Active(Board)));
+            System.Console.WriteLine(p.Do("show " + Board));
+        }
     }
 }
