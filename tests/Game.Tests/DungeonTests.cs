@@ -273,6 +273,13 @@ namespace Game.Tests
             const string Board = "UI_WorldMap/UI/Common/RaidDungeon_SignBoard";
             Assert.True(p.Until(() => p.Active(Board)));
             System.Console.WriteLine(p.Do("show " + Board));
+            p.Do("click " + Board + "/Obj_Board/Button/btn_open");
+            Assert.True(p.Until(() => p.Scene == "Level_Indun_A" && WorldMap_FieldManager.instance?.GetLocalPlayerController() != null, 20000));
+            const string Manager = "UI_WorldMap/UI/RaidDungeonManager(Clone)";
+            Assert.True(p.Until(() => p.Active(Manager + "/Dungeon_Info")));
+            p.Do("wait 60");
+            System.Console.WriteLine(p.Do("show " + Manager + "/Dungeon_Info"));
+            System.Console.WriteLine("POS " + WorldMap_FieldManager.instance.GetLocalPlayerController().transform.position);
         }
     }
 }
