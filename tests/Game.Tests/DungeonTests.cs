@@ -280,6 +280,13 @@ namespace Game.Tests
             p.Do("wait 60");
             System.Console.WriteLine(p.Do("show " + Manager + "/Dungeon_Info"));
             System.Console.WriteLine("POS " + WorldMap_FieldManager.instance.GetLocalPlayerController().transform.position);
+            const string Attack = "click UI_WorldMap/UI/Common/Bottom_Right/UI_Buttons/Btn_ATTACK";
+            p.Do("stick 0 1 100", "wait 100");
+            System.Console.WriteLine("POS " + WorldMap_FieldManager.instance.GetLocalPlayerController().transform.position);
+            for (int i = 0; i < 5; i++)
+                System.Console.Write(p.Do(Attack, "wait 80"));
+            Assert.True(p.Until(() => p.Do("show " + Manager + "/Dungeon_Result").Contains("Dungeon cleared"), 20000));
+            System.Console.WriteLine(p.Do("show " + Manager + "/Dungeon_Result"));
         }
     }
 }
