@@ -1,4 +1,4 @@
-// Stand-in for the game server's party dungeon (indun, job 52): a hero who enters the dungeon's scene through its portal (World.cs) asks the indun's ready and hears its start (MMO_BossRaid's play time); the boss's death (Combat.cs strikes it) ends it in success for the party's heroes in it, its clear rank the row's rank times against the time taken; leave warps to town. No fight is decided here.
+// Stand-in for the game server's party dungeon (indun, job 52): a hero who enters the dungeon's scene through its portal (World.cs) asks the indun's ready and hears its start (MMO_BossRaid's play time) and added conditions; the boss's death (Combat.cs strikes it) ends it in success for the party's heroes in it, its clear rank the row's rank times against the time taken; leave warps to town. No fight is decided here.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -45,6 +45,14 @@ namespace GameServer
                 DateTime t = run.Started;
                 s.Send(WorldMap_SM_Protocol.FIELD_SM_INDUN_START, w => w.U16(t.Year).U16(t.Month).U16(t.Day).U16(t.Hour).U16(t.Minute).U16(t.Second)
                     .U32((uint)Tables.Int(row, "DUNGEON_INGAME_TIME")));
+                // Its added conditions (the row's ADDCONDITION_ID_1..5 that are set), none reached yet.
+                List<int> conditions = Enumerable.Range(1, 5).Select(i => Tables.Int(row, "ADDCONDITION_ID_" + i)).Where(id => id > 0).ToList();
+                s.Send(WorldMap_SM_Protocol.FIELD_SM_INDUN_ADDCONDITIONINFO, w =>
+                {
+                    w.U32(World.ObjectId(s.Hero)).U16(conditions.Count);
+                    foreach (int id in conditions)
+                        w.U16(id).I32(0);
+                });
             });
 
             // FIELD_CM_INDUN_LEAVE (header alone): the hero leaves the dungeon (its leave, then a region warp to town).
@@ -71,14 +79,14 @@ namespace GameServer
             List<Hero> party = s.Hero.Part<PartyMember>().Party?.Members.ToList() ?? new List<Hero> { s.Hero };
             List<Hero> players = party.Where(h => h.Part<Run>().DungeonId == run.DungeonId && State.SessionOf(h) != null).ToList();
             uint seconds = (uint)Math.Max(0, (DateTime.Now - run.Started).TotalSeconds);
-            // The rank: the first of the row's six rank times (CLEAR_RANK_TIME_1..6) the time taken is within.
+            // The rank (1 the best): the first of the row's six rank times (CLEAR_RANK_TIME_1..6) the time taken is within.
             int rank = Enumerable.Range(1, 6).Select(i => Tables.Int(row, "CLEAR_RANK_TIME_" + i)).TakeWhile(limit => seconds > limit).Count();
             foreach (Hero h in players)
                 h.Part<Run>().Cleared = true;
             foreach (Hero h in players)
                 State.SessionOf(h).Send(WorldMap_SM_Protocol.FIELD_SM_INDUN_SUCCESS, w =>
                 {
-                    w.U8(Math.Min(rank, 5)).U32(seconds).U16(players.Count);
+                    w.U8(Math.Min(rank, 5) + 1).U32(seconds).U16(players.Count);
                     // CSPACKET_BOSSRAID_REWARD (217 bytes): object, total EXP, level-up, level, five normal and five
                     // added rewards (none: the row's reward groups have no table here).
                     foreach (Hero p in players)

@@ -287,6 +287,7 @@ namespace Game.Tests
                 System.Console.Write(p.Do(Attack, "wait 80"));
             Assert.True(p.Until(() => p.Do("show " + Manager + "/Dungeon_Result").Contains("Dungeon cleared"), 20000));
             System.Console.WriteLine(p.Do("show " + Manager + "/Dungeon_Result"));
+            Assert.True(p.Until(() => p.Scene == Player.Lobby && WorldMapLobby.instance?.GetLocalPlayerController() != null, 60000));
         }
     }
 }
