@@ -262,32 +262,51 @@ namespace Game.Tests
             Assert.Contains("txt_Name \"Fre7230\"", p.Do("show UI_WorldMap/UI/Common/Center/PvPModeCenter"));
         }
 
-        // Job 52: the town's portal opens the party dungeon's sign board; its enter takes the party's leader into the indun,
-        // whose start shows the timer; the boss struck dead (Combat.cs) clears it; the result's countdown leaves for town.
+        // Job 52: the player joins a party by the party panel's auto match (the other member's side through the server's
+        // state, as PartyTests does); the town's portal (its trigger) opens the party dungeon's sign board; enter takes the
+        // player into the indun, whose start shows its timer; the boss struck dead (Combat.cs) clears it: the result;
+        // its countdown leaves for town.
         [Fact]
-        public void ThePortalsSignBoardEntersTheIndunWhoseBossClearsItAndTheResultLeavesForTown()
+        public void APartyEntersTheIndunFromThePortalsSignBoardClearsItByTheBossAndLeavesForTown()
         {
             using Player p = Player.ToLobby("7261", "Ind7261");
-            p.Do("wait 10", "stick -1 0 80", "wait 10");
-            System.Console.WriteLine("POS " + WorldMapLobby.instance.GetLocalPlayerController().transform.position);
+            lock (Server.Gate)
+            {
+                Hero pal = new Hero { Id = State.NextId(), Name = "Pal7261", Class = 10101001, Level = 3 };
+                State.Heroes[pal.Id] = pal;
+                PartyRecord party = new PartyRecord { Id = State.NextId(), Master = pal, Matching = true };
+                party.Members.Add(pal);
+                pal.Part<PartyMember>().Party = party;
+                Party.Parties.Insert(0, party);
+            }
+            const string Panel = "UI_WorldMap/UI/Common/Top_Left/UI_Party/Frame";
+            p.Do("click " + Panel + "/Tab_Button/btn_party", "click " + Panel + "/Party_Info/Button_Group/btn_party_auto");
+            Assert.True(p.Until(() => p.Do("show " + Panel + "/Party_Info/Party_0/Object").Contains("Pal7261")));
+
             const string Board = "UI_WorldMap/UI/Common/RaidDungeon_SignBoard";
+            p.Do("wait 10", "stick -1 0 80");
             Assert.True(p.Until(() => p.Active(Board)));
-            System.Console.WriteLine(p.Do("show " + Board));
+            string board = p.Do("show " + Board);
+            Assert.Contains("lb_dungeonTitle \"Orc Den\"", board);
+            Assert.Contains("lb_dungeonName \"Orc Chief\"", board);
+
             p.Do("click " + Board + "/Obj_Board/Button/btn_open");
             Assert.True(p.Until(() => p.Scene == "Level_Indun_A" && WorldMap_FieldManager.instance?.GetLocalPlayerController() != null, 20000));
             const string Manager = "UI_WorldMap/UI/RaidDungeonManager(Clone)";
             Assert.True(p.Until(() => p.Active(Manager + "/Dungeon_Info")));
-            p.Do("wait 60");
-            System.Console.WriteLine(p.Do("show " + Manager + "/Dungeon_Info"));
-            System.Console.WriteLine("POS " + WorldMap_FieldManager.instance.GetLocalPlayerController().transform.position);
-            const string Attack = "click UI_WorldMap/UI/Common/Bottom_Right/UI_Buttons/Btn_ATTACK";
+            Assert.Contains("lbl_StageTime \"09:5", p.Do("wait 30", "show " + Manager + "/Dungeon_Info"));
+
             p.Do("stick 0 1 100", "wait 100");
-            System.Console.WriteLine("POS " + WorldMap_FieldManager.instance.GetLocalPlayerController().transform.position);
-            for (int i = 0; i < 5; i++)
-                System.Console.Write(p.Do(Attack, "wait 80"));
+            for (int i = 0; i < 4; i++)
+                p.Do("click UI_WorldMap/UI/Common/Bottom_Right/UI_Buttons/Btn_ATTACK", "wait 80");
             Assert.True(p.Until(() => p.Do("show " + Manager + "/Dungeon_Result").Contains("Dungeon cleared"), 20000));
-            System.Console.WriteLine(p.Do("show " + Manager + "/Dungeon_Result"));
+            string result = p.Do("show " + Manager + "/Dungeon_Result");
+            Assert.Contains("spt_Result_Rank sprite=Icon_Raid_Rank_01", result);
+            Assert.Contains("lbl_Player_Name \"LV 1 Ind7261\"", result);
+
             Assert.True(p.Until(() => p.Scene == Player.Lobby && WorldMapLobby.instance?.GetLocalPlayerController() != null, 60000));
+            lock (Server.Gate)
+                Assert.Equal(0, State.HeroByName("Ind7261").Part<Indun.Run>().DungeonId);
         }
     }
 }
