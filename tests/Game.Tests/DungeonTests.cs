@@ -284,7 +284,7 @@ namespace Game.Tests
             Assert.True(p.Until(() => p.Do("show " + Panel + "/Party_Info/Party_0/Object").Contains("Pal7261")));
 
             const string Board = "UI_WorldMap/UI/Common/RaidDungeon_SignBoard";
-            p.Do("wait 10", "stick -1 0 80");
+            p.Do("wait 10", "stick -1 0 60");
             Assert.True(p.Until(() => p.Active(Board)));
             string board = p.Do("show " + Board);
             Assert.Contains("lb_dungeonTitle \"Orc Den\"", board);
