@@ -108,7 +108,9 @@ public partial class EventManager
         // (UI_Rank_Board, UI_Count: CreateEventObject(3, CommonEvent id)).
         public const int TOOLTIP = 3;
         public const int TOOLTIP_EXCEPTION = 289;
-        public const int TUTORIAL = 290;
+        // The start-up notices' next step (CreateEventImplementNextBeginingNotice): 23, the key its one receiver,
+        // BeginingNoticeManager, registers (CreateEventObject(23, ImplementNextBeginingNotice)).
+        public const int TUTORIAL = 23;
     }
 
     public enum EventTypeCharacter
@@ -215,12 +217,12 @@ public partial class EventManager
 
     public enum UIType
     {
-        Store = 281,
+        Store = 12,    // UI_StoreManager's events: the store's panels and WorldMapLobby name them by number (12, StoreEvent)
     }
 
     public enum UIWindowEvent
     {
-        UIEvent_EventBoardDepth0 = 297,
+        UIEvent_EventBoardDepth0 = (int)UI_Common.CommonEvent.SelectEventBoard,    // the depth tab's pick: what UI_EventBoard hears as EVENTBOARD_SELECT_DEPTH
     }
 
     public enum UI_EVENT_ID
@@ -255,12 +257,12 @@ public partial class EventManager
         // The detailed user info popup's close and open: the CommonEvent ids that CommonMethod sends under EventType.TOOLTIP.
         public const int USER_INFO_DETAIL_CLOSE = (int)UI_Common.CommonEvent.ClosePopup_UserInfo_Detail;
         public const int USER_INFO_DETAIL_OPEN = (int)UI_Common.CommonEvent.OpenPopup_UserInfo_Detail;
-        public const int EVENT_MARKET_BUY_ITEM_REQUEST = 96;
-        public const int EVENT_MARKET_CATEGORY_ITEM_BUY = 97;
-        public const int EVENT_MARKET_CATEGORY_LIST_ITEM = 98;
-        public const int EVENT_MARKET_ITEM_INFO = 99;
-        public const int EVENT_MARKET_LIST_ITEM_SOLD = 100;
-        public const int EVENT_MARKET_LIST_ITEM_SUB = 101;
+        public const int EVENT_MARKET_BUY_ITEM_REQUEST = 119;    // the market rows' events: eEventNetWork.Market_BuyItem (main key eEventType.EventType_World)
+        public const int EVENT_MARKET_CATEGORY_ITEM_BUY = 114;    // Market_SearchCategoryReq
+        public const int EVENT_MARKET_CATEGORY_LIST_ITEM = 112;    // Market_CategoryListItemClick
+        public const int EVENT_MARKET_ITEM_INFO = 113;    // Market_IteminfoPopup
+        public const int EVENT_MARKET_LIST_ITEM_SOLD = 125;    // Market_SoldItemReq
+        public const int EVENT_MARKET_LIST_ITEM_SUB = 123;    // Market_UnRegisterReq
         public const int NOTICE = 227;
         public const int OTHER_CHAR_COL__AUTO_FALSE = 242;
         public const int OTHER_CHAR_COL__STORY = 243;
@@ -367,17 +369,18 @@ public partial class EventManager
 
     public enum eEventID
     {
-        EVENTBOARD_CHANGE_DAY = 71,
-        EVENTBOARD_CHANGE_INFO = 72,
-        EVENTBOARD_CLOSE = 73,
-        EVENTBOARD_CLOSE_BEGIN_UPDATE = 74,
-        EVENTBOARD_COMPLETE = 75,
-        EVENTBOARD_OPEN = 76,
-        EVENTBOARD_OPEN_BEGIN_UPDATE = 77,
-        EVENTBOARD_SELECT_DEPTH = 78,
-        EVENTBOARD_TABLE_INFO = 79,
-        EVENTBOARD_UPDATE_INFO = 80,
-        EVENTBOARD_UPDATE_SERVERINFO = 81,
+        // The event board's events: the CommonEvent ids that CommonMethod's senders raise under EventType.TOOLTIP.
+        EVENTBOARD_CHANGE_DAY = (int)UI_Common.CommonEvent.ChangeSelectDayEventBoard,
+        EVENTBOARD_CHANGE_INFO = (int)UI_Common.CommonEvent.ChangeInfoEventBoard,
+        EVENTBOARD_CLOSE = (int)UI_Common.CommonEvent.CloseEventBoard,
+        EVENTBOARD_CLOSE_BEGIN_UPDATE = (int)UI_Common.CommonEvent.CloseFirstUpdate,
+        EVENTBOARD_COMPLETE = (int)UI_Common.CommonEvent.CompleteInfoEventBoard,
+        EVENTBOARD_OPEN = (int)UI_Common.CommonEvent.OpenEventBoard,
+        EVENTBOARD_OPEN_BEGIN_UPDATE = (int)UI_Common.CommonEvent.OpenFirstUpdate,
+        EVENTBOARD_SELECT_DEPTH = (int)UI_Common.CommonEvent.SelectEventBoard,
+        EVENTBOARD_TABLE_INFO = (int)UI_Common.CommonEvent.InitTableEventBoard,
+        EVENTBOARD_UPDATE_INFO = (int)UI_Common.CommonEvent.UpdateInfoEventBoard,
+        EVENTBOARD_UPDATE_SERVERINFO = (int)UI_Common.CommonEvent.ChangeInfoServerKill,
         WINDOW_ACHIEVEMENT_CLOSE = 372,
         WINDOW_ACHIEVEMENT_OPEN = 373,
         WINDOW_COMBATPOWER_APPEAR = 374,
@@ -398,7 +401,7 @@ public partial class EventManager
 
     public enum eEventKind
     {
-        EVENT_UI = 120,
+        EVENT_UI = EventType.TOOLTIP,    // the event board's main key: the tooltip key its senders (CommonMethod) use
     }
 
     public enum eEventLayerType
@@ -459,23 +462,23 @@ public partial class EventManager
 
     public enum eEventNetWork
     {
-        GameStart_MarketClose = 125,
-        Market_BuyItem = 209,
-        Market_BuyItemSuccess = 210,
-        Market_CategoryListItemClick = 211,
-        Market_IteminfoPopup = 212,
-        Market_RegisterSuccess = 213,
-        Market_ReRegisterSuccess = 214,
-        Market_SearchByNickNameSuccess = 215,
-        Market_SearchCategoryReq = 216,
-        Market_SearchCategorySuccess = 217,
-        Market_SearchMineSellSuccess = 218,
-        Market_SearchMineSoldSuccess = 219,
-        Market_SelllistReset = 220,
-        Market_SoldItemReq = 221,
-        Market_SoldItemSucess = 222,
-        Market_UnRegisterReq = 223,
-        Market_UnRegisterSuccess = 224,
+        GameStart_MarketClose = 127,
+        Market_BuyItem = 119,
+        Market_BuyItemSuccess = 120,
+        Market_CategoryListItemClick = 112,
+        Market_IteminfoPopup = 113,
+        Market_RegisterSuccess = 121,
+        Market_ReRegisterSuccess = 122,
+        Market_SearchByNickNameSuccess = 116,
+        Market_SearchCategoryReq = 114,
+        Market_SearchCategorySuccess = 115,
+        Market_SearchMineSellSuccess = 117,
+        Market_SearchMineSoldSuccess = 118,
+        Market_SelllistReset = 128,
+        Market_SoldItemReq = 125,
+        Market_SoldItemSucess = 126,
+        Market_UnRegisterReq = 123,
+        Market_UnRegisterSuccess = 124,
     }
 
     public enum eEventObjectCategoryAll
@@ -551,7 +554,7 @@ public partial class EventManager
         public const int Event = 70;
         public const int EVENT_GUILD = 5;    // the guild screen (eEventLocalObject.GuildManager), which the guild screen's other side names
         public const int Event_Info = 85;
-        public const int EventType_World = 119;
+        public const int EventType_World = 24;    // the market's events, as WorldMapLobby and UI_ItemObjectSlot raise them: (24, 112-128)
         public const int Game_Pause_AC_Visible = 123;
         public const int GUI = 127;
         public const int InGame_Play_AlphaCanvas = 198;
@@ -591,7 +594,7 @@ public partial class EventManager
 
     public enum eInGame
     {
-        STORE = 281,
+        STORE = 12,    // as UIType.Store
     }
 
     public static class eMajorEventDefine
@@ -604,7 +607,9 @@ public partial class EventManager
 
     public enum ePriority
     {
-        Lv2 = 208,
+        // The state the event board's handlers are set for under UI_Common's key: UI_Common's one state,
+        // CommonState.Default, in which they run.
+        Lv2 = UI_Common.CommonState.Default,
     }
 
     public enum eProtocol

@@ -32,13 +32,13 @@ public enum FSMState
 {
     WorldField = EventManager.EventType.TOOLTIP,    // as WorldMapLobby raises the mail replies: (3, 210-214)
     Guild = 455,
-    EventBoard = 550,
+    EventBoard = 27,    // the roulette's replies in the field: the key the lobby raises them under (27)
     Inventory = 613,
-    TradeAuction = 614,
+    TradeAuction = 24,    // the market's events: EventManager.eEventType.EventType_World
     Make = EVENT_OBJECT.UI_NORMALMAKEITEM,    // as WorldMapLobby raises the make-item replies: (26, 130/132)
     PVP = 616,
-    CostumeShop = 617,
-    Shop = 618,
+    CostumeShop = 29,    // the costume shop's events, as WorldMapLobby raises them: (29, 181)
+    Shop = 12,    // the store's events: EventManager.UIType.Store
     GuildexWar_Ready = 619,
     GuildWar = 620,
     TradeGuildFields = 621,
