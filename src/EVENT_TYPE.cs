@@ -7,5 +7,5 @@ public enum EVENT_TYPE
     EVENT_SCENE_CHANGE = 2053,
     TIME_EFFECT_RESULT = 2054,
     WORLDBUFF_RESULT = 2055,
-    RESULT_ITEM_UPDATE = 2056,
+    RESULT_ITEM_UPDATE = EventManager.EventType.ET_OUTGAME, // the restore box's buy-back: the key the restore list listens on (OE_REMOVE_RESTORE_ITEM)
 }

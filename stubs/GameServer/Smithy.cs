@@ -10,6 +10,8 @@ namespace GameServer
     public sealed class RestoreBox
     {
         public readonly List<EquipItem> Items = new List<EquipItem>();
+        /// <summary>Each item's expiry (seconds from 1970, UTC), by its id.</summary>
+        public readonly Dictionary<ulong, long> Expires = new Dictionary<ulong, long>();
     }
 
     public sealed class Smithy : IArea
@@ -45,11 +47,6 @@ namespace GameServer
         {
             int row = Tables.Int(Items.ItemRow(item.ItemId), "C21") + item.Level;
             return Tables.Rows("LevelUpExp_Item").FirstOrDefault(x => Tables.Int(x, "ID") == row);
-        }
-
-        static void SendGold(Session s)
-        {
-            Items.SendGoods(s, Items.Gold);
         }
 
         public void Register(Router router)
@@ -303,6 +300,7 @@ namespace GameServer
                     return;
                 bag.Equips.Remove(item);
                 s.Hero.Part<RestoreBox>().Items.Add(item);
+                s.Hero.Part<RestoreBox>().Expires[item.Id] = DateTimeOffset.UtcNow.AddDays(1).ToUnixTimeSeconds();
                 Dictionary<string, string> row = Items.ItemRow(item.ItemId);
                 uint gives = (uint)Tables.Int(row, "C52");
                 int count = Math.Max(1, Tables.Int(row, "C53", 1));
@@ -315,29 +313,33 @@ namespace GameServer
                         w.U32(gives).U16(bag.Count(gives));
                 });
             });
+            // The restore box's list: each disassembled item with its expiry (seconds from 1970, UTC), a day after its disassembly.
             router.On(WorldMap_CM_Protocol.CM_INVEN_EQUIP_RESTOREBOX_LIST, (s, r) =>
             {
-                List<EquipItem> box = s.Hero.Part<RestoreBox>().Items;
+                RestoreBox box = s.Hero.Part<RestoreBox>();
                 s.Send(WorldMap_SM_Protocol.SM_INVEN_EQUIP_RESTOREBOX_LIST, w =>
                 {
-                    w.U16(box.Count);
-                    foreach (EquipItem e in box)
-                        w.U64(e.Id).U32(e.ItemId).U8(e.Grade).U8(e.Level).U8(e.Enchant).U8(0).U64(0);
+                    w.U16(box.Items.Count);
+                    foreach (EquipItem e in box.Items)
+                        w.U64(e.Id).U32(e.ItemId).U8(e.Grade).U8(e.Level).U8(e.Enchant).U8(0).U64((ulong)box.Expires[e.Id]);
                 });
             });
-            // Buying back: the item's price in gold (BaseInfo_Item's price); it returns to the bag.
+            // Buying back: System_Variable's cost (5002 of the material item 5001, as the restore list shows it) leaves the bag; the item returns to it.
             router.On(WorldMap_CM_Protocol.CM_INVEN_EQUIP_RESTORE, (s, r) =>
             {
                 ulong id = r.U64();
-                List<EquipItem> box = s.Hero.Part<RestoreBox>().Items;
-                EquipItem item = box.FirstOrDefault(e => e.Id == id);
-                long price = item == null ? 0 : Tables.Int(Items.ItemRow(item.ItemId), "C20");
-                if (item == null || Items.GoodsOf(s.Hero, Items.Gold) < price)
+                RestoreBox box = s.Hero.Part<RestoreBox>();
+                Bag bag = Items.BagOf(s.Hero);
+                EquipItem item = box.Items.FirstOrDefault(e => e.Id == id);
+                uint costItem = (uint)SystemValue(5001, 0);
+                int cost = SystemValue(5002, 0);
+                if (item == null || bag.Count(costItem) < cost)
                     return;
-                box.Remove(item);
-                Items.BagOf(s.Hero).Equips.Add(item);
-                Items.AddGoods(s.Hero, Items.Gold, -price);
-                SendGold(s);
+                box.Items.Remove(item);
+                box.Expires.Remove(id);
+                bag.Equips.Add(item);
+                if (costItem != 0 && cost > 0)
+                    Items.SendCountChanged(s, costItem, -cost, bag.AddCount(costItem, -cost));
                 s.Send(WorldMap_SM_Protocol.SM_INVEN_EQUIP_RESTORE, item.Write);
             });
         }
