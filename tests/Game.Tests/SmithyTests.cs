@@ -21,21 +21,36 @@ namespace Game.Tests
         static GameServer.Bag BagOf(string heroName) => GameServer.Items.BagOf(GameServer.State.HeroByName(heroName));
 
         // Job 32: the bag's weapon disassembled from its popup (the two-button popup confirms; BaseInfo_Item gives two ore) goes to the restore box; the bag shows the ore.
-        // Buying it back (UI_PopupRestore) is offered only by the smithy NPC's menu, which a player reaches by walking into its trigger: the engine stand-in has no physics.
+        // The bag closed, the hero walks into the smith's trigger (MMO_NPC 90005, left of the start); its menu's second button opens the restore box,
+        // whose row offers the sword for System_Variable's one blessing; bought back, it leaves the list and is in the bag again.
         [Fact]
-        public void DisassembleAWeapon()
+        public void DisassembleAWeaponAndBuyItBack()
         {
             using (Player p = ToBag("18332", "Forge32"))
             {
+                const string Box = "SupportManager/UI_PopupRestore(Clone)/PanelRestoreItemsInfo/ScrollView";
                 p.Do("wait 3", "click " + Inventory + "/Panel_Inven/Scroll View/ItemSlot(Clone)", "wait 2", "click " + Popup + "Btn_DisassembleItem", "wait 3",
                     "click UI_Common/Popup_TitleTwoButton/Frame/SpriteFrame/ButtonOne");
                 GameServer.Hero hero = GameServer.State.HeroByName("Forge32");
                 Assert.True(p.Until(() => hero.Part<GameServer.RestoreBox>().Items.Count == 1));
-                Assert.True(p.Until(() => GameItem.instance.GetInventoryItem((long)hero.Part<GameServer.RestoreBox>().Items[0].Id) == null));
+                GameServer.EquipItem sword = hero.Part<GameServer.RestoreBox>().Items[0];
+                Assert.True(p.Until(() => GameItem.instance.GetInventoryItem((long)sword.Id) == null));
                 Assert.DoesNotContain("ItemSlot", p.Do("wait 3", "click " + Inventory + "/Panel_Inven/Tabs/Tab_Weapon", "wait 3", "show " + Inventory + "/Panel_Inven/Scroll View"));
                 Assert.Matches(@"icon_ore[^(]*LB_Count ""7""",
                     p.Do("click " + Inventory + "/Panel_Inven/Tabs/Tab_Etc", "wait 3", "show " + Inventory + "/Panel_Inven/Scroll View"));
                 Assert.Equal(7, BagOf("Forge32").Count(51000002));
+
+                p.Do("click " + Inventory + "/Panel_TopMenu/BackGroup/Btn_Back", "wait 10", "stick -1 0 40");
+                Assert.True(p.Until(() => p.Do("show UI_Common/UI_CommonAnyButtons").Contains("btn_action_02")));
+                p.Do("click UI_Common/UI_CommonAnyButtons/SmithyButton", "wait 5", "click UI_Common/Popup_TitleTwoButton/Frame/SpriteFrame/ButtonTwo");
+                Assert.True(p.Until(() => p.Active(Box + "/UI_RestoreListItem(Clone)")));
+                Assert.Matches(@"icon_sword[\s\S]*SpriteCost sprite=icon_blessing\s+LabelCost ""1""", p.Do("show " + Box));
+                p.Do("click " + Box + "/UI_RestoreListItem(Clone)/SpriteFrame/BuyButton", "wait 5", "click UI_Common/Popup_TwoButton_Cost/Frame/ConfirmButton");
+                Assert.True(p.Until(() => !p.Active(Box + "/UI_RestoreListItem(Clone)")));
+                Assert.True(p.Until(() => GameItem.instance.GetInventoryItem((long)sword.Id) != null));
+                Assert.Contains(sword, BagOf("Forge32").Equips);
+                Assert.Empty(hero.Part<GameServer.RestoreBox>().Items);
+                Assert.Equal(4, BagOf("Forge32").Count(51000003));
             }
         }
 
