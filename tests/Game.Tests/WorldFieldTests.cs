@@ -88,7 +88,7 @@ namespace Game.Tests
 
         // Job 10: the field's random boss (Random_Boss_Region: the orc) is told at its entry, as a chat line; touched, the line
         // opens the boss's panel, whose warp (one move ticket, the cost popup's confirm) takes the hero to the orc. The hero
-        // reaches the field's waypoint (its trigger is the engine's physics: the test opens it as the trigger does); the
+        // walks north into the field's waypoint (its trigger in Level_Field_A); the
         // server keeps it, and its panel lists the town's waypoint, whose move warps the hero to the town. There the minimap
         // opens the world map: its zone's list holds the field's gate (BaseMapObject 101), whose move button opens the move
         // popup; the warp there is the server's direct move, into the field at the gate's end.
@@ -108,8 +108,7 @@ namespace Game.Tests
                 Assert.Equal(4, GameItem.instance.GetItemCount(ProductType.MaterialItem, (int)GameServer.World.MoveTicket));
 
                 const string Ways = "SupportManager/UI_WayPoint(Clone)/Camera/Anchor/Frame/ScrollViewPoint/Grid";
-                p.Do("wait 20");
-                SupportManager.instance.OpenWayPoint(1);
+                p.Do("wait 20", "stick 0 1 70");
                 Assert.True(p.Until(() => p.Active(Ways + "/2")));
                 lock (GameServer.Server.Gate)
                     Assert.Contains(1, GameServer.World.WayPoints(ServerHero("Voyager")));
