@@ -10,7 +10,7 @@ namespace Game.Tests
 {
     /// <summary>
     /// Chat (job 40), from the start: a player in the lobby gets the GMs' notice, reads another player's channel line,
-    /// picks that player from the chat and whispers to it, then blocks it. The other player is a second connection to
+    /// picks that player from the chat, views its card and whispers to it, then blocks it. The other player is a second connection to
     /// the stand-in's chat server (its game can't share this process), checked in for its hero in the server's state.
     /// </summary>
     public class ChatTests
@@ -28,9 +28,12 @@ namespace Game.Tests
             oskar.Say(Chat_CM_Protocol.CM_CHAT_CHANNEL, "hello Mira");
             Assert.True(mira.Until(() => mira.Do(Simple).Contains("Oskar: hello Mira")));
 
-            // Oskar's line in the common tab: picked, the player menu's whisper, a line typed in the input.
+            // Oskar's line in the common tab: picked, the player menu's info (his card), then its whisper, a line typed in the input.
             mira.Do("click UI_Chatting/Panel_Simple/Btn_Open", "click " + Detail + "Group_Tab/Tab_Common",
-                "click " + Detail + "Scroll View/Table/Slot_Chatting(Clone)(Clone)", "click UI_Chatting/Panel_UserMenu/Group_UserMenu/Btn_Whisper");
+                "click " + Detail + "Scroll View/Table/Slot_Chatting(Clone)(Clone)", "click UI_Chatting/Panel_UserMenu/Group_UserMenu/Btn_UserInfo");
+            Assert.True(mira.Until(() => mira.Do("show UI_Common/Popup_UserInfo_Detail").Contains("lb_char_name \"Oskar\"")));
+            mira.Do("click UI_Common/Popup_UserInfo_Detail/Frame/Btn_Close", "click " + Detail + "Scroll View/Table/Slot_Chatting(Clone)(Clone)",
+                "click UI_Chatting/Panel_UserMenu/Group_UserMenu/Btn_Whisper");
             Assert.True(mira.Until(() => UI_Chatting.instance.curTab == e_chatting_type.CHATTING_WHISPER));
             mira.Do("type " + Detail + "Input_Field hi Oskar");
             string whisper = oskar.Read(Chat_SM_Protocol.SM_CHAT_WHISPER);
