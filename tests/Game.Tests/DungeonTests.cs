@@ -246,7 +246,8 @@ namespace Game.Tests
         }
 
         // Free battle (job 59): the hub's slot opens its info, whose reward button takes the first reward; the start
-        // warps to the zone, whose user list shows the hero.
+        // warps to the zone, whose user list shows the hero; walking out of the safe zone through its door (a trigger)
+        // enters the fight area, whose panel shows the hero and its score.
         [Fact]
         public void FreeBattleGivesItsFirstRewardAndItsZoneListsItsUsers()
         {
@@ -260,6 +261,10 @@ namespace Game.Tests
             Assert.True(p.Until(() => p.Scene == "Level_Pvp_A" && p.Active("UI_WorldMap/UI/Common/Top_Right/PvPModeRight/btn_UserList"), 15000));
             p.Do("wait 20", "click UI_WorldMap/UI/Common/Top_Right/PvPModeRight/btn_UserList", "wait 10");
             Assert.Contains("txt_Name \"Fre7230\"", p.Do("show UI_WorldMap/UI/Common/Center/PvPModeCenter"));
+            p.Do("stick -1 0 40", "wait 60");
+            string area = p.Do("show UI_WorldMap/UI/Common/Top_Left/PvPModeLeft/Frame");
+            Assert.Contains("Name \"Fre7230\"", area);
+            Assert.Contains("Label \"Score 0\"", area);
         }
 
         // Job 52: the player joins a party by the party panel's auto match (the other member's side through the server's
