@@ -175,13 +175,8 @@ namespace GameServer
         static void SendPortalWarp(Session s, Dictionary<string, string> departure, WorldMap_SM_Protocol reply)
         {
             int index = Tables.Int(departure, "INDEX");
-            Dictionary<string, string> arrival = Tables.Rows("World_Portal").FirstOrDefault(p => Tables.Int(p, "INDEX") == Tables.Int(departure, "TARGET_AREA")) ?? departure;
             Hero h = s.Hero;
-            Place p = h.Part<Place>();
-            p.Scene = Tables.Int(arrival, "SCENE_NUM");
-            p.Region = RegionOfScene(p.Scene);
-            h.X = Float(departure, "END_POSX");
-            h.Z = Float(departure, "END_POSZ");
+            PlaceThroughPortal(h, departure);
             ExpectArrival(h);
             s.Send(reply, w => w.SockAddr(Server.Address, Server.WorldPort).U32((uint)index));
         }
@@ -232,15 +227,20 @@ namespace GameServer
             Dictionary<string, string> portal = Tables.Rows("World_Portal").FirstOrDefault(o => Tables.Int(o, "INDEX") == portalIndex);
             if (portal == null)
                 return false;
+            PlaceThroughPortal(s.Hero, portal);
+            SendRegionWarp(s, reply, 0);
+            return true;
+        }
+
+        /// <summary>The hero put where a World_Portal row leads: its target row's scene (the row's own without one), at the row's END_POS.</summary>
+        static void PlaceThroughPortal(Hero h, Dictionary<string, string> portal)
+        {
             Dictionary<string, string> arrival = Tables.Rows("World_Portal").FirstOrDefault(o => Tables.Int(o, "INDEX") == Tables.Int(portal, "TARGET_AREA")) ?? portal;
-            Hero h = s.Hero;
             Place p = h.Part<Place>();
             p.Scene = Tables.Int(arrival, "SCENE_NUM");
             p.Region = RegionOfScene(p.Scene);
             h.X = Float(portal, "END_POSX");
             h.Z = Float(portal, "END_POSZ");
-            SendRegionWarp(s, reply, 0);
-            return true;
         }
 
         // ---- Waypoints ----
