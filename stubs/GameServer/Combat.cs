@@ -359,7 +359,9 @@ namespace GameServer
         // FIELD_CM_HERO_USE_QUICKSLOT (slot): the item the hero set in the slot (its bag's quick slot) is used: one fewer
         // (FIELD_SM_ITEM_COUNTCHANGED: item, change, count), its MaterialItem value (C17) heals the hero up to its full HP
         // (FIELD_SM_HERO_RECOVERHP to the field: object, amount, HP), and the slot is told again with the item's cool-down
-        // (C18, SM_HERO_QUICKSLOT_INFO). A slot without the item: the quick slot's error.
+        // (C18, SM_HERO_QUICKSLOT_INFO). An item with a status (C16, a buff of MMO_Buff: the talisman) holds the hero in
+        // that buff instead, its value C17, for its time (C15 seconds; FIELD_SM_USERBUFF to the field, ended by
+        // FIELD_SM_USERBUFF_END). A slot without the item: the quick slot's error.
         static void UseQuickSlot(Session s, PacketReader r)
         {
             if (s.Hero == null || !World.InField(s))
@@ -375,12 +377,36 @@ namespace GameServer
             int left = bag.AddCount(item, -1);
             Dictionary<string, string> row = Tables.Rows("MaterialItem").FirstOrDefault(x => Tables.Int(x, "C0") == (int)item);
             Place p = h.Part<Place>();
-            int healed = Math.Min(Tables.Int(row, "C17"), p.MaxHp - p.Hp);
+            int buff = Tables.Int(row, "C16");
+            int healed = buff > 0 ? 0 : Math.Min(Tables.Int(row, "C17"), p.MaxHp - p.Hp);
             p.Hp += healed;
             s.Send(WorldMap_SM_Protocol.FIELD_SM_ITEM_COUNTCHANGED, w => w.U32(item).I32(-1).U32((uint)left));
-            foreach (Session o in WithNeighbours(s))
-                o.Send(WorldMap_SM_Protocol.FIELD_SM_HERO_RECOVERHP, w => w.U32(World.ObjectId(h)).U32((uint)healed).U32((uint)p.Hp));
+            if (buff > 0)
+                Buff(s, buff, Tables.Int(row, "C15"), Tables.Int(row, "C17"));
+            else
+                foreach (Session o in WithNeighbours(s))
+                    o.Send(WorldMap_SM_Protocol.FIELD_SM_HERO_RECOVERHP, w => w.U32(World.ObjectId(h)).U32((uint)healed).U32((uint)p.Hp));
             s.Send(WorldMap_SM_Protocol.SM_HERO_QUICKSLOT_INFO, w => w.U16(slot).U32(left > 0 ? item : 0).U32((uint)Tables.Int(row, "C18")));
+        }
+
+        /// <summary>
+        /// The hero is held in a buff of MMO_Buff (its value first of ten) for so many seconds: shown to the field
+        /// (FIELD_SM_USERBUFF: the hero, its position, the buff, its time, ten values, the hero as its giver) and ended
+        /// when its time has run out (FIELD_SM_USERBUFF_END: the hero, the buff, the giver, no skill).
+        /// </summary>
+        public static void Buff(Session s, int buff, int seconds, float value)
+        {
+            Hero h = s.Hero;
+            uint id = World.ObjectId(h);
+            foreach (Session o in WithNeighbours(s))
+                o.Send(WorldMap_SM_Protocol.FIELD_SM_USERBUFF, w => w.U32(id).F32(h.X).F32(h.Z).F32(0f).F32(1f).U16(buff).U32((uint)seconds).F32(value).Zeros(36).U32(id));
+            Task.Delay(TimeSpan.FromSeconds(seconds)).ContinueWith(_ =>
+            {
+                lock (Server.Gate)
+                    if (!s.Closed && World.InField(s))
+                        foreach (Session o in WithNeighbours(s))
+                            o.Send(WorldMap_SM_Protocol.FIELD_SM_USERBUFF_END, w => w.U32(id).U16(buff).U32(id).U16(0));
+            });
         }
 
         // FIELD_CM_HERO_PKMODE (mode): the hero's PK mode, shown to the field.

@@ -380,6 +380,35 @@ namespace Game.Tests
             }
         }
 
+        // Job 17: the wolf's kill fills the transformation gauge (its EXP, the warrior's gauge of 40): the gauge button
+        // lights up and transforms the hero for the demon form's time. The empty second quick slot's button opens the
+        // bag's consumables, where the talisman (third, after the blessing and the potion) is set in the slot, whose
+        // button then holds the hero in the talisman's buff, one talisman fewer.
+        [Fact]
+        public void TheWolfsKillLetsTheHeroTransformAndTheTalismanOfTheQuickSlotHoldsItsBuff()
+        {
+            using (Player p = ToField_("7917", "Shaman17"))
+            {
+                const string Shinmu = "UI_WorldMap/UI/Common/Bottom_Right/UI_InGameShinmu/btn_Shinmu", Slot = "UI_WorldMap/UI/Common/Bottom_Right/UI_Buttons/Btn_ITEM_QUICK_SLOT2";
+                WorldMap_PC_Controller pc = WorldMap_FieldManager.instance.GetLocalPlayerController();
+                p.Do("wait 30", Attack, "wait 40", Attack);
+                Assert.True(p.Until(() => p.Active(Shinmu + "/effect_Ready")));
+                p.Do("click " + Shinmu);
+                Assert.True(p.Until(() => pc.buffState.CheckBuff(StateAttribute.DEMONFORM) && p.Active(Shinmu + "/effect_Active")));
+                lock (GameServer.Server.Gate)
+                    Assert.Equal(0, ServerHero("Shaman17").Part<GameServer.Demonform.Gauge>().Value);
+
+                p.Do("click " + Slot, "wait 20", "click InventoryManager(Clone)/Panel_Inven/Scroll View/ItemSlot(Clone)#3", "wait 2",
+                    "click InventoryManager(Clone)/Popup_Etc/Group_EtcItemInfo/Frame/BottomGroup_Btn/Btn_Equip");
+                Assert.True(p.Until(() => p.Do("show " + Slot).Contains("Icon sprite=icon_talisman")));
+                p.Do("wait 10", "click " + Slot);
+                Assert.True(p.Until(() => p.Do("show UI_WorldMap/UI/Common/Top_Left/UI_UserInfo/Buff/Frame").Contains("sprite=icon_talisman")));
+                Assert.True(pc.buffState.CheckTarlismanBuff());
+                lock (GameServer.Server.Gate)
+                    Assert.Equal(4, GameServer.Items.BagOf(ServerHero("Shaman17")).Count(51000000));
+            }
+        }
+
         // Job 20: the ore vein beside the entry (World_GimmickRP, World_Gimmick: a held gathering) offers its action button to the
         // hero in its trigger; a touch starts the hold, a move cancels it; touched again and held to its end, the vein is
         // gathered: its ore reaches the drop panel and the bag.
