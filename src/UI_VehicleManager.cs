@@ -205,8 +205,8 @@ public class UI_VehicleManager : MonoBehaviour
     }
 
     /// <summary>
-    /// When _itemNameChange is set the slot is renamed to the new ID, so later Find calls by ID,
-    /// including the reselect below, locate it under its new ID.
+    /// When _itemNameChange is set the slot is renamed to the new ID and selected under it, so later
+    /// Find calls by ID, including the reselect below, locate it under its new ID.
     /// </summary>
     public void UpdateItem(int _itemID, VehicleInfo _info, bool _itemNameChange = false)
     {
@@ -219,6 +219,7 @@ public class UI_VehicleManager : MonoBehaviour
         if (_itemNameChange)
         {
             item.name = _info.id.ToString();
+            selectVehicleID = _info.id;
         }
 
         UpdateVehicleStatus(item, _info);

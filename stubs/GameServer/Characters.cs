@@ -162,7 +162,7 @@ namespace GameServer
             World.LobbyEntered(s);
         }
 
-        /// <summary>A lobby hero record (CSPACKET_LOBBY_HEROINFO, 169 bytes): no guild, equipment, title, mount or costume.</summary>
+        /// <summary>A lobby hero record (CSPACKET_LOBBY_HEROINFO, 169 bytes): no guild, equipment, title or costume; the mount (Vehicle.cs).</summary>
         public static void HeroInfo(PacketWriter p, Hero h)
         {
             p.U32((uint)h.Id).WFixed(h.Name, 34).U32((uint)h.Class)
@@ -173,7 +173,7 @@ namespace GameServer
                 .U8(0)
                 .F32(h.X).F32(h.Z)
                 .F32(0).F32(1)
-                .U32(0).U32(0).U8(0)
+                .U32(0).U32(Vehicles.ChosenId(h)).U8(Vehicles.RidingFlag(h))
                 .U8(1)
                 .Zeros(16).Zeros(4);
         }

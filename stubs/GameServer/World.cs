@@ -747,7 +747,7 @@ namespace GameServer
             for (int i = 0; i < 3; i++)
                 w.U16(i < skills.Count ? skills[i] : 0);
             w.F32(h.X).F32(h.Z).F32(p.DirX).F32(p.DirZ).F32(MoveSpeed(h)).F32(1f);
-            w.U32(0).U32(0).U8(0).U8(0).Zeros(16).Zeros(4);
+            w.U32(0).U32(Vehicles.ChosenId(h)).U8(Vehicles.RidingFlag(h)).U8(0).Zeros(16).Zeros(4);
         }
 
         /// <summary>CSPACKET_HEROINFO_DETAIL: 107 bytes.</summary>
