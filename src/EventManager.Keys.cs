@@ -551,7 +551,7 @@ public partial class EventManager
         public const int CLOSE_DEFEAT_POPUP = 36;
         public const int CLOSE_DETAILITEM_POPUP = 37;
         public const int CLOSE_LEVELUP_POPUP = 40;
-        public const int Event = 70;
+        public const int Event = 3;    // the tooltips' main key (UI_Tooltip_TwoButton, _IconDesc, _Purple, _RandomBoss hear CommonEvent ids under it), which their senders (CommonMethod) name EventType.TOOLTIP
         public const int EVENT_GUILD = 5;    // the guild screen (eEventLocalObject.GuildManager), which the guild screen's other side names
         public const int Event_Info = 85;
         public const int EventType_World = 24;    // the market's events, as WorldMapLobby and UI_ItemObjectSlot raise them: (24, 112-128)

@@ -1765,6 +1765,9 @@ public class UI_Party_mmo : MonoBehaviour
         // Field -> Lobby : C->S 패킷
         WorldMap_PacketManager.instance.GoToLobby();
         WorldMap_PacketManager.instance.ChangeWorldMapScene(true);
+        // The lobby's region, as the first lobby entry keeps it: the lobby scene finds its scene type (and its name tags'
+        // manager) by the saved region, which still named the field.
+        PlayerPrefs.SetInt("RegionCode", GlobalUtil.GetApplicationLoaded_SceneInfo("Level_ComLobby_A").regionCode);
         CommonMethod.LoadLevel("Level_ComLobby_A", true);
     }
 

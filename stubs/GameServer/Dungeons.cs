@@ -229,8 +229,9 @@ namespace GameServer
         {
             Account account = s.Account;
             // Only a close after the check-out (the hero has left the world on this connection) leads to the single
-            // mode: a connection dropped in the lobby or field, or the web lobby's, is not followed by it.
-            if (account == null || account.Heroes.Count == 0 || Login.Expects(Channel.World, account) || (s.Hero != null && !account.Part<Mode>().Single))
+            // mode: a connection dropped in the lobby or field, or the web lobby's, is not followed by it; a field's
+            // check-out leads back to the town (Party.cs): single contents are entered from the lobby.
+            if (account == null || account.Heroes.Count == 0 || Login.Expects(Channel.World, account) || (s.Hero != null && !account.Part<Mode>().Single) || World.InField(s))
                 return;
             Mode mode = account.Part<Mode>();
             if (mode.Single)

@@ -57,6 +57,31 @@ namespace GameServer
         {
             Chat.PartyMembers = h => Of(h).Party?.Members.Where(m => m != h) ?? Enumerable.Empty<Hero>();
 
+            // The party panel's way back to the town (UI_Party_mmo.SendLobbyAccept): the field's check-out, then its connection
+            // closed with no warp announced; the check-in that follows is the town lobby's (at its start), for the account's hero (as the
+            // single mode's return takes it). The lobby scene made that connection itself and asks nothing after its
+            // check-in, so the check-in's result is followed by the lobby's info, as LOBBY_CM_LOBBYINFO answers it.
+            router.OnClose(Channel.World, s =>
+            {
+                Account account = s.Account;
+                if (account == null || account.Heroes.Count == 0 || s.Hero != null || !World.InField(s) || Login.Expects(Channel.World, account))
+                    return;
+                Login.ExpectCheckIn(Channel.World, account, back =>
+                {
+                    Hero h = back.Hero = account.Heroes[0];
+                    Place place = h.Part<Place>();
+                    place.Region = World.TownRegion;
+                    place.Scene = World.TownScene;
+                    h.X = World.TownX;
+                    h.Z = World.TownZ;
+                    back.Send(WorldMap_SM_Protocol.LOBBY_SM_ACCOUNT_CHECKIN, p => p.U16(0));
+                    byte[] info = new byte[8];
+                    BitConverter.GetBytes(info.Length).CopyTo(info, 0);
+                    BitConverter.GetBytes((uint)WorldMap_CM_Protocol.LOBBY_CM_LOBBYINFO).CopyTo(info, 4);
+                    router.world[(uint)WorldMap_CM_Protocol.LOBBY_CM_LOBBYINFO](back, new PacketReader(info));
+                });
+            });
+
             foreach (WorldMap_CM_Protocol id in new[] { WorldMap_CM_Protocol.LOBBY_CM_REQUEST_PARTY_MATCH, WorldMap_CM_Protocol.FIELD_CM_REQUEST_PARTY_MATCH })
                 router.On(id, (s, r) =>
                 {

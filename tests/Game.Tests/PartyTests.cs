@@ -177,5 +177,21 @@ namespace Game.Tests
             p.Do("click UI_WorldMap/UI/Common/PartyMove_AnswerBox/Frame/Action/Accept/spt_bg");
             Assert.True(p.Until(() => p.Scene == "Level_Field_A", 20000));
         }
+
+        [Fact]
+        public void ThePartyPanelsLobbyButtonTakesThePlayerFromTheFieldBackToTown()
+        {
+            using Player p = Player.ToLobby("7463", "Ludo");
+            p.Do("wait 10", "click LobbyUI/Btn_GoToField");
+            Assert.True(p.Until(() => p.Scene == "Level_Field_A" && WorldMap_FieldManager.instance.GetLocalPlayerController() != null, 20000));
+
+            // The lobby button asks by the common yes/no tooltip; its yes checks out of the field and loads the town, whose
+            // lobby connects and checks in (the stand-in server then sends the lobby's info).
+            p.Do("click " + Panel + "/Tab_Button/btn_party", "click " + Panel + "/Party_Info/Button_Group/btn_lobby");
+            Assert.True(p.Until(() => p.Active("UI_Common/Tooltip_TwoButton/SpriteFrame/ButtonOK")));
+            Assert.Contains("for the lobby?", p.Do("show UI_Common/Tooltip_TwoButton/SpriteFrame/LabelContent"));
+            p.Do("click UI_Common/Tooltip_TwoButton/SpriteFrame/ButtonOK");
+            Assert.True(p.Until(() => p.Scene == "Level_ComLobby_A" && p.Do("show UI_WorldMap/UI/NickNames").Contains("LabelNickName \"Ludo\""), 20000));
+        }
     }
 }
