@@ -396,7 +396,7 @@ public partial class EventManager
 
     public enum eEventIndexer
     {
-        UI3_GuildStrengthManagementPanel = 294,
+        UI3_GuildStrengthManagementPanel = 7,    // the guild strength panel's main key, as its scroll items and close button raise it (7)
     }
 
     public enum eEventKind

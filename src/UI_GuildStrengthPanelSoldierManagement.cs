@@ -31,8 +31,9 @@ public class UI_GuildStrengthPanelSoldierManagement : MonoBehaviour
     void RegisterEvent()
     {
         EventManager.EventObject event_object = EventManager.instance.CreateEventObject((int)eEventType.GuildStrengthManagement, (int)eEventGSM.Panel_Container, gameObject);
-        event_object.SetEventFunc(typeof(UI_GuildStrengthManagementManager).GetHashCode(), ((int)UI_GuildStrengthManagementManager.GuildStrenghTabType.Soldier).ToString(), EventOnPanel);
-        event_object.SetEventFunc(typeof(UI_GuildStrengthManagementManager).GetHashCode(), ("!" + (int)UI_GuildStrengthManagementManager.GuildStrenghTabType.Soldier).ToString(), EventOffPanel);
+        // Shown in the soldier tab's state (GuildStrengthState.Soldier, which the manager registers; the tab type's number names another state).
+        event_object.SetEventFunc(typeof(UI_GuildStrengthManagementManager).GetHashCode(), ((int)UI_GuildStrengthManagementManager.GuildStrengthState.Soldier).ToString(), EventOnPanel);
+        event_object.SetEventFunc(typeof(UI_GuildStrengthManagementManager).GetHashCode(), ("!" + (int)UI_GuildStrengthManagementManager.GuildStrengthState.Soldier).ToString(), EventOffPanel);
 
         event_object = EventManager.instance.CreateEventObject((int)eEventType.GuildStrengthManagement, (int)eEventGSM.Scroll_SoldierManagement, gameObject);
         event_object.SetEventFunc(typeof(UI_GuildStrengthManagementManager).GetHashCode(), ((int)UI_GuildStrengthManagementManager.ePanelMode_GuildStrengthManagement.OnPanel).ToString(), EventSetPanel);

@@ -334,10 +334,18 @@ namespace GameServer
                     .U64((ulong)me.Contribution).U64((ulong)me.Contribution).U64((ulong)me.Guild.Gold).U64((ulong)me.Guild.Seal));
             });
             // Job 43: strength. Units by id: [type, exp, level]; a member's injections add to a unit's exp, a level costs
-            // the guild 100 gold a level once the unit holds 100 exp a level, an unlock makes the unit at level 1.
+            // the guild 100 gold a level once the unit holds 100 exp a level, an unlock makes the unit at level 1. A guild
+            // holds the first unit of each kind of BaseInfo_WarUnit (tower, soldier, general) at level 1 from the start.
             router.On(WorldMap_CM_Protocol.CM_GUILD_TOWER_INFO, (s, r) =>
             {
                 GuildRecord g = Of(s.Hero).Guild;
+                if (g != null && g.Units.Count == 0)
+                    foreach (var kind in new[] { ("tower", GuildStrengthType.Tower), ("merc", GuildStrengthType.Soldier), ("mboss", GuildStrengthType.General) })
+                    {
+                        Dictionary<string, string> row = Tables.Rows("BaseInfo_WarUnit").FirstOrDefault(x => x["TYPE"] == kind.Item1);
+                        if (row != null)
+                            g.Units[Cell(row, 0)] = new[] { (int)kind.Item2, 0, 1 };
+                    }
                 s.Send(WorldMap_SM_Protocol.SM_GUILD_TOWER_INFO, w =>
                 {
                     w.U32((uint)(g == null ? 0 : Target(g, 3))).U32((uint)(g == null ? 0 : Target(g, 1))).U32((uint)(g == null ? 0 : Target(g, 2)));

@@ -72,5 +72,22 @@ namespace Game.Tests
             p.Do("wait 10", "click " + Raid);
             Assert.True(p.Until(() => p.Scene == "Level_GuildRaid_A" && WorldMap_FieldManager.instance?.GetLocalPlayerController() != null, 20000));
         }
+
+        [Fact]
+        public void AGuildMasterOpensTheGuildStrengthAndSetsTheTowerToGrow()
+        {
+            using Player p = ToGuildLobby("7464", "Tor", out GuildRecord towers);
+            // The shortcut bar's troops button asks the guild's units (BaseInfo_WarUnit's first tower, soldier and general at
+            // level 1); the main category opens the strength panel by its key, on the tower tab.
+            const string Row = "UI_GuildStrength/PanelTower/SpriteScrollViewFrame/Scroll View/Table/GuildStrengthItemTower(Clone)";
+            p.Do("click UI_WorldMap/UI/Lobby/UI_Shortcut_MMO/Frame/btn_GuildUnitManager");
+            Assert.True(p.Until(() => p.Active(Row)));
+            Assert.Contains("LabelLvName \"LV.01 Watchtower\"", p.Do("show UI_GuildStrength/PanelTower"));
+            // A master's long press on the tower makes it the guild's growth target.
+            p.Do("press " + Row, "wait 120", "release " + Row);
+            Assert.True(p.Until(() => p.Active(Row + "/GrowthTarget")));
+            lock (Server.Gate)
+                Assert.Equal(94301, towers.GrowTarget[(int)GuildStrengthType.Tower]);
+        }
     }
 }
