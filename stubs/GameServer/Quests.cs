@@ -62,6 +62,7 @@ namespace GameServer
             router.On(WorldMap_CM_Protocol.CM_ACHIEVEMENT_REWARD, AchievementReward);
             router.On(WorldMap_CM_Protocol.CM_ACHIEVEMENT_ALL_COMPLETE, AchievementAll);
             router.On(WorldMap_CM_Protocol.CM_TUTORIAL_SAVE, TutorialSave);
+            Combat.Killed += MonsterKilled;
         }
 
         public static QuestState Of(Hero hero)
@@ -239,6 +240,24 @@ namespace GameServer
                 return;
             q.Scrolls.Add(new QuestState.Scroll { Type = (uint)Tables.Int(row, "REPEAT_TYPE"), Id = (uint)questId });
             SendInfo(s);
+        }
+
+        // A monster struck dead (Combat.cs) counts for the killer's quests under way that name it (NPCID_CONDITION), up to
+        // their COUNT_CONDITION; the hero's quests are pushed (SM_QUEST_INFO) with the new value.
+        static void MonsterKilled(Session s, FieldMonster m)
+        {
+            bool counted = false;
+            foreach (QuestState.Quest quest in Of(s.Hero).Current)
+            {
+                Dictionary<string, string> row = QuestRow(quest.Id);
+                if (Tables.Int(row, "NPCID_CONDITION") == m.MonsterId && quest.Value < Math.Max(1, Tables.Int(row, "COUNT_CONDITION")))
+                {
+                    quest.Value++;
+                    counted = true;
+                }
+            }
+            if (counted)
+                SendInfo(s);
         }
 
         // Request_Quest_GiveUp: questID of a scroll quest, dropped.

@@ -245,6 +245,35 @@ namespace Game.Tests
             Assert.True(p.Until(() => p.Scene == Player.Lobby && WorldMapLobby.instance != null, 15000));
         }
 
+        // Quest dungeon (job 60): the story's two quests met by the field's cheat and handed in, the third (1003) is
+        // taken on; its slot's path-finder warps into its special map, where the hero's blows strike its wolf dead (the
+        // server counts the kill), the quest is handed in from its info, and the back key's leave goes back to town.
+        [Fact]
+        public void AQuestsSlotWarpsIntoItsDungeonWhereItIsMetHandedInAndLeftForTheTown()
+        {
+            using Player p = Player.ToLobby("7262", "Delver");
+            const string Slot = "UI_WorldMap/UI/Common/Left/UI_WorldQuest/ScrollView/Template(Clone)";
+            const string HandIn = "click UI_WorldMap/UI/Common/Center/UI_WorldQuest_Info/Buttons/btn_right";
+            const string Attack = "click UI_WorldMap/UI/Common/Bottom_Right/UI_Buttons/Btn_ATTACK";
+            p.Do("wait 10", "click LobbyUI/Btn_GoToField");
+            Assert.True(p.Until(() => p.Scene == "Level_Field_A" && WorldMap_FieldManager.instance.GetLocalPlayerController() != null, 20000));
+            foreach (string next in new[] { "On the road", "Into the hollow" })
+            {
+                p.Do("click UI_Chatting/Panel_Simple/Btn_Open", "type UI_Chatting/Panel_Detail/Input_Field @fillmaxquest 2", "wait 20",
+                    "click UI_Chatting/Panel_Detail/Btn_Close", "wait 10", "click " + Slot + "/Normal/btn_info", "wait 10", HandIn);
+                Assert.True(p.Until(() => p.Do("show " + Slot).Contains("lbl_title \"" + next + "\"")));
+            }
+            p.Do("click " + Slot);
+            Assert.True(p.Until(() => p.Scene == "Level_QuestDungeon_A" && WorldMap_FieldManager.instance.GetLocalPlayerController() != null, 15000));
+            p.Do("wait 60", Attack, "wait 40", Attack, "wait 40");
+            Assert.True(p.Until(() => p.Do("show " + Slot).Contains("lbl_progress \"Hunt the hollow wolf 1/1\"")));
+            p.Do("click " + Slot + "/Normal/btn_info", "wait 20", HandIn, "wait 40");
+            lock (Server.Gate)
+                Assert.Contains(1003u, State.HeroByName("Delver").Part<QuestState>().Done);
+            p.Do("key Escape", "wait 10", "click UI_Common/Popup_TitleTwoButton/Frame/SpriteFrame/ButtonOne");
+            Assert.True(p.Until(() => p.Scene == Player.Lobby && WorldMapLobby.instance != null, 15000));
+        }
+
         // Free battle (job 59): the hub's slot opens its info, whose reward button takes the first reward; the start
         // warps to the zone, whose user list shows the hero; walking out of the safe zone through its door (a trigger)
         // enters the fight area, whose panel shows the hero and its score.
