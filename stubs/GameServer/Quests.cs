@@ -1,4 +1,4 @@
-// Stand-in for the game server's quests (story and scroll quests, daily quests, achievements, the tutorial's saved step) and the login attendance it pushes: replies built from the request, the hero's quest state in memory and the tables MMO_Quest, Daily_Quest and Achieve in data/.
+// Stand-in for the game server's quests (story and scroll quests and the kills they count, daily quests, achievements, the tutorial's saved step) and the login attendance it pushes: replies built from the request, the hero's quest state in memory and the tables MMO_Quest, Daily_Quest and Achieve in data/.
 using System;
 using System.Collections.Generic;
 using System.Linq;
