@@ -117,8 +117,9 @@ namespace GameServer
             s.Hero = null;
         }
 
-        // A special map's portal (region code; the mine's is 100001, the quest dungeon's 100005 from a quest slot's path-finder): a region warp to the first area of that region in
-        // World_FieldArea (its scene, the area's middle), whose check-in World announces.
+        // A special map's portal (region code; the mine's is 100001, the quest dungeon's 100005 from a quest slot's
+        // path-finder): a region warp to the first area of that region in World_FieldArea (its scene, the area's
+        // middle), whose check-in World announces.
         static void SpecialMapWarp(Session s, PacketReader r)
         {
             int region = (int)r.U32();
