@@ -1,4 +1,4 @@
-// Stand-in for the game server's castle service (job 36): the castle auction of this run (a guild's bid on one castle of BaseInfo_Castle, paid from the guild's gold, ranked by its total), the castle's basic info and its give-up.
+// Stand-in for the game server's castle service (job 36): the castle auction of this run (a guild's bid on one castle of BaseInfo_Castle, paid from the guild's gold, ranked by its total), the castle's basic info and its give-up; the occupation war's board at the castle's entry and its points; a castle's hunting ground (the day's hunting score, its best hunters, the score reward by mail).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -21,8 +21,28 @@ namespace GameServer
         /// <summary>The guild that holds a castle, by castle id (none at the start).</summary>
         public static readonly Dictionary<uint, GuildRecord> Occupants = new Dictionary<uint, GuildRecord>();
 
-        // The auction's times, in seconds from now: bids for an hour, then the war's entry for half an hour.
-        const ulong AuctionLeft = 3600, EnterLeft = 1800, WarLeft = 7200;
+        /// <summary>
+        /// The auction's end: bids until then (an hour after the server's start, or GAMESERVER_CASTLE_AUCTION seconds); from
+        /// then the war's entry is open for EnterSeconds and the occupation war runs for WarSeconds.
+        /// </summary>
+        public static DateTime AuctionEnds = DateTime.UtcNow.AddSeconds(int.TryParse(Environment.GetEnvironmentVariable("GAMESERVER_CASTLE_AUCTION"), out int s) ? s : 3600);
+        const int EnterSeconds = 1800, WarSeconds = 3600;
+        /// <summary>The occupation war's points of the guilds, by castle (a monster killed in the castle during the war gives its EXP).</summary>
+        public static readonly Dictionary<uint, Dictionary<GuildRecord, ulong>> WarPoints = new Dictionary<uint, Dictionary<GuildRecord, ulong>>();
+
+        /// <summary>A hero's hunting in the castles: the score of the day by castle (a monster killed there gives its EXP), the score rewards taken.</summary>
+        public sealed class Hunt
+        {
+            public readonly Dictionary<uint, uint> Score = new Dictionary<uint, uint>();
+            public readonly HashSet<uint> Rewarded = new HashSet<uint>();
+        }
+
+        static ulong SecondsTo(DateTime t)
+        {
+            return (ulong)Math.Max(0, Math.Ceiling((t - DateTime.UtcNow).TotalSeconds));
+        }
+
+        static bool WarOn => DateTime.UtcNow >= AuctionEnds && DateTime.UtcNow < AuctionEnds.AddSeconds(WarSeconds);
 
         static GuildRecord GuildOf(Hero hero)
         {
@@ -73,7 +93,7 @@ namespace GameServer
                 GuildRecord g = GuildOf(s.Hero);
                 CastleBid mine = BidOf(g);
                 s.Send(WorldMap_SM_Protocol.SM_CASTLE_AUCTION_BASIC_INFO, w => w.U32(mine?.Castle ?? 0).U32(RankOf(mine))
-                    .U64(mine?.Gold ?? 0).U64((ulong)(g?.Gold ?? 0)).U64(AuctionLeft).U64(EnterLeft).U64(WarLeft));
+                    .U64(mine?.Gold ?? 0).U64((ulong)(g?.Gold ?? 0)).U64(SecondsTo(AuctionEnds)).U64(EnterSeconds).U64(SecondsTo(AuctionEnds.AddSeconds(EnterSeconds))));
             });
             router.On(WorldMap_CM_Protocol.CM_CASTLE_AUCTION_INFO, (s, r) =>
             {
@@ -133,6 +153,116 @@ namespace GameServer
                 Bids.Remove(mine);
                 g.Gold += (long)mine.Gold;
                 s.Send(WorldMap_SM_Protocol.SM_CASTLE_AUCTION_GIVEUP, w => w.U32(castle).U64((ulong)g.Gold));
+            });
+            router.On(WorldMap_CM_Protocol.CM_CASTLE_INFO, HuntingGround);
+            router.On(WorldMap_CM_Protocol.CM_CASTLE_REWARD, ScoreReward);
+            World.FieldEntered += WarInfoAtEntry;
+            Combat.Killed += Hunted;
+        }
+
+        // ---- The hunting ground ----
+
+        /// <summary>The heroes who hunted in a castle today, best score first.</summary>
+        static List<Hero> Hunters(uint castle)
+        {
+            return State.Heroes.Values.Where(h => h.Part<Hunt>().Score.TryGetValue(castle, out uint v) && v > 0)
+                .OrderByDescending(h => h.Part<Hunt>().Score[castle]).ToList();
+        }
+
+        // CM_CASTLE_INFO (region): the castle's owner (mark, name, master), the day's three best hunters (rank, name, score;
+        // empty rows after them), the hero's score and rank, its score again as the day's, whether its score reward is taken.
+        static void HuntingGround(Session s, PacketReader r)
+        {
+            uint castle = r.U32();
+            if (s.Hero == null || Row(castle) == null)
+            {
+                Error(s, WorldMap_CM_Protocol.CM_CASTLE_INFO, E_ERR_PACKET.ERR_CASTLE_NOT_EXISTS_TABLEDATA);
+                return;
+            }
+            Hunt hunt = s.Hero.Part<Hunt>();
+            hunt.Score.TryGetValue(castle, out uint score);
+            List<Hero> hunters = Hunters(castle);
+            Occupants.TryGetValue(castle, out GuildRecord holder);
+            s.Send(WorldMap_SM_Protocol.SM_CASTLE_INFO, w =>
+            {
+                w.U32(castle).U32((uint)(holder?.Mark ?? 0)).WFixed(holder?.Name ?? "", Packet_Encoder._RankGuildNameSize).WFixed(holder?.Master?.Name ?? "", Packet_Encoder._RankNickNameSize);
+                for (int i = 0; i < 3; i++)
+                    w.U8(i < hunters.Count ? i + 1 : 0).WFixed(i < hunters.Count ? hunters[i].Name : "", Packet_Encoder._RankNickNameSize)
+                        .U32(i < hunters.Count ? hunters[i].Part<Hunt>().Score[castle] : 0);
+                w.U32(score).U32((uint)(hunters.IndexOf(s.Hero) + 1)).U32(score).Bool(hunt.Rewarded.Contains(castle));
+            });
+        }
+
+        // CM_CASTLE_REWARD (region, type): the score reward of the day, once the score reaches the castle's NEED_SCORE: its
+        // goods (SCORE_REWARD_TYPE/ID/COUNT) come by mail; the reply says it is taken.
+        static void ScoreReward(Session s, PacketReader r)
+        {
+            uint castle = r.U32();
+            Dictionary<string, string> row = Row(castle);
+            if (s.Hero == null || row == null)
+            {
+                Error(s, WorldMap_CM_Protocol.CM_CASTLE_REWARD, E_ERR_PACKET.ERR_CASTLE_NOT_EXISTS_TABLEDATA);
+                return;
+            }
+            Hunt hunt = s.Hero.Part<Hunt>();
+            hunt.Score.TryGetValue(castle, out uint score);
+            if (score >= Tables.Int(row, "NEED_SCORE") && hunt.Rewarded.Add(castle))
+                Mail.Deliver(s.Hero, new Post { Sender = "GM", Box = 1, Message = "Castle", ItemType = Tables.Int(row, "SCORE_REWARD_TYPE"),
+                    ItemId = (uint)Tables.Int(row, "SCORE_REWARD_ID"), ItemValue = (uint)Tables.Int(row, "SCORE_REWARD_COUNT") });
+            s.Send(WorldMap_SM_Protocol.SM_CASTLE_REWARD, w => w.Bool(hunt.Rewarded.Contains(castle)));
+        }
+
+        /// <summary>A monster killed in a castle: its EXP to the hero's hunting score there, and during the war to its guild's war points.</summary>
+        static void Hunted(Session s, FieldMonster m)
+        {
+            uint castle = (uint)s.Hero.Part<Place>().Region;
+            if (Row(castle) == null)
+                return;
+            Hunt hunt = s.Hero.Part<Hunt>();
+            hunt.Score[castle] = (hunt.Score.TryGetValue(castle, out uint v) ? v : 0) + (uint)m.Exp;
+            GuildRecord g = GuildOf(s.Hero);
+            if (!WarOn || !WarGuilds(castle).Contains(g))
+                return;
+            Dictionary<GuildRecord, ulong> points = PointsOf(castle);
+            points[g] = (points.TryGetValue(g, out ulong p) ? p : 0) + (ulong)m.Exp;
+            foreach (Session o in Server.Sessions(Channel.World).Where(o => o.Hero != null && World.InField(o) && o.Hero.Part<Place>().Region == castle))
+                o.Send(WorldMap_SM_Protocol.SM_CASTLE_OCCUPY_WAR_POINT_CHANGE, w => w.U64((ulong)g.Id).WFixed(g.Name, Packet_Encoder._RankGuildNameSize).U64(points[g]));
+        }
+
+        // ---- The occupation war ----
+
+        /// <summary>The guilds of a castle's war: its bidders, best bid first, and the guild that holds it.</summary>
+        static List<GuildRecord> WarGuilds(uint castle)
+        {
+            List<GuildRecord> guilds = Ranked(castle).Select(b => b.Guild).ToList();
+            if (Occupants.TryGetValue(castle, out GuildRecord holder) && !guilds.Contains(holder))
+                guilds.Add(holder);
+            return guilds;
+        }
+
+        static Dictionary<GuildRecord, ulong> PointsOf(uint castle)
+        {
+            if (!WarPoints.TryGetValue(castle, out Dictionary<GuildRecord, ulong> points))
+                WarPoints[castle] = points = new Dictionary<GuildRecord, ulong>();
+            return points;
+        }
+
+        /// <summary>
+        /// A hero of a war's guild entering the castle while its war runs: the war's info (SM_CASTLE_OCCUPY_WAR_INFO: seconds to
+        /// its start, 0 now, and to its end; each guild's id, name and points), which the castle's board shows.
+        /// </summary>
+        static void WarInfoAtEntry(Session s)
+        {
+            uint castle = (uint)s.Hero.Part<Place>().Region;
+            List<GuildRecord> guilds = WarGuilds(castle);
+            if (Row(castle) == null || !WarOn || !guilds.Contains(GuildOf(s.Hero)))
+                return;
+            Dictionary<GuildRecord, ulong> points = PointsOf(castle);
+            s.Send(WorldMap_SM_Protocol.SM_CASTLE_OCCUPY_WAR_INFO, w =>
+            {
+                w.U64(0).U64(SecondsTo(AuctionEnds.AddSeconds(WarSeconds))).U16(guilds.Count);
+                foreach (GuildRecord g in guilds)
+                    w.U64((ulong)g.Id).WFixed(g.Name, Packet_Encoder._RankGuildNameSize).U64(points.TryGetValue(g, out ulong p) ? p : 0);
             });
         }
     }

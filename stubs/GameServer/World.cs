@@ -492,7 +492,11 @@ namespace GameServer
                 o.Send(WorldMap_SM_Protocol.FIELD_SM_ZONE_NEWHERO, w => HeroInfo(w, h));
                 o.Send(WorldMap_SM_Protocol.FIELD_SM_SECTOR_NEWOBJECT_HERO, w => ObjectInfo(w, h));
             }
+            FieldEntered?.Invoke(s);
         }
+
+        /// <summary>After a field's entry has been sent: what other areas push at the entry (Castle.cs: the occupation war's info).</summary>
+        public static event Action<Session> FieldEntered;
 
         /// <summary>The zone's info (its other heroes), then the sector's heroes and monsters.</summary>
         static void SendZone(Session s)
