@@ -25,7 +25,7 @@ namespace GameServer
         /// The auction's end: bids until then (an hour after the server's start, or GAMESERVER_CASTLE_AUCTION seconds); from
         /// then the war's entry is open for EnterSeconds and the occupation war runs for WarSeconds.
         /// </summary>
-        public static DateTime AuctionEnds = DateTime.UtcNow.AddSeconds(int.TryParse(Environment.GetEnvironmentVariable("GAMESERVER_CASTLE_AUCTION"), out int s) ? s : 3600);
+        public static DateTime AuctionEnds;
         const int EnterSeconds = 1800, WarSeconds = 3600;
         /// <summary>The occupation war's points of the guilds, by castle (a monster killed in the castle during the war gives its EXP).</summary>
         public static readonly Dictionary<uint, Dictionary<GuildRecord, ulong>> WarPoints = new Dictionary<uint, Dictionary<GuildRecord, ulong>>();
@@ -43,6 +43,12 @@ namespace GameServer
         }
 
         static bool WarOn => DateTime.UtcNow >= AuctionEnds && DateTime.UtcNow < AuctionEnds.AddSeconds(WarSeconds);
+
+        /// <summary>The castle a guild holds (0: none).</summary>
+        public static uint HeldBy(GuildRecord g)
+        {
+            return g == null ? 0 : Occupants.Where(o => o.Value == g).Select(o => o.Key).FirstOrDefault();
+        }
 
         static GuildRecord GuildOf(Hero hero)
         {
@@ -88,6 +94,7 @@ namespace GameServer
 
         public void Register(Router router)
         {
+            AuctionEnds = DateTime.UtcNow.AddSeconds(int.TryParse(Environment.GetEnvironmentVariable("GAMESERVER_CASTLE_AUCTION"), out int seconds) ? seconds : 3600);
             router.On(WorldMap_CM_Protocol.CM_CASTLE_AUCTION_BASIC_INFO, (s, r) =>
             {
                 GuildRecord g = GuildOf(s.Hero);

@@ -162,11 +162,10 @@ namespace GameServer
             World.LobbyEntered(s);
         }
 
-        /// <summary>A lobby hero record (CSPACKET_LOBBY_HEROINFO, 169 bytes): no guild, equipment, title, mount or costume.</summary>
+        /// <summary>A lobby hero record (CSPACKET_LOBBY_HEROINFO, 169 bytes): its guild; no equipment, title, mount or costume.</summary>
         public static void HeroInfo(PacketWriter p, Hero h)
         {
-            p.U32((uint)h.Id).WFixed(h.Name, 34).U32((uint)h.Class)
-                .WFixed("", 50).U32(0).U8(0).U32(0)
+            World.GuildFields(p.U32((uint)h.Id).WFixed(h.Name, 34).U32((uint)h.Class), h)
                 .U8(0).U8(0).U8(0)
                 .U16(h.Level)
                 .Zeros(16)

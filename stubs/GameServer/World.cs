@@ -744,7 +744,7 @@ namespace GameServer
         {
             Place p = h.Part<Place>();
             w.U32(ObjectId(h)).WFixed(h.Name, 34).U32((uint)h.Class).U32((uint)p.Hp).U32((uint)p.MaxHp);
-            w.WFixed("", 50).U32(0).U8(0).U32(0);
+            GuildFields(w, h);
             w.U8(0).U8(p.Dead ? 1 : 0).U8(p.PkMode).U8(0).U16(h.Level);
             w.Zeros(16).U8(0);
             List<int> skills = SelectSkills(h);
@@ -752,6 +752,13 @@ namespace GameServer
                 w.U16(i < skills.Count ? skills[i] : 0);
             w.F32(h.X).F32(h.Z).F32(p.DirX).F32(p.DirZ).F32(MoveSpeed(h)).F32(1f);
             w.U32(0).U32(0).U8(0).U8(0).Zeros(16).Zeros(4);
+        }
+
+        /// <summary>A hero record's guild: its name (50 bytes), mark, the hero's grade, the castle the guild holds.</summary>
+        public static PacketWriter GuildFields(PacketWriter w, Hero h)
+        {
+            GuildMember member = h.Part<GuildMember>();
+            return w.WFixed(member.Guild?.Name ?? "", 50).U32((uint)(member.Guild?.Mark ?? 0)).U8(member.Guild == null ? 0 : member.Grade).U32(Castle.HeldBy(member.Guild));
         }
 
         /// <summary>CSPACKET_HEROINFO_DETAIL: 107 bytes.</summary>
