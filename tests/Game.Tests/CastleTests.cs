@@ -1,9 +1,10 @@
+using System;
 using GameServer;
 using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The castle (job 36): the auction from the single-content hub, against the stand-in server.</summary>
+    /// <summary>The castle (job 36): the auction from the single-content hub, the hunting ground from the world map and the occupation war's board, against the stand-in server.</summary>
     public class CastleTests
     {
         const string Auction = "SupportManager/Castle_Auction/Panel/";
@@ -44,6 +45,61 @@ namespace Game.Tests
             Assert.Contains("lbl_Rank \"1\"", mine);
             lock (Server.Gate)
                 Assert.Equal(800, falcons.Gold);
+        }
+
+        [Fact]
+        public void TheHuntingGroundLeadsIntoTheCastleWhereTheWarsBoardRanksTheBiddingGuild()
+        {
+            using Player p = Player.ToLobby("7362", "Orsolya");
+            // Herons bid on the Castle of Dawn and the auction is over (job 36's bid, GuildLobbyTests' guild): the server's state.
+            CastleBid bid;
+            lock (Server.Gate)
+            {
+                Hero master = State.HeroByName("Orsolya");
+                GuildRecord herons = new GuildRecord { Id = State.NextId(), Name = "Herons", Master = master };
+                herons.Members.Add(master);
+                master.Part<GameServer.GuildMember>().Guild = herons;
+                Guild.Guilds.Add(herons);
+                Castle.Bids.Add(bid = new CastleBid { Castle = 100003, Guild = herons, Gold = 150 });
+                Castle.AuctionEnds = DateTime.UtcNow;
+            }
+            try
+            {
+                // From the field (the world map opens where a warp has put the hero), the world map's world view: the castle's
+                // mark asks for its hunting ground (no owner, the hero's score 0 of 40).
+                const string Map = "SupportManager/UI_WorldMap(Clone)/Camera", Ground = Map + "/HuntingGround/Center";
+                const string Mark = Map + "/MainWorld/ScrollPivot/MainTexture/WorldMapNode_World(Clone)/3/UI_WorldMapAreaItem(Clone)";
+                p.Do("wait 10", "click LobbyUI/Btn_GoToField");
+                Assert.True(p.Until(() => p.Scene == "Level_Field_A" && WorldMap_FieldManager.instance.GetLocalPlayerController() != null, 20000));
+                p.Do("wait 10", "click UI_WorldMap/UI/Common/Top_Right/UI_MiniMap/Map");
+                Assert.True(p.Until(() => p.Active(Map + "/Top/Info/WorldName")));
+                p.Do("click " + Map + "/Top/Info/WorldName");
+                Assert.True(p.Until(() => p.Active(Mark)));
+                p.Do("click " + Mark);
+                Assert.True(p.Until(() => p.Active(Ground + "/Right/ButtonSet/btn_Enter")));
+                string ground = p.Do("show " + Ground);
+                Assert.Contains("lbl_CastleName \"Castle of Dawn\"", ground);
+                Assert.Contains("lbl_GuildName \"No guild holds it\"", ground);
+                Assert.Contains("lbl_PointRewardValue \"0/40\"", ground);
+
+                // Enter: into the castle, where the war's board ranks the bidding guild; a wolf struck down counts to its points.
+                p.Do("click " + Ground + "/Right/ButtonSet/btn_Enter", "wait 3", "click UI_Common/Popup_TitleOneButton/Frame/SpriteFrame/ButtonOK");
+                Assert.True(p.Until(() => p.Scene == "Level_Castle_A" && p.Active("UI_WorldMap/UI/CastleOccupation/Rank/Frame/RankInfo/GuildInfo_01"), 20000));
+                Assert.Contains("txt_Name \"Herons\"", p.Do("show UI_WorldMap/UI/CastleOccupation/Rank"));
+                p.Do("wait 30", "click UI_WorldMap/UI/Common/Bottom_Right/UI_Buttons/Btn_ATTACK", "wait 40", "click UI_WorldMap/UI/Common/Bottom_Right/UI_Buttons/Btn_ATTACK");
+                Assert.True(p.Until(() => p.Do("show UI_WorldMap/UI/CastleOccupation/Rank").Contains("txt_Point \"40\"")));
+                Assert.Contains("Label \"Points 40\"", p.Do("show UI_WorldMap/UI/CastleOccupation/Rank/Frame/OccupationPoint"));
+                lock (Server.Gate)
+                    Assert.Equal(40u, State.HeroByName("Orsolya").Part<Castle.Hunt>().Score[100003]);
+            }
+            finally
+            {
+                lock (Server.Gate)
+                {
+                    Castle.Bids.Remove(bid);
+                    Castle.AuctionEnds = DateTime.UtcNow.AddHours(1);
+                }
+            }
         }
     }
 }
