@@ -30,7 +30,7 @@ namespace GameServer
         /// <summary>The occupation war's points of the guilds, by castle (a monster killed in the castle during the war gives its EXP).</summary>
         public static readonly Dictionary<uint, Dictionary<GuildRecord, ulong>> WarPoints = new Dictionary<uint, Dictionary<GuildRecord, ulong>>();
 
-        /// <summary>A hero's hunting in the castles: the score of the day by castle (a monster killed there gives its EXP), the score rewards taken.</summary>
+        /// <summary>A hero's hunting in the castles: the score of the day by castle (a monster killed there gives its EXP; one day is the run), the score rewards taken.</summary>
         public sealed class Hunt
         {
             public readonly Dictionary<uint, uint> Score = new Dictionary<uint, uint>();
