@@ -493,29 +493,32 @@ public partial class EventManager
         POPUP_NONE_BLOCK = 250,
     }
 
+    // The guild war screen's panels (UI_GuildWarPanelStatus, UI_GuildWarPanelDefenceAllocate, UI_GuildWarPanelSelectGeneral)
+    // name UI_GuildWarManager's events by these words: main key 8 (its UIEvent.CLASS, which also is SetDefAllocatePanel),
+    // each sub key the UIEvent the panel sends or hears.
     public static class eEventPerformer
     {
-        public const int GUILDWAR_MANAGER = 171;
-        public const int UI_GUILD_WAR_ALLOCATE_COMPLETE = 299;
-        public const int UI_GUILD_WAR_ALLOCATED_GENERAL = 300;
-        public const int UI_GUILD_WAR_ALLOCATED_TOWER = 301;
-        public const int UI_GUILD_WAR_AUTO_ALLOCATE = 302;
-        public const int UI_GUILD_WAR_FINISH = 303;
-        public const int UI_GUILD_WAR_MANAGER = 304;
-        public const int UI_GUILD_WAR_MERCENARY_SCROLL = 305;
-        public const int UI_GUILD_WAR_MERCENARY_SCROLL_ITEM = 306;
-        public const int UI_GUILD_WAR_PANEL = 307;
-        public const int UI_GUILD_WAR_PANEL_DEFENCE = 308;
-        public const int UI_GUILD_WAR_PANEL_DETAIL_ALLOCATED = 309;
-        public const int UI_GUILD_WAR_PANEL_DETAIL_ALLOCATED_ENEMY = 310;
-        public const int UI_GUILD_WAR_PANEL_SELECT_GENERAL = 311;
-        public const int UI_GUILD_WAR_PANEL_STATE = 312;
-        public const int UI_GUILD_WAR_PANEL_STATE_SWITCH = 313;
-        public const int UI_GUILD_WAR_PANEL_STATE_TIME = 314;
-        public const int UI_GUILD_WAR_POPUP_MERCENARY_SELECT = 315;
-        public const int UI_GUILD_WAR_REGISTERED_TOWER = 316;
-        public const int UI_GUILD_WAR_STATE_CHANGE = 317;
-        public const int UI_GUILD_WAR_SWITCH_GUILD = 318;
+        public const int GUILDWAR_MANAGER = 8;
+        public const int UI_GUILD_WAR_ALLOCATE_COMPLETE = 13;    // SettingComplete
+        public const int UI_GUILD_WAR_ALLOCATED_GENERAL = 19;    // MyOpenSelectGeneralPanel (the slot's index)
+        public const int UI_GUILD_WAR_ALLOCATED_TOWER = 10;    // what UI_GuildWarAllocatedTower sends (8, 10)
+        public const int UI_GUILD_WAR_AUTO_ALLOCATE = 14;    // AutoAllocate
+        public const int UI_GUILD_WAR_FINISH = 0;    // ClickedFinishGuildWar
+        public const int UI_GUILD_WAR_MANAGER = 16;    // ClickedChangeAllocateType
+        public const int UI_GUILD_WAR_MERCENARY_SCROLL = 22;    // EventDescisionGeneral
+        public const int UI_GUILD_WAR_MERCENARY_SCROLL_ITEM = 21;    // MyCloseSelectGeneralPanel
+        public const int UI_GUILD_WAR_PANEL = 38;    // ChangeStatus
+        public const int UI_GUILD_WAR_PANEL_DEFENCE = 24;    // AllocatePanelCloseButton
+        public const int UI_GUILD_WAR_PANEL_DETAIL_ALLOCATED = 34;    // ClickedOpenPanel_My
+        public const int UI_GUILD_WAR_PANEL_DETAIL_ALLOCATED_ENEMY = 35;    // ClickedOpenPanel_Enemy
+        public const int UI_GUILD_WAR_PANEL_SELECT_GENERAL = 15;    // EventSetGeneralPanel
+        public const int UI_GUILD_WAR_PANEL_STATE = 4;    // SetWarField
+        public const int UI_GUILD_WAR_PANEL_STATE_SWITCH = 3;    // ChangeField
+        public const int UI_GUILD_WAR_PANEL_STATE_TIME = 5;    // SetDateTime
+        public const int UI_GUILD_WAR_POPUP_MERCENARY_SELECT = 15;    // EventSetGeneralPanel
+        public const int UI_GUILD_WAR_REGISTERED_TOWER = 12;    // PreparedTowerClicked (the tower's index)
+        public const int UI_GUILD_WAR_STATE_CHANGE = 6;    // GuildWarReady
+        public const int UI_GUILD_WAR_SWITCH_GUILD = 2;    // ClickedChangeField
     }
 
     public enum eEventRegister
@@ -635,11 +638,12 @@ public partial class EventManager
 
     public enum eUIEvent
     {
-        GuildWar_UI_ClosePanelCombatSituation = 172,
-        GuildWar_UI_PanelBattleField = 173,
-        GuildWar_UI_PanelCombatSituation = 174,
-        GuildWar_UI_PanelField = 175,
-        GuildWar_UI_PanelInvation = 176,
+        // The guild war screen's field and combat panels: UI_GuildWarManager's UIEvent sub keys (main key 8).
+        GuildWar_UI_ClosePanelCombatSituation = 36,    // CombatSituationPanelCloseButton
+        GuildWar_UI_PanelBattleField = 4,    // SetWarField
+        GuildWar_UI_PanelCombatSituation = 38,    // ChangeStatus
+        GuildWar_UI_PanelField = 3,    // ChangeField
+        GuildWar_UI_PanelInvation = 37,    // Invansion
         TUTORIAL_UI_HERO = 291,
         TUTORIAL_UPGRADE_UI_HERO = 292,
         UI_HERO_CHANGE_PANEL_1 = 319,

@@ -422,9 +422,9 @@ public static class UI_GuildWarData
         if (dic_mercenary == null)
         {
             dic_mercenary = new Dictionary<GuildStrengthType, List<Mercenary>>();
-            // One list per type from General to Tower, so every type in that range can be indexed
-            // without a key check.
-            for (int i = (int)GuildStrengthType.General; i <= (int)GuildStrengthType.Tower; ++i)
+            // One list per type from General to Soldier (General, Tower, Soldier), so every type can be
+            // indexed without a key check.
+            for (int i = (int)GuildStrengthType.General; i <= (int)GuildStrengthType.Soldier; ++i)
                 dic_mercenary.Add((GuildStrengthType)i, new List<Mercenary>());
         }
         else
@@ -443,7 +443,7 @@ public static class UI_GuildWarData
         if (dic_oppenent_mercenary == null)
         {
             dic_oppenent_mercenary = new Dictionary<GuildStrengthType, List<Mercenary>>();
-            for (int i = (int)GuildStrengthType.General; i <= (int)GuildStrengthType.Tower; ++i)
+            for (int i = (int)GuildStrengthType.General; i <= (int)GuildStrengthType.Soldier; ++i)
                 dic_oppenent_mercenary.Add((GuildStrengthType)i, new List<Mercenary>());
         }
         else
@@ -462,7 +462,7 @@ public static class UI_GuildWarData
         if (dic_selected_prepared_mercenary == null)
         {
             dic_selected_prepared_mercenary = new Dictionary<GuildStrengthType, Mercenary>();
-            for (int i = (int)GuildStrengthType.General; i <= (int)GuildStrengthType.Tower; ++i)
+            for (int i = (int)GuildStrengthType.General; i <= (int)GuildStrengthType.Soldier; ++i)
                 dic_selected_prepared_mercenary.Add((GuildStrengthType)i, null);
         }
 
@@ -486,7 +486,7 @@ public static class UI_GuildWarData
         if (dic_mercenary == null)
         {
             dic_mercenary = new Dictionary<GuildStrengthType, List<Mercenary>>();
-            for (int i = (int)GuildStrengthType.General; i <= (int)GuildStrengthType.Tower; ++i)
+            for (int i = (int)GuildStrengthType.General; i <= (int)GuildStrengthType.Soldier; ++i)
                 dic_mercenary.Add((GuildStrengthType)i, new List<Mercenary>());
         }
         else

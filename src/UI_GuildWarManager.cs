@@ -53,9 +53,12 @@ public class UI_GuildWarManager : MonoBehaviour
 		public const int SET_PANEL_OPPONENT = (int)UIState.Enemy_allocate;
 		public const int TOWER_LIST = (int)UIState.DefAllocate_Tower;
 		public const int MERCENARY_LIST = (int)UIState.DefAllocate_Soldier;
-		public const int REGISTERED_NO = (int)UIState.DefAllocate_Maintenance;
-		public const int START_WAR = (int)UIState.DefAllocate_Battle;
-		public const int SET_PANEL_STATUS = (int)UIState.CombatSituationPanel_Open;
+		// The defence panel shows the master's setup buttons under START_WAR and hides them under REGISTERED_NO:
+		// the setup is the maintenance's (this manager takes it then only), the battle's panel is read-only.
+		public const int REGISTERED_NO = (int)UIState.DefAllocate_Battle;
+		public const int START_WAR = (int)UIState.DefAllocate_Maintenance;
+		// The status bar (UI_GuildWarPanelStatus) is filled while the screen is open, not only with the combat situation.
+		public const int SET_PANEL_STATUS = (int)UIState.IsOpen;
 		public const int GET_AUTHORITY = (int)UIState.GuildLeader;
 	}
 

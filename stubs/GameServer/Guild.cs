@@ -39,6 +39,8 @@ namespace GameServer
         /// <summary>The last war's result (CSPACKET_Guild_War_History): the opponent, then stars and destroyed of each side.</summary>
         public GuildRecord LastOpponent;
         public int LastStars, LastDestroy, LastOpponentStars, LastOpponentDestroy;
+        /// <summary>The last war's rewards to the guild: exp, gold, seal (GuildWar.Rewards).</summary>
+        public long[] LastRewards = new long[3];
         public readonly List<uint> RaidsUnlocked = new List<uint>();
         public uint RaidOpen;
         public long RaidEnd;
@@ -414,11 +416,15 @@ namespace GameServer
             {
                 GuildRecord g = Of(s.Hero).Guild;
                 long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-                s.Send(WorldMap_SM_Protocol.SM_GUILD_WAR_STATUS, w => w.U32((uint)(g?.WarState ?? 0)).U64((ulong)now).U64((ulong)(now + 86400)));
+                GuildWar.Tick(g);
+                // A war's own start and end (the tower setup counts down to the start, the battle to the end); else a day from now.
+                bool war = g != null && g.Opponent != null && g.WarEnd > 0;
+                s.Send(WorldMap_SM_Protocol.SM_GUILD_WAR_STATUS, w => w.U32((uint)(g?.WarState ?? 0)).U64((ulong)(war ? g.WarStart : now)).U64((ulong)(war ? g.WarEnd : now + 86400)));
             });
 
             // Job 44, the master's side: the members sent to the war (the participation panel). The war is matched at once
-            // with another guild of this run (the first one), both in battle for an hour; with none the guild waits.
+            // with another guild of this run (the first one): both set up their towers (maintenance, GuildWar.MaintenanceSeconds),
+            // then are in battle for an hour; with none the guild waits. Each side's defence is BaseInfo_WarUnit's (GuildWar.Prepare).
             router.On(WorldMap_CM_Protocol.CM_GUILD_WAR_PARTICIPATION, (s, r) =>
             {
                 GuildRecord g = Of(s.Hero).Guild;
@@ -430,14 +436,16 @@ namespace GameServer
                 g.WarMembers.AddRange(g.Members.Where(m => ids.Contains(m.Id)));
                 g.Attacks.Clear();
                 g.Opponent = Guilds.FirstOrDefault(o => o != g && o.Members.Count > 0);
-                g.WarStart = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+                g.WarStart = DateTimeOffset.UtcNow.ToUnixTimeSeconds() + GuildWar.MaintenanceSeconds;
                 g.WarEnd = g.WarStart + 3600;
-                g.WarState = g.Opponent == null ? 3 : 7;
+                g.WarState = g.Opponent == null ? 3 : 5;
                 if (g.Opponent != null)
                 {
                     GuildRecord o = g.Opponent;
                     o.Opponent = g;
-                    o.WarState = 7;
+                    o.WarState = 5;
+                    GuildWar.Prepare(g);
+                    GuildWar.Prepare(o);
                     (o.WarStart, o.WarEnd) = (g.WarStart, g.WarEnd);
                     o.Attacks.Clear();
                     if (o.WarMembers.Count == 0)
@@ -450,6 +458,7 @@ namespace GameServer
                 GuildRecord g = Of(s.Hero).Guild;
                 if (g == null)
                     return;
+                GuildWar.Tick(g);
                 s.Send(WorldMap_SM_Protocol.SM_GUILD_WAR_PARTICIPATION_INFO, w => WarInfo(w, g));
             });
             // The towers set for the war's defence (slot, type, unit id), kept as sent.
@@ -468,22 +477,29 @@ namespace GameServer
                     Settings(w, g);
                 });
             });
-            // An attack's end (the battle scene's result): it is kept; when each of the war's members has attacked once,
-            // the war ends for both guilds (more stars, then more destroyed, wins) and its result is kept.
+            // An attack's end (the battle scene's result): its stars are the score the client reports, its destroyed rate the
+            // share of the six towers it reports destroyed; the attacker gets System_Variable's gold a star. It is kept; when
+            // each of the war's members has attacked once, the war ends for both guilds (more stars, then more destroyed,
+            // wins) and its result is kept.
             router.On(WorldMap_CM_Protocol.CM_GUILD_WAR_BATTLE_RESULT, (s, r) =>
             {
                 GuildRecord g = Of(s.Hero).Guild;
                 string enemy = r.WCounted();
-                uint score = r.U32(), guard = r.U32(), tower = r.U32();
+                // The client sends its destroyed towers in the first count (destroyGuard), its destroyed generals in the next.
+                uint score = r.U32(), towers = r.U32();
                 r.U32();
-                int success = r.U16();
+                r.U32();
+                r.U16();
                 if (g == null || g.WarState != 7)
                     return;
-                int star = success != 0 ? 3 : (int)Math.Min(2, score / 100);
-                int destroy = success != 0 ? 10000 : (int)Math.Min(9999, (guard + tower) * 1000);
+                int star = (int)Math.Min(3, score);
+                int destroy = (int)Math.Min(10000, towers * 10000 / 6);
+                long gold = (long)star * GuildWar.Reward("Guild_War_Attack_Gold");
+                s.Hero.Goods[(int)WealthType.Gold] = Gold(s.Hero) + gold;
                 g.Attacks.Add((s.Hero, enemy, star, destroy));
+                GuildWar.UnderAttack.RemoveWhere(h => h.Name == enemy);
                 s.Send(WorldMap_SM_Protocol.SM_GUILD_WAR_BATTLE_RESULT, w => w.U32((uint)star).U32((uint)destroy)
-                    .U64(0).U64(0).U64(0).U64(0).U64(0).U64(0));
+                    .U64(0).U64((ulong)gold).U64(0).U64(0).U64((ulong)gold).U64(0));
                 if (g.WarMembers.All(m => g.Attacks.Any(a => a.attacker == m)))
                     EndWar(g);
             });
@@ -572,6 +588,7 @@ namespace GameServer
                 x.WarCount++;
                 if (sx > sy || (sx == sy && dx > dy))
                     x.WarWins++;
+                GuildWar.Rewards(x, sx > sy || (sx == sy && dx > dy));
                 x.LastOpponent = y;
                 (x.LastStars, x.LastDestroy, x.LastOpponentStars, x.LastOpponentDestroy) = (sx, dx, sy, dy);
             }
@@ -586,7 +603,7 @@ namespace GameServer
             w.U64((ulong)(o?.Id ?? 0)).WCounted(o?.Name).U32((uint)(o?.Mark ?? 0)).WCounted(m?.Name).U32((uint)(m?.Class ?? 0)).U32((uint)(m?.Level ?? 0))
                 .U32((uint)g.LastStars).U32((uint)g.LastDestroy).U32((uint)wins).U32((uint)g.LastStars)
                 .U32((uint)g.LastOpponentStars).U32((uint)g.LastOpponentDestroy).U32((uint)oWins).U32((uint)g.LastOpponentStars)
-                .U64(0).U64(0).U64(0);
+                .U64((ulong)g.LastRewards[0]).U64((ulong)g.LastRewards[1]).U64((ulong)g.LastRewards[2]);
         }
 
         /// <summary>Receive_Guild_War_Participation(_Info): the state, the last result, the match, then each side's summary, members, units, towers and attack count.</summary>
@@ -609,12 +626,12 @@ namespace GameServer
             w.U16(members.Count);
             foreach (Hero h in members)
             {
-                // The attacks this member made (at most two), and whether it defends (every member of the war does).
+                // The attacks this member made (at most two), and whether it is defending (under an attack now: DEFENSE, 1).
                 var made = g.Attacks.Where(a => a.attacker == h).Take(2).ToList();
                 w.U64((ulong)h.Id).WCounted(h.Name).U64((ulong)h.Id).U32((uint)h.Class).U32((uint)h.Level).U32((uint)(100 * h.Level)).U32((uint)Of(h).Grade).U32(0);
                 for (int i = 0; i < 2; i++)
                     w.WCounted(i < made.Count ? made[i].defender : "").U16(i < made.Count ? made[i].star : 0).U32((uint)(i < made.Count ? made[i].destroy : 0));
-                w.U32((uint)made.Count).U16(1);
+                w.U32((uint)made.Count).U16(GuildWar.UnderAttack.Contains(h) ? 1 : 0);
             }
             Units(w, g);
             Settings(w, g);
@@ -750,6 +767,7 @@ namespace GameServer
                     .U32(0).U32(0).U32(0).WCounted("").WCounted("").WCounted("").U32(0).U32(0).U8(0).U32(0).U32(0).U32(0).U64(0).U32(0).U32(0).U64(0).U64(0).U32(0);
                 return;
             }
+            GuildWar.Tick(g);
             Hero master = g.Master;
             w.U64((ulong)g.Id).U64((ulong)master.Id).WCounted(master.Name).U32((uint)master.Class).U32((uint)master.Level).U32(0)
                 .WCounted(g.Name).U64((ulong)g.Exp).U64((ulong)g.Exp).U32((uint)g.Level).U32(Rank(g)).U32(Rank(g)).U64((ulong)g.Gold).U64((ulong)g.Seal)
@@ -780,7 +798,7 @@ namespace GameServer
                 MemberInfo(w, g, h);
         }
 
-        static void Units(PacketWriter w, GuildRecord g)
+        internal static void Units(PacketWriter w, GuildRecord g)
         {
             w.U16(g?.Units.Count ?? 0);
             if (g != null)
@@ -788,7 +806,7 @@ namespace GameServer
                     w.U32((uint)u.Key).U32((uint)u.Value[0]).U32((uint)u.Value[1]).U32((uint)u.Value[2]);
         }
 
-        static void Settings(PacketWriter w, GuildRecord g)
+        internal static void Settings(PacketWriter w, GuildRecord g)
         {
             w.U16(g?.WarSettings.Count ?? 0);
             if (g != null)

@@ -72,5 +72,63 @@ namespace Game.Tests
             p.Do("wait 10", "click " + Raid);
             Assert.True(p.Until(() => p.Scene == "Level_GuildRaid_A" && WorldMap_FieldManager.instance?.GetLocalPlayerController() != null, 20000));
         }
+
+        [Fact]
+        public void AMasterSetsUpHisTowersAttacksAndSeesTheWarsResult()
+        {
+            using Player p = ToGuildLobby("7444", "Gal", out GuildRecord gauls);
+            // The war as the participation leaves it (GuildTests): matched with Romans, another guild of this run, each
+            // side's defence BaseInfo_WarUnit's; a few seconds of tower setup (maintenance), then the battle.
+            lock (Server.Gate)
+            {
+                Hero cae = new Hero { Id = State.NextId(), Name = "Cae", Class = 10101001, Level = 3 };
+                State.Heroes[cae.Id] = cae;
+                GuildRecord romans = new GuildRecord { Id = State.NextId(), Name = "Romans", Master = cae };
+                romans.Members.Add(cae);
+                cae.Part<GameServer.GuildMember>().Guild = romans;
+                Guild.Guilds.Add(romans);
+                long start = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 6;
+                foreach ((GuildRecord g, GuildRecord o) in new[] { (gauls, romans), (romans, gauls) })
+                {
+                    (g.Opponent, g.WarState, g.WarStart, g.WarEnd) = (o, 5, start, start + 3600);
+                    g.WarMembers.Add(g.Master);
+                    GuildWar.Prepare(g);
+                }
+            }
+            const string War = "UI Root/GuildWar/";
+            p.Do("wait 30", "click UI_WorldMap/UI/Lobby/UI_Shortcut_MMO/Frame/btn_GuildWar");
+            Assert.True(p.Until(() => p.Scene == "GuildSetting" && p.Active(War + "PanelStatus"), 15000));
+            Assert.Contains("\"Romans\"", p.Do("show " + War + "PanelStatus/EnemyGuild"));
+
+            // Set up the towers (the master's own defence in the maintenance): random allocation, then save; the server keeps it.
+            p.Do("click " + War + "PanelStatus/MyGuildEncampmentButton");
+            Assert.True(p.Until(() => p.Active(War + "PanelDefenceAllocate/ButtonRandomAllocate")));
+            p.Do("click " + War + "PanelDefenceAllocate/ButtonRandomAllocate", "wait 2", "click " + War + "PanelDefenceAllocate/ButtonSettingComplete");
+            Assert.True(p.Until(() => { lock (Server.Gate) return gauls.WarSettings.Exists(x => x[1] == 1 && x[2] == int.MaxValue - 1); }));
+            p.Do("click " + War + "PanelDefenceAllocate/ButtonClose");
+
+            // The battle (the clock passes the start): the opponent's row on the battlefield, its combat situation, the attack.
+            Assert.True(p.Until(() => GuildData.GuildWarState() == GuildWarState.BATTLE, 15000));
+            const string Enemy = War + "PanelBattleField/EnumyScrollView/GuildWarFieldScrollViewItem(Clone)/Point1/GuildWarFieldUserInfo(Clone)";
+            Assert.True(p.Until(() => p.Active(Enemy)));
+            p.Do("click " + Enemy, "wait 2", "click " + War + "PanelCombatSituation/CombatButton");
+            Assert.True(p.Until(() => p.Scene == "GuildWar" && InGameManager.instance != null, 15000));
+
+            // The fight is not rebuilt: its end, as the rules' score check calls it (all destroyed: 3 stars). The server takes
+            // the reported stars, pays System_Variable's gold a star, and ends the war (each member attacked once).
+            InGameManager.instance.SetScore(3);
+            InGameManager.instance.GameFinish(StageResult.Success);
+            Assert.True(p.Until(() => { lock (Server.Gate) return (gauls.WarState, gauls.WarWins, gauls.LastStars) == (8, 1, 3); }));
+            Assert.True(p.Until(() => p.Active("UI_InGame/UI/UI_InGameResultGuildWar(Clone)/btn_exit"), 15000));
+            p.Do("click UI_InGame/UI/UI_InGameResultGuildWar(Clone)/btn_exit");
+            Assert.True(p.Until(() => p.Scene == "Level_GuildLobby_A" && WorldMapLobby.instance?.GetLocalPlayerController() != null, 20000));
+
+            // The result: the lobby's war button opens the last war's panel, the win's rewards (System_Variable 9102-9104).
+            p.Do("wait 10", "click UI_WorldMap/UI/Lobby/UI_Shortcut_MMO/Frame/btn_GuildWar");
+            Assert.True(p.Until(() => p.Active("UI_GuildLobby/PanelGuildReward/Reward/Gold")));
+            string result = p.Do("show UI_GuildLobby/PanelGuildReward");
+            Assert.Contains("\"Romans\"", result);
+            Assert.Contains("Label \"500\"", result);
+        }
     }
 }

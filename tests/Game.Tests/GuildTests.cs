@@ -145,15 +145,15 @@ namespace Game.Tests
                 "type " + Screen + "/CreateGuild/GuildInfo/Input Vikings", "click " + Screen + "/CreateGuild/CreateButton");
             Assert.True(p.Until(() => p.Active(Bar + "btn_GuildWar_Participation")));
 
-            // The participation panel: all members (System_Variable's war size, 1), then the decision; the server matches the war with another guild: both in battle.
+            // The participation panel: all members (System_Variable's war size, 1), then the decision; the server matches the war with another guild: both set up their towers (maintenance).
             p.Do("click " + Bar + "btn_GuildWar_Participation");
             Assert.True(p.Until(() => p.Active("UI_GuildLobby/PanelParticipation/ScrollView/GuildLobbyScrollItemParticipation(Clone)")));
             p.Do("click UI_GuildLobby/PanelParticipation/AllSelectButton", "wait 2", "click UI_GuildLobby/PanelParticipation/SpriteFrame/DecisionButton");
-            Assert.True(p.Until(() => GuildData.GuildWarState() == GuildWarState.BATTLE && !p.Active("UI_GuildLobby/PanelParticipation")));
+            Assert.True(p.Until(() => GuildData.GuildWarState() == GuildWarState.MAINTENANCE && !p.Active("UI_GuildLobby/PanelParticipation")));
             lock (Server.Gate)
             {
                 GuildRecord vikings = Guild.Guilds.Find(g => g.Name == "Vikings");
-                Assert.Equal(7, vikings.Opponent.WarState);
+                Assert.Equal(5, vikings.Opponent.WarState);
                 Assert.Equal(new[] { "Vik" }, vikings.WarMembers.ConvertAll(h => h.Name));
             }
         }
