@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The guild lobby's jobs (42's donation and attendance, 45's raid): a guild master goes from the town to the guild lobby.</summary>
+    /// <summary>The guild lobby's jobs (42's donation and attendance, 44's war, 45's raid): a guild master goes from the town to the guild lobby.</summary>
     public class GuildLobbyTests
     {
         const string Raid = "UI_WorldMap/UI/Panel_Dungeon/Frame/Slot_Panel/RaidView/Slot(Clone)";
