@@ -44,20 +44,14 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A guild's defence before its first war: each BaseInfo_WarUnit row is a unit of level 1 (tower, merc, mboss),
-        /// and the six tower slots hold the first tower and the first soldier, the first general slot the first general.
+        /// A guild's defence before its first war: its units (Guild.FirstUnits: BaseInfo_WarUnit's first tower, soldier and
+        /// general), the tower and the soldier in each of the six tower slots, the general in the first general slot.
         /// </summary>
         public static void Prepare(GuildRecord g)
         {
             if (g == null || g.WarSettings.Any(x => x[1] == 2))
                 return;
-            foreach (Dictionary<string, string> row in Tables.Rows("BaseInfo_WarUnit"))
-            {
-                int type = Array.IndexOf(new[] { "", "mboss", "tower", "merc" }, row.GetValueOrDefault("TYPE"));
-                int id = Tables.Int(row, "ID");
-                if (type > 0 && !g.Units.ContainsKey(id))
-                    g.Units[id] = new[] { type, 0, 1 };
-            }
+            Guild.FirstUnits(g);
             int First(int type) => g.Units.Where(u => u.Value[0] == type).Select(u => u.Key).DefaultIfEmpty(0).Min();
             for (int slot = 1; slot <= Towers; slot++)
             {
