@@ -1,4 +1,4 @@
-// Stand-in for the game server's events: the hot-time buffs, event buttons and event board it pushes at login (a login event whose missions a hero claims, a server-kill event counting the run's field kills), coupons; replies built from the request, the per-run state and a small operator set-up kept here.
+// Stand-in for the game server's events: the hot-time buffs, event buttons and event board it pushes at login (a login event whose missions a hero claims, a server-kill event counting the run's field kills, a roulette), coupons; replies built from the request, the per-run state and a small operator set-up kept here.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -24,9 +24,13 @@ namespace GameServer
         }
 
         // The event board's events (eEventBoardType): a login event (1060) whose missions count the account's login days,
-        // and a server-kill event (1040) counting the monsters the run's heroes kill in the field.
-        const uint LoginEvent = 1, ServerKillEvent = 2;
-        static readonly (uint Id, uint Type, string Title)[] s_Events = { (LoginEvent, 1060, "EVENT_LOGIN_TITLE"), (ServerKillEvent, 1040, "EVENT_SERVERKILL_TITLE") };
+        // a server-kill event (1040) counting the monsters the run's heroes kill in the field, and a roulette (1100: its
+        // wheel and point exchange are the rows of Event_Roulette_kr).
+        const uint LoginEvent = 1, ServerKillEvent = 2, RouletteEvent = 3;
+        static readonly (uint Id, uint Type, string Title)[] s_Events = { (LoginEvent, 1060, "EVENT_LOGIN_TITLE"), (ServerKillEvent, 1040, "EVENT_SERVERKILL_TITLE"), (RouletteEvent, 1100, "EVENT_ROULETTE_TITLE") };
+
+        /// <summary>The roulette's spins of this run: the n-th spin of a group stops on its rows' (n mod rows)-th.</summary>
+        static int s_Spins;
         static readonly Mission[] s_Missions =
         {
             new Mission { Event = LoginEvent, Id = 1, Count = 1, Goods = (uint)WealthType.Gold, Amount = 1000, Condition = "EVENT_LOGIN_DAYS" },
@@ -53,6 +57,60 @@ namespace GameServer
             router.On(WorldMap_CM_Protocol.CM_COUPON_USE, Coupon);
             router.On(WorldMap_CM_Protocol.CM_EVENT_SERVERKILL_INFO, (s, r) => SendServerKill(s, r.U32()));
             router.On(WorldMap_CM_Protocol.CM_EVENT_COMPLETE, Complete);
+            router.On(WorldMap_CM_Protocol.CM_EVENT_ROULETTE_PLAY, Spin);
+            router.On(WorldMap_CM_Protocol.CM_EVENT_ROULETTE_POINT_BUYITEM, Exchange);
+        }
+
+        // Request_Event_Roulette_Play: the wheel's group id. The spin costs the group's first row's price (its condition
+        // goods and count, as the client prices it); the wheel stops on the group's row of the run's spin counter, whose
+        // item goes to the bag and whose points (mileage) are added; the reply names the row and the final points.
+        static void Spin(Session s, PacketReader r)
+        {
+            uint group = r.U32();
+            List<Dictionary<string, string>> rows = Tables.Rows("Event_Roulette_kr").Where(x => Tables.Int(x, "C1") == (int)group).ToList();
+            E_ERR_PACKET refusal = rows.Count == 0 ? E_ERR_PACKET.ERR_EVENT_NOT_FOUND_TABLE_DATA
+                : Items.GoodsOf(s.Hero, Tables.Int(rows[0], "C5")) < Tables.Int(rows[0], "C6") ? E_ERR_PACKET.ERR_EVENT_NOT_ENOUGH_CONDITION : 0;
+            if (refusal != 0)
+            {
+                s.Send(WorldMap_SM_Protocol.SM_ERROR, w => w.U32((uint)WorldMap_CM_Protocol.CM_EVENT_ROULETTE_PLAY).U16((int)refusal));
+                return;
+            }
+            Items.AddGoods(s.Hero, Tables.Int(rows[0], "C5"), -Tables.Int(rows[0], "C6"));
+            Items.SendGoods(s, Tables.Int(rows[0], "C5"));
+            Dictionary<string, string> row = rows[s_Spins++ % rows.Count];
+            GiveItem(s, row);
+            int points = Tables.Int(row, "C11");
+            if (points != 0)
+                Items.AddGoods(s.Hero, points, Tables.Int(row, "C12"));
+            ulong mileage = (ulong)Items.GoodsOf(s.Hero, (int)WealthType.Mileage);
+            s.Send(WorldMap_SM_Protocol.SM_EVENT_ROULETTE_PLAY, w => w.U32((uint)Tables.Int(row, "C0")).U64(mileage));
+        }
+
+        // Request_Event_Roulette_Point_BuyItem: an exchange row's id. Its price in points (its condition goods and count) is
+        // taken and its item given; the points' total goes before the reply, which the client's label then reads.
+        static void Exchange(Session s, PacketReader r)
+        {
+            uint id = r.U32();
+            Dictionary<string, string> row = Tables.Rows("Event_Roulette_kr").FirstOrDefault(x => Tables.Int(x, "C0") == (int)id);
+            E_ERR_PACKET refusal = row == null ? E_ERR_PACKET.ERR_EVENT_NOT_FOUND_TABLE_DATA
+                : Items.GoodsOf(s.Hero, Tables.Int(row, "C5")) < Tables.Int(row, "C6") ? E_ERR_PACKET.ERR_EVENT_NOT_ENOUGH_CONDITION : 0;
+            if (refusal != 0)
+            {
+                s.Send(WorldMap_SM_Protocol.SM_ERROR, w => w.U32((uint)WorldMap_CM_Protocol.CM_EVENT_ROULETTE_POINT_BUYITEM).U16((int)refusal));
+                return;
+            }
+            Items.AddGoods(s.Hero, Tables.Int(row, "C5"), -Tables.Int(row, "C6"));
+            Items.SendGoods(s, Tables.Int(row, "C5"));
+            GiveItem(s, row);
+            s.Send(WorldMap_SM_Protocol.SM_EVENT_ROULETTE_POINT_BUYITEM, w => w.U32(id));
+        }
+
+        // A roulette row's item (C9) and amount (C10) into the hero's bag.
+        static void GiveItem(Session s, Dictionary<string, string> row)
+        {
+            uint item = (uint)Tables.Int(row, "C9");
+            int count = Tables.Int(row, "C10");
+            Items.SendCountChanged(s, item, count, Items.BagOf(s.Hero).AddCount(item, count));
         }
 
         /// <summary>A monster killed in the field (Combat.cs): the server-kill event counts it; the hero whose kill reaches a mission's count is named on it and given its reward.</summary>

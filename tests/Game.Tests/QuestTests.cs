@@ -144,5 +144,30 @@ namespace Game.Tests
             Assert.Contains("lbl_value \"1\"", kills);
             Assert.Contains("lbl_text \"Eventer\"", kills);
         }
-    }
+
+        [Fact]
+        public void TheRoulettesSpinStopsOnTheServersRowAndItsPointsBuyTheExchangeRow()
+        {
+            using Player p = Player.ToLobby("8250", "Spinner");
+            const string Wheel = "UI_Common/UI_EventBoard/Frame/Board_Tran/Event_Roulette(Clone)/";
+            p.Do("click " + Menu, "wait 20", "click UI_WorldMap/UI/UI_MainCategory/Left/Step_Top/Frame/Slot/0/Top_3/btn_icon", "wait 20",
+                "click UI_Common/UI_EventBoard/Frame/Depth_0/Grid/Event_Depth1(Clone)#3/Border", "wait 20");
+            GameServer.Hero hero = GameServer.State.HeroByName("Spinner");
+            GameServer.Bag bag = GameServer.Items.BagOf(hero);
+            int blessings = bag.Count(51000003);
+            long crystals = GameServer.Items.GoodsOf(hero, GameServer.Items.Crystal);
+
+            // The run's first spin stops on Event_Roulette's row 1 (a blessing, 10 crystals, 10 points).
+            p.Do("click " + Wheel + "Center/Buttons/btn_gamble_once");
+            Assert.True(p.Until(() => p.Do("show UI_Common/Tooltip").Contains("LabelContent \"Blessing obtained\"")));
+            Assert.Contains("lbl_my_point \"My points: 10\"", p.Do("show " + Wheel + "Right"));
+            Assert.Equal(blessings + 1, bag.Count(51000003));
+            Assert.Equal(crystals - 10, GameServer.Items.GoodsOf(hero, GameServer.Items.Crystal));
+
+            // The exchange row (11) takes the 10 points for two blessings.
+            p.Do("wait 60", "click " + Wheel + "Right/ScrollView/Grid/Event_Roulette_ExchangeItem_Slot(Clone)/btn_point_exchange");
+            Assert.True(p.Until(() => p.Do("show " + Wheel + "Right").Contains("lbl_my_point \"My points: 0\"")));
+            Assert.Equal(blessings + 3, bag.Count(51000003));
+        }
+}
 }
