@@ -3706,7 +3706,6 @@ public class TutorialManager : MonoBehaviour
     {
         WeaponArea.ClearTargets();
         TouchTutorialState = false;
-        IsTutorialState = false;
     }
 
     /// <summary>

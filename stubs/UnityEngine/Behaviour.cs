@@ -51,6 +51,9 @@ namespace UnityEngine
             if (m_EnableDelivered)
                 return;
             m_EnableDelivered = true;
+            MonoBehaviour mb = this as MonoBehaviour;
+            if ((object)mb != null && !mb.m_Started)
+                EngineLoop.QueueStart(mb);
             MessageCache.Call(this, "OnEnable");
         }
 

@@ -23,6 +23,15 @@ namespace UnityEngine
 
         static readonly List<GameObject> s_GameObjects = new List<GameObject>();
         static readonly List<Component> s_Components = new List<Component>();
+        // The behaviours waiting for their Start, in the order their enable was delivered (as the engine starts them: a
+        // component that another's Awake adds is enabled, and started, before the components after that one).
+        static readonly List<MonoBehaviour> s_PendingStarts = new List<MonoBehaviour>();
+
+        internal static void QueueStart(MonoBehaviour mb)
+        {
+            s_PendingStarts.Remove(mb);
+            s_PendingStarts.Add(mb);
+        }
         static readonly List<Object> s_Others = new List<Object>();
         static readonly List<Coroutine> s_Coroutines = new List<Coroutine>();
         static readonly List<InvokeEntry> s_Invokes = new List<InvokeEntry>();
@@ -104,6 +113,7 @@ namespace UnityEngine
                 o.m_Destroyed = true;
             s_GameObjects.Clear();
             s_Components.Clear();
+            s_PendingStarts.Clear();
             s_Others.Clear();
             foreach (Coroutine co in s_Coroutines.ToArray())
                 co.m_Done = true;
@@ -152,11 +162,13 @@ namespace UnityEngine
             for (int pass = 0; pass < 20; pass++)
             {
                 bool any = false;
-                foreach (Component c in s_Components.ToArray())
+                foreach (MonoBehaviour mb in s_PendingStarts.ToArray())
                 {
-                    MonoBehaviour mb = c as MonoBehaviour;
-                    if ((object)mb == null || mb.m_Started || mb.m_Destroyed || !mb.m_EnableDelivered || DestroyDue(mb))
+                    if (mb.m_Started || mb.m_Destroyed)
+                        s_PendingStarts.Remove(mb);
+                    if (mb.m_Started || mb.m_Destroyed || !mb.m_EnableDelivered || DestroyDue(mb))
                         continue;
+                    s_PendingStarts.Remove(mb);
                     mb.m_Started = true;
                     any = true;
                     MessageCache.Call(mb, "Start");

@@ -375,9 +375,14 @@ namespace UnityEngine
                 return null;
             bool fromRoot = name.StartsWith("/");
             string[] parts = name.TrimStart('/').Split('/');
+            // The active scene's objects are looked at first, then those kept across scenes (DontDestroyOnLoad): a scene's
+            // code finds its own scene's object where a kept one bears the same name.
+            foreach (bool inActiveScene in new[] { true, false })
             foreach (GameObject go in EngineLoop.AllGameObjects())
             {
                 if (!go.activeInHierarchy || go.m_Name != parts[parts.Length - 1])
+                    continue;
+                if (inActiveScene != (go.m_Transform.root.m_GameObject.m_Scene == SceneManagement.SceneManager.ActiveSceneData))
                     continue;
                 Transform t = go.m_Transform;
                 bool match = true;
