@@ -249,6 +249,24 @@ namespace GameServer
                 c.Send(Chat_SM_Protocol.SM_SYSTEM_MSG, w => w.U32(textId).U8(0));
         }
 
+        /// <summary>A hero's enchant success (Smithy.cs) pushed to every chat connection, as the game's servers announce it: the
+        /// nickname, the item, its new level, result 10 (success), its grade, no attribute, the hero's class.</summary>
+        public static void EnchantNotice(Hero hero, EquipItem item)
+        {
+            foreach (Session c in Server.Sessions(Channel.Chat))
+                c.Send(Chat_SM_Protocol.SM_CHAT_SYSTEM_ENCHANT_ITEM, w => Text(w, hero.Name).U32(item.ItemId).U8(item.Enchant)
+                    .U8((int)global::ITEM_ENCHANT_RESULT.SUCCESS).U8(item.Grade).U32(0).F32(0).U32((uint)hero.Class));
+        }
+
+        /// <summary>A hero's transcendence (Smithy.cs; the request's type 1 an option, 2 a gem socket) pushed to every chat connection:
+        /// the nickname, the item, the notice's kind (1 a socket, 2 an option), its grade, no attribute, the hero's class.</summary>
+        public static void TranscendNotice(Hero hero, EquipItem item, int requestType)
+        {
+            foreach (Session c in Server.Sessions(Channel.Chat))
+                c.Send(Chat_SM_Protocol.SM_CHAT_SYSTEM_TRANSCEND_ITEM, w => Text(w, hero.Name).U32(item.ItemId).U8(requestType == 1 ? 2 : 1)
+                    .U8(item.Grade).U32(0).F32(0).U32((uint)hero.Class));
+        }
+
         /// <summary>A GM's notice pushed to every chat connection.</summary>
         public static void GMNotice(string text)
         {

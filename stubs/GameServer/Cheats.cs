@@ -61,8 +61,9 @@ namespace GameServer
 
         // Request_CheatKey: the typed "@command args", 128 bytes of ASCII. The command the client's own code sends is
         // "@fillmaxquest <repeat type>" (GameCheat's F5): the hero's quests under way of that repeat type reach their
-        // count, and the hero's quests are pushed (SM_QUEST_INFO), as the quest HUD reads them. Any other command is logged
-        // and changes nothing.
+        // count, and the hero's quests are pushed (SM_QUEST_INFO), as the quest HUD reads them. "@notice <text>" (the
+        // stand-in's own word: the client names no GM command) is the operator's notice, pushed to every chat as the GMs'
+        // notice (Chat.GMNotice). Any other command is logged and changes nothing.
         static void CheatCommand(Session s, PacketReader r)
         {
             string line = r.AFixed(128).Trim();
@@ -78,6 +79,11 @@ namespace GameServer
                         q.Value = (uint)Math.Max(1, Tables.Int(row, "COUNT_CONDITION"));
                 }
                 Quests.SendInfo(s);
+                return;
+            }
+            if (command == "@notice" && words.Length > 1)
+            {
+                Chat.GMNotice(line.Substring(words[0].Length).Trim());
                 return;
             }
             Console.WriteLine("  cheat \"" + command + "\": no such command");

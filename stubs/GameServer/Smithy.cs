@@ -51,7 +51,7 @@ namespace GameServer
 
         public void Register(Router router)
         {
-            // Enchant: one level up for its cost (EnchantCost), each material item given (enchant scrolls) spent once; the enchant level stops at the row's top (ENCHANT_MAX_LEVEL).
+            // Enchant: one level up for its cost (EnchantCost), each material item given (enchant scrolls) spent once; the enchant level stops at the row's top (ENCHANT_MAX_LEVEL); a success is announced in every chat (Chat.EnchantNotice).
             router.On(WorldMap_CM_Protocol.CM_INVEN_EQUIP_ENCHANT, (s, r) =>
             {
                 ulong id = r.U64();
@@ -73,6 +73,7 @@ namespace GameServer
                     item.Enchant++;
                     Items.AddGoods(s.Hero, costType, -cost);
                     Items.SendGoods(s, costType);
+                    Chat.EnchantNotice(s.Hero, item);
                 }
                 s.Send(WorldMap_SM_Protocol.SM_INVEN_EQUIP_ENCHANT, w => w.U64(id).U8(old).U8(item.Enchant).U8((int)ITEM_ENCHANT_RESULT.SUCCESS).U8(0));
             });
@@ -242,7 +243,7 @@ namespace GameServer
 
             // Transcendence (type 1 an option, 2 a gem socket): the material equipment (not the item, not worn) is spent with System_Variable's cost of the
             // item's grade (5007/5006/5005 for grades 5/6/7, in 5004's goods); it always takes: type 1 adds RandomOption's first option at its lowest value
-            // in the next empty slot, type 2 one more socket (the quality grade). Refused (no material, too few goods): result 0, nothing spent.
+            // in the next empty slot, type 2 one more socket (the quality grade). A transcendence is announced in every chat (Chat.TranscendNotice). Refused (no material, too few goods): result 0, nothing spent.
             router.On(WorldMap_CM_Protocol.CM_INVEN_ITEM_TRANSCEND, (s, r) =>
             {
                 int type = r.U8();
@@ -274,6 +275,7 @@ namespace GameServer
                     }
                     else
                         item.Grade++;
+                    Chat.TranscendNotice(s.Hero, item, type);
                 }
                 s.Send(WorldMap_SM_Protocol.SM_INVEN_ITEM_TRANSCEND, w => w.U8(done ? 1 : 0).U64(id).U32(optionId).U32(optionValue).U32((uint)item.Grade).U64(done ? materialId : 0));
             });

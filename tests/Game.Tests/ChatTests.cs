@@ -97,6 +97,27 @@ namespace Game.Tests
                 Assert.Equal(25, GameServer.State.HeroByName("Pia").Z);
         }
 
+        /// <summary>
+        /// The server's notices (job 40), from the start: the hero's enchant success is announced in every chat, and the
+        /// operator's "@notice" typed in the field's chat comes back to every chat as the GMs' notice.
+        /// </summary>
+        [Fact]
+        public void AnEnchantSuccessAndAnOperatorsNoticeShowInTheChat()
+        {
+            const string Bag = "InventoryManager(Clone)/";
+            using Player ansel = Player.ToLobby("7321", "Ansel");
+            Assert.True(ansel.Until(() => GameItem.instance != null && GameItem.instance.GetInventoryAllItemCount() > 0));
+            ansel.Do("click UI_WorldMap/UI/Lobby/UI_Shortcut_MMO/Frame/btn_Armor", "wait 20", "click " + Bag + "Panel_Inven/Scroll View/ItemSlot(Clone)", "wait 2",
+                "click " + Bag + "Popup_Select/Group_ItemInfo/Frame/BottomBtnGroup/Btn_Enchant_Inven", "wait 2", "click " + Bag + "Panel_Enchant/Group_Enchant/Btn_Enchant_Ten",
+                "wait 10", "click " + Bag + "Panel_TopMenu/BackGroup/Btn_Back");
+            Assert.True(ansel.Until(() => ansel.Do(Simple).Contains("Ansel enchanted") && ansel.Do(Simple).Contains("to +1")));
+
+            ansel.Do("click LobbyUI/Btn_GoToField");
+            Assert.True(ansel.Until(() => ansel.Scene == "Level_Field_A" && WorldMap_FieldManager.instance.GetLocalPlayerController() != null, 20000));
+            ansel.Do("click UI_Chatting/Panel_Simple/Btn_Open", "type " + Detail + "Input_Field @notice Maintenance at noon");
+            Assert.True(ansel.Until(() => ansel.Do(Simple).Contains("[FFDA81] Maintenance at noon[-]")));
+        }
+
         /// <summary>Another player's chat connection: plain frames (size with header, id, body), as the chat server reads them.</summary>
         sealed class OtherChat : IDisposable
         {
