@@ -8,7 +8,11 @@ namespace Game.Tests
         [Fact]
         public void TheShortcutBarsGradeGuideShowsEachTabsTipsAndTheSurveyPageOpensInTheWebView()
         {
-            using Player p = Player.ToLobby("8216", "Guided");
+            using Player p = Player.ToLobby("8216", "Guided", false);
+            // The start-up notices (BeginingNoticeManager, at the lobby's load) end with the day's first attendance, which the player closes.
+            Assert.Contains("RewardInfoLabel \"Day 1 of attendance\"", p.Do("show " + Player.Attendance));
+            p.Do("click " + Player.Attendance + "/CloseButton");
+            Assert.True(p.Until(() => !p.Active(Player.Attendance)));
             // The event buttons pushed at login turn on the survey's button.
             Assert.True(p.Until(() => p.Active("UI_WorldMap/UI/Lobby/UI_Shortcut_MMO/Frame/btn_Survey1")));
 

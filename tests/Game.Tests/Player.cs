@@ -23,6 +23,7 @@ namespace Game.Tests
         public const string NicknameInput = "UI_CharacterSelect_Renewal/Page_NickName/Input";
         public const string NicknameOk = "UI_CharacterSelect_Renewal/Page_NickName/Btn_Ok";
         public const string Lobby = "Level_ComLobby_A";
+        public const string Attendance = "UI_Common/Popup_Attendance";
 
         Player()
         {
@@ -36,8 +37,9 @@ namespace Game.Tests
             return new Player();
         }
 
-        /// <summary>Logs in, picks the newest server, makes the hero (a warrior) and selects it: on in the lobby, its hero shown.</summary>
-        public static Player ToLobby(string userId, string heroName)
+        /// <summary>Logs in, picks the newest server, makes the hero (a warrior) and selects it: on in the lobby, its hero shown, the start-up
+        /// notices run (BeginingNoticeManager) and the attendance popup they open on the day's first login closed (unless closeNotices is false).</summary>
+        public static Player ToLobby(string userId, string heroName, bool closeNotices = true)
         {
             Player p = Launch(userId);
             p.Expect(() => p.Active(RecentServer), "the server list");
@@ -49,6 +51,9 @@ namespace Game.Tests
             p.Expect(() => p.Scene == Lobby && WorldMapLobby.instance != null && !WorldMap_PacketManager.instance.packetProcessLock, "the lobby");
             // The lobby asked for its info: the hero's own object comes with it (when the lobby has its class's prefab).
             p.Until(() => WorldMapLobby.instance.GetLocalPlayerController() != null, 3000);
+            p.Until(() => !UnityEngine.SceneManagement.BeginingNotice.BeginingNoticeManager.instance, 3000);
+            if (closeNotices && p.Active(Attendance))
+                p.Do("click " + Attendance + "/CloseButton");
             return p;
         }
 
