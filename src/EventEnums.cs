@@ -9,6 +9,6 @@ public class EventEnums
     /// </summary>
     public enum UIEvent
     {
-        U_PING = 2057,
+        U_PING = 99,    // the network level (the ping's time) UI_Device_Info hears: (20, 99)
     }
 }
