@@ -70,10 +70,11 @@ namespace GameServer
             QuestState q = hero.Part<QuestState>();
             if (!q.Started)
             {
-                // A new hero starts on the story's first quest: the first MMO_Quest row that needs no quest before it.
+                // A new hero starts on the story's first quest: the first MMO_Quest row that needs no quest before it, unless
+                // it names a start NPC (NPC_START_ID), whose talk takes it up (Progress).
                 q.Started = true;
                 Dictionary<string, string> first = Tables.Rows("MMO_Quest").FirstOrDefault(row => Tables.Int(row, "QUESTID_PREQUEST") == 0 && IsStory(row));
-                if (first != null)
+                if (first != null && Tables.Int(first, "NPC_START_ID") == 0)
                     q.Current.Add(new QuestState.Quest { Id = (uint)Tables.Int(first, "QUESTID") });
             }
             return q;
@@ -122,12 +123,18 @@ namespace GameServer
             });
         }
 
-        // Request_Quest_Progress: npcID, questID. The quest is taken up; its reply names it.
+        // Request_Quest_Progress: npcID, questID. The quest is taken up; its reply names it. A story quest not yet under
+        // way is taken on at its start NPC (the request names the row's NPC_START_ID) once the quest before it is done.
         static void Progress(Session s, PacketReader r)
         {
-            r.U32();
+            uint npcId = r.U32();
             uint questId = r.U32();
             QuestState q = Of(s.Hero);
+            Dictionary<string, string> row = QuestRow(questId);
+            if (row != null && IsStory(row) && npcId != 0 && Tables.Int(row, "NPC_START_ID") == (int)npcId && !q.Done.Contains(questId)
+                && q.Current.All(c => c.Id != questId)
+                && (Tables.Int(row, "QUESTID_PREQUEST") == 0 || q.Done.Contains((uint)Tables.Int(row, "QUESTID_PREQUEST"))))
+                q.Current.Add(new QuestState.Quest { Id = questId });
             if (q.Current.All(c => c.Id != questId) && q.Scrolls.All(c => c.Id != questId))
             {
                 Error(s, WorldMap_CM_Protocol.CM_QUEST_PROGRESS, ErrQuestNotMine);

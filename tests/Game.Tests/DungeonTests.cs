@@ -245,9 +245,10 @@ namespace Game.Tests
             Assert.True(p.Until(() => p.Scene == Player.Lobby && WorldMapLobby.instance != null, 15000));
         }
 
-        // Quest dungeon (job 60): the story's two quests met by the field's cheat and handed in, the third (1003) is
-        // taken on; its slot's path-finder warps into its special map, where the hero's blows strike its wolf dead (the
-        // server counts the kill), the quest is handed in from its info, and the back key's leave goes back to town.
+        // Quest dungeon (job 60): the story's first quest met at its start NPC, the second by the field's cheat, both handed
+        // in, the third (1003) is taken on; its slot's path-finder warps into its special map, where the hero's blows strike
+        // its wolf dead (the server counts the kill), the quest is handed in from its info, and the back key's leave goes
+        // back to town.
         [Fact]
         public void AQuestsSlotWarpsIntoItsDungeonWhereItIsMetHandedInAndLeftForTheTown()
         {
@@ -255,14 +256,15 @@ namespace Game.Tests
             const string Slot = "UI_WorldMap/UI/Common/Left/UI_WorldQuest/ScrollView/Template(Clone)";
             const string HandIn = "click UI_WorldMap/UI/Common/Center/UI_WorldQuest_Info/Buttons/btn_right";
             const string Attack = "click UI_WorldMap/UI/Common/Bottom_Right/UI_Buttons/Btn_ATTACK";
+            // The first is taken up at its start NPC, ahead of the start point (as in QuestTests), the second met by the cheat.
+            p.Do("wait 10", "stick 0 1 40", "wait 45", "click " + Slot, "wait 10", "click " + Slot, "wait 5",
+                "click " + Slot + "/Normal/btn_info");
+            Assert.True(p.Until(() => p.Do("show " + Slot).Contains("lbl_title \"On the road\"")));
             p.Do("wait 10", "click LobbyUI/Btn_GoToField");
             Assert.True(p.Until(() => p.Scene == "Level_Field_A" && WorldMap_FieldManager.instance.GetLocalPlayerController() != null, 20000));
-            foreach (string next in new[] { "On the road", "Into the hollow" })
-            {
-                p.Do("click UI_Chatting/Panel_Simple/Btn_Open", "type UI_Chatting/Panel_Detail/Input_Field @fillmaxquest 2", "wait 20",
-                    "click UI_Chatting/Panel_Detail/Btn_Close", "wait 10", "click " + Slot + "/Normal/btn_info", "wait 10", HandIn);
-                Assert.True(p.Until(() => p.Do("show " + Slot).Contains("lbl_title \"" + next + "\"")));
-            }
+            p.Do("click UI_Chatting/Panel_Simple/Btn_Open", "type UI_Chatting/Panel_Detail/Input_Field @fillmaxquest 2", "wait 20",
+                "click UI_Chatting/Panel_Detail/Btn_Close", "wait 10", "click " + Slot + "/Normal/btn_info", "wait 10", HandIn);
+            Assert.True(p.Until(() => p.Do("show " + Slot).Contains("lbl_title \"Into the hollow\"")));
             p.Do("click " + Slot);
             Assert.True(p.Until(() => p.Scene == "Level_QuestDungeon_A" && WorldMap_FieldManager.instance.GetLocalPlayerController() != null, 15000));
             p.Do("wait 60", Attack, "wait 40", Attack, "wait 40");

@@ -19,13 +19,15 @@ namespace Game.Tests
             QuestGuideManager quests = QuestGuideManager.instance;
             Assert.True(p.Until(() => p.Do("show " + Slot).Contains("lbl_title \"First steps\"")));
 
-            // Taken up as the start NPC's talk would (the lobby's view has no NPC): the talk quest is then met.
-            quests.Request_QuestProgress(1001, QuestType.MMO, 0);
+            // The hero walks up to the quest's start NPC (MMO_NPC 90001, ahead of the start point), whose mark shows the quest
+            // alarm; there the slot's touch is the NPC's talk, which takes the quest up: the talk quest is then met.
+            p.Do("stick 0 1 40", "wait 45");
+            Assert.True(p.Until(() => p.Do("show UI_WorldMap/UI/QuestMarkes").Contains("sprite=btn_action_01")));
+            p.Do("click " + Slot);
             Assert.True(p.Until(() => quests.GetCurrentQuestInfo(1001) != null && quests.GetCurrentQuestInfo(1001).Complete));
-            // The slot's info: the met quest, with no end NPC, is handed in from it.
-            p.Do("click " + Slot + "/Normal/btn_info", "wait 5");
-            if (p.Active(Info))
-                p.Do("click " + Info + "/Buttons/btn_right", "wait 10");
+            // Touched again, the slot drops the talk's selection and shows the quest met (1/1) with its info button; the info of
+            // the met quest (no end NPC) is handed in by the game's auto quest option a second later.
+            p.Do("click " + Slot, "wait 5", "click " + Slot + "/Normal/btn_info");
             Assert.True(p.Until(() => p.Do("show " + Slot).Contains("lbl_title \"On the road\"")));
             Assert.Contains(1001, quests.ReceivedQuestInfo.questDoneList.Select(q => q.tableId));
             // The quest's grade-1 gold (MMO_Quest), added by the server to the hero's gold.
