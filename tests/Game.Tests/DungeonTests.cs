@@ -269,9 +269,8 @@ namespace Game.Tests
             Assert.True(p.Until(() => p.Scene == "Level_QuestDungeon_A" && WorldMap_FieldManager.instance.GetLocalPlayerController() != null, 15000));
             p.Do("wait 60", Attack, "wait 40", Attack, "wait 40");
             Assert.True(p.Until(() => p.Do("show " + Slot).Contains("lbl_progress \"Hunt the hollow wolf 1/1\"")));
-            p.Do("click " + Slot + "/Normal/btn_info", "wait 20", HandIn, "wait 40");
-            lock (Server.Gate)
-                Assert.Contains(1003u, State.HeroByName("Delver").Part<QuestState>().Done);
+            p.Do("click " + Slot + "/Normal/btn_info", "wait 20", HandIn);
+            Assert.True(p.Until(() => { lock (Server.Gate) return State.HeroByName("Delver").Part<QuestState>().Done.Contains(1003u); }));
             p.Do("key Escape", "wait 10", "click UI_Common/Popup_TitleTwoButton/Frame/SpriteFrame/ButtonOne");
             Assert.True(p.Until(() => p.Scene == Player.Lobby && WorldMapLobby.instance != null, 15000));
         }
