@@ -110,7 +110,7 @@ namespace Game.Tests
             ansel.Do("click UI_WorldMap/UI/Lobby/UI_Shortcut_MMO/Frame/btn_Armor", "wait 20", "click " + Bag + "Panel_Inven/Scroll View/ItemSlot(Clone)", "wait 2",
                 "click " + Bag + "Popup_Select/Group_ItemInfo/Frame/BottomBtnGroup/Btn_Enchant_Inven", "wait 2", "click " + Bag + "Panel_Enchant/Group_Enchant/Btn_Enchant_Ten",
                 "wait 10", "click " + Bag + "Panel_TopMenu/BackGroup/Btn_Back");
-            Assert.True(ansel.Until(() => ansel.Do(Simple).Contains("Ansel enchanted") && ansel.Do(Simple).Contains("to +1")));
+            Assert.True(ansel.Until(() => ansel.Do(Simple).Contains("Ansel enchanted Sword1 to +1")));
 
             ansel.Do("click LobbyUI/Btn_GoToField");
             Assert.True(ansel.Until(() => ansel.Scene == "Level_Field_A" && WorldMap_FieldManager.instance.GetLocalPlayerController() != null, 20000));
