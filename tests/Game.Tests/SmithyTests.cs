@@ -66,7 +66,7 @@ namespace Game.Tests
                 Assert.True(p.Until(() => GameItem.instance != null && GameItem.instance.GetInventoryAllItemCount() > 0));
                 long gold = GameServer.Items.GoodsOf(hero, GameServer.Items.Gold);
                 p.Do("click UI_WorldMap/UI/Common/Top_Right/btn_Menu", "wait 20", "click UI_WorldMap/UI/UI_MainCategory/Right/Step_Top/Frame/Slot/0/Top_185/btn_icon", "wait 10");
-                Assert.Matches(@"Icon sprite=icon_ore\s+txt_Name """"\s+txt_Count ""5 / 3""", p.Do("show " + Screen + "/Materials"));
+                Assert.Matches(@"Icon sprite=icon_ore\s+txt_Name ""Ore""\s+txt_Count ""5 / 3""", p.Do("show " + Screen + "/Materials"));
                 p.Do("click " + Screen + "/btn_Make");
                 Assert.True(p.Until(() => p.Active(Screen + "/ResultPopup/ResultList/Scroll View/Grid/UI_MakeItemResult(Clone)")));
                 Assert.Contains("GradeIcon sprite=Icon_Craft_Success", p.Do("wait 20", "show " + Screen + "/ResultPopup"));
