@@ -169,8 +169,9 @@ namespace GameServer
             }
             h.Goods[Money] = h.Goods[Money] - l.Price;
             l.Buyer = h;
-            s.Send(WorldMap_SM_Protocol.SM_AUCTION_BUY, w => w.U64(l.Idx).Zeros(79).U32(l.ItemId).U16(l.Qty).Zeros(19));
+            // The goods first: the market's top shows them when the reply comes.
             Wealth(s, h);
+            s.Send(WorldMap_SM_Protocol.SM_AUCTION_BUY, w => w.U64(l.Idx).Zeros(79).U32(l.ItemId).U16(l.Qty).Zeros(19));
         }
 
         static void Settle(Session s, PacketReader r)
@@ -184,8 +185,8 @@ namespace GameServer
             }
             l.Settled = true;
             s.Hero.Goods[Money] = s.Hero.Goods.GetValueOrDefault(Money) + l.Price;
-            s.Send(WorldMap_SM_Protocol.SM_AUCTION_SETTLEUP, w => w.U64(l.Idx).U64(l.Price));
             Wealth(s, s.Hero);
+            s.Send(WorldMap_SM_Protocol.SM_AUCTION_SETTLEUP, w => w.U64(l.Idx).U64(l.Price));
         }
     }
 }
