@@ -184,7 +184,7 @@ namespace GameServer
             long Goods(WealthType t) => h.Goods.GetValueOrDefault((int)t);
             p.U16(Gacha.Of(h).Slots)
                 .U64((ulong)Goods(WealthType.Crystal)).U64((ulong)Goods(WealthType.Cash))
-                .U32(0).I64(Gacha.Of(h).NextFree).Zeros(5).U64(0)
+                .U32(0).I64(Gacha.Of(h).NextFree).Bytes(Gacha.Of(h).Beads).U64(0)
                 .U32(100).U32(100)
                 .I32(0).U16(h.Part<Bag>().Slots).U8(0)
                 .U64((ulong)h.Exp)

@@ -1,4 +1,4 @@
-// Stand-in for the game's field combat server: attacks, skills and grabs strike the field's monsters near the strike; a monster at 0 HP dies and drops its World_Monster reward; rolls and guards are shown; a struck monster strikes back; a hero dies at 0 HP and revives; PK mode, its history and the revenge move. No fight is decided: a strike's damage comes from the hero's level and the skill's row of LevelUpInfo_Skill.
+// Stand-in for the game's field combat server: attacks, skills and grabs strike the field's monsters near the strike; a monster at 0 HP dies and drops its World_Monster reward and a bead (five make a box); rolls and guards are shown; a struck monster strikes back; a hero dies at 0 HP and revives; PK mode, its history and the revenge move. No fight is decided: a strike's damage comes from the hero's level and the skill's row of LevelUpInfo_Skill.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -205,7 +205,31 @@ namespace GameServer
                     w.U16(0);
                 w.U16(0);
             });
+            Bead(s, m);
             Killed?.Invoke(s, m);
+        }
+
+        // A kill's bead: the kill adds a bead (grade 1, the yellow one) to the hero's bead row (FIELD_SM_ITEM_BEADINFO: the
+        // row, the monster's position and object). The fifth fills the row, which empties into a box (Gacha_Item's first
+        // row) of the hero's box inventory when a slot is free (FIELD_SM_ITEM_GET: the box's place, the box or 0 when the
+        // inventory is full, the bead, the monster's position and object).
+        static void Bead(Session s, FieldMonster m)
+        {
+            GachaBoxes boxes = Gacha.Of(s.Hero);
+            int place = Array.IndexOf(boxes.Beads, (byte)0);
+            if (place < 0)
+                place = 0;
+            boxes.Beads[place] = 1;
+            if (place < boxes.Beads.Length - 1)
+            {
+                s.Send(WorldMap_SM_Protocol.FIELD_SM_ITEM_BEADINFO, w => w.Bytes(boxes.Beads).F32(m.X).F32(m.Z).U32(m.ObjectId));
+                return;
+            }
+            Array.Clear(boxes.Beads, 0, boxes.Beads.Length);
+            uint box = boxes.Boxes.Count < boxes.Slots ? (uint)Tables.Int(Tables.Rows("Gacha_Item").FirstOrDefault(), "ID") : 0;
+            if (box > 0)
+                boxes.Boxes.Add(box);
+            s.Send(WorldMap_SM_Protocol.FIELD_SM_ITEM_GET, w => w.U64((ulong)boxes.Boxes.Count).U32(box).U8(1).F32(m.X).F32(m.Z).U32(m.ObjectId));
         }
 
         // A struck monster that lives strikes its attacker back with its World_Monster ATTACK: the hero's HP

@@ -13,6 +13,8 @@ namespace GameServer
         public int Slots = 2;
         public readonly List<uint> Boxes = new List<uint>();
         public long NextFree;
+        /// <summary>The bead row (five grades, 0 an empty place): a monster's kill adds one; the fifth becomes a box (Combat.cs).</summary>
+        public readonly byte[] Beads = new byte[5];
     }
 
     public sealed class Gacha : IArea

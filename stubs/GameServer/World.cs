@@ -481,7 +481,7 @@ namespace GameServer
             {
                 HeroInfo(w, h);
                 HeroDetail(w, h);
-                w.U16(0);
+                Gacha.WriteBoxes(w, h);
             });
             SendZone(s);
             SendWayPoints(s, WorldMap_SM_Protocol.FIELD_SM_WAYPOINT_INFO);
@@ -753,9 +753,10 @@ namespace GameServer
         /// <summary>CSPACKET_HEROINFO_DETAIL: 107 bytes.</summary>
         static void HeroDetail(PacketWriter w, Hero h)
         {
-            w.Zeros(5).U16(100).U32(0);
+            GachaBoxes boxes = Gacha.Of(h);
+            w.Bytes(boxes.Beads).U16(boxes.Slots).U32(0);
             w.U64((ulong)Goods(h, WealthType.Crystal)).U64((ulong)Goods(h, WealthType.Cash)).U32((uint)Goods(h, WealthType.PKGold));
-            w.I64(0).U32((uint)Goods(h, WealthType.PKPoint)).U64((ulong)Goods(h, WealthType.MinePoint)).I32(BattlePower(h));
+            w.I64(boxes.NextFree).U32((uint)Goods(h, WealthType.PKPoint)).U64((ulong)Goods(h, WealthType.MinePoint)).I32(BattlePower(h));
             w.U16(100).U8(0).U64((ulong)h.Exp).U64(0).U64(0).U64(0).U64((ulong)Goods(h, WealthType.Gold)).U8(Tutorial.Step(h)).U64((ulong)Goods(h, WealthType.Mileage));
         }
 

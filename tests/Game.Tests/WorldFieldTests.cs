@@ -432,5 +432,30 @@ namespace Game.Tests
                     Assert.Equal(7, GameServer.Items.BagOf(ServerHero("Gatherer")).Count(51000002));
             }
         }
+
+        // Job 20, the loot of a kill: a kill adds a bead to the hero's bead row (four kills before, here); the fifth fills the
+        // row into a box (FIELD_SM_ITEM_GET), which the box inventory holds, shown in town.
+        [Fact]
+        public void TheFifthBeadOfAKillBecomesABoxOfTheBoxInventory()
+        {
+            using (Player p = Player.ToLobby("7185", "Beads20"))
+            {
+                GameServer.GachaBoxes boxes = GameServer.Gacha.Of(ServerHero("Beads20"));
+                lock (GameServer.Server.Gate)
+                    new byte[] { 1, 1, 1, 1, 0 }.CopyTo(boxes.Beads, 0);
+                p.Do("wait 10", ToField);
+                Assert.True(p.Until(() => p.Scene == "Level_Field_A" && WorldMap_FieldManager.instance.GetLocalPlayerController() != null, 20000));
+
+                p.Do("wait 30", Attack, "wait 40", Attack);
+                Assert.True(p.Until(() => GameItem.instance.userGachaInventoryInfo.lstItem.Count == 2));
+                lock (GameServer.Server.Gate)
+                    Assert.Equal(new byte[5], boxes.Beads);
+
+                p.Do("click UI_WorldMap/UI/Common/Top_Right/Btn_Exit", "click UI_WorldMap/UI/Common/Top_Right/UI_SceneExit/Btn_Top");
+                Assert.True(p.Until(() => p.Scene == "Level_ComLobby_A" && WorldMapLobby.instance.GetLocalPlayerController() != null, 20000));
+                Assert.Contains("spt_Item_Icon sprite=icon_box_01", p.Do("wait 10", "click UI_WorldMap/UI/Lobby/UI_Shortcut_MMO/Frame/btn_Gacha", "wait 10",
+                    "show UI_WorldMap/UI/Common/Top_Right/GachaInventory/Frame/ItemList/Item_02"));
+            }
+        }
     }
 }
