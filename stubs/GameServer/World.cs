@@ -66,8 +66,12 @@ namespace GameServer
         public static readonly Dictionary<uint, FieldMonster> Monsters = new Dictionary<uint, FieldMonster>();
         static readonly HashSet<int> s_SpawnedScenes = new HashSet<int>();
 
+        /// <summary>The core's handlers: a lobby arrival answers as the lobby's info request does, with every area's pushes.</summary>
+        static Router s_Router;
+
         public void Register(Router router)
         {
+            s_Router = router;
             router.On(WorldMap_CM_Protocol.LOBBY_CM_HERO_MAPMOVE, LobbyMove);
             router.On(WorldMap_CM_Protocol.LOBBY_CM_MAP_PORTALWARP, LobbyPortalWarp);
             router.On(WorldMap_CM_Protocol.FIELD_CM_POTAL_WARP, FieldPortalWarp);
@@ -192,7 +196,7 @@ namespace GameServer
                 else
                 {
                     joined.Send(WorldMap_SM_Protocol.LOBBY_SM_ACCOUNT_CHECKIN, w => w.U16(0));
-                    Characters.LobbyInfo(joined, null);
+                    s_Router.world[(uint)WorldMap_CM_Protocol.LOBBY_CM_LOBBYINFO](joined, null);
                 }
             });
         }
