@@ -117,8 +117,9 @@ namespace GameServer
             s.Hero = null;
         }
 
-        // A special map's portal (region code; the mine's is 100001): a region warp to the first area of that region in
-        // World_FieldArea (its scene, the area's middle), whose check-in World announces.
+        // A special map's portal (region code; the mine's is 100001, the quest dungeon's 100005 from a quest slot's
+        // path-finder): a region warp to the first area of that region in World_FieldArea (its scene, the area's
+        // middle), whose check-in World announces.
         static void SpecialMapWarp(Session s, PacketReader r)
         {
             int region = (int)r.U32();
@@ -229,8 +230,9 @@ namespace GameServer
         {
             Account account = s.Account;
             // Only a close after the check-out (the hero has left the world on this connection) leads to the single
-            // mode: a connection dropped in the lobby or field, or the web lobby's, is not followed by it.
-            if (account == null || account.Heroes.Count == 0 || Login.Expects(Channel.World, account) || (s.Hero != null && !account.Part<Mode>().Single))
+            // mode: a connection dropped in the lobby or field, or the web lobby's, is not followed by it; a field's
+            // check-out leads back to the town (Party.cs): single contents are entered from the lobby.
+            if (account == null || account.Heroes.Count == 0 || Login.Expects(Channel.World, account) || (s.Hero != null && !account.Part<Mode>().Single) || World.InField(s))
                 return;
             Mode mode = account.Part<Mode>();
             if (mode.Single)

@@ -1,4 +1,4 @@
-// Stand-in for the game server's quests (story and scroll quests, daily quests, achievements, the tutorial's saved step) and the login attendance it pushes: replies built from the request, the hero's quest state in memory and the tables MMO_Quest, Daily_Quest and Achieve in data/.
+// Stand-in for the game server's quests (story and scroll quests and the kills they count, daily quests, achievements, the tutorial's saved step) and the login attendance it pushes: replies built from the request, the hero's quest state in memory and the tables MMO_Quest, Daily_Quest and Achieve in data/.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -62,6 +62,7 @@ namespace GameServer
             router.On(WorldMap_CM_Protocol.CM_ACHIEVEMENT_REWARD, AchievementReward);
             router.On(WorldMap_CM_Protocol.CM_ACHIEVEMENT_ALL_COMPLETE, AchievementAll);
             router.On(WorldMap_CM_Protocol.CM_TUTORIAL_SAVE, TutorialSave);
+            Combat.Killed += MonsterKilled;
         }
 
         public static QuestState Of(Hero hero)
@@ -69,10 +70,11 @@ namespace GameServer
             QuestState q = hero.Part<QuestState>();
             if (!q.Started)
             {
-                // A new hero starts on the story's first quest: the first MMO_Quest row that needs no quest before it.
+                // A new hero starts on the story's first quest: the first MMO_Quest row that needs no quest before it, unless
+                // it names a start NPC (NPC_START_ID), whose talk takes it up (Progress).
                 q.Started = true;
                 Dictionary<string, string> first = Tables.Rows("MMO_Quest").FirstOrDefault(row => Tables.Int(row, "QUESTID_PREQUEST") == 0 && IsStory(row));
-                if (first != null)
+                if (first != null && Tables.Int(first, "NPC_START_ID") == 0)
                     q.Current.Add(new QuestState.Quest { Id = (uint)Tables.Int(first, "QUESTID") });
             }
             return q;
@@ -121,12 +123,18 @@ namespace GameServer
             });
         }
 
-        // Request_Quest_Progress: npcID, questID. The quest is taken up; its reply names it.
+        // Request_Quest_Progress: npcID, questID. The quest is taken up; its reply names it. A story quest not yet under
+        // way is taken on at its start NPC (the request names the row's NPC_START_ID) once the quest before it is done.
         static void Progress(Session s, PacketReader r)
         {
-            r.U32();
+            uint npcId = r.U32();
             uint questId = r.U32();
             QuestState q = Of(s.Hero);
+            Dictionary<string, string> row = QuestRow(questId);
+            if (row != null && IsStory(row) && npcId != 0 && Tables.Int(row, "NPC_START_ID") == (int)npcId && !q.Done.Contains(questId)
+                && q.Current.All(c => c.Id != questId)
+                && (Tables.Int(row, "QUESTID_PREQUEST") == 0 || q.Done.Contains((uint)Tables.Int(row, "QUESTID_PREQUEST"))))
+                q.Current.Add(new QuestState.Quest { Id = questId });
             if (q.Current.All(c => c.Id != questId) && q.Scrolls.All(c => c.Id != questId))
             {
                 Error(s, WorldMap_CM_Protocol.CM_QUEST_PROGRESS, ErrQuestNotMine);
@@ -239,6 +247,24 @@ namespace GameServer
                 return;
             q.Scrolls.Add(new QuestState.Scroll { Type = (uint)Tables.Int(row, "REPEAT_TYPE"), Id = (uint)questId });
             SendInfo(s);
+        }
+
+        // A monster struck dead (Combat.cs) counts for the killer's quests under way that name it (NPCID_CONDITION), up to
+        // their COUNT_CONDITION; the hero's quests are pushed (SM_QUEST_INFO) with the new value.
+        static void MonsterKilled(Session s, FieldMonster m)
+        {
+            bool counted = false;
+            foreach (QuestState.Quest quest in Of(s.Hero).Current)
+            {
+                Dictionary<string, string> row = QuestRow(quest.Id);
+                if (Tables.Int(row, "NPCID_CONDITION") == m.MonsterId && quest.Value < Math.Max(1, Tables.Int(row, "COUNT_CONDITION")))
+                {
+                    quest.Value++;
+                    counted = true;
+                }
+            }
+            if (counted)
+                SendInfo(s);
         }
 
         // Request_Quest_GiveUp: questID of a scroll quest, dropped.

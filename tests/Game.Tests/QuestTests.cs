@@ -19,13 +19,15 @@ namespace Game.Tests
             QuestGuideManager quests = QuestGuideManager.instance;
             Assert.True(p.Until(() => p.Do("show " + Slot).Contains("lbl_title \"First steps\"")));
 
-            // Taken up as the start NPC's talk would (the lobby's view has no NPC): the talk quest is then met.
-            quests.Request_QuestProgress(1001, QuestType.MMO, 0);
+            // The hero walks up to the quest's start NPC (MMO_NPC 90001, ahead of the start point), whose mark shows the quest
+            // alarm; there the slot's touch is the NPC's talk, which takes the quest up: the talk quest is then met.
+            p.Do("stick 0 1 40", "wait 45");
+            Assert.True(p.Until(() => p.Do("show UI_WorldMap/UI/QuestMarkes").Contains("sprite=btn_action_01")));
+            p.Do("click " + Slot);
             Assert.True(p.Until(() => quests.GetCurrentQuestInfo(1001) != null && quests.GetCurrentQuestInfo(1001).Complete));
-            // The slot's info: the met quest, with no end NPC, is handed in from it.
-            p.Do("click " + Slot + "/Normal/btn_info", "wait 5");
-            if (p.Active(Info))
-                p.Do("click " + Info + "/Buttons/btn_right", "wait 10");
+            // Touched again, the slot drops the talk's selection and shows the quest met (1/1) with its info button; the info of
+            // the met quest (no end NPC) is handed in by the game's auto quest option a second later.
+            p.Do("click " + Slot, "wait 5", "click " + Slot + "/Normal/btn_info");
             Assert.True(p.Until(() => p.Do("show " + Slot).Contains("lbl_title \"On the road\"")));
             Assert.Contains(1001, quests.ReceivedQuestInfo.questDoneList.Select(q => q.tableId));
             // The quest's grade-1 gold (MMO_Quest), added by the server to the hero's gold.
@@ -144,5 +146,30 @@ namespace Game.Tests
             Assert.Contains("lbl_value \"1\"", kills);
             Assert.Contains("lbl_text \"Eventer\"", kills);
         }
-    }
+
+        [Fact]
+        public void TheRoulettesSpinStopsOnTheServersRowAndItsPointsBuyTheExchangeRow()
+        {
+            using Player p = Player.ToLobby("8250", "Spinner");
+            const string Wheel = "UI_Common/UI_EventBoard/Frame/Board_Tran/Event_Roulette(Clone)/";
+            p.Do("click " + Menu, "wait 20", "click UI_WorldMap/UI/UI_MainCategory/Left/Step_Top/Frame/Slot/0/Top_3/btn_icon", "wait 20",
+                "click UI_Common/UI_EventBoard/Frame/Depth_0/Grid/Event_Depth1(Clone)#3/Border", "wait 20");
+            GameServer.Hero hero = GameServer.State.HeroByName("Spinner");
+            GameServer.Bag bag = GameServer.Items.BagOf(hero);
+            int blessings = bag.Count(51000003);
+            long crystals = GameServer.Items.GoodsOf(hero, GameServer.Items.Crystal);
+
+            // The run's first spin stops on Event_Roulette's row 1 (a blessing, 10 crystals, 10 points).
+            p.Do("click " + Wheel + "Center/Buttons/btn_gamble_once");
+            Assert.True(p.Until(() => p.Do("show UI_Common/Tooltip").Contains("LabelContent \"Blessing obtained\"")));
+            Assert.Contains("lbl_my_point \"My points: 10\"", p.Do("show " + Wheel + "Right"));
+            Assert.Equal(blessings + 1, bag.Count(51000003));
+            Assert.Equal(crystals - 10, GameServer.Items.GoodsOf(hero, GameServer.Items.Crystal));
+
+            // The exchange row (11) takes the 10 points for two blessings.
+            p.Do("wait 60", "click " + Wheel + "Right/ScrollView/Grid/Event_Roulette_ExchangeItem_Slot(Clone)/btn_point_exchange");
+            Assert.True(p.Until(() => p.Do("show " + Wheel + "Right").Contains("lbl_my_point \"My points: 0\"")));
+            Assert.Equal(blessings + 3, bag.Count(51000003));
+        }
+}
 }
