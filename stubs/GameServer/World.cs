@@ -66,8 +66,12 @@ namespace GameServer
         public static readonly Dictionary<uint, FieldMonster> Monsters = new Dictionary<uint, FieldMonster>();
         static readonly HashSet<int> s_SpawnedScenes = new HashSet<int>();
 
+        /// <summary>The core's handlers: a lobby arrival answers as the lobby's info request does, with every area's pushes.</summary>
+        static Router s_Router;
+
         public void Register(Router router)
         {
+            s_Router = router;
             router.On(WorldMap_CM_Protocol.LOBBY_CM_HERO_MAPMOVE, LobbyMove);
             router.On(WorldMap_CM_Protocol.LOBBY_CM_MAP_PORTALWARP, LobbyPortalWarp);
             router.On(WorldMap_CM_Protocol.FIELD_CM_POTAL_WARP, FieldPortalWarp);
@@ -192,7 +196,7 @@ namespace GameServer
                 else
                 {
                     joined.Send(WorldMap_SM_Protocol.LOBBY_SM_ACCOUNT_CHECKIN, w => w.U16(0));
-                    Characters.LobbyInfo(joined, null);
+                    s_Router.world[(uint)WorldMap_CM_Protocol.LOBBY_CM_LOBBYINFO](joined, null);
                 }
             });
         }
@@ -481,7 +485,7 @@ namespace GameServer
             {
                 HeroInfo(w, h);
                 HeroDetail(w, h);
-                w.U16(0);
+                Gacha.WriteBoxes(w, h);
             });
             SendZone(s);
             SendWayPoints(s, WorldMap_SM_Protocol.FIELD_SM_WAYPOINT_INFO);
@@ -764,9 +768,10 @@ namespace GameServer
         /// <summary>CSPACKET_HEROINFO_DETAIL: 107 bytes.</summary>
         static void HeroDetail(PacketWriter w, Hero h)
         {
-            w.Zeros(5).U16(100).U32(0);
+            GachaBoxes boxes = Gacha.Of(h);
+            w.Bytes(boxes.Beads).U16(boxes.Slots).U32(0);
             w.U64((ulong)Goods(h, WealthType.Crystal)).U64((ulong)Goods(h, WealthType.Cash)).U32((uint)Goods(h, WealthType.PKGold));
-            w.I64(0).U32((uint)Goods(h, WealthType.PKPoint)).U64((ulong)Goods(h, WealthType.MinePoint)).I32(BattlePower(h));
+            w.I64(boxes.NextFree).U32((uint)Goods(h, WealthType.PKPoint)).U64((ulong)Goods(h, WealthType.MinePoint)).I32(BattlePower(h));
             w.U16(100).U8(0).U64((ulong)h.Exp).U64(0).U64(0).U64(0).U64((ulong)Goods(h, WealthType.Gold)).U8(Tutorial.Step(h)).U64((ulong)Goods(h, WealthType.Mileage));
         }
 
