@@ -70,7 +70,7 @@ public class UI_GuildStrengthMernenaryInfoFrame : MonoBehaviour
         // Both the soldier-click and the general-click notifications arrive on the same event
         // object. They are told apart only by the param-type string, so each maps to its own
         // handler.
-        EventManager.EventObject SetPanelSoldier_EventObject = EventManager.instance.CreateEventObject(EventManager.eEventType.UI, (int)Event_UI.GUILD_STRENGTH__ENFORCE_MERCENARY_PANEL, this.gameObject);
+        EventManager.EventObject SetPanelSoldier_EventObject = EventManager.instance.CreateEventObject(eEventType.GuildStrengthManagement, (int)Event_UI.GUILD_STRENGTH__ENFORCE_MERCENARY_PANEL, this.gameObject);
         SetPanelSoldier_EventObject.SetEventFunc(typeof(UI_GuildStrengthManagementManager).GetHashCode(), ((int)UI_GuildStrengthManagementManager.eIndex_MercenaryManagerParamType.GUILDSTRENGTH_MANAGEMENT__CLICK_SOLDIER_PANEL).ToString(), EventSetPanelSoldier);
         SetPanelSoldier_EventObject.SetEventFunc(typeof(UI_GuildStrengthManagementManager).GetHashCode(), ((int)UI_GuildStrengthManagementManager.eIndex_MercenaryManagerParamType.GUILDSTRENGTH_MANAGEMENT__CLICK_GENERAL_PANEL).ToString(), EventSetPanelGeneral);
     }

@@ -27,18 +27,18 @@ public class UI_GuildStrengthPanelGeneralManagement : MonoBehaviour
 
     private void RegisterEvent()
     {
-        EventManager.EventObject Panel_EventObject = EventManager.instance.CreateEventObject(EventManager.eEventType.UI, (int)Event_UI.GUILD_STRENGTH__PANEL, this.gameObject);
+        EventManager.EventObject Panel_EventObject = EventManager.instance.CreateEventObject(eEventType.GuildStrengthManagement, (int)Event_UI.GUILD_STRENGTH__PANEL, this.gameObject);
         Panel_EventObject.SetEventFunc(typeof(UI_GuildStrengthManagementManager).GetHashCode(), ((int)UI_GuildStrengthManagementManager.eIndex_MercenaryManagerParamType.GUILDSTRENGTH_MANAGEMENT__OPEN_GENERAL_PANEL).ToString(), EventOnPanel);
         // The "!"-prefixed param string is the closing counterpart of the same open-panel
         // notification.
         Panel_EventObject.SetEventFunc(typeof(UI_GuildStrengthManagementManager).GetHashCode(), "!" + ((int)UI_GuildStrengthManagementManager.eIndex_MercenaryManagerParamType.GUILDSTRENGTH_MANAGEMENT__OPEN_GENERAL_PANEL).ToString(), EventOffPanel);
 
-        EventManager.EventObject SetPanel_EventObject = EventManager.instance.CreateEventObject(EventManager.eEventType.UI, (int)Event_UI.GUILD_STRENGTH__ENFORCE_MERCENARY_LIST, this.gameObject);
+        EventManager.EventObject SetPanel_EventObject = EventManager.instance.CreateEventObject(eEventType.GuildStrengthManagement, (int)Event_UI.GUILD_STRENGTH__ENFORCE_MERCENARY_LIST, this.gameObject);
         SetPanel_EventObject.SetEventFunc(typeof(UI_GuildStrengthManagementManager).GetHashCode(), ((int)UI_GuildStrengthManagementManager.eIndex_MercenaryManagerParamType.GUILDSTRENGTH_MANAGEMENT__ENFORCE_MERCENARY).ToString(), EventSetPanel);
 
         // The update event uses the same param type as the rebuild event but goes to
         // EventUpdatePanel, which refreshes existing rows without adding any.
-        EventManager.EventObject UpdatePanel_EventObject = EventManager.instance.CreateEventObject(EventManager.eEventType.UI, (int)Event_UI.GUILD_STRENGTH__UPDATE_MERCENARY_LIST, this.gameObject);
+        EventManager.EventObject UpdatePanel_EventObject = EventManager.instance.CreateEventObject(eEventType.GuildStrengthManagement, (int)Event_UI.GUILD_STRENGTH__UPDATE_MERCENARY_LIST, this.gameObject);
         UpdatePanel_EventObject.SetEventFunc(typeof(UI_GuildStrengthManagementManager).GetHashCode(), ((int)UI_GuildStrengthManagementManager.eIndex_MercenaryManagerParamType.GUILDSTRENGTH_MANAGEMENT__ENFORCE_MERCENARY).ToString(), EventUpdatePanel);        
     }
 
@@ -68,7 +68,7 @@ public class UI_GuildStrengthPanelGeneralManagement : MonoBehaviour
 
     public void CreateEventClickedOpenReinforceMercenaryConfirmPanelButton()
     {
-        EventManager.instance.CreateEventRegister(EventManager.eEventType.UI, (int)Event_UI.GUILD_STRENGTH__OPEN_INJECTION_MATERIAL);
+        EventManager.instance.CreateEventRegister(eEventType.GuildStrengthManagement, (int)Event_UI.GUILD_STRENGTH__OPEN_INJECTION_MATERIAL);
     }
 
     private void EventOnPanel(EventManager.EventParam event_param_)

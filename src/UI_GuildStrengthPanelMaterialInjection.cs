@@ -51,20 +51,20 @@ public class UI_GuildStrengthPanelMaterialInjection : MonoBehaviour
 
     private void RegisterEvent()
     {
-        EventManager.EventObject Panel_EventObject = EventManager.instance.CreateEventObject(EventManager.eEventType.UI, (int)Event_UI.GUILD_STRENGTH__PANEL, this.gameObject);
+        EventManager.EventObject Panel_EventObject = EventManager.instance.CreateEventObject(eEventType.GuildStrengthManagement, (int)Event_UI.GUILD_STRENGTH__PANEL, this.gameObject);
         Panel_EventObject.SetEventFunc(typeof(UI_GuildStrengthManagementManager).GetHashCode(), ((int)UI_GuildStrengthManagementManager.eIndex_MercenaryManagerParamType.GUILDSTRENGTH_MANAGEMENT__OPEN_INJECTION_MATERIAL_PANEL).ToString(), EventOnPanel);
         Panel_EventObject.SetEventFunc(typeof(UI_GuildStrengthManagementManager).GetHashCode(), "!" + ((int)UI_GuildStrengthManagementManager.eIndex_MercenaryManagerParamType.GUILDSTRENGTH_MANAGEMENT__OPEN_INJECTION_MATERIAL_PANEL).ToString(), EventOffPanel);
 
-        EventManager.EventObject Init_EventObject = EventManager.instance.CreateEventObject(EventManager.eEventType.UI, (int)Event_UI.GUILD_STRENGTH__INJECTION_INIT, this.gameObject);
+        EventManager.EventObject Init_EventObject = EventManager.instance.CreateEventObject(eEventType.GuildStrengthManagement, (int)Event_UI.GUILD_STRENGTH__INJECTION_INIT, this.gameObject);
         Init_EventObject.SetEventFunc(typeof(UI_GuildStrengthManagementManager).GetHashCode(), (int)UI_GuildStrengthManagementManager.eIndex_MercenaryManagerParamType.GUILDSTRENGTH_MANAGEMENT__OPEN_INJECTION_MATERIAL_PANEL, EventInitInjection, true);
 
-        EventManager.EventObject SetInjectionByButton_EventObject = EventManager.instance.CreateEventObject(EventManager.eEventType.UI, (int)Event_UI.GUILD_STRENGTH__SET_INJECTION_BY_BUTTON, this.gameObject);
+        EventManager.EventObject SetInjectionByButton_EventObject = EventManager.instance.CreateEventObject(eEventType.GuildStrengthManagement, (int)Event_UI.GUILD_STRENGTH__SET_INJECTION_BY_BUTTON, this.gameObject);
         SetInjectionByButton_EventObject.SetEventFunc(typeof(UI_GuildStrengthManagementManager).GetHashCode(), (int)UI_GuildStrengthManagementManager.eIndex_MercenaryManagerParamType.GUILDSTRENGTH_MANAGEMENT__MATERIAL_INJECTION_SET_BY_BUTTON, EventSetInjectionByButton,true);
 
-        EventManager.EventObject SetInjectionBySlider_EventObject = EventManager.instance.CreateEventObject(EventManager.eEventType.UI, (int)Event_UI.GUILD_STRENGTH__SET_INJECTION_BY_SLIDER, this.gameObject);
+        EventManager.EventObject SetInjectionBySlider_EventObject = EventManager.instance.CreateEventObject(eEventType.GuildStrengthManagement, (int)Event_UI.GUILD_STRENGTH__SET_INJECTION_BY_SLIDER, this.gameObject);
         SetInjectionBySlider_EventObject.SetEventFunc(typeof(UI_GuildStrengthManagementManager).GetHashCode(), (int)UI_GuildStrengthManagementManager.eIndex_MercenaryManagerParamType.GUILDSTRENGTH_MANAGEMENT__MATERIAL_INJECTION_SET_BY_SLIDER, EventSetInjectionBySlider, true);
 
-        EventManager.EventObject SetInjectionBySliderFinish_EventObject = EventManager.instance.CreateEventObject(EventManager.eEventType.UI, (int)Event_UI.GUILD_STRENGTH__SET_INJECTION_BY_SLIDERFINISH, this.gameObject);
+        EventManager.EventObject SetInjectionBySliderFinish_EventObject = EventManager.instance.CreateEventObject(eEventType.GuildStrengthManagement, (int)Event_UI.GUILD_STRENGTH__SET_INJECTION_BY_SLIDERFINISH, this.gameObject);
         SetInjectionBySliderFinish_EventObject.SetEventFunc(typeof(UI_GuildStrengthManagementManager).GetHashCode(), (int)UI_GuildStrengthManagementManager.eIndex_MercenaryManagerParamType.GUILDSTRENGTH_MANAGEMENT__MATERIAL_INJECTION_SET_BY_SLIDER, EventSetInjectionBySliderFinish, true);
     }
 
@@ -122,34 +122,34 @@ public class UI_GuildStrengthPanelMaterialInjection : MonoBehaviour
 
     private void CreateEventClickedCloseButton()
     {
-        EventManager.instance.CreateEventRegister<EventManager.EventParam>(EventManager.eEventType.UI, (int)Event_UI.GUILD_STRENGTH__CLOSE_INJECTION_MATERIAL);
+        EventManager.instance.CreateEventRegister<EventManager.EventParam>(eEventType.GuildStrengthManagement, (int)Event_UI.GUILD_STRENGTH__CLOSE_INJECTION_MATERIAL);
     }
 
     private void CreateEventClickedInjectionButton()
     {
-        EventManager.instance.CreateEventRegister<EventManager.EventParam>(EventManager.eEventType.UI, (int)Event_UI.GUILD_STRENGTH__MATERIAL_INJECTION);
+        EventManager.instance.CreateEventRegister<EventManager.EventParam>(eEventType.GuildStrengthManagement, (int)Event_UI.GUILD_STRENGTH__MATERIAL_INJECTION);
     }
 
     private void CreateEventClickedMinusButton()
     {
-        EventManager.instance.CreateEventRegister<EventManager.EventParam>(EventManager.eEventType.UI, (int)Event_UI.GUILD_STRENGTH__MINUS_MATERIAL_INJECTION);
+        EventManager.instance.CreateEventRegister<EventManager.EventParam>(eEventType.GuildStrengthManagement, (int)Event_UI.GUILD_STRENGTH__MINUS_MATERIAL_INJECTION);
     }
 
     private void CreateEventClickedPlusButton()
     {
-        EventManager.instance.CreateEventRegister<EventManager.EventParam>(EventManager.eEventType.UI, (int)Event_UI.GUILD_STRENGTH__PLUS_MATERIAL_INJECTION);
+        EventManager.instance.CreateEventRegister<EventManager.EventParam>(eEventType.GuildStrengthManagement, (int)Event_UI.GUILD_STRENGTH__PLUS_MATERIAL_INJECTION);
     }
 
     private void CreateEventChangeSliderValue()
     {
         // The raw 0..1 slider fraction is sent as the event param for the manager to turn into a
         // count.
-        EventManager.instance.CreateEventRegister<EventManager.EventParam>(EventManager.eEventType.UI, (int)Event_UI.GUILD_STRENGTH__SET_INJECTION_BY_SLIDER).event_param.param = ui_container.GetNGUI<UISlider>(SD_SUPPORT).value;
+        EventManager.instance.CreateEventRegister<EventManager.EventParam>(eEventType.GuildStrengthManagement, (int)Event_UI.GUILD_STRENGTH__SET_INJECTION_BY_SLIDER).event_param.param = ui_container.GetNGUI<UISlider>(SD_SUPPORT).value;
     }
 
     private void CreateEventFinishSliderValue()
     {
-        EventManager.instance.CreateEventRegister<EventManager.EventParam>(EventManager.eEventType.UI, (int)Event_UI.GUILD_STRENGTH__SET_INJECTION_BY_SLIDERFINISH);
+        EventManager.instance.CreateEventRegister<EventManager.EventParam>(eEventType.GuildStrengthManagement, (int)Event_UI.GUILD_STRENGTH__SET_INJECTION_BY_SLIDERFINISH);
     }
 
     private void EventOnPanel(EventManager.EventParam event_param_)

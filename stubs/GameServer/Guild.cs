@@ -335,9 +335,10 @@ namespace GameServer
                 s.Send(WorldMap_SM_Protocol.SM_GUILD_DONATION, w => w.U32(type).U64((ulong)qty).U64((ulong)(have - qty))
                     .U64((ulong)me.Contribution).U64((ulong)me.Contribution).U64((ulong)me.Guild.Gold).U64((ulong)me.Guild.Seal));
             });
-            // Job 43: strength. Units by id: [type, exp, level]; a member's injections add to a unit's exp, a level costs
-            // the guild 100 gold a level once the unit holds 100 exp a level, an unlock makes the unit at level 1. A guild
-            // holds the first unit of each kind of BaseInfo_WarUnit (tower, soldier, general) at level 1 from the start.
+            // Job 43: strength. Units by id: [type, exp, level]; a member's injection takes the unit's material (its level's
+            // LevelUpExp_WarUnit row) from the bag and adds to the unit's exp, up to DailyInjection a kind; a level up takes
+            // the next level's row's material from the exp and its cost from the guild's gold; an unlock makes the unit at
+            // level 1. A guild holds the first unit of each kind of BaseInfo_WarUnit (tower, soldier, general) at level 1.
             router.On(WorldMap_CM_Protocol.CM_GUILD_TOWER_INFO, (s, r) =>
             {
                 GuildRecord g = Of(s.Hero).Guild;
@@ -368,11 +369,17 @@ namespace GameServer
                 int value = (int)r.U32();
                 if (g == null || value <= 0 || !g.Units.TryGetValue(id, out int[] unit))
                     return;
+                uint material = (uint)Tables.Int(UnitLevel(id, unit[2]), "MATERIAL");
+                Bag bag = Items.BagOf(s.Hero);
+                if (bag.Count(material) < value || Of(s.Hero).Injected.GetValueOrDefault(type) + value > DailyInjection)
+                    return;
+                int left = bag.AddCount(material, -value);
+                Items.SendCountChanged(s, material, -value, left);
                 unit[1] += value;
                 Of(s.Hero).Injected[type] = Of(s.Hero).Injected.GetValueOrDefault(type) + value;
                 s.Send(WorldMap_SM_Protocol.SM_GUILD_INJECTION_UNIT, w =>
                 {
-                    w.U64((ulong)s.Hero.Id).U16(type).U32((uint)id).U32(0);
+                    w.U64((ulong)s.Hero.Id).U16(type).U32(material).U32((uint)left);
                     w.U32((uint)id).U32((uint)unit[0]).U32((uint)unit[1]).U32((uint)unit[2]);
                     Injected(w, s.Hero);
                 });
@@ -382,10 +389,14 @@ namespace GameServer
                 GuildRecord g = Of(s.Hero).Guild;
                 r.U16();
                 int id = (int)r.U32();
-                if (g == null || Of(s.Hero).Grade == 0 || !g.Units.TryGetValue(id, out int[] unit) || unit[1] < 100 * unit[2] || g.Gold < 100 * unit[2])
+                if (g == null || Of(s.Hero).Grade == 0 || !g.Units.TryGetValue(id, out int[] unit))
                     return;
-                g.Gold -= 100 * unit[2];
-                unit[1] -= 100 * unit[2];
+                Dictionary<string, string> next = UnitLevel(id, unit[2] + 1);
+                int need = Tables.Int(next, "MATERIAL_VALUE"), cost = Tables.Int(next, "COST");
+                if (next == null || unit[1] < need || g.Gold < cost)
+                    return;
+                g.Gold -= cost;
+                unit[1] -= need;
                 unit[2]++;
                 s.Send(WorldMap_SM_Protocol.SM_GUILD_LEVEL_UP_UNIT, w => w.U64((ulong)s.Hero.Id).U32((uint)WealthType.guild_gold).U64((ulong)g.Gold)
                     .U32((uint)id).U32((uint)unit[0]).U32((uint)unit[1]).U32((uint)unit[2]));
@@ -662,11 +673,20 @@ namespace GameServer
             s.Send(reply, w => w.U16(entry ? 1 : 0));
         }
 
-        /// <summary>CSPACKET_Guild_Char_Unit_Injection: what the hero put into soldiers, generals and towers, and when.</summary>
+        /// <summary>The materials a member may inject into each kind of unit (the client reads CSPACKET_Guild_Char_Unit_Injection as what is left of it).</summary>
+        const int DailyInjection = 100;
+
+        /// <summary>CSPACKET_Guild_Char_Unit_Injection: what the hero may still put into soldiers, generals and towers, and when.</summary>
         static void Injected(PacketWriter w, Hero h)
         {
             Dictionary<int, int> inj = Of(h).Injected;
-            w.U32((uint)inj.GetValueOrDefault(3)).U32((uint)inj.GetValueOrDefault(1)).U32((uint)inj.GetValueOrDefault(2)).U64(0);
+            w.U32((uint)(DailyInjection - inj.GetValueOrDefault(3))).U32((uint)(DailyInjection - inj.GetValueOrDefault(1))).U32((uint)(DailyInjection - inj.GetValueOrDefault(2))).U64(0);
+        }
+
+        /// <summary>A war unit's LevelUpExp_WarUnit row of a level (its material, the material to reach it and its cost).</summary>
+        static Dictionary<string, string> UnitLevel(int id, int level)
+        {
+            return Tables.Rows("LevelUpExp_WarUnit").FirstOrDefault(x => Tables.Int(x, "ID") == id && Tables.Int(x, "LEVEL") == level);
         }
 
         static Dictionary<string, string> Raid(uint id)

@@ -146,6 +146,29 @@ namespace Game.Tests
             Assert.True(p.Until(() => p.Active(Row + "/GrowthTarget")));
             lock (Server.Gate)
                 Assert.Equal(94301, towers.GrowTarget[(int)GuildStrengthType.Tower]);
+
+            // Inject: the tower's bar is not full, so its reinforce button opens the injection panel; three steps of its
+            // material (LevelUpExp_WarUnit's, ores of the bag) go in, up to what the next level needs.
+            const string Inject = "UI_GuildStrength/PanelInjection/Frame/FrameScale", Confirm = "UI_GuildStrength/PanelTowerReinforce/SpriteFrame";
+            p.Do("click UI_GuildStrength/PanelTower/ButtonTowerReinforce");
+            Assert.True(p.Until(() => p.Active(Inject + "/SupportButton")));
+            p.Do("click " + Inject + "/IncreaseButton", "wait 2", "click " + Inject + "/IncreaseButton", "wait 2",
+                "click " + Inject + "/IncreaseButton", "wait 2", "click " + Inject + "/IncreaseButton", "wait 2");
+            Assert.Contains("LabelSupportCount \"3\"", p.Do("show " + Inject));
+            p.Do("click " + Inject + "/SupportButton");
+            Assert.True(p.Until(() => p.Do("show " + Inject).Contains("LabelValue \"3/3\"")));
+            lock (Server.Gate)
+                Assert.Equal(2, Items.BagOf(towers.Master).Count(51000002));
+
+            // Level up: with the bar full the same button opens the level-up confirm; its OK pays the guild's gold.
+            lock (Server.Gate)
+                towers.Gold = 100;
+            p.Do("click " + Inject + "/CloseButton", "wait 2", "click UI_GuildStrength/PanelTower/ButtonTowerReinforce");
+            Assert.True(p.Until(() => p.Active(Confirm + "/OKButton")));
+            p.Do("click " + Confirm + "/OKButton");
+            Assert.True(p.Until(() => p.Do("show UI_GuildStrength/PanelTower").Contains("LabelLvName \"LV.02 Watchtower\"")));
+            lock (Server.Gate)
+                Assert.Equal(0, towers.Gold);
         }
     }
 }
