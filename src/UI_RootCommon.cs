@@ -18,8 +18,9 @@ public class UI_RootCommon : MonoBehaviour
 		}
 		else	// 이미 있으면.
 		{
-			// A copy loaded by a later scene removes itself so only the first root survives.
-			Destroy(this.gameObject);
+			// A copy loaded by a later scene removes itself at once, so only the first root survives: none of its
+			// children wakes to register for events (the copy's tooltip stayed registered after it was gone).
+			DestroyImmediate(this.gameObject);
 		}
 	}
 	#endregion
