@@ -31,6 +31,22 @@ namespace Game.Tests
             return p;
         }
 
+        // The way back (jobs 9, 12): the guild lobby's portal (World_Portal row 4), walked into, asks; its accept warps the
+        // hero to town, where the common UI of the first visit still serves: a tooltip shows (the town's own copy is gone).
+        [Fact]
+        public void APlayerWalksFromTheGuildLobbyThroughItsPortalBackToTownWhereATooltipShows()
+        {
+            using Player p = Player.ToLobby("7470", "Rue");
+            p.Do("wait 10", "click LobbyUI/Btn_GoToGuildLobby");
+            Assert.True(p.Until(() => p.Scene == "Level_GuildLobby_A" && WorldMapLobby.instance?.GetLocalPlayerController() != null, 20000));
+            p.Do("wait 30", "stick -1 0 50");
+            Assert.True(p.Until(() => p.Active("UI_Common/Popup_TitleOneButton/Frame/SpriteFrame/ButtonOK")));
+            p.Do("click UI_Common/Popup_TitleOneButton/Frame/SpriteFrame/ButtonOK");
+            Assert.True(p.Until(() => p.Scene == Player.Lobby && WorldMapLobby.instance?.GetLocalPlayerController() != null, 20000));
+            CommonMethod.CreateEventOpenTooltip("Back in town");
+            Assert.True(p.Until(() => p.Do("show UI_Common/Tooltip").Contains("LabelContent \"Back in town\"")));
+        }
+
         [Fact]
         public void AGuildMemberDonatesAndAttendsInTheGuildLobby()
         {
