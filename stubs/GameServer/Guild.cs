@@ -588,7 +588,7 @@ namespace GameServer
         }
 
         /// <summary>The war's end: both guilds count it, the winner (stars, then destroyed) a win; each keeps the result.</summary>
-        static void EndWar(GuildRecord g)
+        public static void EndWar(GuildRecord g)
         {
             GuildRecord o = g.Opponent;
             int stars = g.Attacks.Sum(a => a.star), destroy = g.Attacks.Sum(a => a.destroy);

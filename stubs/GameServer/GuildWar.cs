@@ -22,6 +22,29 @@ namespace GameServer
         {
             // An attack on a member of the opponent: both sides' fighters, units and settings (the client builds the
             // opponent's towers, soldiers and generals of the battle scene from them).
+            // The war's test aid (CM_GUILD_WAR_CHEATKEY, eCheatKeyCode: the screen's E key, its state button): 1 starts the
+            // tower setup's battle now, 2 ends the battle now (Guild.EndWar: each side counts it); the reply is the war's status.
+            router.On(WorldMap_CM_Protocol.CM_GUILD_WAR_CHEATKEY, (s, r) =>
+            {
+                uint key = r.U32();
+                GuildRecord g = s.Hero.Part<GuildMember>().Guild;
+                long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+                Tick(g);
+                if (g != null && key == 1 && g.WarState == 5)
+                    foreach (GuildRecord x in new[] { g, g.Opponent }.Where(x => x != null))
+                    {
+                        x.WarStart = now;
+                        Tick(x);
+                    }
+                else if (g != null && key == 2 && g.WarState == 7)
+                {
+                    foreach (GuildRecord x in new[] { g, g.Opponent }.Where(x => x != null))
+                        x.WarEnd = now;
+                    Guild.EndWar(g);
+                }
+                s.Send(WorldMap_SM_Protocol.SM_GUILD_WAR_CHEATKEY, w => w.U32((uint)(g?.WarState ?? 0)).U64((ulong)(g?.WarStart ?? now)).U64((ulong)(g?.WarEnd ?? now)));
+            });
+
             router.On(WorldMap_CM_Protocol.CM_GUILD_WAR_BATTLE_START, (s, r) =>
             {
                 string nick = r.WCounted();
