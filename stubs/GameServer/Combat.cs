@@ -1,4 +1,4 @@
-// Stand-in for the game's field combat server: attacks, skills and grabs strike the field's monsters near the strike; a monster at 0 HP dies and drops its World_Monster reward and a bead (five make a box); rolls and guards are shown; a struck monster strikes back; a hero dies at 0 HP and revives; PK mode, its history and the revenge move. No fight is decided: a strike's damage comes from the hero's level and the skill's row of LevelUpInfo_Skill.
+// Stand-in for the game's field combat server: attacks, skills and grabs strike the field's monsters near the strike; a monster at 0 HP dies and drops its World_Monster reward and a bead (five make a box); the archer's arrows and skills strike their target (and a skill the monsters around it); rolls and guards are shown; a struck monster strikes back; a hero dies at 0 HP and revives; PK mode, its history and the revenge move. No fight is decided: a strike's damage comes from the hero's level and the skill's row of LevelUpInfo_Skill.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -35,6 +35,9 @@ namespace GameServer
             router.On(WorldMap_CM_Protocol.FIELD_CM_NORMALATTACK, (s, r) => Attack(s, r, WorldMap_SM_Protocol.FIELD_SM_NORMALATTACK, WorldMap_SM_Protocol.FIELD_SM_NORMALSTRUCK, false));
             router.On(WorldMap_CM_Protocol.FIELD_CM_SKILLATTACK, (s, r) => Attack(s, r, WorldMap_SM_Protocol.FIELD_SM_SKILLATTACK, 0, true));
             router.On(WorldMap_CM_Protocol.FIELD_CM_SKILLSTRIKE, SkillStrike);
+            router.On(WorldMap_CM_Protocol.FIELD_CM_ARCHER_NORMALATTACK, (s, r) => ArcherAttack(s, r, false));
+            router.On(WorldMap_CM_Protocol.FIELD_CM_SKILL_ARCHER_TARGET, (s, r) => ArcherAttack(s, r, true));
+            router.On(WorldMap_CM_Protocol.FIELD_CM_SKILL_ARCHER, ArcherSkill);
             router.On(WorldMap_CM_Protocol.FIELD_CM_SKILL_ROLLING, Roll);
             router.On(WorldMap_CM_Protocol.FIELD_CM_GRABATTACK, Grab);
             router.On(WorldMap_CM_Protocol.FIELD_CM_SKILL_DEFENCE, Guard);
@@ -113,6 +116,15 @@ namespace GameServer
                     foreach (FieldMonster m in hit)
                         w.U32(m.ObjectId).U8(0).F32(m.X).F32(m.Z).U8(0).I32(damage).U32((uint)m.Hp).Zeros(16);
                 });
+            Aftermath(s, hit, skillId);
+            if (place.PkMode != 0)
+                foreach (Session o in World.Neighbours(s).Where(o => World.InField(o) && !o.Hero.Part<Place>().Dead && World.Dist(x, z, o.Hero.X, o.Hero.Z) <= range).ToList())
+                    StrikeHero(s, o, damage);
+        }
+
+        // The struck monsters: one at 0 HP dies, one that lives is held by the skill's status or strikes back.
+        static void Aftermath(Session s, List<FieldMonster> hit, int skillId)
+        {
             foreach (FieldMonster m in hit)
             {
                 if (m.Dead)
@@ -120,9 +132,67 @@ namespace GameServer
                 else if (!Status(s, m, skillId))
                     StrikeBack(s, m);
             }
-            if (place.PkMode != 0)
-                foreach (Session o in World.Neighbours(s).Where(o => World.InField(o) && !o.Hero.Part<Place>().Dead && World.Dist(x, z, o.Hero.X, o.Hero.Z) <= range).ToList())
-                    StrikeHero(s, o, damage);
+        }
+
+        // FIELD_CM_ARCHER_NORMALATTACK / FIELD_CM_SKILL_ARCHER_TARGET (pos, dir, skillID, targetID): the archer's arrow
+        // strikes its target, a living monster of the hero's field, with the hero's damage; shown to the field
+        // (FIELD_SM_ARCHER_NORMALATTACK: hero, pos, dir, skill, target, damage type 0, damage, HP, four element damages;
+        // a skill's FIELD_SM_SKILL_ARCHER_TARGET adds its cool-down after the skill, and lists the other living monsters
+        // within the skill's range of the target, struck alike). No target: the arrow is shown striking nothing.
+        static void ArcherAttack(Session s, PacketReader r, bool skill)
+        {
+            if (s.Hero == null || !World.InField(s))
+                return;
+            Hero h = s.Hero;
+            float x = r.F32(), z = r.F32(), dx = r.F32(), dz = r.F32();
+            int skillId = r.U16();
+            uint targetId = r.U32();
+            h.X = x;
+            h.Z = z;
+            int place = h.Part<Place>().Scene, damage = Damage(h, skillId);
+            if (!World.Monsters.TryGetValue(targetId, out FieldMonster target) || target.Scene != place || target.Dead)
+                target = null;
+            List<FieldMonster> hit = target == null ? new List<FieldMonster>() : new List<FieldMonster> { target };
+            float range = SkillFloat(skillId, "RANGE") > 0f ? SkillFloat(skillId, "RANGE") : StrikeRange;
+            if (skill && target != null)
+                hit.AddRange(World.Monsters.Values.Where(m => m != target && m.Scene == place && !m.Dead && World.Dist(target.X, target.Z, m.X, m.Z) <= range));
+            foreach (FieldMonster m in hit)
+            {
+                m.Hp = Math.Max(0, m.Hp - damage);
+                if (m.Dead)
+                    m.DiedAt = DateTime.UtcNow;
+            }
+            uint coolTime = (uint)(SkillFloat(skillId, "COOLTIME") * 1000f);
+            foreach (Session o in WithNeighbours(s))
+                o.Send(skill ? WorldMap_SM_Protocol.FIELD_SM_SKILL_ARCHER_TARGET : WorldMap_SM_Protocol.FIELD_SM_ARCHER_NORMALATTACK, w =>
+                {
+                    w.U32(World.ObjectId(h)).F32(x).F32(z).F32(dx).F32(dz).U16(skillId);
+                    if (skill)
+                        w.U32(coolTime);
+                    w.U32(target == null ? 0 : target.ObjectId).U8(0).I32(target == null ? 0 : damage).U32(target == null ? 0 : (uint)target.Hp).Zeros(16);
+                    if (!skill)
+                        return;
+                    w.U16(Math.Max(0, hit.Count - 1));
+                    foreach (FieldMonster m in hit.Skip(1))
+                        w.U32(m.ObjectId).U8(0).F32(m.X).F32(m.Z).U8(0).I32(damage).U32((uint)m.Hp).Zeros(16);
+                });
+            Aftermath(s, hit, skillId);
+        }
+
+        // FIELD_CM_SKILL_ARCHER (pos, dir, skillID): the archer's skill without a target is shown to the field with its
+        // cool-down (objectID, pos, dir, skill, cool-down); it strikes on its FIELD_CM_SKILLSTRIKE.
+        static void ArcherSkill(Session s, PacketReader r)
+        {
+            if (s.Hero == null || !World.InField(s))
+                return;
+            Hero h = s.Hero;
+            float x = r.F32(), z = r.F32(), dx = r.F32(), dz = r.F32();
+            int skillId = r.U16();
+            h.X = x;
+            h.Z = z;
+            uint coolTime = (uint)(SkillFloat(skillId, "COOLTIME") * 1000f);
+            foreach (Session o in WithNeighbours(s))
+                o.Send(WorldMap_SM_Protocol.FIELD_SM_SKILL_ARCHER, w => w.U32(World.ObjectId(h)).F32(x).F32(z).F32(dx).F32(dz).U16(skillId).U32(coolTime));
         }
 
         /// <summary>
