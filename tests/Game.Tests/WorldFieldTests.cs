@@ -49,6 +49,23 @@ namespace Game.Tests
             return p;
         }
 
+        /// <summary>A new hero of the class of the character page's button, played from the start into the field.</summary>
+        static Player ToFieldAs(string uid, string name, string classButton)
+        {
+            Player p = Player.Launch(uid);
+            string pick = "click UI_CharacterSelect_Renewal/Page_SelectInfo/" + classButton;
+            Assert.True(p.Until(() => p.Active(Player.RecentServer)));
+            p.Do("click " + Player.RecentServer);
+            Assert.True(p.Until(() => p.AtCharacterSelect));
+            p.Do(pick, "click " + Player.SelectButton, "type " + Player.NicknameInput + " " + name, "click " + Player.NicknameOk);
+            Assert.True(p.Until(() => !WorldMap_PacketManager.instance.isCharacterChangeSelect));
+            p.Do(pick, "click " + Player.SelectButton);
+            Assert.True(p.Until(() => p.Scene == Player.Lobby && WorldMapLobby.instance != null && !WorldMap_PacketManager.instance.packetProcessLock, 20000));
+            p.Do("wait 10", ToField);
+            Assert.True(p.Until(() => p.Scene == "Level_Field_A" && WorldMap_FieldManager.instance.GetLocalPlayerController() != null, 20000));
+            return p;
+        }
+
         // Job 8: the stick walks the hero; its moves reach the server, which keeps where it stands.
         [Fact]
         public void TheStickWalksTheHeroInTownAndTheServerKeepsItsPlace()
@@ -250,19 +267,8 @@ namespace Game.Tests
         [Fact]
         public void TheTankersGuardShowsItsBuffAndItsGrabKillsTheWolf()
         {
-            using (Player p = Player.Launch("7178"))
+            using (Player p = ToFieldAs("7178", "Warden", "Btn_Tanker"))
             {
-                const string Tanker = "click UI_CharacterSelect_Renewal/Page_SelectInfo/Btn_Tanker";
-                Assert.True(p.Until(() => p.Active(Player.RecentServer)));
-                p.Do("click " + Player.RecentServer);
-                Assert.True(p.Until(() => p.AtCharacterSelect));
-                p.Do(Tanker, "click " + Player.SelectButton, "type " + Player.NicknameInput + " Warden", "click " + Player.NicknameOk);
-                Assert.True(p.Until(() => !WorldMap_PacketManager.instance.isCharacterChangeSelect));
-                p.Do(Tanker, "click " + Player.SelectButton);
-                Assert.True(p.Until(() => p.Scene == Player.Lobby && WorldMapLobby.instance != null && !WorldMap_PacketManager.instance.packetProcessLock, 20000));
-                p.Do("wait 10", ToField);
-                Assert.True(p.Until(() => p.Scene == "Level_Field_A" && WorldMap_FieldManager.instance.GetLocalPlayerController() != null, 20000));
-
                 const string Guard = "UI_WorldMap/UI/Common/Bottom_Right/UI_Buttons/Btn_DODGE", Buffs = "UI_WorldMap/UI/Common/Top_Left/UI_UserInfo/Buff/Frame";
                 WorldMap_PC_Controller pc = WorldMap_FieldManager.instance.GetLocalPlayerController();
                 p.Do("wait 30", "press " + Guard, "wait 10", "release " + Guard);
@@ -285,6 +291,28 @@ namespace Game.Tests
             }
         }
 
+
+        // Jobs 15 and 16, the archer: its arrow strikes the wolf it aims at (the hit shown when the arrow flies, an event
+        // of the attack's clip: the test fires it); its first skill (3401, the arrow rain, aimed at the wolf) cools down
+        // and its reply strikes the wolf down.
+        [Fact]
+        public void TheArchersArrowAndSkillStrikeTheWolfDown()
+        {
+            using (Player p = ToFieldAs("7196", "Fletcher", "Btn_Archer"))
+            {
+                WorldMap_PC_Controller pc = WorldMap_FieldManager.instance.GetLocalPlayerController();
+                p.Do("wait 30", Attack);
+                Assert.True(p.Until(() => pc.que_longAttackNormal.Count > 0));
+                pc.AniEvent_NormalAttack_World();
+                Assert.True(p.Until(() => p.Do("show UI_WorldMap/UI/Field/UI_MonsterInfo").Contains("LabelHP \"10/20\"")));
+
+                const string Skill = "UI_WorldMap/UI/Common/Bottom_Right/UI_Buttons/Btn_SKILL1";
+                p.Do("wait 40", "click " + Skill, "wait 10");
+                Assert.DoesNotContain("lbl_Time \"\"", p.Do("show " + Skill));
+                Assert.True(p.Until(() => p.Active("UI_WorldMap/UI/Field/UI_FieldDrop/Drop_Exp/Exp0")));
+                Assert.Equal(40, ServerHero("Fletcher").Exp);
+            }
+        }
 
         // Job 16: the first skill's button sends it; the reply starts its cool-down on the button; its hit (an event of
         // the skill's animation clip, which only the engine's animation fires: the test fires it, as the clip would)
