@@ -54,8 +54,8 @@ namespace GameServer
         }
 
         // FIELD_CM_NORMALATTACK / FIELD_CM_SKILLATTACK (pos, newPos, dir, skillID): the attack is shown to the field
-        // (CSPACKET_ATTACK with the skill's cool-down; a skill adds result 0); a normal attack strikes at once, a
-        // skill strikes on its FIELD_CM_SKILLSTRIKE.
+        // (CSPACKET_ATTACK with the skill's cool-down: a skill's in tenths of a second, as the client reads it; a skill
+        // adds result 0); a normal attack strikes at once, a skill strikes on its FIELD_CM_SKILLSTRIKE.
         static void Attack(Session s, PacketReader r, WorldMap_SM_Protocol shown, WorldMap_SM_Protocol struck, bool skill)
         {
             if (s.Hero == null || !World.InField(s))
@@ -65,7 +65,7 @@ namespace GameServer
             int skillId = r.U16();
             h.X = nx;
             h.Z = nz;
-            uint coolTime = (uint)(SkillFloat(skillId, "COOLTIME") * 1000f);
+            uint coolTime = (uint)(SkillFloat(skillId, "COOLTIME") * (skill ? 10f : 1000f));
             foreach (Session o in WithNeighbours(s))
                 o.Send(shown, w =>
                 {
@@ -137,7 +137,7 @@ namespace GameServer
         // FIELD_CM_ARCHER_NORMALATTACK / FIELD_CM_SKILL_ARCHER_TARGET (pos, dir, skillID, targetID): the archer's arrow
         // strikes its target, a living monster of the hero's field, with the hero's damage; shown to the field
         // (FIELD_SM_ARCHER_NORMALATTACK: hero, pos, dir, skill, target, damage type 0, damage, HP, four element damages;
-        // a skill's FIELD_SM_SKILL_ARCHER_TARGET adds its cool-down after the skill, and lists the other living monsters
+        // a skill's FIELD_SM_SKILL_ARCHER_TARGET adds its cool-down, in tenths of a second, after the skill, and lists the other living monsters
         // within the skill's range of the target, struck alike). No target: the arrow is shown striking nothing.
         static void ArcherAttack(Session s, PacketReader r, bool skill)
         {
@@ -162,7 +162,7 @@ namespace GameServer
                 if (m.Dead)
                     m.DiedAt = DateTime.UtcNow;
             }
-            uint coolTime = (uint)(SkillFloat(skillId, "COOLTIME") * 1000f);
+            uint coolTime = (uint)(SkillFloat(skillId, "COOLTIME") * 10f);
             foreach (Session o in WithNeighbours(s))
                 o.Send(skill ? WorldMap_SM_Protocol.FIELD_SM_SKILL_ARCHER_TARGET : WorldMap_SM_Protocol.FIELD_SM_ARCHER_NORMALATTACK, w =>
                 {
@@ -180,7 +180,7 @@ namespace GameServer
         }
 
         // FIELD_CM_SKILL_ARCHER (pos, dir, skillID): the archer's skill without a target is shown to the field with its
-        // cool-down (objectID, pos, dir, skill, cool-down); it strikes on its FIELD_CM_SKILLSTRIKE.
+        // cool-down (objectID, pos, dir, skill, cool-down in tenths of a second); it strikes on its FIELD_CM_SKILLSTRIKE.
         static void ArcherSkill(Session s, PacketReader r)
         {
             if (s.Hero == null || !World.InField(s))
@@ -190,7 +190,7 @@ namespace GameServer
             int skillId = r.U16();
             h.X = x;
             h.Z = z;
-            uint coolTime = (uint)(SkillFloat(skillId, "COOLTIME") * 1000f);
+            uint coolTime = (uint)(SkillFloat(skillId, "COOLTIME") * 10f);
             foreach (Session o in WithNeighbours(s))
                 o.Send(WorldMap_SM_Protocol.FIELD_SM_SKILL_ARCHER, w => w.U32(World.ObjectId(h)).F32(x).F32(z).F32(dx).F32(dz).U16(skillId).U32(coolTime));
         }

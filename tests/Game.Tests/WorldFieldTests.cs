@@ -307,8 +307,8 @@ namespace Game.Tests
                 Assert.True(p.Until(() => p.Do("show UI_WorldMap/UI/Field/UI_MonsterInfo").Contains("LabelHP \"10/20\"")));
 
                 const string Skill = "UI_WorldMap/UI/Common/Bottom_Right/UI_Buttons/Btn_SKILL1";
-                p.Do("wait 40", "click " + Skill, "wait 10");
-                Assert.DoesNotContain("lbl_Time \"\"", p.Do("show " + Skill));
+                p.Do("wait 40", "click " + Skill);
+                Assert.True(p.Until(() => p.Do("show " + Skill).Contains("lbl_Time \"4\"")));
                 Assert.True(p.Until(() => p.Active("UI_WorldMap/UI/Field/UI_FieldDrop/Drop_Exp/Exp0")));
                 Assert.Equal(40, ServerHero("Fletcher").Exp);
             }
