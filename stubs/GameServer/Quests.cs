@@ -134,7 +134,9 @@ namespace GameServer
             if (row != null && IsStory(row) && npcId != 0 && Tables.Int(row, "NPC_START_ID") == (int)npcId && !q.Done.Contains(questId)
                 && q.Current.All(c => c.Id != questId)
                 && (Tables.Int(row, "QUESTID_PREQUEST") == 0 || q.Done.Contains((uint)Tables.Int(row, "QUESTID_PREQUEST"))))
-                q.Current.Add(new QuestState.Quest { Id = questId });
+                // A talk quest (QUEST_TYPE ASK) is met by that talk: its count is reached.
+                q.Current.Add(new QuestState.Quest { Id = questId, Value = Tables.Int(row, "QUEST_TYPE") == (int)global::QuestTitleType.ASK
+                    ? (uint)Math.Max(1, Tables.Int(row, "COUNT_CONDITION")) : 0 });
             if (q.Current.All(c => c.Id != questId) && q.Scrolls.All(c => c.Id != questId))
             {
                 Error(s, WorldMap_CM_Protocol.CM_QUEST_PROGRESS, ErrQuestNotMine);
@@ -173,7 +175,8 @@ namespace GameServer
                 int next = Tables.Int(row, "NEXT_QUEST_ID");
                 Dictionary<string, string> nextRow = next != 0 ? QuestRow((uint)next)
                     : Tables.Rows("MMO_Quest").FirstOrDefault(x => Tables.Int(x, "QUESTID_PREQUEST") == (int)questId && IsStory(x));
-                if (nextRow != null)
+                // One that names a start NPC is left to that NPC's talk (Progress), as the story's first is.
+                if (nextRow != null && Tables.Int(nextRow, "NPC_START_ID") == 0)
                     q.Current.Add(new QuestState.Quest { Id = (uint)Tables.Int(nextRow, "QUESTID") });
             }
 

@@ -256,15 +256,15 @@ namespace Game.Tests
             const string Slot = "UI_WorldMap/UI/Common/Left/UI_WorldQuest/ScrollView/Template(Clone)";
             const string HandIn = "click UI_WorldMap/UI/Common/Center/UI_WorldQuest_Info/Buttons/btn_right";
             const string Attack = "click UI_WorldMap/UI/Common/Bottom_Right/UI_Buttons/Btn_ATTACK";
-            // The first is taken up at its start NPC, ahead of the start point (as in QuestTests), the second met by the cheat.
+            // The first two are talks at their start NPC, the guide ahead of the start point (as in QuestTests): each taken up
+            // and met by the slot's touch there, handed in from its info.
             p.Do("wait 10", "stick 0 1 40", "wait 45", "click " + Slot, "wait 10", "click " + Slot, "wait 5",
                 "click " + Slot + "/Normal/btn_info");
             Assert.True(p.Until(() => p.Do("show " + Slot).Contains("lbl_title \"On the road\"")));
+            p.Do("wait 30", "click " + Slot, "wait 10", "click " + Slot, "wait 5", "click " + Slot + "/Normal/btn_info");
+            Assert.True(p.Until(() => p.Do("show " + Slot).Contains("lbl_title \"Into the hollow\"")));
             p.Do("wait 10", "click LobbyUI/Btn_GoToField");
             Assert.True(p.Until(() => p.Scene == "Level_Field_A" && WorldMap_FieldManager.instance.GetLocalPlayerController() != null, 20000));
-            p.Do("click UI_Chatting/Panel_Simple/Btn_Open", "type UI_Chatting/Panel_Detail/Input_Field @fillmaxquest 2", "wait 20",
-                "click UI_Chatting/Panel_Detail/Btn_Close", "wait 10", "click " + Slot + "/Normal/btn_info", "wait 10", HandIn);
-            Assert.True(p.Until(() => p.Do("show " + Slot).Contains("lbl_title \"Into the hollow\"")));
             p.Do("click " + Slot);
             Assert.True(p.Until(() => p.Scene == "Level_QuestDungeon_A" && WorldMap_FieldManager.instance.GetLocalPlayerController() != null, 15000));
             p.Do("wait 60", Attack, "wait 40", Attack, "wait 40");
