@@ -265,8 +265,9 @@ namespace Game.Tests
             Assert.True(p.Until(() => p.Do("show " + Slot).Contains("lbl_title \"Into the hollow\"")));
             p.Do("wait 10", "click LobbyUI/Btn_GoToField");
             Assert.True(p.Until(() => p.Scene == "Level_Field_A" && WorldMap_FieldManager.instance.GetLocalPlayerController() != null, 20000));
-            p.Do("click " + Slot);
-            Assert.True(p.Until(() => p.Scene == "Level_QuestDungeon_A" && WorldMap_FieldManager.instance.GetLocalPlayerController() != null, 15000));
+            // The slot's touch (or the auto quest option's move, started at the hand-in) warps into the quest's dungeon.
+            Assert.True(p.Until(() => p.Scene == "Level_QuestDungeon_A" || p.Do("wait 60", "click " + Slot).Length < 0, 20000));
+            Assert.True(p.Until(() => WorldMap_FieldManager.instance.GetLocalPlayerController() != null, 15000));
             p.Do("wait 60", Attack, "wait 40", Attack, "wait 40");
             Assert.True(p.Until(() => p.Do("show " + Slot).Contains("lbl_progress \"Hunt the hollow wolf 1/1\"")));
             p.Do("click " + Slot + "/Normal/btn_info", "wait 20", HandIn);
