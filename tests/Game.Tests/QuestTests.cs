@@ -34,18 +34,22 @@ namespace Game.Tests
             Assert.True(p.Until(() => GameServer.State.HeroByName("Quester").Goods[(int)WealthType.Gold] == NetworkData.UserInfo.instance.GetGoods(WealthType.Gold)),
                 GameServer.State.HeroByName("Quester").Goods[(int)WealthType.Gold] + " " + NetworkData.UserInfo.instance.GetGoods(WealthType.Gold));
 
+            // The next, "Report back", is the guide's second talk: taken up and met there by the slot's touch, handed in.
+            p.Do("wait 30", "click " + Slot, "wait 10", "click " + Slot, "wait 5", "click " + Slot + "/Normal/btn_info");
+            Assert.True(p.Until(() => p.Do("show " + Slot).Contains("lbl_title \"Into the hollow\"")));
+
             // The next quest's info (opened from its slot once the game has settled) changes its grade from C up to B (for the
             // table's gold).
-            p.Do("wait 30");
+            p.Do("wait 120");
             Assert.True(p.Until(() => p.Active(Info) || p.Do("click " + Slot + "/Normal/btn_info", "wait 10").Length < 0));
             p.Do("click " + Info + "/Buttons/btn_grade");
-            Assert.True(p.Until(() => quests.GetCurrentQuestInfo(1002)?.eRank == eQuestRank.GRADE_B));
+            Assert.True(p.Until(() => quests.GetCurrentQuestInfo(1003)?.eRank == eQuestRank.GRADE_B));
             Assert.Contains("spt_rank sprite=icon_rank_4", p.Do("show " + Info + "/Reward"));
 
-            // Its direct move: a move ticket taken, and a region warp to the field its portal leads to.
+            // Its direct move: a move ticket taken, and a region warp to the quest dungeon its portal leads to.
             int tickets = GameServer.Items.BagOf(GameServer.State.HeroByName("Quester")).Count(57001001);
             p.Do("click " + Info + "/Buttons/btn_left", "wait 5", "click UI_Common/Popup_TwoButton_Cost/Frame/ConfirmButton");
-            Assert.True(p.Until(() => p.Scene == "Level_Field_A", 20000));
+            Assert.True(p.Until(() => p.Scene == "Level_QuestDungeon_A", 20000));
             Assert.Equal(tickets - 1, GameServer.Items.BagOf(GameServer.State.HeroByName("Quester")).Count(57001001));
             // There the quest's auto-move takes the hero on toward its target, the distance left shown.
             Assert.True(p.Until(() => p.Do("show UI_WorldMap/UI/Common/Center/UI_AutoHunting").Contains("m to go\"")));
