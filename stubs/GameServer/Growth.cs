@@ -99,14 +99,16 @@ namespace GameServer
             });
         }
 
-        // The stat window (CSPACKET_HERO_STATWINDOW_ALLINFO: the four stats, the four chosen, max damage and critical; then four empty status lists).
+        // The stat window (CSPACKET_HERO_STATWINDOW_ALLINFO: the four base stats, LevelUpInfo_Character's C4-C7 of the class and level, the
+        // four chosen, max damage and critical; then four empty status lists).
         static void SendStatWindow(Session s)
         {
             Growing g = Of(s.Hero);
+            Dictionary<string, string> row = Tables.Rows("LevelUpInfo_Character").FirstOrDefault(x => Tables.Int(x, "C0") == s.Hero.Class && Tables.Int(x, "C3") == s.Hero.Level);
             s.Send(WorldMap_SM_Protocol.SM_HERO_STATWINDOW_ALLINFOS, w =>
             {
-                foreach (int a in g.Alloc)
-                    w.U16(a);
+                for (int i = 0; i < 4; i++)
+                    w.U16(row != null ? Tables.Int(row, "C" + (4 + i)) : 0);
                 foreach (int a in g.Alloc)
                     w.U16(a);
                 w.U16(0).U16(0);

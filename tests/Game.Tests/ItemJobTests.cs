@@ -283,24 +283,27 @@ namespace Game.Tests
             }
         }
 
-        // Job 21: two strength points spent from the status tab (a press and release each, then stat up) leave three of the level's five; a reset frees them.
+        // Job 21: the status tab shows the class's base stats (LevelUpInfo_Character's 10 each, added by their StatusID rows); two strength
+        // points and a dexterity point spent (a press and release each, then stat up) leave two of the level's five and raise those stats; a reset frees them.
         [Fact]
         public void SpendStatPoints()
         {
             using (Player p = ToLobbyWithItems("18021", "Smith21"))
             {
                 string main = Inventory + "/Panel_Status/MainStatus";
-                p.Do("wait 3", "click " + Inventory + "/Panel_Inven/Btn_Status", "wait 3",
-                    "press " + main + "/btn_plus_Str", "release " + main + "/btn_plus_Str", "press " + main + "/btn_plus_Str", "release " + main + "/btn_plus_Str",
-                    "click " + main + "/Btn_ReinforceStatus");
-                Assert.True(p.Until(() => GameServer.Growth.RemainStatPoints(GameServer.State.HeroByName("Smith21")) == 3));
-                Assert.True(p.Until(() => p.Do("show " + main).Contains("lb_remainPoint \"3\"")));
+                Assert.Contains("lb_str_value \"10\"", p.Do("wait 3", "click " + Inventory + "/Panel_Inven/Btn_Status", "wait 3", "show " + main));
+                p.Do("press " + main + "/btn_plus_Str", "release " + main + "/btn_plus_Str", "press " + main + "/btn_plus_Str", "release " + main + "/btn_plus_Str",
+                    "press " + main + "/btn_plus_Dex", "release " + main + "/btn_plus_Dex", "click " + main + "/Btn_ReinforceStatus");
+                Assert.True(p.Until(() => GameServer.Growth.RemainStatPoints(GameServer.State.HeroByName("Smith21")) == 2));
+                Assert.True(p.Until(() => p.Do("show " + main).Contains("lb_remainPoint \"2\"")));
+                Assert.Matches("lb_str_value \"12\"\\s+lb_dex_value \"11\"\\s+lb_int_value \"10\"", p.Do("show " + main));
                 // Reset (the cost popup confirms; LevelUpInfo_Character's 1,000 gold is paid): all five points are free again.
                 GameServer.Hero hero = GameServer.State.HeroByName("Smith21");
                 long gold = GameServer.Items.GoodsOf(hero, GameServer.Items.Gold);
                 p.Do("click " + main + "/RemainPoint/Btn_RemainPoint", "wait 5", "click UI_Common/Popup_TwoButton_Cost/Frame/ConfirmButton");
                 Assert.True(p.Until(() => GameServer.Growth.RemainStatPoints(GameServer.State.HeroByName("Smith21")) == 5));
                 Assert.True(p.Until(() => p.Do("show " + main).Contains("lb_remainPoint \"5\"")));
+                Assert.Contains("lb_str_value \"10\"", p.Do("wait 5", "show " + main));
                 Assert.Equal(gold - 1000, GameServer.Items.GoodsOf(hero, GameServer.Items.Gold));
             }
         }
