@@ -27,8 +27,6 @@ namespace GameServer
     {
         /// <summary>Stat points a level (the plain rule: 5 a level).</summary>
         public const int StatPointsALevel = 5;
-        /// <summary>Skill points at most (the plain rule).</summary>
-        public const int MaxSkillPoint = 99;
         /// <summary>Gold for one bought skill point where Wealth_Cost has no row (the plain rule).</summary>
         public const int SkillPointPrice = 1000;
         /// <summary>Wealth_Cost's id of a skill point.</summary>
@@ -51,6 +49,13 @@ namespace GameServer
             return g;
         }
 
+        /// <summary>The hero's skill points, those left and those spent (a level above 1 took one): the skill replies' "max", from which
+        /// the client takes those left to show what a reset of all gives back.</summary>
+        static uint AllSkillPoints(Growing g)
+        {
+            return (uint)(g.SkillPoint + g.Skills.Sum(k => Math.Max(0, k.Value - 1)));
+        }
+
         public static int AllStatPoints(Hero hero)
         {
             return StatPointsALevel * hero.Level;
@@ -70,7 +75,7 @@ namespace GameServer
             Growing g = Of(s.Hero);
             s.Send(WorldMap_SM_Protocol.SM_SKILL_INFO, w =>
             {
-                w.U32((uint)g.SkillPoint).U32(MaxSkillPoint).U32((uint)g.BoughtSkillPoint);
+                w.U32((uint)g.SkillPoint).U32(AllSkillPoints(g)).U32((uint)g.BoughtSkillPoint);
                 foreach (uint id in g.Selected)
                     w.U32(id);
                 WriteSkills(w, g);
@@ -215,7 +220,7 @@ namespace GameServer
                     g.SkillPoint += points;
                     g.BoughtSkillPoint += points;
                 }
-                s.Send(WorldMap_SM_Protocol.SM_SKILL_POINT_BUY, w => w.U32((uint)g.SkillPoint).U32(MaxSkillPoint).U32((uint)g.BoughtSkillPoint)
+                s.Send(WorldMap_SM_Protocol.SM_SKILL_POINT_BUY, w => w.U32((uint)g.SkillPoint).U32(AllSkillPoints(g)).U32((uint)g.BoughtSkillPoint)
                     .U64((ulong)Items.GoodsOf(s.Hero, Items.Gold)).U64((ulong)Items.GoodsOf(s.Hero, Items.Crystal)).U64((ulong)Items.GoodsOf(s.Hero, Items.Cash)));
             });
             // Reset: type 0 one skill, type 1 all; the levels above 1 give their points back, for LevelUpInfo_Skill's reset cost of
@@ -242,7 +247,7 @@ namespace GameServer
                 s.Send(WorldMap_SM_Protocol.SM_SKILL_POINT_INIT, w =>
                 {
                     w.U8(type).U64((ulong)Items.GoodsOf(s.Hero, Items.Gold)).U64((ulong)Items.GoodsOf(s.Hero, Items.Crystal)).U64((ulong)Items.GoodsOf(s.Hero, Items.Cash));
-                    w.U32((uint)g.SkillPoint).U32(MaxSkillPoint);
+                    w.U32((uint)g.SkillPoint).U32(AllSkillPoints(g));
                     w.U16(reset.Count);
                     foreach (int i in reset)
                         WriteSkill(w, g, g.Skills[i].Key, g.Skills[i].Value, i);

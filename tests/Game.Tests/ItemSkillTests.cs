@@ -9,24 +9,27 @@ namespace Game.Tests
         const string Points = Screen + "/Skill_Top/Panel_SkillPoint";
         const string Confirm = "UI_Common/Popup_TitleTwoButton/Frame/SpriteFrame/ButtonTwo";
 
-        static Player ToSkills(string userId, string heroName)
+        static Player ToSkills(string userId, string heroName, string classButton = null)
         {
-            Player p = Player.ToLobby(userId, heroName);
+            Player p = Player.ToLobby(userId, heroName, classButton: classButton);
             Assert.True(p.Until(() => NetworkData.UserInfo.instance.Character != null && NetworkData.UserInfo.instance.Character.Skills.Count > 0));
             p.Do("click UI_WorldMap/UI/Common/Top_Right/btn_Menu", "wait 20", "click UI_WorldMap/UI/UI_MainCategory/Left/Step_Top/Frame/Slot/0/Top_182/btn_icon", "wait 20");
             return p;
         }
 
-        // Job 22: the warrior's skill levelled up twice (a point a level, LevelUpInfo_Skill), put in slot 2, two points bought
-        // (Wealth_Cost: 10 crystals a point), then reset (its two points back, for the level's 100 gold).
+        // Job 22: the archer's skill levelled up twice (a point a level; LevelUpInfo_Skill's rows of levels 2 and 3 count the points spent),
+        // put in slot 2, two points bought (Wealth_Cost: 10 crystals a point), then reset (its two points back, for the level's 100 gold).
+        // The points show as those left of the hero's all; a reset of all would give back the two spent. No point spent, the reset is refused.
         [Fact]
         public void LevelUpEquipBuyAndResetSkillPoints()
         {
-            using (Player p = ToSkills("18022", "Sage22"))
+            using (Player p = ToSkills("18022", "Sage22", "Btn_Archer"))
             {
                 GameServer.Hero hero = GameServer.State.HeroByName("Sage22");
                 GameServer.Growing g = GameServer.Growth.Of(hero);
-                Assert.Contains("LB_havePoint \"5/99\"", p.Do("show " + Points));
+                Assert.Contains("LB_havePoint \"5/5\"", p.Do("show " + Points));
+                p.Do("click " + Points + "/Btn_ResetPoint", "wait 3");
+                Assert.False(p.Active(Screen + "/PopupGroup/Panel_ResetPoint/Group_Popup"));
                 for (int level = 2; level <= 3; level++)
                 {
                     p.Do("click " + Screen + "/Skill_Center/Panel_SkillDesc/Btn_OpenUpgradeSkill", "wait 3", "click " + Confirm);
@@ -34,24 +37,25 @@ namespace Game.Tests
                     p.Do("wait 20");
                 }
                 Assert.Equal(3, g.Skills[0].Value);
-                Assert.Contains("LB_havePoint \"3/99\"", p.Do("show " + Points));
+                Assert.Contains("LB_havePoint \"3/5\"", p.Do("show " + Points));
 
                 string setting = Screen + "/PopupGroup/Panel_SkillSettingDesc/Group_Popup";
                 p.Do("click " + Screen + "/Skill_Right/Panel_ActiveMain/Btn_ChangeSkill", "wait 3", "click " + setting + "/Btn_Skill_2");
-                Assert.True(p.Until(() => g.Selected[1] == 3112 && g.Selected[0] == 0));
+                Assert.True(p.Until(() => g.Selected[1] == 3401 && g.Selected[0] == 0));
                 Assert.True(p.Until(() => p.Do("show " + Screen + "/SKill_Left").Contains("Label_equipMark \"2\"")));
 
                 long crystal = GameServer.Items.GoodsOf(hero, GameServer.Items.Crystal);
                 string buy = Screen + "/PopupGroup/Panel_BuyPoint/Group_Popup";
                 p.Do("click " + Points + "/Btn_AddPoint", "wait 3", "press " + buy + "/Btn_Plus", "release " + buy + "/Btn_Plus",
                     "press " + buy + "/Btn_Plus", "release " + buy + "/Btn_Plus", "click " + buy + "/Btn_Buy");
-                Assert.True(p.Until(() => p.Do("show " + Points).Contains("LB_havePoint \"5/99\"")));
+                Assert.True(p.Until(() => p.Do("show " + Points).Contains("LB_havePoint \"5/7\"")));
                 Assert.Equal(crystal - 20, GameServer.Items.GoodsOf(hero, GameServer.Items.Crystal));
                 Assert.Equal(2, NetworkData.UserInfo.instance.Character.BuySkillPoint);
 
                 long gold = GameServer.Items.GoodsOf(hero, GameServer.Items.Gold);
-                p.Do("click " + Points + "/Btn_ResetPoint", "wait 3", "click " + Screen + "/PopupGroup/Panel_ResetPoint/Group_Popup/Btn_Confirm");
-                Assert.True(p.Until(() => p.Do("show " + Points).Contains("LB_havePoint \"7/99\"")));
+                Assert.Contains("LB_Point \"2\"", p.Do("click " + Points + "/Btn_ResetPoint", "wait 3", "show " + Screen + "/PopupGroup/Panel_ResetPoint/Group_Popup/Slot_All"));
+                p.Do("click " + Screen + "/PopupGroup/Panel_ResetPoint/Group_Popup/Btn_Confirm");
+                Assert.True(p.Until(() => p.Do("show " + Points).Contains("LB_havePoint \"7/7\"")));
                 Assert.Contains("lb_level \"1\"", p.Do("show " + Screen + "/Skill_Right/Panel_ActiveMain/SkillSlot"));
                 Assert.Equal(gold - 100, GameServer.Items.GoodsOf(hero, GameServer.Items.Gold));
             }

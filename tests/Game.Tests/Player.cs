@@ -37,17 +37,19 @@ namespace Game.Tests
             return new Player();
         }
 
-        /// <summary>Logs in, picks the newest server, makes the hero (a warrior) and selects it: on in the lobby, its hero shown, the start-up
-        /// notices run (BeginingNoticeManager) and the attendance popup they open on the day's first login closed (unless closeNotices is false).</summary>
-        public static Player ToLobby(string userId, string heroName, bool closeNotices = true)
+        /// <summary>Logs in, picks the newest server, makes the hero (a warrior, or the class whose select page button is named) and selects it: on in
+        /// the lobby, its hero shown, the start-up notices run (BeginingNoticeManager) and the attendance popup they open on the day's first login closed
+        /// (unless closeNotices is false).</summary>
+        public static Player ToLobby(string userId, string heroName, bool closeNotices = true, string classButton = null)
         {
             Player p = Launch(userId);
+            string pick = classButton == null ? "wait 0" : "click UI_CharacterSelect_Renewal/Page_SelectInfo/" + classButton;
             p.Expect(() => p.Active(RecentServer), "the server list");
             p.Do("click " + RecentServer);
             p.Expect(() => p.AtCharacterSelect, "character select");
-            p.Do("click " + SelectButton, "type " + NicknameInput + " " + heroName, "click " + NicknameOk);
+            p.Do(pick, "click " + SelectButton, "type " + NicknameInput + " " + heroName, "click " + NicknameOk);
             p.Expect(() => !WorldMap_PacketManager.instance.isCharacterChangeSelect, "the character list after create");
-            p.Do("click " + SelectButton);
+            p.Do(pick, "click " + SelectButton);
             p.Expect(() => p.Scene == Lobby && WorldMapLobby.instance != null && !WorldMap_PacketManager.instance.packetProcessLock, "the lobby");
             // The lobby asked for its info: the hero's own object comes with it (when the lobby has its class's prefab).
             p.Until(() => WorldMapLobby.instance.GetLocalPlayerController() != null, 3000);
