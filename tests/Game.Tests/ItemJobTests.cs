@@ -215,6 +215,27 @@ namespace Game.Tests
             }
         }
 
+        // Job 27: a blessing's popup sells part of its stack: the sale panel's plus twice (two of five, MaterialItem's 10 gold each), the cost
+        // popup confirms; three stay in the bag, and the gold is 20 more.
+        [Fact]
+        public void SellPartOfAStack()
+        {
+            using (Player p = ToLobbyWithItems("18275", "Smith275"))
+            {
+                const string Frame = Inventory + "/Panel_SellCostItem/Group_SellCostItem/Frame";
+                GameServer.Hero hero = GameServer.State.HeroByName("Smith275");
+                long gold = GameServer.Items.GoodsOf(hero, GameServer.Items.Gold);
+                p.Do("wait 3", "click " + Inventory + "/Panel_Inven/Tabs/Tab_Consum", "wait 2", "click " + Inventory + "/Panel_Inven/Scroll View/ItemSlot(Clone)", "wait 2",
+                    "click " + Inventory + "/Popup_Etc/Group_EtcItemInfo/Frame/BottomGroup_Btn/Btn_Sell_Small", "wait 2",
+                    "click " + Frame + "/InfoGroup_Upgrade/Btn_Plus", "click " + Frame + "/InfoGroup_Upgrade/Btn_Plus", "wait 2");
+                Assert.Contains("lb_SellText_value \"20\"", p.Do("show " + Frame + "/SellButton"));
+                p.Do("click " + Frame + "/SellButton", "wait 3", "click UI_Common/Popup_TwoButton_Cost/Frame/ConfirmButton");
+                Assert.True(p.Until(() => GameServer.Items.BagOf(hero).Count(51000003) == 3));
+                Assert.Equal(gold + 20, GameServer.Items.GoodsOf(hero, GameServer.Items.Gold));
+                Assert.True(p.Until(() => p.Do("show " + Inventory + "/Panel_Inven/Scroll View").Contains("LB_Count \"3\"")));
+            }
+        }
+
         // Job 27: a weapon locked from its popup shows the lock on its slot.
         [Fact]
         public void LockAnItem()
