@@ -249,22 +249,28 @@ namespace Game.Tests
             }
         }
     
-        // Job 30: a weapon enchanted from its popup's enchant tab (ten tries start without asking; the bag holds the four scrolls) is a level higher; one scroll is spent.
+        // Job 30: a weapon enchanted from its popup's enchant tab (one try, its notice confirmed; the bag holds the four scrolls) is a level higher;
+        // one scroll is spent. The result panel shows the +1 (skipped to its end); its confirm goes back to the enchant tab.
         [Fact]
         public void EnchantAWeapon()
         {
             using (Player p = ToLobbyWithItems("18030", "Smith30"))
             {
+                const string Result = Inventory + "/Panel_EnchantResult/Group_Enchant_Result";
                 GameServer.Hero hero = GameServer.State.HeroByName("Smith30");
                 GameServer.Bag bag = GameServer.Items.BagOf(hero);
                 long gold = GameServer.Items.GoodsOf(hero, GameServer.Items.Gold);
                 p.Do("wait 3", "click " + Inventory + "/Panel_Inven/Scroll View/ItemSlot(Clone)", "wait 2",
                     "click " + Inventory + "/Popup_Select/Group_ItemInfo/Frame/BottomBtnGroup/Btn_Enchant_Inven", "wait 2",
-                    "click " + Inventory + "/Panel_Enchant/Group_Enchant/Btn_Enchant_Ten");
+                    "click " + Inventory + "/Panel_Enchant/Group_Enchant/Btn_Enchant", "wait 2", "click UI_Common/Popup_TitleTwoButton/Frame/SpriteFrame/ButtonOne");
                 Assert.True(p.Until(() => bag.Equips.Exists(e => e.Enchant == 1)));
                 Assert.Equal(4, bag.Count(51000010));
                 long id = (long)bag.Equips.Find(e => e.Enchant == 1).Id;
                 Assert.True(p.Until(() => GameItem.instance.GetInventoryItem(id).equip_item.enchant_level == 1));
+                Assert.True(p.Until(() => p.Active(Result + "/Panel_BG/Btn_Skip")));
+                Assert.Contains("lb_result_value \"+1\"", p.Do("click " + Result + "/Panel_BG/Btn_Skip", "wait 2", "show " + Result + "/Panel_ResultInfo_UI"));
+                p.Do("click " + Result + "/Panel_ResultInfo_UI/Btn_Confirm", "wait 2");
+                Assert.True(p.Active(Inventory + "/Panel_Enchant/Group_Enchant") && !p.Active(Result));
                 // Enchant_Data's cost of the first level (1,500,000 / 30) is spent; the top menu shows the server's gold.
                 Assert.True(p.Until(() => p.Do("show " + Inventory + "/Panel_TopMenu").Contains("LB_GoldNum \"" + (gold - 50000).ToString("N0") + "\"")));
             }

@@ -116,27 +116,27 @@ namespace Game.Tests
             }
         }
 
-        // Job 30: the armor's popup opens the reinforce panel on the part's other item not worn (the helm); picked, it costs LevelUpInfo_Item's
-        // 100 gold; reinforced, it is spent and its LevelUpExp_Item exp (100, a level's need) makes the armor level 2.
+        // Job 30: the grade-5 ring's popup (the accessory tab's first, Ring5B) opens the reinforce panel on the part's other rings not worn; the
+        // first picked (Ring5A) costs LevelUpInfo_Item's 100 gold; reinforced, it is spent and its LevelUpExp_Item exp (100, a level's need) makes
+        // the ring level 2 (its LevelUpInfo_Item row gives the popup its main stat).
         [Fact]
-        public void ReinforceTheArmor()
+        public void ReinforceTheRing()
         {
             using (Player p = ToBag("18330", "Forge30"))
             {
                 const string Panel = Inventory + "/Panel_Reinforce/Group_Reinforce";
                 GameServer.Hero hero = GameServer.State.HeroByName("Forge30");
                 long gold = GameServer.Items.GoodsOf(hero, GameServer.Items.Gold);
-                p.Do("wait 3", "click " + Inventory + "/Panel_Inven/Tabs/Tab_Armor", "wait 2", "click " + Inventory + "/Panel_Inven/Scroll View/ItemSlot(Clone)", "wait 2",
+                p.Do("wait 3", "click " + Inventory + "/Panel_Inven/Tabs/Tab_Accessory", "wait 2", "click " + Inventory + "/Panel_Inven/Scroll View/ItemSlot(Clone)", "wait 2",
                     "click " + Popup + "Btn_Reinforce_Inven", "wait 3");
-                Assert.Contains("Icon_Item sprite=icon_helm", p.Do("show " + Panel + "/Scroll View"));
+                Assert.Contains("label_name \"Ring5A\"", p.Do("show " + Panel + "/Scroll View"));
                 Assert.Contains("LB_Reinforce_Cost \"100\"", p.Do("click " + Panel + "/Scroll View/ItemSlot(Clone)", "wait 3", "show " + Panel + "/Popup_Reinforce/Frame/Btn_Reinforce"));
                 p.Do("click " + Panel + "/Popup_Reinforce/Frame/Btn_Reinforce");
-                GameServer.EquipItem armor = GameServer.Items.BagOf(hero).Equips.Find(e => e.ItemId == 11000003);
-                Assert.True(p.Until(() => p.Active(Panel + "/lb_no_items")));
-                Assert.Equal(2, armor.Level);
-                Assert.DoesNotContain(GameServer.Items.BagOf(hero).Equips, e => e.ItemId == 11000002);
+                GameServer.EquipItem ring = GameServer.Items.BagOf(hero).Equips.Find(e => e.ItemId == 11000007);
+                Assert.True(p.Until(() => ring.Level == 2));
+                Assert.DoesNotContain(GameServer.Items.BagOf(hero).Equips, e => e.ItemId == 11000006);
                 Assert.Equal(gold - 100, GameServer.Items.GoodsOf(hero, GameServer.Items.Gold));
-                Assert.Equal(2, GameItem.instance.GetInventoryItem((long)armor.Id).level);
+                Assert.True(p.Until(() => GameItem.instance.GetInventoryItem((long)ring.Id).level == 2));
                 Assert.Contains("LabelValue \"LV2        0 %\"", p.Do("show " + Panel + "/Popup_Reinforce/Frame/StatusGroup"));
             }
         }
