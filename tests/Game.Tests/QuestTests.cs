@@ -61,10 +61,12 @@ namespace Game.Tests
             using Player p = Player.ToLobby("8220", "Scroller");
             const string Inventory = "InventoryManager(Clone)";
             const string ScrollInfo = "UI_WorldMap/UI/Common/Center/UI_QuestInfo_Scroll";
-            // The wolf hunt scroll (the bag's etc tab) used: its quest is taken on, listed after the story's.
+            // The wolf hunt scroll (the bag's etc tab), its popup showing the quest's rewards (MissionScroll's EXP and gold), used: its quest is
+            // taken on, listed after the story's.
             p.Do("click " + Menu, "wait 20", "click UI_WorldMap/UI/UI_MainCategory/Left/Step_Top/Frame/Slot/0/Top_181/btn_icon", "wait 20",
-                "click " + Inventory + "/Panel_Inven/Tabs/Tab_Etc", "wait 5", "click " + Inventory + "/Panel_Inven/Scroll View/ItemSlot(Clone)#3", "wait 5",
-                "click " + Inventory + "/Popup_Etc/Group_EtcItemInfo/Frame/BottomGroup_Btn/Btn_Use");
+                "click " + Inventory + "/Panel_Inven/Tabs/Tab_Etc", "wait 5", "click " + Inventory + "/Panel_Inven/Scroll View/ItemSlot(Clone)#3", "wait 5");
+            Assert.Matches("Reward_slot_FX\\(Clone\\)\\s+spt_icon sprite=icon_gold\\s+lbl_text \"500\"", p.Do("show " + Inventory + "/Popup_Etc/Group_EtcItemInfo/Frame/Group_QuestInfo"));
+            p.Do("click " + Inventory + "/Popup_Etc/Group_EtcItemInfo/Frame/BottomGroup_Btn/Btn_Use");
             Assert.True(p.Until(() => p.Do("show " + Slot + "#2/Normal").Contains("lbl_progress \"Hunt wolves 0/5\"")));
 
             // Its info's give-up, confirmed: the server drops it and the slot is a free one again.
