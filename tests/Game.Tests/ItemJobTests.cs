@@ -215,6 +215,27 @@ namespace Game.Tests
             }
         }
 
+        // Job 27: a blessing's popup sells part of its stack: the sale panel's plus twice (two of five, MaterialItem's 10 gold each), the cost
+        // popup confirms; three stay in the bag, and the gold is 20 more.
+        [Fact]
+        public void SellPartOfAStack()
+        {
+            using (Player p = ToLobbyWithItems("18275", "Smith275"))
+            {
+                const string Frame = Inventory + "/Panel_SellCostItem/Group_SellCostItem/Frame";
+                GameServer.Hero hero = GameServer.State.HeroByName("Smith275");
+                long gold = GameServer.Items.GoodsOf(hero, GameServer.Items.Gold);
+                p.Do("wait 3", "click " + Inventory + "/Panel_Inven/Tabs/Tab_Consum", "wait 2", "click " + Inventory + "/Panel_Inven/Scroll View/ItemSlot(Clone)", "wait 2",
+                    "click " + Inventory + "/Popup_Etc/Group_EtcItemInfo/Frame/BottomGroup_Btn/Btn_Sell_Small", "wait 2",
+                    "click " + Frame + "/InfoGroup_Upgrade/Btn_Plus", "click " + Frame + "/InfoGroup_Upgrade/Btn_Plus", "wait 2");
+                Assert.Contains("lb_SellText_value \"20\"", p.Do("show " + Frame + "/SellButton"));
+                p.Do("click " + Frame + "/SellButton", "wait 3", "click UI_Common/Popup_TwoButton_Cost/Frame/ConfirmButton");
+                Assert.True(p.Until(() => GameServer.Items.BagOf(hero).Count(51000003) == 3));
+                Assert.Equal(gold + 20, GameServer.Items.GoodsOf(hero, GameServer.Items.Gold));
+                Assert.True(p.Until(() => p.Do("show " + Inventory + "/Panel_Inven/Scroll View").Contains("LB_Count \"3\"")));
+            }
+        }
+
         // Job 27: a weapon locked from its popup shows the lock on its slot.
         [Fact]
         public void LockAnItem()
@@ -228,22 +249,28 @@ namespace Game.Tests
             }
         }
     
-        // Job 30: a weapon enchanted from its popup's enchant tab (ten tries start without asking; the bag holds the four scrolls) is a level higher; one scroll is spent.
+        // Job 30: a weapon enchanted from its popup's enchant tab (one try, its notice confirmed; the bag holds the four scrolls) is a level higher;
+        // one scroll is spent. The result panel shows the +1 (skipped to its end); its confirm goes back to the enchant tab.
         [Fact]
         public void EnchantAWeapon()
         {
             using (Player p = ToLobbyWithItems("18030", "Smith30"))
             {
+                const string Result = Inventory + "/Panel_EnchantResult/Group_Enchant_Result";
                 GameServer.Hero hero = GameServer.State.HeroByName("Smith30");
                 GameServer.Bag bag = GameServer.Items.BagOf(hero);
                 long gold = GameServer.Items.GoodsOf(hero, GameServer.Items.Gold);
                 p.Do("wait 3", "click " + Inventory + "/Panel_Inven/Scroll View/ItemSlot(Clone)", "wait 2",
                     "click " + Inventory + "/Popup_Select/Group_ItemInfo/Frame/BottomBtnGroup/Btn_Enchant_Inven", "wait 2",
-                    "click " + Inventory + "/Panel_Enchant/Group_Enchant/Btn_Enchant_Ten");
+                    "click " + Inventory + "/Panel_Enchant/Group_Enchant/Btn_Enchant", "wait 2", "click UI_Common/Popup_TitleTwoButton/Frame/SpriteFrame/ButtonOne");
                 Assert.True(p.Until(() => bag.Equips.Exists(e => e.Enchant == 1)));
                 Assert.Equal(4, bag.Count(51000010));
                 long id = (long)bag.Equips.Find(e => e.Enchant == 1).Id;
                 Assert.True(p.Until(() => GameItem.instance.GetInventoryItem(id).equip_item.enchant_level == 1));
+                Assert.True(p.Until(() => p.Active(Result + "/Panel_BG/Btn_Skip")));
+                Assert.Contains("lb_result_value \"+1\"", p.Do("click " + Result + "/Panel_BG/Btn_Skip", "wait 2", "show " + Result + "/Panel_ResultInfo_UI"));
+                p.Do("click " + Result + "/Panel_ResultInfo_UI/Btn_Confirm", "wait 2");
+                Assert.True(p.Active(Inventory + "/Panel_Enchant/Group_Enchant") && !p.Active(Result));
                 // Enchant_Data's cost of the first level (1,500,000 / 30) is spent; the top menu shows the server's gold.
                 Assert.True(p.Until(() => p.Do("show " + Inventory + "/Panel_TopMenu").Contains("LB_GoldNum \"" + (gold - 50000).ToString("N0") + "\"")));
             }
@@ -283,24 +310,27 @@ namespace Game.Tests
             }
         }
 
-        // Job 21: two strength points spent from the status tab (a press and release each, then stat up) leave three of the level's five; a reset frees them.
+        // Job 21: the status tab shows the class's base stats (LevelUpInfo_Character's 10 each, added by their StatusID rows); two strength
+        // points and a dexterity point spent (a press and release each, then stat up) leave two of the level's five and raise those stats; a reset frees them.
         [Fact]
         public void SpendStatPoints()
         {
             using (Player p = ToLobbyWithItems("18021", "Smith21"))
             {
                 string main = Inventory + "/Panel_Status/MainStatus";
-                p.Do("wait 3", "click " + Inventory + "/Panel_Inven/Btn_Status", "wait 3",
-                    "press " + main + "/btn_plus_Str", "release " + main + "/btn_plus_Str", "press " + main + "/btn_plus_Str", "release " + main + "/btn_plus_Str",
-                    "click " + main + "/Btn_ReinforceStatus");
-                Assert.True(p.Until(() => GameServer.Growth.RemainStatPoints(GameServer.State.HeroByName("Smith21")) == 3));
-                Assert.True(p.Until(() => p.Do("show " + main).Contains("lb_remainPoint \"3\"")));
+                Assert.Contains("lb_str_value \"10\"", p.Do("wait 3", "click " + Inventory + "/Panel_Inven/Btn_Status", "wait 3", "show " + main));
+                p.Do("press " + main + "/btn_plus_Str", "release " + main + "/btn_plus_Str", "press " + main + "/btn_plus_Str", "release " + main + "/btn_plus_Str",
+                    "press " + main + "/btn_plus_Dex", "release " + main + "/btn_plus_Dex", "click " + main + "/Btn_ReinforceStatus");
+                Assert.True(p.Until(() => GameServer.Growth.RemainStatPoints(GameServer.State.HeroByName("Smith21")) == 2));
+                Assert.True(p.Until(() => p.Do("show " + main).Contains("lb_remainPoint \"2\"")));
+                Assert.Matches("lb_str_value \"12\"\\s+lb_dex_value \"11\"\\s+lb_int_value \"10\"", p.Do("show " + main));
                 // Reset (the cost popup confirms; LevelUpInfo_Character's 1,000 gold is paid): all five points are free again.
                 GameServer.Hero hero = GameServer.State.HeroByName("Smith21");
                 long gold = GameServer.Items.GoodsOf(hero, GameServer.Items.Gold);
                 p.Do("click " + main + "/RemainPoint/Btn_RemainPoint", "wait 5", "click UI_Common/Popup_TwoButton_Cost/Frame/ConfirmButton");
                 Assert.True(p.Until(() => GameServer.Growth.RemainStatPoints(GameServer.State.HeroByName("Smith21")) == 5));
                 Assert.True(p.Until(() => p.Do("show " + main).Contains("lb_remainPoint \"5\"")));
+                Assert.Contains("lb_str_value \"10\"", p.Do("wait 5", "show " + main));
                 Assert.Equal(gold - 1000, GameServer.Items.GoodsOf(hero, GameServer.Items.Gold));
             }
         }
