@@ -40,10 +40,10 @@ public class UI_Popup_DetailItem : MonoBehaviour
 
   private void RegisterEventObject()
   {
-    EventManager.EventObject event_object = EventManager.instance.CreateEventObject((int)EventManager.eEventLayerType.Layer3, (int)EventManager.eEventType.OPEN_DETAILITEM_POPUP, this.gameObject);
+    EventManager.EventObject event_object = EventManager.instance.CreateEventObject((int)EventManager.EventType.TOOLTIP, (int)UI_Common.EventTooltip.OPEN_POPUP_DETAILITEM, this.gameObject);
     event_object.SetEventFunc(typeof(UI_Common).GetHashCode(), 0, EventOpenPopupDetailItem, true);
 
-    event_object = EventManager.instance.CreateEventObject((int)EventManager.eEventLayerType.Layer3, (int)EventManager.eEventType.CLOSE_DETAILITEM_POPUP, this.gameObject);
+    event_object = EventManager.instance.CreateEventObject((int)EventManager.EventType.TOOLTIP, (int)UI_Common.EventTooltip.CLOSE_POPUP_DETAILITEM, this.gameObject);
     event_object.SetEventFunc(typeof(UI_Common).GetHashCode(), 0, EventClosePopupDetailItem, true);
   }
 
