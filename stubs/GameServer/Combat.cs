@@ -1,4 +1,4 @@
-// Stand-in for the game's field combat server: attacks, skills and grabs strike the field's monsters near the strike; a monster at 0 HP dies and drops its World_Monster reward and a bead (five make a box); the archer's arrows and skills strike their target (and a skill the monsters around it); rolls and guards are shown; a struck monster strikes back; a hero dies at 0 HP and revives; PK mode, its history and the revenge move. No fight is decided: a strike's damage comes from the hero's level and the skill's row of LevelUpInfo_Skill.
+// Stand-in for the game's field combat server: attacks, skills and grabs strike the field's monsters near the strike; a monster at 0 HP dies and drops its World_Monster reward and a bead (five make a box), its EXP raising the hero's level (LevelUpEXP_Character); the archer's arrows and skills strike their target (and a skill the monsters around it); rolls and guards are shown; a struck monster strikes back; a hero dies at 0 HP and revives; PK mode, its history and the revenge move. No fight is decided: a strike's damage comes from the hero's level and the skill's row of LevelUpInfo_Skill.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -252,7 +252,9 @@ namespace GameServer
         }
 
         // A dead monster: FIELD_SM_DIE to the field, its reward (its World_Monster EXP and GOLD, its DROP_ITEM as one
-        // count item) to the attacker, whose EXP and gold grow by it.
+        // count item) to the attacker, whose EXP and gold grow by it; EXP that reaches the level's end (LevelUpEXP_Character:
+        // column L<n> is what level n needs, the total counted from 0) raises the level, told to the field first
+        // (FIELD_SM_HERO_LEVELUP), then in the reward.
         static void Die(Session s, FieldMonster m)
         {
             Hero h = s.Hero;
@@ -262,12 +264,20 @@ namespace GameServer
             foreach (Session o in Server.Sessions(Channel.World).Where(o => o.Hero != null))
                 o.Hero.Part<Place>().Seen.Remove(m.ObjectId);
             h.Exp += m.Exp;
+            int level = h.Level;
+            Dictionary<string, string> needs = Tables.Rows("LevelUpEXP_Character").FirstOrDefault();
+            while (Tables.Int(needs, "L" + h.Level) > 0 && h.Exp >= Enumerable.Range(1, h.Level).Sum(n => (long)Tables.Int(needs, "L" + n)))
+                h.Level++;
+            bool levelUp = h.Level > level;
+            if (levelUp)
+                foreach (Session o in WithNeighbours(s))
+                    o.Send(WorldMap_SM_Protocol.FIELD_SM_HERO_LEVELUP, w => w.U32(World.ObjectId(h)));
             h.Goods[(int)WealthType.Gold] = (h.Goods.TryGetValue((int)WealthType.Gold, out long gold) ? gold : 0) + m.Gold;
             int item = Tables.Int(World.MonsterRow(m.MonsterId), "DROP_ITEM");
             s.Send(WorldMap_SM_Protocol.SM_MONSTER_REWARD_INFO, w =>
             {
                 w.U32(m.ObjectId).U64((ulong)m.Exp).U64((ulong)m.Gold).U32(0);
-                w.U64((ulong)h.Exp).U64((ulong)h.Goods[(int)WealthType.Gold]).U64(0).U16(h.Level).Bool(false);
+                w.U64((ulong)h.Exp).U64((ulong)h.Goods[(int)WealthType.Gold]).U64(0).U16(h.Level).Bool(levelUp);
                 w.U16(0);
                 if (item > 0)
                     w.U16(1).U32((uint)item).U16(1);

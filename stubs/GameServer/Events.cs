@@ -46,10 +46,11 @@ namespace GameServer
         /// <summary>The stand-in's one hot time: from the server's start for an hour, EXP and gold each 100 percent more.</summary>
         static readonly DateTime s_HotTimeStart = DateTime.UtcNow;
 
-        /// <summary>The stand-in's event buttons (eventindex from 1, on or off, the page they open): the survey, on this machine.</summary>
+        /// <summary>The stand-in's event buttons (eventindex from 1, on or off, the page they open): the two surveys, on this machine.</summary>
         static readonly (int Index, bool Active, string Url)[] s_Buttons =
         {
             (1, true, "http://" + Server.Address + ":" + Server.PatchPort + "/survey"),
+            (2, true, "http://" + Server.Address + ":" + Server.PatchPort + "/survey2"),
         };
 
         public void Register(Router router)
@@ -219,7 +220,8 @@ namespace GameServer
             s.Send(WorldMap_SM_Protocol.SM_EVENT_COMPLETE, w => w.U32(eventId).U8(day).U32(missionId));
         }
 
-        /// <summary>Pushed once a login, with the attendance (Quests.cs): the hot times running, the event buttons, the event board's table and the hero's missions.</summary>
+        /// <summary>Pushed once a login, with the attendance (Quests.cs): the hot times running, the event buttons, the event board's table and the hero's missions,
+        /// and whether free battle's event time (the hot time's hour) is on.</summary>
         public static void PushAtLogin(Session s)
         {
             SendTable(s);
@@ -235,6 +237,7 @@ namespace GameServer
                 foreach ((int Index, bool Active, string Url) b in s_Buttons)
                     w.U16(b.Index).Bool(b.Active).AFixed(b.Url, 129);
             });
+            s.Send(WorldMap_SM_Protocol.SM_FREEBATTLE_EVENTTIME, w => w.Bool(DateTime.UtcNow < end));
         }
 
         // Request_Coupon_Use: the code, 33 bytes of UTF-8. The stand-in issues no coupon, so every code is unknown:
