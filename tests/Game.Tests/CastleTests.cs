@@ -43,6 +43,8 @@ namespace Game.Tests
             string mine = p.Do("show " + Auction + "Right/TenderInfo/GuildInfo");
             Assert.Contains("lbl_TenderMoney \"200\"", mine);
             Assert.Contains("lbl_Rank \"1\"", mine);
+            // The new guild (no EXP yet) is level 1 of GuildLevel in the ranking.
+            Assert.Contains("lbl_Level \"LV 1\"", p.Do("show " + Auction + "Right"));
             lock (Server.Gate)
                 Assert.Equal(800, falcons.Gold);
         }

@@ -338,7 +338,7 @@ namespace Game.Tests
             Assert.True(p.Until(() => p.Do("show " + Manager + "/Dungeon_Result").Contains("Dungeon cleared"), 20000));
             string result = p.Do("show " + Manager + "/Dungeon_Result");
             Assert.Contains("spt_Result_Rank sprite=Icon_Raid_Rank_01", result);
-            Assert.Contains("lbl_Player_Name \"LV 1 Ind7261\"", result);
+            Assert.Contains("lbl_Player_Name \"LV 2 Ind7261\"", result);    // the chief's 200 EXP end level 1 (LevelUpEXP_Character: 100)
 
             Assert.True(p.Until(() => p.Scene == Player.Lobby && WorldMapLobby.instance?.GetLocalPlayerController() != null, 60000));
             lock (Server.Gate)

@@ -111,18 +111,26 @@ namespace Game.Tests
             }
         }
 
-        // Job 27: a weapon shared from its popup (the two-button popup confirms) reaches the chat as the hero's item.
+        // Job 27: a weapon shared from its popup (the two-button popup confirms) reaches the chat as the hero's item; its line,
+        // touched, opens the item's details.
         [Fact]
         public void ShareAnItem()
         {
-            using (Player p = ToLobbyWithItems("18274", "Smith274"))
+            using (Player p = Player.ToLobby("18274", "Smith274"))
             {
-                p.Do("wait 3", "click " + Inventory + "/Panel_Inven/Scroll View/ItemSlot(Clone)", "wait 2",
+                Assert.True(p.Until(() => GameItem.instance != null && GameItem.instance.GetInventoryAllItemCount() > 0));
+                p.Do("click UI_WorldMap/UI/Lobby/UI_Shortcut_MMO/Frame/btn_Armor", "wait 20", "click " + Inventory + "/Panel_Inven/Scroll View/ItemSlot(Clone)", "wait 2",
                     "click " + Inventory + "/Popup_Select/Group_ItemInfo/Frame/BottomBtnGroup/Btn_Share", "wait 3",
                     "click UI_Common/Popup_TitleTwoButton/Frame/SpriteFrame/ButtonTwo");
                 ChattingManager chat = UI_Chatting.instance.chat_manager;
                 Assert.True(p.Until(() => System.Linq.Enumerable.Any(chat.que_chatting_message, m => m.m_user_nick == "Smith274" && m.item_info != null && m.item_info.table_id == 11000001)
                     || System.Linq.Enumerable.Any(chat.dic_type_messege.Values, l => l.Exists(m => m.m_user_nick == "Smith274" && m.item_info != null && m.item_info.table_id == 11000001))));
+
+                const string Lines = "UI_Chatting/Panel_Detail/Scroll View/Table";
+                p.Do("click " + Inventory + "/Panel_TopMenu/BackGroup/Btn_Back", "wait 10", "click UI_Chatting/Panel_Simple/Btn_Open", "wait 5");
+                int last = p.Do("show " + Lines).Split("Slot_Chatting(Clone)(Clone)").Length - 1;
+                p.Do("click " + Lines + "/Slot_Chatting(Clone)(Clone)#" + last);
+                Assert.True(p.Until(() => p.Do("show UI_Common/Popup_DetailItem").Contains("LB_ItemName \"Sword1\"")));
             }
         }
 

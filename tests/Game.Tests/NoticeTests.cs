@@ -6,7 +6,7 @@ namespace Game.Tests
     public class NoticeTests
     {
         [Fact]
-        public void TheShortcutBarsGradeGuideShowsEachTabsTipsAndTheSurveyPageOpensInTheWebView()
+        public void TheGradeGuideShowsEachTabsTipsAndTheOutsidePagesOpenInTheWebView()
         {
             using Player p = Player.ToLobby("8216", "Guided", false);
             // The start-up notices (BeginingNoticeManager, at the lobby's load) end with the day's first attendance, which the player closes.
@@ -32,6 +32,41 @@ namespace Game.Tests
             Assert.True(p.Active("UI_Common/Popup_Event") && p.Active("UI_Common/Popup_WebView"));
             p.Do("click UI_Common/Popup_Event/CloseButton", "wait 5");
             Assert.False(p.Active("UI_Common/Popup_Event") || p.Active("UI_Common/Popup_WebView"));
+
+            // The second survey, then the main menu's board and community rows (UI_MainCategory_kr's last row): each page in the web view.
+            Assert.Contains("WebView: http://127.0.0.1:15000/survey2", p.Do("click UI_WorldMap/UI/Lobby/UI_Shortcut_MMO/Frame/btn_Survey2", "wait 5"));
+            p.Do("click UI_Common/Popup_Event/CloseButton", "wait 5", "click UI_WorldMap/UI/Common/Top_Right/btn_Menu", "wait 20");
+            Assert.Contains("WebView: https://community.example/board/notice", p.Do("click UI_WorldMap/UI/UI_MainCategory/Left/Step_Top/Frame/Slot/0/Top_20/btn_icon", "wait 20"));
+            p.Do("click UI_Common/Popup_Event/CloseButton", "wait 5", "click UI_WorldMap/UI/Common/Top_Right/btn_Menu", "wait 20");
+            Assert.Contains("WebView: https://community.example/", p.Do("click UI_WorldMap/UI/UI_MainCategory/Right/Step_Top/Frame/Slot/0/Top_27/btn_icon", "wait 20"));
+            p.Do("click UI_Common/Popup_Event/CloseButton", "wait 5");
+
+            // Free battle's event time, pushed at login, shows the PvP notice, which opens free battle's panel.
+            p.Do("click UI_WorldMap/UI/Lobby/UI_Shortcut_MMO/Frame/btn_PvpNotice");
+            Assert.True(p.Until(() => p.Do("show SupportManager/UI_PVP(Clone)/Panel_Main").Contains("Value1 \"Guided\"")));
+        }
+
+        [Fact]
+        public void ALevelUpInTheFieldShowsTheProductNoticeWhichLeadsToTheShop()
+        {
+            using Player p = Player.ToLobby("8217", "Grown");
+            const string Notice = "UI_WorldMap/UI/Lobby/UI_Shortcut_MMO/Frame/btn_ProductNotice";
+            Assert.False(p.Active(Notice));
+            // 60 of level 1's 100 EXP (LevelUpEXP_Character) earned before: the wolf's 40 ends the level.
+            lock (GameServer.Server.Gate)
+                GameServer.State.HeroByName("Grown").Exp = 60;
+            p.Do("wait 10", "click LobbyUI/Btn_GoToField");
+            Assert.True(p.Until(() => p.Scene == "Level_Field_A" && WorldMap_FieldManager.instance.GetLocalPlayerController() != null, 20000));
+            p.Do("wait 30", "click UI_WorldMap/UI/Common/Bottom_Right/UI_Buttons/Btn_ATTACK", "wait 40", "click UI_WorldMap/UI/Common/Bottom_Right/UI_Buttons/Btn_ATTACK");
+            Assert.True(p.Until(() => p.Do("show UI_WorldMap/UI/Common/Top_Left/UI_UserInfo/Character").Contains("lbl_level \"2\"")));
+
+            p.Do("click UI_WorldMap/UI/Common/Top_Right/Btn_Exit", "click UI_WorldMap/UI/Common/Top_Right/UI_SceneExit/Btn_Top");
+            Assert.True(p.Until(() => p.Scene == Player.Lobby && p.Active(Notice), 20000));
+            p.Do("click " + Notice, "wait 5");
+            Assert.Contains("LabelContent \"Level 2: the starter goods wait in the shop\"", p.Do("show UI_Common/Popup_TitleTwoButton"));
+            p.Do("click UI_Common/Popup_TitleTwoButton/Frame/SpriteFrame/ButtonOne");
+            Assert.True(p.Until(() => p.Active("SupportManager/StoreManager(Clone)/UI_StoreRenewal(Clone)")));
+            Assert.False(p.Active(Notice));
         }
     }
 }
