@@ -86,6 +86,9 @@ namespace GameServer
                 old.Send(WorldMap_SM_Protocol.SM_DISCONNECT_INFO, p => p.U8((int)E_DISCONNECTERR_PACKET.SCI_NEW_LOGIN));
                 old.EndSending();
             }
+            // Its chat connection too (the client leaves it open when it signs out), so the new one is the account's chat.
+            foreach (Session oldChat in Server.Sessions(Channel.Chat).Where(o => o.Account == account))
+                oldChat.EndSending();
             s.Account = account;
             s_Expected.RemoveAll(e => e.Account == account);
             SendWorldList(s);

@@ -103,6 +103,11 @@ namespace Game.Tests
                 Assert.True(p.Until(() => p.AtCharacterSelect && NetworkData.UserInfo.instance.data != null));
                 p.Do("click " + Player.SelectButton);
                 Assert.True(p.Until(() => p.Scene == Player.Lobby && WorldMapLobby.instance != null));
+                // The one world map UI of the run: the hero's name tag and the menu, whose buttons the return left working.
+                Assert.True(p.Until(() => p.Do("show UI_WorldMap/UI/NickNames").Contains("\"Out7114\"")));
+                p.Do("click UI_WorldMap/UI/Common/Top_Right/btn_Menu", "wait 20");
+                Assert.True(p.Active("UI_WorldMap/UI/UI_MainCategory/Right/Step_Top/Frame/Slot/0/Top_7/btn_icon"));
+                p.Do("click UI_WorldMap/UI/UI_MainCategory/ExitCollider/Exit_Step1", "wait 20");
                 Assert.Contains("Quit the game?", p.Do("wait 30", "key Escape", "wait 2", "show " + ExitPopup));
                 p.Do("click " + ExitPopup + "/ButtonLeft");
                 Assert.True(EngineLoop.IsQuitting);
