@@ -25,7 +25,8 @@ namespace Game.Tests
         {
             using (Player p = ToSelect("7130"))
             {
-                p.Do("click " + Player.SelectButton, "type " + Player.NicknameInput + " L", "click " + Player.NicknameOk, "wait 10");
+                string refusal = p.Do("click " + Player.SelectButton, "type " + Player.NicknameInput + " L", "click " + Player.NicknameOk, "wait 10", "show UI_Common/Tooltip");
+                Assert.Contains("A name takes 2 to 8 characters.", refusal);
                 Assert.Null(NetworkData.UserInfo.instance.data);
                 Assert.True(p.Active(Player.NicknameInput));
                 // The random name: one part of each column of Random_Make_NickName.

@@ -59,7 +59,10 @@ namespace Game.Tests
             }
             using (Player p = ToSelect("7116"))
             {
+                // The refusals, read in Login's UI_Common: no name, then one that a hero has (case ignored).
+                Assert.Contains("Please enter a name.", p.Do("click " + Player.SelectButton, "click " + Player.NicknameOk, "show UI_Common/Tooltip"));
                 Create(p, "TAKEN6");
+                Assert.True(p.Until(() => p.Do("show UI_Common/Tooltip").Contains("That name is taken.")));
                 Assert.False(ListCame(p, 2000));
 
                 Create(p, "Fresh6");
