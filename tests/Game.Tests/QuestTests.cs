@@ -105,7 +105,7 @@ namespace Game.Tests
             // The first slot's claim, then the period's claim-all for what is left.
             p.Do("click " + List + "/Grid/ItemTemplate(Clone)/Shortcuts", "wait 20");
             Assert.Single(System.Text.RegularExpressions.Regex.Matches(p.Do("show " + List), "Claimed"));
-            p.Do("click UI_Common/UI_QuestListAll/Summary/Shortcuts", "wait 20");
+            p.Do("click UI_Common/UI_QuestListAll/Shortcuts", "wait 20");
             Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(p.Do("show " + List), "Claimed").Count);
             Assert.Equal(new uint[] { 3001, 3002 }, GameServer.State.HeroByName("Booker").Part<GameServer.QuestState>().DailyClaimed.OrderBy(id => id));
         }
