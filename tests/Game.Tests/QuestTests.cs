@@ -105,23 +105,36 @@ namespace Game.Tests
             // The first slot's claim, then the period's claim-all for what is left.
             p.Do("click " + List + "/Grid/ItemTemplate(Clone)/Shortcuts", "wait 20");
             Assert.Single(System.Text.RegularExpressions.Regex.Matches(p.Do("show " + List), "Claimed"));
+            // Its reward popup's accept frees the book for the next claim.
+            p.Do("click UI_Common/Popup_QuestReward/SpriteClose");
             p.Do("click UI_Common/UI_QuestListAll/Shortcuts", "wait 20");
             Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(p.Do("show " + List), "Claimed").Count);
             Assert.Equal(new uint[] { 3001, 3002 }, GameServer.State.HeroByName("Booker").Part<GameServer.QuestState>().DailyClaimed.OrderBy(id => id));
+
+            // The achievements tab (its claim-all button shown alone): the first achievement's claim, then the next one listed.
+            p.Do("click UI_Common/UI_QuestListAll/Tabs/btn_Achievements", "wait 20");
+            Assert.True(p.Active("UI_Common/UI_QuestListAll/Shortcuts"));
+            p.Do("click " + List + "/Grid/ItemTemplate(Clone)/Shortcuts", "wait 20");
+            Assert.Contains("lbl_title \"Second achievement\"", p.Do("show " + List));
+            Assert.Contains(4001u, GameServer.State.HeroByName("Booker").Part<GameServer.QuestState>().AchievementsClaimed);
         }
 
         [Fact]
-        public void ACouponTheServerNeverIssuedGetsTheGamesRefusal()
+        public void ACouponThatTheRunNamesIsTakenOnceAndAnotherIsRefused()
         {
+            System.Environment.SetEnvironmentVariable("GAMESERVER_COUPONS", "SPRING:50000001:500");
             using Player p = Player.ToLobby("8212", "Couponer");
-            p.Do("click " + Menu, "wait 20", "click " + OptionSlot, "wait 20",
-                "click UI_Common/Panel_Option/PanelAccount/Buttons/CouponButton", "wait 5");
-            Assert.Contains("Enter the coupon number", p.Do("show " + CouponPopup + "Input"));
-
-            p.Do("type " + CouponPopup + "Input nosuchcode");
-
-            Assert.True(p.Until(() => p.Active("UI_Common/Popup_TitleOneButton")));
-            Assert.Contains("That coupon does not exist.", p.Do("show UI_Common/Popup_TitleOneButton"));
+            p.Do("click " + Menu, "wait 20", "click " + OptionSlot, "wait 20");
+            foreach ((string code, string answer) in new[] { ("SPRING", "The coupon's reward is in your mailbox."),
+                ("SPRING", "That coupon has been used already."), ("nosuchcode", "That coupon does not exist.") })
+            {
+                p.Do("click UI_Common/Panel_Option/PanelAccount/Buttons/CouponButton", "wait 5", "type " + CouponPopup + "Input " + code);
+                Assert.True(p.Until(() => p.Active("UI_Common/Popup_TitleOneButton")));
+                Assert.Contains(answer, p.Do("show UI_Common/Popup_TitleOneButton"));
+                p.Do("click UI_Common/Popup_TitleOneButton/Frame/SpriteFrame/ButtonOK");
+            }
+            Assert.Contains(GameServer.Mail.Box(GameServer.State.HeroByName("Couponer")).Posts, x => x.ItemId == 50000001 && x.ItemValue == 500);
+            System.Environment.SetEnvironmentVariable("GAMESERVER_COUPONS", null);
         }
 
         [Fact]
