@@ -29,6 +29,9 @@ namespace Game.Tests
             long gold = NetworkData.UserInfo.instance.GetGoods(WealthType.Gold);
             p.Do("click " + Book + "/MainGift/btn_Gift");
             Assert.True(p.Until(() => NetworkData.UserInfo.instance.GetGoods(WealthType.Gold) == gold + 1000));
+            // Claimed again: the server's refusal in its text.
+            p.Do("click " + Book + "/MainGift/btn_Gift");
+            Assert.True(p.Until(() => p.Do("show UI_Common/Tooltip").Contains("You have received this reward already.")));
         }
     }
 }

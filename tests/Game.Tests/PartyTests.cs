@@ -108,6 +108,8 @@ namespace Game.Tests
             p.Do("click " + post + "/Frame");
             Assert.True(p.Until(() => p.Active(Panel + "/Party_Info/Party_0/Object")));
             Assert.Contains("txt_name \"Dag\"", p.Do("show " + Panel + "/Party_Info/Party_0/Object"));
+            // The panel's update went on past the post button's state: a member's leave button shows.
+            Assert.True(p.Until(() => p.Active(Panel + "/Party_Info/Button_Group/Start/btn_party_exile")));
 
             // Move to Dag (his row's menu, the teleport's cost popup): the server puts Pia at his place.
             p.Do("click " + Panel + "/Party_Info/Party_0/Object", "click " + Panel + "/Party_Info/Party_0/Move");
@@ -129,15 +131,10 @@ namespace Game.Tests
                 return Enumerable.Range(0, Math.Max(0, got - 3)).Any(i => heard.Skip(i).Take(4).SequenceEqual(help));
             }));
 
-            // Dag hands the party over to Pia; she posts it again, kicks him from his row (the host's menu), he joins the post again and
-            // Pia hands it back to him.
+            // Dag hands the party over to Pia; she kicks him from his row (the host's menu), he joins its post again and Pia hands it
+            // back to him. (In a party the panel's post button is hidden: its post stays on the board.)
             Send(tcp, WorldMap_CM_Protocol.LOBBY_CM_PARTY_DELEGATE, BitConverter.GetBytes((ulong)Hero("Pia").Id));
             Assert.True(p.Until(() => NetworkData.UserInfo.instance.Party_HostNickName == "Pia"));
-            // The new host posts the party on the board (the panel's post button, the popup's input).
-            p.Do("click " + Panel + "/Party_Info/Button_Group/Ready/btn_party_make");
-            Assert.True(p.Until(() => p.Active("UI_Common/Popup_TitleTwoButton/Frame/SpriteFrame/Input")));
-            p.Do("type UI_Common/Popup_TitleTwoButton/Frame/SpriteFrame/Input Duo");
-            Assert.True(p.Until(() => { lock (Server.Gate) return Hero("Pia").Part<PartyMember>().Party.BoardTitle == "Duo"; }));
             p.Do("click " + Panel + "/Party_Info/Party_0/Object", "click " + Panel + "/Party_Info/Party_0/Depor");
             Assert.True(p.Until(() => p.Active("UI_Common/Popup_TitleTwoButton/Frame/SpriteFrame/ButtonOne")));
             p.Do("click UI_Common/Popup_TitleTwoButton/Frame/SpriteFrame/ButtonOne");
