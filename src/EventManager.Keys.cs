@@ -238,7 +238,7 @@ public partial class EventManager
 
     public static class eClientEvent
     {
-        public const int ONE_STRING = 232;
+        public const int ONE_STRING = EventType.TOOLTIP;    // the rank board's tabs: UI_Common's key, where UI_Rank_Board hears them
     }
 
     public enum eCommand

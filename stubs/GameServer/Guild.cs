@@ -860,7 +860,7 @@ namespace GameServer
         }
 
         /// <summary>The member limit: no table names one, so 20 and 5 more a guild level.</summary>
-        static int MaxMembers(GuildRecord g)
+        public static int MaxMembers(GuildRecord g)
         {
             return 15 + 5 * g.Level;
         }

@@ -1,4 +1,4 @@
-// Stand-in for the game server's rankings: the lists that the rank board asks for, built from the heroes of this run, highest level and EXP first (the stand-in keeps no PvP, free battle or raid record: those lists show the heroes with score 0).
+// Stand-in for the game server's rankings: the lists that the rank board asks for, built from this run's state: its heroes (highest level and EXP first; hero combat and free battle by Dungeons.cs's points and scores; no raid record: that list shows score 0) and Guild.cs's guilds (level and EXP, war results).
 using System.Collections.Generic;
 using System.Linq;
 using MMO;
@@ -24,27 +24,70 @@ namespace GameServer
                 s.Send(WorldMap_SM_Protocol.SM_RANK_CHARACTER_EXP_LIST, w => CharacterList(w.U32(type), s, Ranked(type), h => h.Exp));
             });
             router.On(WorldMap_CM_Protocol.CM_RANK_FREEBATTLE_LIST, (s, r) =>
-                s.Send(WorldMap_SM_Protocol.SM_RANK_FREEBATTLE_LIST, w => CharacterList(w, s, Ranked(0), h => 0)));
+            {
+                List<Hero> heroes = State.Heroes.Values.OrderByDescending(h => h.Part<Dungeons.Progress>().FreeScore).ThenBy(h => h.Id).ToList();
+                s.Send(WorldMap_SM_Protocol.SM_RANK_FREEBATTLE_LIST, w => CharacterList(w, s, heroes, h => h.Part<Dungeons.Progress>().FreeScore));
+            });
             router.On(WorldMap_CM_Protocol.CM_RANK_RAID_GROUP_LIST, (s, r) =>
             {
                 int group = r.U8();
                 s.Send(WorldMap_SM_Protocol.SM_RANK_RAID_GROUP_LIST, w => CharacterList(w.U8(group), s, Ranked(0), h => 0));
             });
+            // Hero combat: by its points (Dungeons.cs), each line with its tier.
             router.On(WorldMap_CM_Protocol.CM_RANK_COMBAT_LIST, (s, r) =>
                 s.Send(WorldMap_SM_Protocol.SM_RANK_COMBAT_LIST, w =>
                 {
-                    List<Hero> heroes = Ranked(0);
-                    Character(w, heroes, s.Hero, h => 0).U8(0);
+                    List<Hero> heroes = State.Heroes.Values.OrderByDescending(h => h.Part<Dungeons.Progress>().Score).ThenBy(h => h.Id).ToList();
+                    Character(w, heroes, s.Hero, h => h.Part<Dungeons.Progress>().Score).U8(s.Hero?.Part<Dungeons.Progress>().Tier ?? 0);
                     w.U16(heroes.Count);
                     foreach (Hero h in heroes)
-                        Character(w, heroes, h, x => 0).U8(0);
+                        Character(w, heroes, h, x => x.Part<Dungeons.Progress>().Score).U8(h.Part<Dungeons.Progress>().Tier);
                 }));
-            // The guild lists: the stand-in ranks no guild (guilds are Guild.cs's), so the lists are empty and the
-            // player's own line is blank.
+            // The guild lists: Guild.cs's guilds, by level and EXP, and by war wins; the player's own line is its guild's
+            // (blank without one).
             router.On(WorldMap_CM_Protocol.CM_RANK_GUILD_EXP_LIST, (s, r) =>
-                s.Send(WorldMap_SM_Protocol.SM_RANK_GUILD_EXP_LIST, w => w.Zeros(118).U16(0)));
+                s.Send(WorldMap_SM_Protocol.SM_RANK_GUILD_EXP_LIST, w =>
+                {
+                    List<GuildRecord> guilds = Guild.Guilds.OrderByDescending(g => g.Level).ThenByDescending(g => g.Exp).ThenBy(g => g.Id).ToList();
+                    GuildLine(w, guilds, GuildOf(s)).U16(guilds.Count);
+                    foreach (GuildRecord g in guilds)
+                        GuildLine(w, guilds, g);
+                }));
             router.On(WorldMap_CM_Protocol.CM_RANK_GUILD_WAR_LIST, (s, r) =>
-                s.Send(WorldMap_SM_Protocol.SM_RANK_GUILD_WAR_LIST, w => w.Zeros(116).U16(0)));
+                s.Send(WorldMap_SM_Protocol.SM_RANK_GUILD_WAR_LIST, w =>
+                {
+                    List<GuildRecord> guilds = Guild.Guilds.OrderByDescending(g => g.WarWins).ThenBy(g => g.WarCount).ThenBy(g => g.Id).ToList();
+                    WarLine(w, guilds, GuildOf(s)).U16(guilds.Count);
+                    foreach (GuildRecord g in guilds)
+                        WarLine(w, guilds, g);
+                }));
+        }
+
+        static GuildRecord GuildOf(Session s)
+        {
+            return s.Hero?.Part<GuildMember>().Guild;
+        }
+
+        // CSPACKET_RANK_GUILD_INFO, 118 bytes: rank, id, EXP, mark, name, master, members and their most, score (its EXP).
+        static PacketWriter GuildLine(PacketWriter w, List<GuildRecord> ranked, GuildRecord g)
+        {
+            if (g == null)
+                return w.Zeros(118);
+            return GuildHead(w, ranked, g).U16(g.Members.Count).U16(Guild.MaxMembers(g)).U64((ulong)g.Exp);
+        }
+
+        // CSPACKET_RANK_GUILD_WAR_INFO, 116 bytes: rank, id, EXP, mark, name, master, wars, wins, losses, the wins' percent.
+        static PacketWriter WarLine(PacketWriter w, List<GuildRecord> ranked, GuildRecord g)
+        {
+            if (g == null)
+                return w.Zeros(116);
+            return GuildHead(w, ranked, g).U16(g.WarCount).U16(g.WarWins).U16(g.WarCount - g.WarWins)
+                .F32(g.WarCount == 0 ? 0f : g.WarWins * 100f / g.WarCount);
+        }
+
+        static PacketWriter GuildHead(PacketWriter w, List<GuildRecord> ranked, GuildRecord g)
+        {
+            return w.U16(ranked.IndexOf(g) + 1).U64((ulong)g.Id).U64((ulong)g.Exp).U32((uint)g.Mark).WFixed(g.Name, GuildSize).WFixed(g.Master.Name, NickSize);
         }
 
         /// <summary>The heroes of the class asked for (0: every class), highest level and EXP first.</summary>

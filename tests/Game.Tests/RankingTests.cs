@@ -1,3 +1,4 @@
+using GameServer;
 using Xunit;
 
 namespace Game.Tests
@@ -8,15 +9,35 @@ namespace Game.Tests
         [Fact]
         public void TheMenusRankBoardListsTheRunsHeroesWithThePlayersOwnLine()
         {
+            // The other player's side, through the server's state: Rex (level 5) has 30 hero combat points and leads the guild Rexes.
+            Hero rex = SocialTests.OtherHero("Rex");
+            lock (Server.Gate)
+            {
+                rex.Level = 5;
+                rex.Part<Dungeons.Progress>().Score = 30;
+                GuildRecord guild = new GuildRecord { Id = State.NextId(), Name = "Rexes", Master = rex };
+                guild.Members.Add(rex);
+                Guild.Guilds.Add(guild);
+            }
             using Player p = Player.ToLobby("8215", "Ranker");
+            const string Board = "UI_Common/UI_Rank_Board/Frame/";
             p.Do("click UI_WorldMap/UI/Common/Top_Right/btn_Menu", "wait 20",
                 "click UI_WorldMap/UI/UI_MainCategory/Right/Step_Top/Frame/Slot/0/Top_5/btn_icon", "wait 30");
 
             // The list holds the run's heroes (the other tests' too, in this process); the player's own line is its own.
-            Assert.Contains("Rank_Slot(Clone)", p.Do("show UI_Common/UI_Rank_Board/Frame/Depth_3/Depth_3_Char"));
-            string own = p.Do("show UI_Common/UI_Rank_Board/Frame/Depth_3/Tran_player");
+            Assert.Contains("Rank_Slot(Clone)", p.Do("show " + Board + "Depth_3/Depth_3_Char"));
+            string own = p.Do("show " + Board + "Depth_3/Tran_player");
             Assert.Contains("lbl_PlayerName \"Ranker\"", own);
             Assert.Contains("lbl_level \"1\"", own);
+            // Rex's line, the first, opens his info.
+            p.Do("click " + Board + "Depth_3/Depth_3_Char/Grid/Rank_Slot(Clone)#1/Frame");
+            Assert.True(p.Until(() => p.Do("show UI_Common/Popup_UserInfo_Detail").Contains("lb_char_name \"Rex\"")));
+
+            // The guild tab lists the run's guilds, the PvP tab the hero combat points.
+            p.Do("click " + Board + "Depth_0/Grid/Rank_Depth0(Clone)#2");
+            Assert.True(p.Until(() => p.Do("show " + Board + "Depth_3/Depth_3_Guild").Contains("lbl_PlayerName \"Rexes\"")));
+            p.Do("click " + Board + "Depth_0/Grid/Rank_Depth0(Clone)#3");
+            Assert.True(p.Until(() => p.Do("show " + Board + "Depth_3/Depth_3_PVP").Contains("lbl_power \"30\"")));
         }
     }
 }
