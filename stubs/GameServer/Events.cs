@@ -8,6 +8,12 @@ using MMO;
 
 namespace GameServer
 {
+    /// <summary>The coupon codes an account has used.</summary>
+    public sealed class CouponState
+    {
+        public readonly HashSet<string> Used = new HashSet<string>();
+    }
+
     /// <summary>The hero's claimed event missions (event id, mission id).</summary>
     public sealed class EventState
     {
@@ -237,13 +243,24 @@ namespace GameServer
             });
         }
 
-        // Request_Coupon_Use: the code, 33 bytes of UTF-8. The stand-in issues no coupon, so every code is unknown:
-        // the refusal is the error that the client's Packet_ErrorMessage shows for it.
+        // Request_Coupon_Use: the code, 33 bytes of UTF-8. The run's coupons are those that GAMESERVER_COUPONS names
+        // (CODE:GOODS:COUNT, comma-separated; GOODS a row of Wealth): one is taken once an account, its goods mailed to the
+        // hero (reward box); another code gets ERR_COUPON_NOTEXIST, a used one ERR_COUPON_ALREAY_USED.
         static void Coupon(Session s, PacketReader r)
         {
             string code = r.AFixed(33);
-            Console.WriteLine("  coupon \"" + code + "\": not issued");
-            s.Send(WorldMap_SM_Protocol.SM_ERROR, w => w.U32((uint)WorldMap_CM_Protocol.CM_COUPON_USE).U16((int)E_ERR_PACKET.ERR_COUPON_NOTEXIST));
+            string[] coupon = (Environment.GetEnvironmentVariable("GAMESERVER_COUPONS") ?? "").Split(',').Select(c => c.Trim().Split(':'))
+                .FirstOrDefault(c => c.Length == 3 && c[0] == code && Tables.Rows("Wealth").Any(w => w["C0"] == c[1]) && uint.TryParse(c[2], out _));
+            E_ERR_PACKET refusal = coupon == null || s.Hero == null ? E_ERR_PACKET.ERR_COUPON_NOTEXIST
+                : !s.Hero.Account.Part<CouponState>().Used.Add(code) ? E_ERR_PACKET.ERR_COUPON_ALREAY_USED : 0;
+            Console.WriteLine("  coupon \"" + code + "\": " + (refusal == 0 ? "taken" : refusal.ToString()));
+            if (refusal != 0)
+            {
+                s.Send(WorldMap_SM_Protocol.SM_ERROR, w => w.U32((uint)WorldMap_CM_Protocol.CM_COUPON_USE).U16((int)refusal));
+                return;
+            }
+            Mail.Deliver(s.Hero, new Post { Sender = "GM", Box = 1, Message = "Coupon " + code, ItemType = 0, ItemId = uint.Parse(coupon[1]), ItemValue = uint.Parse(coupon[2]) });
+            s.Send(WorldMap_SM_Protocol.SM_COUPON_USE);
         }
     }
 }
