@@ -132,7 +132,7 @@ namespace GameServer
             s.Send(WorldMap_SM_Protocol.LOBBY_SM_ACCOUNT_CHECKIN, p => p.U16(0));
         }
 
-        // The lobby scene asks: the hero's load info, its goods, then every hero in the lobby (itself too).
+        // The lobby scene asks: the hero's load info, its goods, then every hero in the lobby's channel (itself too).
         internal static void LobbyInfo(Session s, PacketReader r)
         {
             Hero hero = s.Hero;
@@ -150,14 +150,14 @@ namespace GameServer
             // Gold, crystals and cash (the top menu's goods; the lobby's load info sets only the gold), then any other goods.
             foreach (int goods in TopGoods.Union(hero.Goods.Keys))
                 s.Send(WorldMap_SM_Protocol.SM_HERO_WEALTH_INFO, p => p.U32((uint)goods).U64((ulong)hero.Goods.GetValueOrDefault(goods)));
-            List<Hero> here = Server.Sessions(Channel.World).Where(o => o.Hero != null).Select(o => o.Hero).Distinct().ToList();
+            List<Hero> here = World.Neighbours(s).Select(o => o.Hero).Append(hero).Distinct().ToList();
             s.Send(WorldMap_SM_Protocol.LOBBY_SM_INFO, p =>
             {
                 p.U32(1).U16(here.Count);
                 foreach (Hero h in here)
                     HeroInfo(p, h);
             });
-            foreach (Session other in Server.Sessions(Channel.World).Where(o => o.Hero != null && o.Hero != hero))
+            foreach (Session other in World.Neighbours(s).Where(o => o.Hero != hero))
                 other.Send(WorldMap_SM_Protocol.LOBBY_SM_HERO_INFO, p => HeroInfo(p, hero));
             World.LobbyEntered(s);
         }

@@ -177,9 +177,15 @@ namespace GameServer
             s.Send(Chat_SM_Protocol.RESPONSE_ACCOUNT_CHECKIN, p => p.U16(0));
         }
 
-        // Leaving a lobby or field server: the hero is no longer in the world on this connection.
+        // Leaving a lobby or field server: the hero is no longer in the world on this connection (a channel change's
+        // client keeps it: it is ended, and the client's next scene joins again).
         static void CheckOut(Session s, PacketReader r)
         {
+            if (s.Hero != null && s.Hero.Part<Place>().ChannelChange)
+            {
+                s.Hero.Part<Place>().ChannelChange = false;
+                s.EndSending();
+            }
             s.Hero = null;
         }
 

@@ -14,6 +14,8 @@ namespace GameServer
         public int Region = World.TownRegion;
         public int Scene = World.TownScene;
         public int Channel = 1;
+        /// <summary>A channel change is under way: its client checks out but keeps the connection, which the check-out ends (Login.cs).</summary>
+        public bool ChannelChange;
         public int Hp = World.HeroMaxHp, MaxHp = World.HeroMaxHp;
         public bool Dead;
         public byte PkMode;
@@ -404,7 +406,8 @@ namespace GameServer
         }
 
         // LOBBY_CM_CHANNEL_CHANGE (channel): result 0 and a region warp (type 0) into the same town on the new channel;
-        // the scene, when it asks for the lobby's info again, is told its channel.
+        // the client checks out and does not reconnect, so its check-out ends the connection: the town's reload joins
+        // again and its check-in is answered with the lobby's entry on the new channel.
         static void ChannelChange(Session s, PacketReader r)
         {
             if (s.Hero == null)
@@ -417,6 +420,7 @@ namespace GameServer
                 return;
             }
             p.Channel = id;
+            p.ChannelChange = true;
             s.Send(WorldMap_SM_Protocol.LOBBY_SM_CHANNEL_CHANGE, w => w.U8(0));
             SendRegionWarp(s, WorldMap_SM_Protocol.LOBBY_SM_REGION_WARP, 0);
             s.Send(WorldMap_SM_Protocol.LOBBY_SM_CHANNEL_NOTIFY, w => w.U32((uint)p.Channel));
