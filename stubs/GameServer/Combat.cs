@@ -422,7 +422,8 @@ namespace GameServer
         }
 
         // FIELD_CM_HERO_RESURRECTION (type): a dead hero comes back with full HP, where it fell (type 0) or where the
-        // field's entry portal brings a hero (other types); the field sees it revive (objectID, pos).
+        // field's entry portal brings a hero (other types); the field sees it revive (objectID, pos). The paid revival
+        // (type 1) costs Revival_Table's row of the visit's next paid revival (its goods, at most row 10): too few is refused.
         static void Resurrection(Session s, PacketReader r)
         {
             if (s.Hero == null || !World.InField(s))
@@ -432,6 +433,19 @@ namespace GameServer
             int type = r.U16();
             if (!p.Dead)
                 return;
+            if (type == 1)
+            {
+                Dictionary<string, string> cost = Tables.Rows("Revival_Table").FirstOrDefault(row => Tables.Int(row, "C0") == Math.Min(10, p.PaidRevivals + 1));
+                int goods = Tables.Int(cost, "C1"), price = Tables.Int(cost, "C2");
+                if (Items.GoodsOf(h, goods) < price)
+                {
+                    s.Send(WorldMap_SM_Protocol.SM_ERROR, w => w.U32((uint)WorldMap_CM_Protocol.FIELD_CM_HERO_RESURRECTION).U16((int)E_ERR_PACKET.ERR_HERO_RESURRECTION_NOTENOUGHCRYSTAL));
+                    return;
+                }
+                p.PaidRevivals++;
+                Items.AddGoods(h, goods, -price);
+                Items.SendGoods(s, goods);
+            }
             p.Dead = false;
             p.Hp = p.MaxHp;
             if (type != 0)

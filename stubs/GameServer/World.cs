@@ -18,6 +18,8 @@ namespace GameServer
         public bool ChannelChange;
         public int Hp = World.HeroMaxHp, MaxHp = World.HeroMaxHp;
         public bool Dead;
+        /// <summary>The paid revivals of this field visit (Combat.cs: Revival_Table's row of the next one).</summary>
+        public int PaidRevivals;
         public byte PkMode;
         /// <summary>Counts the hero's guards and their ends (Combat): a guard's timed end ends only its own guard.</summary>
         public int Guard;
@@ -475,6 +477,7 @@ namespace GameServer
             Place p = h.Part<Place>();
             FieldSessions.Add(s);
             p.Seen.Clear();
+            p.PaidRevivals = 0;
             if (p.Dead || p.Hp <= 0)
             {
                 p.Dead = false;
