@@ -24,7 +24,8 @@ namespace GameServer
         public const int Money = 50000002;
         /// <summary>Listings a page.</summary>
         public const int Page = 10;
-        const ulong Day = 86400;
+        /// <summary>A listing's life, in seconds: GAMESERVER_MARKET_LISTING_LIFE, or a day.</summary>
+        public static ulong Life = ulong.TryParse(Environment.GetEnvironmentVariable("GAMESERVER_MARKET_LISTING_LIFE"), out ulong n) ? n : 86400;
 
         public static readonly List<Listing> Listings = new List<Listing>();
 
@@ -66,7 +67,7 @@ namespace GameServer
                 Error(s, WorldMap_CM_Protocol.CM_AUCTION_REGISTER, E_ERR_PACKET.ERR_AUCTION_REGISTER_EXCEPTION);
                 return;
             }
-            Listing l = new Listing { Idx = (ulong)State.NextId(), Seller = s.Hero, ItemId = item, Qty = qty, Price = price, Expire = Now + Day };
+            Listing l = new Listing { Idx = (ulong)State.NextId(), Seller = s.Hero, ItemId = item, Qty = qty, Price = price, Expire = Now + Life };
             Listings.Add(l);
             s.Send(WorldMap_SM_Protocol.SM_AUCTION_REGISTER, w => w.U64(l.Idx).U64(dbIndex).U32(item).U16(qty));
         }
@@ -84,7 +85,7 @@ namespace GameServer
                 Error(s, WorldMap_CM_Protocol.CM_AUCTION_REREGISTER, E_ERR_PACKET.ERR_AUCTION_REREGISTER_EXCEPTION);
                 return;
             }
-            l.Expire = Now + Day;
+            l.Expire = Now + Life;
             s.Send(WorldMap_SM_Protocol.SM_AUCTION_REREGISTER, w => w.U64(l.Idx));
         }
 
