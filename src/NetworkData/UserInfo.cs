@@ -66,6 +66,7 @@ public class UserInfo
             data = new RES_INIT();
 
         data.NickName = _packet.heroInfo.nickName;
+        NetworkManager.instance.session_entity.nickname = data.NickName;
         data.LeaderCharater = (int)_packet.heroInfo.character;
         data.tutorialPlay = _packet.detailInfo.nTutorial;
 
@@ -95,6 +96,7 @@ public class UserInfo
             data = new RES_INIT();
 
         data.NickName = _packet.heroInfo.nickName;
+        NetworkManager.instance.session_entity.nickname = data.NickName;
         data.LeaderCharater = (int)_packet.heroInfo.character;
         data.tutorialPlay = _packet.detailInfo.nTutorial;
 
