@@ -35,10 +35,11 @@ namespace Game.Tests
             mira.Do("click UI_Common/Popup_UserInfo_Detail/Frame/Btn_Close", "click " + Detail + "Scroll View/Table/Slot_Chatting(Clone)(Clone)",
                 "click UI_Chatting/Panel_UserMenu/Group_UserMenu/Btn_Whisper");
             Assert.True(mira.Until(() => UI_Chatting.instance.curTab == e_chatting_type.CHATTING_WHISPER));
-            mira.Do("type " + Detail + "Input_Field hi Oskar");
+            // Its banned word (ProhibitedWordsChat_kr) goes masked.
+            mira.Do("type " + Detail + "Input_Field hi Oskar idiot");
             string whisper = oskar.Read(Chat_SM_Protocol.SM_CHAT_WHISPER);
             Assert.Contains("Mira", whisper);
-            Assert.Contains("hi Oskar", whisper);
+            Assert.Contains("hi Oskar *****", whisper);
 
             // Blocked: the server's answer lists Oskar, and his next line is not shown.
             mira.Do("click " + Detail + "Group_Tab/Tab_Common", "click " + Detail + "Scroll View/Table/Slot_Chatting(Clone)(Clone)",

@@ -6,7 +6,7 @@ namespace Game.Tests
 {
     /// <summary>
     /// Market (job 35), from the start: the main menu's market row opens the market; an item of the bag is put up for sale from
-    /// the sell tab and taken back; the buy tab's first category's item kind finds another player's listing, bought from its
+    /// the sell tab, relisted when it expired and taken back; the buy tab's first category's item kind finds another player's listing, bought from its
     /// item popup for crystals; put up again and bought by that player, the settle tab's row pays its price.
     /// </summary>
     public class MarketTests
@@ -36,6 +36,16 @@ namespace Game.Tests
             Assert.True(bo.Until(() => bo.Do("show " + Found).Contains("txt_Cost \"200\"")));
             lock (GameServer.Server.Gate)
                 Assert.Contains(GameServer.Market.Listings, l => l.Seller == me && l.ItemId == 51000003 && l.Qty == 5 && l.Price == 200);
+
+            // Expired (its life, GAMESERVER_MARKET_LISTING_LIFE, passed), the listing's popup offers the relist: listed again.
+            ulong now = (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            lock (GameServer.Server.Gate)
+                GameServer.Market.Listings.Find(l => l.Seller == me).Expire = now - 1;
+            bo.Do("click " + Market + "/Popups/SubPopup/Buttons/Complete", "click " + Market + "/Top/Tabs/Buy", "wait 10", "click " + Market + "/Top/Tabs/Sell");
+            Assert.True(bo.Until(() => bo.Do("show " + Found).Contains("txt_Time \"Not sold\"")));
+            bo.Do("click " + Found + "/Sell/btn_ItemInfo", "wait 5", "click " + Market + "/Popups/ItemPopup/EtcPopup/MarketButtons/ReRegister");
+            Assert.True(bo.Until(() => { lock (GameServer.Server.Gate) return GameServer.Market.Listings.Find(l => l.Seller == me).Expire > now; }));
+            Assert.True(bo.Until(() => !bo.Do("show " + Found).Contains("Not sold")));
 
             // Taken back: the row's button, the question's yes.
             bo.Do("click " + Market + "/Popups/SubPopup/Buttons/Complete", "click " + Found + "/Sell/btn_SubButton", "wait 5", "click " + Market + "/Popups/SubPopup/Buttons/Button2");

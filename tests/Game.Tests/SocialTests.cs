@@ -4,7 +4,7 @@ namespace Game.Tests
 {
     /// <summary>
     /// Friends (job 39), from the start: a player in the lobby opens the friends screen from the main menu, sees
-    /// another hero's request, accepts it and finds the hero in the friend list. The
+    /// another hero's request (a search for its own name refused), accepts it and finds the hero in the friend list. The
     /// other player's side is the server's state: the other hero and its request.
     /// </summary>
     public class SocialTests
@@ -23,6 +23,9 @@ namespace Game.Tests
             ann.Do("click " + body + "Buttons/btn_FriendAdd");
             Assert.True(ann.Until(() => ann.Active(body + "WaitList/Wait/Scroll View/Grid/0")));
             Assert.Contains("Bob", ann.Do("show " + body + "WaitList/Wait/Scroll View/Grid/0"));
+            // A search for her own name is refused by the game itself.
+            ann.Do("click " + body + "WaitList/Search/Input", "type " + body + "WaitList/Search/Input Ann", "click " + body + "WaitList/Search/btn_Search");
+            Assert.True(ann.Until(() => ann.Do("show UI_Common/Tooltip").Contains("LabelContent \"That is your own name.\"")));
 
             ann.Do("click " + body + "WaitList/Wait/Scroll View/Grid/0/btn_Approve");
             Assert.True(ann.Until(() => !ann.Active(body + "WaitList/Wait/Scroll View/Grid/0")));

@@ -81,7 +81,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 11: the lobby shows its channel; the channel button lists the other channels; a change to one of them.
+        // Job 11: the lobby shows its channel; the channel button lists the other channels; a change to one of them and back.
         [Fact]
         public void TheChannelPanelListsTheChannelsAndChangesToAnother()
         {
@@ -95,11 +95,19 @@ namespace Game.Tests
                 Assert.Contains("lbl_Channel \"CH.2\"", p.Do("show " + Panel + "/ChannelList"));
                 Assert.False(p.Active(Panel + "/ChannelList/Frame/ScrollView/Grid/CH.1"));
 
-                // The change to channel 2, confirmed: the town again, on channel 2.
-                p.Do("press " + Panel + "/ChannelList/Frame/ScrollView/Grid/CH.2/btn_ChannelMove", "wait 5",
-                    "click UI_Common/Popup_TitleTwoButton/Frame/SpriteFrame/ButtonOne");
-                Assert.True(p.Until(() => p.Do("show " + Panel).Contains("lbl_ChanelID \"CH.2\""), 20000));
-                Assert.Equal(2, ServerHero("Hopper").Part<GameServer.Place>().Channel);
+                // The change to channel 2, confirmed: the town again, on channel 2, its hero back (the client keeps its
+                // connection, which the server ends at the check-out: the town joins again); then back to channel 1.
+                foreach (int channel in new[] { 2, 1 })
+                {
+                    if (channel == 1)
+                        p.Do("click " + Panel + "/CurrentChannel/Btn_ChannelList");
+                    Assert.True(p.Until(() => p.Active(Panel + "/ChannelList/Frame/ScrollView/Grid/CH." + channel)));
+                    p.Do("press " + Panel + "/ChannelList/Frame/ScrollView/Grid/CH." + channel + "/btn_ChannelMove", "wait 5",
+                        "click UI_Common/Popup_TitleTwoButton/Frame/SpriteFrame/ButtonOne");
+                    Assert.True(p.Until(() => p.Do("show " + Panel).Contains("lbl_ChanelID \"CH." + channel + "\""), 20000));
+                    Assert.True(p.Until(() => p.Do("show UI_WorldMap/UI/NickNames").Contains("LabelNickName \"Hopper\""), 20000));
+                    Assert.Equal(channel, ServerHero("Hopper").Part<GameServer.Place>().Channel);
+                }
             }
         }
 
@@ -163,6 +171,9 @@ namespace Game.Tests
                 Assert.True(p.Until(() => p.Do("show UI_WorldMap/UI/NickNames").Contains("LabelNickName \"Seen\"")));
 
                 const string Simple = "UI_WorldMap/UI/Common/Panel_PlayerInfo_Simple", Detail = "UI_Common/Popup_UserInfo_Detail";
+                // The hero's own name opens nothing (CheckLocalPlayer), the other's its info.
+                p.Do("click UI_WorldMap/UI/NickNames/NickName(Clone)#1/Base/LabelNickName", "wait 30");
+                Assert.False(p.Active(Simple));
                 p.Do("click UI_WorldMap/UI/NickNames/NickName(Clone)#2/Base/LabelNickName");
                 Assert.True(p.Until(() => p.Active(Simple)));
                 Assert.Contains("lbl_Name \"Seen\"", p.Do("show " + Simple));
@@ -334,7 +345,7 @@ namespace Game.Tests
             }
         }
         // Job 18: the orc struck twice strikes back twice (its ATTACK 80 of the hero's 100 HP): the hero dies, its
-        // death panel shows when the die clip ends; the free revival brings it back where it fell, the panel closed;
+        // death panel shows when the die clip ends; the paid revival, then the free one bring it back where it fell, the panel closed;
         // in town the guide after a death.
         [Fact]
         public void TheOrcKillsTheHeroWhoRevivesWhereItFell()
@@ -347,6 +358,17 @@ namespace Game.Tests
                 p.Do("wait 60", Attack, "wait 80", Attack);
                 Assert.True(p.Until(() => p.Active(Die), 20000));
                 Assert.Contains("Text \"Revive\"", p.Do("show " + Die));
+
+                // The paid revival costs Revival_Table's first row (10 crystals), confirmed in the cost popup; struck twice
+                // more, the hero falls again.
+                long crystals = ServerHero("Fallen").Goods[50000002];
+                p.Do("click " + Die + "/spt_Background/btn_Revival", "wait 5");
+                Assert.Contains("LabelCost \"10\"", p.Do("show UI_Common/Popup_TwoButton_Cost"));
+                p.Do("click UI_Common/Popup_TwoButton_Cost/Frame/ConfirmButton");
+                Assert.True(p.Until(() => !p.Active(Die) && !ServerHero("Fallen").Part<GameServer.Place>().Dead));
+                Assert.Equal(crystals - 10, ServerHero("Fallen").Goods[50000002]);
+                p.Do("wait 60", Attack, "wait 80", Attack);
+                Assert.True(p.Until(() => p.Active(Die), 20000));
 
                 p.Do("click " + Die + "/spt_Background/btn_Exit");
                 Assert.True(p.Until(() => !p.Active(Die)));
