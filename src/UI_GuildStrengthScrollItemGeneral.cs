@@ -76,13 +76,8 @@ public class UI_GuildStrengthScrollItemGeneral : MonoBehaviour {
 		// each SetInfo would add another copy.
 		ui_container.GetNGUI<UIEventTrigger>(transform.name).onRelease.Clear();
 		ui_container.GetNGUI<UIEventTrigger>(transform.name).onPress.Clear();
-		// Locked entries get no tap handlers, so the locked branch of CreateEventRelease is never
-		// reached through this trigger.
-		if(!locked)
-		{
-			ui_container.GetNGUI<UIEventTrigger>(transform.name).onRelease.Add(new EventDelegate(new EventDelegate.Callback(CreateEventRelease)));
-			ui_container.GetNGUI<UIEventTrigger>(transform.name).onPress.Add(new EventDelegate(new EventDelegate.Callback(CreateEventPress)));
-		}
+		ui_container.GetNGUI<UIEventTrigger>(transform.name).onRelease.Add(new EventDelegate(new EventDelegate.Callback(CreateEventRelease)));
+		ui_container.GetNGUI<UIEventTrigger>(transform.name).onPress.Add(new EventDelegate(new EventDelegate.Callback(CreateEventPress)));
 		// The material id is passed both as the long key and as the int id; a missing item counts
 		// as 0 owned.
 		CommonClass.ItemInfo item_info = GameItem.instance.GetInventoryItem ((long)general_info_.GetMaterialID (), general_info_.GetMaterialID ());

@@ -76,12 +76,8 @@ public class UI_GuildStrengthScrollItemSoldier : MonoBehaviour {
 		// they would pile up.
 		ui_container.GetNGUI<UIEventTrigger>(transform.name).onRelease.Clear();
 		ui_container.GetNGUI<UIEventTrigger>(transform.name).onPress.Clear();
-		// Locked soldiers receive no press or release handlers.
-		if(!locked)
-		{
-			ui_container.GetNGUI<UIEventTrigger>(transform.name).onRelease.Add(new EventDelegate(new EventDelegate.Callback(CreateEventRelease)));
-			ui_container.GetNGUI<UIEventTrigger>(transform.name).onPress.Add(new EventDelegate(new EventDelegate.Callback(CreateEventPress)));
-		}
+		ui_container.GetNGUI<UIEventTrigger>(transform.name).onRelease.Add(new EventDelegate(new EventDelegate.Callback(CreateEventRelease)));
+		ui_container.GetNGUI<UIEventTrigger>(transform.name).onPress.Add(new EventDelegate(new EventDelegate.Callback(CreateEventPress)));
 		// If the material is not in the inventory, the owned count shows 0.
 		CommonClass.ItemInfo item_info = GameItem.instance.GetInventoryItem ((long)soldier_info_.GetMaterialID (), soldier_info_.GetMaterialID ());
 		int count = item_info == null ? 0 : item_info.item_amount;

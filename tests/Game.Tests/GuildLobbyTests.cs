@@ -186,5 +186,46 @@ namespace Game.Tests
             lock (Server.Gate)
                 Assert.Equal(0, towers.Gold);
         }
+
+        // Job 43, soldiers and generals: a locked row's release picks it, the panel's button unlocks it; a soldier's bar is
+        // filled by injection and the confirm levels it up for the guild's gold.
+        [Fact]
+        public void AGuildMasterUnlocksASoldierAndAGeneralAndLevelsASoldier()
+        {
+            using Player p = ToGuildLobby("7465", "Ulf", out GuildRecord units);
+            const string G = "UI_GuildStrength", Soldier = G + "/PanelSoldier/SpriteScrollViewFrame/Scroll View/Table/GuildStrengthScrollItemSoldier(Clone)";
+            const string General = G + "/PanelGeneral/SpriteScrollViewFrame/Scroll View/Table/GuildStrengthScrollItemGeneral(Clone)";
+            p.Do("click UI_WorldMap/UI/Lobby/UI_Shortcut_MMO/Frame/btn_GuildUnitManager");
+            Assert.True(p.Until(() => p.Active(G + "/TabSoldier")));
+            p.Do("click " + G + "/TabSoldier");
+            Assert.True(p.Until(() => p.Do("show " + Soldier + "#2").Contains("SpriteLock")));
+            p.Do("press " + Soldier + "#2", "release " + Soldier + "#2", "wait 5", "click " + G + "/PanelSoldier/ButtonSoldierReinforce");
+            Assert.True(p.Until(() => !p.Do("show " + Soldier + "#2").Contains("SpriteLock")));
+
+            // The first soldier: three ores injected fill its bar; the confirm (the next MonsterStatus row) levels it up.
+            const string Inject = G + "/PanelInjection/Frame/FrameScale";
+            p.Do("press " + Soldier + "#1", "release " + Soldier + "#1", "wait 5", "click " + G + "/PanelSoldier/ButtonSoldierReinforce");
+            Assert.True(p.Until(() => p.Active(Inject + "/SupportButton")));
+            p.Do("click " + Inject + "/IncreaseButton", "wait 2", "click " + Inject + "/IncreaseButton", "wait 2", "click " + Inject + "/IncreaseButton", "wait 2",
+                "click " + Inject + "/SupportButton");
+            Assert.True(p.Until(() => p.Do("show " + Inject).Contains("LabelValue \"3/3\"")));
+            lock (Server.Gate)
+                units.Gold = 100;
+            p.Do("click " + Inject + "/CloseButton", "wait 2", "click " + G + "/PanelSoldier/ButtonSoldierReinforce");
+            Assert.True(p.Until(() => p.Active(G + "/PanelMercenaryReinforce/FrameScale/OKButton")));
+            p.Do("click " + G + "/PanelMercenaryReinforce/FrameScale/OKButton");
+            Assert.True(p.Until(() => p.Do("show " + Soldier + "#1").Contains("LabelLv \"02\"")));
+
+            // The general tab: the second general, locked, is unlocked the same way.
+            p.Do("click " + G + "/TabGeneral");
+            Assert.True(p.Until(() => p.Do("show " + General + "#2").Contains("SpriteLock")));
+            p.Do("press " + General + "#2", "release " + General + "#2", "wait 5", "click " + G + "/PanelGeneral/ButtonGeneralReinforce");
+            Assert.True(p.Until(() => !p.Do("show " + General + "#2").Contains("SpriteLock")));
+            lock (Server.Gate)
+            {
+                Assert.Equal(new[] { 2, 1 }, new[] { units.Units[94311][2], units.Units[94322][2] });
+                Assert.Equal(0, units.Gold);
+            }
+        }
     }
 }
