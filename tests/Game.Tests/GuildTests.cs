@@ -33,6 +33,58 @@ namespace Game.Tests
                 Assert.Equal("Gia", Guild.Guilds.Find(g => g.Name == "Ravens").Master.Name);
         }
 
+        // Jobs 41-42: the create panel's join type (approval, "M"): an applicant waits; the master rejects him from the applicant tab.
+        [Fact]
+        public void AMasterMakesAGuildThatTakesApplicationsAndRejectsOne()
+        {
+            using Player p = Player.ToLobby("7259", "Ivo");
+            p.Do("click " + Menu, "wait 10", "click " + GuildSlot);
+            Assert.True(p.Until(() => p.Active(Screen + "/MyGuildNoJoined/CreateGuildButton")));
+            p.Do("click " + Screen + "/MyGuildNoJoined/CreateGuildButton", "wait 5", "type " + Screen + "/CreateGuild/GuildInfo/Input Cranes",
+                "click " + Screen + "/CreateGuild/GuildType/CheckboxNeedApprove", "wait 2");
+            Assert.True(p.Active(Screen + "/CreateGuild/GuildType/CheckboxNeedApprove/SpriteClicked"));
+            p.Do("click " + Screen + "/CreateGuild/CreateButton");
+            Assert.True(p.Until(() => GuildData.IsGuild()));
+            GuildRecord cranes;
+            Hero jo = new Hero { Id = State.NextId(), Name = "Jo", Class = 10101001, Level = 2 };
+            lock (Server.Gate)
+            {
+                cranes = Guild.Guilds.Find(g => g.Name == "Cranes");
+                Assert.Equal("M", cranes.JoinType);
+                State.Heroes[jo.Id] = jo;
+                cranes.Applicants.Add(jo);
+            }
+            p.Do("click " + Screen + "/Tabs/MyGuild", "wait 10", "click " + Screen + "/MyGuildJoined/GuildInfo/Buttons/GuildManagementButton", "wait 5", "click " + Screen + "/Management/JoinTab");
+            string applicant = Screen + "/Management/ScrollViewJoinApplied/GuildScrollItemGuildMember(Clone)";
+            Assert.True(p.Until(() => p.Active(applicant)));
+            p.Do("click " + applicant + "/SpriteFrame/RejectJoinButton");
+            Assert.True(p.Until(() => !p.Active(applicant)));
+            lock (Server.Gate)
+                Assert.Empty(cranes.Applicants);
+        }
+
+        // Job 25's guild rename (the joined panel's button, UI_Common's rename popup: a taken name is refused) and job 40: the
+        // screen's close button, then the menu's exit, bring the chat back.
+        [Fact]
+        public void AMasterRenamesHisGuildAndClosesTheScreenBackToTheChat()
+        {
+            using Player p = Player.ToLobby("7260", "Kai");
+            p.Do("click " + Menu, "wait 10", "click " + GuildSlot);
+            Assert.True(p.Until(() => p.Active(Screen + "/MyGuildNoJoined/CreateGuildButton")));
+            p.Do("click " + Screen + "/MyGuildNoJoined/CreateGuildButton", "wait 5", "type " + Screen + "/CreateGuild/GuildInfo/Input Larks",
+                "click " + Screen + "/CreateGuild/CreateButton");
+            Assert.True(p.Until(() => p.Active(Screen + "/MyGuildJoined/GuildInfo/Buttons/GuildNameChangeButton")));
+            const string Popup = "UI_Common/Popup_NameChange";
+            p.Do("click " + Screen + "/MyGuildJoined/GuildInfo/Buttons/GuildNameChangeButton", "wait 5", "type " + Popup + "/InputGroup/InputName Larks",
+                "click " + Popup + "/Btn_Confirm");
+            Assert.True(p.Until(() => p.Do("show UI_Common/Tooltip").Contains("That guild name is taken.")));
+            p.Do("type " + Popup + "/InputGroup/InputName Hawks", "click " + Popup + "/Btn_Confirm");
+            Assert.True(p.Until(() => p.Do("show " + Screen + "/MyGuildJoined/GuildInfo").Contains("LabelGuildNameLevel \"LV.1 Hawks\"")));
+
+            p.Do("click " + Screen + "/PanelGuildCommon/CloseButton", "wait 5", "click " + Menu, "wait 10", "click UI_WorldMap/UI/UI_MainCategory/ExitCollider/Exit_Step1");
+            Assert.True(p.Until(() => p.Active("UI_Chatting/Panel_Simple/Btn_Open") && !p.Active(Screen)));
+        }
+
         /// <summary>The row of the member list whose name is the given one (PATH#N of the rows).</summary>
         static string Row(Player p, string name)
         {
