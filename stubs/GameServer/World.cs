@@ -81,6 +81,9 @@ namespace GameServer
             router.On(WorldMap_CM_Protocol.FIELD_CM_UPDATE_POSITION, (s, r) => FieldMove(s, r, WorldMap_SM_Protocol.FIELD_SM_UPDATE_POSITION));
             router.On(WorldMap_CM_Protocol.FIELD_CM_MOVE_END, (s, r) => FieldMove(s, r, WorldMap_SM_Protocol.FIELD_SM_MOVE_END));
             router.On(WorldMap_CM_Protocol.FIELD_CM_ADJUST_POSITION, (s, r) => FieldMove(s, r, WorldMap_SM_Protocol.FIELD_SM_ADJUST_POSITION));
+            // A hero fallen below the ground (the guild raid's scene, the lobbies) asks to be put back at the start: the client
+            // reads the result and puts its hero there itself.
+            router.On(WorldMap_CM_Protocol.CM_ADJUST_START_POSITION, (s, r) => s.Send(WorldMap_SM_Protocol.SM_ADJUST_START_POSITION, w => w.U16((int)E_ERR_PACKET.ERR_SUCCESS)));
             router.On(WorldMap_CM_Protocol.LOBBY_CM_MAP_DIRECTMOVE, (s, r) => DirectMove(s, r, WorldMap_SM_Protocol.LOBBY_SM_REGION_WARP));
             router.On(WorldMap_CM_Protocol.FIELD_CM_ACTION_DIRECTMOVE, (s, r) => DirectMove(s, r, WorldMap_SM_Protocol.FIELD_SM_REGION_WARP));
             router.On(WorldMap_CM_Protocol.FIELD_CM_WAYPOINT_ARRIVE, (s, r) => WayPointArrive(s, r, WorldMap_SM_Protocol.FIELD_SM_WAYPOINT_ARRIVE));
