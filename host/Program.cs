@@ -122,12 +122,12 @@ namespace Host
             switch (command)
             {
                 case "click":
-                    if ((go = Active(rest)) != null)
+                    if ((go = Touched(rest)) != null)
                         UICamera.Notify(go, "OnClick", null);
                     break;
                 case "press":
                 case "release":
-                    if ((go = Active(rest)) != null)
+                    if ((go = Touched(rest)) != null)
                         UICamera.Notify(go, "OnPress", command == "press");
                     break;
                 case "type":
@@ -184,6 +184,19 @@ namespace Host
             }
             if (go == null)
                 Say("no active object \"" + path + "\"");
+            return go;
+        }
+
+        // The active object at the path that a touch reaches: none when the game disabled its collider.
+        static GameObject Touched(string path)
+        {
+            GameObject go = Active(path);
+            Collider collider = go == null ? null : go.GetComponent<Collider>();
+            if (collider != null && !collider.enabled)
+            {
+                Say("the collider of \"" + path + "\" is disabled: no touch reaches it");
+                return null;
+            }
             return go;
         }
 

@@ -268,7 +268,8 @@ namespace Game.Tests
             }
         }
     
-        // Job 24: the main menu's class change screen shows the warrior's steps; the change (step 1 to 2, Job_Step asks no level) is the server's and the hero's, and the result panel shows.
+        // Job 24: the main menu's class change screen shows the warrior's steps; the change (step 2's icon, then the button: step 1 to 2, Job_Step asks no level) is the server's and the hero's, and the result panel shows.
+        // The step reached disables the button's collider: a touch on it reaches nothing.
         [Fact]
         public void ChangeClass()
         {
@@ -276,10 +277,13 @@ namespace Game.Tests
             {
                 const string Screen = "SupportManager/UI_UpgradeClass(Clone)";
                 p.Do("click UI_WorldMap/UI/Common/Top_Right/btn_Menu", "wait 20", "click UI_WorldMap/UI/UI_MainCategory/Right/Step_Top/Frame/Slot/0/Top_184/btn_icon", "wait 10",
-                    "click " + Screen + "/ClassDescription/btn_UpgradeButton");
+                    "click " + Screen + "/ClassIconGroup/IconStep_2", "click " + Screen + "/ClassDescription/btn_UpgradeButton");
                 Assert.True(p.Until(() => GameServer.Growth.Of(GameServer.State.HeroByName("Smith24")).JobStep == 2));
                 Assert.True(p.Until(() => CommonMethod.GetLocalPlayerJobStep() == 2));
                 Assert.True(p.Until(() => p.Active(Screen + "/Panel_UpgradeResult/ResultDescription/btn_OkButton")));
+                p.Do("click " + Screen + "/Panel_UpgradeResult/ResultDescription/btn_OkButton", "wait 10");
+                Assert.Contains("is disabled", p.Do("click " + Screen + "/ClassDescription/btn_UpgradeButton", "wait 30"));
+                Assert.Equal(2, GameServer.Growth.Of(GameServer.State.HeroByName("Smith24")).JobStep);
             }
         }
 
