@@ -123,7 +123,7 @@ namespace GameServer
                 hero.Class = cls;
             }
             Login.ExpectCheckIn(Channel.World, hero.Account, joined => LobbyCheckedIn(joined, hero));
-            s.Send(WorldMap_SM_Protocol.SM_HERO_CHARACTER_CHANGE, p => p.SockAddr(Server.Address, Server.WorldPort));
+            s.Send(WorldMap_SM_Protocol.SM_HERO_CHARACTER_CHANGE, p => p.SockAddr(Server.Address, Server.PortOf(hero.Account, Channel.World)));
         }
 
         static void LobbyCheckedIn(Session s, Hero hero)

@@ -571,7 +571,7 @@ namespace GameServer
                     joined.Hero = h;
                     World.EnterField(joined);
                 });
-                s.Send(WorldMap_SM_Protocol.SM_GUILD_RAID_RESERVE, w => w.U32(id).SockAddr(Server.Address, Server.WorldPort));
+                s.Send(WorldMap_SM_Protocol.SM_GUILD_RAID_RESERVE, w => w.U32(id).SockAddr(Server.Address, Server.PortOf(h.Account, Channel.World)));
             });
 
             router.On(WorldMap_CM_Protocol.CM_GUILD_ATTENDANCE_INFO, (s, r) => Attendance(s, WorldMap_SM_Protocol.SM_GUILD_ATTENDANCE_INFO));

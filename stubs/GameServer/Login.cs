@@ -30,8 +30,9 @@ namespace GameServer
 
         /// <summary>
         /// A sealed check-in of this account is due on the channel (its content cannot be read, so a check-in
-        /// is taken as the newest one announced on its channel: a client that left before checking in leaves
-        /// its older one behind); then runs with the session checked in.
+        /// on the account's own port is the account's, one on the channel's shared port the newest announced on
+        /// the channel: a client that left before checking in leaves its older one behind); then runs with the
+        /// session checked in.
         /// </summary>
         public static void ExpectCheckIn(Channel channel, Account account, Action<Session> then)
         {
@@ -131,7 +132,7 @@ namespace GameServer
             }) { IsBackground = true }.Start();
         }
 
-        // The account, a new token, and the addresses of the web lobby (this program's world-map port) and chat.
+        // The account, a new token, and the addresses of the web lobby and chat: the account's own world-map and chat ports.
         static void SendConnectInfo(Session s)
         {
             Account account = s.Account;
@@ -140,13 +141,14 @@ namespace GameServer
             ExpectCheckIn(Channel.Chat, account, ChatCheckedIn);
             s.Send(WorldMap_SM_Protocol.SM_WORLD_CONNECT_INFO, p => p
                 .U64((ulong)account.Id).U64(account.Token)
-                .SockAddr(Server.Address, Server.WorldPort)
-                .SockAddr(Server.Address, Server.ChatPort));
+                .SockAddr(Server.Address, Server.PortOf(account, Channel.World))
+                .SockAddr(Server.Address, Server.PortOf(account, Channel.Chat)));
         }
 
         static void CheckIn(Session s)
         {
-            int i = s_Expected.FindLastIndex(e => e.Channel == s.Channel);
+            Account own = Server.AccountOfPort(s);
+            int i = s_Expected.FindLastIndex(e => e.Channel == s.Channel && (own == null || e.Account == own));
             if (i < 0)
             {
                 Console.WriteLine("  a check-in that no connect info announced: closed");

@@ -94,7 +94,11 @@ namespace GameServer
             this.client = client;
             stream = client.GetStream();
             Channel = channel;
+            Port = ((IPEndPoint)client.Client.LocalEndPoint).Port;
         }
+
+        /// <summary>The port that the connection came to: a channel's own, or one of an account's (Server.PortOf).</summary>
+        public readonly int Port;
 
         public void Send(WorldMap_SM_Protocol id, Action<PacketWriter> body = null)
         {
@@ -291,6 +295,30 @@ namespace GameServer
         }
 
         static bool s_Started;
+        static Router s_Router;
+        // The ports of each account's own world-map and chat listeners, and the account each port is for.
+        static readonly Dictionary<(Account, Channel), int> s_OwnPorts = new Dictionary<(Account, Channel), int>();
+        static readonly Dictionary<int, Account> s_PortAccounts = new Dictionary<int, Account>();
+
+        /// <summary>
+        /// The account's own port on the channel (opened on first use, under Gate): an address sent to the account names it, so
+        /// that a sealed check-in, which cannot be read, is known by where it arrives.
+        /// </summary>
+        public static int PortOf(Account account, Channel channel)
+        {
+            if (!s_OwnPorts.TryGetValue((account, channel), out int port))
+            {
+                s_OwnPorts[(account, channel)] = port = Listen(channel, 0);
+                s_PortAccounts[port] = account;
+            }
+            return port;
+        }
+
+        /// <summary>The account whose own port the session came to; null on a channel's shared port.</summary>
+        public static Account AccountOfPort(Session s)
+        {
+            return s_PortAccounts.TryGetValue(s.Port, out Account account) ? account : null;
+        }
 
         /// <summary>Registers every area's handlers and starts the listeners on their threads (once a process; the tests start it too).</summary>
         public static void Start()
@@ -298,28 +326,32 @@ namespace GameServer
             if (s_Started)
                 return;
             s_Started = true;
-            Router router = new Router();
+            Router router = s_Router = new Router();
             foreach (Type t in typeof(Server).Assembly.GetTypes().Where(t => typeof(IArea).IsAssignableFrom(t) && !t.IsAbstract).OrderBy(t => t.Name))
                 ((IArea)Activator.CreateInstance(t)).Register(router);
 
             Patch.Start(PatchPort);
             foreach (KeyValuePair<Channel, int> listen in new Dictionary<Channel, int> { { Channel.Login, LoginPort }, { Channel.World, WorldPort }, { Channel.Chat, ChatPort } })
+                Listen(listen.Key, listen.Value);
+        }
+
+        // A listener of the channel on the port (0: one that the system picks), on its thread; the port it listens on.
+        static int Listen(Channel channel, int port)
+        {
+            TcpListener listener = new TcpListener(IPAddress.Parse(Address), port);
+            listener.Start();
+            new Thread(() =>
             {
-                TcpListener listener = new TcpListener(IPAddress.Parse(Address), listen.Value);
-                listener.Start();
-                Channel channel = listen.Key;
-                new Thread(() =>
+                while (true)
                 {
-                    while (true)
-                    {
-                        TcpClient client = listener.AcceptTcpClient();
-                        client.NoDelay = true;
-                        Session session = new Session(client, channel);
-                        Console.WriteLine("[" + channel + " #" + session.Id + "] connected");
-                        new Thread(() => session.Run(router)) { IsBackground = true }.Start();
-                    }
-                }) { IsBackground = true }.Start();
-            }
+                    TcpClient client = listener.AcceptTcpClient();
+                    client.NoDelay = true;
+                    Session session = new Session(client, channel);
+                    Console.WriteLine("[" + channel + " #" + session.Id + "] connected");
+                    new Thread(() => session.Run(s_Router)) { IsBackground = true }.Start();
+                }
+            }) { IsBackground = true }.Start();
+            return ((IPEndPoint)listener.LocalEndpoint).Port;
         }
     }
 }

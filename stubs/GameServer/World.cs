@@ -182,7 +182,7 @@ namespace GameServer
             Hero h = s.Hero;
             PlaceThroughPortal(h, departure);
             ExpectArrival(h);
-            s.Send(reply, w => w.SockAddr(Server.Address, Server.WorldPort).U32((uint)index));
+            s.Send(reply, w => w.SockAddr(Server.Address, Server.PortOf(h.Account, Channel.World)).U32((uint)index));
         }
 
         /// <summary>The hero's client leaves for the scene of its place and checks in there (sealed): a field's entry, or a lobby's.</summary>
@@ -367,7 +367,7 @@ namespace GameServer
             Hero h = s.Hero;
             Place p = h.Part<Place>();
             ExpectArrival(h);
-            s.Send(reply, w => w.SockAddr(Server.Address, Server.WorldPort).U32((uint)p.Region).F32(h.X).F32(h.Z).U16(warpType));
+            s.Send(reply, w => w.SockAddr(Server.Address, Server.PortOf(h.Account, Channel.World)).U32((uint)p.Region).F32(h.X).F32(h.Z).U16(warpType));
         }
 
         // ---- Channels ----

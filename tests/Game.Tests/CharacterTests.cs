@@ -81,7 +81,8 @@ namespace Game.Tests
                 p.Do("click UI_CharacterSelect_Renewal/Page_SelectInfo/Btn_Archer", "click " + Player.SelectButton);
 
                 Assert.True(p.Until(() => p.Scene == Player.Lobby && NetworkData.UserInfo.instance.data.LeaderCharater == 10103001));
-                Assert.Equal(GameServer.Server.WorldPort, NetworkManager.instance.mainLobbyServerPort);
+                lock (GameServer.Server.Gate)
+                    Assert.Equal(GameServer.Server.PortOf(GameServer.State.AccountOf("7107"), GameServer.Channel.World), NetworkManager.instance.mainLobbyServerPort);
             }
         }
     }

@@ -83,10 +83,44 @@ namespace Game.Tests
                 Assert.True(p.Until(() => p.Active(WaitingPanel), 3000));
                 Assert.True(p.Until(() => p.Active(Player.SelectButton)));
                 Assert.True(NetworkManager.instance.session_entity.accountIdx > 0);
-                Assert.Equal(GameServer.Server.WorldPort, NetworkManager.instance.worldMap_Lobby_Port);
-                Assert.Equal(GameServer.Server.ChatPort, NetworkManager.instance.chat_Port);
+                lock (GameServer.Server.Gate)
+                {
+                    GameServer.Account account = GameServer.State.AccountOf("7103");
+                    Assert.Equal(GameServer.Server.PortOf(account, GameServer.Channel.World), NetworkManager.instance.worldMap_Lobby_Port);
+                    Assert.Equal(GameServer.Server.PortOf(account, GameServer.Channel.Chat), NetworkManager.instance.chat_Port);
+                }
                 // The chat server took the check-in (account and token of the world connect info).
                 Assert.True(p.Until(() => ClientNetwork.Instance.receiveEnterCHAT));
+            }
+        }
+
+        // Another game's connect info announced between this game's and its check-in: each check-in is known by the port it arrives on.
+        [Fact]
+        public void TwoSignInsAtOnceKeepTheirOwnAccounts()
+        {
+            GameServer.Hero other = SocialTests.OtherHero("Twin7113");
+            using (Player p = Player.Launch("7113"))
+            {
+                Assert.True(p.Until(() => p.Active(Player.RecentServer)));
+                p.Do("click " + Player.RecentServer);
+                GameServer.Account own = null;
+                Assert.True(p.Until(() =>
+                {
+                    lock (GameServer.Server.Gate)
+                    {
+                        own = GameServer.State.AccountOf("7113");
+                        if (!GameServer.Login.Expects(GameServer.Channel.World, own))
+                            return false;
+                        GameServer.Login.ExpectCheckIn(GameServer.Channel.World, other.Account, s => s.Hero = other);
+                        return true;
+                    }
+                }));
+                Assert.True(p.Until(() => p.AtCharacterSelect));
+                lock (GameServer.Server.Gate)
+                {
+                    Assert.Contains(GameServer.Server.Sessions(GameServer.Channel.World), s => s.Account == own);
+                    Assert.True(GameServer.Login.Expects(GameServer.Channel.World, other.Account));
+                }
             }
         }
 
