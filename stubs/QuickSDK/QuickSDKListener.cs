@@ -1,4 +1,4 @@
-// Stand-in for QuickSDK's QuickSDKListener: the component that receives the SDK's callbacks (QuickSDKEventHandler derives from it). It sits beside QuickSDK.cs because its callbacks take that file's types.
+// Stand-in for QuickSDK's QuickSDKListener: the component that receives the SDK's callbacks (QuickSDKEventHandler derives from it). It is compiled into the game's assembly (src/Game.csproj) because its callbacks take the types of src/quicksdk/QuickSDK.cs.
 using UnityEngine;
 
 namespace quicksdk

@@ -1,4 +1,4 @@
-// Stand-in for Troschuetz.Random's MT19937Generator: the Mersenne Twister MT19937 of Matsumoto and Nishimura, written from its published definition.
+// Stand-in for Troschuetz.Random's MT19937Generator: the Mersenne Twister MT19937 of Matsumoto and Nishimura, written from its published definition. It is compiled into the game's assembly (src/Game.csproj) because it derives from src/Troschuetz/Random/Generator.cs.
 using System;
 
 namespace Troschuetz.Random

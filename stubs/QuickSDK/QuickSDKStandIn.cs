@@ -1,4 +1,4 @@
-// Stand-in for QuickSDK's QuickSDK entry point: a plain sign-in service that answers through the listener's callbacks. It makes no key and takes no payment. It sits beside QuickSDK.cs because it hands that file's types to the listener.
+// Stand-in for QuickSDK's QuickSDK entry point: a plain sign-in service that answers through the listener's callbacks. It makes no key and takes no payment. It is compiled into the game's assembly (src/Game.csproj) because it hands the types of src/quicksdk/QuickSDK.cs to the listener.
 using System;
 using UnityEngine;
 
