@@ -1,0 +1,19 @@
+#!/usr/bin/env bash
+# Builds the tests and runs each test class in a process of its own, as each is a start of the game against a new run
+# of the stand-in server. One process cannot be made fresh again: the game's statics (UI_Buttons' button maps,
+# Main.stageType, ...) and the stand-in server's per-run state (accounts by user id, monsters, parties, the event's
+# kill count, ...) are static fields that .NET initializes once a process, so what one class leaves there would reach
+# the next. Exits 1 when a test fails.
+set -euo pipefail
+cd "$(dirname "$0")/.."
+dotnet build tests/Game.Tests
+passed=0; failed=0
+for class in $(grep -l '\[Fact' tests/Game.Tests/*.cs | xargs -n1 basename | sed 's/\.cs$//' | sort); do
+  out=$(dotnet test tests/Game.Tests --no-build --filter "FullyQualifiedName~Game.Tests.$class." 2>&1) || true
+  echo "$out" | grep -E '^\s+Failed |Passed!|Failed!|No test' || true
+  p=$(echo "$out" | sed -n 's/.*Passed: *\([0-9]*\).*/\1/p' | tail -1); f=$(echo "$out" | sed -n 's/.*Failed: *\([0-9]*\),.*/\1/p' | tail -1)
+  if [ -z "$p" ]; then echo "$out" | tail -20; failed=$((failed + 1)); continue; fi
+  passed=$((passed + p)); failed=$((failed + ${f:-0}))
+done
+echo "$passed passed, $failed failed"
+[ "$failed" -eq 0 ]
