@@ -201,6 +201,15 @@ namespace UnityEngine
         static void CopyFields(object source, object target, Dictionary<object, object> map)
         {
             CopyFields(source, target, map, 0);
+            FillEmptyLists(target);
+        }
+
+        // The engine gives a script's serialized list or array field that its scene or prefab sets to nothing an empty one.
+        internal static void FillEmptyLists(object target)
+        {
+            foreach (FieldInfo f in FieldsOf(target.GetType()))
+                if (!IsStandIn(f.DeclaringType) && f.GetValue(target) == null && (f.FieldType.IsArray || f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>)))
+                    f.SetValue(target, f.FieldType.IsArray ? Array.CreateInstance(f.FieldType.GetElementType(), 0) : Activator.CreateInstance(f.FieldType));
         }
 
         static void CopyFields(object source, object target, Dictionary<object, object> map, int depth)
