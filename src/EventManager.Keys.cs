@@ -490,7 +490,7 @@ public partial class EventManager
     public enum eEventObjectType
     {
         POPUP_BLOCK = EventType.TOOLTIP,
-        POPUP_NONE_BLOCK = 250,
+        POPUP_NONE_BLOCK = EventType.TOOLTIP,
     }
 
     // The guild war screen's panels (UI_GuildWarPanelStatus, UI_GuildWarPanelDefenceAllocate, UI_GuildWarPanelSelectGeneral)

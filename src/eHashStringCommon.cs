@@ -7,8 +7,8 @@ public enum eHashStringCommon
     EVENT_IN_GAME_STATE_CHANGED = 0,    // InGameManager.InGameEvent.GameRefresh
     EVENT_IN_GAME_STATE_CHANGED_RESULT = 54,    // InGameManager.InGameEvent.OpenDecisionExit (the pause's give-up panel, its one listener)
     EVENT_IN_GAME_STATE_CHANGED_BASE = 55,    // InGameManager.InGameEvent.CloseDecisionExit
-    EVENT_POPUP_OPEN_FINISHED = 44,    // InGameManager.InGameEvent.OpenResultPanel
-    EVENT_POPUP_CLOSE_FINISHED = 45,    // InGameManager.InGameEvent.CloseResultPanel
+    EVENT_POPUP_OPEN_FINISHED = 48,    // InGameManager.InGameEvent.OpenStageResultUI (the stage result opened: its result info)
+    EVENT_POPUP_CLOSE_FINISHED = 49,    // InGameManager.InGameEvent.CloseStageResultUI
     EVENT_CHANGE_STATE_HIGH_LEVEL_ITEM_TOOLTIP = 33,    // InGameManager.InGameEvent.ChangeToHighLevelItem
     EVENT_OPEN_TICKET_PLAY_COUNT = 59,    // InGameManager.InGameEvent.OpenPlayCountUI
     EVENT_CLOSE_TICKET_PLAY_COUNT = 60,    // InGameManager.InGameEvent.ClosePlayCountUI

@@ -126,6 +126,7 @@ namespace UnityEngine
             s_Dirty = false;
             SceneManagement.SceneManager.ResetScenes();
             Time.ResetTime();
+            Input.ResetKey();
             PlayerPrefs.ResetCache();
             Resources.ResetCache();
         }

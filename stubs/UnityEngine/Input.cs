@@ -13,6 +13,12 @@ namespace UnityEngine
             s_KeyFrame = Time.frameCount + 1;
         }
 
+        // A new run (EngineLoop.Reset: its frames count from 0 again) starts with no key down.
+        internal static void ResetKey()
+        {
+            s_KeyFrame = -1;
+        }
+
         public static int touchCount
         {
             get { return 0; }
