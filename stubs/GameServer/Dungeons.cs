@@ -495,8 +495,18 @@ namespace GameServer
         static void RivalChange(Session s, PacketReader r, Hero h)
         {
             int type = r.U8();
-            r.U8();
+            bool paid = r.U8() == 1;
             Progress g = h.Part<Progress>();
+            // A paid change (not the free one after every rival is beaten) takes the price the client showed: Reset_Wealth's
+            // row of the list's kind and the resets so far (its goods and amount); the new total is pushed.
+            Dictionary<string, string> cost = paid ? Tables.Rows("Reset_Wealth").FirstOrDefault(x => Tables.Int(x, "C1") == type
+                && Tables.Int(x, "C2") == (type == 2 ? g.GradeResets : g.RivalResets)) : null;
+            if (cost != null)
+            {
+                int goods = Tables.Int(cost, "C3");
+                long left = Items.AddGoods(h, goods, -Tables.Int(cost, "C4"));
+                s.Send(WorldMap_SM_Protocol.SM_HERO_WEALTH_INFO, w => w.U32((uint)goods).U64((ulong)left));
+            }
             int resets = type == 2 ? ++g.GradeResets : ++g.RivalResets;
             g.Beaten.Clear();
             s.Send(WorldMap_SM_Protocol.SM_RIVAL_CHANGE, p =>
