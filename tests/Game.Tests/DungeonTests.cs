@@ -200,11 +200,52 @@ namespace Game.Tests
             // The rival change asks its price (Reset_Wealth) in the common cost popup; its confirm asks the new list.
             p.Do("click UI Root/PVE/RankInfo/btn_refresh", "wait 5");
             Assert.Contains("LabelCost \"10\"", p.Do("show UI_Common/Popup_TwoButton_Cost"));
+            long crystals = NetworkData.UserInfo.instance.GetGoods(WealthType.Crystal);
             p.Do("click UI_Common/Popup_TwoButton_Cost/Frame/ConfirmButton");
             Assert.True(p.Until(() => PVE_Data.curBattleResetCnt == 1 && !UI_PVE.instance.isRefresh));
+            Assert.True(p.Until(() => NetworkData.UserInfo.instance.GetGoods(WealthType.Crystal) == crystals - 10));
             Assert.Empty(Progress("Com7227").Beaten);
             p.Do("click UI Root/PVE/RankInfo/btn_challenge_tierUp");
             Assert.True(p.Until(() => UI_PVE.instance.curUIstate == PVE_READY_STATE.PVE_CHALLENGE_TIER_UP));
+        }
+
+        // Each mode from its screen (jobs 54-58): the stage starts through the server, its pause's give-up reports the run's
+        // finish (nothing cleared) and shows the fail (hero combat: its result), whose exit goes back to the mode's screen;
+        // there the back key goes back to the lobby.
+        [Theory]
+        [InlineData("7234", 4, "Level_Pve_01", "PVE")]
+        [InlineData("7231", 1, "StageSelectTemp4", "Stage_1_1")]
+        [InlineData("7232", 2, "TowerOfOrdeal", "Ordeal_1")]
+        [InlineData("7233", 3, "SealedMemory", "Seal_1")]
+        [InlineData("7235", 5, "WayOfAsceticism", "Week_1")]
+        public void AStageGivenUpFromItsPauseShowsItsFailAndLeavesForTheModesScreenAndTheLobby(string user, int content, string screen, string stage)
+        {
+            if (content == 4)
+                using (Player.ToLobby("7236", "Riv7236")) { }
+            using Player p = Player.ToLobby(user, "Giv" + user);
+            Enter(p, content, screen);
+            string[][] start = { new[] { "click UI Root/Panel_Stage/Stage_new/Field/StageIcon1", "click " + Ready + "Character_02",
+                    "click " + Guardian + "Scroll View/ScrollItemSelectGuardian(Clone)", "click " + Guardian + "Frame/SpriteFrame/DecisionButton",
+                    "click " + Ready + "Managed/StartButton" },
+                new[] { "click UI Root/TowerOfOrdeal/ButtonOrdealStart" },
+                new[] { "click UI Root/SealedMemory/StageList/Scroll View/SealedMemory_ThemeGroup_ScrollItem(Clone)/SealedMemoryStage1", "wait 5",
+                    "click " + Ready + "Managed/StartButton" },
+                new[] { "click UI Root/PVE/EnemyInfo(Clone)/btn_start", "wait 5", "click UI Root/PVE/ChallengeReady/StartButton" },
+                new[] { "click UI Root/WayOfAsceticism/PanelStageInfo/StartButton" } };
+            p.Do("wait 30");
+            p.Do(start[content - 1]);
+            const string UI = "InGameManager(Clone)/UI_InGame/UI/";
+            Assert.True(p.Until(() => p.Scene == stage && p.Active(UI + "UI_InGamePause(Clone)/PauseButton"), 15000));
+            Assert.True(p.Until(() => Progress("Giv" + user).Token != 0));
+            p.Do("wait 120", "click " + UI + "UI_InGamePause(Clone)/PauseButton", "wait 5", "click " + UI + "UI_InGameDecisionExit(Clone)/Frame/ButtonGiveUp");
+            string exit = UI + (content == 4 ? "UI_InGameResultPVE(Clone)/btn_EndStage" : "UI_InGamelStageFail(Clone)/Frame/ExitButton");
+            Assert.True(p.Until(() => p.Active(exit) && Progress("Giv" + user).Token == 0, 15000));
+            Dungeons.Progress run = Progress("Giv" + user);
+            Assert.True(run.Story.Values.Concat(run.Memory.Values).All(g => g == 0) && run.WeekStage.Count + run.Wins + run.TowerCleared == 0);
+            p.Do("click " + exit);
+            Assert.True(p.Until(() => p.Scene == screen, 15000));
+            p.Do("wait 60", "key Escape");
+            Assert.True(p.Until(() => p.Scene == Player.Lobby && WorldMapLobby.instance != null, 15000));
         }
 
         // Sealed memory: each of the theme's three stages opens from the stage list after the one before is cleared;

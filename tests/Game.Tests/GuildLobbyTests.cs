@@ -130,21 +130,19 @@ namespace Game.Tests
             p.Do("click " + Enemy, "wait 2", "click " + War + "PanelCombatSituation/CombatButton");
             Assert.True(p.Until(() => p.Scene == "GuildWar" && InGameManager.instance != null, 15000));
 
-            // The fight is not rebuilt: its end, as the rules' score check calls it (all destroyed: 3 stars). The server takes
-            // the reported stars, pays System_Variable's gold a star, and ends the war (each member attacked once).
-            InGameManager.instance.SetScore(3);
-            InGameManager.instance.GameFinish(StageResult.Success);
-            Assert.True(p.Until(() => { lock (Server.Gate) return (gauls.WarState, gauls.WarWins, gauls.LastStars) == (8, 1, 3); }));
-            Assert.True(p.Until(() => p.Active("UI_InGame/UI/UI_InGameResultGuildWar(Clone)/btn_exit"), 15000));
-            p.Do("click UI_InGame/UI/UI_InGameResultGuildWar(Clone)/btn_exit");
+            // The fight is not rebuilt: the attack is given up from its pause (no star). The server takes the reported stars and
+            // ends the war (each member attacked once: a draw, no win); the fail panel's exit leaves for the guild lobby.
+            const string UI = "InGameManager(Clone)/UI_InGame/UI/";
+            p.Do("wait 250", "click " + UI + "UI_InGamePause(Clone)/PauseButton", "wait 5", "click " + UI + "UI_InGameDecisionExit(Clone)/Frame/ButtonGiveUp");
+            Assert.True(p.Until(() => { lock (Server.Gate) return (gauls.WarState, gauls.WarWins, gauls.LastStars) == (8, 0, 0); }));
+            Assert.True(p.Until(() => p.Active(UI + "UI_InGamelStageFail(Clone)/Frame/ExitButton"), 15000));
+            p.Do("click " + UI + "UI_InGamelStageFail(Clone)/Frame/ExitButton");
             Assert.True(p.Until(() => p.Scene == "Level_GuildLobby_A" && WorldMapLobby.instance?.GetLocalPlayerController() != null, 20000));
 
-            // The result: the lobby's war button opens the last war's panel, the win's rewards (System_Variable 9102-9104).
+            // The result: the lobby's war button opens the last war's panel (no win: no reward).
             p.Do("wait 10", "click UI_WorldMap/UI/Lobby/UI_Shortcut_MMO/Frame/btn_GuildWar");
             Assert.True(p.Until(() => p.Active("UI_GuildLobby/PanelGuildReward/Reward/Gold")));
-            string result = p.Do("show UI_GuildLobby/PanelGuildReward");
-            Assert.Contains("\"Romans\"", result);
-            Assert.Contains("Label \"500\"", result);
+            Assert.Contains("\"Romans\"", p.Do("show UI_GuildLobby/PanelGuildReward"));
         }
 
         [Fact]

@@ -7,7 +7,7 @@ namespace Game.Tests
     {
         const string Option = "UI_Common/Panel_Option/PanelGame/Tutorial/TutorialButton";
         const string Popup = "UI_Common/Popup_TitleTwoButton/Frame/SpriteFrame/";
-        const string Guide = "InGameManager/UI_InGame/UI/UI_InGameAction(Clone)/InGameTutorialSubUI(Clone)/Obj/";
+        const string Guide = "InGameManager(Clone)/UI_InGame/UI/UI_InGameAction(Clone)/InGameTutorialSubUI(Clone)/Obj/";
 
         [Fact]
         public void TheTutorialPlaysFromTheOptionsToItsFirstFightItsExitSavesTheStepAndGoesBackToTheLobby()
