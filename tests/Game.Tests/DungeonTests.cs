@@ -86,11 +86,12 @@ namespace Game.Tests
             Finish(p, StageResult.Success);
             Assert.True(p.Until(() => SingleDungeonData.instance.nextStageId == 1102));
             Assert.Equal(3, SingleDungeonData.instance.clearStageInfo.ClearGrade);
-            // Repeat plays 1101 again; then next goes on, stage by stage, to the theme's last.
-            foreach ((InGameManager.InGameEvent button, uint stage) in new[] { (InGameManager.InGameEvent.UI_BUTTON_REPEAT, 1101u),
-                (InGameManager.InGameEvent.UI_BUTTON_NEXT, 1102u), (InGameManager.InGameEvent.UI_BUTTON_NEXT, 1103u) })
+            // The result's repeat (btn_03) plays 1101 again; then its next (btn_04) goes on, stage by stage, to the theme's last.
+            const string Result = "InGameManager(Clone)/UI_InGame/UI/UI_InGameResultTypeA(Clone)/";
+            foreach ((string button, uint stage) in new[] { ("btn_03", 1101u), ("btn_04", 1102u), ("btn_04", 1103u) })
             {
-                ResultButton(p, button);
+                Assert.True(p.Until(() => p.Active(Result + button), 15000));
+                p.Do("click " + Result + button, "wait 10");
                 Assert.True(p.Until(() => Progress("Sto7222").Started == stage && Progress("Sto7222").Token != 0));
                 Assert.True(p.Until(() => Main.stageId == stage && InGameManager.instance != null, 15000));
                 StageInfo before = SingleDungeonData.instance.clearStageInfo;
@@ -99,7 +100,8 @@ namespace Game.Tests
                 // The result's buttons go on from the finish's reply (the stage cleared): they wait for it.
                 Assert.True(p.Until(() => SingleDungeonData.instance.clearStageInfo != before && SingleDungeonData.instance.clearStageInfo.ID == stage));
             }
-            ResultButton(p, InGameManager.InGameEvent.UI_BUTTON_EXIT);
+            Assert.True(p.Until(() => p.Active(Result + "btn_01"), 15000));
+            p.Do("click " + Result + "btn_01");
             Assert.True(p.Until(() => p.Scene == "StageSelectTemp4", 15000));
             p.Do("wait 30", "click UI Root/Panel_Stage/Stage_new/Panel/btn_EpisodeClearRewardBox");
 
@@ -123,7 +125,9 @@ namespace Game.Tests
             Assert.True(p.Until(() => Progress("Tow7223").TowerCleared == 1001));
             Assert.Equal(1002, UI_TowerOfOrdealData.GetEnableLastFloor());
 
-            ResultButton(p, InGameManager.InGameEvent.UI_BUTTON_NEXT);
+            const string Next = "InGameManager(Clone)/UI_InGame/UI/UI_InGameResultTypeB(Clone)/btn_04";
+            Assert.True(p.Until(() => p.Active(Next), 15000));
+            p.Do("click " + Next, "wait 10");
             Assert.True(p.Until(() => Progress("Tow7223").Started == 1002));
             Assert.True(p.Until(() => Main.stageId == 1002 && InGameManager.instance != null, 15000));
             Finish(p, StageResult.Success);
