@@ -21,8 +21,8 @@ namespace Game.Tests
             Assert.Equal(("Short Sword", 1, 3, 500, "icon_sword"), (sword.name_eng, sword.item_category, sword.grade, sword.price, sword.spriteName));
             Assert.Equal(1, tables.tableBaseItemInfo.GetData(100002).grade);
 
-            Assert.Equal(0, tables.tableDataOrbInfo.GetCount());
-            Assert.Null(tables.tableDataOrbInfo.GetData(1));
+            Assert.Equal(0, tables.tableDataGadgetStatus.GetCount());
+            Assert.Null(tables.tableDataGadgetStatus.GetData(1));
 
             Assert.Equal("Sold, gold added", CommonMethod.GetLocalText("IDS_Item_Sold"));
             Assert.Equal("Sold^ gold added", CommonMethod.GetLocalText(7001));
