@@ -55,8 +55,8 @@ public class UI_GuildStrengthPanelMercenaryReinforce : MonoBehaviour
 
         event_object = EventManager.instance.CreateEventObject((int)eEventType.GuildStrengthManagement, (int)eEventGSM.Panel_MercenaryReinforceConfimContainer, gameObject);
         // Soldier and General both use the same handler, so one panel serves either tab.
-        event_object.SetEventFunc(typeof(UI_GuildStrengthManagementManager).GetHashCode(), ((int)UI_GuildStrengthManagementManager.GuildStrenghTabType.Soldier).ToString(), EventSetPanel);
-        event_object.SetEventFunc(typeof(UI_GuildStrengthManagementManager).GetHashCode(), ((int)UI_GuildStrengthManagementManager.GuildStrenghTabType.General).ToString(), EventSetPanel);
+        event_object.SetEventFunc(typeof(UI_GuildStrengthManagementManager).GetHashCode(), ((int)UI_GuildStrengthManagementManager.GuildStrengthState.Soldier).ToString(), EventSetPanel);
+        event_object.SetEventFunc(typeof(UI_GuildStrengthManagementManager).GetHashCode(), ((int)UI_GuildStrengthManagementManager.GuildStrengthState.General).ToString(), EventSetPanel);
     }
 
     private void SetPanel(UI_GuildStrengthManagementManager.MercenaryManager manager_)

@@ -211,6 +211,7 @@ namespace Game.Tests
                 units.Gold = 100;
             p.Do("click " + Inject + "/CloseButton", "wait 2", "click " + G + "/PanelSoldier/ButtonSoldierReinforce");
             Assert.True(p.Until(() => p.Active(G + "/PanelMercenaryReinforce/FrameScale/OKButton")));
+            Assert.Contains("LabelLevelName \"LV.1 ", p.Do("show " + G + "/PanelMercenaryReinforce"));
             p.Do("click " + G + "/PanelMercenaryReinforce/FrameScale/OKButton");
             Assert.True(p.Until(() => p.Do("show " + Soldier + "#1").Contains("LabelLv \"02\"")));
 
