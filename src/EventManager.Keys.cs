@@ -152,10 +152,11 @@ public partial class EventManager
         OPEN_EXCEPTION_TUTORIAL = 239,
     }
 
+    // The back key in a stage (SupportManager.Exit): the stage's pause (its give-up choice), or with the result open its exit.
     public static class InGame_UI
     {
-        public const int Single_D_Exit = 277;
-        public const int Single_D_Quit = 278;
+        public const int Single_D_Exit = (int)InGameManager.InGameEvent.ClickedButtonExit;
+        public const int Single_D_Quit = (int)InGameManager.InGameEvent.ClickedButtonPause;
     }
 
     public enum Order
@@ -571,7 +572,7 @@ public partial class EventManager
         // The attendance, event and victory popups listen here for the tooltip events that open them.
         public const int UI_ACTIVE = EventType.TOOLTIP;
         public const int UI_FADE_OUT = 298;
-        public const int UI_InGame = 322;
+        public const int UI_InGame = EventManager.Event.InGame;    // the in-game manager's events (InGame_UI)
         public const int UI_OBJECT = 343;
         public const int UI_PopupArea = 355;
         public const int UI_RELATION = 362;
