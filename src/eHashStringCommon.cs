@@ -1,10 +1,10 @@
 /// <summary>
 /// The in-game events (InGameManager.InGameEvent) under the names the result, pause and play count
-/// popups use. A state change is the refresh InGameManager sends; the handlers then read its states.
+/// popups use. A state change is the stage's start (its initialize); the handlers then read its states.
 /// </summary>
 public enum eHashStringCommon
 {
-    EVENT_IN_GAME_STATE_CHANGED = 0,    // InGameManager.InGameEvent.GameRefresh
+    EVENT_IN_GAME_STATE_CHANGED = 1,    // InGameManager.InGameEvent.GameInitialize (the stage's start, when the other views hide on INIT too)
     EVENT_IN_GAME_STATE_CHANGED_RESULT = 54,    // InGameManager.InGameEvent.OpenDecisionExit (the pause's give-up panel, its one listener)
     EVENT_IN_GAME_STATE_CHANGED_BASE = 55,    // InGameManager.InGameEvent.CloseDecisionExit
     EVENT_POPUP_OPEN_FINISHED = 48,    // InGameManager.InGameEvent.OpenStageResultUI (the stage result opened: its result info)
