@@ -213,7 +213,8 @@ namespace Game.Tests
             Assert.True(p.Until(() => UI_PVE.instance.curUIstate == PVE_READY_STATE.PVE_CHALLENGE_TIER_UP));
         }
 
-        // Each mode from its screen (jobs 54-58): the stage starts through the server, its pause's give-up reports the run's
+        // Each mode from its screen (jobs 54-58): the stage starts through the server (its give-up choice and result hidden), the
+        // back key pauses it, and the pause's give-up reports the run's
         // finish (nothing cleared) and shows the fail (hero combat: its result), whose exit goes back to the mode's screen;
         // there the back key goes back to the lobby.
         [Theory]
@@ -241,7 +242,9 @@ namespace Game.Tests
             const string UI = "InGameManager(Clone)/UI_InGame/UI/";
             Assert.True(p.Until(() => p.Scene == stage && p.Active(UI + "UI_InGamePause(Clone)/PauseButton"), 15000));
             Assert.True(p.Until(() => Progress("Giv" + user).Token != 0));
-            p.Do("wait 120", "click " + UI + "UI_InGamePause(Clone)/PauseButton", "wait 5", "click " + UI + "UI_InGameDecisionExit(Clone)/Frame/ButtonGiveUp");
+            p.Do("wait 120");
+            Assert.False(p.Active(UI + "UI_InGameDecisionExit(Clone)") || p.Active(UI + "UI_InGameResultPVE(Clone)"));
+            p.Do("key Escape", "wait 5", "click " + UI + "UI_InGameDecisionExit(Clone)/Frame/ButtonGiveUp");
             string exit = UI + (content == 4 ? "UI_InGameResultPVE(Clone)/btn_EndStage" : "UI_InGamelStageFail(Clone)/Frame/ExitButton");
             Assert.True(p.Until(() => p.Active(exit) && Progress("Giv" + user).Token == 0, 15000));
             Dungeons.Progress run = Progress("Giv" + user);
