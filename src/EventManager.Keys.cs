@@ -298,7 +298,7 @@ public partial class EventManager
 
     public enum eEventClassification
     {
-        OUT_GAME = 244,
+        OUT_GAME = EventType.TOOLTIP,    // the main key under which CommonMethod and UI_Common send the direct get item and immediately equip popups' events
     }
 
     public static class eEventEntry
@@ -664,9 +664,10 @@ public partial class EventManager
 
     public enum outGameEvent
     {
-        CLOSE_DIRECT_GET_ITEM = 38,
-        IMMEDIATELY_EQUIP_ITEM_CANCEL = 190,
-        OPEN_DIRECT_GET_ITEM = 238,
-        OPEN_IMMEDIATELY_EQUIP_ITEM = 240,
+        // The popups' open and close: the CommonEvent ids that CommonMethod and UI_Common send under EventType.TOOLTIP.
+        CLOSE_DIRECT_GET_ITEM = (int)UI_Common.CommonEvent.CloseDirect_GetItem,
+        IMMEDIATELY_EQUIP_ITEM_CANCEL = (int)UI_Common.CommonEvent.CloseImmediatelyEquipItem,
+        OPEN_DIRECT_GET_ITEM = (int)UI_Common.CommonEvent.OpenDirect_GetItem,
+        OPEN_IMMEDIATELY_EQUIP_ITEM = (int)UI_Common.CommonEvent.OpenImmediatelyEquipItem,
     }
 }

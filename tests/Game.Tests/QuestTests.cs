@@ -112,6 +112,14 @@ namespace Game.Tests
             p.Do("click UI_Common/UI_QuestListAll/Shortcuts", "wait 20");
             Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(p.Do("show " + List), "Claimed").Count);
             Assert.Equal(new uint[] { 3001, 3002 }, GameServer.State.HeroByName("Booker").Part<GameServer.QuestState>().DailyClaimed.OrderBy(id => id));
+            // The claim-all's direct get item popup slides in the rest's reward; its confirm closes it.
+            const string Popup = "UI_Common/Popup_DirectGetItem/DirectItemSlot";
+            Assert.True(p.Until(() => p.Active(Popup + "/Btn_Confirm")));
+            string popup = p.Do("show " + Popup);
+            Assert.Contains("label_name \"Gold\"", popup);
+            Assert.Contains("LB_Count \"200\"", popup);
+            p.Do("click " + Popup + "/Btn_Confirm", "wait 2");
+            Assert.False(p.Active(Popup));
 
             // The achievements tab (its claim-all button shown alone): the first achievement's claim, then the next one listed.
             p.Do("click UI_Common/UI_QuestListAll/Tabs/btn_Achievements", "wait 20");
