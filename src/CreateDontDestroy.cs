@@ -61,6 +61,10 @@ public static class CreateDontDestroy
 			Object.Destroy(joystick_mmo);
 			joystick_mmo = null;
 		}
+		if (UI_WorldMap.instance != null)
+		{
+			UI_WorldMap.instance.VisibleOff();
+		}
 	}
 
 	static GameObject CreateFromPrefab(string _path)
