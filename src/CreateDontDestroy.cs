@@ -4,8 +4,9 @@ using RENNOTIA;
 /// <summary>
 /// Makes the objects that live across scenes once the entry's asset step is done: the tables, the
 /// common UI's managers, the sound and the quest managers; and the MMO HUD's joystick, which the
-/// single-player contents drop and the MMO scenes load again. Each is made once; what comes from a
-/// prefab is made only when its asset exists.
+/// single-player contents drop and the MMO scenes load again (the world map's UI is hidden with it; the
+/// MMO scene's Initialize shows it again). Each is made once; what comes from a prefab is made only
+/// when its asset exists.
 /// </summary>
 public static class CreateDontDestroy
 {

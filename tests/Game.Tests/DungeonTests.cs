@@ -255,6 +255,46 @@ namespace Game.Tests
             Assert.True(p.Until(() => p.Scene == Player.Lobby && WorldMapLobby.instance != null, 15000));
         }
 
+        // The world map's UI (jobs 54-58): the single contents clear it (CreateDontDestroy.Destroy_MMOUI): no menu, shortcut bar or quest
+        // list in the mode's screen or its stage; back in the lobby they are there again, with the hero's name tag, and the menu opens.
+        [Fact]
+        public void TheWorldMapsUIIsClearedInTheModesScreenAndStageAndWorksAgainInTheLobby()
+        {
+            using Player p = Player.ToLobby("7295", "Mui7295");
+            Enter(p, 2, "TowerOfOrdeal");
+            Assert.False(p.Active("UI_WorldMap"));
+            p.Do("wait 30", "click UI Root/TowerOfOrdeal/ButtonOrdealStart");
+            const string UI = "InGameManager(Clone)/UI_InGame/UI/";
+            Assert.True(p.Until(() => p.Scene == "Ordeal_1" && p.Active(UI + "UI_InGamePause(Clone)/PauseButton"), 15000));
+            Assert.False(p.Active("UI_WorldMap"));
+            p.Do("wait 30", "click " + UI + "UI_InGamePause(Clone)/PauseButton", "wait 5", "click " + UI + "UI_InGameDecisionExit(Clone)/Frame/ButtonGiveUp");
+            Assert.True(p.Until(() => p.Active(UI + "UI_InGamelStageFail(Clone)/Frame/ExitButton"), 15000));
+            p.Do("click " + UI + "UI_InGamelStageFail(Clone)/Frame/ExitButton");
+            Assert.True(p.Until(() => p.Scene == "TowerOfOrdeal", 15000));
+            p.Do("wait 60", "key Escape");
+            Assert.True(p.Until(() => p.Scene == Player.Lobby && p.Active("UI_WorldMap/UI/NickNames/NickName(Clone)"), 15000));
+            Assert.True(p.Active("UI_WorldMap/UI/Lobby/UI_Shortcut_MMO") && p.Active("UI_WorldMap/UI/Common/Left/UI_WorldQuest"));
+            p.Do("wait 10", "click UI_WorldMap/UI/Common/Top_Right/btn_Menu");
+            Assert.True(p.Until(() => p.Active("UI_WorldMap/UI/UI_MainCategory/Right/Step_Top/Frame/Slot/0/Top_8/btn_icon")));
+        }
+
+        // The back key in a stage after its skill 2 and 3 buttons were touched still pauses it (the world map's buttons, which took the
+        // lobby hero's skill window to each touch and an entry of the back key's stack with it, are not there in a stage).
+        [Fact]
+        public void TheBackKeyPausesAStageAfterItsSkillButtonsWereTouched()
+        {
+            using Player p = Player.ToLobby("7296", "Mui7296");
+            Enter(p, 2, "TowerOfOrdeal");
+            p.Do("wait 30", "click UI Root/TowerOfOrdeal/ButtonOrdealStart");
+            const string UI = "InGameManager(Clone)/UI_InGame/UI/";
+            Assert.True(p.Until(() => p.Scene == "Ordeal_1" && p.Active(UI + "UI_InGamePause(Clone)/PauseButton"), 15000));
+            p.Do("wait 30");
+            foreach (string skill in new[] { "2", "3" })
+                p.Do("click UI_WorldMap/UI/Common/Bottom_Right/UI_Buttons/Btn_SKILL" + skill, "click " + UI + "UI_InGameAction(Clone)/Buttons/btn_Skill" + skill, "wait 5");
+            p.Do("key Escape", "wait 5");
+            Assert.True(p.Active(UI + "UI_InGameDecisionExit(Clone)/Frame/ButtonGiveUp"));
+        }
+
         // Sealed memory: each of the theme's three stages opens from the stage list after the one before is cleared;
         // the theme's full grades give its reward.
         [Fact]
