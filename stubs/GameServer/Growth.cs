@@ -168,7 +168,8 @@ namespace GameServer
             });
             router.On(WorldMap_CM_Protocol.CM_HERO_STATWINDOW_ALLINFOS, (s, r) => SendStatWindow(s));
 
-            // Skills: a level costs LevelUpInfo_Skill's skill points of the level (1 where the table has none), up to its top level.
+            // Skills: a level costs LevelUpInfo_Skill's skill points of the level, up to its top level (MAX_LEVEL, and no further than
+            // the skill's last row): past it, the refusal ERR_SKILL_ALREADY_MAX_LEVEL.
             router.On(WorldMap_CM_Protocol.CM_SKILL_LEVELUP, (s, r) =>
             {
                 int type = r.U8();
@@ -179,9 +180,13 @@ namespace GameServer
                 if (i < 0)
                     return;
                 Dictionary<string, string> row = LevelRow(id, g.Skills[i].Value);
+                if (row == null || LevelRow(id, g.Skills[i].Value + 1) == null || g.Skills[i].Value >= Tables.Int(row, "MAX_LEVEL"))
+                {
+                    s.Send(WorldMap_SM_Protocol.SM_ERROR, w => w.U32((uint)WorldMap_CM_Protocol.CM_SKILL_LEVELUP).U16((int)E_ERR_PACKET.ERR_SKILL_ALREADY_MAX_LEVEL));
+                    return;
+                }
                 int cost = Math.Max(1, Tables.Int(row, "C16", 1));
-                int max = Tables.Int(row, "MAX_LEVEL", 99);
-                if (g.SkillPoint >= cost && g.Skills[i].Value < Math.Max(max, 1))
+                if (g.SkillPoint >= cost)
                 {
                     g.SkillPoint -= cost;
                     g.Skills[i] = new KeyValuePair<uint, int>(id, g.Skills[i].Value + 1);

@@ -41,7 +41,7 @@ namespace Game.Tests
 
                 string setting = Screen + "/PopupGroup/Panel_SkillSettingDesc/Group_Popup";
                 p.Do("click " + Screen + "/Skill_Right/Panel_ActiveMain/Btn_ChangeSkill", "wait 3", "click " + setting + "/Btn_Skill_2");
-                Assert.True(p.Until(() => g.Selected[1] == 3401 && g.Selected[0] == 0));
+                Assert.True(p.Until(() => g.Selected[1] == 3401 && g.Selected[0] == 3413));
                 Assert.True(p.Until(() => p.Do("show " + Screen + "/SKill_Left").Contains("Label_equipMark \"2\"")));
 
                 long crystal = GameServer.Items.GoodsOf(hero, GameServer.Items.Crystal);
@@ -58,6 +58,37 @@ namespace Game.Tests
                 Assert.True(p.Until(() => p.Do("show " + Points).Contains("LB_havePoint \"7/7\"")));
                 Assert.Contains("lb_level \"1\"", p.Do("show " + Screen + "/Skill_Right/Panel_ActiveMain/SkillSlot"));
                 Assert.Equal(gold - 100, GameServer.Items.GoodsOf(hero, GameServer.Items.Gold));
+            }
+        }
+
+        // Job 22: the archer's skill list holds its five skills (BaseInfo_Character_SkillList); its first levels to its top level (5, LevelUpInfo_Skill's
+        // last row) and no further: the level-up button dims, and a level-up sent anyway gets the server's refusal (ERR_SKILL_ALREADY_MAX_LEVEL).
+        // Its four points spent, the reset is allowed and gives them back.
+        [Fact]
+        public void TheArchersSkillLevelsToItsTopAndNoFurther()
+        {
+            using (Player p = ToSkills("18122", "Sage122", "Btn_Archer"))
+            {
+                string list = p.Do("show " + Screen + "/SKill_Left");
+                foreach (int id in new[] { 3401, 3413, 3407, 3404, 3410 })
+                    Assert.Contains("img_Icon sprite=icon_skill_" + id, list);
+                GameServer.Growing g = GameServer.Growth.Of(GameServer.State.HeroByName("Sage122"));
+                for (int level = 2; level <= 5; level++)
+                {
+                    p.Do("click " + Screen + "/Skill_Center/Panel_SkillDesc/Btn_OpenUpgradeSkill", "wait 3", "click " + Confirm);
+                    Assert.True(p.Until(() => p.Do("show " + Screen + "/Skill_Right/Panel_ActiveMain/SkillSlot").Contains("lb_level \"" + level + "\"")));
+                    p.Do("wait 20");
+                }
+                Assert.True(p.Active(Screen + "/Skill_Center/Panel_SkillDesc/Btn_OpenUpgradeSkill/img_dimmed"));
+                Assert.Contains("LB_havePoint \"1/5\"", p.Do("show " + Points));
+                UI_SkillManagement.instance.UpgradeSkillLevel();
+                p.Do("wait 30");
+                Assert.Equal(5, g.Skills[0].Value);
+                Assert.Equal(1, g.SkillPoint);
+
+                Assert.Contains("LB_Point \"4\"", p.Do("click " + Points + "/Btn_ResetPoint", "wait 3", "show " + Screen + "/PopupGroup/Panel_ResetPoint/Group_Popup/Slot_All"));
+                p.Do("click " + Screen + "/PopupGroup/Panel_ResetPoint/Group_Popup/Btn_Confirm");
+                Assert.True(p.Until(() => p.Do("show " + Points).Contains("LB_havePoint \"5/5\"")));
             }
         }
 
