@@ -188,8 +188,8 @@ namespace Game.Tests
             }
         }
 
-        // Job 31, option reroll: the free box gives a sword with RandomOption's first option; its popup's option button offers the reroll
-        // for BaseInfo_Item's 50 crystals; confirmed, the option is RandomOption's next one (the server's and the bag's).
+        // Job 31, option reroll: the free box gives a sword with RandomOption's first option (StatusID's strength); its popup's option button offers
+        // the reroll for BaseInfo_Item's 50 crystals; confirmed, the option is RandomOption's next one (the server's and the bag's), named (dexterity).
         [Fact]
         public void RerollAnOption()
         {
@@ -207,8 +207,9 @@ namespace Game.Tests
                     "click " + Inventory + "/Panel_Inven/Scroll View/ItemSlot(Clone)", "wait 2", "click " + Popup + "Btn_ChangeOption", "wait 3");
                 Assert.Contains("LabelCost \"50\"", p.Do("show " + Reroll + "/ConfirmButton"));
                 p.Do("click " + Reroll + "/ConfirmButton");
-                Assert.True(p.Until(() => GameItem.instance.GetInventoryItem((long)sword.Id).equip_item.RandomAbility[0].ID == 2));
-                Assert.Equal(2, sword.OptionId[0]);
+                Assert.True(p.Until(() => GameItem.instance.GetInventoryItem((long)sword.Id).equip_item.RandomAbility[0].ID == 102));
+                Assert.Equal(102, sword.OptionId[0]);
+                Assert.Contains("lb_option \"[FFFFFF]Dexterity 5\"", p.Do("wait 3", "show " + Reroll + "/Group_ChangeOptionSlot"));
                 Assert.Equal(crystals - 50, GameServer.Items.GoodsOf(hero, GameServer.Items.Crystal));
                 Assert.Equal(crystals - 50, NetworkData.UserInfo.instance.GetGoods(WealthType.Crystal));
             }
@@ -258,7 +259,7 @@ namespace Game.Tests
                 Assert.True(p.Until(() => p.Active(Result)));
                 Assert.Contains("lb_result_title_text \"Transcended\"", p.Do("click " + Result + "/Panel_BG/Btn_Skip", "wait 2", "show " + Result));
                 Assert.Equal(2, GameItem.instance.GetInventoryItem(ring.unique_id).equip_item.RandomAbility.Count);
-                Assert.Equal(1, BagOf("Forge44").Equips.Find(e => e.Id == (ulong)ring.unique_id).OptionId[1]);
+                Assert.Equal(101, BagOf("Forge44").Equips.Find(e => e.Id == (ulong)ring.unique_id).OptionId[1]);
                 Assert.Single(BagOf("Forge44").Equips, e => e.Grade == 5);
                 Assert.Equal(gold - 1000, GameServer.Items.GoodsOf(hero, GameServer.Items.Gold));
                 Assert.Equal(gold - 1000, NetworkData.UserInfo.instance.GetGoods(WealthType.Gold));
