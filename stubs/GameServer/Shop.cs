@@ -1,4 +1,4 @@
-// Stand-in for the game server's shop: its catalogue (a few goods, a limited offer, a package, a mission package, a costume and one in-app product), buying with the hero's goods, mission rewards, purchase limits; an in-app purchase is only reserved (the QuickSDK stand-in answers it unpaid, so nothing is granted).
+// Stand-in for the game server's shop: its catalogue (a few goods, a limited offer, a package, a mission package, BaseInfo_Item's costumes and one in-app product), buying with the hero's goods, mission rewards, purchase limits; an in-app purchase is only reserved (the QuickSDK stand-in answers it unpaid, so nothing is granted).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -53,15 +53,24 @@ namespace GameServer
             public uint Job;
         }
 
-        static readonly Offer[] s_Offers =
+        static readonly Offer[] s_Offers = new[]
         {
             new Offer { Id = 1001, Category = 1, Kind = 1, Name = "IDS_Shop_Goods_1001", Icon = Icons + "icon_ap", Goods = new[] { AP }, Counts = new uint[] { 50 }, CostType = Gold, Cost = 500 },
             new Offer { Id = 1002, Category = 1, Kind = 1, Name = "IDS_Shop_Goods_1002", Icon = Icons + "icon_crystal", Goods = new[] { Crystal }, Counts = new uint[] { 10 }, CostType = Gold, Cost = 2000, Limit = 1 },
             new Offer { Id = 1003, Category = 1, Kind = 1, Name = "IDS_Shop_Goods_1003", Icon = Icons + "icon_crystal", Goods = new[] { Crystal }, Counts = new uint[] { 100 }, PurchaseId = 1 },
             new Offer { Id = 2001, Category = 2, Kind = 2, Name = "IDS_Shop_Goods_2001", Icon = Icons + "icon_package", Goods = new[] { Gold, AP }, Counts = new uint[] { 1000, 50 }, CostType = Crystal, Cost = 10 },
             new Offer { Id = 2002, Category = 100, Kind = 2, Name = "IDS_Shop_Goods_2002", Icon = Icons + "icon_package", Goods = new uint[0], Counts = new uint[0], CostType = Gold, Cost = 100, MissionPackage = 4000 },
-            new Offer { Id = 3001, Category = 1, Kind = 3, Name = "IDS_Shop_Goods_3001", Icon = Icons + "icon_package", Goods = new[] { Gold }, Counts = new uint[] { 1 }, CostType = Crystal, Cost = 30, Job = 10101001 },
-        };
+        }.Concat(Costumes()).ToArray();
+
+        /// <summary>The costume shop's packages: BaseInfo_Item's costumes (item type 100 and up), each for its class (the row's job), for 30
+        /// crystals; ids from 3001.</summary>
+        static IEnumerable<Offer> Costumes()
+        {
+            uint id = 3001;
+            foreach (Dictionary<string, string> row in Tables.Rows("BaseInfo_Item").Where(r => Tables.Int(r, "C2") >= 100))
+                yield return new Offer { Id = id++, Category = 1, Kind = 3, Name = row["C4"], Icon = Icons + "icon_package", Goods = new[] { (uint)Tables.Int(row, "C0") },
+                    Counts = new uint[] { 1 }, CostType = Crystal, Cost = 30, Job = (uint)Tables.Int(row, "C5") };
+        }
 
         /// <summary>The mission package 4000 (its head row) and its missions 4001-4002: reach a level (met once the hero has it), get the
         /// reward by mail; the package's claim takes every met mission's reward.</summary>
@@ -121,7 +130,7 @@ namespace GameServer
         {
             w.U32(o.Id).U16(o.Category).U16(1);
             for (int i = 0; i < PackageSlots; i++)
-                w.U32(i < o.Goods.Length ? 0u : uint.MaxValue); // goods type: ProductType 0, goods; -1 for no goods
+                w.U32(i < o.Goods.Length ? (Items.ItemRow(o.Goods[i]) != null ? 1u : 0u) : uint.MaxValue); // goods type: ProductType 0 goods, 1 equipment (an item row); -1 for no goods
             for (int i = 0; i < PackageSlots; i++)
                 w.U32(i < o.Goods.Length ? o.Goods[i] : 0u);
             for (int i = 0; i < PackageSlots; i++)
@@ -234,8 +243,13 @@ namespace GameServer
                 h.Goods[(int)o.CostType] = h.Goods.GetValueOrDefault((int)o.CostType) - o.Cost;
                 changed[o.CostType] = 0;
             }
+            // A costume (an item row of BaseInfo_Item) goes into the bag as equipment.
+            List<EquipItem> equips = o.Goods.Where(g => Items.ItemRow(g) != null).Select(g => Items.NewEquip(g)).ToList();
+            Items.BagOf(h).Equips.AddRange(equips);
             for (int i = 0; i < o.Goods.Length; i++)
             {
+                if (Items.ItemRow(o.Goods[i]) != null)
+                    continue;
                 h.Goods[(int)o.Goods[i]] = h.Goods.GetValueOrDefault((int)o.Goods[i]) + o.Counts[i];
                 changed[o.Goods[i]] = changed.GetValueOrDefault(o.Goods[i]) + o.Counts[i];
             }
@@ -256,7 +270,9 @@ namespace GameServer
                 w.U32(Version).U16(changed.Count);
                 foreach (KeyValuePair<uint, ulong> c in changed)
                     w.U32(c.Key).U64(c.Value).U64((ulong)h.Goods[(int)c.Key]);
-                w.U16(0).U16(0).U16(0);
+                w.U16(equips.Count);
+                equips.ForEach(e => e.Write(w));
+                w.U16(0).U16(0);
                 w.U16(bought == null ? 0 : 1);
                 if (bought != null)
                     w.U64(bought.Idx).U32(bought.Id).U16(bought.Missions.Count).U16(Met(h, bought)).U8(0).U64(bought.BuyDate).U64(0).U64((ulong)h.Id);

@@ -72,16 +72,19 @@ namespace Game.Tests
         [Fact]
         public void TheCostumeShopSellsTheClassesCostume()
         {
-            using Player cory = Player.ToLobby("7403", "Cory");
-            // The shortcut bar's costume store: the class's costume, tried on, bought for 30 crystals through the cost popup.
+            using Player cory = Player.ToLobby("7403", "Cory", classButton: "Btn_Archer");
+            // The shortcut bar's costume store: the class's costume (the archer's BaseInfo_Item row), tried on, bought for 30 crystals through
+            // the cost popup; it comes into the bag.
             const string Shop = "SupportManager/UI_CostumeShop";
             GameServer.Hero hero = GameServer.State.HeroByName("Cory");
             cory.Do("click UI_WorldMap/UI/Lobby/UI_Shortcut_MMO/Frame/btn_CostumeStore");
             Assert.True(cory.Until(() => cory.Do("show " + Shop + "/List/Grid/0").Contains("CostLabel \"30\"")));
+            Assert.Contains("Name \"Festive Hood\"", cory.Do("show " + Shop + "/List/Grid/0"));
             long crystals = hero.Goods[Crystal];
             cory.Do("click " + Shop + "/List/Grid/0", "wait 5", "click " + Shop + "/BuyButton", "wait 5", "click UI_Common/Popup_TwoButton_Cost/Frame/ConfirmButton");
             Assert.True(cory.Until(() => cory.Do("show " + Shop + "/List/Grid/0").Contains("CostLabel \"Owned\"")));
             Assert.Equal(crystals - 30, hero.Goods[Crystal]);
+            Assert.Equal(2, GameServer.Items.BagOf(hero).Equips.FindAll(e => e.ItemId == 100005).Count);
         }
     }
 }
