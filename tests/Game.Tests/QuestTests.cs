@@ -124,8 +124,12 @@ namespace Game.Tests
             // The achievements tab (its claim-all button shown alone): the first achievement's claim, then the next one listed.
             p.Do("click UI_Common/UI_QuestListAll/Tabs/btn_Achievements", "wait 20");
             Assert.True(p.Active("UI_Common/UI_QuestListAll/Shortcuts"));
+            long crystals = GameServer.State.HeroByName("Booker").Goods[50000002];
             p.Do("click " + List + "/Grid/ItemTemplate(Clone)/Shortcuts", "wait 20");
             Assert.Contains("lbl_title \"Second achievement\"", p.Do("show " + List));
+            // Its reward card: the crystals (Achieve's goods, type 0).
+            Assert.Matches(@"label_name ""Crystal""\s+ItemCount\s+LB_Count ""10""", p.Do("show UI_Common/Popup_QuestReward"));
+            Assert.Equal(crystals + 10, GameServer.State.HeroByName("Booker").Goods[50000002]);
             Assert.Contains(4001u, GameServer.State.HeroByName("Booker").Part<GameServer.QuestState>().AchievementsClaimed);
         }
 
