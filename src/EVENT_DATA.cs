@@ -6,7 +6,7 @@ public static class EVENT_DATA
 {
     public enum E_EVENT_MAIN
     {
-        INGAME = 194,
+        INGAME = 11,
     }
 
     // The sub keys, grouped by their main key (E_EVENT_MAIN); a new word takes the next free number.

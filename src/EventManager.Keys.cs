@@ -185,9 +185,10 @@ public partial class EventManager
         public const int VisibleSmithUI = 369;
     }
 
+    // The in-game manager's main key: 11, under which the stage's finish (Event_Stage_Finish) and the heroes' strikes raise theirs.
     public enum RootEventObject
     {
-        InGame = 194,
+        InGame = 11,
     }
 
     public enum SCENE_EVENT_ID
@@ -325,7 +326,7 @@ public partial class EventManager
     public enum eEventEventObject
     {
         INGAME_PLAY_ALPHA = 20,
-        INGAME = 194,
+        INGAME = 11,
         INGAME_CONVERSATION = 196,
         INGAME_CONVERSATION_CLOSE = 197,
     }
@@ -587,7 +588,7 @@ public partial class EventManager
 
     public enum eGameEvent
     {
-        GE_IN_GAME_UI = 194,
+        GE_IN_GAME_UI = 11,
     }
 
     public static class eGroupIndex

@@ -98,6 +98,7 @@ public class InGameOrdeal : InGameBase
 
 	public override void CheckGameState()
 	{
+		ingamemanager.CheckGameState();
 	}
 
 	public override void ShowTime()

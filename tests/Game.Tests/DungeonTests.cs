@@ -282,6 +282,53 @@ namespace Game.Tests
             Assert.Equal(new byte[] { 3, 3, 3 }, Progress("Sea7228").Memory.Values.ToArray());
         }
 
+        // A stage's finish (Event_Stage_Finish, the last event of its last area) reaches the in-game manager under one key:
+        // the run is reported cleared.
+        [Fact]
+        public void AStagesFinishEventReachesItsManagerWhichReportsTheClear()
+        {
+            using Player p = Player.ToLobby("7291", "Fin7291");
+            Enter(p, 2, "TowerOfOrdeal");
+            p.Do("wait 30", "click UI Root/TowerOfOrdeal/ButtonOrdealStart");
+            Assert.True(p.Until(() => p.Scene == "Ordeal_1" && p.Active("InGameManager(Clone)/UI_InGame/UI/UI_InGamePause(Clone)/PauseButton"), 15000));
+            new UnityEngine.GameObject("StageFinish").AddComponent<Event_Stage_Finish>().ActivateEvent();
+            p.Do("wait 20");
+            Assert.True(p.Until(() => Progress("Fin7291").TowerCleared == 1001));
+        }
+
+        // The time-limited contents end at their limit by their StageEvent mode: the tower's floor ("time", StageResult_Trial's
+        // 180 s) fails, the daily dungeon ("defence", StageResult_DayDungeon's 180 s) is cleared.
+        [Theory]
+        [InlineData("7292", 2, "TowerOfOrdeal", "Ordeal_1", "UI_InGamelStageFail(Clone)/Frame/ExitButton")]
+        [InlineData("7293", 5, "WayOfAsceticism", "Week_1", "UI_InGameResultTypeB(Clone)/btn_01")]
+        public void ATimedStageEndsAtItsLimitWithItsResult(string user, int content, string screen, string stage, string view)
+        {
+            using Player p = Player.ToLobby(user, "Lim" + user);
+            Enter(p, content, screen);
+            p.Do("wait 30", content == 2 ? "click UI Root/TowerOfOrdeal/ButtonOrdealStart" : "click UI Root/WayOfAsceticism/PanelStageInfo/StartButton");
+            const string UI = "InGameManager(Clone)/UI_InGame/UI/";
+            Assert.True(p.Until(() => p.Scene == stage && p.Active(UI + "UI_InGamePause(Clone)/PauseButton"), 15000));
+            p.Do("wait 5300");
+            Assert.False(p.Active(UI + view));
+            p.Do("wait 200");
+            Assert.True(p.Until(() => p.Active(UI + view) && Progress("Lim" + user).Token == 0, 15000));
+            Dungeons.Progress run = Progress("Lim" + user);
+            Assert.True(run.TowerCleared == 0 && run.WeekStage.Count == (content == 5 ? 1 : 0));
+        }
+
+        // Each class has its sealed memory's theme (StageResult_Seal's type): an archer's list holds its own stages.
+        [Fact]
+        public void AnArchersSealedMemoryListsItsOwnThemesStages()
+        {
+            using Player p = Player.ToLobby("7294", "Arc7294", classButton: "Btn_Archer");
+            Enter(p, 3, "SealedMemory");
+            Assert.True(p.Until(() => p.Active("UI Root/SealedMemory/StageList")));
+            p.Do("wait 10", "click UI Root/SealedMemory/StageList/Scroll View/SealedMemory_ThemeGroup_ScrollItem(Clone)/SealedMemoryStage1",
+                "wait 5", "click " + Ready + "Managed/StartButton");
+            Assert.True(p.Until(() => p.Scene == "Seal_1" && InGameManager.instance != null, 15000));
+            Assert.Equal(5101, Main.stageId);
+        }
+
         // The mine (job 60): the hub's mine slot warps to its field; the back key asks to leave it, and yes goes back to town.
         [Fact]
         public void TheHubsMineSlotWarpsToTheMineWhichTheBackKeyLeavesForTheTown()
