@@ -41,5 +41,5 @@ public enum FSMState
     Shop = 12,    // the store's events: EventManager.UIType.Store
     GuildexWar_Ready = 619,
     GuildWar = 620,
-    TradeGuildFields = 621,
+    TradeGuildFields = 10,    // as WorldMapLobby raises the guild donation's answer: (10, 178)
 }

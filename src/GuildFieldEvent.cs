@@ -4,5 +4,5 @@
 /// </summary>
 public enum GuildFieldEvent
 {
-    GUILD_DONATION = 558,
+    GUILD_DONATION = 178,    // as WorldMapLobby raises the guild donation's answer: (10, 178)
 }

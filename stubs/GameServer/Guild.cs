@@ -168,8 +168,14 @@ namespace GameServer
             router.On(WorldMap_CM_Protocol.CM_GUILD_MEMBER_REGIST, (s, r) =>
             {
                 GuildRecord g = Find((long)r.U64());
-                if (g == null || Of(s.Hero).Guild != null || g.JoinType == "B")
+                if (g == null || Of(s.Hero).Guild != null)
                     return;
+                // A guild that takes no one ("B") refuses the application (the client's tooltip shows the error's text).
+                if (g.JoinType == "B")
+                {
+                    s.Send(WorldMap_SM_Protocol.SM_ERROR, w => w.U32(r.Id).U16((int)E_ERR_PACKET.ERR_GUILD_STOPED_GUILD_JOIN));
+                    return;
+                }
                 if (g.JoinType == "A")
                 {
                     Join(g, s.Hero, 0);
@@ -416,8 +422,14 @@ namespace GameServer
                     return;
                 Dictionary<string, string> next = UnitLevel(id, unit[2] + 1);
                 int need = Tables.Int(next, "MATERIAL_VALUE"), cost = Tables.Int(next, "COST");
-                if (next == null || unit[1] < need || g.Gold < cost)
+                if (next == null || unit[1] < need)
                     return;
+                // Too little guild gold for the next level is refused (the client's tooltip shows the error's text).
+                if (g.Gold < cost)
+                {
+                    s.Send(WorldMap_SM_Protocol.SM_ERROR, w => w.U32(r.Id).U16((int)E_ERR_PACKET.ERR_GUILD_NOT_ENOUGH_LEVELUP_UNIT_COST));
+                    return;
+                }
                 g.Gold -= cost;
                 unit[1] -= need;
                 unit[2]++;

@@ -218,7 +218,7 @@ namespace Game.Tests
             // The general tab: the second general, locked, is unlocked the same way.
             p.Do("click " + G + "/TabGeneral");
             Assert.True(p.Until(() => p.Do("show " + General + "#2").Contains("SpriteLock")));
-            p.Do("press " + General + "#2", "release " + General + "#2", "wait 5", "click " + G + "/PanelGeneral/ButtonGeneralReinforce");
+            p.Do("press " + General + "#2", "release " + General + "#2", "wait 5", "click " + G + "/PanelGeneral/ButtonSoldierReinforce");
             Assert.True(p.Until(() => !p.Do("show " + General + "#2").Contains("SpriteLock")));
             lock (Server.Gate)
             {
