@@ -9,7 +9,7 @@ namespace Game.Tests
         const string Raid = "UI_WorldMap/UI/Panel_Dungeon/Frame/Slot_Panel/RaidView/Slot(Clone)";
 
         /// <summary>A new player who leads a guild of his own (the server's state) opens it (the guild screen's my-guild tab) and goes to the guild lobby.</summary>
-        static Player ToGuildLobby(string userId, string name, out GuildRecord guild)
+        static Player ToGuildLobby(string userId, string name, out GuildRecord guild, int grade = 2)
         {
             Player p = Player.ToLobby(userId, name);
             lock (Server.Gate)
@@ -18,7 +18,7 @@ namespace Game.Tests
                 guild = new GuildRecord { Id = State.NextId(), Name = name + "s", JoinType = "A", Master = master };
                 guild.Members.Add(master);
                 master.Part<GameServer.GuildMember>().Guild = guild;
-                master.Part<GameServer.GuildMember>().Grade = 2;
+                master.Part<GameServer.GuildMember>().Grade = grade;
                 master.Goods[(int)WealthType.Gold] = 1000;
                 Guild.Guilds.Add(guild);
             }
@@ -57,6 +57,10 @@ namespace Game.Tests
             Assert.Contains("Value \"100\"", p.Do("show SupportManager/UI_GuildDonation(Clone)/DonationButton"));
             p.Do("click SupportManager/UI_GuildDonation(Clone)/DonationButton");
             Assert.True(p.Until(() => { lock (Server.Gate) return lions.Gold == 100; }));
+            // The answer (WorldMapLobby's key): the success text, the popup closed, the bar's guild gold.
+            Assert.True(p.Until(() => p.Do("show UI_Common/Tooltip").Contains("Thank you for your donation")));
+            Assert.False(p.Active("SupportManager/UI_GuildDonation(Clone)"));
+            Assert.Contains("txt_Gold \"100\"", p.Do("show UI_WorldMap/UI/Lobby/UI_Shortcut_MMO/Frame/Gold"));
 
             // Attendance (job 42): the shortcut bar's button opens the panel with the server's count; attending counts Ude.
             const string Attend = "UI_Common/Panel_GuildAttendance";
@@ -207,11 +211,14 @@ namespace Game.Tests
             p.Do("click " + Inject + "/IncreaseButton", "wait 2", "click " + Inject + "/IncreaseButton", "wait 2", "click " + Inject + "/IncreaseButton", "wait 2",
                 "click " + Inject + "/SupportButton");
             Assert.True(p.Until(() => p.Do("show " + Inject).Contains("LabelValue \"3/3\"")));
-            lock (Server.Gate)
-                units.Gold = 100;
             p.Do("click " + Inject + "/CloseButton", "wait 2", "click " + G + "/PanelSoldier/ButtonSoldierReinforce");
             Assert.True(p.Until(() => p.Active(G + "/PanelMercenaryReinforce/FrameScale/OKButton")));
             Assert.Contains("LabelLevelName \"LV.1 ", p.Do("show " + G + "/PanelMercenaryReinforce"));
+            // The guild has no gold yet: the server refuses the level up.
+            p.Do("click " + G + "/PanelMercenaryReinforce/FrameScale/OKButton");
+            Assert.True(p.Until(() => p.Do("show UI_Common/Tooltip").Contains("The guild has too little gold for this.")));
+            lock (Server.Gate)
+                units.Gold = 100;
             p.Do("click " + G + "/PanelMercenaryReinforce/FrameScale/OKButton");
             Assert.True(p.Until(() => p.Do("show " + Soldier + "#1").Contains("LabelLv \"02\"")));
 
@@ -225,6 +232,28 @@ namespace Game.Tests
                 Assert.Equal(new[] { 2, 1 }, new[] { units.Units[94311][2], units.Units[94322][2] });
                 Assert.Equal(0, units.Gold);
             }
+        }
+
+        // Job 43, a member (no authority): the soldier tab opens with its first soldier picked; a touch on it unpicks it, so
+        // the unit card is the empty one and the reinforce button takes no touch; a touch picks it again and the button opens
+        // the injection; a member's touch on a locked soldier and the button are refused (no authority).
+        [Fact]
+        public void AGuildMemberPicksASoldierAndOpensItsInjection()
+        {
+            using Player p = ToGuildLobby("7466", "Wes", out GuildRecord guild, 0);
+            const string G = "UI_GuildStrength", Soldier = G + "/PanelSoldier/SpriteScrollViewFrame/Scroll View/Table/GuildStrengthScrollItemSoldier(Clone)";
+            p.Do("click UI_WorldMap/UI/Lobby/UI_Shortcut_MMO/Frame/btn_GuildUnitManager");
+            Assert.True(p.Until(() => p.Active(G + "/TabSoldier")));
+            p.Do("click " + G + "/TabSoldier");
+            Assert.True(p.Until(() => p.Do("show " + Soldier + "#1").Contains("SpriteCheck")));
+            p.Do("press " + Soldier + "#1", "release " + Soldier + "#1", "wait 5");
+            Assert.DoesNotContain("SpriteCheck", p.Do("show " + Soldier + "#1"));
+            Assert.Contains("is disabled", p.Do("click " + G + "/PanelSoldier/ButtonSoldierReinforce"));
+            p.Do("press " + Soldier + "#1", "release " + Soldier + "#1", "wait 5", "click " + G + "/PanelSoldier/ButtonSoldierReinforce");
+            Assert.True(p.Until(() => p.Active(G + "/PanelInjection/Frame/FrameScale/SupportButton")));
+            p.Do("click " + G + "/PanelInjection/Frame/FrameScale/CloseButton", "wait 2", "press " + Soldier + "#2", "release " + Soldier + "#2", "wait 5",
+                "click " + G + "/PanelSoldier/ButtonSoldierReinforce");
+            Assert.True(p.Until(() => p.Do("show UI_Common/Tooltip").Contains("Only the guild master or a sub-leader")));
         }
     }
 }

@@ -1,3 +1,4 @@
+using System.Linq;
 using GameServer;
 using Xunit;
 
@@ -31,6 +32,34 @@ namespace Game.Tests
             Assert.Contains("LabelMaster \"Gia\"", found);
             lock (Server.Gate)
                 Assert.Equal("Gia", Guild.Guilds.Find(g => g.Name == "Ravens").Master.Name);
+        }
+
+        // Job 41: a guild that takes no one ("B", another player's): its application is refused with the server's error text.
+        [Fact]
+        public void APlayerAppliesToAClosedGuildAndIsRefused()
+        {
+            using Player p = Player.ToLobby("7261", "Lev");
+            GuildRecord shut;
+            lock (Server.Gate)
+            {
+                Hero moe = new Hero { Id = State.NextId(), Name = "Moe", Class = 10101001, Level = 2 };
+                State.Heroes[moe.Id] = moe;
+                shut = new GuildRecord { Id = State.NextId(), Name = "Shut", JoinType = "B", Master = moe };
+                shut.Members.Add(moe);
+                moe.Part<GameServer.GuildMember>().Guild = shut;
+                moe.Part<GameServer.GuildMember>().Grade = 2;
+                Guild.Guilds.Add(shut);
+            }
+            p.Do("click " + Menu, "wait 10", "click " + GuildSlot);
+            Assert.True(p.Until(() => p.Active(Screen + "/Tabs/GuildSearch")));
+            p.Do("click " + Screen + "/Tabs/GuildSearch");
+            string rows = Screen + "/GuildSearch/Scroll/Scroll View/GuildScrollItemInGuildSearch(Clone)#", row = null;
+            Assert.True(p.Until(() => (row = rows + Enumerable.Range(1, 9).FirstOrDefault(i => p.Do("show " + rows + i + "/LabelName").Contains("\"Shut\""))) != rows + 0));
+            p.Do("click " + row, "wait 5", "click " + Screen + "/DetailInfo/ApplyJoinButton");
+            Assert.True(p.Until(() => p.Do("show UI_Common/Tooltip").Contains("This guild takes no new members.")));
+            Assert.False(GuildData.IsGuild());
+            lock (Server.Gate)
+                Assert.Equal(new[] { "Moe" }, shut.Members.ConvertAll(h => h.Name));
         }
 
         // Jobs 41-42: the create panel's join type (approval, "M"): an applicant waits; the master rejects him from the applicant tab.
