@@ -489,8 +489,14 @@ namespace GameServer
                 ulong id = r.U64();
                 Bag bag = BagOf(s.Hero);
                 EquipItem item = bag.Equip(id);
-                if (item == null || item.Set != 0)
+                if (item == null)
                     return;
+                // A worn item is not kept: the game's refusal (its tooltip).
+                if (item.Set != 0)
+                {
+                    s.Send(WorldMap_SM_Protocol.SM_ERROR, w => w.U32((uint)WorldMap_CM_Protocol.CM_AWAREHOUSE_EQUIP_KEEP).U16((int)E_ERR_PACKET.ERR_AWAREHOUSE_NOTPERMIT_KEEP));
+                    return;
+                }
                 bag.Equips.Remove(item);
                 s.Account.Part<Storage>().Equips.Add(item);
                 s.Send(WorldMap_SM_Protocol.SM_AWAREHOUSE_EQUIP_KEEP, w => w.U64(id));

@@ -50,5 +50,42 @@ namespace Game.Tests
             Assert.Equal(21, st.Slots);
             Assert.Equal(crystals - 10, me.Goods.GetValueOrDefault(50000002));
         }
+
+        // The sword worn (the bag's auto-equip) stays in the storage's bag list; touched, its keep is refused with the game's tooltip.
+        [Fact]
+        public void AWornSwordIsNotKept()
+        {
+            using Player p = Player.ToLobby("7803", "Wearer");
+            GameServer.Bag bag = GameServer.Items.BagOf(GameServer.State.HeroByName("Wearer"));
+            GameServer.Storage st = GameServer.State.SessionOf(GameServer.State.HeroByName("Wearer")).Account.Part<GameServer.Storage>();
+            p.Do("wait 10", "click UI_WorldMap/UI/Lobby/UI_Shortcut_MMO/Frame/btn_Armor", "wait 10",
+                "click SupportManager/InventoryManager(Clone)/Panel_Inven/Group_Btn_Equip/Btn_AutoEquip");
+            Assert.True(p.Until(() => GameItem.instance.GetQuickEquipList(1).FindAll(i => i != null).Count == 4));
+            p.Do("click SupportManager/InventoryManager(Clone)/Panel_TopMenu/BackGroup/Btn_Back", "wait 5", "stick 1 0 40", "wait 20");
+            Assert.True(p.Until(() => p.Do("show " + Button).Contains("btn_action_09")));
+            p.Do("click " + Button);
+            Assert.True(p.Until(() => p.Active(W + "Panel_Inven/Scroll View/ItemObjectSlot_Big(Clone)")));
+            p.Do("click " + W + "Panel_Inven/Scroll View/ItemObjectSlot_Big(Clone)");
+            Assert.True(p.Until(() => p.Do("show UI_Common/Tooltip").Contains("LabelContent \"A worn item cannot be kept.\"")));
+            Assert.Empty(st.Equips);
+            Assert.Equal(4, bag.Equips.FindAll(e => e.Set == 1).Count);
+        }
+
+        // The smith's button (MMO_NPC 90005, west of the start) first, then the storage keeper's: the NPC's picture of the
+        // second is read from the first's atlas (UI/prefab/Conversation_npc_01), and the storage opens.
+        [Fact]
+        public void TheStorageKeepersButtonOpensTheStorageAfterTheSmithsButton()
+        {
+            using Player p = Player.ToLobby("7802", "Visitor");
+            p.Do("wait 10", "stick -1 0 30", "wait 20");
+            Assert.True(p.Until(() => p.Do("show " + Button).Contains("btn_action_02")));
+            p.Do("click " + Button);
+            Assert.True(p.Until(() => p.Do("show UI_Common/Popup_TitleTwoButton").Contains("Label \"Make\"")));
+            p.Do("click UI_Common/Popup_TitleTwoButton/Frame/SpriteFrame/ButtonClose", "wait 5", "stick 1 0 70", "wait 50");
+            Assert.True(p.Until(() => p.Do("show " + Button).Contains("btn_action_09")));
+            Assert.Contains("SpriteNPC sprite=quest_npc_05", p.Do("show UI_Common/UI_CommonAnyButtons"));
+            p.Do("click " + Button);
+            Assert.True(p.Until(() => p.Active(W + "Panel_Storage")));
+        }
     }
 }
