@@ -66,6 +66,8 @@ namespace GameServer
 
         /// <summary>The field clients (checked in to a field scene), and their heroes.</summary>
         public static readonly HashSet<Session> FieldSessions = new HashSet<Session>();
+        /// <summary>The lobby clients (their lobby's info answered), with the scene and channel whose other clients were shown their hero.</summary>
+        static readonly Dictionary<Session, (int Scene, int Channel)> s_LobbySessions = new Dictionary<Session, (int Scene, int Channel)>();
         /// <summary>The field monsters by object id, made on the first entry of a field scene.</summary>
         public static readonly Dictionary<uint, FieldMonster> Monsters = new Dictionary<uint, FieldMonster>();
         static readonly HashSet<int> s_SpawnedScenes = new HashSet<int>();
@@ -102,7 +104,7 @@ namespace GameServer
             router.On(WorldMap_CM_Protocol.LOBBY_CM_MAP_HEROINFO, (s, r) => MapHeroInfo(s, r, WorldMap_SM_Protocol.LOBBY_SM_MAP_HEROINFO));
             router.On(WorldMap_CM_Protocol.FIELD_CM_ZONE_HEROINFO, (s, r) => MapHeroInfo(s, r, WorldMap_SM_Protocol.FIELD_SM_ZONE_HEROINFO));
             router.On(WorldMap_CM_Protocol.CM_HERO_OTHER_HERO_INFO, OtherHeroInfo);
-            router.OnClose(Channel.World, s => LeaveField(s));
+            router.OnClose(Channel.World, s => { LeaveField(s); LeaveLobby(s); });
             router.On(WorldMap_CM_Protocol.FIELD_CM_USEOBJECT_READY, UseObjectReady);
             router.On(WorldMap_CM_Protocol.FIELD_CM_USEOBJECT, UseObject);
             router.On(WorldMap_CM_Protocol.CM_USEOBJECT_CANCEL, UseObjectCancel);
@@ -382,7 +384,20 @@ namespace GameServer
         /// <summary>After a lobby's entry: the channel the hero is on (LOBBY_SM_CHANNEL_NOTIFY), which the channel panel shows.</summary>
         public static void LobbyEntered(Session s)
         {
+            s_LobbySessions[s] = (s.Hero.Part<Place>().Scene, s.Hero.Part<Place>().Channel);
             s.Send(WorldMap_SM_Protocol.LOBBY_SM_CHANNEL_NOTIFY, w => w.U32((uint)s.Hero.Part<Place>().Channel));
+        }
+
+        /// <summary>
+        /// A lobby client checks out (a warp, a channel change, a return to the select screen) or goes: the other clients of
+        /// the lobby and channel it entered lose its hero (LOBBY_SM_HERO_MAPLEAVE: its object id).
+        /// </summary>
+        public static void LeaveLobby(Session s)
+        {
+            if (!s_LobbySessions.Remove(s, out (int Scene, int Channel) at) || s.Hero == null)
+                return;
+            foreach (Session o in s_LobbySessions.Where(e => e.Value == at && e.Key.Hero != null && e.Key.Hero != s.Hero).Select(e => e.Key))
+                o.Send(WorldMap_SM_Protocol.LOBBY_SM_HERO_MAPLEAVE, w => w.U32(ObjectId(s.Hero)));
         }
 
         /// <summary>The lobby's channels: CHANNELS of System_Variable, else three.</summary>

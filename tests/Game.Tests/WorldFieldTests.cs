@@ -111,6 +111,27 @@ namespace Game.Tests
             }
         }
 
+        // Job 11: another player's hero in the town (a world connection of its own, as in job 13) changes to channel 2 and checks
+        // out: the hero who stays loses its name tag and its model.
+        [Fact]
+        public void AnotherPlayersHeroLeavesTheTownWhenItChangesChannel()
+        {
+            using (Player p = Player.ToLobby("7178", "Stayer"))
+            {
+                GameServer.Hero gone = SocialTests.OtherHero("Gone");
+                lock (GameServer.Server.Gate)
+                    GameServer.Login.ExpectCheckIn(GameServer.Channel.World, gone.Account, s => s.Hero = gone);
+                using TcpClient tcp = Connect(p, gone);
+                Send(tcp, MMO.WorldMap_CM_Protocol.LOBBY_CM_LOBBYINFO);
+                Assert.True(p.Until(() => p.Do("show UI_WorldMap/UI/NickNames").Contains("LabelNickName \"Gone\"")));
+
+                tcp.GetStream().Write(MmoPacketTests.Frame((MMO.WorldMap_SM_Protocol)MMO.WorldMap_CM_Protocol.LOBBY_CM_CHANNEL_CHANGE, BitConverter.GetBytes(2)));
+                Send(tcp, MMO.WorldMap_CM_Protocol.LOBBY_CM_ACCOUNT_CHECKOUT);
+                Assert.True(p.Until(() => !p.Do("show UI_WorldMap/UI/NickNames").Contains("LabelNickName \"Gone\"")));
+                Assert.DoesNotContain("_Gone", p.Do("show Player_Pool"));
+            }
+        }
+
         // Job 10: the field's random boss (Random_Boss_Region: the orc) is told at its entry, as a chat line; touched, the line
         // opens the boss's panel, whose warp (one move ticket, the cost popup's confirm) takes the hero to the orc. The hero
         // walks north into the field's waypoint (its trigger in Level_Field_A); the
