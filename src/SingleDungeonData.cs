@@ -839,7 +839,7 @@ public class SingleDungeonData : MonoBehaviour
                     if (_receive != null)
                     {
                         WorldMap_PacketManager.instance.isCharacterChangeSelect = false;
-                        UpdateCharacterList(_receive.info);
+                        UpdateCharacterList(_receive.info, (int)_receive.lastCharType);
                     }
                 }
                 break;
@@ -1420,7 +1420,7 @@ public class SingleDungeonData : MonoBehaviour
         Main.stageType = E_StageEventType.NONE;
     }
 
-    public void UpdateCharacterList(List<CSPACKET_CHARACTERLIST_CHARINFO> _list)
+    public void UpdateCharacterList(List<CSPACKET_CHARACTERLIST_CHARINFO> _list, int preCharacterId = 0)
     {
         // The name check repeats what GameObject.Find already matched, so it only guards against
         // null.
@@ -1430,8 +1430,7 @@ public class SingleDungeonData : MonoBehaviour
             var cs = Temp.GetComponent<UI_CharacterSelect_Renewal>();
             if (cs != null)
             {
-                // The list is passed with 0 as the second argument.
-                cs.SetCharacterInfomation(_list, 0);
+                cs.SetCharacterInfomation(_list, preCharacterId);
             }
         }
     }

@@ -88,5 +88,25 @@ namespace Game.Tests
                     Assert.Equal(GameServer.Server.PortOf(GameServer.State.AccountOf("7107"), GameServer.Channel.World), NetworkManager.instance.mainLobbyServerPort);
             }
         }
+
+        [Fact]
+        public void ASignInMarksTheClassLastPlayedAndSelectEntersAsIt()
+        {
+            using (Player p = ToSelect("7108"))
+            {
+                Create(p, "Last8");
+                Assert.True(ListCame(p));
+                p.Do("click UI_CharacterSelect_Renewal/Page_SelectInfo/Btn_Archer", "click " + Player.SelectButton);
+                Assert.True(p.Until(() => p.Scene == Player.Lobby));
+            }
+            using (Player p = ToSelect("7108"))
+            {
+                // The list's last class (the archer's slot) is marked, not the warrior's.
+                Assert.True(p.Until(() => p.Active("UI_CharacterSelect_Renewal/Page_SelectInfo/Btn_Archer/JobIcon/SelectEffect")));
+                p.Do("click " + Player.SelectButton);
+                Assert.True(p.Until(() => p.Scene == Player.Lobby && NetworkData.UserInfo.instance.data.LeaderCharater != 0));
+                Assert.Equal(10103001, NetworkData.UserInfo.instance.data.LeaderCharater);
+            }
+        }
     }
 }
