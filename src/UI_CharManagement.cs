@@ -796,6 +796,14 @@ public class UI_CharManagement : MonoBehaviour
     #region 스탯
     public void Complete_ShowStatusWindow(Receive_Hero_StatWindow_AllInfos _packet)
     {
+        // The hero's own stats (101-104: base and spent points), which the status tab's reset compares with the table's base.
+        List<StatV> stats = NetworkData.UserInfo.instance.Character.Stats;
+        stats.Clear();
+        stats.Add(new StatV(101, _packet.info.strength + _packet.info.user_select_stat[0]));
+        stats.Add(new StatV(102, _packet.info.dexterity + _packet.info.user_select_stat[1]));
+        stats.Add(new StatV(103, _packet.info.intelligence + _packet.info.user_select_stat[2]));
+        stats.Add(new StatV(104, _packet.info.vital + _packet.info.user_select_stat[3]));
+
         NetworkData.UserInfo.instance.playerStatusDatas.Activate(_packet, NetworkData.UserInfo.instance.Character);
 
         if (IsInventory && CurTap == CHAR_MANAGEMENT_TAB.STATUS_INFO && statusPanel != null)

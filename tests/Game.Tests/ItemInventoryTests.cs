@@ -19,5 +19,26 @@ namespace Game.Tests
                 Assert.Equal(5, GameItem.instance.GetItemCount(ProductType.MaterialItem, 51000001));
             }
         }
+
+        // The status tab's reset: the stat window's stats (base and spent) of an unspent hero are the class's base, so the reset button
+        // is dimmed and a touch offers nothing; a point spent offers it at LevelUpInfo_Character's 1,000 gold.
+        [Fact]
+        public void AResetIsOfferedOnlyOnceAStatPointIsSpent()
+        {
+            using (Player p = Player.ToLobby("18104", "Resetter"))
+            {
+                const string Main = "SupportManager/InventoryManager(Clone)/Panel_Status/MainStatus";
+                const string Reset = Main + "/RemainPoint/Btn_RemainPoint";
+                const string Cost = "UI_Common/Popup_TwoButton_Cost";
+                p.Do("click UI_WorldMap/UI/Lobby/UI_Shortcut_MMO/Frame/btn_Armor", "wait 20", "click SupportManager/InventoryManager(Clone)/Panel_Inven/Btn_Status", "wait 3");
+                Assert.True(p.Active(Reset + "/img_dimmed"));
+                p.Do("click " + Reset, "wait 5");
+                Assert.False(p.Active(Cost));
+
+                p.Do("press " + Main + "/btn_plus_Str", "release " + Main + "/btn_plus_Str", "click " + Main + "/Btn_ReinforceStatus");
+                Assert.True(p.Until(() => !p.Active(Reset + "/img_dimmed")));
+                Assert.Contains("LabelCost \"1,000\"", p.Do("click " + Reset, "wait 5", "show " + Cost));
+            }
+        }
     }
 }
