@@ -287,7 +287,7 @@ public partial class EventManager
     public enum eEventChannel
     {
         GUILD_MEMBER_UPDATE = 142,
-        NAME_CHANGE_SUCCESS = 226,
+        NAME_CHANGE_SUCCESS = (int)UI_Common.CommonEvent.NameChangeSuccess,    // 192, under EventType.TOOLTIP: the key WorldMapLobby raises the renames' replies with (3, 192)
         // The popups' open and close: the CommonEvent ids that CommonMethod sends under EventType.TOOLTIP.
         UI_POPUP_ATTANDANCE_CLOSE = (int)UI_Common.CommonEvent.CloseAttendance,
         UI_POPUP_ATTANDANCE_OPEN = (int)UI_Common.CommonEvent.OpenAttendance,

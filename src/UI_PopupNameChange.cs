@@ -35,7 +35,7 @@ public class UI_PopupNameChange : MonoBehaviour {
 	void EventSetting()
 	{
 		EventManager.EventObject eventObj = EventManager.instance.CreateEventObject(
-		(int)EventManager.eEventType.UI,
+		(int)EventManager.EventType.TOOLTIP,
 		(int)EventManager.eEventChannel.NAME_CHANGE_SUCCESS, gameObject);							
 		
 		eventObj.SetEventFunc(typeof(UI_Common).GetHashCode (),

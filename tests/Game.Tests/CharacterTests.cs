@@ -89,6 +89,23 @@ namespace Game.Tests
             }
         }
 
+        // The options' rename (a ticket from the first bag): the reply (WorldMapLobby's (3, 192)) closes the popup with the success tooltip.
+        [Fact]
+        public void ARenameClosesItsPopupWithTheSuccessTooltip()
+        {
+            using (Player p = Player.ToLobby("7109", "Named9"))
+            {
+                const string Popup = "UI_Common/Popup_NameChange";
+                Assert.True(p.Until(() => GameItem.instance != null && GameItem.instance.GetInventoryAllItemCount() > 0));
+                p.Do("click UI_WorldMap/UI/Common/Top_Right/btn_Menu", "wait 20", "click UI_WorldMap/UI/UI_MainCategory/Right/Step_Top/Frame/Slot/0/Top_7/btn_icon", "wait 20",
+                    "click UI_Common/Panel_Option/PanelAccount/Buttons/NickNameChangeButton", "wait 3",
+                    "type " + Popup + "/InputGroup/InputName Renamed9", "click " + Popup + "/Btn_Confirm");
+                Assert.True(p.Until(() => !p.Active(Popup)));
+                Assert.True(p.Until(() => p.Do("show UI_Common/Tooltip").Contains("LabelContent \"You have your new name.\"")));
+                Assert.True(p.Active("UI_Common/Panel_Option/PanelAccount"));
+            }
+        }
+
         [Fact]
         public void ASignInMarksTheClassLastPlayedAndSelectEntersAsIt()
         {
