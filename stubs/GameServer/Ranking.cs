@@ -16,7 +16,11 @@ namespace GameServer
             router.On(WorldMap_CM_Protocol.CM_RANK_CHARACTER_BATTLEPOWER_LIST, (s, r) =>
             {
                 uint type = r.U32();
-                s.Send(WorldMap_SM_Protocol.SM_RANK_CHARACTER_BATTLEPOWER_LIST, w => CharacterList(w.U32(type), s, Ranked(type), h => World.BattlePower(h)));
+                // Every class (type 0, the board's total) has its own reply, each line with its hero's class.
+                if (type == 0)
+                    s.Send(WorldMap_SM_Protocol.SM_RANK_CHARACTER_BATTLEPOWER_ALL_LIST, w => CharacterList(w.U32(type), s, Ranked(type), h => World.BattlePower(h), true));
+                else
+                    s.Send(WorldMap_SM_Protocol.SM_RANK_CHARACTER_BATTLEPOWER_LIST, w => CharacterList(w.U32(type), s, Ranked(type), h => World.BattlePower(h)));
             });
             router.On(WorldMap_CM_Protocol.CM_RANK_CHARACTER_EXP_LIST, (s, r) =>
             {
@@ -97,21 +101,25 @@ namespace GameServer
                 .OrderByDescending(h => h.Level).ThenByDescending(h => h.Exp).ThenBy(h => h.Id).ToList();
         }
 
-        static PacketWriter Character(PacketWriter w, List<Hero> ranked, Hero h, System.Func<Hero, long> score)
+        // CSPACKET_RANK_CHARACTER_INFO, 110 bytes; the all-class list's CSPACKET_RANK_CHARACTER_ALL_INFO, 114, holds the class after the id.
+        static PacketWriter Character(PacketWriter w, List<Hero> ranked, Hero h, System.Func<Hero, long> score, bool all = false)
         {
             if (h == null)
-                return w.Zeros(110);
+                return w.Zeros(all ? 114 : 110);
             int rank = ranked.IndexOf(h) + 1;
-            return w.U16(rank).U64((ulong)h.Id).U64((ulong)h.Exp).U64((ulong)score(h)).WFixed(h.Name, NickSize).WFixed("", GuildSize);
+            w.U16(rank).U64((ulong)h.Id);
+            if (all)
+                w.U32((uint)h.Class);
+            return w.U64((ulong)h.Exp).U64((ulong)score(h)).WFixed(h.Name, NickSize).WFixed("", GuildSize);
         }
 
         // The player's own line (CSPACKET_RANK_CHARACTER_INFO, 110 bytes; rank 0 when not on the list), the count, the lines.
-        static void CharacterList(PacketWriter w, Session s, List<Hero> heroes, System.Func<Hero, long> score)
+        static void CharacterList(PacketWriter w, Session s, List<Hero> heroes, System.Func<Hero, long> score, bool all = false)
         {
-            Character(w, heroes, s.Hero, score);
+            Character(w, heroes, s.Hero, score, all);
             w.U16(heroes.Count);
             foreach (Hero h in heroes)
-                Character(w, heroes, h, score);
+                Character(w, heroes, h, score, all);
         }
     }
 }
