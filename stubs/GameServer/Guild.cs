@@ -515,8 +515,8 @@ namespace GameServer
             });
             // An attack's end (the battle scene's result): its stars are the score the client reports, its destroyed rate the
             // share of the six towers it reports destroyed; the attacker gets System_Variable's gold a star. It is kept; when
-            // each of the war's members has attacked once, the war ends for both guilds (more stars, then more destroyed,
-            // wins) and its result is kept.
+            // each war member of both guilds has attacked once (or at the war's end, GuildWar.Tick), the war ends for both
+            // guilds (more stars, then more destroyed, wins) and its result is kept.
             router.On(WorldMap_CM_Protocol.CM_GUILD_WAR_BATTLE_RESULT, (s, r) =>
             {
                 GuildRecord g = Of(s.Hero).Guild;
@@ -536,7 +536,7 @@ namespace GameServer
                 GuildWar.UnderAttack.RemoveWhere(h => h.Name == enemy);
                 s.Send(WorldMap_SM_Protocol.SM_GUILD_WAR_BATTLE_RESULT, w => w.U32((uint)star).U32((uint)destroy)
                     .U64(0).U64((ulong)gold).U64(0).U64(0).U64((ulong)gold).U64(0));
-                if (g.WarMembers.All(m => g.Attacks.Any(a => a.attacker == m)))
+                if (new[] { g, g.Opponent }.All(x => x == null || x.WarMembers.All(m => x.Attacks.Any(a => a.attacker == m))))
                     EndWar(g);
             });
             router.On(WorldMap_CM_Protocol.CM_GUILD_WAR_RESULT, (s, r) =>

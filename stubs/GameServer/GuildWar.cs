@@ -85,11 +85,13 @@ namespace GameServer
                 g.WarSettings.Add(new[] { 1, 1, First(1) });
         }
 
-        /// <summary>The war's phase by the clock: the tower setup (5) turns into the battle (7) at the war's start.</summary>
+        /// <summary>The war's phase by the clock: the tower setup (5) turns into the battle (7) at the war's start, the battle ends at its end.</summary>
         public static void Tick(GuildRecord g)
         {
             if (g != null && g.WarState == 5 && DateTimeOffset.UtcNow.ToUnixTimeSeconds() >= g.WarStart)
                 g.WarState = 7;
+            if (g != null && g.WarState == 7 && DateTimeOffset.UtcNow.ToUnixTimeSeconds() >= g.WarEnd)
+                Guild.EndWar(g);
         }
 
         /// <summary>System_Variable's value of a reward row by its code.</summary>
