@@ -87,6 +87,10 @@ namespace Game.Tests
             // Book and enter: the open raid's slot reserves a place; the game goes to the raid's scene and checks in there.
             p.Do("wait 10", "click " + Raid);
             Assert.True(p.Until(() => p.Scene == "Level_GuildRaid_A" && WorldMap_FieldManager.instance?.GetLocalPlayerController() != null, 20000));
+            // There the ground holds the hero (no start-position correction goes) and the right panel counts down the raid's hour.
+            string there = p.Do("wait 60", "show UI_WorldMap/UI/Common/Top_Right/PvPModeRight");
+            Assert.DoesNotContain("CM_ADJUST_START_POSITION", there);
+            Assert.Contains("txt_MemberCount \"\\n00:5", there);
         }
 
         [Fact]
@@ -130,11 +134,17 @@ namespace Game.Tests
             p.Do("click " + Enemy, "wait 2", "click " + War + "PanelCombatSituation/CombatButton");
             Assert.True(p.Until(() => p.Scene == "GuildWar" && InGameManager.instance != null, 15000));
 
-            // The fight is not rebuilt: the attack is given up from its pause (no star). The server takes the reported stars and
-            // ends the war (each member attacked once: a draw, no win); the fail panel's exit leaves for the guild lobby.
+            // The fight is not rebuilt: the attack is given up from its pause (no star). The server keeps the reported stars;
+            // the war goes on while Romans' Cae has yet to attack.
             const string UI = "InGameManager(Clone)/UI_InGame/UI/";
             p.Do("wait 250", "click " + UI + "UI_InGamePause(Clone)/PauseButton", "wait 5", "click " + UI + "UI_InGameDecisionExit(Clone)/Frame/ButtonGiveUp");
-            Assert.True(p.Until(() => { lock (Server.Gate) return (gauls.WarState, gauls.WarWins, gauls.LastStars) == (8, 0, 0); }));
+            Assert.True(p.Until(() => { lock (Server.Gate) return gauls.Attacks.Count == 1; }));
+            lock (Server.Gate)
+                Assert.Equal(7, gauls.WarState);
+
+            // The war's hour runs out (the server's clock): the war has ended (a draw, no win), so the fail panel's exit leaves for the guild lobby.
+            lock (Server.Gate)
+                gauls.WarEnd = gauls.Opponent.WarEnd = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds();
             Assert.True(p.Until(() => p.Active(UI + "UI_InGamelStageFail(Clone)/Frame/ExitButton"), 15000));
             p.Do("click " + UI + "UI_InGamelStageFail(Clone)/Frame/ExitButton");
             Assert.True(p.Until(() => p.Scene == "Level_GuildLobby_A" && WorldMapLobby.instance?.GetLocalPlayerController() != null, 20000));
@@ -143,6 +153,8 @@ namespace Game.Tests
             p.Do("wait 10", "click UI_WorldMap/UI/Lobby/UI_Shortcut_MMO/Frame/btn_GuildWar");
             Assert.True(p.Until(() => p.Active("UI_GuildLobby/PanelGuildReward/Reward/Gold")));
             Assert.Contains("\"Romans\"", p.Do("show UI_GuildLobby/PanelGuildReward"));
+            lock (Server.Gate)
+                Assert.Equal((8, 0, 0), (gauls.WarState, gauls.WarWins, gauls.LastStars));
         }
 
         [Fact]

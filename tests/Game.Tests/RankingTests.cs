@@ -32,10 +32,20 @@ namespace Game.Tests
             // Rex's line, the first, opens his info.
             p.Do("click " + Board + "Depth_3/Depth_3_Char/Grid/Rank_Slot(Clone)#1/Frame");
             Assert.True(p.Until(() => p.Do("show UI_Common/Popup_UserInfo_Detail").Contains("lb_char_name \"Rex\"")));
+            p.Do("click UI_Common/Popup_UserInfo_Detail/Frame/Btn_Close");
 
-            // The guild tab lists the run's guilds, the PvP tab the hero combat points.
+            // The power list's every-class row (its last) lists every class's heroes (the all-class reply).
+            const string Power = Board + "Depth_1/Depth_1_Char/Table/Rank_Depth1(Clone)";
+            p.Do("click " + Power + "#1/Border", "wait 10", "click " + Power + "/ChildList/Rank_Depth2(Clone)#5");
+            Assert.True(p.Until(() => p.Do("show " + Board + "Depth_3/Depth_3_Char").Contains("lbl_PlayerName \"Rex\"")));
+
+            // The guild tab lists the run's guilds; a guild's line opens its info. The PvP tab lists the hero combat points.
             p.Do("click " + Board + "Depth_0/Grid/Rank_Depth0(Clone)#2");
             Assert.True(p.Until(() => p.Do("show " + Board + "Depth_3/Depth_3_Guild").Contains("lbl_PlayerName \"Rexes\"")));
+            p.Do("click " + Board + "Depth_3/Depth_3_Guild/Grid/Rank_Slot(Clone)#1/Frame");
+            Assert.True(p.Until(() => p.Do("show UI_Common/Panel_GuildInfo").Contains("LabelTitle \"LV.1 Rexes\"")));
+            Assert.Contains("LabelValue \"Rex\"", p.Do("show UI_Common/Panel_GuildInfo/Master"));
+            p.Do("click UI_Common/Panel_GuildInfo/CloseButton");
             p.Do("click " + Board + "Depth_0/Grid/Rank_Depth0(Clone)#3");
             Assert.True(p.Until(() => p.Do("show " + Board + "Depth_3/Depth_3_PVP").Contains("lbl_power \"30\"")));
         }
