@@ -37,7 +37,8 @@ namespace Game.Tests
             // The power list's every-class row (its last) lists every class's heroes (the all-class reply).
             const string Power = Board + "Depth_1/Depth_1_Char/Table/Rank_Depth1(Clone)";
             p.Do("click " + Power + "#1/Border", "wait 10", "click " + Power + "/ChildList/Rank_Depth2(Clone)#5");
-            Assert.True(p.Until(() => p.Do("show " + Board + "Depth_3/Depth_3_Char").Contains("lbl_PlayerName \"Rex\"")));
+            Assert.True(p.Until(() => p.Do("show " + Board + "Depth_3/Tran_player").Contains("lbl_text \"Total power\"")));
+            Assert.Contains("lbl_PlayerName \"Rex\"", p.Do("show " + Board + "Depth_3/Depth_3_Char"));
 
             // The guild tab lists the run's guilds; a guild's line opens its info. The PvP tab lists the hero combat points.
             p.Do("click " + Board + "Depth_0/Grid/Rank_Depth0(Clone)#2");
