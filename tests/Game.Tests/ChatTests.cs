@@ -105,7 +105,7 @@ namespace Game.Tests
         [Fact]
         public void AnEnchantSuccessAndAnOperatorsNoticeShowInTheChat()
         {
-            const string Bag = "InventoryManager(Clone)/";
+            const string Bag = "InventoryManager(Clone)/Body/";
             using Player ansel = Player.ToLobby("7321", "Ansel");
             Assert.True(ansel.Until(() => GameItem.instance != null && GameItem.instance.GetInventoryAllItemCount() > 0));
             ansel.Do("click UI_WorldMap/UI/Lobby/UI_Shortcut_MMO/Frame/btn_Armor", "wait 20", "click " + Bag + "Panel_Inven/Scroll View/ItemSlot(Clone)", "wait 2",

@@ -27,10 +27,10 @@ namespace Game.Tests
         {
             using (Player p = Player.ToLobby("18104", "Resetter"))
             {
-                const string Main = "SupportManager/InventoryManager(Clone)/Panel_Status/MainStatus";
+                const string Main = "SupportManager/InventoryManager(Clone)/Body/Panel_Status/MainStatus";
                 const string Reset = Main + "/RemainPoint/Btn_RemainPoint";
                 const string Cost = "UI_Common/Popup_TwoButton_Cost";
-                p.Do("click UI_WorldMap/UI/Lobby/UI_Shortcut_MMO/Frame/btn_Armor", "wait 20", "click SupportManager/InventoryManager(Clone)/Panel_Inven/Btn_Status", "wait 3");
+                p.Do("click UI_WorldMap/UI/Lobby/UI_Shortcut_MMO/Frame/btn_Armor", "wait 20", "click SupportManager/InventoryManager(Clone)/Body/Panel_Inven/Btn_Status", "wait 3");
                 Assert.True(p.Active(Reset + "/img_dimmed"));
                 p.Do("click " + Reset, "wait 5");
                 Assert.False(p.Active(Cost));
@@ -38,6 +38,29 @@ namespace Game.Tests
                 p.Do("press " + Main + "/btn_plus_Str", "release " + Main + "/btn_plus_Str", "click " + Main + "/Btn_ReinforceStatus");
                 Assert.True(p.Until(() => !p.Active(Reset + "/img_dimmed")));
                 Assert.Contains("LabelCost \"1,000\"", p.Do("click " + Reset, "wait 5", "show " + Cost));
+            }
+        }
+
+        // Job 26: after a wear, the top menu's Back closes the bag: its body (UI_CharManagement.UIBody) is hidden, and the stick walks the hero
+        // (its moves reach the server).
+        [Fact]
+        public void BackAfterAWearHidesTheBagAndTheHeroWalks()
+        {
+            using (Player p = Player.ToLobby("18105", "Closer"))
+            {
+                const string Body = "SupportManager/InventoryManager(Clone)/Body";
+                Assert.True(p.Until(() => GameItem.instance != null && GameItem.instance.GetInventoryAllItemCount() > 0));
+                p.Do("click UI_WorldMap/UI/Lobby/UI_Shortcut_MMO/Frame/btn_Armor", "wait 20", "click " + Body + "/Panel_Inven/Scroll View/ItemSlot(Clone)", "wait 2",
+                    "click " + Body + "/Popup_Select/Group_ItemInfo/Frame/BottomBtnGroup/Btn_Equip");
+                Assert.True(p.Until(() => !p.Active(Body + "/Popup_Select/Group_ItemInfo")));
+
+                p.Do("click " + Body + "/Panel_TopMenu/BackGroup/Btn_Back", "wait 5");
+                Assert.False(p.Active(Body));
+                float x;
+                lock (GameServer.Server.Gate)
+                    x = GameServer.State.HeroByName("Closer").X;
+                p.Do("stick 1 0 40", "wait 40");
+                Assert.True(p.Until(() => { lock (GameServer.Server.Gate) return GameServer.State.HeroByName("Closer").X > x + 1f; }));
             }
         }
     }

@@ -6,7 +6,7 @@ namespace Game.Tests
     /// <summary>The item jobs from the start against the stand-in server: the hero's first items come with the lobby entry.</summary>
     public class ItemJobTests
     {
-        const string Inventory = "InventoryManager(Clone)";
+        const string Inventory = "InventoryManager(Clone)/Body";
 
         /// <summary>A new player's way into the lobby (the hero's first items come after the lobby entry), then the main menu's Equipment entry.</summary>
         static Player ToLobbyWithItems(string userId, string heroName)

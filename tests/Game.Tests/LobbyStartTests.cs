@@ -32,7 +32,7 @@ namespace Game.Tests
                 p.Do("click UI_WorldMap/UI/Lobby/UI_Shortcut_MMO/Frame/btn_Armor", "wait 10");
                 Assert.True(p.Until(() =>
                 {
-                    string top = p.Do("show SupportManager/InventoryManager(Clone)/Panel_TopMenu");
+                    string top = p.Do("show SupportManager/InventoryManager(Clone)/Body/Panel_TopMenu");
                     return top.Contains("LB_GoldNum \"" + Goods(50000001) + "\"") && top.Contains("LB_CashNum \"" + Goods(50000002) + "\"");
                 }));
             }

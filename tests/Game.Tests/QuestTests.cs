@@ -59,7 +59,7 @@ namespace Game.Tests
         public void AQuestScrollUsedFromTheBagIsTakenOnAndGivenUp()
         {
             using Player p = Player.ToLobby("8220", "Scroller");
-            const string Inventory = "InventoryManager(Clone)";
+            const string Inventory = "InventoryManager(Clone)/Body";
             const string ScrollInfo = "UI_WorldMap/UI/Common/Center/UI_QuestInfo_Scroll";
             // The wolf hunt scroll (the bag's etc tab), its popup showing the quest's rewards (MissionScroll's EXP and gold), used: its quest is
             // taken on, listed after the story's.

@@ -6,7 +6,7 @@ namespace Game.Tests
     /// <summary>The smithy jobs from the start against the stand-in server: reinforce, combine, refine, disassembly, crafting, gacha boxes.</summary>
     public class SmithyTests
     {
-        const string Inventory = "InventoryManager(Clone)";
+        const string Inventory = "InventoryManager(Clone)/Body";
         const string Popup = Inventory + "/Popup_Select/Group_ItemInfo/Frame/BottomBtnGroup/";
 
         /// <summary>A new player in the lobby with the first items, the bag opened from the main menu's Equipment entry.</summary>

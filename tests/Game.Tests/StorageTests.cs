@@ -59,9 +59,9 @@ namespace Game.Tests
             GameServer.Bag bag = GameServer.Items.BagOf(GameServer.State.HeroByName("Wearer"));
             GameServer.Storage st = GameServer.State.SessionOf(GameServer.State.HeroByName("Wearer")).Account.Part<GameServer.Storage>();
             p.Do("wait 10", "click UI_WorldMap/UI/Lobby/UI_Shortcut_MMO/Frame/btn_Armor", "wait 10",
-                "click SupportManager/InventoryManager(Clone)/Panel_Inven/Group_Btn_Equip/Btn_AutoEquip");
+                "click SupportManager/InventoryManager(Clone)/Body/Panel_Inven/Group_Btn_Equip/Btn_AutoEquip");
             Assert.True(p.Until(() => GameItem.instance.GetQuickEquipList(1).FindAll(i => i != null).Count == 4));
-            p.Do("click SupportManager/InventoryManager(Clone)/Panel_TopMenu/BackGroup/Btn_Back", "wait 5", "stick 1 0 40", "wait 20");
+            p.Do("click SupportManager/InventoryManager(Clone)/Body/Panel_TopMenu/BackGroup/Btn_Back", "wait 5", "stick 1 0 40", "wait 20");
             Assert.True(p.Until(() => p.Do("show " + Button).Contains("btn_action_09")));
             p.Do("click " + Button);
             Assert.True(p.Until(() => p.Active(W + "Panel_Inven/Scroll View/ItemObjectSlot_Big(Clone)")));

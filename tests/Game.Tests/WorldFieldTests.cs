@@ -433,7 +433,7 @@ namespace Game.Tests
         {
             using (Player p = ToField_("7183", "Medic"))
             {
-                const string Buttons = "UI_WorldMap/UI/Common/Bottom_Right/UI_Buttons/", Bag = "InventoryManager(Clone)";
+                const string Buttons = "UI_WorldMap/UI/Common/Bottom_Right/UI_Buttons/", Bag = "InventoryManager(Clone)/Body";
                 WorldMap_PC_Controller pc = WorldMap_FieldManager.instance.GetLocalPlayerController();
                 p.Do("wait 30", Attack);
                 Assert.True(p.Until(() => pc.unitData.hp == 70));
@@ -469,8 +469,8 @@ namespace Game.Tests
                 lock (GameServer.Server.Gate)
                     Assert.Equal(0, ServerHero("Shaman17").Part<GameServer.Demonform.Gauge>().Value);
 
-                p.Do("click " + Slot, "wait 20", "click InventoryManager(Clone)/Panel_Inven/Scroll View/ItemSlot(Clone)#3", "wait 2",
-                    "click InventoryManager(Clone)/Popup_Etc/Group_EtcItemInfo/Frame/BottomGroup_Btn/Btn_Equip");
+                p.Do("click " + Slot, "wait 20", "click InventoryManager(Clone)/Body/Panel_Inven/Scroll View/ItemSlot(Clone)#3", "wait 2",
+                    "click InventoryManager(Clone)/Body/Popup_Etc/Group_EtcItemInfo/Frame/BottomGroup_Btn/Btn_Equip");
                 Assert.True(p.Until(() => p.Do("show " + Slot).Contains("Icon sprite=icon_talisman")));
                 p.Do("wait 10", "click " + Slot);
                 Assert.True(p.Until(() => p.Do("show UI_WorldMap/UI/Common/Top_Left/UI_UserInfo/Buff/Frame").Contains("sprite=icon_talisman")));
