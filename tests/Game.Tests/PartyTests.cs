@@ -79,7 +79,9 @@ namespace Game.Tests
             lock (Server.Gate)
                 Assert.Same(bea, Hero("Ivo").Part<PartyMember>().Party.Master);
 
-            // Ivo leaves from the panel: its party button, then the popup's accept; the panel empties.
+            // Bea hands the party over; Ivo, its master now, leaves from the panel: its leave button, then the popup's accept; the panel empties.
+            Send(tcp, WorldMap_CM_Protocol.LOBBY_CM_PARTY_DELEGATE, BitConverter.GetBytes((ulong)Hero("Ivo").Id));
+            Assert.True(p.Until(() => NetworkData.UserInfo.instance.Party_HostNickName == "Ivo"));
             p.Do("click " + Panel + "/Party_Info/Button_Group/Start/btn_party_exile");
             Assert.True(p.Until(() => p.Active("UI_Common/Popup_TitleOneButton/Frame/SpriteFrame/ButtonOK")));
             p.Do("click UI_Common/Popup_TitleOneButton/Frame/SpriteFrame/ButtonOK");
