@@ -342,6 +342,13 @@ namespace GameServer
                 p.Master = p.Members[0];
             if (p.Members.Count == 0)
                 Parties.Remove(p);
+            // A party that falls to one hero is over in that hero's game (UI_Party_mmo.ReceivedMemberLeave, Check#1): with no post
+            // to keep it, it closes here too, so the hero's next post or match opens a new party.
+            else if (p.Members.Count == 1 && p.BoardTitle == null)
+            {
+                Of(p.Members[0]).Party = null;
+                Parties.Remove(p);
+            }
             foreach (Session m in told)
                 m.Send(p.Field ? WorldMap_SM_Protocol.FIELD_SM_PARTY_LEAVE : WorldMap_SM_Protocol.LOBBY_SM_PARTY_LEAVE,
                     w => w.U8(reason).U64((ulong)h.Id).U64((ulong)(p.Members.Count > 0 ? p.Master.Id : 0)));

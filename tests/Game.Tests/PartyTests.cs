@@ -89,6 +89,27 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void WhenTheOtherMemberLeavesThePlayersPartyClosesOnTheServerToo()
+        {
+            using Player p = Player.ToLobby("7299", "Uma");
+            // Kai invites Uma, she accepts: a party of two with no post.
+            Hero kai = SocialTests.OtherHero("Kai");
+            using TcpClient tcp = Join(p, kai);
+            Send(tcp, WorldMap_CM_Protocol.LOBBY_CM_PARTY_INVITE_INSERVER, BitConverter.GetBytes(Party.ObjectId(Hero("Uma"))));
+            Assert.True(p.Until(() => p.Active("UI_WorldMap/UI/Common/Top_Left/UI_Party/JoinParty/Member")));
+            p.Do("click UI_WorldMap/UI/Common/Top_Left/UI_Party/JoinParty/Member/btn_Accept", "click " + Panel + "/Tab_Button/btn_party");
+            Assert.True(p.Until(() => p.Active(Panel + "/Party_Info/Party_0/Object")));
+
+            // Kai leaves: Uma's panel drops the party (a lone player's post button), and so does the server, so that her next post
+            // opens a new party (listed after older posts) rather than titling the old one.
+            Send(tcp, WorldMap_CM_Protocol.LOBBY_CM_PARTY_LEAVE, new byte[0]);
+            Assert.True(p.Until(() => p.Active(Panel + "/Party_Info/Button_Group/Ready/btn_party_make")));
+            Assert.False(p.Active(Panel + "/Party_Info/Party_0/Object"));
+            lock (Server.Gate)
+                Assert.Null(Hero("Uma").Part<PartyMember>().Party);
+        }
+
+        [Fact]
         public void APlayerJoinsABoardPostAndRunsTheParty()
         {
             using Player p = Player.ToLobby("7256", "Pia");
