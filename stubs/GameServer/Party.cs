@@ -82,6 +82,17 @@ namespace GameServer
                 });
             });
 
+            // Each scene's entry clears the client's party panel (UI_Party_mmo.Enable_SceneChange), and the client asks for nothing:
+            // a hero whose party holds others gets it again after each lobby's info and field's entry (a party dropped to the hero
+            // alone is no party to the client).
+            router.world.TryGetValue((uint)WorldMap_CM_Protocol.LOBBY_CM_LOBBYINFO, out Action<Session, PacketReader> lobbyInfo);
+            router.world[(uint)WorldMap_CM_Protocol.LOBBY_CM_LOBBYINFO] = (s, r) =>
+            {
+                lobbyInfo?.Invoke(s, r);
+                SendInfo(s, WorldMap_SM_Protocol.LOBBY_SM_PARTYINFO);
+            };
+            World.FieldEntered += s => SendInfo(s, WorldMap_SM_Protocol.FIELD_SM_PARTYINFO);
+
             foreach (WorldMap_CM_Protocol id in new[] { WorldMap_CM_Protocol.LOBBY_CM_REQUEST_PARTY_MATCH, WorldMap_CM_Protocol.FIELD_CM_REQUEST_PARTY_MATCH })
                 router.On(id, (s, r) =>
                 {
@@ -139,9 +150,8 @@ namespace GameServer
                     if (h == null || p.Master != s.Hero)
                         return;
                     p.Master = h;
-                    WorldMap_SM_Protocol reply = p.Field ? WorldMap_SM_Protocol.FIELD_SM_PARTY_DELEGATE : WorldMap_SM_Protocol.LOBBY_SM_PARTY_DELEGATE;
                     foreach (Session m in Sessions(p))
-                        m.Send(reply, w => w.U64((ulong)h.Id));
+                        m.Send(World.InField(m) ? WorldMap_SM_Protocol.FIELD_SM_PARTY_DELEGATE : WorldMap_SM_Protocol.LOBBY_SM_PARTY_DELEGATE, w => w.U64((ulong)h.Id));
                 });
 
             // Invites: by object id (a player in sight) or by nickname (anywhere); the answer goes back to the inviter.
@@ -322,14 +332,25 @@ namespace GameServer
         {
             p.Members.Add(h);
             Of(h).Party = p;
-            State.SessionOf(h)?.Send(p.Field ? WorldMap_SM_Protocol.FIELD_SM_PARTYINFO : WorldMap_SM_Protocol.LOBBY_SM_PARTYINFO, w =>
-            {
-                w.U64((ulong)p.Id).U64((ulong)p.Master.Id).U16(p.Members.Count);
-                foreach (Hero m in p.Members)
-                    MemberInfo(w, m);
-            });
+            Session s = State.SessionOf(h);
+            s?.Send(World.InField(s) ? WorldMap_SM_Protocol.FIELD_SM_PARTYINFO : WorldMap_SM_Protocol.LOBBY_SM_PARTYINFO, w => Info(w, p));
             foreach (Session m in Sessions(p).Where(m => m.Hero != h))
-                m.Send(p.Field ? WorldMap_SM_Protocol.FIELD_SM_PARTYMEMBERENTER : WorldMap_SM_Protocol.LOBBY_SM_PARTYMEMBERENTER, w => MemberInfo(w, h));
+                m.Send(World.InField(m) ? WorldMap_SM_Protocol.FIELD_SM_PARTYMEMBERENTER : WorldMap_SM_Protocol.LOBBY_SM_PARTYMEMBERENTER, w => MemberInfo(w, h));
+        }
+
+        /// <summary>The party's info (id, master, members) to a checked-in hero whose party holds others.</summary>
+        static void SendInfo(Session s, WorldMap_SM_Protocol reply)
+        {
+            PartyRecord p = s.Hero == null ? null : Of(s.Hero).Party;
+            if (p != null && p.Members.Count > 1)
+                s.Send(reply, w => Info(w, p));
+        }
+
+        static void Info(PacketWriter w, PartyRecord p)
+        {
+            w.U64((ulong)p.Id).U64((ulong)p.Master.Id).U16(p.Members.Count);
+            foreach (Hero m in p.Members)
+                MemberInfo(w, m);
         }
 
         /// <summary>A hero goes (reason: leave, kicked ...): every member, the one who goes too, hears it with the master after it.</summary>
@@ -343,7 +364,7 @@ namespace GameServer
             if (p.Members.Count == 0)
                 Parties.Remove(p);
             foreach (Session m in told)
-                m.Send(p.Field ? WorldMap_SM_Protocol.FIELD_SM_PARTY_LEAVE : WorldMap_SM_Protocol.LOBBY_SM_PARTY_LEAVE,
+                m.Send(World.InField(m) ? WorldMap_SM_Protocol.FIELD_SM_PARTY_LEAVE : WorldMap_SM_Protocol.LOBBY_SM_PARTY_LEAVE,
                     w => w.U8(reason).U64((ulong)h.Id).U64((ulong)(p.Members.Count > 0 ? p.Master.Id : 0)));
         }
 

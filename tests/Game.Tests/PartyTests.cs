@@ -176,6 +176,36 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ALeaderInTheFieldSeesAMemberJoinHerPostAndStillLeadsHimBackInTown()
+        {
+            using Player p = Player.ToLobby("7480", "Lia");
+            Hero kip = SocialTests.OtherHero("Kip");
+            using TcpClient tcp = Join(p, kip);
+            p.Do("click " + Panel + "/Tab_Button/btn_party", "click " + Panel + "/Party_Info/Button_Group/Ready/btn_party_make",
+                "type UI_Common/Popup_TitleTwoButton/Frame/SpriteFrame/Input Hunt");
+            Assert.True(p.Until(() => { lock (Server.Gate) return Hero("Lia").Part<PartyMember>().Party?.BoardTitle == "Hunt"; }));
+            p.Do("wait 10", "click LobbyUI/Btn_GoToField");
+            Assert.True(p.Until(() => p.Scene == "Level_Field_A" && WorldMap_FieldManager.instance.GetLocalPlayerController() != null, 20000));
+
+            // Kip joins her post while she is in the field: her field panel hears it (a field's packet).
+            Send(tcp, WorldMap_CM_Protocol.CM_PARTY_BOARD_SUBSCRIBE, BitConverter.GetBytes((ulong)Hero("Lia").Part<PartyMember>().Party.Id));
+            p.Do("click " + Panel + "/Tab_Button/btn_party");
+            Assert.True(p.Until(() => p.Do("show " + Panel + "/Party_Info/Party_0/Object").Contains("txt_name \"Kip\"")));
+
+            // Back in town (the town's entry clears the panel): the party comes again after the lobby's info.
+            p.Do("click " + Panel + "/Party_Info/Button_Group/btn_lobby");
+            Assert.True(p.Until(() => p.Active("UI_Common/Tooltip_TwoButton/SpriteFrame/ButtonOK")));
+            p.Do("click UI_Common/Tooltip_TwoButton/SpriteFrame/ButtonOK");
+            Assert.True(p.Until(() => p.Scene == Player.Lobby && WorldMapLobby.instance?.GetLocalPlayerController() != null, 20000));
+            p.Do("click " + Panel + "/Tab_Button/btn_party");
+            Assert.True(p.Until(() => p.Do("show " + Panel + "/Party_Info/Party_0/Object").Contains("txt_name \"Kip\"")));
+
+            // Her post leaves the board that the other tests read.
+            lock (Server.Gate)
+                Hero("Lia").Part<PartyMember>().Party.BoardTitle = null;
+        }
+
+        [Fact]
         public void ThePartyPanelsLobbyButtonTakesThePlayerFromTheFieldBackToTown()
         {
             using Player p = Player.ToLobby("7463", "Ludo");
