@@ -210,7 +210,7 @@ namespace Game.Tests
             const string G = "UI_GuildStrength", Soldier = G + "/PanelSoldier/SpriteScrollViewFrame/Scroll View/Table/GuildStrengthScrollItemSoldier(Clone)";
             const string General = G + "/PanelGeneral/SpriteScrollViewFrame/Scroll View/Table/GuildStrengthScrollItemGeneral(Clone)";
             p.Do("click UI_WorldMap/UI/Lobby/UI_Shortcut_MMO/Frame/btn_GuildUnitManager");
-            Assert.True(p.Until(() => p.Active(G + "/TabSoldier")));
+            Assert.True(p.Until(() => p.Active(G + "/PanelTower/SpriteScrollViewFrame/Scroll View/Table/GuildStrengthItemTower(Clone)")));
             p.Do("click " + G + "/TabSoldier");
             Assert.True(p.Until(() => p.Do("show " + Soldier + "#2").Contains("SpriteLock")));
             p.Do("press " + Soldier + "#2", "release " + Soldier + "#2", "wait 5", "click " + G + "/PanelSoldier/ButtonSoldierReinforce");
@@ -255,7 +255,7 @@ namespace Game.Tests
             using Player p = ToGuildLobby("7466", "Wes", out GuildRecord guild, 0);
             const string G = "UI_GuildStrength", Soldier = G + "/PanelSoldier/SpriteScrollViewFrame/Scroll View/Table/GuildStrengthScrollItemSoldier(Clone)";
             p.Do("click UI_WorldMap/UI/Lobby/UI_Shortcut_MMO/Frame/btn_GuildUnitManager");
-            Assert.True(p.Until(() => p.Active(G + "/TabSoldier")));
+            Assert.True(p.Until(() => p.Active(G + "/PanelTower/SpriteScrollViewFrame/Scroll View/Table/GuildStrengthItemTower(Clone)")));
             p.Do("click " + G + "/TabSoldier");
             Assert.True(p.Until(() => p.Do("show " + Soldier + "#1").Contains("SpriteCheck")));
             p.Do("press " + Soldier + "#1", "release " + Soldier + "#1", "wait 5");
