@@ -223,9 +223,13 @@ namespace Game.Tests
             p.Do("click " + Panel + "/Tab_Button/btn_party");
             Assert.True(p.Until(() => p.Do("show " + Panel + "/Party_Info/Party_0/Object").Contains("txt_name \"Kip\"")));
 
-            // Her post leaves the board that the other tests read.
-            lock (Server.Gate)
-                Hero("Lia").Part<PartyMember>().Party.BoardTitle = null;
+            // She takes her post off the board (the list's delete and its popup), which the other tests read.
+            p.Do("click " + Panel + "/Party_Info/Button_Group/btn_party_list");
+            Assert.True(p.Until(() => p.Active("UI_WorldMap/UI/Common/Center/UI_PartyList/Frame/Top_Border/Delete")));
+            p.Do("wait 10", "click UI_WorldMap/UI/Common/Center/UI_PartyList/Frame/Top_Border/Delete");
+            Assert.True(p.Until(() => p.Active("UI_Common/Popup_TitleOneButton/Frame/SpriteFrame/ButtonOK")));
+            p.Do("click UI_Common/Popup_TitleOneButton/Frame/SpriteFrame/ButtonOK");
+            Assert.True(p.Until(() => { lock (Server.Gate) return Hero("Lia").Part<PartyMember>().Party.BoardTitle == null; }));
         }
 
         [Fact]
