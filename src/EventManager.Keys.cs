@@ -387,9 +387,10 @@ public partial class EventManager
         WINDOW_ACHIEVEMENT_OPEN = 373,
         WINDOW_COMBATPOWER_APPEAR = 374,
         WINDOW_COMBATPOWER_CLOSE = 375,
-        WINDOW_NOTICE_CLOSE = 376,
+        // The system notice's close and open: the CommonEvent ids that CommonMethod sends under EventType.TOOLTIP.
+        WINDOW_NOTICE_CLOSE = (int)UI_Common.CommonEvent.CloseSystemNotice,
         WINDOW_NOTICE_CLOSE_1 = 377,
-        WINDOW_NOTICE_OPEN = 378,
+        WINDOW_NOTICE_OPEN = (int)UI_Common.CommonEvent.OpenSystemNotice,
         WINDOW_NOTICE_OPEN_1 = 379,
         // The random boss panel's close and open: the CommonEvent ids that CommonMethod sends under EventType.TOOLTIP.
         WINDOW_RANDOMBOSS_CLOSE = (int)UI_Common.CommonEvent.CloseTooltip_RandomBossShow,
@@ -550,7 +551,7 @@ public partial class EventManager
 
     public static class eEventType
     {
-        public const int UI = 16;
+        public const int UI = EventType.TOOLTIP;    // the notice, loading, war notice, monster advent and select-use panels hear CommonEvent ids under it, which CommonMethod sends
         public const int AREA_NAME_POPUP_OPEN = 24;
         public const int CLOSE_COMBINE_RESULT = 35;
         public const int CLOSE_DEFEAT_POPUP = 36;
@@ -558,7 +559,7 @@ public partial class EventManager
         public const int CLOSE_LEVELUP_POPUP = 40;
         public const int Event = 3;    // the tooltips' main key (UI_Tooltip_TwoButton, _IconDesc, _Purple, _RandomBoss hear CommonEvent ids under it), which their senders (CommonMethod) name EventType.TOOLTIP
         public const int EVENT_GUILD = 5;    // the guild screen (eEventLocalObject.GuildManager), which the guild screen's other side names
-        public const int Event_Info = 85;
+        public const int Event_Info = EventType.TOOLTIP;    // the area name and unlock popups hear CommonEvent ids under it (UnLockNotice_EventId), which CommonMethod sends
         public const int EventType_World = 24;    // the market's events, as WorldMapLobby and UI_ItemObjectSlot raise them: (24, 112-128)
         public const int Game_Pause_AC_Visible = 123;
         public const int GUI = 127;

@@ -12,9 +12,10 @@ public static class EventNumber
         OnOffMakeNPCPush = UI_Common.CommonEvent.OnoffMakeNPCPush,
         OpenCommonLog = 625,
         CloseCommonLog = 626,
-        OpenControllInputLimitation = 627,
-        CloseControllInputLimitation = 628,
-        OpenConversation = 629,
-        CloseConversation = 630,
+        // The input blocker's and the conversation's keys are the CommonEvent ids that CommonMethod and UI_Common send them.
+        OpenControllInputLimitation = UI_Common.CommonEvent.OpenControllInputLimitation,
+        CloseControllInputLimitation = UI_Common.CommonEvent.CloseControllInputLimitation,
+        OpenConversation = UI_Common.CommonEvent.OpenConversation,
+        CloseConversation = UI_Common.CommonEvent.CloseConversation,
     }
 }

@@ -10,8 +10,8 @@ public enum Event_UI
     GUILD_STRENGTH__ENFORCE_MERCENARY_LIST = (int)UI_GuildStrengthManagementManager.GuildStrengthEvent.SetGeneralPanel,
     GUILD_STRENGTH__UPDATE_MERCENARY_LIST = (int)UI_GuildStrengthManagementManager.GuildStrengthEvent.UpdateGeneralPanel,
     GUILD_STRENGTH__OPEN_INJECTION_MATERIAL = (int)UI_GuildStrengthManagementManager.GuildStrengthEvent.ClickedOpenReinforceMercenaryConfirmPanelButton,
-    GUILD_STRENGTH__ATTENDANCE_OPEN = 522,
-    GUILD_STRENGTH__ATTENDANCE_CLOSE = 523,
+    GUILD_STRENGTH__ATTENDANCE_OPEN = UI_Common.CommonEvent.OpenGuildAttendance,    // as CommonMethod sends the guild attendance's open and close
+    GUILD_STRENGTH__ATTENDANCE_CLOSE = UI_Common.CommonEvent.CloseGuildAttendance,
     GUILD_STRENGTH__INJECTION_INIT = (int)UI_GuildStrengthManagementManager.GuildStrengthEvent.InitMaterialInjection,
     GUILD_STRENGTH__SET_INJECTION_BY_BUTTON = (int)UI_GuildStrengthManagementManager.GuildStrengthEvent.SetMaterialInjectionByButton,
     GUILD_STRENGTH__SET_INJECTION_BY_SLIDER = (int)UI_GuildStrengthManagementManager.GuildStrengthEvent.ClickedMaterialSliderBar,

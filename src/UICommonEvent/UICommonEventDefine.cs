@@ -1,11 +1,11 @@
 namespace UICommonEvent
 {
     /// <summary>
-    /// Main key of the common popups' events.
+    /// Main key of the common popups' events: EventManager.EventType.TOOLTIP, which CommonMethod sends them under.
     /// </summary>
     public enum EventTypeDefine
     {
-        Popup = 903,
+        Popup = EventManager.EventType.TOOLTIP,
     }
 
     /// <summary>
@@ -16,7 +16,7 @@ namespace UICommonEvent
     {
         CloseLevelupPopup = 40,
         OpenLevelupPopup = 241,
-        OpenOneButtonPopup = 904,
-        CloseOneButtonPopup = 905,
+        OpenOneButtonPopup = UI_Common.CommonEvent.OpenPopupOneBtn,
+        CloseOneButtonPopup = UI_Common.CommonEvent.ClosePopupOneBtn,
     }
 }
