@@ -265,13 +265,15 @@ namespace Game.Tests
             }
         }
 
-        // Job 15: two blows kill the wolf beside the entry; its panel shows its HP fall to 0, the drop panel its
-        // EXP and item, and the hero's EXP grows by the wolf's; then a dodge.
+        // Job 15: two blows kill the wolf beside the entry (its name shown at the entry); its panel shows its HP fall to 0,
+        // the drop panel its EXP and item, a system notice its gold, and the hero's EXP grows by the wolf's; then a dodge.
         [Fact]
         public void BlowsLowerTheWolfsHpUntilItDiesAndDropsItsReward()
         {
             using (Player p = ToField_("7173", "Slayer"))
             {
+                // The entry shows the field's name (UI_Common/Panel_AreaName: its World_FieldArea row's BaseMap name).
+                Assert.True(p.Until(() => p.Do("show UI_Common/Panel_AreaName").Contains("txt_AreaName \"Wolf field\"")));
                 p.Do("wait 30", Attack, "wait 40");
                 Assert.Contains("LabelHP \"10/20\"", p.Do("show UI_WorldMap/UI/Field/UI_MonsterInfo"));
 
@@ -282,6 +284,8 @@ namespace Game.Tests
                 Assert.Contains("EXP +40", screen);
                 Assert.Contains("spt_ItemIcon sprite=icon_sword", screen);
                 Assert.Equal(40, ServerHero("Slayer").Exp);
+                // Its gold comes with a system notice.
+                Assert.True(p.Until(() => p.Do("show UI_Common/Panel_SystemNotice").Contains("LabelNotice1 \"You got 15 gold.\"")));
 
                 // The dodge: the hero rolls when the server shows its roll (the roll's move is its clip's, the engine's
                 // animation); the button cools down (skill 110's 2 s).
