@@ -34,8 +34,16 @@ namespace Game.Tests
             Assert.True(p.Until(() => p.Active(Auction + "Left/Panel_CastleList/Grid/2")));
             Assert.Contains("lbl_CastleName \"Castle of Dawn\"", p.Do("show " + Auction + "Left/Panel_CastleList/Grid/1"));
 
+            // The castle's reward popup (BaseInfo_Castle_Battle's win and loss) and the rules, each closed by its button.
+            p.Do("click " + Auction + "Left/Panel_CastleList/Grid/1", "wait 10", "click " + Auction + "Center/ButtonSet/btn_Reward", "wait 5");
+            Assert.Contains("lbl_Lose \"100\"", p.Do("show SupportManager/Castle_Auction/Popup/RewardType/Result/Exp"));
+            p.Do("click SupportManager/Castle_Auction/Popup/btn_Tender", "wait 5", "click " + Auction + "Center/ButtonSet/btn_Rule", "wait 5");
+            Assert.Contains("lbl_BattleRule \"Battle\"", p.Do("show SupportManager/Castle_Auction/Popup/RuleType"));
+            p.Do("click SupportManager/Castle_Auction/Popup/btn_Tender", "wait 5");
+            Assert.False(p.Active("SupportManager/Castle_Auction/Popup"));
+
             // A bid of 200 (the pad), within the castle's least and most; the server ranks it and takes the guild's gold.
-            p.Do("click " + Auction + "Left/Panel_CastleList/Grid/1", "wait 10", "click " + Auction + "Right/TenderInfo/btn_Tender");
+            p.Do("click " + Auction + "Right/TenderInfo/btn_Tender");
             Assert.True(p.Until(() => p.Active(Auction + "Popup_Tender/Caculate/2")));
             p.Do("click " + Auction + "Popup_Tender/Caculate/2", "click " + Auction + "Popup_Tender/Caculate/0", "click " + Auction + "Popup_Tender/Caculate/0",
                 "click " + Auction + "Popup_Tender/TenderInfo/btn_Tender");
