@@ -95,6 +95,26 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheStoryBookListsEachQuestGroupOfQuestCategoryAndClosesBackToTheHud()
+        {
+            using Player p = Player.ToLobby("8215", "Leafer");
+            const string Book = "UI_WorldMap/UI/Common/Center/UI_QuestCategory/Frame/";
+            p.Do("click " + Menu, "wait 20", "click UI_WorldMap/UI/UI_MainCategory/Left/Step_Top/Frame/Slot/0/Top_2/btn_icon", "wait 20");
+            // The current quest's group (The town: 1001, 1002) is shown; the other group of the chapter lists 1003.
+            string town = p.Do("show " + Book + "Depth_3");
+            Assert.Contains("lbl_title \"First steps\"", town);
+            Assert.Contains("lbl_title \"On the road\"", town);
+            p.Do("click " + Book + "Depth_1/Table/QuestCategory_Depth1(Clone)/ChildList/QuestCategory_Depth2(Clone)#2", "wait 5");
+            string hollow = p.Do("show " + Book + "Depth_3");
+            Assert.Contains("lbl_title \"Into the hollow\"", hollow);
+            Assert.DoesNotContain("First steps", hollow);
+            // Closed, the HUD is back with its menu button.
+            p.Do("click " + Book + "BG/btn_close", "wait 5");
+            Assert.False(p.Active("UI_WorldMap/UI/Common/Center/UI_QuestCategory"));
+            Assert.True(p.Active(Menu));
+        }
+
+        [Fact]
         public void TheQuestBookClaimsOneDailyQuestThenAllTheRest()
         {
             using Player p = Player.ToLobby("8214", "Booker");
