@@ -29,7 +29,7 @@ namespace GameServer
         /// <summary>War tower settings: slot, type, unit id.</summary>
         public readonly List<int[]> WarSettings = new List<int[]>();
         public int WarState;
-        public int WarCount, WarWins;
+        public int WarCount, WarWins, WarDraws;
         /// <summary>The war this guild is in (job 44): the members the master sent, the guild it is matched with, its times (Unix seconds).</summary>
         public readonly List<Hero> WarMembers = new List<Hero>();
         public GuildRecord Opponent;
@@ -622,7 +622,7 @@ namespace GameServer
             });
         }
 
-        /// <summary>The war's end: both guilds count it, the winner (stars, then destroyed) a win; each keeps the result.</summary>
+        /// <summary>The war's end: both guilds count it, the winner (stars, then destroyed) a win, an even end a draw; each keeps the result.</summary>
         public static void EndWar(GuildRecord g)
         {
             GuildRecord o = g.Opponent;
@@ -636,6 +636,8 @@ namespace GameServer
                 x.WarCount++;
                 if (sx > sy || (sx == sy && dx > dy))
                     x.WarWins++;
+                else if (sx == sy && dx == dy)
+                    x.WarDraws++;
                 GuildWar.Rewards(x, sx > sy || (sx == sy && dx > dy));
                 x.LastOpponent = y;
                 (x.LastStars, x.LastDestroy, x.LastOpponentStars, x.LastOpponentDestroy) = (sx, dx, sy, dy);

@@ -80,12 +80,12 @@ namespace GameServer
             return GuildHead(w, ranked, g).U16(g.Members.Count).U16(Guild.MaxMembers(g)).U64((ulong)g.Exp);
         }
 
-        // CSPACKET_RANK_GUILD_WAR_INFO, 116 bytes: rank, id, EXP, mark, name, master, wars, wins, losses, the wins' percent.
+        // CSPACKET_RANK_GUILD_WAR_INFO, 116 bytes: rank, id, EXP, mark, name, master, wars, wins, losses, the wins' percent (the row shows wars - wins - losses as draws).
         static PacketWriter WarLine(PacketWriter w, List<GuildRecord> ranked, GuildRecord g)
         {
             if (g == null)
                 return w.Zeros(116);
-            return GuildHead(w, ranked, g).U16(g.WarCount).U16(g.WarWins).U16(g.WarCount - g.WarWins)
+            return GuildHead(w, ranked, g).U16(g.WarCount).U16(g.WarWins).U16(g.WarCount - g.WarWins - g.WarDraws)
                 .F32(g.WarCount == 0 ? 0f : g.WarWins * 100f / g.WarCount);
         }
 
