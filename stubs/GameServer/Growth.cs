@@ -229,26 +229,27 @@ namespace GameServer
                     .U64((ulong)Items.GoodsOf(s.Hero, Items.Gold)).U64((ulong)Items.GoodsOf(s.Hero, Items.Crystal)).U64((ulong)Items.GoodsOf(s.Hero, Items.Cash)));
             });
             // Reset: type 0 one skill, type 1 all; the levels above 1 give their points back, for LevelUpInfo_Skill's reset cost of
-            // each skill's level (C17 goods, C18 amount).
+            // the skill's level (C17 goods, C18 amount); all: of every skill's level, as the popup sums it, and the reply lists every skill.
             router.On(WorldMap_CM_Protocol.CM_SKILL_POINT_INIT, (s, r) =>
             {
                 int type = r.U8();
                 uint id = r.U32();
                 Growing g = Of(s.Hero);
-                List<int> reset = new List<int>();
-                for (int i = 0; i < g.Skills.Count; i++)
-                    if ((type == 1 || g.Skills[i].Key == id) && g.Skills[i].Value > 1)
+                List<int> reset = Enumerable.Range(0, g.Skills.Count).Where(i => type == 1 || (g.Skills[i].Key == id && g.Skills[i].Value > 1)).ToList();
+                Dictionary<int, int> cost = reset.Select(i => LevelRow(g.Skills[i].Key, g.Skills[i].Value)).GroupBy(row => Tables.Int(row, "C17"))
+                    .Where(x => x.Key != 0).ToDictionary(x => x.Key, x => x.Sum(row => Tables.Int(row, "C18")));
+                if (cost.All(c => Items.GoodsOf(s.Hero, c.Key) >= c.Value))
+                {
+                    foreach (KeyValuePair<int, int> c in cost)
+                        Items.AddGoods(s.Hero, c.Key, -c.Value);
+                    foreach (int i in reset.Where(i => g.Skills[i].Value > 1))
                     {
-                        Dictionary<string, string> row = LevelRow(g.Skills[i].Key, g.Skills[i].Value);
-                        int goods = Tables.Int(row, "C17");
-                        if (goods != 0 && Items.GoodsOf(s.Hero, goods) < Tables.Int(row, "C18"))
-                            continue;
-                        if (goods != 0)
-                            Items.AddGoods(s.Hero, goods, -Tables.Int(row, "C18"));
                         g.SkillPoint += g.Skills[i].Value - 1;
                         g.Skills[i] = new KeyValuePair<uint, int>(g.Skills[i].Key, 1);
-                        reset.Add(i);
                     }
+                }
+                else if (type == 0)
+                    reset.Clear();
                 s.Send(WorldMap_SM_Protocol.SM_SKILL_POINT_INIT, w =>
                 {
                     w.U8(type).U64((ulong)Items.GoodsOf(s.Hero, Items.Gold)).U64((ulong)Items.GoodsOf(s.Hero, Items.Crystal)).U64((ulong)Items.GoodsOf(s.Hero, Items.Cash));

@@ -63,7 +63,7 @@ namespace Game.Tests
 
         // Job 22: the archer's skill list holds its five skills (BaseInfo_Character_SkillList); its first levels to its top level (5, LevelUpInfo_Skill's
         // last row) and no further: the level-up button dims, and a level-up sent anyway gets the server's refusal (ERR_SKILL_ALREADY_MAX_LEVEL).
-        // Its four points spent, the reset is allowed and gives them back.
+        // Its four points spent, the reset of all is allowed and gives them back.
         [Fact]
         public void TheArchersSkillLevelsToItsTopAndNoFurther()
         {
@@ -86,9 +86,15 @@ namespace Game.Tests
                 Assert.Equal(5, g.Skills[0].Value);
                 Assert.Equal(1, g.SkillPoint);
 
-                Assert.Contains("LB_Point \"4\"", p.Do("click " + Points + "/Btn_ResetPoint", "wait 3", "show " + Screen + "/PopupGroup/Panel_ResetPoint/Group_Popup/Slot_All"));
-                p.Do("click " + Screen + "/PopupGroup/Panel_ResetPoint/Group_Popup/Btn_Confirm");
+                // The reset of all, its points back for the popup's charge (each of the five skills' 100 gold); the hero keeps every skill.
+                const string Reset = Screen + "/PopupGroup/Panel_ResetPoint/Group_Popup";
+                long gold = GameServer.Items.GoodsOf(GameServer.State.HeroByName("Sage122"), GameServer.Items.Gold);
+                Assert.Contains("LB_Point \"4\"", p.Do("click " + Points + "/Btn_ResetPoint", "wait 3", "show " + Reset + "/Slot_All"));
+                Assert.Contains("LB_NeedCost \"500\"", p.Do("click " + Reset + "/Slot_All", "show " + Reset));
+                p.Do("click " + Reset + "/Btn_Confirm");
                 Assert.True(p.Until(() => p.Do("show " + Points).Contains("LB_havePoint \"5/5\"")));
+                Assert.Equal(gold - 500, GameServer.Items.GoodsOf(GameServer.State.HeroByName("Sage122"), GameServer.Items.Gold));
+                Assert.Equal(5, NetworkData.UserInfo.instance.Character.Skills.Count);
             }
         }
 
