@@ -83,6 +83,28 @@ namespace Game.Tests
             }
         }
 
+        // Jobs 8, 33: the smith's (MMO_NPC 90005) first menu button opens crafting on its rows of Normal_MakeItem: the sword is made; the potion
+        // asks ten wolf pages of the new hero's five, so its make button dims and refuses the touch.
+        [Fact]
+        public void TheSmithMakesASwordButNoPotionWithoutItsPage()
+        {
+            using (Player p = Player.ToLobby("18334", "Forge34"))
+            {
+                const string Screen = "SupportManager/UI_MakeItem(Clone)";
+                GameServer.Hero hero = GameServer.State.HeroByName("Forge34");
+                Assert.True(p.Until(() => GameItem.instance != null && GameItem.instance.GetInventoryAllItemCount() > 0));
+                p.Do("stick -1 0 40");
+                Assert.True(p.Until(() => p.Do("show UI_Common/UI_CommonAnyButtons").Contains("btn_action_02")));
+                p.Do("click UI_Common/UI_CommonAnyButtons/SmithyButton", "wait 5", "click UI_Common/Popup_TitleTwoButton/Frame/SpriteFrame/ButtonOne", "wait 10");
+                p.Do("click " + Screen + "/btn_Make");
+                Assert.True(p.Until(() => GameServer.Items.BagOf(hero).Equips.FindAll(e => e.ItemId == 11000001).Count == 2));
+                p.Do("wait 50", "click " + Screen + "/ResultPopup/btn_Close", "wait 5", "click " + Screen + "/LeftList/Scroll View/Grid/UI_MakeItemLeftList(Clone)#2", "wait 5");
+                Assert.Matches(@"txt_Name ""Wolf page""\s+txt_Count ""5 / 10""", p.Do("show " + Screen + "/Materials"));
+                Assert.Contains("is disabled", p.Do("click " + Screen + "/btn_Make", "wait 30"));
+                Assert.Equal(5, GameServer.Items.BagOf(hero).Count(51000001));
+            }
+        }
+
         // Job 29: the shortcut bar's box button shows the new hero's box (Gacha_Item's) in the first of two slots; the free opening gives a piece of
         // equipment and shuts the inventory. Opened again, the free button is dimmed until tomorrow; the third slot's touch offers it for
         // BoxSlot_Info's 100 crystals (the cost popup confirms) and it opens.
