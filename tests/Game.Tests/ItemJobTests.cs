@@ -134,7 +134,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 25: the main menu's titles screen lists BaseInfo_Title's titles; one worn shows its mark and take-off button, then is taken off.
+        // Job 25: the main menu's titles screen lists BaseInfo_Title's titles; one worn shows its mark and take-off button, then is taken off; the screen's Back closes it.
         [Fact]
         public void WearAndTakeOffATitle()
         {
@@ -150,6 +150,8 @@ namespace Game.Tests
                 Assert.True(p.Until(() => p.Active(First + "/icon_equip_mark") && p.Active(First + "/Btn_UnEquip")));
                 p.Do("click " + First + "/Btn_UnEquip");
                 Assert.True(p.Until(() => g.Title == 0 && p.Active(First + "/Btn_Equip")));
+                p.Do("click SupportManager/UI_NickNameTitle(Clone)/Panel_TopMenu/BackGroup/Btn_Back", "wait 5");
+                Assert.False(p.Active(List));
             }
         }
 
