@@ -310,14 +310,14 @@ namespace GameServer
                 s.Send(WorldMap_SM_Protocol.SM_TITLE_CHANGE, w => w.U32((uint)s.Hero.Id).U32(title));
             });
 
-            // Rename: a name that another hero has gets the error the character creation gives (ERR_ACCOUNT_CHARACTER_MAKE_EXISTNAME);
-            // without the ticket nothing changes (the game's own check refuses before asking).
+            // Rename: a name that another hero has gets the error the character creation gives (ERR_ACCOUNT_CHARACTER_MAKE_EXISTNAME), an
+            // empty one its wrong name's (ERR_ACCOUNT_CHARACTER_MAKE_SPECIALCHAR); without the ticket nothing changes (the game's own check refuses before asking).
             router.On(WorldMap_CM_Protocol.CM_HERO_NICKNAME_CHANGE, (s, r) =>
             {
                 string name = r.WFixed(34);
                 if (name.Length == 0 || State.HeroByName(name) != null)
                 {
-                    s.Send(WorldMap_SM_Protocol.SM_ERROR, w => w.U32((uint)WorldMap_CM_Protocol.CM_HERO_NICKNAME_CHANGE).U16((int)E_ERR_PACKET.ERR_ACCOUNT_CHARACTER_MAKE_EXISTNAME));
+                    s.Send(WorldMap_SM_Protocol.SM_ERROR, w => w.U32((uint)WorldMap_CM_Protocol.CM_HERO_NICKNAME_CHANGE).U16((int)(name.Length == 0 ? E_ERR_PACKET.ERR_ACCOUNT_CHARACTER_MAKE_SPECIALCHAR : E_ERR_PACKET.ERR_ACCOUNT_CHARACTER_MAKE_EXISTNAME)));
                     return;
                 }
                 // The rename spends one of System_Variable 5015's item (the rename ticket), when the row names one.

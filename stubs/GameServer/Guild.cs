@@ -221,16 +221,17 @@ namespace GameServer
                 s.Send(WorldMap_SM_Protocol.SM_GUILD_INFO_MODIFY, w => w.U32((uint)g.Mark).WCounted(g.JoinType).WCounted(g.Introduction).WCounted(g.Notice));
             });
             // Job 25, the guild's rename: the master's, for one of System_Variable 5016's item (the rename ticket); a name a guild
-            // (this one too) holds is refused (ERR_GUILD_DB_GUILDNAME_IS_EXIST). Every member online hears the new name.
+            // (this one too) holds is refused (ERR_GUILD_DB_GUILDNAME_IS_EXIST), an empty one too (ERR_GUILD_WRONG_NAME_LENGTH). Every member online hears the new name.
             router.On(WorldMap_CM_Protocol.CM_GUILD_NAME_CHANGE, (s, r) =>
             {
                 GuildRecord g = Of(s.Hero).Guild;
                 string name = r.WFixed(50);
-                if (g == null || Of(s.Hero).Grade != 2 || name.Length == 0)
+                if (g == null || Of(s.Hero).Grade != 2)
                     return;
-                if (Guilds.Any(x => x.Name == name))
+                if (name.Length == 0 || Guilds.Any(x => x.Name == name))
                 {
-                    s.Send(WorldMap_SM_Protocol.SM_ERROR, w => w.U32((uint)WorldMap_CM_Protocol.CM_GUILD_NAME_CHANGE).U16((int)E_ERR_PACKET.ERR_GUILD_DB_GUILDNAME_IS_EXIST));
+                    s.Send(WorldMap_SM_Protocol.SM_ERROR, w => w.U32((uint)WorldMap_CM_Protocol.CM_GUILD_NAME_CHANGE)
+                        .U16((int)(name.Length == 0 ? E_ERR_PACKET.ERR_GUILD_WRONG_NAME_LENGTH : E_ERR_PACKET.ERR_GUILD_DB_GUILDNAME_IS_EXIST)));
                     return;
                 }
                 uint ticket = (uint)Tables.Int(Tables.Rows("System_Variable").FirstOrDefault(x => Tables.Int(x, "ID") == 5016), "VALUE");

@@ -92,7 +92,7 @@ namespace Game.Tests
                 Assert.Empty(cranes.Applicants);
         }
 
-        // Job 25's guild rename (the joined panel's button, UI_Common's rename popup: a taken name is refused) and job 40: the
+        // Job 25's guild rename (the joined panel's button, UI_Common's rename popup: an empty or taken name is refused) and job 40: the
         // screen's close button, then the menu's exit, bring the chat back.
         [Fact]
         public void AMasterRenamesHisGuildAndClosesTheScreenBackToTheChat()
@@ -104,8 +104,9 @@ namespace Game.Tests
                 "click " + Screen + "/CreateGuild/CreateButton");
             Assert.True(p.Until(() => p.Active(Screen + "/MyGuildJoined/GuildInfo/Buttons/GuildNameChangeButton")));
             const string Popup = "UI_Common/Popup_NameChange";
-            p.Do("click " + Screen + "/MyGuildJoined/GuildInfo/Buttons/GuildNameChangeButton", "wait 5", "type " + Popup + "/InputGroup/InputName Larks",
-                "click " + Popup + "/Btn_Confirm");
+            p.Do("click " + Screen + "/MyGuildJoined/GuildInfo/Buttons/GuildNameChangeButton", "wait 5", "type " + Popup + "/InputGroup/InputName", "click " + Popup + "/Btn_Confirm");
+            Assert.True(p.Until(() => p.Do("show UI_Common/Tooltip").Contains("That guild name is too short or too long.")));
+            p.Do("type " + Popup + "/InputGroup/InputName Larks", "click " + Popup + "/Btn_Confirm");
             Assert.True(p.Until(() => p.Do("show UI_Common/Tooltip").Contains("That guild name is taken.")));
             p.Do("type " + Popup + "/InputGroup/InputName Hawks", "click " + Popup + "/Btn_Confirm");
             Assert.True(p.Until(() => p.Do("show " + Screen + "/MyGuildJoined/GuildInfo").Contains("LabelGuildNameLevel \"LV.1 Hawks\"")));

@@ -155,7 +155,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 25: the options' rename (the bag holds System_Variable 5015's ticket): a name a hero has gets the game's refusal (the error
+        // Job 25: the options' rename (the bag holds System_Variable 5015's ticket): an empty name and a name a hero has get the game's refusal (the error
         // table's text in a tooltip); a new one is the hero's, on its name tag, for one ticket.
         [Fact]
         public void RenameTheHero()
@@ -165,7 +165,9 @@ namespace Game.Tests
                 const string Popup = "UI_Common/Popup_NameChange";
                 p.Do("click UI_WorldMap/UI/Common/Top_Right/btn_Menu", "wait 20", "click UI_WorldMap/UI/UI_MainCategory/Right/Step_Top/Frame/Slot/0/Top_7/btn_icon", "wait 20",
                     "click UI_Common/Panel_Option/PanelAccount/Buttons/NickNameChangeButton", "wait 3",
-                    "type " + Popup + "/InputGroup/InputName Smith251", "click " + Popup + "/Btn_Confirm");
+                    "type " + Popup + "/InputGroup/InputName", "click " + Popup + "/Btn_Confirm");
+                Assert.True(p.Until(() => p.Do("show UI_Common/Tooltip").Contains("LabelContent \"That name cannot be used.\"")));
+                p.Do("type " + Popup + "/InputGroup/InputName Smith251", "click " + Popup + "/Btn_Confirm");
                 Assert.True(p.Until(() => p.Do("show UI_Common/Tooltip").Contains("LabelContent \"That name is taken.\"")));
                 p.Do("type " + Popup + "/InputGroup/InputName Renamed251", "click " + Popup + "/Btn_Confirm");
                 Assert.True(p.Until(() => p.Do("show UI_WorldMap/UI/NickNames").Contains("LabelNickName \"Renamed251\"")));
