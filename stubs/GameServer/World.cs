@@ -564,10 +564,10 @@ namespace GameServer
 
         // FIELD_CM_MOVE_START / UPDATE_POSITION / MOVE_END / ADJUST_POSITION (pos, dir): the hero stands there; the
         // field's other clients see the move (objectID, pos, dir), and the hero's sector gains the monsters it came
-        // near and loses those it left.
+        // near and loses those it left. A move that comes after a warp (its check-in announced; the hero still walking) moves no one.
         static void FieldMove(Session s, PacketReader r, WorldMap_SM_Protocol reply)
         {
-            if (s.Hero == null || !InField(s))
+            if (s.Hero == null || !InField(s) || Login.Expects(Channel.World, s.Hero.Account))
                 return;
             Hero h = s.Hero;
             Place p = h.Part<Place>();

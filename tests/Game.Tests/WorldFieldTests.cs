@@ -159,8 +159,9 @@ namespace Game.Tests
                 lock (GameServer.Server.Gate)
                     Assert.Contains(1, GameServer.World.WayPoints(ServerHero("Voyager")));
                 p.Do("click " + Ways + "/2", "click " + Ways + "/2/btn_Move");
-                Assert.True(p.Until(() => p.Scene == "Level_ComLobby_A" && WorldMapLobby.instance.GetLocalPlayerController() != null, 20000));
-                Vector3 at = WorldMapLobby.instance.GetLocalPlayerController().transform.position;
+                Vector3 at = default;
+                Assert.True(p.Until(() => p.Scene == "Level_ComLobby_A" && WorldMapLobby.instance.GetLocalPlayerController() != null
+                    && (at = WorldMapLobby.instance.GetLocalPlayerController().transform.position).x == 80f, 20000));
                 Assert.Equal(new Vector2(80f, 50f), new Vector2(at.x, at.z));
 
                 const string Map = "SupportManager/UI_WorldMap(Clone)/Camera", Row = Map + "/Main/ZoneInfo/Frame/ScrollViewPoint/Grid/1";
@@ -171,8 +172,8 @@ namespace Game.Tests
                 Assert.True(p.Until(() => p.Active(Map + "/Popup/Body/btn_Warp")));
                 Assert.Contains("txt_WarpCost \"0\"", p.Do("show " + Map + "/Popup"));
                 p.Do("click " + Map + "/Popup/Body/btn_Warp");
-                Assert.True(p.Until(() => p.Scene == "Level_Field_A" && WorldMap_FieldManager.instance.GetLocalPlayerController() != null, 20000));
-                at = WorldMap_FieldManager.instance.GetLocalPlayerPosition();
+                Assert.True(p.Until(() => p.Scene == "Level_Field_A" && WorldMap_FieldManager.instance.GetLocalPlayerController() != null
+                    && (at = WorldMap_FieldManager.instance.GetLocalPlayerPosition()).x == 120f, 20000));
                 Assert.Equal(new Vector2(120f, 50f), new Vector2(at.x, at.z));
             }
         }
