@@ -10,7 +10,8 @@ namespace Game.Tests
         public void TheMenusRankBoardListsTheRunsHeroesWithThePlayersOwnLine()
         {
             // The other player's side, through the server's state: Rex (level 5) has 30 hero combat points and leads the guild Rexes.
-            Hero rex = SocialTests.OtherHero("Rex");
+            // Rexes' war with Foes ended even (no attack on either side): a draw for both.
+            Hero rex = SocialTests.OtherHero("Rex"), foe = SocialTests.OtherHero("Foe");
             lock (Server.Gate)
             {
                 rex.Level = 5;
@@ -18,6 +19,8 @@ namespace Game.Tests
                 GuildRecord guild = new GuildRecord { Id = State.NextId(), Name = "Rexes", Master = rex };
                 guild.Members.Add(rex);
                 Guild.Guilds.Add(guild);
+                guild.Opponent = new GuildRecord { Id = State.NextId(), Name = "Foes", Master = foe, Opponent = guild };
+                Guild.EndWar(guild);
             }
             using Player p = Player.ToLobby("8215", "Ranker");
             const string Board = "UI_Common/UI_Rank_Board/Frame/";
@@ -47,6 +50,10 @@ namespace Game.Tests
             Assert.True(p.Until(() => p.Do("show UI_Common/Panel_GuildInfo").Contains("LabelTitle \"LV.1 Rexes\"")));
             Assert.Contains("LabelValue \"Rex\"", p.Do("show UI_Common/Panel_GuildInfo/Master"));
             p.Do("click UI_Common/Panel_GuildInfo/CloseButton");
+            // The guild tab's war list: Rexes' one war, no win and no loss, is a draw.
+            p.Do("click " + Board + "Depth_1/Depth_1_Guild/Grid/Rank_Depth1(Clone)#2/Border");
+            Assert.True(p.Until(() => p.Do("show " + Board + "Depth_3/Depth_3_Guild").Contains("lbl_WarDrawValue \"1\"")));
+            Assert.Matches(@"lbl_WarWinValue ""0""\s+lbl_WarLoseValue ""0""\s+lbl_WarDrawValue ""1""", p.Do("show " + Board + "Depth_3/Depth_3_Guild"));
             p.Do("click " + Board + "Depth_0/Grid/Rank_Depth0(Clone)#3");
             Assert.True(p.Until(() => p.Do("show " + Board + "Depth_3/Depth_3_PVP").Contains("lbl_power \"30\"")));
         }
