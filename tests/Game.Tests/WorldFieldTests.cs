@@ -347,7 +347,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 16: the first skill's button sends it; the reply starts its cool-down on the button; its hit (an event of
+        // Job 16: the first skill's button sends it; the reply starts its cool-down on the button, which refuses a touch; its hit (an event of
         // the skill's animation clip, which only the engine's animation fires: the test fires it, as the clip would)
         // strikes the wolf beside the entry.
         [Fact]
@@ -358,6 +358,7 @@ namespace Game.Tests
                 const string Skill = "UI_WorldMap/UI/Common/Bottom_Right/UI_Buttons/Btn_SKILL1";
                 p.Do("wait 30", "click " + Skill, "wait 10");
                 Assert.DoesNotContain("lbl_Time \"\"", p.Do("show " + Skill));
+                Assert.Contains("is disabled", p.Do("click " + Skill));
 
                 p.Do("wait 20");
                 WorldMap_FieldManager.instance.GetLocalPlayerController().AniEventSkillStrike_World();
