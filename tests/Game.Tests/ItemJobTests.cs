@@ -166,7 +166,7 @@ namespace Game.Tests
                 p.Do("click UI_WorldMap/UI/Common/Top_Right/btn_Menu", "wait 20", "click UI_WorldMap/UI/UI_MainCategory/Right/Step_Top/Frame/Slot/0/Top_7/btn_icon", "wait 20",
                     "click UI_Common/Panel_Option/PanelAccount/Buttons/NickNameChangeButton", "wait 3",
                     "type " + Popup + "/InputGroup/InputName", "click " + Popup + "/Btn_Confirm");
-                Assert.True(p.Until(() => p.Do("show UI_Common/Tooltip").Contains("LabelContent \"That name cannot be used.\"")));
+                Assert.True(p.Until(() => p.Do("show UI_Common/Tooltip").Contains("LabelContent \"A name cannot be empty or hold special characters.\"")));
                 p.Do("type " + Popup + "/InputGroup/InputName Smith251", "click " + Popup + "/Btn_Confirm");
                 Assert.True(p.Until(() => p.Do("show UI_Common/Tooltip").Contains("LabelContent \"That name is taken.\"")));
                 p.Do("type " + Popup + "/InputGroup/InputName Renamed251", "click " + Popup + "/Btn_Confirm");
