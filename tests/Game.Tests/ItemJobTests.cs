@@ -134,7 +134,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 25: the main menu's titles screen lists BaseInfo_Title's titles; one worn shows its mark and take-off button, then is taken off.
+        // Job 25: the main menu's titles screen lists BaseInfo_Title's titles; one worn shows its mark and take-off button, then is taken off; the screen's Back closes it.
         [Fact]
         public void WearAndTakeOffATitle()
         {
@@ -150,10 +150,12 @@ namespace Game.Tests
                 Assert.True(p.Until(() => p.Active(First + "/icon_equip_mark") && p.Active(First + "/Btn_UnEquip")));
                 p.Do("click " + First + "/Btn_UnEquip");
                 Assert.True(p.Until(() => g.Title == 0 && p.Active(First + "/Btn_Equip")));
+                p.Do("click SupportManager/UI_NickNameTitle(Clone)/Panel_TopMenu/BackGroup/Btn_Back", "wait 5");
+                Assert.False(p.Active(List));
             }
         }
 
-        // Job 25: the options' rename (the bag holds System_Variable 5015's ticket): a name a hero has gets the game's refusal (the error
+        // Job 25: the options' rename (the bag holds System_Variable 5015's ticket): an empty name and a name a hero has get the game's refusal (the error
         // table's text in a tooltip); a new one is the hero's, on its name tag, for one ticket.
         [Fact]
         public void RenameTheHero()
@@ -163,7 +165,9 @@ namespace Game.Tests
                 const string Popup = "UI_Common/Popup_NameChange";
                 p.Do("click UI_WorldMap/UI/Common/Top_Right/btn_Menu", "wait 20", "click UI_WorldMap/UI/UI_MainCategory/Right/Step_Top/Frame/Slot/0/Top_7/btn_icon", "wait 20",
                     "click UI_Common/Panel_Option/PanelAccount/Buttons/NickNameChangeButton", "wait 3",
-                    "type " + Popup + "/InputGroup/InputName Smith251", "click " + Popup + "/Btn_Confirm");
+                    "type " + Popup + "/InputGroup/InputName", "click " + Popup + "/Btn_Confirm");
+                Assert.True(p.Until(() => p.Do("show UI_Common/Tooltip").Contains("LabelContent \"A name cannot be empty or hold special characters.\"")));
+                p.Do("type " + Popup + "/InputGroup/InputName Smith251", "click " + Popup + "/Btn_Confirm");
                 Assert.True(p.Until(() => p.Do("show UI_Common/Tooltip").Contains("LabelContent \"That name is taken.\"")));
                 p.Do("type " + Popup + "/InputGroup/InputName Renamed251", "click " + Popup + "/Btn_Confirm");
                 Assert.True(p.Until(() => p.Do("show UI_WorldMap/UI/NickNames").Contains("LabelNickName \"Renamed251\"")));

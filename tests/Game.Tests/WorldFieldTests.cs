@@ -159,8 +159,9 @@ namespace Game.Tests
                 lock (GameServer.Server.Gate)
                     Assert.Contains(1, GameServer.World.WayPoints(ServerHero("Voyager")));
                 p.Do("click " + Ways + "/2", "click " + Ways + "/2/btn_Move");
-                Assert.True(p.Until(() => p.Scene == "Level_ComLobby_A" && WorldMapLobby.instance.GetLocalPlayerController() != null, 20000));
-                Vector3 at = WorldMapLobby.instance.GetLocalPlayerController().transform.position;
+                Vector3 at = default;
+                Assert.True(p.Until(() => p.Scene == "Level_ComLobby_A" && WorldMapLobby.instance.GetLocalPlayerController() != null
+                    && (at = WorldMapLobby.instance.GetLocalPlayerController().transform.position).x == 80f, 20000));
                 Assert.Equal(new Vector2(80f, 50f), new Vector2(at.x, at.z));
 
                 const string Map = "SupportManager/UI_WorldMap(Clone)/Camera", Row = Map + "/Main/ZoneInfo/Frame/ScrollViewPoint/Grid/1";
@@ -171,8 +172,8 @@ namespace Game.Tests
                 Assert.True(p.Until(() => p.Active(Map + "/Popup/Body/btn_Warp")));
                 Assert.Contains("txt_WarpCost \"0\"", p.Do("show " + Map + "/Popup"));
                 p.Do("click " + Map + "/Popup/Body/btn_Warp");
-                Assert.True(p.Until(() => p.Scene == "Level_Field_A" && WorldMap_FieldManager.instance.GetLocalPlayerController() != null, 20000));
-                at = WorldMap_FieldManager.instance.GetLocalPlayerPosition();
+                Assert.True(p.Until(() => p.Scene == "Level_Field_A" && WorldMap_FieldManager.instance.GetLocalPlayerController() != null
+                    && (at = WorldMap_FieldManager.instance.GetLocalPlayerPosition()).x == 120f, 20000));
                 Assert.Equal(new Vector2(120f, 50f), new Vector2(at.x, at.z));
             }
         }
@@ -350,7 +351,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 16: the first skill's button sends it; the reply starts its cool-down on the button; its hit (an event of
+        // Job 16: the first skill's button sends it; the reply starts its cool-down on the button, which refuses a touch; its hit (an event of
         // the skill's animation clip, which only the engine's animation fires: the test fires it, as the clip would)
         // strikes the wolf beside the entry.
         [Fact]
@@ -361,6 +362,7 @@ namespace Game.Tests
                 const string Skill = "UI_WorldMap/UI/Common/Bottom_Right/UI_Buttons/Btn_SKILL1";
                 p.Do("wait 30", "click " + Skill, "wait 10");
                 Assert.DoesNotContain("lbl_Time \"\"", p.Do("show " + Skill));
+                Assert.Contains("is disabled", p.Do("click " + Skill));
 
                 p.Do("wait 20");
                 WorldMap_FieldManager.instance.GetLocalPlayerController().AniEventSkillStrike_World();
