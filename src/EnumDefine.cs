@@ -241,7 +241,7 @@ public enum eEventDelegate
     CALL_TITLE = 24,                    // 호칭
     COMMUNITY = 27,                     // 인게임 커뮤니티
     ITEM_COLLECTION_BOOK = 28,          // 템감
-    OPENPOPUP = 29,
+    OPENPOPUP = 5,    // the guild screen's (UI_GuildManager.GuildEvent's main key)
 
     EXIT = 999
 }

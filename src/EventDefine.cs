@@ -1,6 +1,6 @@
 /// <summary>
 /// Event keys of the unit, buff icon and skill scripts.
-/// Numbers as in EventManager.Keys.cs.
+/// Numbers as in EventManager.Keys.cs; eCategory.UI and its events are InGameManager.InGameEvent's (main 11).
 /// </summary>
 public static class EventDefine
 {
@@ -17,20 +17,20 @@ public static class EventDefine
 
     public enum eCategory
     {
-        UI = 16,
+        UI = 11,
     }
 
     public enum eEvent_Game
     {
-        BUFFICON_REGISTER = 27,
-        BUFFICON_UNREGISTER = 28,
+        BUFFICON_REGISTER = 26,
+        BUFFICON_UNREGISTER = 27,
     }
 
     public enum eEvent_UI
     {
-        BATTLE_POWER_UPDATED = 26,
-        SETTING_ON_BATTLE_PLAYER_UI = 273,
-        SETTING_ON_BATTLE_PLAYER_UI_AI = 274,
-        SWITCH_MONSTERINFO = 287,
+        BATTLE_POWER_UPDATED = 30,
+        SETTING_ON_BATTLE_PLAYER_UI = 24,
+        SETTING_ON_BATTLE_PLAYER_UI_AI = 25,
+        SWITCH_MONSTERINFO = 10,
     }
 }

@@ -40,5 +40,5 @@ public static class EventID
     public const int UI_Mail_ScrollEnd = 339;
     public const int UI_Mail_SetScroll = 340;
     public const int UI_Mail_SetTab = 341;
-    public const int UI_Platform_Notice_ResetDirtyMark = 354;
+    public const int UI_Platform_Notice_ResetDirtyMark = (int)NoticeManager.eNoticeEvent.Received_PostBox;
 }

@@ -121,8 +121,8 @@ public partial class EventManager
     public enum EventTypeIngameUI
     {
         SetActiveScore = 10,
-        SetLocalPlayerAlpha = 11,
-        SetThemes = 12,
+        SetLocalPlayerAlpha = 18,    // InGameManager.InGameEvent.SetUIAlpha
+        SetThemes = 16,    // InGameManager.InGameEvent.SetStageInfo
     }
 
     // The panels' names of UI_SealedMemoryManager.SealedMemoryEvent (the events its manager raises and hears): its numbers.
@@ -245,7 +245,7 @@ public partial class EventManager
 
     public enum eCommand
     {
-        E_CMD_TOWEROFORDEAL = 58,
+        E_CMD_TOWEROFORDEAL = 13,    // UI_TowerOfOrdealManager.GROUP.MAIN
     }
 
     public enum eEvenType
@@ -265,11 +265,11 @@ public partial class EventManager
         public const int EVENT_MARKET_ITEM_INFO = 113;    // Market_IteminfoPopup
         public const int EVENT_MARKET_LIST_ITEM_SOLD = 125;    // Market_SoldItemReq
         public const int EVENT_MARKET_LIST_ITEM_SUB = 123;    // Market_UnRegisterReq
-        public const int NOTICE = 227;
+        public const int NOTICE = 19;    // the red dots' main key, as WorldMapLobby and UI_NickNameTitle raise them (19, 11) and (19, 8)
         public const int OTHER_CHAR_COL__AUTO_FALSE = 242;
         public const int OTHER_CHAR_COL__STORY = 243;
-        public const int STORE_MISSION_BUTTON = 284;
-        public const int STORE_MISSION_TAP = 285;
+        public const int STORE_MISSION_BUTTON = 12;    // the store's events (UIType.Store)
+        public const int STORE_MISSION_TAP = 12;    // the store's events (UIType.Store)
     }
 
     public enum eEventBeHaveClass
@@ -280,7 +280,7 @@ public partial class EventManager
 
     public static class eEventCategory
     {
-        public const int UI = 16;
+        public const int UI = 11;    // the in-game manager's events (EventManager.Event.InGame)
         public const int Fieled = 19;
         public const int InGameUI = 5;    // the guild screen (eEventLocalObject.GuildManager), which the guild screen's other side names
     }
@@ -316,8 +316,8 @@ public partial class EventManager
         public const int GUILD_DETAIL_INFO_CLICKED_REGISTER_ENJOY_SEARCH = 64;    // UI_GuildManager.GuildEvent.ClickedGuildRegisterEnjoySearchButton, which the guild screen's other side names
         public const int GUILD_OPEN_SELECT_GUILD_ICON = 83;    // UI_GuildManager.GuildEvent.ClickedSelectGuildIconPanelOpenButton, which the guild screen's other side names
         public const int GUILD_SEARCH_REFRESH_LIST_ENJOY = 75;    // UI_GuildManager.GuildEvent.SetEnjoySearchPanel, which the guild screen's other side names
-        public const int GUILD_SELECT_OPTION_CLICKED_BUTTON = 159;
-        public const int GUILD_SELECT_OPTION_REFRESH = 160;
+        public const int GUILD_SELECT_OPTION_CLICKED_BUTTON = 61;    // UI_GuildManager.GuildEvent.ChangeSearchOption, which the guild screen's other side names
+        public const int GUILD_SELECT_OPTION_REFRESH = 60;    // UI_GuildManager.GuildEvent.SetSearchOptionPanel, which the guild screen's other side names
         public const int GUILD_SET_PANEL_FOR_TYPE = 68;    // UI_GuildManager.GuildEvent.SetGuildDetailInfo, which the guild screen's other side names
         public const int POPUP_OPEN = 251;
         public const int REFRESH_VIEW = 2;    // UI_GuildManager.GuildEvent.Refresh, which the guild screen's other side names
@@ -325,7 +325,7 @@ public partial class EventManager
 
     public enum eEventEventObject
     {
-        INGAME_PLAY_ALPHA = 20,
+        INGAME_PLAY_ALPHA = 18,    // InGameManager.InGameEvent.SetUIAlpha
         INGAME = 11,
         INGAME_CONVERSATION = 196,
         INGAME_CONVERSATION_CLOSE = 197,
@@ -335,8 +335,8 @@ public partial class EventManager
     {
         EVENT_COMMON = 82,
         STORE_INIT = 282,
-        STORE_INIT_VIEW_ITEM = 283,
-        STORE_RECIEVE_MISSION_GIFT = 286,
+        STORE_INIT_VIEW_ITEM = 2,    // as the mission store's type 1 and 2 lists hear it: (12, 2)
+        STORE_RECIEVE_MISSION_GIFT = 4,    // UI_StoreManager's ClickedMissionStoreItemButton: (12, 4)
     }
 
     // The guild screen's events (UI_GuildManager.GuildEvent) under the names its panels use.
@@ -442,7 +442,7 @@ public partial class EventManager
 
     public enum eEventModule_Connect
     {
-        UI = 16,
+        UI = 11,    // EventManager.Event.InGame
     }
 
     public enum eEventMsgID_Parent_Control
@@ -525,7 +525,7 @@ public partial class EventManager
 
     public enum eEventRegister
     {
-        UI_INGAME = 322,
+        UI_INGAME = 11,    // EventManager.Event.InGame
     }
 
     public static class eEventRegisterType
@@ -562,8 +562,8 @@ public partial class EventManager
         public const int EventType_World = 24;    // the market's events, as WorldMapLobby and UI_ItemObjectSlot raise them: (24, 112-128)
         public const int Game_Pause_AC_Visible = 123;
         public const int GUI = 127;
-        public const int InGame_Play_AlphaCanvas = 198;
-        public const int InGame_Play_Info = 199;
+        public const int InGame_Play_AlphaCanvas = 11;    // EventManager.Event.InGame
+        public const int InGame_Play_Info = 11;
         public const int InGame_Result_TypeB = 200;
         public const int OPEN_COMBINE_RESULT = 235;
         public const int OPEN_DEFEAT_POPUP = 236;
@@ -574,11 +574,11 @@ public partial class EventManager
         public const int UI_ACTIVE = EventType.TOOLTIP;
         public const int UI_FADE_OUT = 298;
         public const int UI_InGame = EventManager.Event.InGame;    // the in-game manager's events (InGame_UI)
-        public const int UI_OBJECT = 343;
+        public const int UI_OBJECT = 11;    // EventManager.Event.InGame
         public const int UI_PopupArea = 355;
         public const int UI_RELATION = 362;
-        public const int Update = 364;
-        public const int WayOfAsceticism = 370;
+        public const int Update = 11;    // EventManager.Event.InGame
+        public const int WayOfAsceticism = 14;    // UI_WayOfAsceticismManager's events, as the manager registers them
     }
 
     public enum eFieledFuncID
@@ -594,7 +594,7 @@ public partial class EventManager
     public static class eGroupIndex
     {
         public const int InGameCharacter = 195;
-        public const int InGameUI = 201;
+        public const int InGameUI = 11;    // EventManager.Event.InGame
     }
 
     public enum eInGame
@@ -604,10 +604,10 @@ public partial class EventManager
 
     public static class eMajorEventDefine
     {
-        public const int EMED_AUCTION_END_SUCCESS = 59;
-        public const int EMED_CHANGESTUFF = 60;
-        public const int EMED_SUCCESIS_ENTER_GUILDARREST = 61;
-        public const int EMED_UPDATE_SHOP = 62;
+        public const int EMED_AUCTION_END_SUCCESS = 24;    // the market's (UI_Market hears (24, 128))
+        public const int EMED_CHANGESTUFF = EventGroup.Local;    // the character select's (UI_CharacterSelect_Renewal)
+        public const int EMED_SUCCESIS_ENTER_GUILDARREST = 5;    // the guild screen's (UI_GuildManager hears (5, 89))
+        public const int EMED_UPDATE_SHOP = 12;    // the store's (UI_StoreManager hears (12, 19))
     }
 
     public enum ePriority
@@ -655,13 +655,13 @@ public partial class EventManager
 
     public enum eUIFuncID
     {
-        InGamePlayAlpha = 20,
+        InGamePlayAlpha = 18,    // InGameManager.InGameEvent.SetUIAlpha
     }
 
     public enum eUpdateType
     {
-        StageUI_KillSealStone = 279,
-        UI_MonsterInformation = 342,
+        StageUI_KillSealStone = 34,    // InGameManager.InGameEvent.SealStoneDestroy
+        UI_MonsterInformation = 10,    // InGameManager.InGameEvent.MonsterHit
     }
 
     public enum outGameEvent

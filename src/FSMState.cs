@@ -31,15 +31,15 @@ public interface ITuple
 public enum FSMState
 {
     WorldField = EventManager.EventType.TOOLTIP,    // as WorldMapLobby raises the mail replies: (3, 210-214)
-    Guild = 455,
+    Guild = 5,    // the guild screen's events (UI_GuildManager.GuildEvent), as WorldMapLobby raises the guild replies
     EventBoard = 27,    // the roulette's replies in the field: the key the lobby raises them under (27)
-    Inventory = 613,
+    Inventory = 21,    // the monster book's events (UI_CollectionBook), as WorldMapLobby raises them
     TradeAuction = 24,    // the market's events: EventManager.eEventType.EventType_World
     Make = EVENT_OBJECT.UI_NORMALMAKEITEM,    // as WorldMapLobby raises the make-item replies: (26, 130/132)
-    PVP = 616,
+    PVP = 22,    // free battle's events (UI_Pvp), as WorldMapLobby raises its reward
     CostumeShop = 29,    // the costume shop's events, as WorldMapLobby raises them: (29, 181)
     Shop = 12,    // the store's events: EventManager.UIType.Store
-    GuildexWar_Ready = 619,
-    GuildWar = 620,
+    GuildexWar_Ready = 18,    // as WorldMapLobby raises SM_GUILD_WAR_INFO: (18, 0)
+    GuildWar = 8,    // the guild war's events, as WorldMapLobby raises them: (8, 7/39)
     TradeGuildFields = 10,    // as WorldMapLobby raises the guild donation's answer: (10, 178)
 }

@@ -1,8 +1,8 @@
 /// <summary>
 /// Event keys named GameEventType by the screens that use them.
-/// Numbers as in EventManager.Keys.cs.
+/// UnityInformation is the device info's key, as UI_Device_Info registers it (EventGroups.EventGroupUI).
 /// </summary>
 public enum GameEventType
 {
-    UnityInformation = 554,
+    UnityInformation = 20,
 }

@@ -789,7 +789,7 @@ public static class GuildData
         is_approval = approval_;
         // Sets the menu's dirty mark from the flag, then queues group and popup refresh events.
         UI_MainCategory.instance.SetDirty(eEventDelegate.GUILDMANAGER_MYGUILD, is_approval);
-        EventManager.instance.CreateEventRegister((int)eEventDelegate.GUILDMANAGER_MYGUILD, (int)eEventDisseminate.Group, EventManager.eEventDisseminate.None).event_param.param = NoticeType.GUILDMANAGER_MYGUILD;
+        EventManager.instance.CreateEventRegister(EventManager.eEvent.NOTICE, (int)eEventDelegate.GUILDMANAGER_MYGUILD, EventManager.eEventDisseminate.None).event_param.param = NoticeType.GUILDMANAGER_MYGUILD;
         EventManager.instance.CreateEventRegister((int)eEventDelegate.OPENPOPUP, (int)eEventDisseminate.Popup, EventManager.eEventDisseminate.None);
         
     }

@@ -17,7 +17,7 @@ public enum NoticeType
 	DUNGEON_SINGLE = 11,
 	POSTBOX = 12,
 	NORMALMAKE = 13,
-	QUEST_ACHIEVE = 14,
-	COLLECTION = 15,
+	QUEST_ACHIEVE = 7,    // as a notice key: NoticeManager.eNoticeEvent.Received_Achievement
+	COLLECTION = 19,    // as a notice key: EventManager.eEvent.NOTICE
 	NONE = 99
 }

@@ -1,12 +1,12 @@
 /// <summary>
 /// Event keys named ObjEvent_Main by the screens that use them.
-/// Numbers as in EventManager.Keys.cs.
+/// Numbers as InGameManager.InGameEvent's (main 11).
 /// </summary>
 public enum ObjEvent_Main
 {
-    SetSwapButtonVisible = 598,
-    SetCurrentUnitInfoData = 599,
-    SetSwapButtonActive = 600,
-    SetProfile = 601,
-    StartSwapMotion_UI = 602,
+    SetSwapButtonVisible = 21,
+    SetCurrentUnitInfoData = 23,
+    SetSwapButtonActive = 22,
+    SetProfile = 28,
+    StartSwapMotion_UI = 20,
 }

@@ -1,8 +1,8 @@
 /// <summary>
 /// Event keys named ObjState_Main by the screens that use them.
-/// Numbers as in EventManager.Keys.cs.
+/// Numbers as InGameManager.InGameEvent's (main 11).
 /// </summary>
 public enum ObjState_Main
 {
-    GameObject = 597,
+    GameObject = 11,
 }

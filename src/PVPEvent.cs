@@ -1,8 +1,8 @@
 /// <summary>
 /// Event keys named PVPEvent by the screens that use them.
-/// Numbers as in EventManager.Keys.cs.
+/// As WorldMapLobby raises them, under FSMState.PVP (22).
 /// </summary>
 public enum PVPEvent
 {
-    PACKET_REWARD = 557,
+    PACKET_REWARD = 111,
 }

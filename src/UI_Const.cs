@@ -59,7 +59,7 @@ public static class UI_Const
     {
         public const int Open = (int)UI_GuildLobbyManager.GuildLobbyState.RewardOpend;    // which the guild lobby (UI_GuildLobbyManager) names
         public const int CloseButtonClicked = (int)UI_GuildLobbyManager.GuildLobbyEvent.ClickedResultPanelCloseButton;    // which the guild lobby (UI_GuildLobbyManager) names
-        public const int ParticipationButtonClicked = 398;
+        public const int ParticipationButtonClicked = (int)UI_GuildLobbyManager.GuildLobbyEvent.ClickedOpenParticipationButton;    // which the guild lobby (UI_GuildLobbyManager) names
     }
 
     public static class eGuildLobbyPanelParticipation

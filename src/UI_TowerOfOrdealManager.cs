@@ -25,8 +25,8 @@ public class UI_TowerOfOrdealManager : MonoBehaviour
         Main
     }
 
-    // Sub keys of the commands under EventManager.eCommand.E_CMD_TOWEROFORDEAL, and the state its handlers run in.
-    public enum enCmd { Cmd_Init, Cmd_ShowDetailInfo, Cmd_OpenUI_OrdealMenu, Cmd_Start }
+    // Sub keys of the commands under EventManager.eCommand.E_CMD_TOWEROFORDEAL (TowerOfOrealEvent's numbers), and the state its handlers run in.
+    public enum enCmd { Cmd_Init = (int)TowerOfOrealEvent.InitMain, Cmd_ShowDetailInfo = (int)TowerOfOrealEvent.SetFloorInfo, Cmd_OpenUI_OrdealMenu = (int)TowerOfOrealEvent.ClickedSealCancellation, Cmd_Start = (int)TowerOfOrealEvent.ClickedOrdealStart }
     public enum enAction { Begin = (int)TowerOfOrealState.Main }
 
     public UI_TopMenu top_menu;

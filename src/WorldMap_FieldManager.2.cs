@@ -337,7 +337,7 @@ public partial class WorldMap_FieldManager : MonoBehaviour {
                         // Any positive nUpgradable enables the class upgrade, and the main-screen
                         // arrow is refreshed for that notice.
                         SupportManager.instance.SetUpgradeClass(packet.nUpgradable > 0 ? true : false);
-                        EventManager.instance.CreateEventRegister((int)FSMState.WorldField, (int)WorldinfoEventType.MAIN_BLUEARROW_REFRESH).event_param.param = NoticeType.UPGRADE_CLASS;
+                        EventManager.instance.CreateEventRegister((int)EventManager.eEvent.NOTICE, (int)WorldinfoEventType.MAIN_BLUEARROW_REFRESH).event_param.param = NoticeType.UPGRADE_CLASS;
                     }
                 }
                 break;
@@ -2278,7 +2278,7 @@ public partial class WorldMap_FieldManager : MonoBehaviour {
                             localPC.Display_ChangeEquipFX(false);
 
                         UI_CharManagement.instance.Complete_Equip(packet);
-                        EventManager.instance.CreateEventRegister((int)FSMState.WorldField, (int)WorldinfoEventType.UPDATE_BATTLE_PORWER);
+                        EventManager.instance.CreateEventRegister(EventManager.Event.InGame, (int)WorldinfoEventType.UPDATE_BATTLE_PORWER);
 
                         if (localPC != null)
                             localPC.Display_ChangeEquipFX(true);
@@ -2298,7 +2298,7 @@ public partial class WorldMap_FieldManager : MonoBehaviour {
                     MMO.Receive_EquipItem_UnEquip packet = _packet as MMO.Receive_EquipItem_UnEquip;
                     if (packet != null) {
                         UI_CharManagement.instance.Complete_UnEquip(packet);
-                        EventManager.instance.CreateEventRegister((int)FSMState.WorldField, (int)WorldinfoEventType.UPDATE_BATTLE_PORWER);
+                        EventManager.instance.CreateEventRegister(EventManager.Event.InGame, (int)WorldinfoEventType.UPDATE_BATTLE_PORWER);
                     }
                 }
                 break;
@@ -2449,7 +2449,7 @@ public partial class WorldMap_FieldManager : MonoBehaviour {
                         }
 
                         if (SupportManager.instance != null && SupportManager.instance.IsStorage == true) {
-                            EventManager.instance.CreateEventRegister<EventManager.EventParam>((int)FSMState.Inventory, (int)SupportEventType.STORAGE_REFRESH_GET_INTEM_INFO);
+                            EventManager.instance.CreateEventRegister<EventManager.EventParam>((int)SupportEventType.STORAGE_REFRESH_GET_INTEM_INFO);
                         }
                     }
                 }
@@ -3021,7 +3021,7 @@ public partial class WorldMap_FieldManager : MonoBehaviour {
             case MMO.WorldMap_SM_Protocol.SM_AWAREHOUSE_COUNTITEM_QTY_CHANGED: {
                     MMO.Receive_Awarehouse_CountItem_Qty_Changed packet = _packet as MMO.Receive_Awarehouse_CountItem_Qty_Changed;
                     if (packet != null) {
-                        EventManager.Event eventParam = EventManager.instance.CreateEventRegister<EventManager.EventParam>((int)FSMState.Inventory, (int)StorageEvent.PACKT_COUNTITEM_QTY_CHANGED);
+                        EventManager.Event eventParam = EventManager.instance.CreateEventRegister<EventManager.EventParam>((int)StorageEvent.PACKT_COUNTITEM_QTY_CHANGED);
                         eventParam.event_param.param = packet;
                     }
                 }
@@ -3042,7 +3042,7 @@ public partial class WorldMap_FieldManager : MonoBehaviour {
             case MMO.WorldMap_SM_Protocol.SM_AWAREHOUSE_SLOT_BUY: {
                     MMO.Receive_Awarehouse_Slot_Buy packet = _packet as MMO.Receive_Awarehouse_Slot_Buy;
                     if (packet != null) {
-                        EventManager.Event eventParam = EventManager.instance.CreateEventRegister<EventManager.EventParam>((int)FSMState.Inventory, (int)StorageEvent.PACKT_SLOT_BUY);
+                        EventManager.Event eventParam = EventManager.instance.CreateEventRegister<EventManager.EventParam>((int)StorageEvent.PACKT_SLOT_BUY);
                         eventParam.event_param.param = packet;
                     }
                 }
@@ -3052,7 +3052,7 @@ public partial class WorldMap_FieldManager : MonoBehaviour {
             case MMO.WorldMap_SM_Protocol.SM_AWAREHOUSE_GOLD_KEEP: {
                     MMO.Receive_Awarehouse_Gold_Keep packet = _packet as MMO.Receive_Awarehouse_Gold_Keep;
                     if (packet != null) {
-                        EventManager.Event eventParam = EventManager.instance.CreateEventRegister<EventManager.EventParam>((int)FSMState.Inventory, (int)StorageEvent.PACKT_GOLD_KEEP);
+                        EventManager.Event eventParam = EventManager.instance.CreateEventRegister<EventManager.EventParam>((int)StorageEvent.PACKT_GOLD_KEEP);
                         eventParam.event_param.param = packet;
                     }
                 }
@@ -3062,7 +3062,7 @@ public partial class WorldMap_FieldManager : MonoBehaviour {
             case MMO.WorldMap_SM_Protocol.SM_AWAREHOUSE_GOLD_TAKE: {
                     MMO.Receive_Awarehouse_Gold_Take packet = _packet as MMO.Receive_Awarehouse_Gold_Take;
                     if (packet != null) {
-                        EventManager.Event eventParam = EventManager.instance.CreateEventRegister<EventManager.EventParam>((int)FSMState.Inventory, (int)StorageEvent.PACKT_GOLD_TAKE);
+                        EventManager.Event eventParam = EventManager.instance.CreateEventRegister<EventManager.EventParam>((int)StorageEvent.PACKT_GOLD_TAKE);
                         eventParam.event_param.param = packet;
                     }
                 }
@@ -3072,7 +3072,7 @@ public partial class WorldMap_FieldManager : MonoBehaviour {
             case MMO.WorldMap_SM_Protocol.SM_AWAREHOUSE_EQUIP_KEEP: {
                     MMO.Receive_Awarehouse_Equip_Keep packet = _packet as MMO.Receive_Awarehouse_Equip_Keep;
                     if (packet != null) {
-                        EventManager.Event eventParam = EventManager.instance.CreateEventRegister<EventManager.EventParam>((int)FSMState.Inventory, (int)StorageEvent.PACKT_EQUIP_KEEP);
+                        EventManager.Event eventParam = EventManager.instance.CreateEventRegister<EventManager.EventParam>((int)StorageEvent.PACKT_EQUIP_KEEP);
                         eventParam.event_param.param = packet;
                     }
                 }
@@ -3082,7 +3082,7 @@ public partial class WorldMap_FieldManager : MonoBehaviour {
             case MMO.WorldMap_SM_Protocol.SM_AWAREHOUSE_EQUIP_TAKE: {
                     MMO.Receive_Awarehouse_Equip_Take packet = _packet as MMO.Receive_Awarehouse_Equip_Take;
                     if (packet != null) {
-                        EventManager.Event eventParam = EventManager.instance.CreateEventRegister<EventManager.EventParam>((int)FSMState.Inventory, (int)StorageEvent.PACKT_EQUIP_TAKE);
+                        EventManager.Event eventParam = EventManager.instance.CreateEventRegister<EventManager.EventParam>((int)StorageEvent.PACKT_EQUIP_TAKE);
                         eventParam.event_param.param = packet;
                     }
                 }
@@ -3092,7 +3092,7 @@ public partial class WorldMap_FieldManager : MonoBehaviour {
             case MMO.WorldMap_SM_Protocol.SM_AWAREHOUSE_COUNT_KEEP: {
                     MMO.Receive_Awarehouse_Count_Keep packet = _packet as MMO.Receive_Awarehouse_Count_Keep;
                     if (packet != null) {
-                        EventManager.Event eventParam = EventManager.instance.CreateEventRegister<EventManager.EventParam>((int)FSMState.Inventory, (int)StorageEvent.PACKT_COUNT_KEEP);
+                        EventManager.Event eventParam = EventManager.instance.CreateEventRegister<EventManager.EventParam>((int)StorageEvent.PACKT_COUNT_KEEP);
                         eventParam.event_param.param = packet;
                     }
                 }
@@ -3102,7 +3102,7 @@ public partial class WorldMap_FieldManager : MonoBehaviour {
             case MMO.WorldMap_SM_Protocol.SM_AWAREHOUSE_COUNT_TAKE: {
                     MMO.Receive_Awarehouse_Count_Take packet = _packet as MMO.Receive_Awarehouse_Count_Take;
                     if (packet != null) {
-                        EventManager.Event eventParam = EventManager.instance.CreateEventRegister<EventManager.EventParam>((int)FSMState.Inventory, (int)StorageEvent.PACKT_COUNT_TAKE);
+                        EventManager.Event eventParam = EventManager.instance.CreateEventRegister<EventManager.EventParam>((int)StorageEvent.PACKT_COUNT_TAKE);
                         eventParam.event_param.param = packet;
                     }
                 }
@@ -3112,7 +3112,7 @@ public partial class WorldMap_FieldManager : MonoBehaviour {
             case MMO.WorldMap_SM_Protocol.SM_AWAREHOUSE_SKILLBOOK_KEEP: {
                     MMO.Receive_Awarehouse_SkillBook_Keep packet = _packet as MMO.Receive_Awarehouse_SkillBook_Keep;
                     if (packet != null) {
-                        EventManager.Event eventParam = EventManager.instance.CreateEventRegister<EventManager.EventParam>((int)FSMState.Inventory, (int)StorageEvent.PACKT_SKILLBOOK_KEEP);
+                        EventManager.Event eventParam = EventManager.instance.CreateEventRegister<EventManager.EventParam>((int)StorageEvent.PACKT_SKILLBOOK_KEEP);
                         eventParam.event_param.param = packet;
                     }
                 }
@@ -3122,7 +3122,7 @@ public partial class WorldMap_FieldManager : MonoBehaviour {
             case MMO.WorldMap_SM_Protocol.SM_AWAREHOUSE_SKILLBOOK_TAKE: {
                     MMO.Receive_Awarehouse_SkillBook_Take packet = _packet as MMO.Receive_Awarehouse_SkillBook_Take;
                     if (packet != null) {
-                        EventManager.Event eventParam = EventManager.instance.CreateEventRegister<EventManager.EventParam>((int)FSMState.Inventory, (int)StorageEvent.PACKT_SKILLBOOK_TAKE);
+                        EventManager.Event eventParam = EventManager.instance.CreateEventRegister<EventManager.EventParam>((int)StorageEvent.PACKT_SKILLBOOK_TAKE);
                         eventParam.event_param.param = packet;
                     }
                 }

@@ -1,6 +1,6 @@
 /// <summary>
 /// Event keys named WorldinfoEventType by the screens that use them.
-/// Numbers as in EventManager.Keys.cs.
+/// The mail's and the field's hero replies as WorldMapLobby raises them.
 /// </summary>
 public enum WorldinfoEventType
 {
@@ -9,7 +9,7 @@ public enum WorldinfoEventType
     POST_READ = 212,
     POST_SEND_MESSAGE = 214,
     POST_RECEIVE = 210,
-    MAIN_BLUEARROW_REFRESH = 457,
-    SHOW_CHAR_NAME_CHANGE_POPUP = 458,
-    UPDATE_BATTLE_PORWER = 459,
+    MAIN_BLUEARROW_REFRESH = 11,    // NoticeManager's Currnet_UpgradeClass, under EventManager.eEvent.NOTICE (19)
+    SHOW_CHAR_NAME_CHANGE_POPUP = (int)UI_Common.CommonEvent.NameChangeSuccess,    // 192, which UI_PopupNameChange hears
+    UPDATE_BATTLE_PORWER = 33,    // under EventManager.Event.InGame (11)
 }

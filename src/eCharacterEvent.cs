@@ -1,9 +1,9 @@
 /// <summary>
 /// Event sub keys of the player character, under eEventKind.Character.
-/// Numbers as in EventManager.Keys.cs; words that file lacks are numbered from 2001.
+/// Numbers as InGameManager's (main EventManager.Event.InGame, sub InGameManager.InGameEvent).
 /// </summary>
 public enum eCharacterEvent
 {
-    Damage = 2039,
-    Death = 2040,
+    Damage = 8,    // InGameManager.InGameEvent.PlayerBeHit
+    Death = 6,    // InGameManager.InGameEvent.PlayerDie
 }

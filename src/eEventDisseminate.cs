@@ -5,5 +5,5 @@
 public enum eEventDisseminate
 {
     Group = 2049,
-    Popup = 2050,
+    Popup = 90,    // UI_GuildManager.GuildEvent.MMO_Guild_Approval_Exist_Info
 }

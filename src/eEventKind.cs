@@ -1,8 +1,8 @@
 /// <summary>
 /// Event main keys named eEventKind by the player states.
-/// Numbers as in EventManager.Keys.cs; words that file lacks are numbered from 2001.
+/// Numbers as InGameManager's (main EventManager.Event.InGame, sub InGameManager.InGameEvent).
 /// </summary>
 public enum eEventKind
 {
-    Character = 2038,
+    Character = 11,    // EventManager.Event.InGame
 }

@@ -6,7 +6,7 @@ public static class eEventType
 {
     public const int WINDOW = 5;    // the guild screen (EventManager.eEventLocalObject.GuildManager): only its tabs and icons name it
     public const int RESET_UI_TEMP_COUNT = 607;
-    public const int Account_UI_Visible = 608;
+    public const int Account_UI_Visible = EventManager.eEvent.NOTICE;    // the red dots' (NoticeManager)
     public const int GuildStrengthManagement = (int)EventManager.eEventIndexer.UI3_GuildStrengthManagementPanel;    // the guild strength panels hear the panel's manager under its key
     // The common popups and tooltips listen under the main key that CommonMethod sends them on.
     public const int EVENT_UI_COMMON = EventManager.EventType.TOOLTIP;
