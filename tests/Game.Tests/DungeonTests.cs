@@ -117,6 +117,8 @@ namespace Game.Tests
         {
             using Player p = Player.ToLobby("7223", "Tow7223");
             Enter(p, 2, "TowerOfOrdeal");
+            // The floor info shows the floor to start on the manager's InitMain (its Cmd_Init); its start button raises Cmd_Start.
+            Assert.True(p.Until(() => p.Do("show UI Root/TowerOfOrdeal").Contains("LabelFloorTitle \"Tower of ordeal1")));
             p.Do("click UI Root/TowerOfOrdeal/ButtonOrdealStart");
             Assert.True(p.Until(() => p.Scene == "Ordeal_1" && InGameManager.instance != null, 15000));
             Assert.Equal(1001, Main.stageId);
@@ -149,6 +151,27 @@ namespace Game.Tests
             Assert.True(p.Until(() => Progress("Day7224").WeekStage.ContainsValue((uint)stage)));
         }
     
+        // The daily dungeons' stage buttons (their second stage cleared): a cleared stage's button raises the manager's ClickedStageButton,
+        // whose Init marks it selected, and the start starts it.
+        [Fact]
+        public void ADailyDungeonsStageButtonSelectsTheStageToStart()
+        {
+            using Player p = Player.ToLobby("7237", "Day7237");
+            lock (Server.Gate)
+            {
+                Progress("Day7237").WeekStage[1] = 2012;
+                Progress("Day7237").WeekStage[2] = 2002;
+            }
+            Enter(p, 5, "WayOfAsceticism");
+            const string W = "UI Root/WayOfAsceticism/";
+            Assert.True(p.Until(() => p.Active(W + "Stage2/Selected") && p.Active(W + "Stage1/Cleared")));
+            p.Do("click " + W + "Stage1");
+            Assert.True(p.Until(() => p.Active(W + "Stage1/Selected") && !p.Active(W + "Stage2/Selected")));
+            p.Do("click " + W + "PanelStageInfo/StartButton");
+            Assert.True(p.Until(() => p.Scene == "Week_1" && InGameManager.instance != null, 15000));
+            Assert.Equal(1, Main.stageId % 10);
+        }
+
         // Rules the contents rest on: a finish that names no started run is refused and counts nothing; the free-entry
         // reset gives the content asked for last its day's entries back and counts the reset.
         [Fact]
