@@ -11,6 +11,7 @@ namespace Game.Tests
         const string CouponPopup = "UI_Common/Popup_TitleTwoButton/Frame/SpriteFrame/";
         const string Slot = "UI_WorldMap/UI/Common/Left/UI_WorldQuest/ScrollView/Template(Clone)";
         const string Info = "UI_WorldMap/UI/Common/Center/UI_WorldQuest_Info";
+        const string Episode = "UI_WorldMap/UI/Common/Center/Episode_Step/Frame/Border";
 
         [Fact]
         public void TheStoryQuestIsListedHandedInFromItsInfoAndTheNextOnesGradeChanged()
@@ -30,6 +31,9 @@ namespace Game.Tests
             p.Do("click " + Slot, "wait 5", "click " + Slot + "/Normal/btn_info");
             Assert.True(p.Until(() => p.Do("show " + Slot).Contains("lbl_title \"On the road\"")));
             Assert.Contains(1001, quests.ReceivedQuestInfo.questDoneList.Select(q => q.tableId));
+            // Its hand-in raises its episode's step (Episode_Action_List 101, step 1 of 3): the banner ticks the first slot.
+            Assert.True(p.Until(() => p.Do("show " + Episode).Contains("lbl_scenario_text \"Met the guide\"")));
+            Assert.True(p.Until(() => p.Active(Episode + "/Step/0/Episode_Slot(Clone)/spt_check")));
             // The quest's grade-1 gold (MMO_Quest), added by the server to the hero's gold.
             Assert.True(p.Until(() => GameServer.State.HeroByName("Quester").Goods[(int)WealthType.Gold] == NetworkData.UserInfo.instance.GetGoods(WealthType.Gold)),
                 GameServer.State.HeroByName("Quester").Goods[(int)WealthType.Gold] + " " + NetworkData.UserInfo.instance.GetGoods(WealthType.Gold));
@@ -37,6 +41,7 @@ namespace Game.Tests
             // The next, "Report back", is the guide's second talk: taken up and met there by the slot's touch, handed in.
             p.Do("wait 30", "click " + Slot, "wait 10", "click " + Slot, "wait 5", "click " + Slot + "/Normal/btn_info");
             Assert.True(p.Until(() => p.Do("show " + Slot).Contains("lbl_title \"Into the hollow\"")));
+            Assert.True(p.Until(() => p.Do("show " + Episode).Contains("lbl_scenario_text \"Reported back\"")));
 
             // The next quest's info (opened from its slot once the game has settled) changes its grade from C up to B (for the
             // table's gold).
