@@ -271,7 +271,7 @@ namespace Game.Tests
         [Fact]
         public void APortalInReachShowsWhereItLeadsUntilTheHeroWalksAway()
         {
-            using Player p = Player.ToLobby("7180", "Seer");
+            using Player p = Player.ToLobby("7190", "Seer");
             const string Tag = "UI_WorldMap/UI/Camera/WorldMap_ObjectTag(Clone)";
             p.Do("wait 10", "stick 0 -1 20", "wait 25");
             Assert.True(p.Until(() => p.Active(Tag)));
