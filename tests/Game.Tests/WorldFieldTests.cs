@@ -265,28 +265,6 @@ namespace Game.Tests
             }
         }
 
-        // Jobs 7, 9, 52: a portal in reach (10 m) and in the camera's view shows the name of where it leads under the world
-        // map UI's camera (World_Portal's target row's NAME_TAG); walking away takes the tag off. The town's dungeon portal,
-        // then the guild lobby's way back to town.
-        [Fact]
-        public void APortalInReachShowsWhereItLeadsUntilTheHeroWalksAway()
-        {
-            using Player p = Player.ToLobby("7190", "Seer");
-            const string Tag = "UI_WorldMap/UI/Camera/WorldMap_ObjectTag(Clone)";
-            p.Do("wait 10", "stick 0 -1 20", "wait 25");
-            Assert.True(p.Until(() => p.Active(Tag)));
-            Assert.Contains("WorldMap_ObjectTag(Clone) \"Orc Den\"", p.Do("show UI_WorldMap/UI/Camera"));
-            p.Do("stick 1 0 60", "wait 70");
-            Assert.Null(GameObject.Find(Tag));
-
-            p.Do("click LobbyUI/Btn_GoToGuildLobby");
-            Assert.True(p.Until(() => p.Scene == "Level_GuildLobby_A" && WorldMapLobby.instance?.GetLocalPlayerController() != null, 20000));
-            p.Do("wait 30", "stick 0 -1 20", "wait 25");
-            Assert.True(p.Until(() => p.Active(Tag)));
-            Assert.Single(GameObject.Find("UI_WorldMap/UI/Camera").GetComponentsInChildren<UILabel>());
-            Assert.Contains("WorldMap_ObjectTag(Clone) \"Town\"", p.Do("show UI_WorldMap/UI/Camera"));
-        }
-
         // Job 15: two blows kill the wolf beside the entry; its panel shows its HP fall to 0, the drop panel its
         // EXP and item, and the hero's EXP grows by the wolf's; then a dodge.
         [Fact]
@@ -549,6 +527,28 @@ namespace Game.Tests
                 Assert.Contains("spt_Item_Icon sprite=icon_box_01", p.Do("wait 10", "click UI_WorldMap/UI/Lobby/UI_Shortcut_MMO/Frame/btn_Gacha", "wait 10",
                     "show UI_WorldMap/UI/Common/Top_Right/GachaInventory/Frame/ItemList/Item_02"));
             }
+        }
+
+        // Jobs 7, 9, 52: a portal in reach (10 m) and in the camera's view shows the name of where it leads under the world
+        // map UI's camera (World_Portal's target row's NAME_TAG); walking away takes the tag off. The town's dungeon portal,
+        // then the guild lobby's way back to town.
+        [Fact]
+        public void APortalInReachShowsWhereItLeadsUntilTheHeroWalksAway()
+        {
+            using Player p = Player.ToLobby("7190", "Seer");
+            const string Tag = "UI_WorldMap/UI/Camera/WorldMap_ObjectTag(Clone)";
+            p.Do("wait 10", "stick 0 -1 20", "wait 25");
+            Assert.True(p.Until(() => p.Active(Tag)));
+            Assert.Contains("WorldMap_ObjectTag(Clone) \"Orc Den\"", p.Do("show UI_WorldMap/UI/Camera"));
+            p.Do("stick 1 0 60", "wait 70");
+            Assert.Null(GameObject.Find(Tag));
+
+            p.Do("click LobbyUI/Btn_GoToGuildLobby");
+            Assert.True(p.Until(() => p.Scene == "Level_GuildLobby_A" && WorldMapLobby.instance?.GetLocalPlayerController() != null, 20000));
+            p.Do("wait 30", "stick 0 -1 20", "wait 25");
+            Assert.True(p.Until(() => p.Active(Tag)));
+            Assert.Single(GameObject.Find("UI_WorldMap/UI/Camera").GetComponentsInChildren<UILabel>());
+            Assert.Contains("WorldMap_ObjectTag(Clone) \"Town\"", p.Do("show UI_WorldMap/UI/Camera"));
         }
     }
 }
