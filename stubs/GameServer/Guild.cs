@@ -76,6 +76,13 @@ namespace GameServer
             return hero.Part<GuildMember>();
         }
 
+        /// <summary>Tells the guild's master and sub-leaders online (those who approve) whether applications wait (the guild screen's mark).</summary>
+        static void ApprovalExists(GuildRecord g)
+        {
+            foreach (Hero m in g.Members.Where(m => Of(m).Grade != 0))
+                State.SessionOf(m)?.Send(WorldMap_SM_Protocol.SM_GUILD_MEMBER_APPROVAL_EXISTINFO, w => w.Bool(g.Applicants.Count > 0));
+        }
+
         public void Register(Router router)
         {
             Chat.GuildMembers = h => Of(h).Guild?.Members.Where(m => m != h) ?? Enumerable.Empty<Hero>();
@@ -112,10 +119,12 @@ namespace GameServer
             {
                 string name = r.WCounted();
                 string[] types = { r.WCounted(), r.WCounted(), r.WCounted() };
-                r.U32();
+                uint rank = r.U32();
                 r.U32();
                 uint level = r.U32(), min = r.U32(), max = r.U32(), from = r.U32();
+                // The options' rank (0: any) keeps the guilds whose place by exp (1: the most) is within it.
                 List<GuildRecord> found = Guilds.Where(g => (string.IsNullOrEmpty(name) || g.Name.Contains(name))
+                    && (rank == 0 || Guilds.Count(o => o.Exp > g.Exp) < rank)
                     && types.Contains(g.JoinType) && g.Level >= level && g.Members.Count >= min && g.Members.Count <= max)
                     .Skip((int)from).Take(10).ToList();
                 s.Send(WorldMap_SM_Protocol.SM_GUILD_SEARCH, w =>
@@ -199,6 +208,7 @@ namespace GameServer
                     w.U64((ulong)g.Id).WCounted(g.JoinType);
                     GuildInfo(w, g);
                 });
+                ApprovalExists(g);
             });
             router.On(WorldMap_CM_Protocol.CM_GUILD_MEMBER_APPROVAL_MYINFO_DELETE, (s, r) =>
             {
@@ -286,6 +296,8 @@ namespace GameServer
                     return;
                 Join(g, h, 0);
                 s.Send(WorldMap_SM_Protocol.SM_GUILD_MEMBER_APPROVAL, w => MemberInfo(w, g, h));
+                if (g.Applicants.Count == 0)
+                    ApprovalExists(g);
                 Session joined = State.SessionOf(h);
                 if (joined != null)
                     HeroGuildInfo(joined, h);
@@ -298,6 +310,8 @@ namespace GameServer
                     return;
                 g.Applicants.RemoveAll(a => a.Id == id);
                 s.Send(WorldMap_SM_Protocol.SM_GUILD_MEMBER_NOT_APPROVAL, w => w.U64((ulong)id));
+                if (g.Applicants.Count == 0)
+                    ApprovalExists(g);
             });
             // Promote (entitle) to sub-leader, demote (dismiss) to member, hand over (authority) the leadership.
             router.On(WorldMap_CM_Protocol.CM_GUILD_ENTITLE, (s, r) => Grade(s, (long)r.U64(), 1, WorldMap_SM_Protocol.SM_GUILD_ENTITLE));
