@@ -1,5 +1,8 @@
+using System;
 using System.Linq;
+using System.Net.Sockets;
 using GameServer;
+using MMO;
 using Xunit;
 
 namespace Game.Tests
@@ -62,7 +65,31 @@ namespace Game.Tests
                 Assert.Equal(new[] { "Moe" }, shut.Members.ConvertAll(h => h.Name));
         }
 
-        // Jobs 41-42: the create panel's join type (approval, "M"): an applicant waits; the master rejects him from the applicant tab.
+        // Job 41's search options (the search panel's option button): a minimum of members above the guild's drops it from the list.
+        [Fact]
+        public void APlayerNarrowsTheGuildSearchByItsOptions()
+        {
+            using Player p = Player.ToLobby("7262", "Uma");
+            lock (Server.Gate)
+            {
+                Hero ned = new Hero { Id = State.NextId(), Name = "Ned", Class = 10101001, Level = 2 };
+                GuildRecord owls = new GuildRecord { Id = State.NextId(), Name = "Owls", Master = ned };
+                owls.Members.Add(ned);
+                Guild.Guilds.Add(owls);
+            }
+            p.Do("click " + Menu, "wait 10", "click " + GuildSlot);
+            Assert.True(p.Until(() => p.Active(Screen + "/Tabs/GuildSearch")));
+            string row = Screen + "/GuildSearch/Scroll/Scroll View/GuildScrollItemInGuildSearch(Clone)";
+            p.Do("click " + Screen + "/Tabs/GuildSearch", "wait 5", "type " + Screen + "/GuildSearch/Input Owls", "click " + Screen + "/GuildSearch/SearchButton");
+            Assert.True(p.Until(() => p.Do("show " + row).Contains("LabelName \"Owls\"")));
+            p.Do("click " + Screen + "/GuildSearch/SearchOptionButton", "wait 5", "click " + Screen + "/SearchOption/Min/PlusButton", "wait 5");
+            Assert.Contains("LabelValue \"2\"", p.Do("show " + Screen + "/SearchOption/Min"));
+            p.Do("click " + Screen + "/SearchOption/CloseButton", "wait 5", "click " + Screen + "/GuildSearch/SearchButton");
+            Assert.True(p.Until(() => !p.Active(row)));
+        }
+
+        // Jobs 41-42: the create panel's join type (approval, "M"): an applicant (another player's game) waits, the master's screen marks
+        // it; the master rejects him from the applicant tab, and the mark goes.
         [Fact]
         public void AMasterMakesAGuildThatTakesApplicationsAndRejectsOne()
         {
@@ -75,19 +102,18 @@ namespace Game.Tests
             p.Do("click " + Screen + "/CreateGuild/CreateButton");
             Assert.True(p.Until(() => GuildData.IsGuild()));
             GuildRecord cranes;
-            Hero jo = new Hero { Id = State.NextId(), Name = "Jo", Class = 10101001, Level = 2 };
             lock (Server.Gate)
-            {
                 cranes = Guild.Guilds.Find(g => g.Name == "Cranes");
-                Assert.Equal("M", cranes.JoinType);
-                State.Heroes[jo.Id] = jo;
-                cranes.Applicants.Add(jo);
-            }
-            p.Do("click " + Screen + "/Tabs/MyGuild", "wait 10", "click " + Screen + "/MyGuildJoined/GuildInfo/Buttons/GuildManagementButton", "wait 5", "click " + Screen + "/Management/JoinTab");
+            Assert.Equal("M", cranes.JoinType);
+            using TcpClient jo = PartyTests.Join(p, SocialTests.OtherHero("Jo"));
+            PartyTests.Send(jo, WorldMap_CM_Protocol.CM_GUILD_MEMBER_REGIST, BitConverter.GetBytes(cranes.Id));
+            Assert.True(p.Until(() => p.Active(Screen + "/MyGuildJoined/GuildInfo/Buttons/GuildManagementButton/SpriteDirty")));
+            p.Do("click " + Screen + "/MyGuildJoined/GuildInfo/Buttons/GuildManagementButton", "wait 5", "click " + Screen + "/Management/JoinTab");
             string applicant = Screen + "/Management/ScrollViewJoinApplied/GuildScrollItemGuildMember(Clone)";
             Assert.True(p.Until(() => p.Active(applicant)));
+            Assert.True(p.Active(Screen + "/Management/GuildApplicationButton/SpriteDirty"));
             p.Do("click " + applicant + "/SpriteFrame/RejectJoinButton");
-            Assert.True(p.Until(() => !p.Active(applicant)));
+            Assert.True(p.Until(() => !p.Active(applicant) && !p.Active(Screen + "/Management/GuildApplicationButton/SpriteDirty")));
             lock (Server.Gate)
                 Assert.Empty(cranes.Applicants);
         }

@@ -14,7 +14,7 @@ namespace Game.Tests
         const string Panel = "UI_WorldMap/UI/Common/Top_Left/UI_Party/Frame";
 
         /// <summary>The other player, in the lobby by a world connection of its own (its check-in and lobby info).</summary>
-        static TcpClient Join(Player p, Hero other)
+        internal static TcpClient Join(Player p, Hero other)
         {
             lock (Server.Gate)
                 Login.ExpectCheckIn(Channel.World, other.Account, s => s.Hero = other);
@@ -28,7 +28,7 @@ namespace Game.Tests
             return tcp;
         }
 
-        static void Send(TcpClient tcp, WorldMap_CM_Protocol id, byte[] body)
+        internal static void Send(TcpClient tcp, WorldMap_CM_Protocol id, byte[] body)
         {
             tcp.GetStream().Write(MmoPacketTests.Frame((WorldMap_SM_Protocol)id, body));
         }
