@@ -31,7 +31,7 @@ public class CharacterManager : MonoBehaviour
     public List<CharacterInfo> lst_character;
 
     public string current_character;
-    public string swap_character = "";    // empty, as the engine's serializer leaves it, when no second fighter comes
+    public string swap_character;
 	public string shinmu_before;
 	public string shinmu;
 	public string start_character;

@@ -204,11 +204,14 @@ namespace UnityEngine
             FillEmptyLists(target);
         }
 
-        // The engine gives a script's serialized list or array field that its scene or prefab sets to nothing an empty one.
+        // The engine gives a script's serialized list or array field that its scene or prefab sets to nothing an empty one,
+        // and a serialized string an empty string.
         internal static void FillEmptyLists(object target)
         {
             foreach (FieldInfo f in FieldsOf(target.GetType()))
-                if (!IsStandIn(f.DeclaringType) && f.GetValue(target) == null && (f.FieldType.IsArray || f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>)))
+                if (!IsStandIn(f.DeclaringType) && f.GetValue(target) == null && f.FieldType == typeof(string))
+                    f.SetValue(target, string.Empty);
+                else if (!IsStandIn(f.DeclaringType) && f.GetValue(target) == null && (f.FieldType.IsArray || f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>)))
                     f.SetValue(target, f.FieldType.IsArray ? Array.CreateInstance(f.FieldType.GetElementType(), 0) : Activator.CreateInstance(f.FieldType));
         }
 
