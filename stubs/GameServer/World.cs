@@ -64,8 +64,8 @@ namespace GameServer
         public const float SectorRange = 30f;
         const uint MonsterObjectBase = 900000;
 
-        /// <summary>The field clients (checked in to a field scene), and their heroes.</summary>
-        public static readonly HashSet<Session> FieldSessions = new HashSet<Session>();
+        /// <summary>The field clients (checked in to a field scene), and their heroes, with the scene each entered.</summary>
+        public static readonly Dictionary<Session, int> FieldSessions = new Dictionary<Session, int>();
         /// <summary>The lobby clients (their lobby's info answered), with the scene and channel whose other clients were shown their hero.</summary>
         static readonly Dictionary<Session, (int Scene, int Channel)> s_LobbySessions = new Dictionary<Session, (int Scene, int Channel)>();
         /// <summary>The field monsters by object id, made on the first entry of a field scene.</summary>
@@ -82,7 +82,7 @@ namespace GameServer
             router.On(WorldMap_CM_Protocol.LOBBY_CM_MAP_PORTALWARP, LobbyPortalWarp);
             router.On(WorldMap_CM_Protocol.FIELD_CM_POTAL_WARP, FieldPortalWarp);
             router.On(WorldMap_CM_Protocol.FIELD_CM_PORTAL_RETURNTOTOWN, (s, r) => WarpToTown(s, WorldMap_SM_Protocol.FIELD_SM_REGION_WARP));
-            router.On(WorldMap_CM_Protocol.CM_MAP_DUNGEON_LEAVE_PORTALWARP, (s, r) => WarpToTown(s, FieldSessions.Contains(s) ? WorldMap_SM_Protocol.FIELD_SM_REGION_WARP : WorldMap_SM_Protocol.LOBBY_SM_REGION_WARP));
+            router.On(WorldMap_CM_Protocol.CM_MAP_DUNGEON_LEAVE_PORTALWARP, (s, r) => WarpToTown(s, FieldSessions.ContainsKey(s) ? WorldMap_SM_Protocol.FIELD_SM_REGION_WARP : WorldMap_SM_Protocol.LOBBY_SM_REGION_WARP));
             router.On(WorldMap_CM_Protocol.FIELD_CM_MOVE_START, (s, r) => FieldMove(s, r, WorldMap_SM_Protocol.FIELD_SM_MOVE_START));
             router.On(WorldMap_CM_Protocol.FIELD_CM_UPDATE_POSITION, (s, r) => FieldMove(s, r, WorldMap_SM_Protocol.FIELD_SM_UPDATE_POSITION));
             router.On(WorldMap_CM_Protocol.FIELD_CM_MOVE_END, (s, r) => FieldMove(s, r, WorldMap_SM_Protocol.FIELD_SM_MOVE_END));
@@ -117,7 +117,7 @@ namespace GameServer
 
         public static bool InField(Session s)
         {
-            return FieldSessions.Contains(s);
+            return FieldSessions.ContainsKey(s);
         }
 
         /// <summary>The other clients of the hero's lobby channel or of its field scene.</summary>
@@ -493,7 +493,7 @@ namespace GameServer
             if (h == null)
                 return;
             Place p = h.Part<Place>();
-            FieldSessions.Add(s);
+            FieldSessions[s] = p.Scene;
             p.Seen.Clear();
             p.PaidRevivals = 0;
             if (p.Dead || p.Hp <= 0)
@@ -710,11 +710,12 @@ namespace GameServer
             s.Send(WorldMap_SM_Protocol.SM_USEOBJECT_CANCEL, w => w.U32(ObjectId(s.Hero)).U32(g.ObjectId));
         }
 
-        static void LeaveField(Session s)
+        public static void LeaveField(Session s)
         {
-            if (!FieldSessions.Remove(s) || s.Hero == null)
+            // The field's other heroes are those of the scene it entered: a warp has already moved its place.
+            if (!FieldSessions.Remove(s, out int scene) || s.Hero == null)
                 return;
-            foreach (Session o in Neighbours(s))
+            foreach (Session o in FieldSessions.Where(e => e.Value == scene && e.Key.Hero != null && e.Key.Hero != s.Hero).Select(e => e.Key))
                 o.Send(WorldMap_SM_Protocol.FIELD_SM_SECTOR_REMOBJECT, w => w.U32(ObjectId(s.Hero)));
         }
 
