@@ -122,6 +122,12 @@ namespace GameServer
                 hero.Exp = part.Exp.GetValueOrDefault(cls);
                 hero.Class = cls;
             }
+            // A sign-in's select loads the town, where the lobby info places the hero: he stands at its start.
+            if (!change)
+            {
+                Place place = hero.Part<Place>();
+                (place.Region, place.Scene, hero.X, hero.Z) = (World.TownRegion, World.TownScene, World.TownX, World.TownZ);
+            }
             Login.ExpectCheckIn(Channel.World, hero.Account, joined => LobbyCheckedIn(joined, hero));
             s.Send(WorldMap_SM_Protocol.SM_HERO_CHARACTER_CHANGE, p => p.SockAddr(Server.Address, Server.PortOf(hero.Account, Channel.World)));
         }
