@@ -183,10 +183,9 @@ namespace GameServer
         }
 
         // Leaving a lobby or field server: the hero is no longer in the world on this connection (a channel change's
-        // client keeps it: it is ended, and the client's next scene joins again); the lobby's or field's other clients lose it.
+        // client keeps it: it is ended, and the client's next scene joins again); the lobby's other clients lose it.
         static void CheckOut(Session s, PacketReader r)
         {
-            World.LeaveField(s);
             World.LeaveLobby(s);
             if (s.Hero != null && s.Hero.Part<Place>().ChannelChange)
             {

@@ -64,8 +64,8 @@ namespace GameServer
         public const float SectorRange = 30f;
         const uint MonsterObjectBase = 900000;
 
-        /// <summary>The field clients (checked in to a field scene), and their heroes, with the scene each entered.</summary>
-        public static readonly Dictionary<Session, int> FieldSessions = new Dictionary<Session, int>();
+        /// <summary>The field clients (checked in to a field scene), with the scene each entered and its hero.</summary>
+        public static readonly Dictionary<Session, (int Scene, Hero Hero)> FieldSessions = new Dictionary<Session, (int Scene, Hero Hero)>();
         /// <summary>The lobby clients (their lobby's info answered), with the scene and channel whose other clients were shown their hero.</summary>
         static readonly Dictionary<Session, (int Scene, int Channel)> s_LobbySessions = new Dictionary<Session, (int Scene, int Channel)>();
         /// <summary>The field monsters by object id, made on the first entry of a field scene.</summary>
@@ -493,7 +493,7 @@ namespace GameServer
             if (h == null)
                 return;
             Place p = h.Part<Place>();
-            FieldSessions[s] = p.Scene;
+            FieldSessions[s] = (p.Scene, h);
             p.Seen.Clear();
             p.PaidRevivals = 0;
             if (p.Dead || p.Hp <= 0)
@@ -710,13 +710,13 @@ namespace GameServer
             s.Send(WorldMap_SM_Protocol.SM_USEOBJECT_CANCEL, w => w.U32(ObjectId(s.Hero)).U32(g.ObjectId));
         }
 
-        public static void LeaveField(Session s)
+        static void LeaveField(Session s)
         {
-            // The field's other heroes are those of the scene it entered: a warp has already moved its place.
-            if (!FieldSessions.Remove(s, out int scene) || s.Hero == null)
+            // The hero and scene it entered: a check-out has already let go of its hero, a warp moved its place.
+            if (!FieldSessions.Remove(s, out (int Scene, Hero Hero) at))
                 return;
-            foreach (Session o in FieldSessions.Where(e => e.Value == scene && e.Key.Hero != null && e.Key.Hero != s.Hero).Select(e => e.Key))
-                o.Send(WorldMap_SM_Protocol.FIELD_SM_SECTOR_REMOBJECT, w => w.U32(ObjectId(s.Hero)));
+            foreach (Session o in FieldSessions.Where(e => e.Value.Scene == at.Scene && e.Key.Hero != null && e.Key.Hero != at.Hero).Select(e => e.Key))
+                o.Send(WorldMap_SM_Protocol.FIELD_SM_SECTOR_REMOBJECT, w => w.U32(ObjectId(at.Hero)));
         }
 
         /// <summary>The monsters of a field scene: one at each spawn point of World_MapRP (monster, position) for the scene; its HP, attack, EXP, gold and drop from its World_Monster row (columns the client does not read).</summary>
