@@ -213,20 +213,27 @@ namespace GameServer
                 foreach (Session m in Sessions(p).Where(m => m.Hero != s.Hero))
                     m.Send(WorldMap_SM_Protocol.SM_PARTY_HELP, w => w.U64((ulong)s.Hero.Id));
             });
-            // Move to a member: the member's place comes back as its member info (region), which the client moves by.
+            // Move to a member (the summon's popup sends it too): one move ticket (MaterialItem 57001001, which the client's
+            // popup names) is spent and a region warp takes the hero to the member's place.
             foreach (WorldMap_CM_Protocol id in new[] { WorldMap_CM_Protocol.LOBBY_CM_PARTY_MOVETO_MEMBER, WorldMap_CM_Protocol.FIELD_CM_PARTY_MOVETO_MEMBER })
                 router.On(id, (s, r) =>
                 {
                     long key = (long)r.U64();
                     Hero h = Of(s.Hero).Party?.Members.FirstOrDefault(m => m.Id == key);
-                    if (h == null)
+                    Bag bag = Items.BagOf(s.Hero);
+                    if (h == null || bag.Count(World.MoveTicket) < 1)
+                    {
+                        s.Send(WorldMap_SM_Protocol.SM_ERROR, w => w.U32(r.Id).U16(1));
                         return;
+                    }
+                    int left = bag.AddCount(World.MoveTicket, -1);
+                    s.Send(World.InField(s) ? WorldMap_SM_Protocol.FIELD_SM_ITEM_COUNTCHANGED : WorldMap_SM_Protocol.LOBBY_SM_ITEM_COUNTCHANGED, w => w.U32(World.MoveTicket).I32(-1).U32((uint)left));
                     s.Hero.Part<Place>().Region = h.Part<Place>().Region;
                     s.Hero.Part<Place>().Scene = h.Part<Place>().Scene;
                     s.Hero.X = h.X;
                     s.Hero.Y = h.Y;
                     s.Hero.Z = h.Z;
-                    s.Send(WorldMap_SM_Protocol.SM_PARTY_MEMBERINFO, w => MemberInfo(w, h));
+                    World.SendRegionWarp(s, World.InField(s) ? WorldMap_SM_Protocol.FIELD_SM_REGION_WARP : WorldMap_SM_Protocol.LOBBY_SM_REGION_WARP, 0);
                 });
 
             // The party board.

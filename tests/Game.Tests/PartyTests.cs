@@ -134,11 +134,15 @@ namespace Game.Tests
             // The panel's update went on past the post button's state: a member's leave button shows.
             Assert.True(p.Until(() => p.Active(Panel + "/Party_Info/Button_Group/Start/btn_party_exile")));
 
-            // Move to Dag (his row's menu, the teleport's cost popup): the server puts Pia at his place.
+            // Move to Dag (his row's menu, the teleport's cost popup): for a move ticket the server warps Pia to his place, where the
+            // town's entry puts her hero.
             p.Do("click " + Panel + "/Party_Info/Party_0/Object", "click " + Panel + "/Party_Info/Party_0/Move");
             Assert.True(p.Until(() => p.Active("UI_Common/Popup_TwoButton_Cost/Frame/ConfirmButton")));
             p.Do("click UI_Common/Popup_TwoButton_Cost/Frame/ConfirmButton");
-            Assert.True(p.Until(() => { lock (Server.Gate) return Hero("Pia").X == 33; }));
+            Assert.True(p.Until(() => WorldMapLobby.instance?.GetLocalPlayerController()?.transform.position.x == 33f, 20000));
+            Assert.Equal(4, GameItem.instance.GetItemCount(ProductType.MaterialItem, (int)World.MoveTicket));
+            p.Do("click " + Panel + "/Tab_Button/btn_party");
+            Assert.True(p.Until(() => p.Active(Panel + "/Party_Info/Party_0/Object")));
 
             // Summon the party (the call button, its popup's accept): Dag's game hears Pia's call.
             p.Do("click " + Panel + "/Party_Info/Party_0/Object", "click " + Panel + "/Party_Info/Party_0/Call");
