@@ -202,6 +202,29 @@ namespace Game.Tests
             Assert.True(p.Until(() => p.Scene == "Level_Field_A", 20000));
         }
 
+        // Job 52: the leader enters the party dungeon first (the town's indun portal, World_Portal 5); the member's alarm shows
+        // its raid popup, and its sign board's entry takes her in after him.
+        [Fact]
+        public void AMemberEntersThePartyDungeonAfterTheLeader()
+        {
+            using Player p = Player.ToLobby("7482", "Vea");
+            Hero rex = SocialTests.OtherHero("Rex");
+            using TcpClient tcp = Join(p, rex);
+            Send(tcp, WorldMap_CM_Protocol.LOBBY_CM_PARTY_INVITE_INSERVER, BitConverter.GetBytes(Party.ObjectId(Hero("Vea"))));
+            Assert.True(p.Until(() => p.Active("UI_WorldMap/UI/Common/Top_Left/UI_Party/JoinParty/Member")));
+            p.Do("click UI_WorldMap/UI/Common/Top_Left/UI_Party/JoinParty/Member/btn_Accept");
+            Assert.True(p.Until(() => { lock (Server.Gate) return Hero("Vea").Part<PartyMember>().Party?.Master == rex; }));
+
+            Send(tcp, WorldMap_CM_Protocol.LOBBY_CM_MAP_PORTALWARP, BitConverter.GetBytes(5));
+            const string Alarm = "UI_WorldMap/UI/Common/PartyMove_Alarm/Popup";
+            Assert.True(p.Until(() => p.Active(Alarm + "/raid")));
+            Assert.Contains("lb_dungeon_name \"Orc Den\"", p.Do("show " + Alarm + "/raid"));
+            p.Do("click " + Alarm + "/action/btn_alarm");
+            Assert.True(p.Until(() => p.Active("UI_WorldMap/UI/Common/RaidDungeon_SignBoard/Obj_Board/Button/btn_open")));
+            p.Do("click UI_WorldMap/UI/Common/RaidDungeon_SignBoard/Obj_Board/Button/btn_open");
+            Assert.True(p.Until(() => p.Scene == "Level_Indun_A", 20000));
+        }
+
         [Fact]
         public void ALeaderInTheFieldSeesAMemberJoinHerPostAndStillLeadsHimBackInTown()
         {
