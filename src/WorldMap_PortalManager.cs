@@ -238,6 +238,9 @@ public class WorldMap_PortalManager : MonoBehaviour
 
         WorldMap_Area.SaveWorldMapAreaIndex(_tableDataSceneInfo.regionCode, GetOutPortalPosition(_portalIndex));
         WorldMap_Area.SaveWorldMapSceneNumber(_tableDataSceneInfo.reference_id);
+        // The guild lobby is the lobby to go back to (the guild war screen's back), as the region warp there sets it.
+        if (_tableDataSceneInfo.sceneType == (int)E_SceneType.GUILDLOBBY)
+            UserInfo.instance.beforeLobbyName = "Level_GuildLobby_A";
 
         // The flag passed is true for every scene type except FIELD and RAIDDUNGEON.
         WorldMap_PacketManager.instance.ChangeWorldMapScene(_tableDataSceneInfo.sceneType != (int)E_SceneType.FIELD && _tableDataSceneInfo.sceneType != (int)E_SceneType.RAIDDUNGEON);

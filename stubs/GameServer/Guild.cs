@@ -508,6 +508,10 @@ namespace GameServer
                     return;
                 GuildWar.Tick(g);
                 s.Send(WorldMap_SM_Protocol.SM_GUILD_WAR_PARTICIPATION_INFO, w => WarInfo(w, g));
+                // A war member's game takes the reply to the war's screen (UI_GuildWarData finds him in it): he leaves the guild
+                // lobby, whose packets reach him again after his next lobby info.
+                if (g.WarMembers.Contains(s.Hero))
+                    World.LeaveLobby(s);
             });
             // The towers set for the war's defence (slot, type, unit id), kept as sent.
             router.On(WorldMap_CM_Protocol.CM_GUILD_WAR_TOWER_SETTING, (s, r) =>

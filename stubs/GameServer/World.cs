@@ -120,13 +120,13 @@ namespace GameServer
             return FieldSessions.ContainsKey(s);
         }
 
-        /// <summary>The other clients of the hero's lobby channel or of its field scene.</summary>
+        /// <summary>The other clients of the hero's lobby channel (those in the lobby: its info answered, not left) or of its field scene.</summary>
         public static IEnumerable<Session> Neighbours(Session s)
         {
             Place p = s.Hero.Part<Place>();
             bool field = InField(s);
             return Server.Sessions(Channel.World).Where(o => o != s && o.Hero != null && InField(o) == field
-                && o.Hero.Part<Place>().Scene == p.Scene && (field || o.Hero.Part<Place>().Channel == p.Channel));
+                && o.Hero.Part<Place>().Scene == p.Scene && (field || o.Hero.Part<Place>().Channel == p.Channel && s_LobbySessions.ContainsKey(o)));
         }
 
         // ---- Lobby ----

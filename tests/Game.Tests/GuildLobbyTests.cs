@@ -111,7 +111,7 @@ namespace Game.Tests
                 romans.Members.Add(cae);
                 cae.Part<GameServer.GuildMember>().Guild = romans;
                 Guild.Guilds.Add(romans);
-                long start = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 6;
+                long start = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 12;
                 foreach ((GuildRecord g, GuildRecord o) in new[] { (gauls, romans), (romans, gauls) })
                 {
                     (g.Opponent, g.WarState, g.WarStart, g.WarEnd) = (o, 5, start, start + 3600);
@@ -123,6 +123,11 @@ namespace Game.Tests
             p.Do("wait 30", "click UI_WorldMap/UI/Lobby/UI_Shortcut_MMO/Frame/btn_GuildWar");
             Assert.True(p.Until(() => p.Scene == "GuildSetting" && p.Active(War + "PanelStatus"), 15000));
             Assert.Contains("\"Romans\"", p.Do("show " + War + "PanelStatus/EnemyGuild"));
+            // The screen's back leads to the guild lobby (entered by the town's portal), its hero there, and its war button back.
+            p.Do("click UI Root/Buttons/btn_Back");
+            Assert.True(p.Until(() => p.Scene == "Level_GuildLobby_A" && WorldMapLobby.instance?.GetLocalPlayerController() != null, 20000));
+            p.Do("wait 30", "click UI_WorldMap/UI/Lobby/UI_Shortcut_MMO/Frame/btn_GuildWar");
+            Assert.True(p.Until(() => p.Scene == "GuildSetting" && p.Active(War + "PanelStatus"), 15000));
 
             // Set up the towers (the master's own defence in the maintenance): random allocation, then save; the server keeps it.
             p.Do("click " + War + "PanelStatus/MyGuildEncampmentButton");
