@@ -64,8 +64,8 @@ namespace GameServer
         public const float SectorRange = 30f;
         const uint MonsterObjectBase = 900000;
 
-        /// <summary>The field clients (checked in to a field scene), and their heroes.</summary>
-        public static readonly HashSet<Session> FieldSessions = new HashSet<Session>();
+        /// <summary>The field clients (checked in to a field scene), with the scene each entered and its hero.</summary>
+        public static readonly Dictionary<Session, (int Scene, Hero Hero)> FieldSessions = new Dictionary<Session, (int Scene, Hero Hero)>();
         /// <summary>The lobby clients (their lobby's info answered), with the scene and channel whose other clients were shown their hero.</summary>
         static readonly Dictionary<Session, (int Scene, int Channel)> s_LobbySessions = new Dictionary<Session, (int Scene, int Channel)>();
         /// <summary>The field monsters by object id, made on the first entry of a field scene.</summary>
@@ -82,7 +82,7 @@ namespace GameServer
             router.On(WorldMap_CM_Protocol.LOBBY_CM_MAP_PORTALWARP, LobbyPortalWarp);
             router.On(WorldMap_CM_Protocol.FIELD_CM_POTAL_WARP, FieldPortalWarp);
             router.On(WorldMap_CM_Protocol.FIELD_CM_PORTAL_RETURNTOTOWN, (s, r) => WarpToTown(s, WorldMap_SM_Protocol.FIELD_SM_REGION_WARP));
-            router.On(WorldMap_CM_Protocol.CM_MAP_DUNGEON_LEAVE_PORTALWARP, (s, r) => WarpToTown(s, FieldSessions.Contains(s) ? WorldMap_SM_Protocol.FIELD_SM_REGION_WARP : WorldMap_SM_Protocol.LOBBY_SM_REGION_WARP));
+            router.On(WorldMap_CM_Protocol.CM_MAP_DUNGEON_LEAVE_PORTALWARP, (s, r) => WarpToTown(s, FieldSessions.ContainsKey(s) ? WorldMap_SM_Protocol.FIELD_SM_REGION_WARP : WorldMap_SM_Protocol.LOBBY_SM_REGION_WARP));
             router.On(WorldMap_CM_Protocol.FIELD_CM_MOVE_START, (s, r) => FieldMove(s, r, WorldMap_SM_Protocol.FIELD_SM_MOVE_START));
             router.On(WorldMap_CM_Protocol.FIELD_CM_UPDATE_POSITION, (s, r) => FieldMove(s, r, WorldMap_SM_Protocol.FIELD_SM_UPDATE_POSITION));
             router.On(WorldMap_CM_Protocol.FIELD_CM_MOVE_END, (s, r) => FieldMove(s, r, WorldMap_SM_Protocol.FIELD_SM_MOVE_END));
@@ -117,16 +117,16 @@ namespace GameServer
 
         public static bool InField(Session s)
         {
-            return FieldSessions.Contains(s);
+            return FieldSessions.ContainsKey(s);
         }
 
-        /// <summary>The other clients of the hero's lobby channel or of its field scene.</summary>
+        /// <summary>The other clients of the hero's lobby channel (those in the lobby: its info answered, not left) or of its field scene.</summary>
         public static IEnumerable<Session> Neighbours(Session s)
         {
             Place p = s.Hero.Part<Place>();
             bool field = InField(s);
             return Server.Sessions(Channel.World).Where(o => o != s && o.Hero != null && InField(o) == field
-                && o.Hero.Part<Place>().Scene == p.Scene && (field || o.Hero.Part<Place>().Channel == p.Channel));
+                && o.Hero.Part<Place>().Scene == p.Scene && (field || o.Hero.Part<Place>().Channel == p.Channel && s_LobbySessions.ContainsKey(o)));
         }
 
         // ---- Lobby ----
@@ -493,7 +493,7 @@ namespace GameServer
             if (h == null)
                 return;
             Place p = h.Part<Place>();
-            FieldSessions.Add(s);
+            FieldSessions[s] = (p.Scene, h);
             p.Seen.Clear();
             p.PaidRevivals = 0;
             if (p.Dead || p.Hp <= 0)
@@ -712,10 +712,11 @@ namespace GameServer
 
         static void LeaveField(Session s)
         {
-            if (!FieldSessions.Remove(s) || s.Hero == null)
+            // The hero and scene it entered: a check-out has already let go of its hero, a warp moved its place.
+            if (!FieldSessions.Remove(s, out (int Scene, Hero Hero) at))
                 return;
-            foreach (Session o in Neighbours(s))
-                o.Send(WorldMap_SM_Protocol.FIELD_SM_SECTOR_REMOBJECT, w => w.U32(ObjectId(s.Hero)));
+            foreach (Session o in FieldSessions.Where(e => e.Value.Scene == at.Scene && e.Key.Hero != null && e.Key.Hero != at.Hero).Select(e => e.Key))
+                o.Send(WorldMap_SM_Protocol.FIELD_SM_SECTOR_REMOBJECT, w => w.U32(ObjectId(at.Hero)));
         }
 
         /// <summary>The monsters of a field scene: one at each spawn point of World_MapRP (monster, position) for the scene; its HP, attack, EXP, gold and drop from its World_Monster row (columns the client does not read).</summary>

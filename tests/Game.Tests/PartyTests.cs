@@ -134,11 +134,15 @@ namespace Game.Tests
             // The panel's update went on past the post button's state: a member's leave button shows.
             Assert.True(p.Until(() => p.Active(Panel + "/Party_Info/Button_Group/Start/btn_party_exile")));
 
-            // Move to Dag (his row's menu, the teleport's cost popup): the server puts Pia at his place.
+            // Move to Dag (his row's menu, the teleport's cost popup): for a move ticket the server warps Pia to his place, where the
+            // town's entry puts her hero.
             p.Do("click " + Panel + "/Party_Info/Party_0/Object", "click " + Panel + "/Party_Info/Party_0/Move");
             Assert.True(p.Until(() => p.Active("UI_Common/Popup_TwoButton_Cost/Frame/ConfirmButton")));
             p.Do("click UI_Common/Popup_TwoButton_Cost/Frame/ConfirmButton");
-            Assert.True(p.Until(() => { lock (Server.Gate) return Hero("Pia").X == 33; }));
+            Assert.True(p.Until(() => WorldMapLobby.instance?.GetLocalPlayerController()?.transform.position.x == 33f, 20000));
+            Assert.Equal(4, GameItem.instance.GetItemCount(ProductType.MaterialItem, (int)World.MoveTicket));
+            p.Do("click " + Panel + "/Tab_Button/btn_party");
+            Assert.True(p.Until(() => p.Active(Panel + "/Party_Info/Party_0/Object")));
 
             // Summon the party (the call button, its popup's accept): Dag's game hears Pia's call.
             p.Do("click " + Panel + "/Party_Info/Party_0/Object", "click " + Panel + "/Party_Info/Party_0/Call");
@@ -196,6 +200,29 @@ namespace Game.Tests
             Assert.True(p.Until(() => p.Active("UI_WorldMap/UI/Common/PartyMove_AnswerBox/Frame/Action/Accept/spt_bg")));
             p.Do("click UI_WorldMap/UI/Common/PartyMove_AnswerBox/Frame/Action/Accept/spt_bg");
             Assert.True(p.Until(() => p.Scene == "Level_Field_A", 20000));
+        }
+
+        // Job 52: the leader enters the party dungeon first (the town's indun portal, World_Portal 5); the member's alarm shows
+        // its raid popup, and its sign board's entry takes her in after him.
+        [Fact]
+        public void AMemberEntersThePartyDungeonAfterTheLeader()
+        {
+            using Player p = Player.ToLobby("7482", "Vea");
+            Hero rex = SocialTests.OtherHero("Rex");
+            using TcpClient tcp = Join(p, rex);
+            Send(tcp, WorldMap_CM_Protocol.LOBBY_CM_PARTY_INVITE_INSERVER, BitConverter.GetBytes(Party.ObjectId(Hero("Vea"))));
+            Assert.True(p.Until(() => p.Active("UI_WorldMap/UI/Common/Top_Left/UI_Party/JoinParty/Member")));
+            p.Do("click UI_WorldMap/UI/Common/Top_Left/UI_Party/JoinParty/Member/btn_Accept");
+            Assert.True(p.Until(() => { lock (Server.Gate) return Hero("Vea").Part<PartyMember>().Party?.Master == rex; }));
+
+            Send(tcp, WorldMap_CM_Protocol.LOBBY_CM_MAP_PORTALWARP, BitConverter.GetBytes(5));
+            const string Alarm = "UI_WorldMap/UI/Common/PartyMove_Alarm/Popup";
+            Assert.True(p.Until(() => p.Active(Alarm + "/raid")));
+            Assert.Contains("lb_dungeon_name \"Orc Den\"", p.Do("show " + Alarm + "/raid"));
+            p.Do("click " + Alarm + "/action/btn_alarm");
+            Assert.True(p.Until(() => p.Active("UI_WorldMap/UI/Common/RaidDungeon_SignBoard/Obj_Board/Button/btn_open")));
+            p.Do("click UI_WorldMap/UI/Common/RaidDungeon_SignBoard/Obj_Board/Button/btn_open");
+            Assert.True(p.Until(() => p.Scene == "Level_Indun_A", 20000));
         }
 
         [Fact]
