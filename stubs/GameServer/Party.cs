@@ -303,14 +303,14 @@ namespace GameServer
                 m.Send(WorldMap_SM_Protocol.SM_PORTAL_PARTYMOVE_ASK, w => w.U32(ObjectId(master.Hero)).U32((uint)portalIndex).U32(0).U32(30));
         }
 
-        /// <summary>The answer to an invite: 1 (joined) puts the invited hero in the inviter's party (made if need be); a full party answers 2.</summary>
+        /// <summary>The answer to an invite: 1 (joined) puts the invited hero in the inviter's party (made if need be); one in a party already answers ERR_PARTY_ISPARTYUSER, a full party ERR_PARTY_FULLPARTY.</summary>
         static ushort Accept(Hero inviter, Hero invited, ushort reply, bool field)
         {
             if (reply != 1)
                 return reply;
             PartyRecord p = Of(inviter).Party;
             if (Of(invited).Party != null || (p != null && p.Members.Count >= MaxMembers))
-                return 2;
+                return (ushort)(Of(invited).Party != null ? E_ERR_PACKET.ERR_PARTY_ISPARTYUSER : E_ERR_PACKET.ERR_PARTY_FULLPARTY);
             if (p == null)
             {
                 p = New(inviter, field);

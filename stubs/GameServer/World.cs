@@ -231,7 +231,7 @@ namespace GameServer
             int id = r.I32();
             Dictionary<string, string> obj = Tables.Rows("BaseMapObject").FirstOrDefault(o => Tables.Int(o, "INDEX") == id);
             if (!WarpThroughPortal(s, Tables.Int(obj, "WORLD_POTAL_ID"), reply))
-                s.Send(WorldMap_SM_Protocol.SM_ERROR, w => w.U32((uint)(reply == WorldMap_SM_Protocol.LOBBY_SM_REGION_WARP ? WorldMap_CM_Protocol.LOBBY_CM_MAP_DIRECTMOVE : WorldMap_CM_Protocol.FIELD_CM_ACTION_DIRECTMOVE)).U16(1));
+                s.Send(WorldMap_SM_Protocol.SM_ERROR, w => w.U32((uint)(reply == WorldMap_SM_Protocol.LOBBY_SM_REGION_WARP ? WorldMap_CM_Protocol.LOBBY_CM_MAP_DIRECTMOVE : WorldMap_CM_Protocol.FIELD_CM_ACTION_DIRECTMOVE)).U16((int)E_ERR_PACKET.ERR_WARP_NOTVALIDDEST));
         }
 
         /// <summary>A region warp to where a World_Portal row leads: its target's scene, at its END_POS; false without the row.</summary>
@@ -340,7 +340,7 @@ namespace GameServer
             Bag bag = Items.BagOf(s.Hero);
             if (spawn == null || bag.Count(MoveTicket) < 1)
             {
-                s.Send(WorldMap_SM_Protocol.SM_ERROR, w => w.U32((uint)(reply == WorldMap_SM_Protocol.LOBBY_SM_REGION_WARP ? WorldMap_CM_Protocol.LOBBY_CM_MAP_RANDOMBOSS_MOVE : WorldMap_CM_Protocol.FIELD_CM_RANDOMBOSS_MOVE)).U16(1));
+                s.Send(WorldMap_SM_Protocol.SM_ERROR, w => w.U32((uint)(reply == WorldMap_SM_Protocol.LOBBY_SM_REGION_WARP ? WorldMap_CM_Protocol.LOBBY_CM_MAP_RANDOMBOSS_MOVE : WorldMap_CM_Protocol.FIELD_CM_RANDOMBOSS_MOVE)).U16((int)(spawn == null ? E_ERR_PACKET.ERR_RANDOMBOSS_NOTEXIST_TABLEDATA : E_ERR_PACKET.ERR_RANDOMBOSS_NOTENOUGH_ITEMCOUNT)));
                 return;
             }
             int left = bag.AddCount(MoveTicket, -1);
