@@ -28,7 +28,7 @@ namespace Game.Tests
                 GameServer.Hero hero = GameServer.State.HeroByName("Sage22");
                 GameServer.Growing g = GameServer.Growth.Of(hero);
                 Assert.Contains("LB_havePoint \"5/5\"", p.Do("show " + Points));
-                p.Do("click " + Points + "/Btn_ResetPoint", "wait 3");
+                Assert.Contains("You have spent no skill points to reset.", p.Do("click " + Points + "/Btn_ResetPoint", "wait 3", "show UI_Common/Tooltip"));
                 Assert.False(p.Active(Screen + "/PopupGroup/Panel_ResetPoint/Group_Popup"));
                 for (int level = 2; level <= 3; level++)
                 {
