@@ -94,7 +94,7 @@ namespace Game.Tests
             // There the ground holds the hero (no start-position correction goes) and the right panel counts down the raid's hour.
             string there = p.Do("wait 60", "show UI_WorldMap/UI/Common/Top_Right/PvPModeRight");
             Assert.DoesNotContain("CM_ADJUST_START_POSITION", there);
-            Assert.Contains("txt_MemberCount \"\\n00:5", there);
+            Assert.Contains("txt_MemberCount \"Time left\\n00:5", there);
         }
 
         [Fact]

@@ -198,7 +198,7 @@ namespace Game.Tests
                 p.Do("click UI_WorldMap/UI/NickNames/NickName(Clone)#2/Base/LabelNickName");
                 Assert.True(p.Until(() => p.Active(Simple)));
                 Assert.Contains("lbl_Name \"Seen\"", p.Do("show " + Simple));
-                Assert.Contains("lbl_Power \" : 300\"", p.Do("show " + Simple));
+                Assert.Contains("lbl_Power \"Power : 300\"", p.Do("show " + Simple));
 
                 p.Do("click " + Simple + "/btn_UserInfo");
                 Assert.True(p.Until(() => p.Do("show " + Detail).Contains("lb_char_name \"Seen\"")));
