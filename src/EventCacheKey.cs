@@ -4,5 +4,5 @@
 /// </summary>
 public enum EventCacheKey
 {
-    GLOBAL_ACTION = 2041,
+    GLOBAL_ACTION = EventManager.EventType.TOOLTIP,    // the user info popup's main key, as CommonMethod raises it
 }

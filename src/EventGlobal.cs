@@ -4,6 +4,6 @@
 /// </summary>
 public enum EventGlobal
 {
-    GE_POPUP_USER_INFO_OPEN = 2042,
-    GE_POPUP_USER_INFO_CLOSE = 2043,
+    GE_POPUP_USER_INFO_OPEN = UI_Common.CommonEvent.OpenPopup_UserInfo,
+    GE_POPUP_USER_INFO_CLOSE = UI_Common.CommonEvent.ClosePopup_UserInfo,
 }

@@ -34,7 +34,7 @@ public partial class EventManager
 
     public enum E_Type
     {
-        UI = 16,
+        UI = EventType.TOOLTIP,    // the option popup's main key: CommonMethod opens and closes it under EventType.TOOLTIP
     }
 
     public static class EventCategory
@@ -56,7 +56,7 @@ public partial class EventManager
 
     public static class EventGroup
     {
-        public const int Local = 207;
+        public const int Local = EventType.TOOLTIP;    // the select screen's results: UI_Common's CommonEvent ids (LOCAL_EVENT), under its main key
     }
 
     public enum EventHandlerID
@@ -149,7 +149,7 @@ public partial class EventManager
 
     public enum ID
     {
-        OPEN_EXCEPTION_TUTORIAL = 239,
+        OPEN_EXCEPTION_TUTORIAL = EventType.TOOLTIP_EXCEPTION,    // QuestGuideManager's key: CommonMethod raises the tutorial exception under it
     }
 
     // The back key in a stage (SupportManager.Exit): the stage's pause (its give-up choice), or with the result open its exit.
@@ -383,14 +383,15 @@ public partial class EventManager
         EVENTBOARD_TABLE_INFO = (int)UI_Common.CommonEvent.InitTableEventBoard,
         EVENTBOARD_UPDATE_INFO = (int)UI_Common.CommonEvent.UpdateInfoEventBoard,
         EVENTBOARD_UPDATE_SERVERINFO = (int)UI_Common.CommonEvent.ChangeInfoServerKill,
-        WINDOW_ACHIEVEMENT_CLOSE = 372,
-        WINDOW_ACHIEVEMENT_OPEN = 373,
-        WINDOW_COMBATPOWER_APPEAR = 374,
-        WINDOW_COMBATPOWER_CLOSE = 375,
+        // The achievement and combat power panels: the CommonEvent ids that CommonMethod sends under EventType.TOOLTIP.
+        WINDOW_ACHIEVEMENT_CLOSE = (int)UI_Common.CommonEvent.CloseAchievement,
+        WINDOW_ACHIEVEMENT_OPEN = (int)UI_Common.CommonEvent.OpenAchievement,
+        WINDOW_COMBATPOWER_APPEAR = (int)UI_Common.CommonEvent.OpenCombatPowerIncrease,
+        WINDOW_COMBATPOWER_CLOSE = (int)UI_Common.CommonEvent.CloseCombatPowerIncrease,
         WINDOW_NOTICE_CLOSE = 376,
-        WINDOW_NOTICE_CLOSE_1 = 377,
+        WINDOW_NOTICE_CLOSE_1 = (int)UI_Common.CommonEvent.CloseCenterNotice,    // the centre notice (CommonMethod's OPEN_/CLOSE_CENTER_NOTICE)
         WINDOW_NOTICE_OPEN = 378,
-        WINDOW_NOTICE_OPEN_1 = 379,
+        WINDOW_NOTICE_OPEN_1 = (int)UI_Common.CommonEvent.OpenCenterNotice,
         // The random boss panel's close and open: the CommonEvent ids that CommonMethod sends under EventType.TOOLTIP.
         WINDOW_RANDOMBOSS_CLOSE = (int)UI_Common.CommonEvent.CloseTooltip_RandomBossShow,
         WINDOW_RANDOMBOSS_OPEN = (int)UI_Common.CommonEvent.OpenTooltip_RandomBossShow,
@@ -408,7 +409,7 @@ public partial class EventManager
 
     public enum eEventLayerType
     {
-        Layer3 = 206,
+        Layer3 = EventType.TOOLTIP,    // the common popups' main key (defeat, combine result, level-up, item detail), as CommonMethod raises them
     }
 
     public static class eEventLocalObject
@@ -552,10 +553,10 @@ public partial class EventManager
     {
         public const int UI = 16;
         public const int AREA_NAME_POPUP_OPEN = 24;
-        public const int CLOSE_COMBINE_RESULT = 35;
-        public const int CLOSE_DEFEAT_POPUP = 36;
+        public const int CLOSE_COMBINE_RESULT = (int)UI_Common.CommonEvent.ClosePopup_CombineResult;
+        public const int CLOSE_DEFEAT_POPUP = (int)UI_Common.CommonEvent.ClosePopup_Defeat;
         public const int CLOSE_DETAILITEM_POPUP = 37;
-        public const int CLOSE_LEVELUP_POPUP = 40;
+        public const int CLOSE_LEVELUP_POPUP = (int)UI_Common.CommonEvent.ClosePopup_LevelUp;
         public const int Event = 3;    // the tooltips' main key (UI_Tooltip_TwoButton, _IconDesc, _Purple, _RandomBoss hear CommonEvent ids under it), which their senders (CommonMethod) name EventType.TOOLTIP
         public const int EVENT_GUILD = 5;    // the guild screen (eEventLocalObject.GuildManager), which the guild screen's other side names
         public const int Event_Info = 85;
@@ -565,10 +566,10 @@ public partial class EventManager
         public const int InGame_Play_AlphaCanvas = 198;
         public const int InGame_Play_Info = 199;
         public const int InGame_Result_TypeB = 200;
-        public const int OPEN_COMBINE_RESULT = 235;
-        public const int OPEN_DEFEAT_POPUP = 236;
+        public const int OPEN_COMBINE_RESULT = (int)UI_Common.CommonEvent.OpenPopup_CombineResult;
+        public const int OPEN_DEFEAT_POPUP = (int)UI_Common.CommonEvent.OpenPopup_Defeat;
         public const int OPEN_DETAILITEM_POPUP = 237;
-        public const int OPEN_LEVELUP_POPUP = 241;
+        public const int OPEN_LEVELUP_POPUP = (int)UI_Common.CommonEvent.OpenPopup_LevelUp;
         public const int PLAY_COUNT_CHANGE = 248;
         // The attendance, event and victory popups listen here for the tooltip events that open them.
         public const int UI_ACTIVE = EventType.TOOLTIP;
@@ -605,7 +606,7 @@ public partial class EventManager
     public static class eMajorEventDefine
     {
         public const int EMED_AUCTION_END_SUCCESS = 59;
-        public const int EMED_CHANGESTUFF = 60;
+        public const int EMED_CHANGESTUFF = EventGroup.Local;    // the select screen's change refusal (CommonEvent 67), heard under EventGroup.Local
         public const int EMED_SUCCESIS_ENTER_GUILDARREST = 61;
         public const int EMED_UPDATE_SHOP = 62;
     }

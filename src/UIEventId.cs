@@ -4,7 +4,7 @@
 /// </summary>
 public enum UIEventId
 {
-    OPEN_OPTION = 514,
-    CLOSE_OPTION = 515,
-    UPDATE_ACCOUNT_OPTION = 516,
+    OPEN_OPTION = UI_Common.CommonEvent.OpenOption,
+    CLOSE_OPTION = UI_Common.CommonEvent.CloseOption,
+    UPDATE_ACCOUNT_OPTION = UI_Common.CommonEvent.UpdateAccountOption,
 }

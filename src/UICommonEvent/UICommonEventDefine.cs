@@ -1,21 +1,21 @@
 namespace UICommonEvent
 {
     /// <summary>
-    /// Main key of the common popups' events.
+    /// Main key of the common popups' events: EventManager.EventType.TOOLTIP, which CommonMethod sends them under.
     /// </summary>
     public enum EventTypeDefine
     {
-        Popup = 903,
+        Popup = EventManager.EventType.TOOLTIP,
     }
 
     /// <summary>
-    /// Sub keys of the common popups' events. The level up popup keys carry the numbers of
-    /// EventManager.eEventType.OPEN_LEVELUP_POPUP / CLOSE_LEVELUP_POPUP (same word).
+    /// Sub keys of the common popups' events. The level up popup keys are the simple level-up
+    /// popup's CommonEvent ids, which CommonMethod raises (OPEN_/CLOSE_POPUP_LEVELUPSIMPLE).
     /// </summary>
     public enum EventNameDefine
     {
-        CloseLevelupPopup = 40,
-        OpenLevelupPopup = 241,
+        CloseLevelupPopup = UI_Common.CommonEvent.ClosePopup_LevelUp_Simple,
+        OpenLevelupPopup = UI_Common.CommonEvent.OpenPopup_LevelUp_Simple,
         OpenOneButtonPopup = 904,
         CloseOneButtonPopup = 905,
     }
