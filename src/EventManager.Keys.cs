@@ -56,7 +56,7 @@ public partial class EventManager
 
     public static class EventGroup
     {
-        public const int Local = EventType.TOOLTIP;    // the select screen's results: UI_Common's CommonEvent ids (LOCAL_EVENT), under its main key
+        public const int Local = 207;
     }
 
     public enum EventHandlerID
@@ -606,7 +606,7 @@ public partial class EventManager
     public static class eMajorEventDefine
     {
         public const int EMED_AUCTION_END_SUCCESS = 59;
-        public const int EMED_CHANGESTUFF = EventGroup.Local;    // the select screen's change refusal (CommonEvent 67), heard under EventGroup.Local
+        public const int EMED_CHANGESTUFF = EventGroup.Local;    // the select screen's change refusal (LOCAL_EVENT's 67): the main its listener hears
         public const int EMED_SUCCESIS_ENTER_GUILDARREST = 61;
         public const int EMED_UPDATE_SHOP = 62;
     }
