@@ -115,6 +115,12 @@ namespace GameServer
                 Refuse(s, r, E_ERR_PACKET.ERR_ACCOUNT_LOGIN_SELECTACCOUNTINFO_NOTEXISTS);
                 return;
             }
+            // A switch to the class already played is refused (the select screen's tooltip).
+            if (change && cls == hero.Class)
+            {
+                Refuse(s, r, E_ERR_PACKET.ERR_HERO_CHARACTER_CHANGE_SAMESTUFF);
+                return;
+            }
             if (cls != hero.Class)
             {
                 ClassExp part = hero.Part<ClassExp>();
