@@ -81,7 +81,10 @@ namespace Game.Tests
                 p.Do("click UI_WorldMap/UI/Common/Top_Right/btn_Menu", "wait 20", "click UI_WorldMap/UI/UI_MainCategory/Right/Step_Top/Frame/Slot/0/Top_12/btn_icon");
                 Assert.True(p.Until(() => p.Active(Player.SelectButton) && WorldMap_PacketManager.instance.isCharacterChangeSelect));
 
-                p.Do("click UI_CharacterSelect_Renewal/Page_SelectInfo/Btn_Archer", "click " + Player.SelectButton);
+                // The class played already: the server's refusal shows as the select screen's tooltip.
+                p.Do("click " + Player.SelectButton);
+                Assert.True(p.Until(() => p.Do("show UI_Common/Tooltip").Contains("You are playing this class already.")));
+                p.Do("wait 40", "click UI_CharacterSelect_Renewal/Page_SelectInfo/Btn_Archer", "click " + Player.SelectButton);
 
                 Assert.True(p.Until(() => p.Scene == Player.Lobby && NetworkData.UserInfo.instance.data.LeaderCharater == 10103001));
                 lock (GameServer.Server.Gate)

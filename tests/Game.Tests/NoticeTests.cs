@@ -59,6 +59,9 @@ namespace Game.Tests
             Assert.True(p.Until(() => p.Scene == "Level_Field_A" && WorldMap_FieldManager.instance.GetLocalPlayerController() != null, 20000));
             p.Do("wait 30", "click UI_WorldMap/UI/Common/Bottom_Right/UI_Buttons/Btn_ATTACK", "wait 40", "click UI_WorldMap/UI/Common/Bottom_Right/UI_Buttons/Btn_ATTACK");
             Assert.True(p.Until(() => p.Do("show UI_WorldMap/UI/Common/Top_Left/UI_UserInfo/Character").Contains("lbl_level \"2\"")));
+            // The level-up alarm opens UI_Common's simple level-up popup: the level reached, the status and skill points.
+            Assert.True(p.Until(() => p.Active("UI_Common/Popup_LevelUp_Simple")));
+            Assert.Contains("Label_Level \"2\"", p.Do("show UI_Common/Popup_LevelUp_Simple"));
 
             p.Do("click UI_WorldMap/UI/Common/Top_Right/Btn_Exit", "click UI_WorldMap/UI/Common/Top_Right/UI_SceneExit/Btn_Top");
             Assert.True(p.Until(() => p.Scene == Player.Lobby && p.Active(Notice), 20000));
