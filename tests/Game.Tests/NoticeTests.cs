@@ -46,6 +46,16 @@ namespace Game.Tests
             Assert.True(p.Until(() => p.Do("show SupportManager/UI_PVP(Clone)/Panel_Main").Contains("Value1 \"Guided\"")));
         }
 
+        // The red dots (NoticeManager): the achievements the lobby's quest info counts as reached mark the menu's achievements slot.
+        [Fact]
+        public void AReachedAchievementMarksTheMenusAchievementsSlotWithItsRedDot()
+        {
+            using Player p = Player.ToLobby("8260", "Dotted");
+            p.Do("click UI_WorldMap/UI/Common/Top_Right/btn_Menu", "wait 20");
+            Assert.True(p.Until(() => p.Active("UI_WorldMap/UI/UI_MainCategory/Left/Step_Top/Frame/Slot/0/Top_1/spt_dirty")));
+            Assert.Contains("lbl_title \"Achievements\"", p.Do("show UI_WorldMap/UI/UI_MainCategory/Left/Step_Top/Frame/Slot/0/Top_1"));
+        }
+
         [Fact]
         public void ALevelUpInTheFieldShowsTheProductNoticeWhichLeadsToTheShop()
         {
