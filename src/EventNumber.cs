@@ -10,8 +10,8 @@ public static class EventNumber
         CommonAnyButtonOpen = UI_Common.CommonEvent.OpenAnyButtons,
         CommonAnyButtonClose = UI_Common.CommonEvent.CloseAnyButtons,
         OnOffMakeNPCPush = UI_Common.CommonEvent.OnoffMakeNPCPush,
-        OpenCommonLog = 625,
-        CloseCommonLog = 626,
+        OpenCommonLog = UI_Common.CommonEvent.OpenLog,
+        CloseCommonLog = UI_Common.CommonEvent.CloseLog,
         // The input blocker's and the conversation's keys are the CommonEvent ids that CommonMethod and UI_Common send them.
         OpenControllInputLimitation = UI_Common.CommonEvent.OpenControllInputLimitation,
         CloseControllInputLimitation = UI_Common.CommonEvent.CloseControllInputLimitation,

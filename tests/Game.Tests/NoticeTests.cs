@@ -46,6 +46,16 @@ namespace Game.Tests
             Assert.True(p.Until(() => p.Do("show SupportManager/UI_PVP(Clone)/Panel_Main").Contains("Value1 \"Guided\"")));
         }
 
+        // The red dots (NoticeManager): the achievements the lobby's quest info counts as reached mark the menu's achievements slot.
+        [Fact]
+        public void AReachedAchievementMarksTheMenusAchievementsSlotWithItsRedDot()
+        {
+            using Player p = Player.ToLobby("8260", "Dotted");
+            p.Do("click UI_WorldMap/UI/Common/Top_Right/btn_Menu", "wait 20");
+            Assert.True(p.Until(() => p.Active("UI_WorldMap/UI/UI_MainCategory/Left/Step_Top/Frame/Slot/0/Top_1/spt_dirty")));
+            Assert.Contains("lbl_title \"Achievements\"", p.Do("show UI_WorldMap/UI/UI_MainCategory/Left/Step_Top/Frame/Slot/0/Top_1"));
+        }
+
         [Fact]
         public void ALevelUpInTheFieldShowsTheProductNoticeWhichLeadsToTheShop()
         {
@@ -59,6 +69,9 @@ namespace Game.Tests
             Assert.True(p.Until(() => p.Scene == "Level_Field_A" && WorldMap_FieldManager.instance.GetLocalPlayerController() != null, 20000));
             p.Do("wait 30", "click UI_WorldMap/UI/Common/Bottom_Right/UI_Buttons/Btn_ATTACK", "wait 40", "click UI_WorldMap/UI/Common/Bottom_Right/UI_Buttons/Btn_ATTACK");
             Assert.True(p.Until(() => p.Do("show UI_WorldMap/UI/Common/Top_Left/UI_UserInfo/Character").Contains("lbl_level \"2\"")));
+            // The level-up alarm opens UI_Common's simple level-up popup: the level reached, the status and skill points.
+            Assert.True(p.Until(() => p.Active("UI_Common/Popup_LevelUp_Simple")));
+            Assert.Contains("Label_Level \"2\"", p.Do("show UI_Common/Popup_LevelUp_Simple"));
 
             p.Do("click UI_WorldMap/UI/Common/Top_Right/Btn_Exit", "click UI_WorldMap/UI/Common/Top_Right/UI_SceneExit/Btn_Top");
             Assert.True(p.Until(() => p.Scene == Player.Lobby && p.Active(Notice), 20000));
