@@ -29,6 +29,8 @@ namespace GameServer
         public const float StrikeRange = 3f;
         /// <summary>A monster struck dead, by whom (the party dungeon's boss: Indun.cs).</summary>
         public static event Action<Session, FieldMonster> Killed;
+        /// <summary>A kill raised the hero's level; the level before it.</summary>
+        public static event Action<Session, int> LevelledUp;
 
         public void Register(Router router)
         {
@@ -287,6 +289,8 @@ namespace GameServer
             });
             Bead(s, m);
             Killed?.Invoke(s, m);
+            if (levelUp)
+                LevelledUp?.Invoke(s, level);
         }
 
         // A kill's bead: the kill adds a bead (grade 1, the yellow one) to the hero's bead row (FIELD_SM_ITEM_BEADINFO: the

@@ -49,6 +49,9 @@ namespace GameServer
             return g;
         }
 
+        /// <summary>The level that gains a title of BaseInfo_Title: its count (C8) where its first condition (C5) is a level-up, else 0.</summary>
+        static int TitleLevel(Dictionary<string, string> row) => Tables.Int(row, "C5") == (int)QuestTitleType.LEVELUP ? Tables.Int(row, "C8") : 0;
+
         /// <summary>The hero's skill points, those left and those spent (a level above 1 took one): the skill replies' "max", from which
         /// the client takes those left to show what a reset of all gives back.</summary>
         static uint AllSkillPoints(Growing g)
@@ -290,11 +293,12 @@ namespace GameServer
                 s.Send(WorldMap_SM_Protocol.SM_HERO_JOB_UPGRADABLE, w => w.U8(g.JobStep < top ? 1 : 0));
             });
 
-            // Titles: every row of BaseInfo_Title is the hero's; the worn one changes.
+            // Titles: every row of BaseInfo_Title is the hero's, but one whose first condition (C5) is a level-up
+            // (QuestTitleType.LEVELUP), gained at the level of its count (C8): the kill that reaches it pushes it; the worn one changes.
             router.On(WorldMap_CM_Protocol.CM_TITLE_INFO, (s, r) =>
             {
                 Growing g = Of(s.Hero);
-                List<int> titles = Tables.Rows("BaseInfo_Title").Select(x => Tables.Int(x, "C0")).ToList();
+                List<int> titles = Tables.Rows("BaseInfo_Title").Where(x => TitleLevel(x) <= s.Hero.Level).Select(x => Tables.Int(x, "C0")).ToList();
                 s.Send(WorldMap_SM_Protocol.SM_TITLE_INFO, w =>
                 {
                     w.U32(g.Title).U16(titles.Count);
@@ -303,6 +307,17 @@ namespace GameServer
                     w.U16(0);
                 });
             });
+            Combat.LevelledUp += (s, before) =>
+            {
+                List<int> gained = Tables.Rows("BaseInfo_Title").Where(x => TitleLevel(x) > before && TitleLevel(x) <= s.Hero.Level).Select(x => Tables.Int(x, "C0")).ToList();
+                if (gained.Count > 0)
+                    s.Send(WorldMap_SM_Protocol.SM_TITLE_GET_NOTIFY, w =>
+                    {
+                        w.U16(gained.Count);
+                        foreach (int t in gained)
+                            w.U32((uint)t);
+                    });
+            };
             router.On(WorldMap_CM_Protocol.CM_TITLE_CHANGE, (s, r) =>
             {
                 uint title = r.U32();

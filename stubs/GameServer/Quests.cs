@@ -63,6 +63,18 @@ namespace GameServer
             router.On(WorldMap_CM_Protocol.CM_ACHIEVEMENT_ALL_COMPLETE, AchievementAll);
             router.On(WorldMap_CM_Protocol.CM_TUTORIAL_SAVE, TutorialSave);
             Combat.Killed += MonsterKilled;
+            Combat.LevelledUp += (s, before) =>
+            {
+                // The level-up achievements (QUESTTYPE LEVELUP) that were short of their level: their count is the new level.
+                List<Dictionary<string, string>> grown = OpenAchievements(Of(s.Hero)).Where(x => IsLevelUp(x) && before < Tables.Int(x, "COUNT_CONDITION")).ToList();
+                if (grown.Count > 0)
+                    s.Send(WorldMap_SM_Protocol.SM_ACHIEVEMENT_CHANGE, w =>
+                    {
+                        w.U16(grown.Count);
+                        foreach (Dictionary<string, string> row in grown)
+                            w.U32((uint)Tables.Int(row, "QUESTID")).U32((uint)s.Hero.Level);
+                    });
+            };
         }
 
         public static QuestState Of(Hero hero)
@@ -384,7 +396,8 @@ namespace GameServer
             });
         }
 
-        // Achievements: every Achieve row whose quest before it is claimed (or that has none), counted as reached.
+        // Achievements: every Achieve row whose quest before it is claimed (or that has none), counted as reached, but a
+        // level-up one (QUESTTYPE LEVELUP), whose count is the hero's level.
         static void SendAchievementInfo(Session s)
         {
             QuestState q = Of(s.Hero);
@@ -393,12 +406,14 @@ namespace GameServer
             {
                 w.U16(open.Count);
                 foreach (Dictionary<string, string> row in open)
-                    w.U32((uint)Tables.Int(row, "QUESTID")).U32((uint)Tables.Int(row, "COUNT_CONDITION"));
+                    w.U32((uint)Tables.Int(row, "QUESTID")).U32((uint)(IsLevelUp(row) ? s.Hero.Level : Tables.Int(row, "COUNT_CONDITION")));
                 w.U16(q.AchievementsClaimed.Count);
                 foreach (uint id in q.AchievementsClaimed)
                     w.U32(id);
             });
         }
+
+        static bool IsLevelUp(Dictionary<string, string> row) => Tables.Int(row, "QUESTTYPE") == (int)QuestTitleType.LEVELUP;
 
         static List<Dictionary<string, string>> OpenAchievements(QuestState q)
         {
