@@ -57,7 +57,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ALevelUpInTheFieldShowsTheProductNoticeWhichLeadsToTheShop()
+        public void ALevelUpInTheFieldShowsItsAchievementTheTitlesRedDotAndTheProductNoticeWhichLeadsToTheShop()
         {
             using Player p = Player.ToLobby("8217", "Grown");
             const string Notice = "UI_WorldMap/UI/Lobby/UI_Shortcut_MMO/Frame/btn_ProductNotice";
@@ -72,6 +72,13 @@ namespace Game.Tests
             // The level-up alarm opens UI_Common's simple level-up popup: the level reached, the status and skill points.
             Assert.True(p.Until(() => p.Active("UI_Common/Popup_LevelUp_Simple")));
             Assert.Contains("Label_Level \"2\"", p.Do("show UI_Common/Popup_LevelUp_Simple"));
+            // Level 2 reaches an achievement and a title (Achieve 4003, BaseInfo_Title 9002), which the server pushes: past the
+            // skipped popup the achievement's panel names it, and the menu's titles row shows its red dot.
+            p.Do("click UI_Common/Popup_LevelUp_Simple/SpriteBG", "wait 20", "click UI_Common/Popup_LevelUp_Simple/SpriteBG");
+            Assert.True(p.Until(() => p.Do("show UI_Common/Panel_Achivement").Contains("LabelAchievement \"Achievement reached: Level two\"")));
+            p.Do("click UI_WorldMap/UI/Common/Top_Right/btn_Menu", "wait 20");
+            Assert.True(p.Active("UI_WorldMap/UI/UI_MainCategory/Left/Step_Top/Frame/Slot/0/Top_183/spt_dirty"));
+            p.Do("key Escape", "wait 10");
 
             p.Do("click UI_WorldMap/UI/Common/Top_Right/Btn_Exit", "click UI_WorldMap/UI/Common/Top_Right/UI_SceneExit/Btn_Top");
             Assert.True(p.Until(() => p.Scene == Player.Lobby && p.Active(Notice), 20000));
