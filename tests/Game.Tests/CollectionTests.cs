@@ -11,8 +11,10 @@ namespace Game.Tests
             using Player p = Player.ToLobby("8219", "Pager");
             const string Book = "SupportManager/UI_CollectionBook(Clone)";
             const string Wolf = Book + "/Monster/ScrollView/Grid/0";
-            p.Do("click UI_WorldMap/UI/Common/Top_Right/btn_Menu", "wait 20",
-                "click UI_WorldMap/UI/UI_MainCategory/Right/Step_Top/Frame/Slot/0/Top_6/btn_icon", "wait 40");
+            p.Do("click UI_WorldMap/UI/Common/Top_Right/btn_Menu", "wait 20");
+            // The pages held (MaterialItem's link to their Journal_Stat row) mark the menu's collection slot with its red dot.
+            Assert.True(p.Active("UI_WorldMap/UI/UI_MainCategory/Right/Step_Top/Frame/Slot/0/Top_6/spt_dirty"));
+            p.Do("click UI_WorldMap/UI/UI_MainCategory/Right/Step_Top/Frame/Slot/0/Top_6/btn_icon", "wait 40");
             // The first area's first sub-area opens with its monsters (the server's book info): the wolf, no page in yet.
             string wolf = p.Do("show " + Wolf);
             Assert.Contains("txt_Name \"Wolf (Wolf page)\"", wolf);
@@ -21,6 +23,7 @@ namespace Game.Tests
             // Its button registers the pages held (the bag's five), then, the level's three in, levels it up to its last level.
             p.Do("click " + Wolf + "/btn_LevelUp", "wait 30");
             Assert.Contains("txt_Value \"5/3\"", p.Do("show " + Wolf));
+            Assert.False(p.Active(Book + "/Area/ScrollView/Table/0/img_Dot"));
             p.Do("click " + Wolf + "/btn_LevelUp", "wait 30");
             Assert.Contains("txt_Level \"MAX\"", p.Do("show " + Wolf));
 
