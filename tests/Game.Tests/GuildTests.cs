@@ -108,6 +108,11 @@ namespace Game.Tests
             using TcpClient jo = PartyTests.Join(p, SocialTests.OtherHero("Jo"));
             PartyTests.Send(jo, WorldMap_CM_Protocol.CM_GUILD_MEMBER_REGIST, BitConverter.GetBytes(cranes.Id));
             Assert.True(p.Until(() => p.Active(Screen + "/MyGuildJoined/GuildInfo/Buttons/GuildManagementButton/SpriteDirty")));
+            // The menu's guild row shows the red dot too (SM_GUILD_MEMBER_APPROVAL_EXISTINFO, NoticeManager).
+            p.Do("click " + Screen + "/PanelGuildCommon/CloseButton", "wait 10", "click " + Menu, "wait 20");
+            Assert.True(p.Active(GuildSlot.Replace("btn_icon", "spt_dirty")));
+            p.Do("click " + GuildSlot);
+            Assert.True(p.Until(() => p.Active(Screen + "/MyGuildJoined/GuildInfo/Buttons/GuildManagementButton")));
             p.Do("click " + Screen + "/MyGuildJoined/GuildInfo/Buttons/GuildManagementButton", "wait 5", "click " + Screen + "/Management/JoinTab");
             string applicant = Screen + "/Management/ScrollViewJoinApplied/GuildScrollItemGuildMember(Clone)";
             Assert.True(p.Until(() => p.Active(applicant)));
