@@ -252,7 +252,7 @@ namespace GameServer
         }
 
         // A dead monster: FIELD_SM_DIE to the field, its reward (its World_Monster EXP and GOLD, its DROP_ITEM as one
-        // count item) to the attacker, whose EXP and gold grow by it; EXP that reaches the level's end (LevelUpEXP_Character:
+        // count item, kept in the bag: FIELD_SM_ITEM_COUNTCHANGED) to the attacker, whose EXP and gold grow by it; EXP that reaches the level's end (LevelUpEXP_Character:
         // column L<n> is what level n needs, the total counted from 0) raises the level, told to the field first
         // (FIELD_SM_HERO_LEVELUP), then in the reward.
         static void Die(Session s, FieldMonster m)
@@ -285,6 +285,11 @@ namespace GameServer
                     w.U16(0);
                 w.U16(0);
             });
+            if (item > 0)
+            {
+                int count = Items.BagOf(h).AddCount((uint)item, 1);
+                s.Send(WorldMap_SM_Protocol.FIELD_SM_ITEM_COUNTCHANGED, w => w.U32((uint)item).I32(1).U32((uint)count));
+            }
             Bead(s, m);
             Killed?.Invoke(s, m);
         }

@@ -35,6 +35,13 @@ namespace Game.Tests
             // Claimed again: the server's refusal in its text.
             p.Do("click " + Book + "/MainGift/btn_Gift");
             Assert.True(p.Until(() => p.Do("show UI_Common/Tooltip").Contains("You have received this reward already.")));
+
+            // A wolf's page picked up in the field marks the menu's collection slot again.
+            p.Do("click " + Book + "/Top/btn_Close", "wait 10", "click LobbyUI/Btn_GoToField");
+            Assert.True(p.Until(() => p.Scene == "Level_Field_A" && WorldMap_FieldManager.instance.GetLocalPlayerController() != null, 20000));
+            const string Attack = "click UI_WorldMap/UI/Common/Bottom_Right/UI_Buttons/Btn_ATTACK";
+            p.Do("wait 30", Attack, "wait 40", Attack, "wait 60", "click UI_WorldMap/UI/Common/Top_Right/btn_Menu", "wait 20");
+            Assert.True(p.Until(() => p.Active("UI_WorldMap/UI/UI_MainCategory/Right/Step_Top/Frame/Slot/0/Top_6/spt_dirty")));
         }
     }
 }

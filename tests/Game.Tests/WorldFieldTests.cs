@@ -283,7 +283,7 @@ namespace Game.Tests
                 string screen = p.Do("show UI_WorldMap/UI/Field");
                 Assert.Contains("LabelHP \"0/20\"", screen);
                 Assert.Contains("EXP +40", screen);
-                Assert.Contains("spt_ItemIcon sprite=icon_sword", screen);
+                Assert.Contains("spt_ItemIcon sprite=icon_page", screen);
                 Assert.Equal(40, ServerHero("Slayer").Exp);
                 // Its gold comes with a system notice.
                 Assert.True(p.Until(() => p.Do("show UI_Common/Panel_SystemNotice").Contains("LabelNotice1 \"You got 15 gold.\"")));
