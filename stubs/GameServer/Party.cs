@@ -223,7 +223,7 @@ namespace GameServer
                     Bag bag = Items.BagOf(s.Hero);
                     if (h == null || bag.Count(World.MoveTicket) < 1)
                     {
-                        s.Send(WorldMap_SM_Protocol.SM_ERROR, w => w.U32(r.Id).U16(1));
+                        s.Send(WorldMap_SM_Protocol.SM_ERROR, w => w.U32(r.Id).U16((int)(h == null ? E_ERR_PACKET.ERR_PARTY_ISNOTMEMBER : E_ERR_PACKET.ERR_PARTY_NOTENOUGH_COSTITEMCOUNT)));
                         return;
                     }
                     int left = bag.AddCount(World.MoveTicket, -1);

@@ -33,6 +33,17 @@ namespace Game.Tests
             tcp.GetStream().Write(MmoPacketTests.Frame((WorldMap_SM_Protocol)id, body));
         }
 
+        /// <summary>The other player joins and invites the player's hero, who accepts from the invite box: the other leads the party.</summary>
+        static TcpClient InvitedBy(Player p, Hero leader, string name)
+        {
+            TcpClient tcp = Join(p, leader);
+            Send(tcp, WorldMap_CM_Protocol.LOBBY_CM_PARTY_INVITE_INSERVER, BitConverter.GetBytes(Party.ObjectId(Hero(name))));
+            Assert.True(p.Until(() => p.Active("UI_WorldMap/UI/Common/Top_Left/UI_Party/JoinParty/Member")));
+            p.Do("click UI_WorldMap/UI/Common/Top_Left/UI_Party/JoinParty/Member/btn_Accept");
+            Assert.True(p.Until(() => { lock (Server.Gate) return Hero(name).Part<PartyMember>().Party?.Master == leader; }));
+            return tcp;
+        }
+
         static Hero Hero(string name)
         {
             lock (Server.Gate)
@@ -186,11 +197,7 @@ namespace Game.Tests
             using Player p = Player.ToLobby("7259", "Ola");
             // Ned, the other player, invites Ola; she accepts: Ned leads the party.
             Hero ned = SocialTests.OtherHero("Ned");
-            using TcpClient tcp = Join(p, ned);
-            Send(tcp, WorldMap_CM_Protocol.LOBBY_CM_PARTY_INVITE_INSERVER, BitConverter.GetBytes(Party.ObjectId(Hero("Ola"))));
-            Assert.True(p.Until(() => p.Active("UI_WorldMap/UI/Common/Top_Left/UI_Party/JoinParty/Member")));
-            p.Do("click UI_WorldMap/UI/Common/Top_Left/UI_Party/JoinParty/Member/btn_Accept");
-            Assert.True(p.Until(() => { lock (Server.Gate) return Hero("Ola").Part<PartyMember>().Party?.Master == ned; }));
+            using TcpClient tcp = InvitedBy(p, ned, "Ola");
 
             // Ned takes the town's field portal (the lobby's map 2): Ola's game shows the party move alarm; its button opens the
             // answer box, whose accept takes her through the same portal to the field.
@@ -209,11 +216,7 @@ namespace Game.Tests
         {
             using Player p = Player.ToLobby("7482", "Vea");
             Hero rex = SocialTests.OtherHero("Rex");
-            using TcpClient tcp = Join(p, rex);
-            Send(tcp, WorldMap_CM_Protocol.LOBBY_CM_PARTY_INVITE_INSERVER, BitConverter.GetBytes(Party.ObjectId(Hero("Vea"))));
-            Assert.True(p.Until(() => p.Active("UI_WorldMap/UI/Common/Top_Left/UI_Party/JoinParty/Member")));
-            p.Do("click UI_WorldMap/UI/Common/Top_Left/UI_Party/JoinParty/Member/btn_Accept");
-            Assert.True(p.Until(() => { lock (Server.Gate) return Hero("Vea").Part<PartyMember>().Party?.Master == rex; }));
+            using TcpClient tcp = InvitedBy(p, rex, "Vea");
 
             Send(tcp, WorldMap_CM_Protocol.LOBBY_CM_MAP_PORTALWARP, BitConverter.GetBytes(5));
             const string Alarm = "UI_WorldMap/UI/Common/PartyMove_Alarm/Popup";
