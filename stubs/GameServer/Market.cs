@@ -1,4 +1,4 @@
-// Stand-in for the game server's player market (auction house): items (stackable ones, by item id and count) put up for crystals, searched by item or seller, bought, taken back, relisted, and the seller's takings settled.
+// Stand-in for the game server's player market (auction house): items (stackable ones, by item id and count, taken from the seller's bag) put up for crystals, searched by item or seller, bought, taken back, relisted, and the seller's takings settled.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -62,14 +62,29 @@ namespace GameServer
             ushort qty = r.U16();
             r.Bool();
             uint price = r.U32();
-            if (s.Hero == null || qty == 0 || price == 0)
+            // A stack (no db index) must be in the bag: the listed count leaves it.
+            if (s.Hero == null || qty == 0 || price == 0 || dbIndex == 0 && Items.BagOf(s.Hero).Count(item) < qty)
             {
                 Error(s, WorldMap_CM_Protocol.CM_AUCTION_REGISTER, E_ERR_PACKET.ERR_AUCTION_REGISTER_EXCEPTION);
                 return;
             }
             Listing l = new Listing { Idx = (ulong)State.NextId(), Seller = s.Hero, ItemId = item, Qty = qty, Price = price, Expire = Now + Life };
             Listings.Add(l);
+            CountChanged(s, item, -qty);
             s.Send(WorldMap_SM_Protocol.SM_AUCTION_REGISTER, w => w.U64(l.Idx).U64(dbIndex).U32(item).U16(qty));
+        }
+
+        // A stack's count in the hero's bag changes, and its game is told the new count (the field's or the lobby's packet);
+        // equipment and skill books come by db index, with item 0, and the client moves them itself.
+        static void CountChanged(Session s, uint item, int delta)
+        {
+            if (item == 0)
+                return;
+            int left = Items.BagOf(s.Hero).AddCount(item, delta);
+            if (World.InField(s))
+                s.Send(WorldMap_SM_Protocol.FIELD_SM_ITEM_COUNTCHANGED, w => w.U32(item).I32(delta).U32((uint)left));
+            else
+                Items.SendCountChanged(s, item, delta, left);
         }
 
         static Listing Mine(Session s, ulong idx)
@@ -98,6 +113,7 @@ namespace GameServer
                 return;
             }
             Listings.Remove(l);
+            CountChanged(s, l.ItemId, l.Qty);
             s.Send(WorldMap_SM_Protocol.SM_AUCTION_UNREGISTER, w => w.U64(l.Idx).Zeros(79).U32(l.ItemId).U16(l.Qty).Zeros(19));
         }
 
@@ -170,8 +186,9 @@ namespace GameServer
             }
             h.Goods[Money] = h.Goods[Money] - l.Price;
             l.Buyer = h;
-            // The goods first: the market's top shows them when the reply comes.
+            // The goods and the stack first: the market's top shows them when the reply comes.
             Wealth(s, h);
+            CountChanged(s, l.ItemId, l.Qty);
             s.Send(WorldMap_SM_Protocol.SM_AUCTION_BUY, w => w.U64(l.Idx).Zeros(79).U32(l.ItemId).U16(l.Qty).Zeros(19));
         }
 

@@ -6,8 +6,8 @@ namespace Game.Tests
 {
     /// <summary>
     /// Market (job 35), from the start: the main menu's market row opens the market; an item of the bag is put up for sale from
-    /// the sell tab, relisted when it expired and taken back; the buy tab's first category's item kind finds another player's listing, bought from its
-    /// item popup for crystals; put up again and bought by that player, the settle tab's row pays its price.
+    /// the sell tab (its stack leaves the bag, and comes back when taken back), relisted when it expired and taken back; the buy tab's first category's item kind finds another player's listing, bought from its
+    /// item popup for crystals (the stack comes into the bag); put up again and bought by that player, the settle tab's row pays its price.
     /// </summary>
     public class MarketTests
     {
@@ -35,7 +35,10 @@ namespace Game.Tests
             bo.Do("click " + Market + "/Popups/RegisterPopup/EnterButton");
             Assert.True(bo.Until(() => bo.Do("show " + Found).Contains("txt_Cost \"200\"")));
             lock (GameServer.Server.Gate)
+            {
                 Assert.Contains(GameServer.Market.Listings, l => l.Seller == me && l.ItemId == 51000003 && l.Qty == 5 && l.Price == 200);
+                Assert.Equal(0, GameServer.Items.BagOf(me).Count(51000003));
+            }
 
             // Expired (its life, GAMESERVER_MARKET_LISTING_LIFE, passed), the listing's popup offers the relist: listed again.
             ulong now = (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
@@ -51,6 +54,8 @@ namespace Game.Tests
             bo.Do("click " + Market + "/Popups/SubPopup/Buttons/Complete", "click " + Found + "/Sell/btn_SubButton", "wait 5", "click " + Market + "/Popups/SubPopup/Buttons/Button2");
             Assert.True(bo.Until(() => { lock (GameServer.Server.Gate) return !GameServer.Market.Listings.Exists(l => l.Seller == me); }));
             Assert.True(bo.Until(() => !bo.Active(Found)));
+            lock (GameServer.Server.Gate)
+                Assert.Equal(5, GameServer.Items.BagOf(me).Count(51000003));
 
             bo.Do("wait 20", "click " + Market + "/Top/Tabs/Buy", "wait 10");
             const string Kind = Market + "/Main/List/ListScrollView/UI_MarketLietItem(Clone)";
@@ -65,10 +70,13 @@ namespace Game.Tests
             Assert.True(bo.Until(() => bo.Do("show " + Market + "/Popups/SubPopup").Contains("Title \"Bought\"")));
             Assert.Equal(crystals - 30, me.Goods[50000002]);
             lock (GameServer.Server.Gate)
+            {
                 Assert.Contains(GameServer.Market.Listings, l => l.Seller == sella && l.Buyer == me);
+                Assert.Equal(7, GameServer.Items.BagOf(me).Count(51000003));
+            }
             Assert.True(bo.Until(() => bo.Do("show " + Market + "/Top/Dia").Contains("Label \"" + (crystals - 30).ToString("N0") + "\"")));
 
-            // Put up again, and bought by Sella (the server's side of her game); the settle tab's row settles it: the price comes in.
+            // Put up again (the bag's 7, the bought stack too), and bought by Sella (the server's side of her game); the settle tab's row settles it: the price comes in.
             bo.Do("click " + Market + "/Popups/SubPopup/Buttons/Complete", "click " + Market + "/Top/Tabs/Sell", "wait 10", "click " + Market + "/Main/Left/Sell/RegisterButton", "wait 5",
                 "click " + Market + "/InvenPopup/Tabs/Consume", "wait 5", "click " + Market + "/InvenPopup/ScrollView/ItemObjectSlot_Small(Clone)", "wait 5",
                 "click " + Market + "/Popups/ItemPopup/EtcPopup/MarketButtons/Register", "wait 5", "click " + Market + "/Popups/RegisterPopup/NumberPad/4",
@@ -78,8 +86,8 @@ namespace Game.Tests
                 GameServer.Market.Listings.Find(l => l.Seller == me).Buyer = sella;
             long before = me.Goods[50000002];
             bo.Do("wait 20", "click " + Market + "/Top/Tabs/Result", "wait 10", "click " + Found + "/Sold/btn_Sold", "wait 5", "click " + Market + "/Popups/ItemPopup/EtcPopup/MarketButtons/Sold");
-            Assert.True(bo.Until(() => bo.Do("show " + Market + "/Popups/SubPopup/Complete1").Contains("L0 \"200\"")));
-            Assert.Equal(before + 200, me.Goods[50000002]);
+            Assert.True(bo.Until(() => bo.Do("show " + Market + "/Popups/SubPopup/Complete1").Contains("L0 \"280\"")));
+            Assert.Equal(before + 280, me.Goods[50000002]);
         }
     }
 }
