@@ -298,10 +298,13 @@ public class UI_CharManagement : MonoBehaviour
                 popupState = UI_POPUP_STATE.ENCHANT;
                 break;
             case CHAR_MANAGEMENT_TAB.TRANSCENDENCE:
-                // The transcendence panel registers its own back handling.
+                // The select popup's open registers the tab too: the kind's open (UI_PanelTranscendence.OpenPopup) takes off
+                // two entries, the select popup's and this one, and registers its own back handling.
                 if (panel_transcendence != null)
                     panel_transcendence.OpenPopup(SelectedItem);
-                _isOpenUI = false;
+                if (panel_transcendence == null || panel_transcendence.transcendenceType != Transcendence_Type.SELECT)
+                    _isOpenUI = false;
+                popupState = UI_POPUP_STATE.TRANSCENDENCE;
                 break;
             case CHAR_MANAGEMENT_TAB.SELL_ITEM:
                 if (panel_SellItem != null)
@@ -355,6 +358,10 @@ public class UI_CharManagement : MonoBehaviour
                 break;
             case CHAR_MANAGEMENT_TAB.TRANSCENDENCE:
             case CHAR_MANAGEMENT_TAB.TRANSCENDENCE_RESULT:
+                // The result closes with its entry (its ClosePopup turns the escape key on again).
+                if (_tab == CHAR_MANAGEMENT_TAB.TRANSCENDENCE_RESULT && SupportManager.instance != null && SupportManager.instance.UI_POPUP_STACK.Count > 0
+                    && SupportManager.instance.UI_POPUP_STACK.Peek()._uiPopupState == UI_POPUP_STATE.TRANSCENDENCE_RESULT)
+                    SupportManager.instance.CloseUI(0);
                 if (panel_transcendence != null) panel_transcendence.CloseEvent();
                 break;
             case CHAR_MANAGEMENT_TAB.SELL_ITEM:
