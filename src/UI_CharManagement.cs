@@ -358,16 +358,21 @@ public class UI_CharManagement : MonoBehaviour
                 break;
             case CHAR_MANAGEMENT_TAB.TRANSCENDENCE:
             case CHAR_MANAGEMENT_TAB.TRANSCENDENCE_RESULT:
-                // The result closes with its entry (its ClosePopup turns the escape key on again).
-                if (_tab == CHAR_MANAGEMENT_TAB.TRANSCENDENCE_RESULT && SupportManager.instance != null && SupportManager.instance.UI_POPUP_STACK.Count > 0
-                    && SupportManager.instance.UI_POPUP_STACK.Peek()._uiPopupState == UI_POPUP_STATE.TRANSCENDENCE_RESULT)
-                    SupportManager.instance.CloseUI(0);
+                // The panel's entries (select popup, kind, result) go with it; the result's ClosePopup turns the escape key on again.
+                while (SupportManager.instance != null && SupportManager.instance.UI_POPUP_STACK.Count > 0 && IsTranscendenceEntry(SupportManager.instance.UI_POPUP_STACK.Peek()._uiPopupState))
+                    SupportManager.instance.CloseUI(1);
+                if (panel_transcendenceResult != null) panel_transcendenceResult.ClosePopup();
                 if (panel_transcendence != null) panel_transcendence.CloseEvent();
                 break;
             case CHAR_MANAGEMENT_TAB.SELL_ITEM:
                 if (panel_SellItem != null) panel_SellItem.ClosePopup();
                 break;
         }
+    }
+
+    private static bool IsTranscendenceEntry(UI_POPUP_STATE _state)
+    {
+        return _state == UI_POPUP_STATE.TRANSCENDENCE_SELECT_POPUP || _state == UI_POPUP_STATE.TRANSCENDENCE || _state == UI_POPUP_STATE.TRANSCENDENCE_RESULT;
     }
 
     // The status tab's button.

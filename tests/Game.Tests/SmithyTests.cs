@@ -262,6 +262,7 @@ namespace Game.Tests
         // Job 31, transcendence: the first bag's grade-5 rings (BaseInfo_Item 11000006/7, each with RandomOption's first option); the first one's popup
         // opens the select popup, its option kind the material list (the other ring); transcended for System_Variable's 1,000 gold (5004, 5007),
         // the ring holds a second option (the server's and the bag's), the other ring is spent and the result panel shows the success.
+        // The bag's Back then closes the result and the panel (their entries with them: Escape works again and closes the bag).
         [Fact]
         public void TranscendARing()
         {
@@ -285,6 +286,11 @@ namespace Game.Tests
                 Assert.Single(BagOf("Forge44").Equips, e => e.Grade == 5);
                 Assert.Equal(gold - 1000, GameServer.Items.GoodsOf(hero, GameServer.Items.Gold));
                 Assert.Equal(gold - 1000, NetworkData.UserInfo.instance.GetGoods(WealthType.Gold));
+                p.Do("click " + Inventory + "/Panel_TopMenu/BackGroup/Btn_Back", "wait 3");
+                Assert.False(p.Active(Result) || p.Active(Panel + "/Group_Transcendence"));
+                Assert.True(p.Active(Inventory));
+                p.Do("key Escape", "wait 3");
+                Assert.False(p.Active(Inventory));
             }
         }
     }
