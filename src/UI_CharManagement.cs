@@ -298,10 +298,13 @@ public class UI_CharManagement : MonoBehaviour
                 popupState = UI_POPUP_STATE.ENCHANT;
                 break;
             case CHAR_MANAGEMENT_TAB.TRANSCENDENCE:
-                // The transcendence panel registers its own back handling.
+                // The select popup's open registers the tab too: the kind's open (UI_PanelTranscendence.OpenPopup) takes off
+                // two entries, the select popup's and this one, and registers its own back handling.
                 if (panel_transcendence != null)
                     panel_transcendence.OpenPopup(SelectedItem);
-                _isOpenUI = false;
+                if (panel_transcendence == null || panel_transcendence.transcendenceType != Transcendence_Type.SELECT)
+                    _isOpenUI = false;
+                popupState = UI_POPUP_STATE.TRANSCENDENCE;
                 break;
             case CHAR_MANAGEMENT_TAB.SELL_ITEM:
                 if (panel_SellItem != null)
@@ -355,12 +358,21 @@ public class UI_CharManagement : MonoBehaviour
                 break;
             case CHAR_MANAGEMENT_TAB.TRANSCENDENCE:
             case CHAR_MANAGEMENT_TAB.TRANSCENDENCE_RESULT:
+                // The panel's entries (select popup, kind, result) go with it; the result's ClosePopup turns the escape key on again.
+                while (SupportManager.instance != null && SupportManager.instance.UI_POPUP_STACK.Count > 0 && IsTranscendenceEntry(SupportManager.instance.UI_POPUP_STACK.Peek()._uiPopupState))
+                    SupportManager.instance.CloseUI(1);
+                if (panel_transcendenceResult != null) panel_transcendenceResult.ClosePopup();
                 if (panel_transcendence != null) panel_transcendence.CloseEvent();
                 break;
             case CHAR_MANAGEMENT_TAB.SELL_ITEM:
                 if (panel_SellItem != null) panel_SellItem.ClosePopup();
                 break;
         }
+    }
+
+    private static bool IsTranscendenceEntry(UI_POPUP_STATE _state)
+    {
+        return _state == UI_POPUP_STATE.TRANSCENDENCE_SELECT_POPUP || _state == UI_POPUP_STATE.TRANSCENDENCE || _state == UI_POPUP_STATE.TRANSCENDENCE_RESULT;
     }
 
     // The status tab's button.
