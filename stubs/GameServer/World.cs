@@ -527,14 +527,16 @@ namespace GameServer
         /// <summary>After a field's entry has been sent: what other areas push at the entry (Castle.cs: the occupation war's info).</summary>
         public static event Action<Session> FieldEntered;
 
-        /// <summary>The zone's info (its other heroes), then the sector's heroes and monsters.</summary>
+        /// <summary>The zone's info (every hero of the zone, the entering one too: the client keeps each one's record, its own
+        /// hero's for a rename, and spawns only the others), then the sector's other heroes and monsters.</summary>
         static void SendZone(Session s)
         {
             List<Hero> others = Neighbours(s).Select(o => o.Hero).ToList();
+            List<Hero> zone = others.Prepend(s.Hero).ToList();
             s.Send(WorldMap_SM_Protocol.FIELD_SM_ZONE_INFO, w =>
             {
-                w.U16(others.Count);
-                foreach (Hero o in others)
+                w.U16(zone.Count);
+                foreach (Hero o in zone)
                     HeroInfo(w, o);
                 w.U16(0).U16(0);
             });
