@@ -13,7 +13,8 @@ namespace GameServer
     /// RSA-sealed part, with the user id, cannot be read: no private key exists). GAMESERVER_CLIENT_VERSION,
     /// when set (e.g. 1.0.0), is the only client version accepted; any other gets result 1850, the game's
     /// refusal. GAMESERVER_WAIT_QUEUE=N puts a world select N places back in a queue that moves one place a
-    /// second. A new login of an account that is still connected ends the older connection (SCI_NEW_LOGIN).
+    /// second, behind the players already waiting on this server. A new login of an account that is still
+    /// connected ends the older connection (SCI_NEW_LOGIN).
     /// </summary>
     public sealed class Login : IArea
     {
@@ -27,6 +28,9 @@ namespace GameServer
         static readonly List<(Channel Channel, Account Account, Action<Session> Then)> s_Expected = new List<(Channel, Account, Action<Session>)>();
 
         static readonly Random s_Random = new Random();
+
+        // The world selects waiting in the queue (under Gate).
+        static readonly List<Session> s_Waiting = new List<Session>();
 
         /// <summary>
         /// A sealed check-in of this account is due on the channel (its content cannot be read, so a check-in
@@ -121,6 +125,10 @@ namespace GameServer
                 SendConnectInfo(s);
                 return;
             }
+            // Behind the players already waiting on this server.
+            s_Waiting.RemoveAll(o => o.Closed);
+            place += s_Waiting.Count;
+            s_Waiting.Add(s);
             new Thread(() =>
             {
                 for (; place > 0 && !s.Closed; place--)
@@ -130,8 +138,11 @@ namespace GameServer
                     Thread.Sleep(1000);
                 }
                 lock (Server.Gate)
+                {
+                    s_Waiting.Remove(s);
                     if (!s.Closed)
                         SendConnectInfo(s);
+                }
             }) { IsBackground = true }.Start();
         }
 
