@@ -109,7 +109,8 @@ namespace Game.Tests
             }
         }
 
-        // In the field the same rename's reply (the field's handler raises the lobby's (3, 192)) closes the popup too.
+        // In the field the same rename's reply (the field's handler raises the lobby's (3, 192)) closes the popup too, and renames the
+        // hero's own record (the zone info lists him): his name tag, away from the ore vein's action button, shows the new name.
         [Fact]
         public void ARenameInTheFieldClosesItsPopup()
         {
@@ -118,11 +119,13 @@ namespace Game.Tests
                 const string Popup = "UI_Common/Popup_NameChange";
                 p.Do("wait 10", "click LobbyUI/Btn_GoToField");
                 Assert.True(p.Until(() => p.Scene == "Level_Field_A" && WorldMap_FieldManager.instance.GetLocalPlayerController() != null, 20000));
-                p.Do("click UI_WorldMap/UI/Common/Top_Right/btn_Menu", "wait 20", "click UI_WorldMap/UI/UI_MainCategory/Right/Step_Top/Frame/Slot/0/Top_7/btn_icon", "wait 20",
+                p.Do("stick -1 0 60", "wait 30",
+                    "click UI_WorldMap/UI/Common/Top_Right/btn_Menu", "wait 20", "click UI_WorldMap/UI/UI_MainCategory/Right/Step_Top/Frame/Slot/0/Top_7/btn_icon", "wait 20",
                     "click UI_Common/Panel_Option/PanelAccount/Buttons/NickNameChangeButton", "wait 3",
                     "type " + Popup + "/InputGroup/InputName Renamed10", "click " + Popup + "/Btn_Confirm");
                 Assert.True(p.Until(() => !p.Active(Popup)));
                 Assert.True(p.Until(() => p.Do("show UI_Common/Tooltip").Contains("LabelContent \"You have your new name.\"")));
+                Assert.True(p.Until(() => p.Do("show UI_WorldMap/UI/NickNames").Contains("LabelNickName \"Renamed10\"")));
             }
         }
 

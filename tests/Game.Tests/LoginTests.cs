@@ -76,11 +76,16 @@ namespace Game.Tests
         {
             Environment.SetEnvironmentVariable("GAMESERVER_WAIT_QUEUE", "2");
             using (Player p = Player.Launch("7103"))
+            using (TcpClient first = new TcpClient(GameServer.Server.Address, GameServer.Server.LoginPort))
             {
                 Assert.True(p.Until(() => p.Active(Player.RecentServer)));
+                // Another game waits in the queue already: this one is told the place behind it.
+                first.GetStream().Write(new Request_Account_Login_QuickSDK(WorldMap_CM_Protocol.CM_ACCOUNT_LOGIN_QUICKSDK, 0, "7115", "7115", 0).PacketEncoder());
+                PartyTests.Send(first, WorldMap_CM_Protocol.CM_WORLD_SELECT, BitConverter.GetBytes((ushort)1));
+                Assert.True(p.Until(() => { lock (GameServer.Server.Gate) return GameServer.State.AccountOf("7115").LastWorld == 1; }));
                 p.Do("click " + Player.RecentServer);
 
-                Assert.True(p.Until(() => p.Active(WaitingPanel), 3000));
+                Assert.True(p.Until(() => p.Do("show " + WaitingPanel).Contains("You are number 3 in the queue."), 3000));
                 Assert.True(p.Until(() => p.Active(Player.SelectButton)));
                 Assert.True(NetworkManager.instance.session_entity.accountIdx > 0);
                 lock (GameServer.Server.Gate)
