@@ -432,6 +432,12 @@ namespace GameServer
         {
             uint itemId = r.U32();
             int count = (int)r.U32();
+            if (Quests.ScrollHeld(s, itemId))
+            {
+                // A quest scroll whose quest is under way: refused, the scroll kept.
+                s.Send(WorldMap_SM_Protocol.SM_ERROR, w => w.U32(r.Id).U16((int)E_ERR_PACKET.ERR_ITEM_USE_EXISTS_SCROLL_QUEST));
+                return;
+            }
             Bag bag = BagOf(s.Hero);
             int used = Math.Min(Math.Max(count, 1), bag.Count(itemId));
             int left = bag.AddCount(itemId, -used);

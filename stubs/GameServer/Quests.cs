@@ -254,14 +254,26 @@ namespace GameServer
         /// </summary>
         public static void ScrollUsed(Session s, uint itemId)
         {
-            Dictionary<string, string> item = Tables.Rows("MaterialItem").FirstOrDefault(x => Tables.Int(x, "C0") == (int)itemId);
-            int questId = Tables.Int(item, "C19");
+            int questId = ScrollQuest(itemId);
             Dictionary<string, string> row = Tables.Rows("MissionScroll").FirstOrDefault(x => questId != 0 && Tables.Int(x, "QUESTID") == questId);
             QuestState q = Of(s.Hero);
             if (row == null || q.Scrolls.Any(c => c.Id == questId))
                 return;
             q.Scrolls.Add(new QuestState.Scroll { Type = (uint)Tables.Int(row, "REPEAT_TYPE"), Id = (uint)questId });
             SendInfo(s);
+        }
+
+        // The quest a scroll's MaterialItem row names (column 19), 0 for another item.
+        static int ScrollQuest(uint itemId)
+        {
+            return Tables.Int(Tables.Rows("MaterialItem").FirstOrDefault(x => Tables.Int(x, "C0") == (int)itemId), "C19");
+        }
+
+        /// <summary>Whether the item is a quest scroll whose quest the hero holds already (Items.cs refuses its use).</summary>
+        public static bool ScrollHeld(Session s, uint itemId)
+        {
+            int questId = ScrollQuest(itemId);
+            return questId != 0 && Of(s.Hero).Scrolls.Any(c => c.Id == questId);
         }
 
         // A monster struck dead (Combat.cs) counts for the killer's quests under way that name it (NPCID_CONDITION), up to
@@ -441,10 +453,11 @@ namespace GameServer
             s.Send(WorldMap_SM_Protocol.SM_ACHIEVEMENT_REWARD, w => w.U32(id));
         }
 
+        // Request_Achievement_All_Complete: the open achievements that are reached (a level-up one at its level) claimed.
         static void AchievementAll(Session s, PacketReader r)
         {
             QuestState q = Of(s.Hero);
-            List<Dictionary<string, string>> open = OpenAchievements(q);
+            List<Dictionary<string, string>> open = OpenAchievements(q).Where(x => !IsLevelUp(x) || s.Hero.Level >= Tables.Int(x, "COUNT_CONDITION")).ToList();
             foreach (Dictionary<string, string> row in open)
             {
                 q.AchievementsClaimed.Add((uint)Tables.Int(row, "QUESTID"));
