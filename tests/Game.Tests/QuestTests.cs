@@ -73,6 +73,10 @@ namespace Game.Tests
             Assert.Matches("Reward_slot_FX\\(Clone\\)\\s+spt_icon sprite=icon_gold\\s+lbl_text \"500\"", p.Do("show " + Inventory + "/Popup_Etc/Group_EtcItemInfo/Frame/Group_QuestInfo"));
             p.Do("click " + Inventory + "/Popup_Etc/Group_EtcItemInfo/Frame/BottomGroup_Btn/Btn_Use");
             Assert.True(p.Until(() => p.Do("show " + Slot + "#2/Normal").Contains("lbl_progress \"Hunt wolves 0/5\"")));
+            // Used again while its quest is under way: refused (the game's error row), the scroll kept (five, one used).
+            p.Do("click " + Inventory + "/Panel_Inven/Scroll View/ItemSlot(Clone)#3", "wait 5", "click " + Inventory + "/Popup_Etc/Group_EtcItemInfo/Frame/BottomGroup_Btn/Btn_Use");
+            Assert.True(p.Until(() => p.Do("show UI_Common/Tooltip").Contains("LabelContent \"You are on this scroll's quest already.\"")));
+            Assert.Contains("LB_Count \"4\"", p.Do("show " + Inventory + "/Panel_Inven/Scroll View/ItemSlot(Clone)#3"));
 
             // Its info's give-up, confirmed: the server drops it and the slot is a free one again.
             p.Do("click " + Slot + "#2/Normal/btn_info", "wait 5", "click " + ScrollInfo + "/Buttons/btn_giveup", "wait 5");
@@ -156,6 +160,18 @@ namespace Game.Tests
             Assert.Matches(@"label_name ""Crystal""\s+ItemCount\s+LB_Count ""10""", p.Do("show UI_Common/Popup_QuestReward"));
             Assert.Equal(crystals + 10, GameServer.State.HeroByName("Booker").Goods[50000002]);
             Assert.Contains(4001u, GameServer.State.HeroByName("Booker").Part<GameServer.QuestState>().AchievementsClaimed);
+        }
+
+        [Fact]
+        public void TheAchievementsClaimAllTakesOnlyThoseReached()
+        {
+            using Player p = Player.ToLobby("8231", "Claimer");
+            p.Do("click " + Menu, "wait 20", "click UI_WorldMap/UI/UI_MainCategory/Left/Step_Top/Frame/Slot/0/Top_1/btn_icon", "wait 20",
+                "click UI_Common/UI_QuestListAll/Tabs/btn_Achievements", "wait 20", "click UI_Common/UI_QuestListAll/Shortcuts", "wait 20");
+            // At level 1 the first achievement is claimed; "Level two" (Achieve 4003) waits, its row at 1/2.
+            Assert.True(p.Until(() => GameServer.State.HeroByName("Claimer").Part<GameServer.QuestState>().AchievementsClaimed.Contains(4001u)));
+            Assert.DoesNotContain(4003u, GameServer.State.HeroByName("Claimer").Part<GameServer.QuestState>().AchievementsClaimed);
+            Assert.Matches(@"lbl_title ""Level two""\s+lbl_discription ""Reach level 2""\s+lbl_count ""1/2""", p.Do("show UI_Common/UI_QuestListAll/ScrollView"));
         }
 
         [Fact]
