@@ -491,6 +491,7 @@ namespace Game.Tests
             Assert.Contains("lbl_StageTime \"09:5", p.Do("wait 30", "show " + Manager + "/Dungeon_Info"));
 
             p.Do("stick 0 1 100", "wait 100");
+            Assert.Contains("LV3Orc Chief", p.Do("show UI_WorldMap/UI/NickNames"));    // the boss's name plate (the scene's PoolManager)
             for (int i = 0; i < 4; i++)
                 p.Do("click UI_WorldMap/UI/Common/Bottom_Right/UI_Buttons/Btn_ATTACK", "wait 80");
             Assert.True(p.Until(() => p.Do("show " + Manager + "/Dungeon_Result").Contains("Dungeon cleared"), 20000));
