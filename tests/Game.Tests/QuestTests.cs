@@ -156,6 +156,11 @@ namespace Game.Tests
             Assert.Matches(@"label_name ""Crystal""\s+ItemCount\s+LB_Count ""10""", p.Do("show UI_Common/Popup_QuestReward"));
             Assert.Equal(crystals + 10, GameServer.State.HeroByName("Booker").Goods[50000002]);
             Assert.Contains(4001u, GameServer.State.HeroByName("Booker").Part<GameServer.QuestState>().AchievementsClaimed);
+            // Back on the daily tab, the shared button is the day's group's again (Daily_Quest's PERIODTYPE 5 row): all claimed, its claim.
+            p.Do("click UI_Common/Popup_QuestReward/SpriteClose", "click UI_Common/UI_QuestListAll/Tabs/btn_Daily", "wait 20");
+            Assert.Contains("lbl_title \"Claim\"", p.Do("show UI_Common/UI_QuestListAll/Shortcuts"));
+            p.Do("click UI_Common/UI_QuestListAll/Shortcuts", "wait 20");
+            Assert.Contains(3010u, GameServer.State.HeroByName("Booker").Part<GameServer.QuestState>().DailyClaimed);
         }
 
         [Fact]
