@@ -181,7 +181,8 @@ namespace GameServer
             Hero h = s.Hero;
             if (h == null || l == null || l.Seller == h || h.Goods.GetValueOrDefault(Money) < l.Price)
             {
-                Error(s, WorldMap_CM_Protocol.CM_AUCTION_BUY, E_ERR_PACKET.ERR_AUCTION_BUY_EXCEPTION);
+                Error(s, WorldMap_CM_Protocol.CM_AUCTION_BUY, h != null && l != null && l.Seller != h
+                    ? E_ERR_PACKET.ERR_AUCTION_BUY_NOTENOUGHREDCRYSTAL : E_ERR_PACKET.ERR_AUCTION_BUY_EXCEPTION);
                 return;
             }
             h.Goods[Money] = h.Goods[Money] - l.Price;
