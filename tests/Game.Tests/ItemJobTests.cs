@@ -202,7 +202,7 @@ namespace Game.Tests
                     "click " + Inventory + "/Panel_Inven/Scroll View/ItemSlot(Clone)", "wait 2",
                     "click " + Inventory + "/Popup_Etc/Group_EtcItemInfo/Frame/BottomGroup_Btn/Btn_Use");
                 Assert.True(p.Until(() => GameItem.instance.GetItemCount(ProductType.MaterialItem, 51000003) == 4));
-                Assert.Contains("LB_Count \"4\"", p.Do("show " + Inventory + "/Panel_Inven/Scroll View"));
+                Assert.Contains("LB_Count \"4 pcs\"", p.Do("show " + Inventory + "/Panel_Inven/Scroll View"));
                 Assert.Equal(4, GameServer.Items.BagOf(GameServer.State.HeroByName("Smith271")).Count(51000003));
             }
         }
@@ -244,7 +244,7 @@ namespace Game.Tests
                 p.Do("click " + Frame + "/SellButton", "wait 3", "click UI_Common/Popup_TwoButton_Cost/Frame/ConfirmButton");
                 Assert.True(p.Until(() => GameServer.Items.BagOf(hero).Count(51000003) == 3));
                 Assert.Equal(gold + 20, GameServer.Items.GoodsOf(hero, GameServer.Items.Gold));
-                Assert.True(p.Until(() => p.Do("show " + Inventory + "/Panel_Inven/Scroll View").Contains("LB_Count \"3\"")));
+                Assert.True(p.Until(() => p.Do("show " + Inventory + "/Panel_Inven/Scroll View").Contains("LB_Count \"3 pcs\"")));
             }
         }
 

@@ -76,7 +76,7 @@ namespace Game.Tests
             // Used again while its quest is under way: refused (the game's error row), the scroll kept (five, one used).
             p.Do("click " + Inventory + "/Panel_Inven/Scroll View/ItemSlot(Clone)#3", "wait 5", "click " + Inventory + "/Popup_Etc/Group_EtcItemInfo/Frame/BottomGroup_Btn/Btn_Use");
             Assert.True(p.Until(() => p.Do("show UI_Common/Tooltip").Contains("LabelContent \"You are on this scroll's quest already.\"")));
-            Assert.Contains("LB_Count \"4\"", p.Do("show " + Inventory + "/Panel_Inven/Scroll View/ItemSlot(Clone)#3"));
+            Assert.Contains("LB_Count \"4 pcs\"", p.Do("show " + Inventory + "/Panel_Inven/Scroll View/ItemSlot(Clone)#3"));
 
             // Its info's give-up, confirmed: the server drops it and the slot is a free one again.
             p.Do("click " + Slot + "#2/Normal/btn_info", "wait 5", "click " + ScrollInfo + "/Buttons/btn_giveup", "wait 5");

@@ -36,7 +36,7 @@ namespace Game.Tests
                 GameServer.EquipItem sword = hero.Part<GameServer.RestoreBox>().Items[0];
                 Assert.True(p.Until(() => GameItem.instance.GetInventoryItem((long)sword.Id) == null));
                 Assert.DoesNotContain("ItemSlot", p.Do("wait 3", "click " + Inventory + "/Panel_Inven/Tabs/Tab_Weapon", "wait 3", "show " + Inventory + "/Panel_Inven/Scroll View"));
-                Assert.Matches(@"icon_ore[^(]*LB_Count ""7""",
+                Assert.Matches(@"icon_ore[^(]*LB_Count ""7 pcs""",
                     p.Do("click " + Inventory + "/Panel_Inven/Tabs/Tab_Etc", "wait 3", "show " + Inventory + "/Panel_Inven/Scroll View"));
                 Assert.Equal(7, BagOf("Forge32").Count(51000002));
 
@@ -176,7 +176,7 @@ namespace Game.Tests
                 GameServer.EquipItem sword = bag.Equips.Find(e => e.ItemId == 11000001);
                 p.Do("wait 3", "click " + Inventory + "/Panel_Inven/Scroll View/ItemSlot(Clone)", "wait 2", "click " + Popup + "Btn_EquipGem", "wait 3",
                     "click " + Panel + "/Scroll View/ItemSlot(Clone)", "wait 3", "click " + Panel + "/Btn_Group/Btn_EquipGem");
-                Assert.True(p.Until(() => p.Do("show " + Panel + "/Scroll View").Contains("LB_Count \"4\"")));
+                Assert.True(p.Until(() => p.Do("show " + Panel + "/Scroll View").Contains("LB_Count \"4 pcs\"")));
                 Assert.True(p.Active(Socket + "/Group_InfoText"));
                 Assert.Equal(40000001u, sword.Jewels[0]);
                 Assert.Equal(4, bag.Count(40000001));
@@ -185,7 +185,7 @@ namespace Game.Tests
                 Assert.True(p.Until(() => p.Active(Socket + "/Group_NoneInfoText")));
                 Assert.Equal(0u, sword.Jewels[0]);
                 Assert.Equal(5, bag.Count(40000001));
-                Assert.True(p.Until(() => p.Do("show " + Panel + "/Scroll View").Contains("LB_Count \"5\"")));
+                Assert.True(p.Until(() => p.Do("show " + Panel + "/Scroll View").Contains("LB_Count \"5 pcs\"")));
             }
         }
 
@@ -206,7 +206,7 @@ namespace Game.Tests
                 Assert.Equal(2, BagOf("Forge41").Count(40000002));
                 Assert.Equal(6, BagOf("Forge41").Count(40000003));
                 Assert.Equal(gold - 100, GameServer.Items.GoodsOf(hero, GameServer.Items.Gold));
-                Assert.Matches(@"LB_Count ""6""[\s\S]*LB_Count ""2""", p.Do("wait 3", "show " + Inventory + "/Panel_Inven/Scroll View"));
+                Assert.Matches(@"LB_Count ""6 pcs""[\s\S]*LB_Count ""2 pcs""", p.Do("wait 3", "show " + Inventory + "/Panel_Inven/Scroll View"));
             }
         }
 
