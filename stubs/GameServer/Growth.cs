@@ -75,6 +75,12 @@ namespace GameServer
             PastTutorial(s.Hero);
             SendStatInfo(s, WorldMap_SM_Protocol.SM_HERO_STAT_INFO);
             SendStatWindow(s);
+            SendSkillInfo(s);
+        }
+
+        /// <summary>The skills and their points (SM_SKILL_INFO: left, all, bought, the three selected, the skills).</summary>
+        static void SendSkillInfo(Session s)
+        {
             Growing g = Of(s.Hero);
             s.Send(WorldMap_SM_Protocol.SM_SKILL_INFO, w =>
             {
@@ -307,6 +313,14 @@ namespace GameServer
                     w.U16(0);
                 });
             });
+            // A level-up's skill points: LevelUpInfo_Character's C13 of the class and each level reached (what the level-up popup
+            // sums for its "+N"), pushed with the skill list (SM_SKILL_INFO, whose points the skill screen shows).
+            Combat.LevelledUp += (s, before) =>
+            {
+                Growing g = Of(s.Hero);
+                g.SkillPoint += Tables.Rows("LevelUpInfo_Character").Where(x => Tables.Int(x, "C0") == s.Hero.Class && Tables.Int(x, "C3") > before && Tables.Int(x, "C3") <= s.Hero.Level).Sum(x => Tables.Int(x, "C13"));
+                SendSkillInfo(s);
+            };
             Combat.LevelledUp += (s, before) =>
             {
                 List<int> gained = Tables.Rows("BaseInfo_Title").Where(x => TitleLevel(x) > before && TitleLevel(x) <= s.Hero.Level).Select(x => Tables.Int(x, "C0")).ToList();

@@ -71,7 +71,11 @@ namespace Game.Tests
             Assert.True(p.Until(() => p.Do("show UI_WorldMap/UI/Common/Top_Left/UI_UserInfo/Character").Contains("lbl_level \"2\"")));
             // The level-up alarm opens UI_Common's simple level-up popup: the level reached, the status and skill points.
             Assert.True(p.Until(() => p.Active("UI_Common/Popup_LevelUp_Simple")));
-            Assert.Contains("Label_Level \"2\"", p.Do("show UI_Common/Popup_LevelUp_Simple"));
+            string popup = p.Do("show UI_Common/Popup_LevelUp_Simple");
+            Assert.Contains("Label_Level \"2\"", popup);
+            // Its "+1" skill point (LevelUpInfo_Character's C13 of level 2) is the hero's too: the server's skill info gives 6 of 6.
+            Assert.Contains("lbl_point_skill \"+1\"", popup);
+            Assert.True(p.Until(() => NetworkData.UserInfo.instance.Character.SkillPoint == 6 && NetworkData.UserInfo.instance.Character.TotalSkillPoint == 6));
             // Level 2 reaches an achievement and a title (Achieve 4003, BaseInfo_Title 9002), which the server pushes: past the
             // skipped popup the achievement's panel names it, and the menu's titles row shows its red dot.
             p.Do("click UI_Common/Popup_LevelUp_Simple/SpriteBG", "wait 20", "click UI_Common/Popup_LevelUp_Simple/SpriteBG");
