@@ -1232,6 +1232,7 @@ public class UI_GuildManager : MonoBehaviour
 	{
 		GuildData.Reset();
 		this.CreateEventRefresh();
+		this.CreateEventSetNoGuildInfo();
 		// Guild currencies shown in the UI are zeroed only in the guild lobby scene with the
 		// shortcut UI present, which mirrors how they are set on joining.
 		if (GlobalUtil.GetApplicationLoaded_SceneType(null).Equals(E_SceneType.GUILDLOBBY) && UI_Shortcut_MMO.instance != null)

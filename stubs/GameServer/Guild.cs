@@ -83,6 +83,13 @@ namespace GameServer
                 State.SessionOf(m)?.Send(WorldMap_SM_Protocol.SM_GUILD_MEMBER_APPROVAL_EXISTINFO, w => w.Bool(g.Applicants.Count > 0));
         }
 
+        /// <summary>A hero's applications end (he joined a guild): each guild he had applied to loses him, and its approvers hear whether others wait.</summary>
+        static void Withdraw(Hero h)
+        {
+            foreach (GuildRecord other in Guilds.Where(x => x.Applicants.Remove(h)).ToList())
+                ApprovalExists(other);
+        }
+
         public void Register(Router router)
         {
             Chat.GuildMembers = h => Of(h).Guild?.Members.Where(m => m != h) ?? Enumerable.Empty<Hero>();
@@ -154,8 +161,7 @@ namespace GameServer
                     Master = s.Hero,
                 };
                 Guilds.Add(g);
-                foreach (GuildRecord other in Guilds)
-                    other.Applicants.Remove(s.Hero);
+                Withdraw(s.Hero);
                 Join(g, s.Hero, 2);
                 s.Send(WorldMap_SM_Protocol.SM_GUILD_REGIST, w =>
                 {
@@ -164,6 +170,7 @@ namespace GameServer
                     w.U64((ulong)s.Hero.Id).U32((uint)WealthType.Gold).U64((ulong)Gold(s.Hero));
                 });
                 HeroGuildInfo(s, s.Hero);
+                ApprovalExists(g);
             });
             router.On(WorldMap_CM_Protocol.CM_GUILD_OPPONENT_INFO, (s, r) =>
             {
@@ -199,6 +206,7 @@ namespace GameServer
                         Settings(w, g);
                     });
                     HeroGuildInfo(s, s.Hero);
+                    Withdraw(s.Hero);
                     return;
                 }
                 if (!g.Applicants.Contains(s.Hero))
@@ -213,7 +221,8 @@ namespace GameServer
             router.On(WorldMap_CM_Protocol.CM_GUILD_MEMBER_APPROVAL_MYINFO_DELETE, (s, r) =>
             {
                 GuildRecord g = Find((long)r.U64());
-                g?.Applicants.Remove(s.Hero);
+                if (g != null && g.Applicants.Remove(s.Hero))
+                    ApprovalExists(g);
                 // A guild id in the reply tells the client it joined meanwhile (UI_GuildManager.EventMMOResultCancelJoinGuild).
                 s.Send(WorldMap_SM_Protocol.SM_GUILD_MEMBER_APPROVAL_MYINFO_DELETE, w => w.U64((ulong)(Of(s.Hero).Guild?.Id ?? 0)));
             });
@@ -290,14 +299,14 @@ namespace GameServer
                 Hero h = g?.Applicants.FirstOrDefault(a => a.Id == id);
                 if (h == null || Of(s.Hero).Grade == 0)
                     return;
-                foreach (GuildRecord other in Guilds)
-                    other.Applicants.Remove(h);
                 if (Of(h).Guild != null)
+                {
+                    Withdraw(h);
                     return;
+                }
                 Join(g, h, 0);
                 s.Send(WorldMap_SM_Protocol.SM_GUILD_MEMBER_APPROVAL, w => MemberInfo(w, g, h));
-                if (g.Applicants.Count == 0)
-                    ApprovalExists(g);
+                Withdraw(h);
                 Session joined = State.SessionOf(h);
                 if (joined != null)
                     HeroGuildInfo(joined, h);

@@ -105,7 +105,15 @@ namespace Game.Tests
             lock (Server.Gate)
                 cranes = Guild.Guilds.Find(g => g.Name == "Cranes");
             Assert.Equal("M", cranes.JoinType);
+            // The new guild's master hears that no application waits: no mark.
+            Assert.True(p.Until(() => p.Active(Screen + "/MyGuildJoined/GuildInfo/Buttons/GuildManagementButton")));
+            Assert.True(p.Until(() => !GuildData.GetIsApproval() && !p.Active(Screen + "/MyGuildJoined/GuildInfo/Buttons/GuildManagementButton/SpriteDirty")));
             using TcpClient jo = PartyTests.Join(p, SocialTests.OtherHero("Jo"));
+            PartyTests.Send(jo, WorldMap_CM_Protocol.CM_GUILD_MEMBER_REGIST, BitConverter.GetBytes(cranes.Id));
+            Assert.True(p.Until(() => p.Active(Screen + "/MyGuildJoined/GuildInfo/Buttons/GuildManagementButton/SpriteDirty")));
+            // Jo cancels (the mark goes) and applies again (it is back).
+            PartyTests.Send(jo, WorldMap_CM_Protocol.CM_GUILD_MEMBER_APPROVAL_MYINFO_DELETE, BitConverter.GetBytes(cranes.Id));
+            Assert.True(p.Until(() => !p.Active(Screen + "/MyGuildJoined/GuildInfo/Buttons/GuildManagementButton/SpriteDirty")));
             PartyTests.Send(jo, WorldMap_CM_Protocol.CM_GUILD_MEMBER_REGIST, BitConverter.GetBytes(cranes.Id));
             Assert.True(p.Until(() => p.Active(Screen + "/MyGuildJoined/GuildInfo/Buttons/GuildManagementButton/SpriteDirty")));
             // The menu's guild row shows the red dot too (SM_GUILD_MEMBER_APPROVAL_EXISTINFO, NoticeManager).
@@ -121,6 +129,38 @@ namespace Game.Tests
             Assert.True(p.Until(() => !p.Active(applicant) && !p.Active(Screen + "/Management/GuildApplicationButton/SpriteDirty")));
             lock (Server.Gate)
                 Assert.Empty(cranes.Applicants);
+        }
+
+        // Jobs 41-42: the player applies to an approval guild, whose master (another player's game) approves him; when he leaves, the
+        // no-guild panel lists no application (the approved one ended with the join).
+        [Fact]
+        public void AnApprovedApplicantWhoLeavesHasNoApplicationListed()
+        {
+            using Player p = Player.ToLobby("7264", "Pia");
+            Hero rex = SocialTests.OtherHero("Rex");
+            lock (Server.Gate)
+            {
+                GuildRecord larks = new GuildRecord { Id = State.NextId(), Name = "Larks", JoinType = "M", Master = rex };
+                larks.Members.Add(rex);
+                rex.Part<GameServer.GuildMember>().Guild = larks;
+                rex.Part<GameServer.GuildMember>().Grade = 2;
+                Guild.Guilds.Add(larks);
+            }
+            p.Do("click " + Menu, "wait 10", "click " + GuildSlot);
+            Assert.True(p.Until(() => p.Active(Screen + "/Tabs/GuildSearch")));
+            p.Do("click " + Screen + "/Tabs/GuildSearch", "wait 5", "type " + Screen + "/GuildSearch/Input Larks", "click " + Screen + "/GuildSearch/SearchButton");
+            string row = Screen + "/GuildSearch/Scroll/Scroll View/GuildScrollItemInGuildSearch(Clone)", applied = Screen + "/MyGuildNoJoined/Scroll View/GuildScrollItemApplingGuild(Clone)";
+            Assert.True(p.Until(() => p.Do("show " + row).Contains("LabelName \"Larks\"")));
+            p.Do("click " + row, "wait 5", "click " + Screen + "/DetailInfo/ApplyJoinButton", "wait 5", "click " + Screen + "/Tabs/MyGuild");
+            Assert.True(p.Until(() => p.Active(applied)));
+            using TcpClient rexGame = PartyTests.Join(p, rex);
+            PartyTests.Send(rexGame, WorldMap_CM_Protocol.CM_GUILD_MEMBER_APPROVAL, BitConverter.GetBytes(State.HeroByName("Pia").Id));
+            Assert.True(p.Until(() => GuildData.IsGuild()));
+            p.Do("click " + Screen + "/Tabs/MyGuild");
+            Assert.True(p.Until(() => p.Active(Screen + "/MyGuildJoined/GuildInfo/Buttons/DropOutButton")));
+            p.Do("click " + Screen + "/MyGuildJoined/GuildInfo/Buttons/DropOutButton", "wait 5", "click UI_Common/Popup_TwoButton/Frame/SpriteFrame/ButtonOK");
+            Assert.True(p.Until(() => !GuildData.IsGuild() && p.Active(Screen + "/MyGuildNoJoined/CreateGuildButton")));
+            Assert.False(p.Active(applied));
         }
 
         // Job 25's guild rename (the joined panel's button, UI_Common's rename popup: an empty or taken name is refused) and job 40: the
