@@ -42,6 +42,14 @@ namespace GameServer
                 run.DungeonId = Tables.Int(row, "DUNGEONID");
                 run.Started = DateTime.Now;
                 run.Cleared = false;
+                // A new run (no other hero in the dungeon's scene; a party's later heroes join the run under way): the
+                // scene's monsters stand anew, not after the field's respawn time (World_MapRP), and the hero's sector shows them.
+                if (!World.Neighbours(s).Any())
+                {
+                    foreach (FieldMonster m in World.Monsters.Values.Where(m => m.Scene == s.Hero.Part<Place>().Scene))
+                        m.Hp = m.MaxHp;
+                    World.UpdateSector(s);
+                }
                 DateTime t = run.Started;
                 s.Send(WorldMap_SM_Protocol.FIELD_SM_INDUN_START, w => w.U16(t.Year).U16(t.Month).U16(t.Day).U16(t.Hour).U16(t.Minute).U16(t.Second)
                     .U32((uint)Tables.Int(row, "DUNGEON_INGAME_TIME")));

@@ -459,7 +459,7 @@ namespace Game.Tests
         // Job 52: the player joins a party by the party panel's auto match (the other member's side through the server's
         // state, as PartyTests does); the town's portal (its trigger) opens the party dungeon's sign board; enter takes the
         // player into the indun, whose start shows its timer; the boss struck dead (Combat.cs) clears it: the result;
-        // its countdown leaves for town.
+        // its countdown leaves for town; entered again, a new run finds the boss anew.
         [Fact]
         public void APartyEntersTheIndunFromThePortalsSignBoardClearsItByTheBossAndLeavesForTown()
         {
@@ -502,6 +502,18 @@ namespace Game.Tests
             Assert.True(p.Until(() => p.Scene == Player.Lobby && WorldMapLobby.instance?.GetLocalPlayerController() != null, 60000));
             lock (Server.Gate)
                 Assert.Equal(0, State.HeroByName("Ind7261").Part<Indun.Run>().DungeonId);
+
+            // Entered again (within the boss's 600 s field respawn): a new run, whose boss stands anew and clears it again.
+            p.Do("stick -1 0 60");
+            Assert.True(p.Until(() => p.Active(Board)));
+            p.Do("click " + Board + "/Obj_Board/Button/btn_open");
+            Assert.True(p.Until(() => p.Scene == "Level_Indun_A" && WorldMap_FieldManager.instance?.GetLocalPlayerController() != null, 20000));
+            Assert.True(p.Until(() => p.Active(Manager + "/Dungeon_Info")));
+            p.Do("stick 0 1 100", "wait 100");
+            Assert.Contains("LV3Orc Chief", p.Do("show UI_WorldMap/UI/NickNames"));
+            for (int i = 0; i < 4; i++)
+                p.Do("click UI_WorldMap/UI/Common/Bottom_Right/UI_Buttons/Btn_ATTACK", "wait 80");
+            Assert.True(p.Until(() => p.Do("show " + Manager + "/Dungeon_Result").Contains("Dungeon cleared"), 20000));
         }
     }
 }
