@@ -263,6 +263,7 @@ namespace Game.Tests
                 p.Do("click UI_WorldMap/UI/Common/Top_Right/Btn_Exit", "click UI_WorldMap/UI/Common/Top_Right/UI_SceneExit/Btn_Top");
                 Assert.True(p.Until(() => p.Scene == "Level_ComLobby_A" && WorldMapLobby.instance.GetLocalPlayerController() != null, 20000));
                 Assert.Equal(2001, ServerHero("Ranger").Part<GameServer.Place>().Scene);
+                Assert.False(p.Active("UI_WorldMap/UI/Common/Top_Right/UI_SceneExit"));
             }
         }
 
