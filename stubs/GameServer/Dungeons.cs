@@ -119,12 +119,16 @@ namespace GameServer
 
         // A special map's portal (region code; the mine's is 100001, the quest dungeon's 100005 from a quest slot's
         // path-finder): a region warp to the first area of that region in World_FieldArea (its scene, the area's
-        // middle), whose check-in World announces.
+        // middle), whose check-in World announces. One that comes after the check-out (the auto quest option's move,
+        // fired once the client had taken the field portal's warp) is not answered, as World's portals after it: the
+        // client has left on the warp it took, and a second warp would load one map while the hero stands in another.
         static void SpecialMapWarp(Session s, PacketReader r)
         {
             int region = (int)r.U32();
             Dictionary<string, string> area = Tables.Rows("World_FieldArea").FirstOrDefault(row => Tables.Int(row, "REGION") == region);
-            if (s.Hero == null || area == null)
+            if (s.Hero == null)
+                return;
+            if (area == null)
             {
                 s.Send(WorldMap_SM_Protocol.SM_ERROR, p => p.U32(r.Id).U16((int)E_ERR_PACKET.ERR_PORTAL_INVALIDREGIONDATA));
                 return;

@@ -50,18 +50,18 @@ namespace GameServer
                 PushLoginDay(s);
                 SendInfo(s);
             });
-            router.On(WorldMap_CM_Protocol.CM_QUEST_PROGRESS, Progress);
-            router.On(WorldMap_CM_Protocol.CM_QUEST_COMPLETE, Complete);
-            router.On(WorldMap_CM_Protocol.CM_QUEST_GRADE_CHANGE, GradeChange);
-            router.On(WorldMap_CM_Protocol.CM_QUEST_GIVEUP, GiveUp);
+            router.On(WorldMap_CM_Protocol.CM_QUEST_PROGRESS, AccountsHero(Progress));
+            router.On(WorldMap_CM_Protocol.CM_QUEST_COMPLETE, AccountsHero(Complete));
+            router.On(WorldMap_CM_Protocol.CM_QUEST_GRADE_CHANGE, AccountsHero(GradeChange));
+            router.On(WorldMap_CM_Protocol.CM_QUEST_GIVEUP, AccountsHero(GiveUp));
             router.On(WorldMap_CM_Protocol.CM_QUEST_DIRECTMOVE, DirectMove);
-            router.On(WorldMap_CM_Protocol.CM_DAILY_QUEST_INFO, (s, r) => SendDailyInfo(s));
-            router.On(WorldMap_CM_Protocol.CM_DAILY_QUEST_REWARD, DailyReward);
-            router.On(WorldMap_CM_Protocol.CM_DAILY_QUEST_ALL_COMPLETE, DailyAll);
-            router.On(WorldMap_CM_Protocol.CM_ACHIEVEMENT_INFO, (s, r) => SendAchievementInfo(s));
-            router.On(WorldMap_CM_Protocol.CM_ACHIEVEMENT_REWARD, AchievementReward);
-            router.On(WorldMap_CM_Protocol.CM_ACHIEVEMENT_ALL_COMPLETE, AchievementAll);
-            router.On(WorldMap_CM_Protocol.CM_TUTORIAL_SAVE, TutorialSave);
+            router.On(WorldMap_CM_Protocol.CM_DAILY_QUEST_INFO, AccountsHero((s, r) => SendDailyInfo(s)));
+            router.On(WorldMap_CM_Protocol.CM_DAILY_QUEST_REWARD, AccountsHero(DailyReward));
+            router.On(WorldMap_CM_Protocol.CM_DAILY_QUEST_ALL_COMPLETE, AccountsHero(DailyAll));
+            router.On(WorldMap_CM_Protocol.CM_ACHIEVEMENT_INFO, AccountsHero((s, r) => SendAchievementInfo(s)));
+            router.On(WorldMap_CM_Protocol.CM_ACHIEVEMENT_REWARD, AccountsHero(AchievementReward));
+            router.On(WorldMap_CM_Protocol.CM_ACHIEVEMENT_ALL_COMPLETE, AccountsHero(AchievementAll));
+            router.On(WorldMap_CM_Protocol.CM_TUTORIAL_SAVE, AccountsHero(TutorialSave));
             Combat.Killed += MonsterKilled;
             Combat.LevelledUp += (s, before) =>
             {
@@ -74,6 +74,31 @@ namespace GameServer
                         foreach (Dictionary<string, string> row in grown)
                             w.U32((uint)Tables.Int(row, "QUESTID")).U32((uint)s.Hero.Level);
                     });
+            };
+        }
+
+        /// <summary>
+        /// A quest request that comes on a connection after its check-out (a hand-in sent just before the client took the
+        /// warp it was answered, as the field portal's touch right after it) is still the account's hero's, as in
+        /// Dungeons.cs: handled for that hero, not lost.
+        /// </summary>
+        static Action<Session, PacketReader> AccountsHero(Action<Session, PacketReader> handler)
+        {
+            return (s, r) =>
+            {
+                Hero hero = s.Hero ?? s.Account?.Heroes.FirstOrDefault();
+                if (hero == null)
+                    return;
+                Hero was = s.Hero;
+                s.Hero = hero;
+                try
+                {
+                    handler(s, r);
+                }
+                finally
+                {
+                    s.Hero = was;
+                }
             };
         }
 
@@ -314,6 +339,9 @@ namespace GameServer
         {
             uint questId = r.U32();
             Hero hero = s.Hero;
+            // After the check-out the client has taken the warp it was answered (Dungeons.cs's special map warp likewise).
+            if (hero == null)
+                return;
             QuestState.Quest quest = Of(hero).Current.FirstOrDefault(c => c.Id == questId);
             Dictionary<string, string> row = QuestRow(questId);
             if (quest == null || row == null)

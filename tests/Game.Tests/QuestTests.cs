@@ -60,6 +60,19 @@ namespace Game.Tests
             Assert.True(p.Until(() => p.Do("show UI_WorldMap/UI/Common/Center/UI_AutoHunting").Contains("m to go\"")));
         }
 
+        // The field portal touched right after 1002's info: the auto quest option's hand-in goes after the lobby's check-out,
+        // and still counts: the field lists the next quest.
+        [Fact]
+        public void AHandInSentAfterTheFieldPortalsCheckOutCountsInTheField()
+        {
+            using Player p = Player.ToLobby("8221", "Hasty");
+            p.Do("stick 0 1 40", "wait 45", "click " + Slot, "wait 10", "click " + Slot, "wait 5", "click " + Slot + "/Normal/btn_info");
+            Assert.True(p.Until(() => p.Do("show " + Slot).Contains("lbl_title \"On the road\"")));
+            p.Do("wait 30", "click " + Slot, "wait 10", "click " + Slot, "wait 5", "click " + Slot + "/Normal/btn_info", "wait 10",
+                "click LobbyUI/Btn_GoToField");
+            Assert.True(p.Until(() => p.Scene == "Level_Field_A" && p.Do("show " + Slot).Contains("lbl_title \"Into the hollow\""), 20000));
+        }
+
         [Fact]
         public void AQuestScrollUsedFromTheBagIsTakenOnAndGivenUp()
         {
