@@ -126,7 +126,7 @@ namespace GameServer
         {
             int region = (int)r.U32();
             Dictionary<string, string> area = Tables.Rows("World_FieldArea").FirstOrDefault(row => Tables.Int(row, "REGION") == region);
-            if (s.Hero == null)
+            if (s.Hero == null || Login.Expects(Channel.World, s.Account))
                 return;
             if (area == null)
             {

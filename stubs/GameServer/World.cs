@@ -152,7 +152,8 @@ namespace GameServer
         // stands at the portal's END_POS.
         static void LobbyPortalWarp(Session s, PacketReader r)
         {
-            if (s.Hero == null)
+            // A warp answered already (its check-in awaited) stands: a second one would load one map while the hero is placed on another.
+            if (s.Hero == null || Login.Expects(Channel.World, s.Account))
                 return;
             int mapId = r.Remaining >= 4 ? r.I32() : 0;
             Dictionary<string, string> portal = PortalAt(s.Hero, mapId);
