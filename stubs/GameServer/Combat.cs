@@ -111,17 +111,20 @@ namespace GameServer
                 if (m.Dead)
                     m.DiedAt = DateTime.UtcNow;
             }
+            List<Session> heroes = place.PkMode == 0 ? new List<Session>()
+                : World.Neighbours(s).Where(o => World.InField(o) && !o.Hero.Part<Place>().Dead && World.Dist(x, z, o.Hero.X, o.Hero.Z) <= range).ToList();
             foreach (Session o in WithNeighbours(s))
                 o.Send(struck, w =>
                 {
-                    w.U32(World.ObjectId(h)).U16(skillId).U16(hit.Count);
+                    w.U32(World.ObjectId(h)).U16(skillId).U16(hit.Count + heroes.Count);
                     foreach (FieldMonster m in hit)
                         w.U32(m.ObjectId).U8(0).F32(m.X).F32(m.Z).U8(0).I32(damage).U32((uint)m.Hp).Zeros(16);
+                    foreach (Session t in heroes)
+                        w.U32(World.ObjectId(t.Hero)).U8(0).F32(t.Hero.X).F32(t.Hero.Z).U8(0).I32(damage).U32((uint)Math.Max(0, t.Hero.Part<Place>().Hp - damage)).Zeros(16);
                 });
             Aftermath(s, hit, skillId);
-            if (place.PkMode != 0)
-                foreach (Session o in World.Neighbours(s).Where(o => World.InField(o) && !o.Hero.Part<Place>().Dead && World.Dist(x, z, o.Hero.X, o.Hero.Z) <= range).ToList())
-                    StrikeHero(s, o, damage);
+            foreach (Session o in heroes)
+                StrikeHero(s, o, damage);
         }
 
         // The struck monsters: one at 0 HP dies, one that lives is held by the skill's status or strikes back.
@@ -558,7 +561,7 @@ namespace GameServer
             {
                 w.U16(history.Count);
                 foreach (PkEntry e in history)
-                    w.I64(e.Index).U8(e.Type).WFixed(e.Other.Name, 34).WFixed("", 50);
+                    w.I64(e.Index).U8(e.Type).WFixed(e.Other.Name, 34).WFixed(e.Other.Part<GuildMember>().Guild?.Name ?? "", 50);
             });
         }
 
