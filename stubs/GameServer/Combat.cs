@@ -223,7 +223,7 @@ namespace GameServer
         static long s_PkIndex;
 
         /// <summary>
-        /// A hero in a PK mode (not peace) strikes the field's other heroes too: the struck hero's HP falls by the damage
+        /// A hero in a PK mode (not peace) strikes the field's other heroes too (Strike lists them in its struck packet): the struck hero's HP falls by the damage
         /// (FIELD_SM_SECTOR_OBJECT_HPCHANGE); at 0 it dies (FIELD_SM_DIE), and both heroes' PK histories keep it.
         /// </summary>
         static void StrikeHero(Session s, Session target, int damage)
