@@ -37,22 +37,29 @@ namespace Game.Tests
                 Assert.Equal("Gia", Guild.Guilds.Find(g => g.Name == "Ravens").Master.Name);
         }
 
+        // A guild of the stand-in's whose master is the given hero (grade 2), taking members by JoinType.
+        static GuildRecord MastersGuild(Hero master, string name, string joinType)
+        {
+            lock (Server.Gate)
+            {
+                GuildRecord guild = new GuildRecord { Id = State.NextId(), Name = name, JoinType = joinType, Master = master };
+                guild.Members.Add(master);
+                master.Part<GameServer.GuildMember>().Guild = guild;
+                master.Part<GameServer.GuildMember>().Grade = 2;
+                Guild.Guilds.Add(guild);
+                return guild;
+            }
+        }
+
         // Job 41: a guild that takes no one ("B", another player's): its application is refused with the server's error text.
         [Fact]
         public void APlayerAppliesToAClosedGuildAndIsRefused()
         {
             using Player p = Player.ToLobby("7261", "Lev");
-            GuildRecord shut;
+            Hero moe = new Hero { Id = State.NextId(), Name = "Moe", Class = 10101001, Level = 2 };
             lock (Server.Gate)
-            {
-                Hero moe = new Hero { Id = State.NextId(), Name = "Moe", Class = 10101001, Level = 2 };
                 State.Heroes[moe.Id] = moe;
-                shut = new GuildRecord { Id = State.NextId(), Name = "Shut", JoinType = "B", Master = moe };
-                shut.Members.Add(moe);
-                moe.Part<GameServer.GuildMember>().Guild = shut;
-                moe.Part<GameServer.GuildMember>().Grade = 2;
-                Guild.Guilds.Add(shut);
-            }
+            GuildRecord shut = MastersGuild(moe, "Shut", "B");
             p.Do("click " + Menu, "wait 10", "click " + GuildSlot);
             Assert.True(p.Until(() => p.Active(Screen + "/Tabs/GuildSearch")));
             p.Do("click " + Screen + "/Tabs/GuildSearch");
@@ -138,14 +145,7 @@ namespace Game.Tests
         {
             using Player p = Player.ToLobby("7264", "Pia");
             Hero rex = SocialTests.OtherHero("Rex");
-            lock (Server.Gate)
-            {
-                GuildRecord larks = new GuildRecord { Id = State.NextId(), Name = "Larks", JoinType = "M", Master = rex };
-                larks.Members.Add(rex);
-                rex.Part<GameServer.GuildMember>().Guild = larks;
-                rex.Part<GameServer.GuildMember>().Grade = 2;
-                Guild.Guilds.Add(larks);
-            }
+            MastersGuild(rex, "Larks", "M");
             p.Do("click " + Menu, "wait 10", "click " + GuildSlot);
             Assert.True(p.Until(() => p.Active(Screen + "/Tabs/GuildSearch")));
             p.Do("click " + Screen + "/Tabs/GuildSearch", "wait 5", "type " + Screen + "/GuildSearch/Input Larks", "click " + Screen + "/GuildSearch/SearchButton");
