@@ -39,7 +39,7 @@ namespace Game.Tests
             {
                 s_Hooked = true;
                 s_Root = FindRoot();
-                Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId);
+                Application.persistentDataPath = Directory.CreateTempSubdirectory("game-tests-").FullName;
                 SceneManager.sceneLoaded += OnSceneLoaded;
                 s_Patch = new PatchServer();
                 s_Data = s_Patch.DataFolder(Path.Combine(s_Root, "data"));
@@ -94,7 +94,7 @@ namespace Game.Tests
             /// <summary>The repo's data folder, copied with its settings pointing the asset addresses (127.0.0.1:15000) at this server.</summary>
             public string DataFolder(string data)
             {
-                string folder = Path.Combine(Path.GetTempPath(), "game-tests-data-" + Environment.ProcessId);
+                string folder = Directory.CreateTempSubdirectory("game-tests-data-").FullName;
                 foreach (string file in Directory.GetFiles(data, "*", SearchOption.AllDirectories))
                 {
                     string copy = Path.Combine(folder, Path.GetRelativePath(data, file));
