@@ -356,6 +356,8 @@ namespace GameServer
                     return;
                 s.Hero.Name = name;
                 s.Send(WorldMap_SM_Protocol.SM_HERO_NICKNAME_CHANGE, w => w.WFixed(name, 34));
+                foreach (Session o in World.Neighbours(s))
+                    o.Send(WorldMap_SM_Protocol.SM_HERO_NICKNAME_CHANGED, w => w.U32(World.ObjectId(s.Hero)).WFixed(name, 34));
                 if (ticket != 0)
                     Items.SendCountChanged(s, ticket, -1, bag.AddCount(ticket, -1));
             });

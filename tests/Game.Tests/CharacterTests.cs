@@ -129,6 +129,19 @@ namespace Game.Tests
             }
         }
 
+        // Another player in the town (PartyTests.Join: his world connection) renames his hero: the player's tag of him reads the new name.
+        [Fact]
+        public void AnotherPlayersRenameShowsOnHisTag()
+        {
+            using (Player p = Player.ToLobby("7111", "Watch11"))
+            {
+                using System.Net.Sockets.TcpClient tcp = PartyTests.Join(p, SocialTests.OtherHero("Old11"));
+                Assert.True(p.Until(() => p.Do("show UI_WorldMap/UI/NickNames").Contains("LabelNickName \"Old11\"")));
+                PartyTests.Send(tcp, MMO.WorldMap_CM_Protocol.CM_HERO_NICKNAME_CHANGE, System.Text.Encoding.Unicode.GetBytes("New11".PadRight(17, '\0')));
+                Assert.True(p.Until(() => p.Do("show UI_WorldMap/UI/NickNames").Contains("LabelNickName \"New11\"")));
+            }
+        }
+
         [Fact]
         public void ASignInMarksTheClassLastPlayedAndSelectEntersAsIt()
         {
