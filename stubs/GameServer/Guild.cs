@@ -149,6 +149,12 @@ namespace GameServer
                 long cost = Tables.Int(Tables.Rows("System_Variable").FirstOrDefault(x => x.TryGetValue("CODE", out string c) && c == "Guild_Create_Gold_Cost"), "VALUE");
                 if (Of(s.Hero).Guild != null || Gold(s.Hero) < cost)
                     return;
+                // A name a guild holds is refused as the rename refuses it, before the gold is taken.
+                if (Guilds.Any(x => x.Name == name))
+                {
+                    s.Send(WorldMap_SM_Protocol.SM_ERROR, w => w.U32((uint)WorldMap_CM_Protocol.CM_GUILD_REGIST).U16((int)E_ERR_PACKET.ERR_GUILD_DB_GUILDNAME_IS_EXIST));
+                    return;
+                }
                 s.Hero.Goods[(int)WealthType.Gold] = Gold(s.Hero) - cost;
                 GuildRecord g = new GuildRecord
                 {

@@ -51,7 +51,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 41: a guild that takes no one ("B", another player's): its application is refused with the server's error text.
+        // Job 41: a guild that takes no one ("B", another player's): its application is refused with the server's error text, and so is a new guild under its name.
         [Fact]
         public void APlayerAppliesToAClosedGuildAndIsRefused()
         {
@@ -67,6 +67,10 @@ namespace Game.Tests
             Assert.True(p.Until(() => (row = rows + Enumerable.Range(1, 9).FirstOrDefault(i => p.Do("show " + rows + i + "/LabelName").Contains("\"Shut\""))) != rows + 0));
             p.Do("click " + row, "wait 5", "click " + Screen + "/DetailInfo/ApplyJoinButton");
             Assert.True(p.Until(() => p.Do("show UI_Common/Tooltip").Contains("This guild takes no new members.")));
+            // A guild of his own under that guild's name is refused too (the name is taken).
+            p.Do("click " + Screen + "/Tabs/MyGuild", "wait 5", "click " + Screen + "/MyGuildNoJoined/CreateGuildButton", "wait 5",
+                "type " + Screen + "/CreateGuild/GuildInfo/Input Shut", "click " + Screen + "/CreateGuild/CreateButton");
+            Assert.True(p.Until(() => p.Do("show UI_Common/Tooltip").Contains("That guild name is taken.")));
             Assert.False(GuildData.IsGuild());
             lock (Server.Gate)
                 Assert.Equal(new[] { "Moe" }, shut.Members.ConvertAll(h => h.Name));
@@ -171,13 +175,13 @@ namespace Game.Tests
             using Player p = Player.ToLobby("7260", "Kai");
             p.Do("click " + Menu, "wait 10", "click " + GuildSlot);
             Assert.True(p.Until(() => p.Active(Screen + "/MyGuildNoJoined/CreateGuildButton")));
-            p.Do("click " + Screen + "/MyGuildNoJoined/CreateGuildButton", "wait 5", "type " + Screen + "/CreateGuild/GuildInfo/Input Larks",
+            p.Do("click " + Screen + "/MyGuildNoJoined/CreateGuildButton", "wait 5", "type " + Screen + "/CreateGuild/GuildInfo/Input Kites",
                 "click " + Screen + "/CreateGuild/CreateButton");
             Assert.True(p.Until(() => p.Active(Screen + "/MyGuildJoined/GuildInfo/Buttons/GuildNameChangeButton")));
             const string Popup = "UI_Common/Popup_NameChange";
             p.Do("click " + Screen + "/MyGuildJoined/GuildInfo/Buttons/GuildNameChangeButton", "wait 5", "type " + Popup + "/InputGroup/InputName", "click " + Popup + "/Btn_Confirm");
             Assert.True(p.Until(() => p.Do("show UI_Common/Tooltip").Contains("That guild name is too short or too long.")));
-            p.Do("type " + Popup + "/InputGroup/InputName Larks", "click " + Popup + "/Btn_Confirm");
+            p.Do("type " + Popup + "/InputGroup/InputName Kites", "click " + Popup + "/Btn_Confirm");
             Assert.True(p.Until(() => p.Do("show UI_Common/Tooltip").Contains("That guild name is taken.")));
             p.Do("type " + Popup + "/InputGroup/InputName Hawks", "click " + Popup + "/Btn_Confirm");
             Assert.True(p.Until(() => p.Do("show " + Screen + "/MyGuildJoined/GuildInfo").Contains("LabelGuildNameLevel \"LV.1 Hawks\"")));
