@@ -231,10 +231,16 @@ public class UI_CharManagement : MonoBehaviour
     }
 
     /// <summary>
-    /// Back: an open item popup first, then the open tab (back to the bag), then the screen.
+    /// Back: the option reroll first (as Escape), then an open item popup, then the open tab (back to the bag), then the screen.
     /// </summary>
     public void BackButton()
     {
+        if (SupportManager.instance != null && SupportManager.instance.UI_POPUP_STACK.Count > 0 && SupportManager.instance.UI_POPUP_STACK.Peek()._uiPopupState == UI_POPUP_STATE.OPTION_CHANGE)
+        {
+            SupportManager.instance.CloseUI();
+            return;
+        }
+
         if (isDetailPopup)
         {
             CloseDetailPopups();

@@ -212,6 +212,7 @@ namespace Game.Tests
 
         // Job 31, option reroll: the free box gives a sword with RandomOption's first option (StatusID's strength); its popup's option button offers
         // the reroll for BaseInfo_Item's 50 crystals; confirmed, the option is RandomOption's next one (the server's and the bag's), named (dexterity).
+        // The bag's Back then closes the reroll first (as Escape), the item popup under it stays.
         [Fact]
         public void RerollAnOption()
         {
@@ -234,6 +235,9 @@ namespace Game.Tests
                 Assert.Contains("lb_option \"[FFFFFF]Dexterity 5\"", p.Do("wait 3", "show " + Reroll + "/Group_ChangeOptionSlot"));
                 Assert.Equal(crystals - 50, GameServer.Items.GoodsOf(hero, GameServer.Items.Crystal));
                 Assert.Equal(crystals - 50, NetworkData.UserInfo.instance.GetGoods(WealthType.Crystal));
+                p.Do("click " + Inventory + "/Panel_TopMenu/BackGroup/Btn_Back", "wait 3");
+                Assert.False(p.Active(Reroll));
+                Assert.True(p.Active(Inventory + "/Popup_Select/Group_ItemInfo"));
             }
         }
 
