@@ -179,9 +179,13 @@ namespace GameServer
             SendPortalWarp(s, portal, WorldMap_SM_Protocol.FIELD_SM_PORTAL_WARP);
         }
 
-        /// <summary>The party portal (job 46, Party.cs): a party master's portal asks the members; one who accepts goes through it too.</summary>
+        /// <summary>The party portal (job 46, Party.cs): a party master's portal asks the members; one who accepts goes through it too.
+        /// A guild or private lobby (Scene_total TYPE of the ARRIVAL_REGION) takes only the master (PortalTrigger_Lobby): no ask.</summary>
         static void PartyPortal(Session s, Dictionary<string, string> portal)
         {
+            int type = Tables.Int(Tables.Rows("Scene_total").FirstOrDefault(r => Tables.Int(r, "REGION") == Tables.Int(portal, "ARRIVAL_REGION")), "TYPE");
+            if (type == (int)E_SceneType.GUILDLOBBY || type == (int)E_SceneType.PRIVATELOBBY)
+                return;
             Party.AskToFollow(s, Tables.Int(portal, "INDEX"), member => SendPortalWarp(member, portal,
                 IsFieldScene(member.Hero.Part<Place>().Scene) ? WorldMap_SM_Protocol.FIELD_SM_PORTAL_WARP : WorldMap_SM_Protocol.LOBBY_SM_MAP_PORTALWARP));
         }

@@ -209,6 +209,20 @@ namespace Game.Tests
             Assert.True(p.Until(() => p.Scene == "Level_Field_A", 20000));
         }
 
+        // Issue 54: the master's guild lobby (the town's map 1, World_Portal 3) takes only him: the member's game is not asked.
+        [Fact]
+        public void TheMastersGuildLobbyPortalAsksNoMember()
+        {
+            using Player p = Player.ToLobby("7263", "Eda");
+            Hero tom = SocialTests.OtherHero("Tom");
+            using TcpClient tcp = InvitedBy(p, tom, "Eda");
+
+            Send(tcp, WorldMap_CM_Protocol.LOBBY_CM_MAP_PORTALWARP, BitConverter.GetBytes(1));
+            Assert.True(p.Until(() => { lock (Server.Gate) return tom.Part<Place>().Scene == 2003; }));
+            p.Do("wait 30");
+            Assert.False(p.Active("UI_WorldMap/UI/Common/PartyMove_Alarm"));
+        }
+
         // Job 52: the leader enters the party dungeon first (the town's indun portal, World_Portal 5); the member's alarm shows
         // its raid popup, and its sign board's entry takes her in after him.
         [Fact]
