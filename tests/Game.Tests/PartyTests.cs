@@ -209,7 +209,7 @@ namespace Game.Tests
             Assert.True(p.Until(() => p.Scene == "Level_Field_A", 20000));
         }
 
-        // Issue 54: the master's guild lobby (the town's map 1, World_Portal 3) takes only him: the member's game is not asked.
+        // Jobs 9 and 46: the master's guild lobby (the town's map 1, World_Portal 3) takes only him: the member's game is not asked.
         [Fact]
         public void TheMastersGuildLobbyPortalAsksNoMember()
         {
