@@ -8,14 +8,17 @@ set -euo pipefail
 cd "$(dirname "$0")/.."
 dotnet build tests/Game.Tests
 passed=0; failed=0
+taken() { (exec 3<>"/dev/tcp/127.0.0.1/$1") 2>/dev/null || awk '{print $2}' /proc/net/tcp /proc/net/tcp6 2>/dev/null | grep -q "$(printf ':%04X$' "$1")"; }
 for class in $(grep -l '\[Fact' tests/Game.Tests/*.cs | xargs -n1 basename | sed 's/\.cs$//' | sort); do
-  # The class before may still hold the stand-in's fixed ports a moment after its run ends: wait (at most 30 s) till they are free.
+  # The class before may still hold the stand-in's fixed ports a moment after its run ends, and a connection that the system
+  # gave one of them as its own end (they lie in its range for connections) keeps it a minute after it closes (TIME-WAIT),
+  # when no listener may take it: wait (at most 70 s) till no socket holds them.
   for port in 15000 40051 40052 40053; do
-    for i in $(seq 150); do (exec 3<>"/dev/tcp/127.0.0.1/$port") 2>/dev/null || break; sleep 0.2; done
-    (exec 3<>"/dev/tcp/127.0.0.1/$port") 2>/dev/null && echo "port $port is still taken before $class"
+    for i in $(seq 350); do taken $port || break; sleep 0.2; done
+    taken $port && echo "port $port is still taken before $class"
   done
   out=$(dotnet test tests/Game.Tests --no-build --filter "FullyQualifiedName~Game.Tests.$class." 2>&1) || true
-  echo "$out" | grep -E '^\s+Failed |Passed!|Failed!|No test' || true
+  echo "$out" | grep -E -A3 '^\s+Failed |Passed!|Failed!|No test' || true
   p=$(echo "$out" | sed -n 's/.*Passed: *\([0-9]*\).*/\1/p' | tail -1); f=$(echo "$out" | sed -n 's/.*Failed: *\([0-9]*\),.*/\1/p' | tail -1)
   if [ -z "$p" ]; then echo "$out" | tail -20; failed=$((failed + 1)); continue; fi
   passed=$((passed + p)); failed=$((failed + ${f:-0}))
