@@ -8,7 +8,7 @@ set -euo pipefail
 cd "$(dirname "$0")/.."
 dotnet build tests/Game.Tests
 passed=0; failed=0
-taken() { (exec 3<>"/dev/tcp/127.0.0.1/$1") 2>/dev/null || awk '{print $2}' /proc/net/tcp /proc/net/tcp6 2>/dev/null | grep -q "$(printf ':%04X$' "$1")"; }
+taken() { (exec 3<>"/dev/tcp/127.0.0.1/$1") 2>/dev/null || { cat /proc/net/tcp /proc/net/tcp6 2>/dev/null || true; } | awk -v p="$(printf ':%04X$' "$1")" '$2 ~ p { f = 1 } END { exit !f }'; }
 for class in $(grep -l '\[Fact' tests/Game.Tests/*.cs | xargs -n1 basename | sed 's/\.cs$//' | sort); do
   # The class before may still hold the stand-in's fixed ports a moment after its run ends, and a connection that the system
   # gave one of them as its own end (they lie in its range for connections) keeps it a minute after it closes (TIME-WAIT),
