@@ -184,7 +184,7 @@ namespace GameServer
                 .U8(0)
                 .F32(h.X).F32(h.Z)
                 .F32(0).F32(1)
-                .U32(0).U32(Vehicles.ChosenId(h)).U8(Vehicles.RidingFlag(h))
+                .U32(h.Part<Growing>().Title).U32(Vehicles.ChosenId(h)).U8(Vehicles.RidingFlag(h))
                 .U8(1)
                 .Zeros(16).Zeros(4);
         }

@@ -337,6 +337,8 @@ namespace GameServer
                 uint title = r.U32();
                 Of(s.Hero).Title = title;
                 s.Send(WorldMap_SM_Protocol.SM_TITLE_CHANGE, w => w.U32((uint)s.Hero.Id).U32(title));
+                foreach (Session o in World.Neighbours(s))
+                    o.Send(WorldMap_SM_Protocol.SM_TITLE_CHANGE, w => w.U32(World.ObjectId(s.Hero)).U32(title));
             });
 
             // Rename: a name that another hero has gets the error the character creation gives (ERR_ACCOUNT_CHARACTER_MAKE_EXISTNAME), an

@@ -788,7 +788,7 @@ namespace GameServer
             for (int i = 0; i < 3; i++)
                 w.U16(i < skills.Count ? skills[i] : 0);
             w.F32(h.X).F32(h.Z).F32(p.DirX).F32(p.DirZ).F32(MoveSpeed(h)).F32(1f);
-            w.U32(0).U32(Vehicles.ChosenId(h)).U8(Vehicles.RidingFlag(h)).U8(0).Zeros(16).Zeros(4);
+            w.U32(h.Part<Growing>().Title).U32(Vehicles.ChosenId(h)).U8(Vehicles.RidingFlag(h)).U8(0).Zeros(16).Zeros(4);
         }
 
         /// <summary>A hero record's guild: its name (50 bytes), mark, the hero's grade, the castle the guild holds.</summary>
@@ -813,7 +813,7 @@ namespace GameServer
         {
             Place p = h.Part<Place>();
             w.U32(ObjectId(h)).U8(1).U8(p.Dead ? 1 : 0).F32(h.X).F32(h.Z).F32(p.DirX).F32(p.DirZ);
-            w.U32((uint)p.Hp).U32((uint)p.MaxHp).F32(MoveSpeed(h)).F32(1f).U32(0).U8(0);
+            w.U32((uint)p.Hp).U32((uint)p.MaxHp).F32(MoveSpeed(h)).F32(1f).U32(h.Part<Growing>().Title).U8(0);
         }
 
         /// <summary>CSPACKET_OBJINFO_MONSTER: 58 bytes.</summary>

@@ -142,6 +142,24 @@ namespace Game.Tests
             }
         }
 
+        // Job 25: another player comes to the town wearing a title (his hero's record), takes it off and wears it again (SM_TITLE_CHANGE): the player's tag of him follows.
+        [Fact]
+        public void AnotherPlayersTitleShowsOnHisTag()
+        {
+            using (Player p = Player.ToLobby("7115", "Watch15"))
+            {
+                GameServer.Hero other = SocialTests.OtherHero("Worn15");
+                lock (GameServer.Server.Gate)
+                    GameServer.Growth.Of(other).Title = 9001;
+                using System.Net.Sockets.TcpClient tcp = PartyTests.Join(p, other);
+                Assert.True(p.Until(() => p.Do("show UI_WorldMap/UI/NickNames").Contains("LabelTitle \"Novice\"")));
+                PartyTests.Send(tcp, MMO.WorldMap_CM_Protocol.CM_TITLE_CHANGE, System.BitConverter.GetBytes(0u));
+                Assert.True(p.Until(() => !p.Do("show UI_WorldMap/UI/NickNames").Contains("LabelTitle")));
+                PartyTests.Send(tcp, MMO.WorldMap_CM_Protocol.CM_TITLE_CHANGE, System.BitConverter.GetBytes(9001u));
+                Assert.True(p.Until(() => p.Do("show UI_WorldMap/UI/NickNames").Contains("LabelTitle \"Novice\"")));
+            }
+        }
+
         [Fact]
         public void ASignInMarksTheClassLastPlayedAndSelectEntersAsIt()
         {
