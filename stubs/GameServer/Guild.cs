@@ -846,11 +846,14 @@ namespace GameServer
             });
         }
 
-        /// <summary>SM_HERO_GUILD_INFO (CSPACKET_HERO_GUILD_INFO): key 8, name 50 bytes, mark 4, grade 1.</summary>
+        /// <summary>SM_HERO_GUILD_INFO (CSPACKET_HERO_GUILD_INFO): key 8, name 50 bytes, mark 4, grade 1; the heroes around him hear his
+        /// tag's guild (SM_HERO_GUILD_INFO_FOR_OTHER: object id 4, name 50 bytes, mark 4).</summary>
         public static void HeroGuildInfo(Session s, Hero h)
         {
             GuildMember m = Of(h);
             s.Send(WorldMap_SM_Protocol.SM_HERO_GUILD_INFO, w => w.U64((ulong)(m.Guild?.Id ?? 0)).WFixed(m.Guild?.Name, 50).U32((uint)(m.Guild?.Mark ?? 0)).U8(m.Grade));
+            foreach (Session o in World.Neighbours(s))
+                o.Send(WorldMap_SM_Protocol.SM_HERO_GUILD_INFO_FOR_OTHER, w => w.U32(World.ObjectId(h)).WFixed(m.Guild?.Name, 50).U32((uint)(m.Guild?.Mark ?? 0)));
         }
 
         /// <summary>CSPACKET_Guild_Info.</summary>

@@ -167,6 +167,18 @@ namespace Game.Tests
             Assert.False(p.Active(applied));
         }
 
+        // Jobs 41-42: another player in the town (PartyTests.Join: his world connection) joins a guild: the player's tag of him shows it at once.
+        [Fact]
+        public void AnotherPlayersNewGuildShowsOnHisTag()
+        {
+            using Player p = Player.ToLobby("7265", "Tia");
+            GuildRecord swans = MastersGuild(SocialTests.OtherHero("Rol"), "Swans", "A");
+            using TcpClient zed = PartyTests.Join(p, SocialTests.OtherHero("Zed"));
+            Assert.True(p.Until(() => p.Do("show UI_WorldMap/UI/NickNames").Contains("LabelNickName \"Zed\"")));
+            PartyTests.Send(zed, WorldMap_CM_Protocol.CM_GUILD_MEMBER_REGIST, BitConverter.GetBytes(swans.Id));
+            Assert.True(p.Until(() => p.Do("show UI_WorldMap/UI/NickNames").Contains("LabelGuild \"Swans\"")));
+        }
+
         // Job 25's guild rename (the joined panel's button, UI_Common's rename popup: an empty or taken name is refused) and job 40: the
         // screen's close button, then the menu's exit, bring the chat back.
         [Fact]
