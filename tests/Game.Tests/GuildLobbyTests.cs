@@ -47,6 +47,17 @@ namespace Game.Tests
             Assert.True(p.Until(() => p.Do("show UI_Common/Tooltip").Contains("LabelContent \"Back in town\"")));
         }
 
+        // The other way back (jobs 9, 12, 46, 60): the shortcut bar's Exit asks to leave the guild lobby; its yes goes to town.
+        [Fact]
+        public void AGuildMemberLeavesTheGuildLobbyByTheShortcutBarsExit()
+        {
+            using Player p = ToGuildLobby("7471", "Exo", out _);
+            p.Do("wait 10", "click UI_WorldMap/UI/Lobby/UI_Shortcut_MMO/Frame/btn_SpecialMapLeave");
+            Assert.True(p.Until(() => p.Do("show UI_Common/Popup_TitleTwoButton").Contains("LabelContent \"Leave Guild lobby?\"")));
+            p.Do("click UI_Common/Popup_TitleTwoButton/Frame/SpriteFrame/ButtonOne");
+            Assert.True(p.Until(() => p.Scene == Player.Lobby && WorldMapLobby.instance?.GetLocalPlayerController() != null, 20000));
+        }
+
         [Fact]
         public void AGuildMemberDonatesAndAttendsInTheGuildLobby()
         {
