@@ -463,20 +463,31 @@ namespace GameServer
             s.Send(reply, w => w.U32(id).U32((uint)other.Class).I32(BattlePower(other)));
         }
 
-        // CM_HERO_OTHER_HERO_INFO (nickname, class): the hero's detail (Receive_HeroOtherHeroInfo), no items.
+        // CM_HERO_OTHER_HERO_INFO (nickname, class): the hero's detail (Receive_HeroOtherHeroInfo): his job step, guild, the
+        // equipment of his current set and his worn costumes (the costume set, 7) with their show flags, his account's login
+        // days, and whether the asking hero has him as a friend; no stage, tier or rank records.
         static void OtherHeroInfo(Session s, PacketReader r)
         {
             string name = r.WFixed(34);
             Hero other = State.HeroByName(name);
             if (other == null)
                 return;
+            GuildMember member = other.Part<GuildMember>();
+            Bag bag = Items.BagOf(other);
+            List<EquipItem> worn = bag.Equips.Where(e => e.Set == bag.CurrentSet).ToList();
+            List<EquipItem> costumes = bag.Equips.Where(e => e.Set == 7).ToList();
             s.Send(WorldMap_SM_Protocol.SM_HERO_OTHER_HERO_INFO, w =>
             {
-                w.WCounted(other.Name).U32((uint)other.Class).U32((uint)other.Level).U32((uint)BattlePower(other)).U8(0);
-                w.WCounted("").U32(0).U32(0);
-                w.U16(0).U16(0).Zeros(4);
-                w.U32(0).U32(0).U32(0).U32(0).U64(0).U64(0).U32(0);
-                w.Bool(false);
+                w.WCounted(other.Name).U32((uint)other.Class).U32((uint)other.Level).U32((uint)BattlePower(other)).U8(other.Part<Growing>().JobStep);
+                w.WCounted(member.Guild?.Name ?? "").U32((uint)(member.Guild == null ? 0 : member.Grade)).U32((uint)(member.Guild?.Mark ?? 0));
+                w.U16(worn.Count);
+                worn.ForEach(e => e.Write(w));
+                w.U16(costumes.Count);
+                costumes.ForEach(e => e.Write(w));
+                for (int i = 0; i < 4; i++)
+                    w.Bool(bag.CostumeShown.GetValueOrDefault(i));
+                w.U32(0).U32(0).U32(0).U32(0).U64(0).U64(0).U32((uint)other.Account.Part<AttendanceState>().Normal);
+                w.Bool(s.Hero != null && s.Hero.Part<Friends>().List.Contains(other));
             });
         }
 

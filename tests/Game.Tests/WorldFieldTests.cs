@@ -179,7 +179,8 @@ namespace Game.Tests
         }
 
         // Job 13: another player's hero in the town (its game is not running here: a world connection of its own that asks
-        // for the lobby's info); its name touched opens its simple info, whose info button opens its detailed info.
+        // for the lobby's info); its name touched opens its simple info, whose info button opens its detailed info (his guild, his
+        // worn sword's slot opening the piece).
         [Fact]
         public void AnotherPlayersNameShowsItsSimpleThenItsDetailedInfo()
         {
@@ -187,7 +188,12 @@ namespace Game.Tests
             {
                 GameServer.Hero seen = SocialTests.OtherHero("Seen");
                 lock (GameServer.Server.Gate)
+                {
                     GameServer.Login.ExpectCheckIn(GameServer.Channel.World, seen.Account, s => s.Hero = seen);
+                    // He is in a guild and wears his bag's sword (set 1, his current set).
+                    seen.Part<GameServer.GuildMember>().Guild = new GameServer.GuildRecord { Id = GameServer.State.NextId(), Name = "Hawks", Master = seen };
+                    GameServer.Items.BagOf(seen).Equips[0].Set = 1;
+                }
                 using TcpClient tcp = Connect(p, seen);
                 Send(tcp, MMO.WorldMap_CM_Protocol.LOBBY_CM_LOBBYINFO);
                 Assert.True(p.Until(() => p.Do("show UI_WorldMap/UI/NickNames").Contains("LabelNickName \"Seen\"")));
@@ -204,6 +210,10 @@ namespace Game.Tests
                 p.Do("click " + Simple + "/btn_UserInfo");
                 Assert.True(p.Until(() => p.Do("show " + Detail).Contains("lb_char_name \"Seen\"")));
                 Assert.Contains("lb_lv_value \"3.\"", p.Do("show " + Detail));
+                Assert.Contains("lb_guild_name \"Hawks\"", p.Do("show " + Detail));
+                p.Do("click " + Detail + "/Frame/Group_CharInfo/Group_Equip/Slot_Weapon/ItemSlot", "wait 5");
+                Assert.Contains("LB_ItemName \"Sword1\"", p.Do("show UI_Common/Popup_DetailItem"));
+                p.Do("click UI_Common/Popup_DetailItem/Frame/Btn_Close", "wait 2");
                 p.Do("click " + Detail + "/Frame/Btn_Close", "wait 2");
                 Assert.False(p.Active(Detail));
             }
