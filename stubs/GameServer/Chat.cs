@@ -131,7 +131,7 @@ namespace GameServer
             foreach (Session other in members(me).Select(ChatOf).Where(o => o != null && o != s))
             {
                 if (reply == Chat_SM_Protocol.SM_CHAT_GUILD)
-                    other.Send(reply, w => Text(Text(w.U32((uint)me.Class).U8(0), me.Name), text));
+                    other.Send(reply, w => Text(Text(w.U32((uint)me.Class).U8(me.Part<GuildMember>().Grade), me.Name), text));
                 else
                     other.Send(reply, w => Text(Text(w.U32((uint)me.Class), me.Name), text));
             }
@@ -149,8 +149,7 @@ namespace GameServer
                 Error(s, Chat_CM_Protocol.CM_CHAT_WHISPER, Chat_Error.ERR_CHAT_WHISPER_DEST_DO_NOT_EXIST);
                 return;
             }
-            // Not a guild member: the record ends at the flag.
-            other.Send(Chat_SM_Protocol.SM_CHAT_WHISPER, w => Text(Text(w.U32((uint)me.Class), me.Name), text).Bool(false));
+            other.Send(Chat_SM_Protocol.SM_CHAT_WHISPER, w => GuildOf(Text(Text(w.U32((uint)me.Class), me.Name), text), me));
         }
 
         static void WhisperInfo(Session s, PacketReader r)
@@ -161,7 +160,7 @@ namespace GameServer
                 Error(s, Chat_CM_Protocol.CM_CHAT_WHISPER_INFO, Chat_Error.ERR_CHAT_WHISPER_INFO_DEST_DO_NOT_EXIST);
                 return;
             }
-            s.Send(Chat_SM_Protocol.SM_CHAT_WHISPER_INFO, w => Text(w.U32((uint)target.Class), target.Name).Bool(false));
+            s.Send(Chat_SM_Protocol.SM_CHAT_WHISPER_INFO, w => GuildOf(Text(w.U32((uint)target.Class), target.Name), target));
         }
 
         static void CharacterInfo(Session s, string nick)
@@ -172,8 +171,30 @@ namespace GameServer
                 Error(s, Chat_CM_Protocol.CM_CHAT_CHARACTER_INFO, Chat_Error.ERR_CHAT_CHARACTER_INFO_DEST_DO_NOT_EXIST);
                 return;
             }
-            // No stats and no equipment are listed; the card shows name, class and level.
-            s.Send(Chat_SM_Protocol.SM_CHAT_CHARACTER_INFO, w => Text(w, target.Name).U32((uint)target.Class).U32((uint)target.Level).U32(0).U16(0).U16(0).Bool(false));
+            // No stats are listed; the worn pieces of the hero's set (110-byte records: no exp, enchant or lock; options with their slot).
+            Bag bag = Items.BagOf(target);
+            List<EquipItem> worn = bag.Equips.Where(e => e.Set == bag.CurrentSet).ToList();
+            s.Send(Chat_SM_Protocol.SM_CHAT_CHARACTER_INFO, w =>
+            {
+                Text(w, target.Name).U32((uint)target.Class).U32((uint)target.Level).U32((uint)World.BattlePower(target)).U16(0).U16(worn.Count);
+                foreach (EquipItem e in worn)
+                {
+                    w.U64(e.Id).U32(e.ItemId).U8(e.Grade).U16(e.Level);
+                    for (int i = 0; i < 7; i++)
+                        w.U8(i).U32(e.OptionId[i]).F32(e.OptionValue[i]);
+                    w.Zeros(8);
+                    foreach (uint jewel in e.Jewels)
+                        w.U32(jewel);
+                }
+                GuildOf(w, target);
+            });
+        }
+
+        // A hero's guild as the chat records end: the flag, then (a member) his grade in it, its name and its mark.
+        static PacketWriter GuildOf(PacketWriter w, Hero h)
+        {
+            GuildMember member = h.Part<GuildMember>();
+            return member.Guild == null ? w.Bool(false) : Text(w.Bool(true).U8(member.Grade), member.Guild.Name).U32((uint)member.Guild.Mark);
         }
 
         static void BlockRegist(Session s, PacketReader r)

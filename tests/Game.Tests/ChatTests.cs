@@ -119,6 +119,37 @@ namespace Game.Tests
             Assert.True(ansel.Until(() => ansel.Do(Simple).Contains("[FFDA81] Maintenance at noon[-]")));
         }
 
+        /// <summary>
+        /// A guild master's whisper and guild line (job 40), from the start: the player, a member of Ugo's guild (her guild screen
+        /// shows it, then the menu's exit brings the chat back), reads his guild and grade in the whisper list and his grade on his guild line.
+        /// </summary>
+        [Fact]
+        public void AGuildMastersWhisperAndGuildLineReadHisGuildAndGrade()
+        {
+            using Player vera = Player.ToLobby("7331", "Vera");
+            using OtherChat ugo = OtherChat.Join(vera, "Ugo");
+            lock (GameServer.Server.Gate)
+            {
+                GameServer.Hero master = GameServer.State.HeroByName("Ugo"), member = GameServer.State.HeroByName("Vera");
+                GameServer.GuildRecord ravens = new GameServer.GuildRecord { Id = GameServer.State.NextId(), Name = "Ravens", Master = master };
+                ravens.Members.AddRange(new[] { master, member });
+                master.Part<GameServer.GuildMember>().Guild = member.Part<GameServer.GuildMember>().Guild = ravens;
+                master.Part<GameServer.GuildMember>().Grade = 2;
+                GameServer.Guild.Guilds.Add(ravens);
+            }
+            vera.Do("click " + GuildTests.Menu, "wait 10", "click " + GuildTests.GuildSlot);
+            Assert.True(vera.Until(() => GuildData.IsGuild()));
+            vera.Do("click " + GuildTests.Screen + "/PanelGuildCommon/CloseButton", "wait 5", "click " + GuildTests.Menu, "wait 10",
+                "click UI_WorldMap/UI/UI_MainCategory/ExitCollider/Exit_Step1");
+            ugo.Say(Chat_CM_Protocol.CM_CHAT_WHISPER, "Vera", "hi Vera");
+            ugo.Say(Chat_CM_Protocol.CM_CHAT_GUILD, "hello guild");
+            Assert.True(vera.Until(() => vera.Do(Simple).Contains("hello guild")));
+            vera.Do("click UI_Chatting/Panel_Simple/Btn_Open", "click " + Detail + "Group_Tab/Tab_Whisper");
+            Assert.Contains("lb_guild_grade \"Ravens Master\"", vera.Do("show " + Detail + "Scroll View_Whisper"));
+            vera.Do("click " + Detail + "Group_Tab/Tab_Guild");
+            Assert.True(vera.Until(() => vera.Do("show " + Detail + "Scroll View").Contains("lb_guild_grade \"Master\"")));
+        }
+
         /// <summary>Another player's chat connection: plain frames (size with header, id, body), as the chat server reads them.</summary>
         sealed class OtherChat : IDisposable
         {
@@ -149,10 +180,15 @@ namespace Game.Tests
                 return chat;
             }
 
-            public void Say(Chat_CM_Protocol id, string text)
+            /// <summary>A request of counted texts (a whisper: the nickname, then the line).</summary>
+            public void Say(Chat_CM_Protocol id, params string[] texts)
             {
-                List<byte> body = new List<byte>(BitConverter.GetBytes((ushort)(text.Length + 1)));
-                body.AddRange(Encoding.Unicode.GetBytes(text + "\0"));
+                List<byte> body = new List<byte>();
+                foreach (string text in texts)
+                {
+                    body.AddRange(BitConverter.GetBytes((ushort)(text.Length + 1)));
+                    body.AddRange(Encoding.Unicode.GetBytes(text + "\0"));
+                }
                 Send(id, body.ToArray());
             }
 
