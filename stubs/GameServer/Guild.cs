@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using MMO;
 
 namespace GameServer
@@ -295,7 +296,7 @@ namespace GameServer
                 {
                     w.U16(list.Count);
                     foreach (Hero h in list)
-                        w.U64((ulong)h.Id).WCounted(h.Name).U32((uint)h.Class).U32((uint)h.Level).U32(0).U64(0);
+                        w.U64((ulong)h.Id).WCounted(h.Name).U32((uint)h.Class).U32((uint)h.Level).U32((uint)World.BattlePower(h)).U64(0);
                 });
             });
             router.On(WorldMap_CM_Protocol.CM_GUILD_MEMBER_APPROVAL, (s, r) =>
@@ -370,6 +371,11 @@ namespace GameServer
                         Guilds.Remove(g);
                 }
                 s.Send(WorldMap_SM_Protocol.SM_GUILD_MEMBER_UNREGIST, w => w.U16(stays ? 1 : 0));
+                // Its own game hears the leave too (the field clears its own tag by it), a moment after the reply: the guild screen
+                // takes the reply only while the game still holds the guild, which SM_HERO_GUILD_LEAVE drops.
+                uint self = Party.ObjectId(s.Hero);
+                if (!stays)
+                    Task.Delay(200).ContinueWith(_ => s.Send(WorldMap_SM_Protocol.SM_HERO_GUILD_LEAVE, w => w.U32(self)));
             });
             router.On(WorldMap_CM_Protocol.CM_GUILD_DONTATION, (s, r) =>
             {
@@ -814,7 +820,7 @@ namespace GameServer
 
         /// <summary>
         /// A hero leaves or is expelled: the world's other games hear it (SM_HERO_GUILD_LEAVE: its name tag's guild goes), and an
-        /// expelled hero's own game too (it drops its guild); one who leaves has its own game's reply instead.
+        /// expelled hero's own game too (it drops its guild); one who leaves hears it after its own game's reply.
         /// </summary>
         static void Leave(GuildRecord g, Hero h, bool tellSelf)
         {
@@ -860,7 +866,7 @@ namespace GameServer
         public static void GuildInfo(PacketWriter w, GuildRecord g)
         {
             Hero master = g.Master;
-            w.U64((ulong)g.Id).U64((ulong)master.Id).WCounted(master.Name).U32((uint)master.Class).U32((uint)master.Level).U32(0)
+            w.U64((ulong)g.Id).U64((ulong)master.Id).WCounted(master.Name).U32((uint)master.Class).U32((uint)master.Level).U32((uint)World.BattlePower(master))
                 .WCounted(g.Name).U64((ulong)g.Exp).U64((ulong)g.Exp).U32((uint)g.Level).U64((ulong)g.Gold).U64((ulong)g.Seal)
                 .U32((uint)g.Members.Count).U32((uint)MaxMembers(g)).U32((uint)g.Mark).WCounted(g.JoinType).WCounted(g.Introduction).WCounted(g.Notice)
                 .U32((uint)g.WarWins).U8(0).U32(Rank(g)).U32(Rank(g)).U64(0);
@@ -877,7 +883,7 @@ namespace GameServer
             }
             GuildWar.Tick(g);
             Hero master = g.Master;
-            w.U64((ulong)g.Id).U64((ulong)master.Id).WCounted(master.Name).U32((uint)master.Class).U32((uint)master.Level).U32(0)
+            w.U64((ulong)g.Id).U64((ulong)master.Id).WCounted(master.Name).U32((uint)master.Class).U32((uint)master.Level).U32((uint)World.BattlePower(master))
                 .WCounted(g.Name).U64((ulong)g.Exp).U64((ulong)g.Exp).U32((uint)g.Level).U32(Rank(g)).U32(Rank(g)).U64((ulong)g.Gold).U64((ulong)g.Seal)
                 .U32((uint)g.Members.Count).U32((uint)MaxMembers(g)).U32((uint)g.Mark).WCounted(g.JoinType).WCounted(g.Introduction).WCounted(g.Notice)
                 .U32((uint)g.WarCount).U32((uint)g.WarWins).U8(0)
@@ -893,7 +899,7 @@ namespace GameServer
             bool online = State.SessionOf(h) != null;
             if (online)
                 m.LastSeen = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-            w.U64((ulong)(g?.Id ?? 0)).U64((ulong)h.Id).WCounted(h.Name).U32((uint)h.Class).U32((uint)h.Level).U32(0).U32((uint)m.Grade)
+            w.U64((ulong)(g?.Id ?? 0)).U64((ulong)h.Id).WCounted(h.Name).U32((uint)h.Class).U32((uint)h.Level).U32((uint)World.BattlePower(h)).U32((uint)m.Grade)
                 .U32(0).U32(0).U32(0).U32(0).U64((ulong)m.LastSeen).U64(0).U16(m.EntryWar ? 1 : 0).U8(0).U32(0)
                 .U16(online ? 1 : 0).U64(0).U64((ulong)m.Contribution);
         }

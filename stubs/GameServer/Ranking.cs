@@ -110,7 +110,7 @@ namespace GameServer
             w.U16(rank).U64((ulong)h.Id);
             if (all)
                 w.U32((uint)h.Class);
-            return w.U64((ulong)h.Exp).U64((ulong)score(h)).WFixed(h.Name, NickSize).WFixed("", GuildSize);
+            return w.U64((ulong)h.Exp).U64((ulong)score(h)).WFixed(h.Name, NickSize).WFixed(h.Part<GuildMember>().Guild?.Name ?? "", GuildSize);
         }
 
         // The player's own line (CSPACKET_RANK_CHARACTER_INFO, 110 bytes; rank 0 when not on the list), the count, the lines.

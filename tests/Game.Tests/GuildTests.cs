@@ -179,6 +179,23 @@ namespace Game.Tests
             Assert.True(p.Until(() => p.Do("show UI_WorldMap/UI/NickNames").Contains("LabelGuild \"Swans\"")));
         }
 
+        // Job 42 in the field: a hero who leaves his guild from the guild screen there sees his own tag lose it at once.
+        [Fact]
+        public void AHeroWhoLeavesInTheFieldLosesTheGuildOnHisOwnTag()
+        {
+            using Player p = Player.ToLobby("7266", "Gus");
+            MastersGuild(State.HeroByName("Gus"), "Herons", "A");
+            p.Do("wait 10", "click LobbyUI/Btn_GoToField");
+            Assert.True(p.Until(() => p.Scene == "Level_Field_A" && WorldMap_FieldManager.instance.GetLocalPlayerController() != null, 20000));
+            p.Do("stick -1 0 60", "wait 30");
+            Assert.True(p.Until(() => p.Do("show UI_WorldMap/UI/NickNames").Contains("LabelGuild \"Herons\"")));
+            p.Do("click " + Menu, "wait 10", "click " + GuildSlot);
+            Assert.True(p.Until(() => p.Active(Screen + "/MyGuildJoined/GuildInfo/Buttons/DropOutButton")));
+            p.Do("click " + Screen + "/MyGuildJoined/GuildInfo/Buttons/DropOutButton", "wait 5", "click UI_Common/Popup_TwoButton/Frame/SpriteFrame/ButtonOK");
+            Assert.True(p.Until(() => !GuildData.IsGuild() && p.Active(Screen + "/MyGuildNoJoined/CreateGuildButton")));
+            Assert.True(p.Until(() => !p.Do("show UI_WorldMap/UI/NickNames").Contains("LabelGuild \"Herons\"")));
+        }
+
         // Job 25's guild rename (the joined panel's button, UI_Common's rename popup: an empty or taken name is refused) and job 40: the
         // screen's close button, then the menu's exit, bring the chat back.
         [Fact]
