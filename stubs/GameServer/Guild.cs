@@ -375,7 +375,12 @@ namespace GameServer
                 // takes the reply only while the game still holds the guild, which SM_HERO_GUILD_LEAVE drops.
                 uint self = Party.ObjectId(s.Hero);
                 if (!stays)
-                    Task.Delay(200).ContinueWith(_ => s.Send(WorldMap_SM_Protocol.SM_HERO_GUILD_LEAVE, w => w.U32(self)));
+                    Task.Delay(200).ContinueWith(_ =>
+                    {
+                        lock (Server.Gate)
+                            if (!s.Closed)
+                                s.Send(WorldMap_SM_Protocol.SM_HERO_GUILD_LEAVE, w => w.U32(self));
+                    });
             });
             router.On(WorldMap_CM_Protocol.CM_GUILD_DONTATION, (s, r) =>
             {
