@@ -41,7 +41,7 @@ namespace GameServer
             router.On(WorldMap_CM_Protocol.CM_RANK_COMBAT_LIST, (s, r) =>
                 s.Send(WorldMap_SM_Protocol.SM_RANK_COMBAT_LIST, w =>
                 {
-                    List<Hero> heroes = State.Heroes.Values.OrderByDescending(h => h.Part<Dungeons.Progress>().Score).ThenBy(h => h.Id).ToList();
+                    List<Hero> heroes = ByCombat();
                     Character(w, heroes, s.Hero, h => h.Part<Dungeons.Progress>().Score).U8(s.Hero?.Part<Dungeons.Progress>().Tier ?? 0);
                     w.U16(heroes.Count);
                     foreach (Hero h in heroes)
@@ -95,10 +95,16 @@ namespace GameServer
         }
 
         /// <summary>The heroes of the class asked for (0: every class), highest level and EXP first.</summary>
-        static List<Hero> Ranked(uint type)
+        internal static List<Hero> Ranked(uint type)
         {
             return State.Heroes.Values.Where(h => type == 0 || h.Class == (int)type)
                 .OrderByDescending(h => h.Level).ThenByDescending(h => h.Exp).ThenBy(h => h.Id).ToList();
+        }
+
+        /// <summary>The heroes by their hero combat points (Dungeons.cs), highest first.</summary>
+        internal static List<Hero> ByCombat()
+        {
+            return State.Heroes.Values.OrderByDescending(h => h.Part<Dungeons.Progress>().Score).ThenBy(h => h.Id).ToList();
         }
 
         // CSPACKET_RANK_CHARACTER_INFO, 110 bytes; the all-class list's CSPACKET_RANK_CHARACTER_ALL_INFO, 114, holds the class after the id.

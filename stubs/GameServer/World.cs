@@ -465,7 +465,9 @@ namespace GameServer
 
         // CM_HERO_OTHER_HERO_INFO (nickname, class): the hero's detail (Receive_HeroOtherHeroInfo): his job step, guild, the
         // equipment of his current set and his worn costumes (the costume set, 7) with their show flags, his account's login
-        // days, and whether the asking hero has him as a friend; no stage, tier or rank records.
+        // days, and whether the asking hero has him as a friend; his records (Dungeons.Progress): the highest story stage and
+        // sealed memory stage cleared and the tower's highest floor cleared (0: none), his hero combat tier and his places on
+        // the rank board's hero combat and battle power lists.
         static void OtherHeroInfo(Session s, PacketReader r)
         {
             string name = r.WFixed(34);
@@ -476,6 +478,7 @@ namespace GameServer
             Bag bag = Items.BagOf(other);
             List<EquipItem> worn = bag.Equips.Where(e => e.Set == bag.CurrentSet).ToList();
             List<EquipItem> costumes = bag.Equips.Where(e => e.Set == 7).ToList();
+            Dungeons.Progress g = other.Part<Dungeons.Progress>();
             s.Send(WorldMap_SM_Protocol.SM_HERO_OTHER_HERO_INFO, w =>
             {
                 w.WCounted(other.Name).U32((uint)other.Class).U32((uint)other.Level).U32((uint)BattlePower(other)).U8(other.Part<Growing>().JobStep);
@@ -486,7 +489,9 @@ namespace GameServer
                 costumes.ForEach(e => e.Write(w));
                 for (int i = 0; i < 4; i++)
                     w.Bool(bag.CostumeShown.GetValueOrDefault(i));
-                w.U32(0).U32(0).U32(0).U32(0).U64(0).U64(0).U32((uint)other.Account.Part<AttendanceState>().Normal);
+                w.U32(g.Story.Where(e => e.Value > 0).Select(e => e.Key).DefaultIfEmpty().Max()).U32(g.TowerCleared).U32(g.Memory.Keys.DefaultIfEmpty().Max());
+                w.U32((uint)g.Tier).U64((ulong)Ranking.ByCombat().IndexOf(other) + 1).U64((ulong)Ranking.Ranked(0).IndexOf(other) + 1);
+                w.U32((uint)other.Account.Part<AttendanceState>().Normal);
                 w.Bool(s.Hero != null && s.Hero.Part<Friends>().List.Contains(other));
             });
         }
