@@ -185,11 +185,11 @@ namespace GameServer
                 .F32(h.X).F32(h.Z)
                 .F32(0).F32(1)
                 .U32(h.Part<Growing>().Title).U32(Vehicles.ChosenId(h)).U8(Vehicles.RidingFlag(h))
-                .U8(1)
+                .U8(h.Part<Growing>().JobStep)
                 .Zeros(16).Zeros(4);
         }
 
-        // The hero's details (CSPACKET_LOBBY_HEROINFO_DETAIL, 107 bytes): the gacha box slots and next free opening, goods, hp, the bag's slots, exp; the rest empty.
+        // The hero's details (CSPACKET_LOBBY_HEROINFO_DETAIL, 107 bytes): the gacha box slots and next free opening, goods, hp, battle power, the bag's slots and equip set, exp; the rest empty.
         static void HeroDetail(PacketWriter p, Hero h)
         {
             long Goods(WealthType t) => h.Goods.GetValueOrDefault((int)t);
@@ -197,7 +197,7 @@ namespace GameServer
                 .U64((ulong)Goods(WealthType.Crystal)).U64((ulong)Goods(WealthType.Cash))
                 .U32(0).I64(Gacha.Of(h).NextFree).Bytes(Gacha.Of(h).Beads).U64(0)
                 .U32(100).U32(100)
-                .I32(0).U16(h.Part<Bag>().Slots).U8(0)
+                .I32(World.BattlePower(h)).U16(h.Part<Bag>().Slots).U8(h.Part<Bag>().CurrentSet)
                 .U64((ulong)h.Exp)
                 .U64(0).U64((ulong)Goods(WealthType.GuildPoint)).U64(0)
                 .U64((ulong)Goods(WealthType.Gold))

@@ -278,13 +278,21 @@ namespace GameServer
 
         // ---- records ----
 
-        /// <summary>CSPACKET_SINGLE_DUNGEON_GROW_CHAR_INFO (71 bytes): the hero's class, exp, level; no equipment, skills or costumes.</summary>
+        /// <summary>CSPACKET_SINGLE_DUNGEON_GROW_CHAR_INFO (71 bytes): the hero's class, exp, level; for the class it plays, its power, job step,
+        /// the item ids worn in its set (head, armour, cloak, weapon), the weapon's enchant and its skill slots; no costumes.</summary>
         static void CharInfo(PacketWriter p, Hero h, int cls)
         {
-            p.U32((uint)cls).U64((ulong)(cls == h.Class ? h.Exp : 0)).U16(h.Level).I32(0).U32(1)
-                .Zeros(4 * Protocol_Item.WEARING_SLOT_TYPE_NUM).U8(0)
-                .Zeros(4 * Protocol_Item.MAX_USE_SKILL_SLOT)
-                .Zeros(4 * Protocol_Item.WEARING_COSTUME_SLOT_TYPE_NUM).Zeros(Protocol_Item.WEARING_COSTUME_SLOT_TYPE_NUM);
+            bool own = cls == h.Class;
+            Growing g = Growth.Of(h);
+            Bag bag = h.Part<Bag>();
+            EquipItem Worn(int part) => own ? bag.Equips.FirstOrDefault(e => e.Set == bag.CurrentSet && e.Part == part) : null;
+            p.U32((uint)cls).U64((ulong)(own ? h.Exp : 0)).U16(h.Level).I32(own ? World.BattlePower(h) : 0).U32((uint)(own ? g.JobStep : 1));
+            for (int part = 0; part < Protocol_Item.WEARING_SLOT_TYPE_NUM; part++)
+                p.U32(Worn(part)?.ItemId ?? 0);
+            p.U8(Worn((int)ItemKind.WEAPON)?.Enchant ?? 0);
+            for (int i = 0; i < Protocol_Item.MAX_USE_SKILL_SLOT; i++)
+                p.U32(own ? g.Selected[i] : 0);
+            p.Zeros(4 * Protocol_Item.WEARING_COSTUME_SLOT_TYPE_NUM).Zeros(Protocol_Item.WEARING_COSTUME_SLOT_TYPE_NUM);
         }
 
         /// <summary>Its status and skill lists, both empty.</summary>

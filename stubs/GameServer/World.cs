@@ -788,7 +788,7 @@ namespace GameServer
             for (int i = 0; i < 3; i++)
                 w.U16(i < skills.Count ? skills[i] : 0);
             w.F32(h.X).F32(h.Z).F32(p.DirX).F32(p.DirZ).F32(MoveSpeed(h)).F32(1f);
-            w.U32(h.Part<Growing>().Title).U32(Vehicles.ChosenId(h)).U8(Vehicles.RidingFlag(h)).U8(0).Zeros(16).Zeros(4);
+            w.U32(h.Part<Growing>().Title).U32(Vehicles.ChosenId(h)).U8(Vehicles.RidingFlag(h)).U8(h.Part<Growing>().JobStep).Zeros(16).Zeros(4);
         }
 
         /// <summary>A hero record's guild: its name (50 bytes), mark, the hero's grade, the castle the guild holds.</summary>
@@ -805,7 +805,7 @@ namespace GameServer
             w.Bytes(boxes.Beads).U16(boxes.Slots).U32(0);
             w.U64((ulong)Goods(h, WealthType.Crystal)).U64((ulong)Goods(h, WealthType.Cash)).U32((uint)Goods(h, WealthType.PKGold));
             w.I64(boxes.NextFree).U32((uint)Goods(h, WealthType.PKPoint)).U64((ulong)Goods(h, WealthType.MinePoint)).I32(BattlePower(h));
-            w.U16(100).U8(0).U64((ulong)h.Exp).U64(0).U64(0).U64(0).U64((ulong)Goods(h, WealthType.Gold)).U8(Tutorial.Step(h)).U64((ulong)Goods(h, WealthType.Mileage));
+            w.U16(h.Part<Bag>().Slots).U8(h.Part<Bag>().CurrentSet).U64((ulong)h.Exp).U64(0).U64(0).U64(0).U64((ulong)Goods(h, WealthType.Gold)).U8(Tutorial.Step(h)).U64((ulong)Goods(h, WealthType.Mileage));
         }
 
         /// <summary>CSPACKET_OBJINFO_HERO: 43 bytes.</summary>

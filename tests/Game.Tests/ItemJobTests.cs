@@ -326,6 +326,32 @@ namespace Game.Tests
             }
         }
 
+        // Jobs 24, 28, 26: the job step reached, the bought bag slots and the worn set hold in the field's load info, the job step and
+        // the battle power back in town.
+        [Fact]
+        public void TheClassBagSlotsAndSetHoldInTheFieldAndBack()
+        {
+            using (Player p = Player.ToLobby("18241", "Smith241"))
+            {
+                lock (GameServer.Server.Gate)
+                {
+                    GameServer.Hero hero = GameServer.State.HeroByName("Smith241");
+                    GameServer.Growth.Of(hero).JobStep = 2;
+                    GameServer.Items.BagOf(hero).Slots = 102;
+                    GameServer.Items.BagOf(hero).CurrentSet = 2;
+                }
+                p.Do("wait 10", "click LobbyUI/Btn_GoToField");
+                Assert.True(p.Until(() => p.Scene == "Level_Field_A" && WorldMap_FieldManager.instance.GetLocalPlayerController() != null, 20000));
+                Assert.Equal(2, CommonMethod.GetLocalPlayerJobStep());
+                Assert.Equal(102, NetworkData.UserInfo.instance.Character.MaxInvenSize);
+                Assert.Equal(2, NetworkData.UserInfo.instance.GetQuickEquipSlotIndex());
+                p.Do("click UI_WorldMap/UI/Common/Top_Right/Btn_Exit", "click UI_WorldMap/UI/Common/Top_Right/UI_SceneExit/Btn_Top");
+                Assert.True(p.Until(() => p.Scene == Player.Lobby && WorldMapLobby.instance.GetLocalPlayerController() != null, 20000));
+                Assert.Equal(2, CommonMethod.GetLocalPlayerJobStep());
+                Assert.Equal(100, NetworkData.UserInfo.instance.GetTotalPower(true));
+            }
+        }
+
         // Job 21: the status tab shows the class's base stats (LevelUpInfo_Character's 10 each, added by their StatusID rows); two strength
         // points and a dexterity point spent (a press and release each, then stat up) leave two of the level's five and raise those stats; a reset frees them.
         [Fact]
