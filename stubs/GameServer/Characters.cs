@@ -41,12 +41,15 @@ namespace GameServer
             return s.Hero ?? s.Account?.Heroes.FirstOrDefault();
         }
 
-        // One record a class (17 bytes): class, exp, job step, battle power.
+        // One record a class (17 bytes): class, exp, job step, battle power; the played class's step and power are the hero's, another's 1 and 0.
         static void Records(PacketWriter p, Hero hero)
         {
             ClassExp part = hero.Part<ClassExp>();
             foreach (int c in Classes)
-                p.U32((uint)c).U64((ulong)(c == hero.Class ? hero.Exp : part.Exp.GetValueOrDefault(c))).U8(1).U32(0);
+            {
+                bool own = c == hero.Class;
+                p.U32((uint)c).U64((ulong)(own ? hero.Exp : part.Exp.GetValueOrDefault(c))).U8(own ? hero.Part<Growing>().JobStep : 1).I32(own ? World.BattlePower(hero) : 0);
+            }
         }
 
         /// <summary>At the start (no hero in the world on this connection): the account's list, its count in a byte, then the last class.</summary>

@@ -45,6 +45,7 @@ namespace Game.Tests
                 string screen = p.Do("click " + Player.SelectButton, "show UI_CharacterSelect_Renewal");
 
                 Assert.Equal(4, screen.Split("Lv \"Lv 01\"").Length - 1);
+                Assert.Contains("BattlePower \"100\"", screen);
                 Assert.DoesNotContain("Page_NickName", screen);
             }
         }
