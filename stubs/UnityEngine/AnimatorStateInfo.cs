@@ -25,7 +25,8 @@ namespace UnityEngine
             get { return m_Name != null ? Animator.StringToHash(Animator.FullPath(m_Name)) : m_Hash; }
         }
 
-        // True for the state's full path ("Base Layer.Attack"), its path without the layer, or its short name.
+        // True for the state's full path ("Base Layer.Attack"), its path without the layer, or its short name; a state played
+        // by its short name sits in any sub-state machine ("Skill.ChargeAttack").
         public bool IsName(string name)
         {
             if (name == null) return false;
@@ -34,7 +35,7 @@ namespace UnityEngine
             if (m_Name == null) return Animator.StringToHash(name) == m_Hash;
             if (name == m_Name || Animator.FullPath(name) == Animator.FullPath(m_Name)) return true;
             int dot = m_Name.LastIndexOf('.');
-            return dot >= 0 && m_Name.Substring(dot + 1) == name;
+            return dot >= 0 ? m_Name.Substring(dot + 1) == name : name.EndsWith("." + m_Name);
         }
     }
 }

@@ -308,6 +308,22 @@ namespace Game.Tests
             }
         }
 
+        // Job 15, the charge: after a blow, the charge button's strike (the class's charge attack, BaseInfo_Character's
+        // ATTACK_ID) kills the wolf; the button cools down and refuses a touch; the next blow strikes the second wolf.
+        [Fact]
+        public void TheChargeKillsTheWolfCoolsDownAndTheBlowsGoOn()
+        {
+            using (Player p = ToField_("7197", "Charger"))
+            {
+                const string Charge = "click UI_WorldMap/UI/Common/Bottom_Right/UI_Buttons/Btn_CHARGE";
+                p.Do("wait 30", Attack, "wait 60", Charge);
+                Assert.True(p.Until(() => p.Active("UI_WorldMap/UI/Field/UI_FieldDrop/Drop_Exp/Exp0")));
+                Assert.Contains("is disabled", p.Do("wait 30", Charge));
+                p.Do("stick 0.97 0.24 40", "wait 45", Attack);
+                Assert.True(p.Until(() => p.Do("show UI_WorldMap/UI/Field/UI_MonsterInfo").Contains("LabelHP \"10/20\"")));
+            }
+        }
+
         // Job 15, the tanker's guard and a grab: its dodge button held is its guard, whose buff the server shows (its
         // icon on the HUD) and ends; its blow stuns the wolf, and the attack button's grab (the battle catch: a stunned
         // monster near the hero, on the field's ground) holds it; its two hits (events of the grab's clip: the test fires
