@@ -159,6 +159,7 @@ public class AggroController
             var target = cur_aggro.transform.gameObject.GetComponent<UnitController>();
             if(target != null && target.IsDie)
             {
+                this.ReleaseAggro(cur_aggro);
                 this.SetAggro(AggroSystem.GetAggro(eAggroType.Figure, CharacterManager.instance.GetCurrentCharacter().transform, 1f));
                 this.TargetReset();
             }
