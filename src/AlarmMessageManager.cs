@@ -115,10 +115,13 @@ public class AlarmMessageManager : MonoBehaviour
 			// Called with the group set first so the group-specific close runs while topAlarmUnit
 			// is still set; isShowPopUP must be cleared before DeleteAlarm, which does nothing
 			// while a popup is showing.
-			CloseAlarm(_eAlarmGroup);
+			bool closed = CloseAlarm(_eAlarmGroup);
 			isShowPopUP = false;
 			DeleteAlarm(_eAlarmGroup);
-			CloseAlarm();
+			if (!closed)
+			{
+				CloseAlarm();
+			}
 			topAlarmUnit = null;
 			StopAllCoroutines();
 		}
@@ -130,6 +133,7 @@ public class AlarmMessageManager : MonoBehaviour
 		{
 			// Cleared first so DeleteAlarm below can remove the entry even when this NPC alarm is
 			// the one on screen.
+			bool wasShowing = isShowPopUP;
 			isShowPopUP = false;
 			DeleteAlarm(_eAlarmGroup);
 			if (topAlarmUnit != null && topAlarmUnit._eGroup == _eAlarmGroup)
@@ -137,6 +141,10 @@ public class AlarmMessageManager : MonoBehaviour
 				CloseAlarm();
 				topAlarmUnit = null;
 				StopAllCoroutines();
+			}
+			else
+			{
+				isShowPopUP = wasShowing;
 			}
 		}
 	}
@@ -272,8 +280,7 @@ public class AlarmMessageManager : MonoBehaviour
 			return;
 		}
 		// Set before the switch so the 0.1s poll cannot start a second popup; the ALARM_MISSION
-		// early returns leave it set and start no timer, so that unit stays on screen until
-		// stopped.
+		// early returns clear it again and drop that unit without showing it or starting a timer.
 		isShowPopUP = true;
 		switch (topAlarmUnit._eGroup)
 		{
@@ -322,10 +329,12 @@ public class AlarmMessageManager : MonoBehaviour
 		case eAlarmGroup.ALARM_MISSION:
 			if (TutorialManager.instance != null && TutorialManager.instance.IsTutorial())
 			{
+				SkipTopAlarm();
 				return;
 			}
 			if (SupportManager.instance.IsAnimation)
 			{
+				SkipTopAlarm();
 				return;
 			}
 			if (UI_WorldMap.instance != null && UI_WorldMap.instance.GetLoaded_SceneType() != E_SceneType.DUNGEON)
@@ -460,6 +469,13 @@ public class AlarmMessageManager : MonoBehaviour
 		CloseAlarm();
 		topAlarmUnit = null;
 		yield return null;
+	}
+
+	private void SkipTopAlarm()
+	{
+		isShowPopUP = false;
+		DeleteAlarm(topAlarmUnit._eGroup);
+		topAlarmUnit = null;
 	}
 
 	public void EndPopup_LevelUp()
