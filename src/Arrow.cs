@@ -97,7 +97,7 @@ public class Arrow : MonoBehaviour {
             col.gameObject.SendMessage("Hit", oHintData, SendMessageOptions.DontRequireReceiver);
         }
         // 아군을 공격했다면 아군이 적을 때림
-        if (unitData.unitType == UnitDataType.AI_PLAYER)
+        if (unitData.unitType == UnitDataType.AI_PLAYER && col.transform.parent != null)
             col.transform.parent.gameObject.SendMessage("SetTarget", unitData.gameObject, SendMessageOptions.DontRequireReceiver);
         this.Release();
     }
