@@ -72,7 +72,7 @@ public class ArrowLauncher : MonoBehaviour {
     }
 
     /// <summary>
-    /// The element damage list is not stored; the arrow receives the int field instead.
+    /// The element damage list is summed into the int field that the arrow receives.
     /// </summary>
     public void SetTargetInfo(uint _objectId, int _hp, int _damageType, int _damage, int _actionType, Vector3 _dest, List<int> _elementDamage)
     {
@@ -82,5 +82,12 @@ public class ArrowLauncher : MonoBehaviour {
         this.damage = _damage;
         this.actionType = _actionType;
         this.destPos = _dest;
+        int totalElementDamage = 0;
+        if (_elementDamage != null)
+        {
+            foreach (int value in _elementDamage)
+                totalElementDamage += value;
+        }
+        this.elementDamage = totalElementDamage;
     }
 }
