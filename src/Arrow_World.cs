@@ -250,14 +250,13 @@ public class Arrow_World : Arrow
 
             if (oPC != null)
             {
-                UI_Combo.instance.AddCombo(oAttackerPC.objectID);
+                if (oAttackerPC != null)
+                    UI_Combo.instance.AddCombo(oAttackerPC.objectID);
 
                 if (this.isCatapult == false)
                 {
                     if (oAttackerPC != null)
-                        UI_Combo.instance.AddCombo(oAttackerPC.objectID);
-
-                    oAttackerPC.ObjectHit(false);
+                        oAttackerPC.ObjectHit(false);
                 }
                 else
                 {
