@@ -43,8 +43,8 @@ public class Billboard1 : MonoBehaviour
         if(target_camera == null)
             return;
 
-        // The object uses its world position here while the camera uses its local position.
-        Quaternion look = Quaternion.LookRotation(transform.position - target_camera.transform.localPosition);
+        // Both the object and the camera use their world positions here.
+        Quaternion look = Quaternion.LookRotation(transform.position - target_camera.transform.position);
 
         if(prev_look == look)
             return;
