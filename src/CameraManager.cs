@@ -886,8 +886,8 @@ public class CameraManager : MonoBehaviour
 
 	IEnumerator EndCriticalCamera ()
 	{
-		// Reads the state in the same frame as Play, so the length found may be that of the state
-		// before the switch.
+		// Waits one frame after Play so the state read is the one switched to.
+		yield return null;
 		AnimatorStateInfo ani = cameraMoveAni.GetCurrentAnimatorStateInfo(0);
 		yield return new WaitForSeconds(ani.length);
 		isCriticalMove = false;
