@@ -265,11 +265,12 @@ public class Camera_Test : MonoBehaviour
 							if( _camera.fieldOfView <= _baseFOV )
 							{
 							
-								// Pivot goes from 0 at base FOV to 1 at min FOV. With min 20 and
-								// base 35 at FOV 27.5 it is 0.5, so htarget is 1. The zero check
-								// avoids dividing by zero when base equals min.
+								// Pivot goes from 0 at base FOV to 1 at min FOV, taken from the FOV
+								// stepped to. With min 20 and base 35 at FOV 27.5 it is 0.5, so
+								// htarget is 1. The zero check avoids dividing by zero when base
+								// equals min.
 								if( (_baseFOV - _minFOV) != 0f)
-									targetPivot = 1f - ((_CurrFOV - _minFOV) / (_baseFOV-_minFOV));
+									targetPivot = Mathf.Clamp01(1f - ((vtarget - _minFOV) / (_baseFOV-_minFOV)));
 								else
 									targetPivot = 0.5f;
 
@@ -286,11 +287,15 @@ public class Camera_Test : MonoBehaviour
 							if( _camera.fieldOfView < _baseFOV )
 							{
 								if( (_baseFOV - _minFOV) != 0f)
-									targetPivot = 1f - ((_CurrFOV - _minFOV) / (_baseFOV-_minFOV));
+									targetPivot = Mathf.Clamp01(1f - ((vtarget - _minFOV) / (_baseFOV-_minFOV)));
 								else
 									targetPivot = 0.5f;
 
 								htarget = targetPivot*2f;
+							}
+							else
+							{
+								htarget = 0;
 							}
 						}
 					}
@@ -319,14 +324,14 @@ public class Camera_Test : MonoBehaviour
 
 			if(Input.touchCount > 1)
 			{
-				if(Input.GetTouch(1).phase.Equals(TouchPhase.Ended))
+				if(Input.GetTouch(1).phase.Equals(TouchPhase.Ended) || Input.GetTouch(0).phase.Equals(TouchPhase.Ended))
 				{
 					FirstDis[1] = 0f;
 					if( GameOption.instance != null)
 					{
-						// The FOV is saved when the second finger lifts, which is the end of the
+						// The FOV is saved when either finger lifts, which is the end of the
 						// pinch.
-						GameOption.instance.SetCameraFOV(_camera.fieldOfView);
+						GameOption.instance.SetCameraFOV(vtarget);
 					}
 				}
 			}
