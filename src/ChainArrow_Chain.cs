@@ -115,6 +115,7 @@ public class ChainArrow_Chain : ArcherProjectile
 					}
 				}
 			}
+			attack_remained_time = float.MaxValue;
 			break;
 		}
 	}
