@@ -367,7 +367,8 @@ public class CharacterManager : MonoBehaviour
 			{
 				StatusData data = SingleDungeonData.instance.GetTeamCharacterStatusData(info.nick_name + info.id);
 
-				GameObject pc = dic_characters[info.nick_name + info.id].gameObject;
+				GameObject pc;
+				dic_characters.TryGetValue(info.nick_name + info.id, out pc);
 				if (data == null || pc == null)
 					continue;
 
@@ -660,9 +661,8 @@ public class CharacterManager : MonoBehaviour
 	{
 		CharacterInfo info = GetCurrentCharacterInfo();
 		GameObject cur = info == null ? null : dic_characters[info.nick_name + info.id];
-		info = GetCurrentSwapCharacterInfo();
-		// The transformed body is looked up through swap_character, not through the shinmu key.
-		// This only works while swap_character points at the shinmu entry.
+		info = GetCurrentShinmuCharacterInfo();
+		// The transformed body is looked up through the shinmu key.
 		GameObject shinmu = info == null ? null : dic_characters[info.nick_name + info.id];
 
 		SetShinumUnitData(shinmu);
