@@ -586,7 +586,10 @@ public class CharacterViewManager : MonoBehaviour
         }
 
         // The vehicle is placed under the shared Model_Parent rather than under a per-id parent,
-        // and any earlier model is not destroyed first.
+        // and any earlier model is destroyed first.
+        if (curCharModel != null)
+            DestroyModel();
+
         obj.transform.parent = this.transform.Find("Frame/Group_UserInfo/Model_Parent");
         obj.transform.localPosition = Vector3.zero;
         obj.transform.localRotation = Quaternion.Euler(new Vector3(0.0f, 180.0f, 0.0f));
