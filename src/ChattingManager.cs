@@ -216,15 +216,15 @@ public class ChattingManager : MonoBehaviour
 		}
 
 		// Once 30 conversations exist, one is evicted before adding. The nickname at the partner
-		// list index count-1 is removed; if that entry has no nickname, the current key's history
-		// is cleared instead.
+		// list index count-1 is removed; if there is no such entry or it has no nickname, the
+		// current key's history is cleared instead.
 		int userIndex = dicWhisperMessage.Count;
 		int MAX_USER = 30;
 		if (userIndex >= MAX_USER)
 		{
 			ChatUserInfoData lastData = GetWhisperId_number(userIndex - 1);
 			// m_user_nick에 값이 있을 경우
-			if (lastData.user_nick != null)
+			if (lastData != null && lastData.user_nick != null)
 			{
 				dicWhisperMessage.Remove(lastData.user_nick);
 			}
