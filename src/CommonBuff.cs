@@ -10,6 +10,7 @@ public class CommonBuff : SkillObject
 {
     private float life_time;
     private float adjust_time;
+    private bool is_removed = false;
 
     // 항상 남아 있는 스킬 타입
     public Boolean is_keep = false;
@@ -85,9 +86,9 @@ public class CommonBuff : SkillObject
             adjust_time = 9999f;
         }
 
-        if(is_keep == true && life_time <= 0f)
+        if(is_keep == true && life_time <= 0f && is_removed == false)
         {
-            if(_myeffecttpye != EffectType.NONE)
+            is_removed = true;
             {
                 for (int i = 0; i < lst_targets.Count; ++i)
                 {
@@ -104,7 +105,7 @@ public class CommonBuff : SkillObject
                         {
                             if(target_object.GetComponent<MonsterController>().IsDie == true)
                             {
-                                break;
+                                continue;
                             }
                         }
 
@@ -112,7 +113,8 @@ public class CommonBuff : SkillObject
                     }
                 }
 
-                EffectManager.instance.Release(_myeffecttpye, gameObject);
+                if(_myeffecttpye != EffectType.NONE)
+                    EffectManager.instance.Release(_myeffecttpye, gameObject);
             }
         }
     }   // func : Update
@@ -194,6 +196,7 @@ public class CommonBuff : SkillObject
             {
                 life_time = table_data_skill_level_up.status_lifeTime - 0.1f;
             }
+            is_removed = false;
             
             adjust_time = 0.5f;
 
