@@ -800,6 +800,8 @@ public class CommonClass
             set_item_id = item_.set_item_id;
             linkIdx = item_.linkIdx;
             limit_lv = item_.limit_lv;
+            isCostume = item_.isCostume;
+            questID = item_.questID;
         }
 
         public ItemInfo(BaseEquipItem item_)
