@@ -925,7 +925,7 @@ public static class CommonMethod
 		int r = (int)( _color.r * 255 );
 		int g = (int)( _color.g * 255 );
 		int b = (int)( _color.b * 255 );
-		string hex = r.ToString("X") + g.ToString("X") + b.ToString("X");
+		string hex = r.ToString("X2") + g.ToString("X2") + b.ToString("X2");
 
 		return hex;
 	}
@@ -1337,7 +1337,11 @@ public static class CommonMethod
 		}
 		else
 		{
-			equip_change_ability = beforeEquip.equip_item.MainAbility.Value;
+			if( beforeEquip.equip_item.MainAbility == null )
+			{
+				beforeEquip.equip_item.MainAbility = NetworkData.UserInfo.instance.GetItemMainAbility_TableData( beforeEquip.equip_item.ItemID, beforeEquip.equip_item.ItemLevel );
+			}
+			equip_change_ability = beforeEquip.equip_item.MainAbility != null ? beforeEquip.equip_item.MainAbility.Value : 0;
 		}
 		// 장비 해제시 능력치 변화.
 		if ( equip_ability - equip_change_ability > 0 ) 
