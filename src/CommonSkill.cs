@@ -128,6 +128,7 @@ public class CommonSkill : SkillObject
     public void PlayContinuousAttack(int hitCnt)
     {
         hitCount = hitCnt;
+        curAttackCount = 0;
         // Example: a 1.9 s particle gives 2.0 s, and hitCount 4 gives a 0.5 s interval. hitCount 0
         // makes the float division infinite, so no interval ever elapses.
         effectPlayTime = GlobalUtil.GetParticleSystemDuration(gameObject) + 0.1f;
@@ -275,9 +276,9 @@ public class CommonSkill : SkillObject
         if (!isContinuous)
             return;
 
-        // curAttackCount starts at 0 and is tested before it is incremented. So hitCount 4 gives 5
+        // curAttackCount starts at 0 and is tested before it is incremented. So hitCount 4 gives 4
         // hits before the run stops.
-        if (curAttackCount > hitCount)
+        if (curAttackCount >= hitCount)
         {
             isContinuous = false;
             hitTime = 0;
