@@ -123,11 +123,10 @@ public class CommonSkill_World : CommonSkill
         {
             hitTime = 0;
             curAttackCount++;
+            UpdateOneHit_Angle(skillAngle);
         }
 
-        // SkillStrike runs on every frame of the run. The interval only counts toward the stop
-        // condition.
-        worldmapController.pcState.allSkill.SkillStrike();
+        // SkillStrike runs once per interval. The same count decides when the run stops.
     }
 
 }
