@@ -24,6 +24,7 @@ public class EffectManager : MonoBehaviour
     Dictionary<EffectType, Queue<GameObject>> dic_effectPool = new Dictionary<EffectType, Queue<GameObject>>(new EffectTypeCompare());
     Dictionary<string, EffectType> mapping_path_to_effecttype = new Dictionary<string, EffectType>();
     public Dictionary<EffectType, List<GameObject>> dic_active_effect = new Dictionary<EffectType, List<GameObject>>(new EffectTypeCompare());
+    Dictionary<GameObject, Coroutine> autoReleaseRoutines = new Dictionary<GameObject, Coroutine>();
 
     /// <summary>
     /// instance 등록, 풀링
@@ -180,7 +181,7 @@ public class EffectManager : MonoBehaviour
 
         effectPools.Add(new EffectPool(EffectType.MOB_CHIMERA_ATK001_CASTING, null, rootPath + "FX_Mob_Chimera_ATK001_Casting", 1));
         effectPools.Add(new EffectPool(EffectType.MOB_CHIMERA_ATK001_PROJECTILE, null, rootPath + "FX_Mob_Chimera_ATK001_Projectile", 1));
-        effectPools.Add(new EffectPool(EffectType.MOB_CHIMERA_SKILL002, null, rootPath + "FX_Mob_Chimera_Skill001", 1));
+        effectPools.Add(new EffectPool(EffectType.MOB_CHIMERA_SKILL001, null, rootPath + "FX_Mob_Chimera_Skill001", 1));
         effectPools.Add(new EffectPool(EffectType.MOB_CHIMERA_SKILL002, null, rootPath + "FX_Mob_Chimera_Skill002", 1));
 
         effectPools.Add(new EffectPool(EffectType.MOB_ATK001, null, rootPath + "FX_Mob_ATK001", 1));
@@ -313,7 +314,7 @@ public class EffectManager : MonoBehaviour
 
         if (isAutoRelease)
         {
-            StartCoroutine(_Release(effectType, go));
+            autoReleaseRoutines[go] = StartCoroutine(_Release(effectType, go));
         }
 
         return go;
@@ -401,10 +402,24 @@ public class EffectManager : MonoBehaviour
             return;
         }
 
+        if (dic_active_effect[effectType].Remove(obj) == false)
+        {
+            return;
+        }
+
+        Coroutine routine;
+        if (autoReleaseRoutines.TryGetValue(obj, out routine))
+        {
+            autoReleaseRoutines.Remove(obj);
+            if (routine != null)
+            {
+                StopCoroutine(routine);
+            }
+        }
+
         obj.SetActive(false);
         dic_effectPool[effectType].Enqueue(obj);
 
-        dic_active_effect[effectType].Remove(obj);
         obj = null;
     }
 
@@ -433,6 +448,7 @@ public class EffectManager : MonoBehaviour
         }
 
         yield return new WaitForSeconds(waitTime);
+        autoReleaseRoutines.Remove(obj);
         Release(effectType, obj);
     }
 
