@@ -85,6 +85,7 @@ public class EntryComponentBase
 		if (lst_account_world != null)
 		{
 			lst_account_world.RemoveAll((RES_AccountWorldListEntity x) => string.IsNullOrEmpty(x.nickname));
+			no_login_list = lst_account_world.Count == 0;
 		}
         
         
@@ -129,6 +130,11 @@ public class EntryComponentBase
 			}
          
 			RES_WorldEntity recentWorldServer = NetworkManager.instance.lst_world.Find((RES_WorldEntity x) => x.worldIdx == accountWorld.worldIdx);
+			if (recentWorldServer == null)
+			{
+				ui_container.GetNGUI<UIButton>("ButtonLogin").gameObject.SetActive(value: false);
+				return;
+			}
 			ui_container.GetNGUI<UILabel>("ButtonLogin/Label").text = CommonMethod.GetLocalText("IDS_Server_Lastest_Connect") + recentWorldServer.worldname;
 			ui_container.GetNGUI<UIButton>("ButtonLogin").gameObject.SetActive(value: true);
             ui_container.GetNGUI<UIButton>("ButtonLogin").onClick.Clear();
