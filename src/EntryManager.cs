@@ -473,7 +473,8 @@ public class EntryManager : MonoBehaviour
 		}
 		else if (!PlayerPrefs.HasKey("SendPushCode"))
 		{
-			PlayerPrefs.SetInt("SendPushCode", (int)PushSetting.Agree);
+			SetPushSetting(settingValue);
+			PlayerPrefs.SetInt("SendPushCode", (int)settingValue);
 			SendAccountPushInfo();
 		}
 		else
