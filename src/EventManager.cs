@@ -322,7 +322,7 @@ public partial class EventManager
 
                 if (ms.Value.event_func == null)
                 {
-                    dic_event_func_duplication.Remove(ms.Key);
+                    removed_event_func_duplication.Add(ms.Key);
                     continue;
                 }
 
@@ -351,6 +351,12 @@ public partial class EventManager
                     ms.Value.event_func(event_.event_param);
                 }
             }
+
+            for (int i = 0; i < removed_event_func_duplication.Count; ++i)
+            {
+                dic_event_func_duplication.Remove(removed_event_func_duplication[i]);
+            }
+            removed_event_func_duplication.Clear();
         }
     }
 
@@ -682,6 +688,23 @@ public partial class EventManager
         {
             register_event_object_.parent = event_object_.parent;
             register_event_object_.child = event_object_;
+            register_event_object_.left_sibling = event_object_.left_sibling;
+            register_event_object_.right_sibling = event_object_.right_sibling;
+
+            if (event_object_.parent != null && event_object_.parent.child == event_object_)
+            {
+                event_object_.parent.child = register_event_object_;
+            }
+            if (event_object_.left_sibling != null)
+            {
+                event_object_.left_sibling.right_sibling = register_event_object_;
+            }
+            if (event_object_.right_sibling != null)
+            {
+                event_object_.right_sibling.left_sibling = register_event_object_;
+            }
+            event_object_.left_sibling = null;
+            event_object_.right_sibling = null;
 
             event_object_.parent = register_event_object_;
         }
@@ -768,7 +791,7 @@ public partial class EventManager
             }
         }
 
-        dic_event_object.Remove(main_key_);
+        dic_event_object[main_key_].Remove(sub_key_);
     }
 
     public void ReleaseEventObject(EventObject event_object_)
@@ -777,6 +800,57 @@ public partial class EventManager
         {
             LogMgr.Log(LogEnum.Default, "ReleaseEventObject MainKey : {0}, SubKey : {1}", event_object_.main_key, event_object_.sub_key);
         }
+
+        EventObject replace_ = event_object_.child;
+        if (replace_ == null)
+        {
+            replace_ = event_object_.right_sibling;
+        }
+        else
+        {
+            EventObject last_ = replace_;
+            while (last_.right_sibling != null)
+            {
+                last_ = last_.right_sibling;
+            }
+            last_.right_sibling = event_object_.right_sibling;
+            if (event_object_.right_sibling != null)
+            {
+                event_object_.right_sibling.left_sibling = last_;
+            }
+        }
+
+        if (replace_ != null)
+        {
+            replace_.parent = event_object_.parent;
+            replace_.left_sibling = event_object_.left_sibling;
+        }
+        if (event_object_.left_sibling != null)
+        {
+            event_object_.left_sibling.right_sibling = replace_;
+        }
+        if (event_object_.parent != null && event_object_.parent.child == event_object_)
+        {
+            event_object_.parent.child = replace_;
+        }
+
+        Dictionary<int, EventObject> dic_;
+        if (dic_event_object.TryGetValue(event_object_.main_key, out dic_) == true && dic_.ContainsKey(event_object_.sub_key) == true && dic_[event_object_.sub_key] == event_object_)
+        {
+            if (replace_ != null)
+            {
+                dic_[event_object_.sub_key] = replace_;
+            }
+            else
+            {
+                dic_.Remove(event_object_.sub_key);
+            }
+        }
+
+        event_object_.parent = null;
+        event_object_.child = null;
+        event_object_.left_sibling = null;
+        event_object_.right_sibling = null;
 
         lst_waiting_object.Add(event_object_);
     }
@@ -826,7 +900,17 @@ public partial class EventManager
     /// </summary>
     public void ReleaseEventParam(EventParam register_event_param_)
     {
+        if (register_event_param_ == null)
+        {
+            return;
+        }
+
         Type type_ = register_event_param_.GetType();
+        if (dic_waiting_event_param.ContainsKey(type_.Name) == false)
+        {
+            return;
+        }
+
         if (dic_waiting_event_param[type_.Name].Contains(register_event_param_) == true)
         {
             if (log == true)

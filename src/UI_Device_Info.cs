@@ -71,9 +71,9 @@ public class UI_Device_Info : MonoBehaviour
 
     void OnDestroy()
     {
-        // Only channels 99 and 100 are released here, while 101 was also created in Start.
         EventManager.instance.ReleaseEventObject(20, 99);
         EventManager.instance.ReleaseEventObject(20, 100);
+        EventManager.instance.ReleaseEventObject(20, 101);
 
         EventManager.instance.ReleaseEventState(typeof(UI_Device_Info).GetHashCode());
     }
