@@ -25,8 +25,7 @@ public class Event_Stage_Boss : Event_Stage
     /// </summary>
     int monsterCount = 0;
     /// <summary>
-    /// Counts down once per CheckFinishEvent call that sees any boss in DIE, not once per distinct
-    /// boss.
+    /// Counts down once for each distinct boss that CheckFinishEvent first sees in DIE.
     /// </summary>
     int bossCount = 0;
     /// <summary>
@@ -36,6 +35,7 @@ public class Event_Stage_Boss : Event_Stage
 
     List<MonsterStateManager> lst_monsterState = new List<MonsterStateManager>();
     List<MonsterStateManager> lst_bossState = new List<MonsterStateManager>();
+    List<MonsterStateManager> lst_deadBoss = new List<MonsterStateManager>();
 
     List<GameObject> lst_boss;
 
@@ -332,9 +332,7 @@ public class Event_Stage_Boss : Event_Stage
         // Summons are added to the current wave, so they must die too before the next wave starts.
         monsterCount += _count;
 
-        // Clearing drops any guards not yet activated by a running _SpawnMonster, since that loop
-        // activates only what this list holds at its end.
-        lst_monsterState.Clear();
+        // Summons join the list, so guards a running _SpawnMonster has already added are kept.
 
         List<GameObject> list = new List<GameObject>();
         // 소환수 소환
@@ -426,7 +424,7 @@ public class Event_Stage_Boss : Event_Stage
         }
 
         // 타이밍 이슈로 인하여 상태 변경 작업을 한번 더 한다.
-        for (int i = lst_monsterState.Count, j = 0; j < i; j++)
+        for (int i = list.Count, j = 0; j < i; j++)
         {
             MonsterStateManager mon = list[j].GetComponent<MonsterStateManager>();
             if (mon != null)
@@ -446,17 +444,19 @@ public class Event_Stage_Boss : Event_Stage
         // 조건에 따라서 가드는 계속 생성될수 있다.
         // 조건에 따라서 가드 전멸도 할수 있다.
         bool isKillBoss = false;
-        // Checks whether any boss is in DIE, so a notification while one boss is already dead also
-        // counts as a boss kill.
+        // Checks for bosses newly in DIE, counting each boss only once.
         lst_bossState.ForEach(boss =>
         {
-            if (boss.curState == E_MonsterState.DIE)
+            if (boss.curState == E_MonsterState.DIE && !lst_deadBoss.Contains(boss))
+            {
+                lst_deadBoss.Add(boss);
+                bossCount--;
                 isKillBoss = true;
+            }
         });
 
         if (isKillBoss)
         {
-            bossCount--;
 
             // 보스 죽었다	
             if (bossCount <= 0)
@@ -513,7 +513,7 @@ public class Event_Stage_Boss : Event_Stage
         }
         else
         {
-            // Every notification that finds no dead boss counts as a guard death.
+            // Every notification that finds no newly dead boss counts as a guard death.
             monsterCount--;
         
             if (monsterCount <= 0)
@@ -561,9 +561,9 @@ public class Event_Stage_Boss : Event_Stage
             boss.IsActivate = true;
         });
 
-        // Starts a wave from spawnGroupIndex; if ActivateEvent already started one, this moves on
-        // to the next group.
-        StartCoroutine("_SpawnMonster", 0.0f);
+        // Starts a wave from spawnGroupIndex unless ActivateEvent already started one.
+        if (linkCutsceneEvent)
+            StartCoroutine("_SpawnMonster", 0.0f);
 
         StageManager.instance.isShowEvent = false;
         StageManager.instance.activate_cutscene = false;
