@@ -152,8 +152,8 @@ public class Event_Stage_Regen_Spawn : Event_Stage {
 				}
 			}
 			
-			// lst_monsterTemp is never cleared inside the loop, so every later pass activates the
-			// earlier monsters again as well.
+			// lst_monsterTemp is cleared after activation, so each pass activates only its own
+			// batch.
 			int spawnedCount = lst_monsterTemp.Count;
 			for(int i = 0; i < spawnedCount; i++) {
 				MonsterStateManager stateManager = lst_monsterTemp[i].GetComponent<MonsterStateManager>();
@@ -162,6 +162,7 @@ public class Event_Stage_Regen_Spawn : Event_Stage {
 					stateManager.unit.ActivateBodyCollider(true);
 				}
 			}
+			lst_monsterTemp.Clear();
 			
 			// Covers the case where every row in the batch was missing and nothing can die to end
 			// the event.
@@ -175,6 +176,7 @@ public class Event_Stage_Regen_Spawn : Event_Stage {
 	public override void _SummonSpawnMonster( int _index, int _count, MonsterController _con ) {
 		// Added before spawning; missing rows are subtracted again below.
 		monsterCount += _count;
+		int firstNewIndex = lst_monsterTemp.Count;
 		for(int i = 0; i < _count; i++) {
 			GameObject monster = null;
 			TableDataStageMonsters stageMonster = null;
@@ -228,11 +230,10 @@ public class Event_Stage_Regen_Spawn : Event_Stage {
 				monster.GetComponent<MonsterController>().ActivateBodyCollider( false );
 			}
 		}
-		// This also reactivates everything the main coroutine spawned earlier, because it shares
-		// the same list.
+		// Only this call's summons are activated; the main coroutine activates its own batch.
 		int spawnedCount =  lst_monsterTemp.Count;
 		
-		for(int i = 0; i < spawnedCount; i++) {
+		for(int i = firstNewIndex; i < spawnedCount; i++) {
 			MonsterStateManager stateManager = lst_monsterTemp[i].GetComponent<MonsterStateManager>();
 			if (stateManager != null) {
 				stateManager.IsActivate = true;
