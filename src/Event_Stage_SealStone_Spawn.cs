@@ -72,8 +72,10 @@ public class Event_Stage_SealStone_Spawn : Event_Stage {
 			TableDataStageMonsters stageMonster = null;
 			if(TableManager.instance.tableDataStageMonsters != null) {
 				stageMonster = TableManager.instance.tableDataStageMonsters.GetData(info.monsterIndex);
-				// Unlike the regen event, a missing table row is not checked here.
-				SpawnManager.instance.FetchSealStone(stageMonster.monster_id, info.transform.position, info.transform.rotation, info.monsterIndex);
+				// A seal stone with no table row is skipped.
+				if(stageMonster != null) {
+					SpawnManager.instance.FetchSealStone(stageMonster.monster_id, info.transform.position, info.transform.rotation, info.monsterIndex);
+				}
 			} else {
 				SpawnManager.instance.FetchSealStone( info.monsterIndex, info.transform.position, info.transform.rotation, -1);
 			}
