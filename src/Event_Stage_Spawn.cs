@@ -195,6 +195,7 @@ public class Event_Stage_Spawn : Event_Stage
     public override void _SummonSpawnMonster(int _index, int _count, MonsterController _con)
     {
         monsterCount += _count;
+        int firstNewIndex = lst_monsterTemp.Count;
         for (int i = 0; i < _count; ++i)
         {
             GameObject monster = null;
@@ -274,7 +275,7 @@ public class Event_Stage_Spawn : Event_Stage
         }
 
         int spawnedCount = lst_monsterTemp.Count;
-        for (int j = 0; j < spawnedCount; j++)
+        for (int j = firstNewIndex; j < spawnedCount; j++)
         {
             MonsterStateManager state = lst_monsterTemp[j].GetComponent<MonsterStateManager>();
             if (state != null)
