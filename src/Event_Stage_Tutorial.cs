@@ -312,6 +312,11 @@ public class Event_Stage_Tutorial : Event_Stage
                 }
 
                 monster = SpawnManager.instance.Fetch(stageMonster.monster_id, info.transform.position, info.transform.rotation);
+                if (monster == null)
+                {
+                    monsterCount--;
+                    continue;
+                }
 
                 MonsterController MC = monster.GetComponentInChildren<MonsterController>();
                 if (MC)
@@ -322,6 +327,11 @@ public class Event_Stage_Tutorial : Event_Stage
             else
             {
                 monster = SpawnManager.instance.Fetch(info.monsterIndex, info.transform.position, info.transform.rotation);
+                if (monster == null)
+                {
+                    monsterCount--;
+                    continue;
+                }
 
                 MonsterController MC = monster.GetComponentInChildren<MonsterController>();
                 if (MC)
