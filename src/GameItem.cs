@@ -14,8 +14,8 @@ public class GameItem : MonoBehaviour
     public static GameItem instance;
 
 	/// <summary>
-	/// Inventory entries keyed by item_category from the item tables. ClearInventoryItemData sets
-	/// this to null, and the two category Add methods recreate it on the next add.
+	/// Inventory entries keyed by item_category from the item tables. ClearInventoryItemData replaces
+	/// this with an empty dictionary, and the two category Add methods recreate it if it is null.
 	/// </summary>
 	Dictionary<int, List<CommonClass.ItemInfo>> dicCategoryItems = new Dictionary<int, List<CommonClass.ItemInfo>>();
     /// <summary>
@@ -432,8 +432,8 @@ public class GameItem : MonoBehaviour
                     etr.Current.Value.Clear();
             }
             dicCategoryItems.Clear();
-            // Left null on purpose. The category Add methods rebuild the dictionary lazily.
-            dicCategoryItems = null;
+            // Replaced with an empty dictionary so later lookups and counts still work.
+            dicCategoryItems = new Dictionary<int, List<CommonClass.ItemInfo>>();
         }
         else
         {
