@@ -151,9 +151,9 @@ public class GlobalUtil
             LogMgr.LogWarning(LogEnum.Default, "[GlobalUtil : CreateWorldMapUnit] Not Found Prefab Path.{0}", _path);
             return null;
         }
-        // The name is formatted twice; since the inner result is passed as a format string, a
-        // nickname containing braces can make the outer call throw.
-        unit.name = string.Format(string.Format("{0}_{1}", _objectID, _nickName));
+        // The name is the object ID and the nickname joined by an underscore; the nickname is
+        // used as plain text, never as a format string.
+        unit.name = string.Format("{0}_{1}", _objectID, _nickName);
         unit.transform.parent = _parent;
         // Only x and z from the packet are used; height is found by a ground raycast.
         unit.transform.position = GetWorldMapStartPosition(new Vector3(_objectPos.x, 0.0f, _objectPos.z), _startPoint.position, MAX_HEIGHT);        //플레이어 로딩 시작 위치.
@@ -182,7 +182,7 @@ public class GlobalUtil
             LogMgr.LogWarning(LogEnum.Default, "[GlobalUtil : CreateWorldMapUnit] Not Found Prefab Path.{0}", _path);
             return null;
         }
-        unit.name = string.Format(string.Format("{0}_{1}", _objectID, _nickName));
+        unit.name = string.Format("{0}_{1}", _objectID, _nickName);
         unit.transform.parent = _parent;
         unit.transform.position = GetWorldMapStartPosition(new Vector3(_objectPos.x, 0.0f, _objectPos.z), _startPoint.position, MAX_HEIGHT);        //플레이어 로딩 시작 위치.
         unit.transform.rotation = _startPoint.rotation;
