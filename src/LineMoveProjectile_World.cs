@@ -125,9 +125,9 @@ public class LineMoveProjectile_World : LineMoveSkill
             // 투사체를 비우는 메서드
             WorldMap_FieldManager.instance.ClearProjectileHits(transform, _hitInfo);
             _hitInfo = null;
-            controller = null;
         }
 
+        controller = null;
         pass = false;
 
         EffectManager.instance.Release(effectType, this.gameObject);
