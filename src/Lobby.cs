@@ -40,8 +40,7 @@ public class Lobby : MonoBehaviour
     {
         instance = this;
 
-        // The null check guards only this line; the code below reads data again without a check
-        // and throws if it is null.
+        // When data is null, the start character set on the component is used instead.
         if (NetworkData.UserInfo.instance.data != null)
         {
             int partner = NetworkData.UserInfo.instance.data.LeaderCharater;
@@ -50,7 +49,7 @@ public class Lobby : MonoBehaviour
         NetworkManager.instance.isRaidMode = false;
 
         //! 기본 캐릭터 세팅.
-        int PlayerUnitID = NetworkData.UserInfo.instance.data.LeaderCharater;
+        int PlayerUnitID = (int)startCharacter;
 
         TableDataBaseCharacter charInfo = TableManager.instance.tableBaseCharacter.GetData(PlayerUnitID);
 
