@@ -34,7 +34,7 @@ namespace MMO
 
         public int GetPacketSize()
         {
-            return 30 + ( joinType.Length + 1 ) * 2 + ( introduction.Length + 1 ) * 2 + ( notice.Length + 1 ) * 2;
+            return 12 + ( name.Length + 1 ) * 2 + ( joinType.Length + 1 ) * 2 + ( introduction.Length + 1 ) * 2 + ( notice.Length + 1 ) * 2;
         }
 
         /// <summary>
