@@ -61,7 +61,7 @@ namespace MMO
         /// </summary>
         public int GetPacketSize()
         {
-            return 26 + ( joinTypeA.Length + 1 ) * 2 + 2 + ( joinTypeB.Length + 1 ) * 2 + 2 + ( joinTypeC.Length + 1 ) * 2 + 4 + 4 + 4 + 4 + 4 + 4;
+            return 2 + ( guildName.Length + 1 ) * 2 + 2 + ( joinTypeA.Length + 1 ) * 2 + 2 + ( joinTypeB.Length + 1 ) * 2 + 2 + ( joinTypeC.Length + 1 ) * 2 + 4 + 4 + 4 + 4 + 4 + 4;
         }
 
         /// <summary>
