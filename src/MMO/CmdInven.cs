@@ -135,6 +135,7 @@ namespace MMO
 			uint nHeroTextMin = 0;
 			for ( int i = 0; i < listCostume.Count; i++ )
 			{
+				nHeroTextMin = 0;
 				if ( listCostume[i].m_nBuy_Job.Equals( 10102001u ))
 				{
 					nHeroTextMin = 10000;
