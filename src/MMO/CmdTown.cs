@@ -51,9 +51,9 @@ namespace MMO
 			uint offset = EmSoc.SocketSize;
 			uint size = 34;
 			wstrNewNickName = Packet_Encoder.GetStringToUnicode(size, offset, packet); offset += size;
-			// Keeps the text before the first null. If the field holds no null at all, IndexOf
-			// returns -1 and Substring throws.
-			wstrNewNickName = wstrNewNickName.Substring(0, wstrNewNickName.IndexOf('\0'));
+			// Keeps the text before the first null, or the whole field when it holds no null.
+			int nNullIndex = wstrNewNickName.IndexOf('\0');
+			if (nNullIndex >= 0) wstrNewNickName = wstrNewNickName.Substring(0, nNullIndex);
 		}
 	}
 
