@@ -1005,7 +1005,7 @@ namespace MMO
             _curIndex += _size;
             itemOptions = new CSPACKET_ITEM_RANDOM_OPTION[randomOptionSize];
 
-            _size = sizeof(byte) * 4;
+            _size = sizeof(uint) + sizeof(float);
             for (int i = 0; i < randomOptionSize; i++)
             {
                 itemOptions[i] = new CSPACKET_ITEM_RANDOM_OPTION(Packet_Encoder.GetByte(_size, _curIndex, _b));
