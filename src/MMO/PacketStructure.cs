@@ -74,8 +74,9 @@ namespace MMO
             _Size = sizeof( ulong );
             this.nRivalUserIdx = Packet_Encoder.GetUInt64( _Size, Point, packet );
             Point += _Size;
-            // _Size is still sizeof(ulong) from the previous field at this point, so this read
-            // passes 8 and advances Point by 8, not 2.
+            // _Size is set to sizeof(ushort) at this point, so this read passes 2 and advances
+            // Point by 2.
+            _Size = sizeof( ushort );
             this.nStageClearTime = Packet_Encoder.GetUInt16( _Size, Point, packet );
             Point += _Size;
             _Size = sizeof( byte );
@@ -132,9 +133,9 @@ namespace MMO
         public CSPACKET_USER_LOGIN_INFO_UNITY(byte[] packet)
         {
             uint Point = 0;
-            // This size is 17 with no * 2, unlike the other Unicode fields, so the token key is
-            // read from byte offset 17.
-            uint _Size = 16 + 1;
+            // 16 characters plus NULL, 2 bytes per character, like the other Unicode fields, so the
+            // token key is read from byte offset 34.
+            uint _Size = ( 16 + 1 ) * 2;
             this.strAccountName = Packet_Encoder.GetStringToUnicode( _Size, Point, packet );
             // Cuts the name at the first NULL; IndexOf returns -1 when there is none, and
             // Substring then throws.
