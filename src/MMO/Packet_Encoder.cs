@@ -343,7 +343,7 @@ public static class Packet_Encoder
 
     public static char GetSbyteChar(byte[] b)
     {
-        return Convert.ToChar(Convert.ToSByte(b));
+        return Convert.ToChar(b[0]);
     }
 
     public static float GetFloat(byte[] b)
