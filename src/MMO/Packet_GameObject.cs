@@ -811,10 +811,10 @@ namespace MMO
             recvIndex += SetByteData(GetHeaderByte(), recvIndex);
 
             // The field is 22 bytes of UTF-16, which holds at most 11 characters. Shorter titles
-            // leave zero bytes after the text. A longer title makes Encoding.GetBytes throw,
-            // because the target array has no room.
+            // leave zero bytes after the text. A longer title is cut to the first 11 characters
+            // so that it fits the field.
             byte[] rname = new byte[22];
-            System.Text.Encoding.Unicode.GetBytes(titleName, 0, titleName.Length, rname, 0);
+            System.Text.Encoding.Unicode.GetBytes(titleName, 0, System.Math.Min(titleName.Length, rname.Length / 2), rname, 0);
 
             recvIndex += SetByteData(rname, recvIndex);
 
