@@ -50,6 +50,10 @@ namespace MMO
                 start_offset += size;
             }
 
+            size = 2;
+            m_nCountEquips = Packet_Encoder.GetUInt16(size, start_offset, _packet);
+            start_offset += size;
+
             size = (uint)CSPACKET_EQUIPITEMINFO._SIZE;
             m_listEquips = new List<CSPACKET_EQUIPITEMINFO>();
             for (int i = 0; i < m_nCountEquips; i++)
