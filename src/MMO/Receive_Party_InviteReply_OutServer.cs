@@ -18,9 +18,10 @@ namespace MMO
             uint size = 34;
             nickName = Packet_Encoder.GetStringToUnicode(size, index, _packet);
             index += size;
-            // Trimmed at the first null; a field with no null makes IndexOf return -1 and
-            // Substring throw.
-            nickName = nickName.Substring(0, nickName.IndexOf('\0'));
+            // Trimmed at the first null; a field with no null keeps its full length.
+            int nullIndex = nickName.IndexOf('\0');
+            if (nullIndex >= 0)
+                nickName = nickName.Substring(0, nullIndex);
 
             size = sizeof(ushort);
             reply = Packet_Encoder.GetUInt16(size, index, _packet);
