@@ -24,8 +24,10 @@ namespace MMO
             index += size;
 
             // Cut at the first null to drop padding. If all 34 bytes are used with no null,
-            // IndexOf returns -1 and Substring throws.
-            nickName = nickName.Substring(0, nickName.IndexOf('\0'));
+            // the name is kept whole.
+            int nullIndex = nickName.IndexOf('\0');
+            if (nullIndex >= 0)
+                nickName = nickName.Substring(0, nullIndex);
 
         }
     }
