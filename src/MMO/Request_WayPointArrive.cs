@@ -5,8 +5,7 @@ namespace MMO
     public class Request_WayPointArrive : RequestPacket
     {
         /// <summary>
-        /// As with the move request, the constructor passes the index through byte, keeping only
-        /// its low 8 bits.
+        /// The constructor stores the full waypoint index.
         /// </summary>
         public uint nWayPointIndex;
 
@@ -16,7 +15,7 @@ namespace MMO
             // 8 header bytes + 4-byte waypoint index = 12.
             header.m_size = 12;//Header 4 + 8
 
-            nWayPointIndex = (byte)_WayPointIndex;
+            nWayPointIndex = (uint)_WayPointIndex;
             packetByte = new byte[header.m_size];
         }
 
