@@ -5,8 +5,8 @@ namespace MMO
     public class Request_WayPointMove : RequestPacket
     {
         /// <summary>
-        /// The constructor casts the index through byte, so only its low 8 bits reach this 4-byte
-        /// field; e.g. 300 is sent as 44.
+        /// The constructor stores the full index in this 4-byte
+        /// field.
         /// </summary>
         public uint nWayPointIndex;
 
@@ -16,7 +16,7 @@ namespace MMO
             // 8 header bytes + 4-byte waypoint index = 12.
             header.m_size = 12;//Header 4 + 8
 
-            nWayPointIndex = (byte)_WayPointIndex;
+            nWayPointIndex = (uint)_WayPointIndex;
             packetByte = new byte[header.m_size];
         }
 
