@@ -447,9 +447,9 @@ public class MainCameraManager : MonoBehaviour
         if (camera_rot == null)
             return;
 
-        // Mathf.Lerp on raw Euler angles does not take the short way around, so large yaw changes
-        // can swing the long way.
-        camera_rot.transform.rotation = Quaternion.Euler(Mathf.Lerp(camera_rot.transform.rotation.eulerAngles.x, angle_horizontal, _speed), Mathf.Lerp(camera_rot.transform.rotation.eulerAngles.y, angle_vertical, _speed), 0);
+        // Yaw uses Mathf.LerpAngle so it takes the short way around, even toward a folded
+        // target such as -10.
+        camera_rot.transform.rotation = Quaternion.Euler(Mathf.Lerp(camera_rot.transform.rotation.eulerAngles.x, angle_horizontal, _speed), Mathf.LerpAngle(camera_rot.transform.rotation.eulerAngles.y, angle_vertical, _speed), 0);
     }
 
     //각도 받아오기

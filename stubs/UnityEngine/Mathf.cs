@@ -53,5 +53,13 @@ namespace UnityEngine
         {
             return a + (b - a) * Clamp01(t);
         }
+
+        // As Lerp, but takes the short way around 360 degrees.
+        public static float LerpAngle(float a, float b, float t)
+        {
+            float delta = ((b - a) % 360f + 360f) % 360f;
+            if (delta > 180f) delta -= 360f;
+            return a + delta * Clamp01(t);
+        }
     }
 }
