@@ -249,9 +249,9 @@ public class Mon_CommonSkill : SkillObject
 		if (isContinuous == false)
 			return;
 
-		// Counter runs from 0 while the check is strictly greater, so up to hitCount + 1 ticks
+		// Counter runs from 0 and stops once it reaches hitCount, so up to hitCount ticks
 		// fire before stopping.
-		if (curAttackCount > hitCount)
+		if (curAttackCount >= hitCount)
 		{
 			isContinuous = false;
 			hitTime = 0.0f;
