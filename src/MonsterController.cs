@@ -1172,7 +1172,7 @@ public class MonsterController : UnitController
         if (null == PoolManager.instance)
             return;
         
-        // The bar is fetched as UI_NICKNAME, while DetachHpBar releases it as UI_HPBAR.
+        // The bar is fetched as UI_NICKNAME, and DetachHpBar releases it as UI_NICKNAME.
         GameObject barObj = PoolManager.instance.Fetch(E_PoolObjectType.UI_NICKNAME, targetMark.transform.position, Quaternion.identity);
 
         if (null != barObj)
@@ -1200,7 +1200,7 @@ public class MonsterController : UnitController
 
         if (null != PoolManager.instance)
         {
-            PoolManager.instance.Release(E_PoolObjectType.UI_HPBAR, hpBar.gameObject);
+            PoolManager.instance.Release(E_PoolObjectType.UI_NICKNAME, hpBar.gameObject);
         }
 
         // Clearing hpBar lets OnEnable attach a fresh bar when the pooled monster is enabled
