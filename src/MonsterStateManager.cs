@@ -457,7 +457,7 @@ public class MonsterStateManager : MonsterStateManager_Abstract
 		unit.SummonMaxCount += unit.m_MySkillList[0].summoncount;
 		if (unit.SummonMaxCount > unit.m_MySkillList[0].summoncountMax)
 		{
-			summonCount = unit.SummonMaxCount - unit.m_MySkillList[0].summoncountMax;
+			summonCount = unit.m_MySkillList[0].summoncount - (unit.SummonMaxCount - unit.m_MySkillList[0].summoncountMax);
 			unit.SummonMaxCount = unit.m_MySkillList[0].summoncountMax;
 		}
 		if (skill.type.ToLower().CompareTo("monster_summononce") == 0)
@@ -509,7 +509,7 @@ public class MonsterStateManager : MonsterStateManager_Abstract
 		unit.SummonMaxCount += unit.m_MySkillList[1].summoncount;
 		if (unit.SummonMaxCount > unit.m_MySkillList[1].summoncountMax)
 		{
-			summonCount = unit.SummonMaxCount - unit.m_MySkillList[1].summoncountMax;
+			summonCount = unit.m_MySkillList[1].summoncount - (unit.SummonMaxCount - unit.m_MySkillList[1].summoncountMax);
 			unit.SummonMaxCount = unit.m_MySkillList[1].summoncountMax;
 		}
 		if (skill.type.ToLower().CompareTo("monster_summononce") == 0)
