@@ -21,6 +21,11 @@ public class MonsterState_Appear : MonsterState_Abstract
 	public override void StateUpdate()
 	{
 		base.StateUpdate();
+		if (this.animator == null)
+		{
+			this.ChangeState(E_MonsterState.IDLE);
+			return;
+		}
 		AnimatorStateInfo currentAnimatorStateInfo = this.animator.GetCurrentAnimatorStateInfo(0);
 		// Leaves Appear only once the clip has played through, normalizedTime reaching 1.
 		if (currentAnimatorStateInfo.IsName("Base Layer.Appear"))
