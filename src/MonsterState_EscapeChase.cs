@@ -181,9 +181,19 @@ public class MonsterState_EscapeChase : MonsterState_Abstract
     {
         base.StateUpdate();
 
+        if (navMeshAgent.pathPending)
+        {
+            return;
+        }
+        // Without a walkable leg there is nowhere to flee along, so the monster goes idle.
+        if (navMeshAgent.path.corners.Length < 2)
+        {
+            ChangeState(E_MonsterState.IDLE);
+            return;
+        }
+
         Ray ray = new Ray();
-        // Reads corners[1], so the agent's path must have at least two corners while this state is
-        // active.
+        // Reads corners[1], which the checks above guarantee exists.
         ray.direction = Vector3.Normalize(navMeshAgent.path.corners[1] - navMeshAgent.path.corners[0]);
         // The side offset is the target's CharacterController radius, so the two rays below run
         // along both edges of the target's width.
