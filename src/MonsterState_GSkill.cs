@@ -182,7 +182,13 @@ public class MonsterState_GSkill : MonsterState_Abstract
                 this.targetpos = this.target.transform.position;
                 this.checktarget = true;
             }
-            this.transform.position += (this.targetpos_gap) * Time.deltaTime;
+            Vector3 step = (this.targetpos_gap) * Time.deltaTime;
+            if (this.baseSkill != null &&
+                this.baseSkill.type.ToLower().CompareTo("monster_passaction") == 0 &&
+                step.sqrMagnitude >= (this.targetpos - this.transform.position).sqrMagnitude)
+                this.transform.position = this.targetpos;
+            else
+                this.transform.position += step;
 
 
             //움직이는 속도대로라면
