@@ -83,7 +83,7 @@ public class MonsterState_KnockDown : MonsterState_Abstract
 
         int prevHp = unitData.hp;
 
-        float criticalDamage = unitData.GetCriticalDamage();
+        float criticalDamage = hitData.unitData.GetCriticalDamage();
         if (unitData.m_unitstate_skill.IsStaminabarrier == true)
             criticalDamage = 0.0f;
         float iDamage = hitData.unitData.GetDamage(1, unitData, criticalDamage, hitData.skill_id);
