@@ -73,7 +73,7 @@ public class MonsterState_KnockFloatair : MonsterState_Abstract
 
         int prevHp = unitData.hp;
 
-        float criticalDamage = unitData.GetCriticalDamage();
+        float criticalDamage = hitData.unitData.GetCriticalDamage();
         if (unitData.m_unitstate_skill.IsStaminabarrier == true)
             criticalDamage = 0.0f;
         if (unitData.m_unitstate_skill.IsStaminabarrier == true)
