@@ -141,7 +141,7 @@ public class MonsterUnitController : UnitController
         {
             yield return null;
         }
-        PoolManager.instance.Release(E_PoolObjectType.UI_DAMAGE, damage);
+        PoolManager.instance.Release(damage.GetComponent<UI_Damage>()._temptype, damage);
     }
 
     /// <summary>
