@@ -65,8 +65,8 @@ public class NGUIContainer
                 t = FindTransform(transform, name_);
             // When nothing matches, the UI_Common fallback is returned and not cached, so the next
             // call searches the hierarchy again.
-            if (t == null && UI_Common.instance != null)
-                return UI_Common.instance.GetExceptionNGUI<T>();
+            if (t == null)
+                return UI_Common.instance != null ? UI_Common.instance.GetExceptionNGUI<T>() : null;
             
             result = t.GetComponent<T>();
             // The result is stored even when GetComponent finds nothing, so a found transform
