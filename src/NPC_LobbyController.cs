@@ -372,8 +372,8 @@ public class NPC_LobbyController : MonoBehaviour
 			break;
 			
 		case E_SceneType.LOBBY:
-		// GUILDLOBBY is handled by the trigger handlers but not here, so calling this in a guild
-		// lobby does nothing.
+		// GUILDLOBBY is handled the same way as in the trigger handlers.
+		case E_SceneType.GUILDLOBBY:
 		case E_SceneType.BASE:
 		{
 			WorldMap_PC_LobbyController localPlayer = WorldMapLobby.instance.GetLocalPlayerController();
