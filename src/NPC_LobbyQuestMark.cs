@@ -37,8 +37,7 @@ public class NPC_LobbyQuestMark : MonoBehaviour
     }
 
     /// <summary>
-    /// Assumes SetData_Mark took the non-pool branch; on the pool branch questMarkUI is never
-    /// assigned.
+    /// Assumes SetData_Mark has attached a mark on either branch, so questMarkUI is assigned.
     /// </summary>
     public void Destroy()
     {
@@ -94,6 +93,7 @@ public class NPC_LobbyQuestMark : MonoBehaviour
                 if ( questMarke != null )
                 {
                     obj.transform.parent = questMarke.transform;
+                    questMarkUI = obj;
                     uiMark = obj.GetComponent<UI_QuestMark>();
                     if (uiMark == null)
                     {
