@@ -180,6 +180,12 @@ public class NavController : MonoBehaviour
 
 	private void CheckRemainDestinationUpdate()
 	{
+		if (curr_point == null)
+		{
+			DelUpdate = NormalUpdate;
+			remainDistance = 0f;
+			return;
+		}
 		// Arrival is checked against stoppingDistance; with a stopping distance of 0 arrival needs
 		// remainingDistance to reach 0.
 		if (nav_mesh_agent.stoppingDistance >= nav_mesh_agent.remainingDistance)
