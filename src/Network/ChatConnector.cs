@@ -95,7 +95,15 @@ namespace Network
         {
             Socket sck = (Socket)ar.AsyncState;
 
-            sck.EndConnect(ar);
+            try
+            {
+                sck.EndConnect(ar);
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine(e.ToString());
+                return;
+            }
 
             StateObject state = new StateObject();
             state.workSocket = sck;
@@ -118,7 +126,17 @@ namespace Network
 
             if (sck.Connected)
             {
-                int bytesRead = sck.EndReceive(ar);
+                int bytesRead = 0;
+                try
+                {
+                    bytesRead = sck.EndReceive(ar);
+                }
+                catch (Exception e)
+                {
+                    Console.WriteLine("EndReceive Socket Error : {0}", e.Message);
+                    ClearBuffer();
+                    return;
+                }
 
                 if (bytesRead > 0)
                 {
@@ -135,6 +153,7 @@ namespace Network
                 }
                 else
                 {
+                    ClearBuffer();
                     OnClose(this, new SocketEventArg(state));
                     m_socket.Close();
                 }
