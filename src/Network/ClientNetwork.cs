@@ -176,6 +176,10 @@ namespace Network
             m_guildNetworkDescriptor.OnMessage += new EventHandler<MessageEventArg>(m_guildNetworkDescriptor_OnMessage);
             m_guildNetworkDescriptor.OnClose += new EventHandler<SocketEventArg>(m_guildNetworkDescriptor_OnClose);
 
+            m_networkLobbyDescriptor.OnConnect += new EventHandler<SocketEventArg>(m_networkLobbyDescriptor_OnConnect);
+            m_networkLobbyDescriptor.OnMessage += new EventHandler<MessageEventArg>(m_networkLobbyDescriptor_OnMessage);
+            m_networkLobbyDescriptor.OnClose += new EventHandler<SocketEventArg>(m_networkLobbyDescriptor_OnClose);
+
             m_byteQueue = new Queue<byte[]>();
 
             m_worldmapConnector.OnConnect += new EventHandler<SocketEventArg>(m_WorldMap_OnConnect);
@@ -381,8 +385,14 @@ namespace Network
             {
                 Debug.LogWarning("RES_Contents SERVER_TIMEOUT");
                 // After a timeout the request is dropped without moving the sequence forward, and
-                // the queued requests behind it are not sent here.
+                // the next queued request is sent with the same sequence.
                 m_queueRequest.Dequeue();
+                if (m_queueRequest.Count > 0)
+                {
+                    RequestQueue next = m_queueRequest.Peek();
+                    next.req.seq = m_seq;
+                    StartCoroutine(HttpUtility.HttpPost(m_url, next.func, next.req, NetworkManager.instance.UseSecurity, next.waitForSeconds, "Contents", m_tokenID));
+                }
                 return;
             }
 
