@@ -54,7 +54,15 @@ namespace Network
 			Socket client = (Socket)ar.AsyncState;
 
 			// Complete the connection.  
-			client.EndConnect(ar);
+			try
+			{
+				client.EndConnect(ar);
+			}
+			catch (Exception ex)
+			{
+				Console.WriteLine(ex.ToString());
+				return;
+			}
 
 			StateObject desc = new StateObject();
 			desc.workSocket = client;
@@ -76,11 +84,21 @@ namespace Network
 			Socket client = desc.workSocket;
             if (client.Connected)
             {
-                int read = client.EndReceive(ar);
+                int read = 0;
+                try
+                {
+                    read = client.EndReceive(ar);
+                }
+                catch (Exception e)
+                {
+                    Console.WriteLine("EndReceive Socket Error : {0}", e.Message);
+                }
 
                 if (read > 0)
                 {
-                    desc.sb.Append(Encoding.UTF8.GetString(desc.buffer, 0, read));
+                    char[] chars = new char[desc.decoder.GetCharCount(desc.buffer, 0, read)];
+                    desc.decoder.GetChars(desc.buffer, 0, read, chars, 0);
+                    desc.sb.Append(chars);
 
                     if (client.Available > 0)
                     {
@@ -250,6 +268,7 @@ namespace Network
         public byte[] buffer = new byte[BufferSize];
 
         public StringBuilder sb = new StringBuilder();
+        public Decoder decoder = Encoding.UTF8.GetDecoder();
 
         public int packetSize;
         public int head;
@@ -273,7 +292,7 @@ namespace Network
             if (buf == null)
                 Array.Resize(ref buf, packet.Length * 2);
 
-            int bufLen = head < tail ? tail - head : buf.Length - head + tail;
+            int bufLen = head <= tail ? tail - head : buf.Length - head + tail;
 
             if (buf.Length < packet.Length + bufLen)
             {
@@ -431,7 +450,7 @@ namespace Network
 			}
 				
 
-			byte[] replaceBuf = head < tail ? new byte[buf.Length - head] : new byte[buf.Length - head + tail];
+			byte[] replaceBuf = head < tail ? new byte[tail - head] : new byte[buf.Length - head + tail];
 			int len = head < tail ? tail - head : buf.Length - head;
 
 			Buffer.BlockCopy(buf, head, replaceBuf, 0, len);
