@@ -101,16 +101,18 @@ namespace Network
 
                 StateObject desc = new StateObject();
                 desc.workSocket = client;
-                desc.descriptorKey = m_keyGenerator;
+                lock (m_descriptors)
+                {
+                    desc.descriptorKey = m_keyGenerator;
+                    m_descriptors.Add(m_keyGenerator, desc);
+                    m_keyGenerator++;
+                }
                 client.BeginReceive(desc.buffer, 0, StateObject.BufferSize, 0, new AsyncCallback(ReadCallback), desc);
 
                 listener.BeginAccept(new AsyncCallback(AcceptCallback), listener);
 
               
                 OnAccept(this, new SocketEventArg(desc));
-
-                m_descriptors.Add(m_keyGenerator, desc);
-                m_keyGenerator++;
             }
             catch (Exception ex)
             {
@@ -132,7 +134,9 @@ namespace Network
                 if (read > 0)
                 {
 
-                    desc.sb.Append(Encoding.UTF8.GetString(desc.buffer, 0, read));
+                    char[] chars = new char[desc.decoder.GetCharCount(desc.buffer, 0, read)];
+                    desc.decoder.GetChars(desc.buffer, 0, read, chars, 0);
+                    desc.sb.Append(chars);
                     content = desc.sb.ToString();
                     // 자리 찾기 및 메세지 분리
                     string splitStr = "<EOF>";
@@ -161,14 +165,20 @@ namespace Network
                 {
                     OnClose(desc, new SocketEventArg(desc));
                     desc.workSocket.Close();
-                    m_descriptors.Remove(desc.descriptorKey);
+                    lock (m_descriptors)
+                    {
+                        m_descriptors.Remove(desc.descriptorKey);
+                    }
                 }
             }
             catch (Exception e)
             {
                 OnClose(desc, new SocketEventArg(desc));
                 desc.workSocket.Close();
-                m_descriptors.Remove(desc.descriptorKey);
+                lock (m_descriptors)
+                {
+                    m_descriptors.Remove(desc.descriptorKey);
+                }
                 Console.WriteLine("Read Message Error : {0}", e.Message);
             }
             
