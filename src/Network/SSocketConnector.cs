@@ -79,10 +79,11 @@ namespace Network
 
         public void Send(byte[] data)
         {
-            if (_Session.IsConnected == false)
+            AsyncTcpSession session = _Session;
+            if (session == null || session.IsConnected == false)
                 return;
 
-            _Session.Send(data, 0, data.Length);
+            session.Send(data, 0, data.Length);
         }
     }
 }
