@@ -39,7 +39,7 @@ namespace Network
                 IAsyncResult _result = sock.BeginConnect(remoteEP, new AsyncCallback(ConnectCallback), sock);
                 m_socket = sock;
 
-                return _result.IsCompleted;
+                return true;
             }
             catch (Exception _e)
             {
@@ -70,6 +70,16 @@ namespace Network
             catch (Exception e)
             {
                 LogMgr.Log(LogEnum.Default, "ConnectCallback error : {0}", e.Message);
+
+                if (false == client.Connected)
+                {
+                    StateObject _state = new StateObject();
+                    _state.workSocket = client;
+
+                    if (OnClose != null)
+                        OnClose(this, new SocketEventArg(_state));
+                    client.Close();
+                }
             }
         }
 
@@ -87,7 +97,18 @@ namespace Network
                 return;
             }
 
-            int bytesRead = client.EndReceive(ar);
+            int bytesRead = 0;
+            try
+            {
+                bytesRead = client.EndReceive(ar);
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine("EndReceive Socket Error : {0}", e.Message);
+                OnClose(this, new SocketEventArg(state));
+                m_socket.Close();
+                return;
+            }
 
             if (bytesRead > 0)
             {
@@ -181,7 +202,7 @@ namespace Network
         public void Send(string data)
         {
             byte[] byteMsg = Encoding.UTF8.GetBytes(data);
-            byte[] byteHeader = BitConverter.GetBytes(data.Length);
+            byte[] byteHeader = BitConverter.GetBytes(byteMsg.Length + HEADERSIZE);
             byte[] _sendByte = new byte[byteHeader.Length + byteMsg.Length] ;
 
             Array.Copy(byteHeader, 0, _sendByte, 0, byteHeader.Length);
