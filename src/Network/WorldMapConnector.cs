@@ -130,9 +130,18 @@ namespace Network
         public void ConnectCallback(IAsyncResult ar)
         {
             Socket client = (Socket)ar.AsyncState;
-            // EndConnect throws when the connect failed. This happens outside the try, so a
-            // refused connection never reaches the logging below.
-            client.EndConnect(ar);
+            // EndConnect throws when the connect failed. The failure is logged and no receive is
+            // posted.
+            try
+            {
+                client.EndConnect(ar);
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine(e.ToString());
+                LogMgr.Log(LogEnum.Default, e.ToString());
+                return;
+            }
 
             StateObject state = new StateObject();
             state.workSocket = client;
@@ -161,7 +170,17 @@ namespace Network
             {
                 // Zero bytes means the peer closed the connection in an orderly way. That case
                 // goes to the else branch below.
-                int bytesRead = client.EndReceive(ar);
+                int bytesRead;
+                try
+                {
+                    bytesRead = client.EndReceive(ar);
+                }
+                catch (Exception e)
+                {
+                    Console.WriteLine("EndReceive Socket Error : {0}", e.Message);
+                    LogMgr.Log(LogEnum.Default, "Read Fail");
+                    return;
+                }
 
                 if (bytesRead > 0)
                 {
