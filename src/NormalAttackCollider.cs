@@ -30,6 +30,7 @@ public class NormalAttackCollider : MonoBehaviour
 
 		// Started by string name, so renaming SingleUpdate breaks this call without a compile
 		// error.
+		StopCoroutine("SingleUpdate");
 		StartCoroutine("SingleUpdate");
 	}
 
@@ -100,6 +101,8 @@ public class NormalAttackCollider : MonoBehaviour
 			{
 				for (int i = 0; i < lst_targets.Count; i++)
 				{
+					if (lst_targets [i] == null)
+						continue;
 					GameObject charObject;
 					// Messages go to the parent when there is one, so the hit reaches a root
 					// object whose child carries the collider.
