@@ -347,7 +347,7 @@ public class NoticeManager : MonoBehaviour
 
                 switch (eType)
                 {
-                    case NoticeType.ITEM:            SetUpNotice(i);            break;
+                    case NoticeType.ITEM:            SetUpNotice((int)eType);            break;
                     default:
                         break;
                 }
@@ -564,7 +564,8 @@ public class NoticeManager : MonoBehaviour
         }
 
         // 확장버튼에 Dot 여부
-        RefreshExtend();
+        if (null != UI_Shortcut_MMO.instance)
+            RefreshExtend();
     }
 
     /// <summary>
