@@ -266,9 +266,10 @@ public class PC_LobbyController : MonoBehaviour
         this.transform.rotation = rotation;
 
         Display_NavigationFX(true);
-        // navigationFX may be null here while Display_NavigationFX checks it; this line assumes
-        // the guide marker exists.
-        navigationFX.rotation = rotation;
+        // navigationFX may be null here while Display_NavigationFX checks it; the guide marker is
+        // rotated only when it exists.
+        if (navigationFX != null)
+            navigationFX.rotation = rotation;
 
         UI_AutoHunting.instance.Display(true, UI_AutoHunting.eUIAutoHunting.REMAINDISTANCE, navController, _nextPoint.quest_id, _nextPoint._dest_sub_type);            
 
