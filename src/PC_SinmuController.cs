@@ -92,10 +92,10 @@ public class PC_SinmuController : PlayerUnitController2
             }
         }
 
-        if (unitData.hp <= 0)
+        if (unitData.hp <= 0 && !IsInvoking("Die"))
         {
-            // Death is delayed by 0.1 s, so repeated lethal hits in that window can queue several
-            // Die calls.
+            // Death is delayed by 0.1 s; repeated lethal hits in that window queue only one
+            // Die call.
             Invoke("Die", 0.1f);
         }
     }
