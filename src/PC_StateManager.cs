@@ -189,6 +189,7 @@ public class PC_StateManager : MonoBehaviour
 
 	public void StateHit(Hit_Data hitData)
 	{
+		bool wasAlive = unit.unitData.hp > 0;
 		dic_state[state].StateHit(hitData);
 
 		// Score and kill reporting happen only in PVE, and only after the current state has
@@ -203,9 +204,10 @@ public class PC_StateManager : MonoBehaviour
 				}
 
 				// A kill event is created only for enemy units at or below zero hp. It is created
-				// on every hit that finds hp at or below zero, not just the first one. The killer
+				// only on the hit that takes hp from above zero to zero or below. The killer
 				// is taken from hitData.unitData.
 				if (unit.isEnemy &&
+					wasAlive &&
 					unit.unitData.hp <= 0)
 				{
 					var eventData = EventManager.instance.CreateEventRegister(
