@@ -25,7 +25,7 @@ public class PC_State_Attack_Bow : PC_AbstractState
 		CheckPlayingAniMotion(stateInfo.fullPathHash == GetCurrentCombo(currentCombo), stateInfo.normalizedTime);
 		
 		// attack 상태에서 normalizedTime이 공격 시간보다 크고 nextAttack이 들어 왔을 때,
-		if (stateInfo.fullPathHash == GetCurrentCombo(currentCombo) && stateInfo.normalizedTime >= GetAttackTime(currentCombo) && isNext)
+		if ((stateInfo.fullPathHash == GetCurrentCombo(currentCombo) || currentCombo == 0) && stateInfo.normalizedTime >= GetAttackTime(currentCombo) && isNext)
 		{
 			NextCombo();
 
