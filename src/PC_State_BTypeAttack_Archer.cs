@@ -129,9 +129,9 @@ public class PC_State_BTypeAttack_Archer : PC_AbstractState
 
     void BtnAttack(GameObject obj)
     {
-        // The limit is one below GetBTypeComboMaxCount, e.g. a max of 3 allows queuing up to step
-        // 2 only.
-        if (currentCombo >= unitData.GetBTypeComboMaxCount() - 1|| isNext == true)
+        // The limit is GetBTypeComboMaxCount, e.g. a max of 3 allows queuing up to step
+        // 3.
+        if (currentCombo >= unitData.GetBTypeComboMaxCount() || isNext == true)
             return;
         
         nextCombo = currentCombo + 1;
