@@ -146,9 +146,9 @@ public class PC_State_BTypeAttack_Macho : PC_AbstractState
 	void BtnAttack(GameObject obj)
 	{
 		// Ignores presses once the last combo is playing or while a step is already queued, so
-		// repeated taps within one swing queue only one step; with a max count of 3, combo 2 is
+		// repeated taps within one swing queue only one step; with a max count of 3, combo 3 is
 		// the last one that can queue.
-		if (currentCombo >= unitData.GetBTypeComboMaxCount() - 1 || isNext)
+		if (currentCombo >= unitData.GetBTypeComboMaxCount() || isNext)
             return;
 
 		nextCombo = currentCombo + 1;
