@@ -55,8 +55,8 @@ public class PC_State_BTypeAttack_Sorcerer : PC_AbstractState
 
 		currentCombo = 0;
 		nextCombo = 0;
-		// Writes to paramCombo, while NextCombo writes paramBTypeCombo.
-		animator.SetInteger(hashData.paramCombo, currentCombo);
+		// Writes to paramBTypeCombo, the same parameter NextCombo writes.
+		animator.SetInteger(hashData.paramBTypeCombo, currentCombo);
 
 		if (!con.isAutoChar)
 		{
