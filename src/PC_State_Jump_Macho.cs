@@ -123,7 +123,10 @@ public class PC_State_Jump_Macho : PC_AbstractState
         Hit_Data data = new Hit_Data(unitData, gameObject, 1001, false);
         for (int i = 0, count = targets.Length; i < count; i++)
         {
-            (targets[i].transform.parent).SendMessage("Hit", data, SendMessageOptions.DontRequireReceiver); //발경하면 맞는 상대에 입히는 대미지, 상태이상 수치
+            Transform parent = targets[i].transform.parent;
+            if (parent == null)
+                continue;
+            (parent).SendMessage("Hit", data, SendMessageOptions.DontRequireReceiver); //발경하면 맞는 상대에 입히는 대미지, 상태이상 수치
         }
 
     }
