@@ -416,8 +416,8 @@ public class PC_State_Skill_Archer_Catapult_Base : PC_State_Skill_Character
 	}
 
 	/// <summary>
-	/// Same logic as the parameterless overload. Subclass overloads of this method do not set
-	/// skill_grade, so it keeps its last value (1 before any other assignment).
+	/// Same logic as the parameterless overload. Only the grade 3 subclass overloads of this method
+	/// set skill_grade; otherwise it keeps its last value (1 before any other assignment).
 	/// </summary>
 	public override void ActivateState(int skillId)
 	{
@@ -532,6 +532,7 @@ public class PC_State_Skill_Archer_Catapult_3rd : PC_State_Skill_Archer_Catapult
 	}
 	public override void ActivateState(int skillId)
 	{
+		skill_grade = 3;
 		base.ActivateState(skillId);
 	}
 	public override void DeactivateState()
@@ -556,6 +557,7 @@ public class PC_State_Skill_Archer_Catapult_Special : PC_State_Skill_Archer_Cata
 	}
 	public override void ActivateState(int skillId)
 	{
+		skill_grade = 3;
 		base.ActivateState(skillId);
 	}
 	public override void DeactivateState()
