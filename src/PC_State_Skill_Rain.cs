@@ -59,10 +59,12 @@ public class PC_State_Skill_Rain : PC_AbstractState
 
     private IEnumerator _FxSkillRain()
 	{
+		Vector3 castPos = this.rainPos;
+		Quaternion castRot = this.rainRot;
 		// The one-second wait lets the fired arrows arrive before the rain appears.
 		yield return new WaitForSeconds(1.0f);
 		SoundManager.instance.PlaySFX(SoundManager.instance.Load(SoundDefine.FX.BOW_SKILL_RAIN), 0f);
-		GameObject fxRain = EffectManager.instance.Fetch(EffectType.BOW_SKILL_RAIN, this.rainPos, this.rainRot);
+		GameObject fxRain = EffectManager.instance.Fetch(EffectType.BOW_SKILL_RAIN, castPos, castRot);
         
 		que_fxRain.Enqueue(fxRain);
 
@@ -78,7 +80,7 @@ public class PC_State_Skill_Rain : PC_AbstractState
         
         while (fxRain.activeSelf == true)
         {
-            GameObject[] targets = stateMgr.unit.weaponArea.GetTargets(360.0f, rainPos, 0, distance);
+            GameObject[] targets = stateMgr.unit.weaponArea.GetTargets(360.0f, castPos, 0, distance);
 
             // One roll per tick: all targets either take a plain hit or are knocked down together.
             int temp = Random.Range(0, 2);
