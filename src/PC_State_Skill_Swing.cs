@@ -152,7 +152,7 @@ public class PC_State_Skill_Swing : PC_AbstractState
             if (animationState.IsName("SkillA_1") && animationState.normalizedTime >= 0.5f)
             {
                 //200922 퍼블리싱 버전에서 검캐 스킬 Action 개선
-                animator.SetInteger(hashData.paramMainState, 20);
+                animator.SetInteger(hashData.paramMainState, 19);
             }
             else if (animationState.IsName("SkillA_2") && animationState.normalizedTime >= 1.0f)
             {
