@@ -25,6 +25,7 @@ public class PC_State_Vehicle_Idle : PC_AbstractState
         if(_vehicle == null)
         {
             LogMgr.LogWarning(LogEnum.Default, "============== VEHICLE NO SETTING ==========");
+            nextmove = true;
             stateMgr.SetState(E_PC_State.IDLE);
             return;
         }
@@ -44,6 +45,7 @@ public class PC_State_Vehicle_Idle : PC_AbstractState
         
         // The horse animator is assumed present; a missing Animator throws here.
         Animator _animator      = _vehicle.GetComponent<Animator>();
+        _animator.enabled       = true;
         int hash                = Animator.StringToHash("Move");
         _animator.SetBool(hash, false);
 
