@@ -461,10 +461,10 @@ public class VInfoArr
     public VInfoArr(VInfoArr data)
     {
         this.ID = data.ID;
-        // Throws NullReferenceException when the source's Value is null, which happens whenever it
-        // was built with the id-only or parameterless constructor. An empty array is not copied
+        // A null Value in the source, which happens whenever it was built with the id-only or
+        // parameterless constructor, leaves the copy's Value null. An empty array is not copied
         // either, so the copy's Value stays null.
-        if (0 < data.Value.Length)
+        if (null != data.Value && 0 < data.Value.Length)
         {
             this.Value = new int[data.Value.Length];
             for (short i = 0; i < data.Value.Length; ++i)
@@ -1092,6 +1092,7 @@ public class BaseEquipItem
         result.EquipType = this.EquipType;
         result.ItemExp = this.ItemExp;
         result.RemoveLock = this.RemoveLock;
+        result.enchant_level = this.enchant_level;
         if (null != this.MainAbility)
         {
             result.MainAbility = new StatV(this.MainAbility.ID, this.MainAbility.Value);
