@@ -1197,7 +1197,7 @@ public class PathGuideManager : MonoBehaviour
 			{
 				if (pInfo._ePathType == PathType.WARPGATE || pInfo._ePathType == PathType.ISLAND)
 				{
-					if( !fieldController.IsActive_WarpGate( pInfo.position ) ) {
+					if( fieldController != null && !fieldController.IsActive_WarpGate( pInfo.position ) ) {
 						continue;
 					}					
 					float mag = Vector3.Distance(_DestPortal, pInfo.position);
