@@ -734,6 +734,7 @@ public class PlayerUnitController2 : UnitController
 
 			uiDamage.transform.localScale = Vector3.one;
 			uiDamage.GetComponent<UI_Damage>().SetDamage(damage, _uiType);
+			uiDamage.GetComponent<UI_Damage>().SetDamageType(E_PoolObjectType.UI_RACE);
 
 			Animation ani = uiDamage.GetComponentInChildren<Animation>();
 			ani.Play();
@@ -1090,9 +1091,10 @@ public class PlayerUnitController2 : UnitController
 		var dir = GetInputDirection();
 		if (dir == Vector2.zero)
 		{
-			// With no input, the unit charges along its facing. The Vector2 cast keeps the forward
-			// vector's x and y.
-			dir = (Vector2)(transform.rotation * new Vector3(0,0,1));
+			// With no input, the unit charges along its facing. The forward vector's x and z are
+			// taken as the 2D direction.
+			var forward = transform.rotation * new Vector3(0,0,1);
+			dir = new Vector2(forward.x, forward.z);
 		}
 
 		var moveSpeed = unitData.moveSpeed;
