@@ -179,11 +179,11 @@ public class PoolObjectManager : MonoBehaviour
         PoolObjectType poolType = (pool_object == null) ? PoolObjectType.Immediate : pool_object.property.poolType;
         string resourceName = (pool_object == null) ? resource.name : pool_object.property.resourceName;
 
-        // A pooled object is returned as is: it stays in its queue, keeps its parent, and is not
-        // reactivated here.
+        // A pooled object is taken out of its queue and reactivated; it keeps its parent.
         go = FindObject(poolType, objectId, resourceName);
         if (go != null)
         {
+            go.SetActive(true);
             return go;
         }
 
@@ -238,7 +238,8 @@ public class PoolObjectManager : MonoBehaviour
                 break;
         }
 
-        // The object stays active; poolSize is worked out but no cap is applied.
+        // The object is deactivated; poolSize is worked out but no cap is applied.
+        go.SetActive(false);
         go.transform.SetParent(node);
         go.transform.position = Vector3.zero;
         pool.Enqueue(poolObj.gameObject);
@@ -266,8 +267,8 @@ public class PoolObjectManager : MonoBehaviour
             if (poolObj == null)
                 continue;
 
-            // An exact id match wins over any resource name match.
-            if (poolObj.property.id == objectId)
+            // A match on both id and resource name wins over a name-only match.
+            if (poolObj.property.id == objectId && poolObj.property.resourceName == resourceName)
             {
                 pooledObj = go;
                 LogMgr.Log(LogEnum.Default, "<color=green>PoolObjectManager FindObject( {0} ) </color>", objectId);
@@ -291,6 +292,17 @@ public class PoolObjectManager : MonoBehaviour
                     LogMgr.Log(LogEnum.Default, "<color=green>PoolObjectManager FindObject( {0} ) </color>", resourceName);
                     break;
                 }
+            }
+        }
+
+        if (pooledObj != null)
+        {
+            int count = pool.Count;
+            for (int i = 0; i < count; i++)
+            {
+                GameObject queued = pool.Dequeue();
+                if (queued != pooledObj)
+                    pool.Enqueue(queued);
             }
         }
 
