@@ -420,12 +420,14 @@ public class PortalTrigger : MonoBehaviour
         if (tDatePortalObj == null)
         {
             Debug.LogWarning(string.Format("WarpTrigger - PotalLabelSetting - TableDataWP data is null({0})", portalIndex));
+            Destroy(p);
             return;
         }
         tDatePortalObj = TableManager.instance.tableDataPortal.GetData(tDatePortalObj.targetPortalIndex);
         if (tDatePortalObj == null)
         {
             Debug.LogWarning(string.Format("WarpTrigger - PotalLabelSetting - TableDataWP data is null({0})", portalIndex));
+            Destroy(p);
             return;
         }
 
