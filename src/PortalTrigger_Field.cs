@@ -317,6 +317,10 @@ public class PortalTrigger_Field : PortalTrigger
 			// Party search is stopped before leaving the scene.
 			UI_Party_mmo.instance.SearchStop();
 		}
+		if (WorldMap_PortalManager.instance.GetPortalSceneType(portalIndex) == E_SceneType.FIELD)
+		{
+			WorldMap_PacketManager.instance.fieldMapID = WorldMap_PortalManager.GetArrivalPortalData(portalIndex).mapID;
+		}
 		Request_PortalWarp packet = new Request_PortalWarp(WorldMap_CM_Protocol.FIELD_CM_POTAL_WARP);
 		WorldMap_PacketManager.instance.SendPacket(packet);
 	}
