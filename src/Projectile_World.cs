@@ -62,6 +62,11 @@ public class Projectile_World : MonoBehaviour
 		if (!GlobalUtil.GetCheckWorldmap()){
 			return;
 		}
+		if (targetTransform == null){
+			trigger = false;
+			Deactivate();
+			return;
+		}
 		Vector3 hero_pos = new Vector3(0,0.5f,0);
 		Vector3 dir = targetTransform.position + hero_pos - myTransform.position;
 		
