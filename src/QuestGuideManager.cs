@@ -749,6 +749,10 @@ public class QuestGuideManager : MonoBehaviour
 
         //CurrentQuestInfo에 등록하기 - 현재 등록된 퀘스트에서 Received에 진행되는 퀘스트 넣기
         int KeyIndex = CurrentQuestInfo.Count;
+        foreach (int existKey in CurrentQuestInfo.Keys)
+        {
+            if (existKey >= KeyIndex) { KeyIndex = existKey + 1; }
+        }
         if (ReceivedQuestInfo.questList.Count > 0)
         {
             int count1 = ReceivedQuestInfo.questList.Count;
@@ -2158,7 +2162,7 @@ public class QuestGuideManager : MonoBehaviour
         if (CurrentQuestInfo.Count > 0)
         {
             //예외처리 현재 진행중인 퀘스트 리스트 Order 순서에 맞게 출력
-            UpdateSortQuest();
+            UpdateSortQuest(false);
 
             // Remembered so the next server update can refresh this NPC's alarm.
             TalkNpcID = _npcID;
@@ -3860,6 +3864,7 @@ public class QuestGuideManager : MonoBehaviour
                         return;
                     }
                 }
+                return;
             }
             else
             {
