@@ -182,6 +182,10 @@ namespace RENNOTIA
 					yield return www;
 					if( !string.IsNullOrEmpty( www.error ) )
 					{
+						LogMgr.Log( LogEnum.AssetBundleManager, "error " + www.error );
+						// Only a version list that names bundles needs the manifest.
+						if (currVersionFile.lst_version.Count > 0)
+							EntryManager.instance.FaillToConnectToPatchServer();
 						yield break;
 					}
 					else
