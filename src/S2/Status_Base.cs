@@ -363,8 +363,7 @@ public class Status_Base : Status_Player
         TableDataStatusPoint<int> tableDexType = TableManager.instance.tableDataStatusPoint.GetData(unitID, 102);
         TableDataStatusPoint<int> tableIntType = TableManager.instance.tableDataStatusPoint.GetData(unitID, 103);
         TableDataStatusPoint<int> tableVitType = TableManager.instance.tableDataStatusPoint.GetData(unitID, 104);
-        // This row is used below without a null check, so a missing level row throws, even though
-        // the later lookup for the same row is null checked.
+        // A missing level row adds no max corrections below, as with the later lookup for the same row.
         TableDataStatusInfo<int> tableStatusInfo = TableManager.instance.tableStatusInfo.GetData(unitID, level);
 
         for (int i = 0; i < tableStrType.target_Id.Count; i++)
@@ -385,9 +384,9 @@ public class Status_Base : Status_Player
         //°ø°Ý·Â Ãß°¡µÇ´Â°Í Ãß°¡(ex °¢¼º¸¶´Ù ºÐÅðÁã´Â °ø°Ý·Â°ú ÀÌÁ¶ÀÌÁ¶
         status.minAttackDamage += GetAttackDamage();
         //max°ø°Ý·Â = Min°ø°Ý·Â(Max + ÆÄÆ®¸ðµå ÆÄÆ®)
-        status.maxAttackDamage += status.minAttackDamage + tableStatusInfo.status.maxAttackDamage;
+        status.maxAttackDamage += status.minAttackDamage + (tableStatusInfo != null ? tableStatusInfo.status.maxAttackDamage : 0);
         //Ä¡¸íÅ¸µ¥¹ÌÁö
-        status.maxCriticalDamage += status.minCriticalDamage + tableStatusInfo.status.maxCriticalDamage * 0.0001f;
+        status.maxCriticalDamage += status.minCriticalDamage + (tableStatusInfo != null ? tableStatusInfo.status.maxCriticalDamage * 0.0001f : 0f);
 
         TableDataStatusInfo<int> tableStatus = TableManager.instance.tableStatusInfo.GetData(unitID, level);
         if (tableStatus != null)
