@@ -2,8 +2,11 @@ using UnityEngine;
 
 public class SealStoneState_Create : SealStoneState_Abstract
 {
+	private float idleTime = -1f;
+
 	public override void ActivateState()
 	{
+		idleTime = -1f;
 		stateMgr.unit.Init();
 		
 		EffectManager.instance.Fetch( EffectType.SEALSTONE_CREATE, "Prefabs/Effect/FX_Map_ProbeAdd", transform.position, transform.rotation, true );
@@ -13,12 +16,17 @@ public class SealStoneState_Create : SealStoneState_Abstract
 
 	public override void CustomUpdate()
 	{
+		if (idleTime >= 0f && Time.time >= idleTime)
+		{
+			idleTime = -1f;
+			GoToIdle();
+		}
 	}
 
 	public void VisibleObject()
 	{
 		stateMgr.unit.Normal();
-		Invoke("GoToIdle", 1f);
+		idleTime = Time.time + 1f;
 	}
 	
 	public void GoToIdle()
