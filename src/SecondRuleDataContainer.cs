@@ -11,7 +11,7 @@ public class SecondRuleDataContainer : RuleDataContainer
     private Dictionary<int, List<Spawn_Info>> dic_spawn_info = new Dictionary<int, List<Spawn_Info>>();
     private Dictionary<int, List<Spawn_Info>> dic_killed_spawn_info = new Dictionary<int, List<Spawn_Info>>();
     /// <summary>
-    /// Clear does not reset these two lists, so they carry over between battles.
+    /// Clear resets these two lists along with the spawn groups.
     /// </summary>
     private List<int> lst_game_finish = new List<int>();
     private List<int> lst_killed_game_finish = new List<int>();
@@ -24,6 +24,8 @@ public class SecondRuleDataContainer : RuleDataContainer
     {
         dic_spawn_info.Clear();
         dic_killed_spawn_info.Clear();
+        lst_game_finish.Clear();
+        lst_killed_game_finish.Clear();
         boss_monster_group = 0;
     }
 
@@ -85,8 +87,8 @@ public class SecondRuleDataContainer : RuleDataContainer
         }
         StageEventInfo stageEventInfo = TableManager.instance.stageEventBaseData.GetStageEventData(Main.stageId);
         TableDataBattleFieldInfo<int> fieldInfo = TableManager.instance.tableDataBattleFieldInfo.GetData(stageEventInfo.stageID, _unit_data.spawn_index);
-        // Unlike RegisterSwpawnInfo, this does not check fieldInfo for null.
-        if (fieldInfo.end_condition == 1 && lst_killed_game_finish.Find(x => x == _unit_data.spawn_index) != _unit_data.spawn_index)
+        // Like RegisterSwpawnInfo, units with no battlefield table row are skipped here.
+        if (fieldInfo != null && fieldInfo.end_condition == 1 && lst_killed_game_finish.Find(x => x == _unit_data.spawn_index) != _unit_data.spawn_index)
         {
             lst_killed_game_finish.Add(_unit_data.spawn_index);
             if (lst_game_finish.Count == lst_killed_game_finish.Count)
@@ -98,8 +100,8 @@ public class SecondRuleDataContainer : RuleDataContainer
 
     public override void GuildWarExit()
     {
-        // Throws if no boss was registered and group 0 has no entry.
-        if (dic_killed_spawn_info[boss_monster_group].Count >= dic_spawn_info[boss_monster_group].Count)
+        // Exits directly if no boss was registered and group 0 has no entry.
+        if (!dic_spawn_info.ContainsKey(boss_monster_group) || dic_killed_spawn_info[boss_monster_group].Count >= dic_spawn_info[boss_monster_group].Count)
         {
             base.GuildWarExit();
         }
