@@ -26,7 +26,7 @@ public class SkillAtkSpdBody : SkillObject
         // starts at zero and ends on the first frame.
         if ((life_time -= Time.deltaTime) <= 0)
         {
-            if (table_data_skill_level_up != null && parent_object.GetComponent<UnitData>() != null)
+            if (table_data_skill_level_up != null && parent_object != null && parent_object.GetComponent<UnitData>() != null)
             {
                 parent_object.GetComponent<UnitData>().DelStateAttribute(table_data_skill_level_up.status_id);
             }
