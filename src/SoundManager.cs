@@ -602,9 +602,8 @@ public class SoundManager : MonoBehaviour
 			{
 				for (int i = 0; i < fxSounds.Length; i++)
 				{
-					// ToString on a component includes the object name and type, so this is
-					// compared against the whole string, not the plain name set in PlaySFX.
-					if (fxSounds[i].ToString() != name && fxSounds[i].isPlaying)
+					// The source's object name is compared against the plain name set in PlaySFX.
+					if (fxSounds[i].name == name && fxSounds[i].isPlaying)
 					{
 						// The name is reset before stopping so a later lookup does not match this
 						// source by its old clip name.
