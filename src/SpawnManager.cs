@@ -50,8 +50,8 @@ public class SpawnManager : MonoBehaviour {
             if (dic_unitPools.ContainsKey(tableDataStageMonsters.monster_id))   //중복처리 방어
                 continue;
 
-            // Type 3 rows get no pool and no active list, so Fetch and FetchSealStone return null
-            // for those ids.
+            // Type 3 rows get no pool and no active list here, so Fetch returns null for those ids
+            // and FetchSealStone builds their pool on first use.
             if (tableDataStageMonsters.monster_type == 3)   // SealStone 일경우 passs : SpawnManager.FetchSealStone()에서 처리
                 continue;
 
@@ -231,9 +231,12 @@ public class SpawnManager : MonoBehaviour {
     /// <param name="rot">방향</param>
     /// <returns></returns>
     public GameObject FetchSealStone(int monsterid, Vector3 pos, Quaternion rot, int monster_index_ = -1) {
-        // Needs a pool for this id, which Awake never builds for type 3 rows.
-        if (dic_unitPools.ContainsKey(monsterid) == false)
-            return null;
+        // Awake never builds a pool for type 3 rows, so an empty one is made here on first use.
+        if (dic_unitPools.ContainsKey(monsterid) == false) {
+            if (dic_activateUnits.ContainsKey(monsterid))
+                return null;
+            dic_unitPools.Add(monsterid, new Queue<GameObject>());
+        }
 
         Queue<GameObject> queue = dic_unitPools[monsterid];
         GameObject returnObj;
