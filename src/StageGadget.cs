@@ -32,9 +32,9 @@ public class StageGadget : MonoBehaviour {
 				// Roll of 1..100 against probability as a percentage; for example probability 30
 				// spawns on rolls 1 to 30.
 				int temp = UnityEngine.Random.Range(1,101);
-				// A failed roll returns from Awake, so later slots are not processed either.
+				// A failed roll skips only this slot; later slots are still processed.
 				if(temp > TableStages.probability)
-					return;
+					continue;
 
 				if(TableStages== null) {
 					LogMgr.Log(LogEnum.Default,"TableDataStageMonsters NULL Err");
