@@ -234,6 +234,14 @@ public class StageScroll : MonoBehaviour
 	
 	private void InitScroll(Dictionary<int, List<ThemeStageInfo>> _dicInfo, int theme)
 		{
+		if(this.ScrollItems != null)
+			{
+			for(int i = 0; i < this.ScrollItems.Length; i++)
+				{
+				if(this.ScrollItems[i] != null)
+					UnityEngine.Object.Destroy(this.ScrollItems[i].gameObject);
+				}
+			}
 		this.ScrollItems = new StageScrollItem[_dicInfo.Values.Count];
 		themeIndex = theme;
 
@@ -346,6 +354,8 @@ public class StageScroll : MonoBehaviour
 			// moves down one more row.
 			if(CurrIndex >= ScrollTopIndex && curScenarioType == E_ScenarioType.MAIN_SCENARIO)
 				ScrollTopIndex++;
+			if(ScrollTopIndex < 0)
+				ScrollTopIndex = 0;
 			nearest = 200f - (this.ScrollItems[ScrollTopIndex].transform.localPosition.y
 				+ this.ScrollItems[ScrollTopIndex].ScrollMainItem.transform.localPosition.y
 				+ ScrollItems[ScrollTopIndex].subScrollItemHeight * 0.5f
@@ -700,13 +710,14 @@ public class StageScroll : MonoBehaviour
 
 		int nextScrollStageID = CurrIndex + 1;
 		ThemeStageInfo themeInfo = new ThemeStageInfo();
-		// When the cleared theme is the last one, no next item exists. The new ThemeStageInfo is
-		// still written to the table and indexed at ScrollItems.Length.
+		// When the cleared theme is the last one, no next item exists and nothing more is done.
 		if (nextScrollStageID < ScrollItems.Length)
 			{
 			StageScrollItem curscrollStage = ScrollItems[nextScrollStageID];
 			themeInfo = curscrollStage.newinfo;
 			}
+		if (nextScrollStageID >= ScrollItems.Length)
+			yield break;
 		themeInfo.isClear = false;
 		themeInfo.isSelectable = true;
 		themeInfo.isLock = false;
