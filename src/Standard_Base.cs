@@ -306,6 +306,8 @@ public class GameOption : MonoBehaviour {
     public bool IsEmulator()
     {
         // Android-only call. An emulator is detected by "generic" in the build fingerprint.
+        if (Application.platform != RuntimePlatform.Android)
+            return false;
         AndroidJavaClass   clsBuild     = new AndroidJavaClass("android.os.Build");
         string             strBuildId   = clsBuild.GetStatic<string>("FINGERPRINT");
 
