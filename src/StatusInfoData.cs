@@ -54,11 +54,11 @@ public class StatusInfoData : StatusInfo
     /// </summary>
     private void LevelUp()
     {
-        unitLevel++;
-        if (unitLevel > levelLimit)
+        if (unitLevel >= levelLimit)
         {
             return;
         }
+        unitLevel++;
         LogMgr.LogWarning(LogEnum.Default, "LEVEL UP {0}", unitLevel);
         StatusInitialize();
     }
