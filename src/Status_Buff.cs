@@ -121,9 +121,9 @@ public class Status_Buff : Status_Player
         {
             StateAttribute type = dic_status[key_].type;
             dic_status.Remove(key_);
-            // This zeroes the whole stat even if other keys with the same type are still
+            // Recomputes the total from the keys with the same type that are still
             // registered.
-            SubtractPoint(type);
+            AddPoint(type);
         }
     }
 
