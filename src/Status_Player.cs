@@ -382,6 +382,7 @@ public class Status_Player
 
              case 4221: case 4222: case 4223: case 4224: case 4231: case 4232: case 4233: case 4234:
             case 3201: case 3202: case 3203: case 3211: case 3212: case 3213:
+                if (status.attributeData != null) status.attributeData.Remove(id - 1000);
                 AttributeSetting(id, value); break;
 
             case 11000: case 11001: case 11003: case 11006: case 11008:
@@ -392,6 +393,7 @@ public class Status_Player
             case 13101: case 13103: case 13106: case 13108:
             case 11014: case 11114: case 12014: case 12114: case 13014: case 13114:
 
+                status.conditionData.Remove(id);
                 ConditionSetting(id, value); break;
         }
     }
