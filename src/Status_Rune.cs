@@ -152,13 +152,13 @@ public class Status_Rune : Status_Player
                     dicSkillRuneStat = new Dictionary<int, RuneStat>();
                 }
 
-                // Add throws if two selected slots hold the same skill id, or if an earlier
+                // The entry is replaced if two selected slots hold the same skill id, or if an earlier
                 // upgrade entry already used this id.
-                dicSkillRuneStat.Add(skill.ID, runestat);
+                dicSkillRuneStat[skill.ID] = runestat;
 
                 // The upgraded form of the skill gets the same rune bonuses, so they also apply
                 // when the upgraded id is registered.
-                int upgrade_skillID = skillinfo.max_skill_id;
+                int upgrade_skillID = skillinfo != null ? skillinfo.max_skill_id : 0;
                 if (upgrade_skillID <= 0)
                     continue;
 
