@@ -378,7 +378,7 @@ public partial class SupportManager : MonoBehaviour
 		}
 		else if (QuestEvent != null)
 		{
-			if(TutorialManager.instance.IsTutorial() ==true) return; //튜토리얼에서 esc 버튼 막자
+			if(TutorialManager.instance != null && TutorialManager.instance.IsTutorial() ==true) return; //튜토리얼에서 esc 버튼 막자
 			if (QuestEvent.closeEvent != null)
 			{
 				QuestEvent.closeEvent.Execute();
