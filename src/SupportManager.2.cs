@@ -15,6 +15,7 @@ public partial class SupportManager : MonoBehaviour
 			if (_QuestNodeInfo == null)
 			{
 				LogMgr.Log(LogEnum.Default, "Error", new object[0]);
+				return;
 			}
 			if (!_QuestNodeInfo._qinfo.Reward)
 			{
@@ -253,6 +254,7 @@ public partial class SupportManager : MonoBehaviour
 				if (!this.lstUserIcon[i].activeSelf)
 				{
 					num = i;
+					this.lstUserIcon[i].SetActive(true);
 					break;
 				}
 			}
