@@ -818,6 +818,8 @@ public partial class SupportManager : MonoBehaviour
     }
     public void DeleteFriendSuccess(List<FriendSimpleInfo> lst)
     {
+        SELECT_FRIEND_LIST_ITEM_IDX = -1;
+        BEFORE_SELECT_FRIEND_LIST_ITEM_IDX = -1;
         ListClear(FriendPage.MY_LIST);
         MyFriendSettingSuccess(lst);
         FriendSubPopupClese();
