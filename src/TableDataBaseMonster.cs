@@ -45,9 +45,9 @@ public class TableDataBaseMonster : ITableData
     public override ITableData Parse(string[] node)
     {
         reference_id = TableParserUtility.GetInt(node, (int)COLUMN.INDEX);
-        // reference_code is read from the ISFIXSKILL column, not the index column. It therefore
+        // reference_code is read from the INDEX_CODE column, the same column as the index. It therefore
         // holds that column's text.
-        reference_code = TableParserUtility.GetString(node, (int)COLUMN.ISFIXSKILL);
+        reference_code = TableParserUtility.GetString(node, (int)COLUMN.INDEX_CODE);
         name_kor = TableParserUtility.GetString(node, (int)COLUMN.NAME_KOR);
         isfixskill = TableParserUtility.GetInt(node, (int)COLUMN.ISFIXSKILL);
         image_name = TableParserUtility.GetString(node, (int)COLUMN.IMAGE_NAME);
