@@ -18,12 +18,12 @@ public class TableDataMakeItemListBaseItem : ITableData
     {
         reference_code      = TableParserUtility.GetString(node, 0);
         reference_id        = TableParserUtility.GetInt(node, 0);
-        // The loop steps by 2. With i = 2, the type is read from column 3 and the id from column
-        // 4, and both are stored at array position 2.
-        for (int i = 0; i < NUM; i+=2)
+        // Each pair takes two columns. With i = 2, the type is read from column 5 and the id from column
+        // 6, and both are stored at array position 2.
+        for (int i = 0; i < NUM; i++)
         {
-            type[i] = TableParserUtility.GetInt(node, i + 1);
-            id[i]   = TableParserUtility.GetInt(node, i + 2);
+            type[i] = TableParserUtility.GetInt(node, i * 2 + 1);
+            id[i]   = TableParserUtility.GetInt(node, i * 2 + 2);
         }
 
         return this;
