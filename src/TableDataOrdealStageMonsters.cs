@@ -72,7 +72,7 @@ public class TableDataOrdealStageMonsters : ITableData
 
 
 	/// <summary>
-	/// Reads columns 0 to 16 by position using the COLUMN values.
+	/// Reads columns 0 to 19 by position using the COLUMN values.
 	/// </summary>
 	public override ITableData Parse(string[] node)
 	{
@@ -101,6 +101,9 @@ public class TableDataOrdealStageMonsters : ITableData
 		normalattack_max = TableParserUtility.GetFloat(node, (int)TableDataOrdealStageMonsters.COLUMN.NORMALATTACK_MAX);
 		monster_skill1cool = TableParserUtility.GetFloat(node, (int)TableDataOrdealStageMonsters.COLUMN.SKILLCOOL_1);
 		monster_skill2cool = TableParserUtility.GetFloat(node, (int)TableDataOrdealStageMonsters.COLUMN.SKILLCOOL_2);
+		summon_index_1 = TableParserUtility.GetInt(node, (int)TableDataOrdealStageMonsters.COLUMN.SUMMON_INDEX_1);
+		summon_index_2 = TableParserUtility.GetInt(node, (int)TableDataOrdealStageMonsters.COLUMN.SUMMON_INDEX_2);
+		summon_count = TableParserUtility.GetInt(node, (int)TableDataOrdealStageMonsters.COLUMN.SUMMON_COUNT);
 		return this;
 
 	}
