@@ -39,20 +39,20 @@ public class TableDataShop : ITableData
 		ShopMenuType = ParsingToMenuType( TableParserUtility.GetString( node, 3 ) );
 		PackageType = TableParserUtility.GetString( node, 4 );
 
-        // Each pass reads columns shop_offset+i and shop_offset+i+1, so the ID of slot i+1 reads
-        // the same column as the count of slot i; with i=0 the ID comes from column 5 and the
-        // count from column 6, then the next ID also comes from column 6.
+        // Each pass reads columns shop_offset+i*2 and shop_offset+i*2+1, so each slot owns two
+        // columns; with i=0 the ID comes from column 5 and the count from column 6, then the
+        // next ID comes from column 7.
         for (int i = 0; i < item_count; i++)
         {
-            ShopID[i] = TableParserUtility.GetInt(node, shop_offset + i);
-            ShopCount[i] = TableParserUtility.GetInt(node, shop_offset + i +1);
+            ShopID[i] = TableParserUtility.GetInt(node, shop_offset + i * 2);
+            ShopCount[i] = TableParserUtility.GetInt(node, shop_offset + i * 2 + 1);
         }
         
 		// The trailing block starts at fixed column 25 whatever item_count is, so changing
 		// item_count or shop_offset means moving this start as well.
 		int idx = 25;
-		// This overwrites the Desc read from column 1, so only column 25 survives.
-		Desc = TableParserUtility.GetString( node, idx++ );
+		// Column 25 holds the shop condition.
+		ShopCondition = TableParserUtility.GetString( node, idx++ );
 		BuyType = TableParserUtility.GetInt( node, idx++ );
 		BuyCost = TableParserUtility.GetInt( node, idx++ );
 		BuyType_Bonus = TableParserUtility.GetInt( node, idx++ );
