@@ -34,6 +34,7 @@ public class TableDataWorldBuffEvent<TWO_KEY> : ITableDataTwokey<TWO_KEY> where 
 		// unless TWO_KEY is int.
 		two_key = (TWO_KEY)(object)TableParserUtility.GetInt(node, (int)COLUMN.BUFF_SPECIAL_ID);
 
+		buffSpecialId = TableParserUtility.GetInt(node, (int)COLUMN.BUFF_SPECIAL_ID);
 		buffValue = TableParserUtility.GetInt(node, (int)COLUMN.BUFF_VALUE);
 		buffRotationTime = TableParserUtility.GetInt(node, (int)COLUMN.BUFF_ROTATION_TIME);
 		buffApplyTime = TableParserUtility.GetInt(node, (int)COLUMN.BUFF_APPLY_TIME);
