@@ -122,7 +122,7 @@ public static class TableParserUtility
 
         try
         {
-            result = Convert.ToSingle(column);
+            result = Convert.ToSingle(column, System.Globalization.CultureInfo.InvariantCulture);
         }
         catch (FormatException e)
         {
@@ -138,7 +138,7 @@ public static class TableParserUtility
 
         try
         {
-            result = Convert.ToDouble(column);
+            result = Convert.ToDouble(column, System.Globalization.CultureInfo.InvariantCulture);
         }
         catch (FormatException e)
         {
@@ -233,7 +233,7 @@ public static class TableParserUtility
             string column = columns[columnIndex];
             try
             {
-                result = Convert.ToSingle(column);
+                result = Convert.ToSingle(column, System.Globalization.CultureInfo.InvariantCulture);
             }
             catch (FormatException e)
             {
@@ -257,7 +257,7 @@ public static class TableParserUtility
             string column = columns[columnIndex];
             try
             {
-                result = Convert.ToDouble(column);
+                result = Convert.ToDouble(column, System.Globalization.CultureInfo.InvariantCulture);
             }
             catch (FormatException e)
             {
