@@ -56,6 +56,7 @@ public class TowerProjectile : MonoBehaviour
 	
 	void OnDisable()
 	{
+		if( lst_target != null ) lst_target.Clear();
 		my_col = (SphereCollider)GetComponent<SphereCollider>();
 		if( my_col != null )
 		{
@@ -135,6 +136,7 @@ public class TowerProjectile : MonoBehaviour
 	
 	public void AttackStart()
 	{
+		lst_target.RemoveAll( t => t == null );
 		for( int i = 0; i < lst_target.Count; i++ )
 		{
 			// The trigger list and the distance check both apply, so a target must be inside the
