@@ -64,13 +64,13 @@ public class Tower_Projectile : Projectile
 
     /// <summary>
     /// Only targets still inside the trigger and within AttackRange of the centre are hit. Any list
-    /// entry destroyed before this point would throw here.
+    /// entry destroyed before this point is skipped.
     /// </summary>
     public override void Deactivate()
     {
         for (int i = 0; i < lst_target.Count;i++)
         {
-            if( Vector3.Distance(lst_target[i].transform.position, transform.position) <= AttackRange )
+            if( lst_target[i] != null && Vector3.Distance(lst_target[i].transform.position, transform.position) <= AttackRange )
             {
                 // The hit is sent by message without requiring a receiver, so targets without a
                 // Hit method are skipped quietly.
