@@ -385,9 +385,13 @@ public class UI_PartyList : MonoBehaviour
 	//------------------------ 콜백 : 파티 삭제
 	public void Received_PartyDelete(MMO.Receive_Party_Board_Delete _boardInfo)
 	{
-		// Any delete notice clears my board state, even one for another player's board.
+		// A delete notice for another player's board leaves my board state as it is.
 		DeleteChild((int)_boardInfo.boardID);
 		
+		if (myBoardID != -1 && (int)_boardInfo.boardID != myBoardID) {
+			return;
+		}
+
 		Button_Change(tran_delete, true);
 		myBoardID = -1;
 
