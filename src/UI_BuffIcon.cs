@@ -47,7 +47,7 @@ public class UI_BuffIcon : MonoBehaviour
         remainTime = curTime - startTime;
         remainTime = org_lifetime - remainTime;
 
-        if (isUpdate && remainTime > 0.0f)
+        if (isUpdate)
         {
             remainTime -= Time.deltaTime;
             waitTime += Time.deltaTime;
@@ -113,13 +113,12 @@ public class UI_BuffIcon : MonoBehaviour
     }
 
     /// <summary>
-    /// Subtracts the elapsed time from remainTime, which Update has already reduced by the same
-    /// elapsed time.
+    /// Subtracts the elapsed time from the original lifetime.
     /// </summary>
     public float GetRemainTime()
     {
         float curTime = Time.time;
-        return remainTime - (curTime - startTime);
+        return org_lifetime - (curTime - startTime);
     }
 
     /// <summary>
