@@ -123,6 +123,8 @@ public class UI_BuffSpeicalIcon : MonoBehaviour
 	{
 		// buff data 에서 정보 얻어오기.
 		TableDataStatusID buffData = TableManager.instance.tableDataStatusID.GetData( _id );
+		if( buffData == null )
+			return;
 		string localizeName = GetSpecialBuffName(buffData.id);
 
 		// 보상 버프 인 경우.
