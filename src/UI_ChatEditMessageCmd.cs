@@ -37,7 +37,7 @@ public class UI_ChatEditMessageCmd : MonoBehaviour {
 		string message = listInputs [_index].value;
 
 		// Escapes every "[" before the checks, so later steps see and store the escaped text.
-		message = message.Replace ("[", "[[##]");
+		message = message.Replace ("[[##]", "[").Replace ("[", "[[##]");
 
 		bool isRes = true;
 		// length OR ban check
