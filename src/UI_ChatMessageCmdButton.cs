@@ -146,6 +146,7 @@ public class UI_ChatMessageCmdButton : MonoBehaviour {
 				// the preview and resets the timer.
 				if (curTime < pressTime) {
 					SendPriviewChatMessage (message);
+					ResetCommendBtn ();
 				} else {
 					if (isShowPreviewMessage)
 						ClosePriviewMessage ();
