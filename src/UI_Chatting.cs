@@ -502,13 +502,12 @@ public class UI_Chatting : MonoBehaviour
             }
             break;
 
-            // These tabs do not send, so data_temp stays null and a null message is queued and
-            // bubbled below.
+            // These tabs do not send, so nothing is queued or bubbled.
             case e_chatting_type.CHATTING_SYSTEM:
             case e_chatting_type.CHATTING_BLACK_LIST:
             {
+                return;
             }
-            break;
         }
 
 
