@@ -90,7 +90,7 @@ public class UI_ChattingSlot_WhisperList : MonoBehaviour {
             icon_guild_mark.gameObject.SetActive(true);
             icon_guild_mark.spriteName = _guild_mark;
         }
-        else
+        else if (icon_guild_mark != null)
         {
             icon_guild_mark.gameObject.SetActive(false);
         }
@@ -127,11 +127,6 @@ public class UI_ChattingSlot_WhisperList : MonoBehaviour {
             {
                 lb_guild_info.gameObject.SetActive(false);
             }
-        }
-        else
-        {
-            // This branch runs only when lb_guild_info is null, so the call here throws.
-            lb_guild_info.gameObject.SetActive(false);
         }
     }
 
