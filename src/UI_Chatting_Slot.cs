@@ -716,7 +716,8 @@ public class UI_Chatting_Slot : MonoBehaviour {
         if (chat_type == (int)e_chatting_type.CHATTING_SYSTEM)
         {
             /// 아이템, 강화결과
-            if (chat_system_msg_type == (int)e_chat_systemMsg_type.CHAT_SYSTEM_MSG_ITEM || chat_system_msg_type == (int)e_chat_systemMsg_type.CHAT_SYSTEM_MSG_ENCHANT_ITEM)
+            if (chat_system_msg_type == (int)e_chat_systemMsg_type.CHAT_SYSTEM_MSG_ITEM || chat_system_msg_type == (int)e_chat_systemMsg_type.CHAT_SYSTEM_MSG_ENCHANT_ITEM
+                || chat_system_msg_type == (int)e_chat_systemMsg_type.CHAT_SYSTEM_MSG_ITEM_ENCHANT || chat_system_msg_type == (int)e_chat_systemMsg_type.CHAT_SYSTEM_MSG_TRANSCEND_ITEM)
             {
                 // Zero means the notice carried no item, so no popup opens.
                 if (system_getItem_id > 0)
