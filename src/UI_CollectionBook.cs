@@ -610,7 +610,10 @@ public class UI_CollectionBook : MonoBehaviour
 				{
 					LogMgr.Log(LogEnum.Default, "Journal TB id : {0}, world_portal_id : {1}", data.reference_id, data.world_portal_id);
 				}
-				collectionBookInfo.Pos = data3.endPos;
+				if (data3 != null)
+				{
+					collectionBookInfo.Pos = data3.endPos;
+				}
 				// An entry counts toward the area reward once its stat row is above level 1.
 				if (data.journal_lv > 1)
 				{
@@ -1028,7 +1031,7 @@ public class UI_CollectionBook : MonoBehaviour
 			// A reply for a different entry than the one last clicked, such as an entry that
 			// levelled up during the use, is handed to the level-up path, which resolves the slot
 			// and shows the before/after popup.
-			if (_lstCollectionBook[currSelectMonster].Idx != (int)reciveCollectionBookInfo.monsterlst[0].nIndex)
+			if (!isClickAllRegistButton && _lstCollectionBook[currSelectMonster].Idx != (int)reciveCollectionBookInfo.monsterlst[0].nIndex)
 			{
 				LevelUpSuccess(event_param_);
 				return;
@@ -1132,7 +1135,7 @@ public class UI_CollectionBook : MonoBehaviour
 				CommonClass.ItemInfo item = null;
 				if (data.equipitemlst == null || data.equipitemlst.Count.Equals(0))
 				{
-					if (data.costitemlst != null)
+					if (data.costitemlst != null && data.costitemlst.Count > 0)
 					{
 						item = new CommonClass.ItemInfo(data.costitemlst[0]);
 					}
