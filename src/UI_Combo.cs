@@ -80,7 +80,7 @@ public class UI_Combo : MonoBehaviour
         }
         else
         {
-            if (comboCount <= 0)
+            if (comboCount < SHOW_COMBO_COUNT)
                 return;
             UpdateComboUI(START);
             comboInOutAnimator.Play("FX_UIDamage_Combo_In", 0, 1);
