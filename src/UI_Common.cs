@@ -40,7 +40,7 @@ public class UI_Common : MonoBehaviour
 
             if (ui_container == null)
             {
-                // Static and created only once, rooted at the first instance's transform.
+                // Static and rooted at the live instance's transform; cleared when that instance is destroyed.
                 // GetExceptionNGUI and ChangeLabelText look up widgets through it.
                 ui_container = new NGUIContainer(instance.transform);
             }
@@ -84,6 +84,8 @@ public class UI_Common : MonoBehaviour
         // The key must match the one used in CreateEventState, typeof(UI_Common).GetHashCode(), or
         // the state is never released.
         EventManager.instance.ReleaseEventState(typeof(UI_Common).GetHashCode());
+
+        ui_container = null;
     }
 
     /// <summary>
