@@ -234,9 +234,9 @@ public class UI_CompareValue : MonoBehaviour
 		}
 		if (addValue == 0)
 		{
-			// Checks activeInHierarchy before toggling, so a parent that is inactive also makes
-			// this call SetActive.
-			if (this.spt_Arrow.gameObject.activeInHierarchy)
+			// Checks activeSelf before toggling, so the arrow is hidden even while a parent is
+			// inactive.
+			if (this.spt_Arrow.gameObject.activeSelf)
 			{
 				this.spt_Arrow.gameObject.SetActive(false);
 			}
