@@ -306,9 +306,9 @@ public class UI_Conversation2 : MonoBehaviour
             }
 
 
-            // Replaces the slot's instance only when its clone name differs from the requested
-            // prefab, so the same speaker keeps one instance between lines.
-            if (tutorialCharObj[dir].obj.name.Equals(string.Format("{0}(Clone)", _chardata.obj.name)) == false)
+            // Replaces the slot's instance only when the requested prefab is missing or its clone
+            // name differs, so the same speaker keeps one instance between lines.
+            if (_chardata == null || tutorialCharObj[dir].obj.name.Equals(string.Format("{0}(Clone)", _chardata.obj.name)) == false)
             {
                 Destroy(tutorialCharObj[dir].obj);
                 tutorialCharObj[dir] = null;
