@@ -107,9 +107,8 @@ public class UI_CostItemSlot : UI_ItemSlotBase
 		this.ShowSelectMark(false);
 		base.gameObject.GetComponent<BoxCollider>().enabled = !isView;
 		base.gameObject.GetComponent<UIButton>().enabled = !isView;
-		// isDontTouch is set whatever isView is, so after this call OnClick always returns early,
-		// even once the collider is re-enabled.
-		base.isDontTouch = true;
+		// isDontTouch follows isView, so OnClick returns early only while the slot is view only.
+		base.isDontTouch = isView;
 	}
 
 	public void UpdateSlot()
