@@ -383,6 +383,7 @@ public class UI_CostumeShop : MonoBehaviour
     {
         Shoplist[CurrSelectId].IsBuy = true;
         Shoplist[CurrSelectId].Com.SelectItemBuySetting();
+        BuyButtonActive(false);
 
         // Tells SupportManager the package is now owned so later list builds show it as bought.
         SupportManager.instance.CostumeBuyDataSetting(CURR_CHARACTER_TYPE, (int)Shoplist[CurrSelectId].Data.nID);
