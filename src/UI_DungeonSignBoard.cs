@@ -363,8 +363,17 @@ public class UI_DungeonSignBoard : MonoBehaviour
         if (IsOpen)
         {
 
-            // Always uses the field packet type, whatever scene is loaded.
-            WorldMap_PacketManager.instance.SendPacket(new MMO.Request_PortalWarp(WorldMap_CM_Protocol.CM_PORTAL_RAID_INFO, (uint)portal_index));
+            // Base and lobby scenes use the map packet type; other scenes use the field packet type.
+            switch (GlobalUtil.GetApplicationLoaded_SceneType())
+            {
+            case E_SceneType.BASE:
+            case E_SceneType.LOBBY:
+                WorldMap_PacketManager.instance.SendPacket(new MMO.Request_MapPortalWarp(WorldMap_CM_Protocol.CM_PORTAL_RAID_INFO, (uint)portal_index));
+                break;
+            default:
+                WorldMap_PacketManager.instance.SendPacket(new MMO.Request_PortalWarp(WorldMap_CM_Protocol.CM_PORTAL_RAID_INFO, (uint)portal_index));
+                break;
+            }
         }
 
     }
