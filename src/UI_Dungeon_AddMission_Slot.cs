@@ -39,6 +39,8 @@ public class UI_Dungeon_AddMission_Slot : MonoBehaviour
 
         SetAddConditionValue(_value);
         
+        if (table_missionInfo == null)
+            return;
         path_missionIcon = table_missionInfo.addCondition_icon;
         CommonMethod.SetSprite(icon, table_missionInfo.addCondition_icon);
 
