@@ -428,6 +428,7 @@ public class UI_Dungeon_Result : MonoBehaviour {
     private static void RegistFinished(MonoBehaviour _target, string _functionName, UITweener _tweener) {
         // Adds a finish callback, keeping any earlier ones on the same tweener.
         EventDelegate finished = new EventDelegate(_target, _functionName);
+        finished.oneShot = true;
 
         _tweener.AddOnFinished(finished);
     }

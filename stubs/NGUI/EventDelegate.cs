@@ -44,6 +44,9 @@ public class EventDelegate
 		}
 	}
 
+	// Removed from its list by Execute(list) after it runs once.
+	public bool oneShot;
+
 	Callback mCachedCallback;
 	MonoBehaviour mTarget;
 	string mMethodName;
@@ -149,7 +152,7 @@ public class EventDelegate
 		return mMethodName == null ? 0 : mMethodName.GetHashCode();
 	}
 
-	// Runs every delegate of the list (a copy, so a callback may change the list).
+	// Runs every delegate of the list (a copy, so a callback may change the list); a one-shot one is then dropped from it.
 	public static void Execute(List<EventDelegate> list)
 	{
 		if (list == null)
@@ -158,7 +161,11 @@ public class EventDelegate
 		for (int i = 0; i < copy.Length; i++)
 		{
 			if (copy[i] != null)
+			{
 				copy[i].Execute();
+				if (copy[i].oneShot)
+					list.Remove(copy[i]);
+			}
 		}
 	}
 
