@@ -15,7 +15,6 @@ public class UI_EffectManager<T> : MonoBehaviour
         public Transform effect;
     }
 
-    private VoidVoidDelegate on_finish;
     public System.Collections.Generic.List<EffectInfo> lst_effectInfo = new System.Collections.Generic.List<EffectInfo>();
 
     //for performance
@@ -123,19 +122,16 @@ public class UI_EffectManager<T> : MonoBehaviour
             }
         }
 
-        // There is only one finish slot, so a second PlayEffect before Finish replaces the first
-        // callback. Both Invokes then run, and the earliest one fires the newest callback.
-        on_finish = finish_;
-        Invoke("Finish", waitTime);
+        // Each play waits on its own timer and fires its own callback, so overlapping plays
+        // do not replace each other's callbacks.
+        StartCoroutine(FinishAfter(finish_, waitTime));
     }
 
-    void Finish()
+    private System.Collections.IEnumerator FinishAfter(VoidVoidDelegate finish_, float waitTime)
     {
-        if (on_finish != null)
-        {
-            on_finish();
-            on_finish = null;
-        }
+        yield return new WaitForSeconds(waitTime);
+        if (finish_ != null)
+            finish_();
     }
 
     // hierarchy 조건에 맞춰 이펙트 재생하기(path : Tab/Root/Canvas_Icon )(t : Tab , type : enum : active)
