@@ -289,11 +289,19 @@ public class UI_EventBoard : MonoBehaviour
                 continue;
             }
 
-            // An inactive event keeps its panel but hides it through the Day7 component, whatever
-            // its board type.
+            // An inactive event keeps its panel but hides it, through the Day7 component when the
+            // panel has one.
             if (!eventInfo.isActivate)
             {
-                eventInfo.panelGameObject.GetComponent<UI_EventBoard_Day7>().SetVisible(false);
+                UI_EventBoard_Day7 inactiveDay7 = eventInfo.panelGameObject.GetComponent<UI_EventBoard_Day7>();
+                if (inactiveDay7 != null)
+                {
+                    inactiveDay7.SetVisible(false);
+                }
+                else
+                {
+                    eventInfo.panelGameObject.SetActive(false);
+                }
                 continue;
             }
             
@@ -441,12 +449,8 @@ public class UI_EventBoard : MonoBehaviour
     {
         if (eventInfo.panelGameObject != null && eventInfo.isActivate)
         {
-            // initUI runs once per entry in listAttend with the same arguments. With an empty list
-            // the URL panel is not initialised.
-            for (int i = 0; i < listAttend.Count; ++i)
-            {
-                eventInfo.panelGameObject.GetComponent<UI_EventBoard_URL>().initUI(eventInfo.eventID, eventInfo.url);
-            }
+            // initUI runs once, whatever the number of entries in listAttend.
+            eventInfo.panelGameObject.GetComponent<UI_EventBoard_URL>().initUI(eventInfo.eventID, eventInfo.url);
         }
         else
         {
