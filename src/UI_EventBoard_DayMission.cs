@@ -260,14 +260,8 @@ public class UI_EventBoard_DayMission : MonoBehaviour
 			_info.isReward = isReward;
 
 			if (isReward) {
-				// Updates from Received_UpdateMission and ChangeSelectDay_UpdateUI pass
-				// _statusChange, so a rewarded mission shows as PROGRESS there and as RECEIVED on
-				// the initial update path.
-				if (_statusChange) {
-					_info.status = eEventRewardStatus.PROGRESS;
-				} else {
-					_info.status = eEventRewardStatus.RECEIVED;
-				}
+				// A rewarded mission shows as RECEIVED on every update path, _statusChange or not.
+				_info.status = eEventRewardStatus.RECEIVED;
 			} else{
 				// A value at or past tableCondition can be claimed; for example, with a condition
 				// of 5, a value of 5 or 7 gives READY_ACTIVE and a value of 4 gives
@@ -471,11 +465,17 @@ public class UI_EventBoard_DayMission : MonoBehaviour
 
 		event_subID = (int)eventMission.event_mission_ID;
 
+		// As in initUI, a day below 1 leaves the panel as it is.
+		if (eventMission.dayNow < 1)
+		{
+			return;
+		}
+
 		// Max day 체크
 		if (eventMission.dayNow > 7)
 		{
 			// dayNow is also used to index attend_dayInfo, so it is clamped to 7 here; a dayNow of
-			// 0 would give an index of -1 below.
+			// 0 returns above.
 			maxDay = 7;
 			selectDay = maxDay;
 		}
