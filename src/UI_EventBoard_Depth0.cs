@@ -100,10 +100,14 @@ public class UI_EventBoard_Depth0 : MonoBehaviour
     }
 
     /// <summary>
-    /// The else branch dereferences a null lbl_text, so callers must have run initUI first.
+    /// Looks up lbl_text if initUI has not run yet.
     /// </summary>
     public void SetLabel(string _labelTxt)
 	{
+        if (lbl_text == null)
+        {
+            lbl_text = transform.Find("Border/lbl_text").GetComponent<UILabel>();
+        }
         if (lbl_text != null)
         {
             lbl_text.text = CommonMethod.GetLocalText(_labelTxt);
