@@ -64,8 +64,7 @@ public class UI_EventBoard_MonsterKill_P_Slot : MonoBehaviour
     }        
         
     /// <summary>
-    /// A null slot info leaves the row untouched. The row ends hidden, so the caller has to make it
-    /// visible with SetVisible.
+    /// A null slot info leaves the row untouched. The row ends visible.
     /// </summary>
     public void initUI(EventMonsterKillPrivateSlotInfo eventSlotInfo)
     {
@@ -116,14 +115,22 @@ public class UI_EventBoard_MonsterKill_P_Slot : MonoBehaviour
                     break;
             }
         
-            // Reward icons beyond the current mission's reward count are not hidden, so a reused
-            // row can still show icons from its previous mission.
+            // Reward icons beyond the current mission's reward count are hidden, so a reused
+            // row shows only the current mission's rewards.
             for (int i = 0; i < eventSlotInfo.rewardInfos.Count; i++)
             {
                 SetRewardItem(eventSlotInfo.rewardInfos[i], i);
             }
 
-            gameObject.SetActive(false);
+            for (int i = 0; i < itemObjects.Count; i++)
+            {
+                if (itemObjects[i] != null)
+                {
+                    itemObjects[i].SetActive(i < eventSlotInfo.rewardInfos.Count);
+                }
+            }
+
+            gameObject.SetActive(true);
         }
     }
         
