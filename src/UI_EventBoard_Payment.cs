@@ -284,9 +284,10 @@ public class UI_EventBoard_Payment : MonoBehaviour
         UI_EventBoard_Payment_Slot dailyRItem = obj.GetComponent<UI_EventBoard_Payment_Slot>();
         if (dailyRItem != null)
         {
-            // Reward lists are read from _receivedParam_commonMission by the same index as
-            // _list_mission, which assumes no entry was skipped in initUI.
-            dailyRItem.initUI(_list_mission[index], _receivedParam_commonMission[index].list_rewardInfo);
+            // Reward lists are looked up in _receivedParam_commonMission by the slot's mission ID,
+            // since initUI may skip entries.
+            CSPACKET_TABLE_EVENT_COMMON_INFO received = _receivedParam_commonMission.Find(m => (int)m.subGroupID == _list_mission[index].missionID);
+            dailyRItem.initUI(_list_mission[index], received.list_rewardInfo);
         }
     }
 
