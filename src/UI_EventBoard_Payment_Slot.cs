@@ -253,9 +253,9 @@ public class UI_EventBoard_Payment_Slot : MonoBehaviour
             EventRewardInfo info = new EventRewardInfo();
             local_slotInfo.Add(info);
         }
-        // Every index points to the same rewardInfo object, so each SetRewardInfo call overwrites
-        // the one before and all entries end up with the last reward's data.
-        local_slotInfo[_index] = _slotInfo.rewardInfo;
+        // Each index holds its own copy of the mission's EventRewardInfo, so each SetRewardInfo call
+        // fills only that entry.
+        local_slotInfo[_index] = new EventRewardInfo(0, 0, 0, _slotInfo.rewardInfo.day, _slotInfo.rewardInfo.eventID, _slotInfo.rewardInfo.status, _slotInfo.rewardInfo.uiType);
         local_slotInfo[_index].SetRewardInfo(_type, _id, _count);
     }
 
