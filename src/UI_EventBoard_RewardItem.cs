@@ -263,12 +263,11 @@ public class UI_EventBoard_RewardItem : MonoBehaviour
 
 	public void Update_UI(eEventRewardStatus _status, int _day = 0)
 	{
-		// Only BIG and BIG_SMALL store the new status. For other types SetChecked redraws from the
-		// status already held.
+		// Every type stores the new status so SetChecked redraws from it. Only BIG and BIG_SMALL
+		// also update the day and the button.
+		rewardInfo.status = _status;
 		if(rewardInfo.uiType == eEventRewardType.BIG || rewardInfo.uiType == eEventRewardType.BIG_SMALL)
 		{		
-			rewardInfo.status = _status;
-
 			// A day of zero or less keeps the stored day.
 			if( _day > 0 )
 				rewardInfo.day = _day;
