@@ -178,6 +178,9 @@ public class UI_Gadget_ActionButton : MonoBehaviour
 
 		dic_trigger.Remove(_objectID);
 
+		if (_objectID != gimmickObjectID && 0 != gimmickObjectID)
+			return;
+
 		if (dic_trigger.Count > 0)
         {
 			uint gimmickObjId = 0;
