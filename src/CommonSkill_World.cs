@@ -110,8 +110,8 @@ public class CommonSkill_World : CommonSkill
         if (!isContinuous)
             return;
 
-        // The run lasts hitCount + 1 intervals, counted the same way as in CommonSkill.
-        if (curAttackCount > hitCount)
+        // The run lasts hitCount intervals, counted the same way as in CommonSkill.
+        if (curAttackCount >= hitCount)
         {
             isContinuous = false;
             hitTime = 0;
