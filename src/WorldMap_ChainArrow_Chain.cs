@@ -31,8 +31,8 @@ public class WorldMap_ChainArrow_Chain : ArcherProjectile
 	protected override void Update()
 	{
 		base.Update();
-		// One hit every attack_time (0.5 s). Once it fires, the timer is not reset in this object,
-		// so every later frame attempts another hit.
+		// One hit after attack_time (0.5 s). Once a hit lands, AttackHit sets the timer so that
+		// this segment does not fire again.
 		attack_remained_time -= Time.deltaTime;
 		if (attack_remained_time <= 0f)
 		{
@@ -137,6 +137,7 @@ public class WorldMap_ChainArrow_Chain : ArcherProjectile
 		}
 
 		lst_hitTargets.RemoveAt(0);
+		attack_remained_time = float.MaxValue;
 		if (curTargetType == 0)
 		{
 			WorldMap_PC_Controller componentLocal = target_transform.GetComponent<WorldMap_PC_Controller>();
