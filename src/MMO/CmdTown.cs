@@ -75,9 +75,10 @@ namespace MMO
 			nObjectID = Packet_Encoder.GetUInt32(size, offset, packet); offset += size;
 			size = 34;
 			wstrNewNickName = Packet_Encoder.GetStringToUnicode(size, offset, packet); offset += size;
-			// Same truncation at the first null as the result packet, and it throws the same way
-			// when no null is present.
-			wstrNewNickName = wstrNewNickName.Substring(0, wstrNewNickName.IndexOf('\0'));
+			// Same truncation at the first null as the result packet, keeping the whole field when
+			// it holds no null.
+			int nNullIndex = wstrNewNickName.IndexOf('\0');
+			if (nNullIndex >= 0) wstrNewNickName = wstrNewNickName.Substring(0, nNullIndex);
 		}
 	}
 
