@@ -172,7 +172,7 @@ public class MonsterState_Chase : MonsterState_Abstract
 	{
 		base.StateHit(hitData);
 		int num = this.unitData.hp;
-		float criticalDamage = this.unitData.GetCriticalDamage();
+		float criticalDamage = hitData.unitData.GetCriticalDamage();
 		if (this.unitData.m_unitstate_skill.IsStaminabarrier)
 		{
 			criticalDamage = 0f;
