@@ -88,7 +88,7 @@ public class MonsterState_Freeze : MonsterState_Abstract
 
         int prevHp = unitData.hp;
 
-        float criticalDamage = this.unitData.GetCriticalDamage();
+        float criticalDamage = hitData.unitData.GetCriticalDamage();
         float iDamage = hitData.unitData.GetDamage(hitData.combo, unitData, criticalDamage, hitData.skill_id);
 
         //Hp 업데이트
