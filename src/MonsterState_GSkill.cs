@@ -215,7 +215,7 @@ public class MonsterState_GSkill : MonsterState_Abstract
 
         int prevHp = unitData.hp;
 
-        float criticalDamage = this.unitData.GetCriticalDamage();
+        float criticalDamage = hitData.unitData.GetCriticalDamage();
         if (unitData.m_unitstate_skill.IsStaminabarrier == true)
             criticalDamage = 0.0f;
 
