@@ -90,7 +90,7 @@ public class MonsterState_KnockOut : MonsterState_Abstract
             this.targetPos = hitData.unitData.transform.position;
 
         int beforeHp = unitData.hp;
-        float tmpCritical = unitData.GetCriticalDamage();
+        float tmpCritical = hitData.unitData.GetCriticalDamage();
 
         // Under a stamina barrier, hits here never crit.
         if (unitData.m_unitstate_skill.IsStaminabarrier)
