@@ -236,7 +236,7 @@ public class MonsterState_Pulled : MonsterState_Abstract
         FuncMethod(hitData);
 
         int beforeHp = unitData.hp;
-        float tmpCritical = unitData.GetCriticalDamage();
+        float tmpCritical = hitData.unitData.GetCriticalDamage();
 
         if (unitData.m_unitstate_skill.IsStaminabarrier)
             tmpCritical = 0.0f;
