@@ -60,7 +60,7 @@ public class MonsterState_Stun : MonsterState_Abstract
         this.stateMgr.unit.KnockBack(hitData.unitData.transform.position, kbforce);
 
         int beforeHp = unitData.hp;
-        float tmpCritical = unitData.GetCriticalDamage();
+        float tmpCritical = hitData.unitData.GetCriticalDamage();
 
         if (unitData.m_unitstate_skill.IsStaminabarrier)
             tmpCritical = 0.0f;
