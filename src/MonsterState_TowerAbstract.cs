@@ -31,7 +31,7 @@ public class MonsterState_TowerAbstract : MonsterState_Abstract
 		// HP is recorded before the damage so the UI can show the drop from the old value to the
 		// new one.
 		int nPreHP = unitData.hp;
-		float _critical = unitData.GetCriticalDamage();
+		float _critical = hitData.unitData.GetCriticalDamage();
 		// Staminabarrier sets the critical value to zero before damage is computed.
 		if (unitData.m_unitstate_skill.IsStaminabarrier)
 		{
