@@ -215,6 +215,8 @@ public class Event_GuildWar_Spawn : Event_Stage_Spawn
                 return null;
             }
             obj = SpawnManager.instance.Fetch(data.monster_id, info.transform.position, info.transform.rotation);
+            if (obj == null)
+                return null;
             MonsterController controller = obj.GetComponentInChildren<MonsterController>();
             if (controller)
             {
@@ -223,6 +225,8 @@ public class Event_GuildWar_Spawn : Event_Stage_Spawn
         } else
         {
             obj = SpawnManager.instance.Fetch(info.monsterIndex, info.transform.position, info.transform.rotation);
+            if (obj == null)
+                return null;
             MonsterController controller = obj.GetComponentInChildren<MonsterController>();
             if (controller)
             {
