@@ -179,6 +179,7 @@ namespace Network
                 {
                     Console.WriteLine("EndReceive Socket Error : {0}", e.Message);
                     LogMgr.Log(LogEnum.Default, "Read Fail");
+                    ClearBuffer();
                     return;
                 }
 
@@ -200,6 +201,7 @@ namespace Network
                 }
                 else
                 {
+                    ClearBuffer();
                     OnClose(this, new SocketEventArg(state));
                     m_socket.Close();
                     LogMgr.Log(LogEnum.Default, "Socket Closed");
