@@ -147,13 +147,13 @@ public class PC_State_BTypeAttack_Warrior : PC_AbstractState
     #endregion
 
     /// <summary>
-    /// Queues one more step, ignoring the press when a step is already queued or the next step
-    /// would reach the max count. For example, with a max of 4, the last step that can be queued is
-    /// 3.
+    /// Queues one more step, ignoring the press when a step is already queued or the current step
+    /// is the max count. For example, with a max of 4, the last step that can be queued is
+    /// 4.
     /// </summary>
     void BtnAttack(GameObject obj)
     {
-        if (currentCombo >= unitData.GetBTypeComboMaxCount() - 1 || isNext)
+        if (currentCombo >= unitData.GetBTypeComboMaxCount() || isNext)
             return;
         nextCombo = currentCombo + 1;
         isNext = true;
