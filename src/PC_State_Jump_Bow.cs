@@ -113,6 +113,8 @@ public class PC_State_Jump_Bow : PC_AbstractState
         data.isKnock = 2;
         for (int i = 0, count = targets.Length; i < count; i++)
         {
+            if (targets[i].transform.parent == null)
+                continue;
             (targets[i].transform.parent).SendMessage("KnockDownHit", data, SendMessageOptions.DontRequireReceiver); //발경하면 맞는 상대에 입히는 대미지, 상태이상 수치
         }
 
