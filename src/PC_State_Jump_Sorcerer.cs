@@ -130,6 +130,8 @@ public class PC_State_Jump_Sorcerer : PC_AbstractState
             }
             else
             {
+                if (targets[i].transform.parent == null)
+                    continue;
                 (targets[i].transform.parent).SendMessage("Hit", data, SendMessageOptions.DontRequireReceiver); //발경하면 맞는 상대에 입히는 대미지, 상태이상 수치
             }
         }
