@@ -445,6 +445,7 @@ public class UI_PopupItemInfo : UI_PoupItemBase
 			if (questNodeInfo == null)
 			{
 				LogMgr.Log(LogEnum.Default, "Error");
+				return;
 			}
 			if (!questNodeInfo._qinfo.Reward)
 			{
