@@ -980,11 +980,11 @@ public class UI_PopupEtcItemInfo : UI_PoupItemBase
 				if ( !TutorialManager.instance.IsTutorial() )
 				{
 					QuestNodeInfo qInfo = QuestGuideManager.instance.FindQuest_ID(11010);
-					// A null quest is only logged, and qInfo._qinfo is read right after, so a
-					// missing quest node fails at that line.
+					// A null quest is logged and the equip stops there.
 					if ( qInfo == null )
 					{
 						LogMgr.Log(LogEnum.Default, "Error");
+						return;
 					}
 
 					// 서버 통신이 완료되지 않은 상태.
@@ -1006,6 +1006,7 @@ public class UI_PopupEtcItemInfo : UI_PoupItemBase
 					if (qInfo == null)
 					{
 						LogMgr.Log(LogEnum.Default, "Error");
+						return;
 					}
 
 					// 서버 통신이 완료되지 않은 상태.
@@ -1112,6 +1113,7 @@ public class UI_PopupEtcItemInfo : UI_PoupItemBase
 				if (qInfo == null)
 				{
 					LogMgr.Log(LogEnum.Default, "Error");
+					return;
 				}
 
 				// 서버 통신이 완료되지 않은 상태.
