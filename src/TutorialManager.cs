@@ -1581,9 +1581,9 @@ public class TutorialManager : MonoBehaviour
         bool canLoad = false;
         if (tutorialCharObj[dir] != null)
         {
-            // Characters are reused by instance name. A different prefab destroys the old
-            // instance. If the load failed, curData is null here.
-            if (!tutorialCharObj[dir].obj.name.Equals(string.Format("{0}(Clone)", curData.obj.name)))
+            // Characters are reused by instance name. A different prefab, or one that failed to
+            // load (curData null), destroys the old instance.
+            if (curData == null || !tutorialCharObj[dir].obj.name.Equals(string.Format("{0}(Clone)", curData.obj.name)))
             {
                 Destroy(tutorialCharObj[dir].obj);
                 tutorialCharObj[dir] = null;
