@@ -1109,8 +1109,8 @@ public class MainCameraManager : MonoBehaviour
     }
     IEnumerator EndCriticalCamera()
     {
-        // The state info is read in the same frame Play was called, so it may still describe the
-        // previous state's length.
+        // Waits one frame after Play so the state read is the one switched to.
+        yield return null;
         AnimatorStateInfo ani = cameraMoveAni.GetCurrentAnimatorStateInfo(0);
 
         yield return new WaitForSeconds(ani.length);
