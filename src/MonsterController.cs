@@ -869,6 +869,7 @@ public class MonsterController : UnitController
             uiDamage.transform.localScale = Vector3.one;
 
             uiDamage.GetComponent<UI_Damage>().SetDamage(damage, _uiType);
+            uiDamage.GetComponent<UI_Damage>().SetDamageType(E_PoolObjectType.UI_RACE_MONSTER);
 
             Animation ani = uiDamage.GetComponentInChildren<Animation>();
             ani.Play();
