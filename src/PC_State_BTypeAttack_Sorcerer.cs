@@ -141,7 +141,7 @@ public class PC_State_BTypeAttack_Sorcerer : PC_AbstractState
 	{
 		// Ignores presses on the last combo or while a step is already queued, so only one step
 		// queues per swing.
-		if (currentCombo >= unitData.GetBTypeComboMaxCount() - 1 || isNext)
+		if (currentCombo >= unitData.GetBTypeComboMaxCount() || isNext)
             return;
 
 		nextCombo = currentCombo + 1;
