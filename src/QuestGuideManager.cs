@@ -1348,6 +1348,7 @@ public class QuestGuideManager : MonoBehaviour
                     }
                     break;
                 case E_SceneType.LOBBY:
+                case E_SceneType.GUILDLOBBY:
                 case E_SceneType.BASE:
                     if (WorldMapLobby.instance != null)
                     {
@@ -4318,6 +4319,7 @@ public class QuestGuideManager : MonoBehaviour
                 }
                 break;
             case E_SceneType.LOBBY:
+            case E_SceneType.GUILDLOBBY:
             case E_SceneType.BASE:
                 if (WorldMapLobby.instance != null)
                 {
@@ -4382,6 +4384,7 @@ public class QuestGuideManager : MonoBehaviour
                 }
                 break;
             case E_SceneType.LOBBY:
+            case E_SceneType.GUILDLOBBY:
             case E_SceneType.BASE:
                 if (WorldMapLobby.instance != null)
                 {
@@ -4436,6 +4439,7 @@ public class QuestGuideManager : MonoBehaviour
                 }
                 break;
             case E_SceneType.LOBBY:
+            case E_SceneType.GUILDLOBBY:
             case E_SceneType.BASE:
                 if (WorldMapLobby.instance != null)
                 {
