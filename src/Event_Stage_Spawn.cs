@@ -88,6 +88,11 @@ public class Event_Stage_Spawn : Event_Stage
                 }
 
                 monster = SpawnManager.instance.Fetch(stageMonster.monster_id, info.transform.position, info.transform.rotation);
+                if (monster == null)
+                {
+                    monsterCount--;
+                    continue;
+                }
                 
                 MonsterController MC = monster.GetComponentInChildren<MonsterController>();
                 if(MC)
@@ -98,6 +103,11 @@ public class Event_Stage_Spawn : Event_Stage
             else
             {
                 monster = SpawnManager.instance.Fetch(info.monsterIndex, info.transform.position, info.transform.rotation);
+                if (monster == null)
+                {
+                    monsterCount--;
+                    continue;
+                }
 
                 MonsterController MC = monster.GetComponentInChildren<MonsterController>();
                 if (MC)
@@ -206,6 +216,11 @@ public class Event_Stage_Spawn : Event_Stage
                 stageMonster = TableManager.instance.tableDataStageMonsters.GetData(_index);
 
                 monster = SpawnManager.instance.Fetch(stageMonster.monster_id, _con.OldPosion, _con.transform.rotation);
+                if (monster == null)
+                {
+                    monsterCount--;
+                    continue;
+                }
 
                 MonsterController MC = monster.GetComponentInChildren<MonsterController>();
                 if (MC)
@@ -216,6 +231,11 @@ public class Event_Stage_Spawn : Event_Stage
             else
             {
                 monster = SpawnManager.instance.Fetch(_index, _con.OldPosion, _con.transform.rotation);
+                if (monster == null)
+                {
+                    monsterCount--;
+                    continue;
+                }
 
                 MonsterController MC = monster.GetComponentInChildren<MonsterController>();
                 if (MC)
