@@ -106,12 +106,20 @@ public class Event_Stage_Regen_Spawn : Event_Stage {
 					}
 
 					monster = SpawnManager.instance.Fetch(stageMonster.monster_id, info.transform.position, info.transform.rotation);
+					if(monster == null) {
+						monsterCount--;
+						continue;
+					}
 					MonsterController monctrl = monster.GetComponentInChildren<MonsterController>();
 					if(monctrl) {
 						monctrl.m_KnockBackIs = stageMonster.monster_IsKnockback;
 					}
 				} else {
 					monster = SpawnManager.instance.Fetch(info.monsterIndex, info.transform.position, info.transform.rotation);
+					if(monster == null) {
+						monsterCount--;
+						continue;
+					}
 					MonsterController monctrl = monster.GetComponentInChildren<MonsterController>();
 					if(monctrl) {
 						monctrl.m_KnockBackIs = 1;
@@ -190,12 +198,20 @@ public class Event_Stage_Regen_Spawn : Event_Stage {
 				// Spawns at the summoner's OldPosion. _con must not be null here, even though
 				// other overrides default it to null.
 				monster = SpawnManager.instance.Fetch(stageMonster.monster_id, _con.OldPosion, _con.transform.rotation);
+				if(monster == null) {
+					monsterCount--;
+					continue;
+				}
 				MonsterController monctrl = monster.GetComponentInChildren<MonsterController>();
 				if(monctrl) {
 					monctrl.m_KnockBackIs = stageMonster.monster_IsKnockback;
 				}
 			} else {
 				monster = SpawnManager.instance.Fetch( _index, _con.OldPosion, _con.transform.rotation);
+				if(monster == null) {
+					monsterCount--;
+					continue;
+				}
 				MonsterController monctrl = monster.GetComponentInChildren<MonsterController>();
 				if(monctrl) {
 					monctrl.m_KnockBackIs = 1;
