@@ -93,6 +93,11 @@ namespace Game.Tests
             string row = Screen + "/GuildSearch/Scroll/Scroll View/GuildScrollItemInGuildSearch(Clone)";
             p.Do("click " + Screen + "/Tabs/GuildSearch", "wait 5", "type " + Screen + "/GuildSearch/Input Owls", "click " + Screen + "/GuildSearch/SearchButton");
             Assert.True(p.Until(() => p.Do("show " + row).Contains("LabelName \"Owls\"")));
+            // A text longer than any guild's name (over 11 characters) finds none: the list empties; "Owls" finds it again.
+            p.Do("type " + Screen + "/GuildSearch/Input OwlsOfTheNight", "click " + Screen + "/GuildSearch/SearchButton");
+            Assert.True(p.Until(() => !p.Active(row)));
+            p.Do("type " + Screen + "/GuildSearch/Input Owls", "click " + Screen + "/GuildSearch/SearchButton");
+            Assert.True(p.Until(() => p.Active(row)));
             p.Do("click " + Screen + "/GuildSearch/SearchOptionButton", "wait 5", "click " + Screen + "/SearchOption/Min/PlusButton", "wait 5");
             Assert.Contains("LabelValue \"2\"", p.Do("show " + Screen + "/SearchOption/Min"));
             p.Do("click " + Screen + "/SearchOption/CloseButton", "wait 5", "click " + Screen + "/GuildSearch/SearchButton");
