@@ -189,6 +189,12 @@ namespace Game.Tests
             Assert.True(p.Until(() => p.Active("UI_Common/Popup_TitleTwoButton/Frame/SpriteFrame/ButtonOne")));
             p.Do("click UI_Common/Popup_TitleTwoButton/Frame/SpriteFrame/ButtonOne");
             Assert.True(p.Until(() => { lock (Server.Gate) return dag.Part<PartyMember>().Party?.Master == dag; }));
+
+            // The world map (the minimap's button; job 10) marks Dag, the party's other member, beside Pia.
+            const string Icons = "SupportManager/UI_WorldMap(Clone)/Camera/Main/ZoneMap/SubMap/PlayerIcon/";
+            p.Do("wait 10", "click UI_WorldMap/UI/Common/Top_Right/UI_MiniMap/Map");
+            Assert.True(p.Until(() => p.Active(Icons + "Player_01")));
+            Assert.True(p.Active(Icons + "Player_02"));
         }
 
         [Fact]
