@@ -85,6 +85,10 @@ namespace Game.Tests
             Assert.True(cory.Until(() => cory.Do("show " + Shop + "/List/Grid/0").Contains("CostLabel \"Owned\"")));
             Assert.Equal(crystals - 30, hero.Goods[Crystal]);
             Assert.Equal(2, GameServer.Items.BagOf(hero).Equips.FindAll(e => e.ItemId == 100005).Count);
+            // The owned costume's buy button is dimmed: a second touch offers no second purchase.
+            cory.Do("wait 30", "click " + Shop + "/BuyButton", "wait 5");
+            Assert.True(cory.Active(Shop + "/BuyButton/Active"));
+            Assert.False(cory.Active("UI_Common/Popup_TwoButton_Cost"));
         }
     }
 }
