@@ -155,10 +155,10 @@ public class UI_Gaugebar : MonoBehaviour
 				levelUpCount = 0;
 				normalValueFillSize = 0f;
 				// Exactly one full bar: if there was already some fill, the gained part is drawn
-				// across the whole width.
+				// from the current fill to the end of the bar.
 				if(orgFillSize > 0f)
 				{
-					changeValueFillSize = 1f;
+					changeValueFillSize = 1f - orgFillSize;
 					normalValueFillSize = 0f;
 				}
 				else
