@@ -76,7 +76,7 @@ public class UI_GetHighRankItem : MonoBehaviour
 		}
 		else
 		{
-			equipStat = GetStatus( curEquipItem.ItemID );
+			equipStat = GetStatus( curEquipItem.ItemID, curEquipItem.ItemLevel );
 		}
 
 
