@@ -242,10 +242,9 @@ public class UI_GuildDonation : MonoBehaviour
     {
         if (dir.Equals(DIRECTION.RIGHT))
         {
-            // The check runs before the step is added, so the amount can pass the max by up to one
-            // step. For example, with min 300 and max 1000, the amount goes 0, 300, 600, 900 and
-            // then 1200.
-            if (CUR_DONATION_VALUE < CUR_MAX_DONATION_VALUE)
+            // The step is added only if the amount stays within the max. For example, with min 300
+            // and max 1000, the amount goes 0, 300, 600 and then stops at 900.
+            if (CUR_DONATION_VALUE + CUR_MIN_DONATION_VALUE <= CUR_MAX_DONATION_VALUE)
             {
                 // Each step adds one fixed block of points and contribution rather than a value
                 // scaled to the amount. This keeps the preview proportional to the number of steps
