@@ -313,7 +313,7 @@ public class UI_GuildPanelGuildManagement : MonoBehaviour
 	{
 		EventManager.Event event_object = EventManager.instance.CreateEvent((int)EventManager.eEventType.EVENT_GUILD, (int)EventManager.eEventMode.GUILD_UI_MESSAGE_INPUT, EventManager.eEventDisseminate.None);
 		event_object.event_param = EventManager.instance.CreateEventParam<EventManager.EventParam>();
-		event_object.event_param.param = ui_container.GetNGUI<UIInput>(IP_INPUT).GetComponentInChildren<UILabel>().text;
+		event_object.event_param.param = ui_container.GetNGUI<UIInput>(IP_INPUT).value;
 		EventManager.instance.RegisterEvent(event_object);
 	}
 	
