@@ -134,7 +134,7 @@ public class UI_GuildPanelMyGuildJoined : MonoBehaviour
 		gameObject.SetActive(true);
 		table.gameObject.SetActive(true);
 		table.Reposition();
-		gameObject.SetActive(is_view_opened);
+		table.gameObject.SetActive(is_view_opened);
 		gameObject.SetActive(is_prefab_opened);
 
 		// Clears any horizontal offset left on rows after repositioning; only x is forced to 0.
