@@ -64,12 +64,13 @@ public class UI_GuildStrengthManagementManager : MonoBehaviour
 
         public void UpdateInfo(GWTowerInfo info_)
         {
+            bool _level_changed = (this.level != info_.Level);
             this.level = info_.Level;
             this.exp = info_.Exp;
 
-            // Table rows are reloaded only when the tower id differs. A change of level or exp
+            // Table rows are reloaded when the tower id or the level differs. A change of exp
             // alone keeps the rows already loaded.
-            if (table_id != info_.TowerID)
+            if (table_id != info_.TowerID || _level_changed)
             {
                 this.table_id = info_.TowerID;
                 SetTable();
@@ -1708,7 +1709,8 @@ public class UI_GuildStrengthManagementManager : MonoBehaviour
                                                    (int)GuildStrengthEvent.OpenPanelGuildStrengthManagement,
                                                    EventManager.eEventDisseminate.None);
 
-        // The tab field starts at None, so this first call always differs and runs fully.
+        // The tab field is reset to None, so this first call always differs and runs fully.
+        guild_strength_tab_type = GuildStrenghTabType.None;
         EventClickedGuildStrengthTab(_gui_tab_type);
         CreateEventSetTowerPanel();
         CreateEventSetSoldierPanel();
