@@ -46,7 +46,7 @@ public class UI_GuildStrengthPanelSoldierManagement : MonoBehaviour
     {
         // UITable and UIScrollView only lay out active objects, so a hidden panel is briefly
         // activated and then restored to its earlier state.
-        bool old_state = gameObject.activeInHierarchy;
+        bool old_state = gameObject.activeSelf;
 
         if (old_state == false)
             gameObject.SetActive(true);
