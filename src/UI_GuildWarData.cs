@@ -1119,10 +1119,9 @@ public static class UI_GuildWarData
         for (int i = 0; i < _alret_allocated_mercenary_list.Count; ++i)
             _alret_allocated_mercenary_list[i].SetLocation(NotAllocated);
 
-        // Walks backwards so removals do not shift unvisited indexes; from index GENERAL_NUM
-        // onward only the PlayerID entry is kept, so the list can still hold GENERAL_NUM + 1
-        // entries.
-        for (int i = _alret_allocated_mercenary_list.Count - 1; i >= GENERAL_NUM; --i)
+        // Walks backwards so removals do not shift unvisited indexes; the last non-player entries
+        // are dropped until at most GENERAL_NUM remain, and the PlayerID entry is always kept.
+        for (int i = _alret_allocated_mercenary_list.Count - 1; i >= 0 && _alret_allocated_mercenary_list.Count > GENERAL_NUM; --i)
         {
             if (_alret_allocated_mercenary_list[i].GetID() != PlayerID)
                 _alret_allocated_mercenary_list.Remove(_alret_allocated_mercenary_list[i]);
