@@ -721,10 +721,9 @@ public class UI_GuildWarManager : MonoBehaviour
 	//my soldier allocated - soldier prepared non selected
 	private void EventClickedAllocatedSoldierMyNoSelect(EventManager.EventParam event_param_)
 	{
-		// This calls AllocateMercenary, not RelieveMercenary as the tower case does, so the
-		// handler is the same as the Selected one.
+		// This calls RelieveMercenary, as the tower case does.
 		int index = (int)event_param_.param;
-		UI_GuildWarData.AllocateMercenary(GuildStrengthType.Soldier, index);
+		UI_GuildWarData.RelieveMercenary(GuildStrengthType.Soldier, index);
 
 		CreateEventChangeStatus();
 		CreateEventSetDefAllocatePanel();
