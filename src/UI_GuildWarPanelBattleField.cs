@@ -134,6 +134,13 @@ public class UI_GuildWarPanelBattleField : MonoBehaviour
 										tex_map_04);
 		}
 
+		for (int i = UI_GuildWarData.GetGuildMembers().Count; i < lst_friendly_user.Count; i++) {
+			lst_friendly_user[i].SetActive(false);
+		}
+		for (int i = UI_GuildWarData.GetOppenentMembers().Count; i < lst_enemy_user.Count; i++) {
+			lst_enemy_user[i].SetActive(false);
+		}
+
 		// Grid layout and scroll position are reset only after every row is added, so the final
 		// member counts decide the layout.
 		friendly_scroll_view.GetComponentInChildren<UIGrid>().Reposition();
@@ -172,6 +179,7 @@ public class UI_GuildWarPanelBattleField : MonoBehaviour
 			user = lst_user_[index_];
 		}
 
+		user.SetActive(true);
 		user.GetComponent<UI_GuildWarFieldScrollItemUserInfo>().SetInfo(member_);
 
 		//scroll item 
