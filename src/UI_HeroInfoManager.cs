@@ -72,10 +72,10 @@ public class stRuneInfo
 	}
 
 	/// <summary>
-	/// This hides object.Equals rather than overriding it. List.IndexOf in SetRuneInfo therefore
-	/// matches entries by reference, and each new instance is appended.
+	/// Compares rune_id only, so List.IndexOf in SetRuneInfo finds an existing entry with the same
+	/// rune_id and it is replaced in place.
 	/// </summary>
-	public bool Equals(System.Object obj)
+	public override bool Equals(System.Object obj)
 	{
 		// If parameter is null, return false.
 		if (obj == null)
@@ -230,8 +230,8 @@ public class UI_HeroInfoManager : MonoBehaviour
 
 		
 
-		// Seeds three rune entries for each skill_id 0..9. Because they are distinct instances,
-		// each skill gets a list of 3.
+		// Seeds three rune entries for each skill_id 0..9. Because they share rune_id 0,
+		// each skill gets a list of 1.
 		for (int i = 0; i < 10; ++i)
 		{
 			SetRuneInfo(new stRuneInfo(i, 0, 1, 1, 1, "가나다" + i, "발칙한룬"), false);
