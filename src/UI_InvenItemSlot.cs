@@ -82,6 +82,8 @@ public class UI_InvenItemSlot : MonoBehaviour
 
         uniqueItemId = _item.unique_id;
         tableItemId = _item.table_id;
+        if(null != obj_grade) obj_grade.SetActive(true);
+        if(null != lb_grade) lb_grade.gameObject.SetActive(true);
         
         SetIcon(_item.item_type, _item.table_id, size_);
         // Inventory slots never show a level, so the level group is hidden.
