@@ -359,7 +359,7 @@ public class UI_Inven_mmo : MonoBehaviour
         SetItemData(Item_Total, grade);
         Set_BagItem(grade, Item_Total++, true);
 
-        Transform effectIdle = child_item.transform.Find("FX_UI_InventoryIdle001");
+        Transform effectIdle = child_item != null ? child_item.transform.Find("FX_UI_InventoryIdle001") : null;
         if (effectIdle != null)
         {
             effectIdle.gameObject.SetActive(true);
@@ -546,6 +546,7 @@ public class UI_Inven_mmo : MonoBehaviour
         {
             item_info[i] = 0;
         }
+        Item_Total = 0;
         // Both bags are redrawn; InitBag draws the same twenty slots whatever the bag index.
         InitBag(0);
         InitBag(1);
