@@ -217,6 +217,7 @@ public class UI_ItemCollectionBook : MonoBehaviour {
 			int categoryId = tableTemp.category;
 			int subCategoryId = tableId;
 			int itemIdx = tableTemp.startItemIdx;
+			int usedSlots = 0;
 
 			for (int i = tableTemp.gradeMin - 1; i < tableTemp.gradeMax; i++) {
 				// Only grade index 0 keeps startItemIdx unchanged; when gradeMin is above 1, the
@@ -226,21 +227,30 @@ public class UI_ItemCollectionBook : MonoBehaviour {
 				}
 				
 				if (dicTopCategory.ContainsKey(categoryId) && dicBottomCategory.ContainsKey(subCategoryId)) {
-					// Slots are created only while fewer than gradeMax exist. Once that many
-					// exist, index i reuses an existing slot, so the count of slots never drops
-					// when a category has fewer grades.
-					if (listItemInfo.Count < tableTemp.gradeMax) {
+					// Existing slots are reused in order from the first; a slot is created only
+					// when all existing ones are already in use.
+					if (usedSlots >= listItemInfo.Count) {
 						createTransform = AddListObject (UI_ItemCollectionBook.ListItemType.ItemList, itemIdx, parent);
 						if (createTransform != null) {
 							listItemInfo.Add (createTransform.GetComponent<UI_ItemCollectionBookListItem> ());
 						}
 					} else {
-						if (listItemInfo [i] != null) {
-							listItemInfo [i].InitSlot (UI_ItemCollectionBook.ListItemType.ItemList, itemIdx);
+						if (listItemInfo [usedSlots] != null) {
+							listItemInfo [usedSlots].gameObject.SetActive (true);
+							listItemInfo [usedSlots].InitSlot (UI_ItemCollectionBook.ListItemType.ItemList, itemIdx);
 						}
 					}
+					usedSlots++;
 				} 
 			}				
+
+			// Slots beyond the current category's grade count are hidden.
+			for (int k = usedSlots; k < listItemInfo.Count; k++) {
+				if (listItemInfo [k] != null) {
+					listItemInfo [k].gameObject.SetActive (false);
+				}
+			}
+			itemScollViewGrid.repositionNow = true;
 		}
 
 		// Scrolls back to the top after the content changes.
