@@ -11,7 +11,7 @@ public class UI_ItemGemOption : MonoBehaviour
     public List<GameObject> listGemOptionStat = new List<GameObject>();
 
     private int orgItemOptionCnt = 0;
-    private int selectOptionIndex;
+    private int selectOptionIndex = -1;
     private bool isInSelectOption = false;
     private ValueInfo selectOptionInfo;
 
@@ -68,7 +68,8 @@ public class UI_ItemGemOption : MonoBehaviour
             notGemOptionStat.SetActive(true);
         }
 
-        listGemOptionStat[selectOptionIndex].SetActive(false);
+        if (selectOptionIndex < listGemOptionStat.Count)
+            listGemOptionStat[selectOptionIndex].SetActive(false);
 
         if (selectOptionIndex > 0)
             listGemOptionStat[selectOptionIndex - 1].transform.Find("icon_Border").gameObject.SetActive(false);
