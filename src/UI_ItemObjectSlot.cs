@@ -366,6 +366,13 @@ public class UI_ItemObjectSlot : MonoBehaviour
 
         //장착 클래스
         SetJobIcon(false, 0);
+
+        SetNewMark(false);
+        SetLock(false);
+        SetTag_Side(false, string.Empty);
+        SetTag_Center(false, string.Empty);
+        SetDissembleImage(false);
+        ShowSelectMark(false);
     }
 
     /// <summary>
