@@ -97,6 +97,8 @@ public class UI_Mail : MonoBehaviour
 
     // 쓰레드 받는 객체
     VoidPDelegate<object> DEL_MMO_PACKET_RECEIVE;
+    // Number of list requests sent since the mailbox opened whose reply has not arrived yet.
+    int pending_list_requests = 0;
 
     private const string TS = "PanelMailBox/Frame";
     private const string SV = "PanelMailBox/Frame/Scroll View";
@@ -279,6 +281,7 @@ public class UI_Mail : MonoBehaviour
             // Opening, switching tabs and paging each overwrite it, so only the latest request's
             // result is applied.
             DEL_MMO_PACKET_RECEIVE = PacketResultOpenMailBox;
+            pending_list_requests = 1;
         }
     }
 
@@ -331,6 +334,7 @@ public class UI_Mail : MonoBehaviour
         {
             WorldMap_PacketManager.instance.SendPacket(new Request_Post_List(WorldMap_CM_Protocol.CM_POST_LIST, (int)curr_boxType, (uint)curr_offset));
             DEL_MMO_PACKET_RECEIVE = PacketResultPostInfo;
+            pending_list_requests++;
         }
     }
 
@@ -444,6 +448,11 @@ public class UI_Mail : MonoBehaviour
         if (_received_packet == null || DEL_MMO_PACKET_RECEIVE == null)
             return;
 
+        // Replies arrive in request order, so replies to older requests are skipped until the
+        // reply to the latest request arrives.
+        if (--pending_list_requests > 0)
+            return;
+
         // The pending handler runs once for this list packet. It is then cleared, so a list packet
         // that arrives with no request in flight is dropped by the null check above.
         DEL_MMO_PACKET_RECEIVE(new RES_PostDataContainer(_received_packet));
@@ -522,6 +531,7 @@ public class UI_Mail : MonoBehaviour
         {
             WorldMap_PacketManager.instance.SendPacket(new Request_Post_List(WorldMap_CM_Protocol.CM_POST_LIST, (int)refark, (uint)curr_offset));
             DEL_MMO_PACKET_RECEIVE = PacketResultPostInfoScrollEnd;
+            pending_list_requests++;
         }
     }
 
