@@ -32,6 +32,7 @@ public class UI_MonsterInfo : MonoBehaviour {
     const float EffectDuration = 0.2f;
     const float GaugeDelay = 0.25f;
     bool _HP_EffectCh = true;
+    Coroutine _reduceRoutine;
 
     int monster_type = 0;
 
@@ -123,7 +124,9 @@ public class UI_MonsterInfo : MonoBehaviour {
             return;
         }
 
-        StopCoroutine("ReduceHpGage");
+        if (_reduceRoutine != null) {
+            StopCoroutine(_reduceRoutine);
+        }
 
         // Gage1은 즉각 반영, Gage2는 딜레이 후 반영
         spt_hpGage1.fillAmount = currentHpPer;
@@ -138,7 +141,7 @@ public class UI_MonsterInfo : MonoBehaviour {
             effectTween.enabled = true;
         }
 
-        StartCoroutine(ReduceHpGage(nextAmount: nextHpPer));
+        _reduceRoutine = StartCoroutine(ReduceHpGage(nextAmount: nextHpPer));
     }
 
     /// <summary>
