@@ -2986,9 +2986,9 @@ public class UI_NormalMakeItem : MonoBehaviour
                        for (int i = 0; i < find.Count; i++)
                        {
                            findCategoryGroupId =
-                               TableManager.instance.tableDataNormalMakeItem.GetData(0, find[i]).Category_group;
+                               GetMakeItemData(find[i]).Category_group;
                            if (getData.lst.Find(item =>
-                               TableManager.instance.tableDataNormalMakeItem.GetData(0, item.Id)
+                               GetMakeItemData(item.Id)
                                    .Category_group == findCategoryGroupId) != null)
                            {
                                flag = true;
@@ -2999,11 +2999,11 @@ public class UI_NormalMakeItem : MonoBehaviour
                }
 			           break;
 		           case SCROLL_VIEW.LEFT:
-                       findCategoryGroupId = TableManager.instance.tableDataNormalMakeItem.GetData(0, checkValue).Category_group;
+                       findCategoryGroupId = GetMakeItemData(checkValue).Category_group;
                        // List Find returns 0 when nothing matches, so a key of 0 is treated as not
                        // found.
                        flag = find.Find(itemIdx =>
-                           TableManager.instance.tableDataNormalMakeItem.GetData(0, itemIdx).Category_group ==
+                           GetMakeItemData(itemIdx).Category_group ==
                            findCategoryGroupId) != 0 ?true : false;
 			           break;
 		           case SCROLL_VIEW.ITEM:
@@ -3012,5 +3012,16 @@ public class UI_NormalMakeItem : MonoBehaviour
 	           }
            }
            return flag;
+        }
+
+        private TableDataNormal_MakeItem<int> GetMakeItemData(int key)
+        {
+            int leaderClass = NetworkData.UserInfo.instance.data.LeaderCharater;
+            TableDataNormal_MakeItem<int> data = TableManager.instance.tableDataNormalMakeItem.GetData(leaderClass, key);
+            if (data == null)
+            {
+                data = TableManager.instance.tableDataNormalMakeItem.GetDataTwoKey(key);
+            }
+            return data;
         }
 }
