@@ -122,8 +122,7 @@ public class UI_PVE_ChangeRank : MonoBehaviour
             // Sound
             SoundManager.instance.PlaySFX (SoundManager.instance.Load (SoundDefine.FX.PVE_RANK_DOWN, false), 0);
 
-            // Demotion flips the cards so the old tier sits on top. The tier icons are not updated
-            // on this path.
+            // Demotion flips the cards so the old tier sits on top.
             string message = strBefore + CommonMethod.GetLocalText ("IDS_Battle_Message_1") + " " + strCur + CommonMethod.GetLocalText ("IDS_Battle_Message_3");
             if (lb_rankDown_info != null)
                 lb_rankDown_info.text = message;
@@ -131,11 +130,17 @@ public class UI_PVE_ChangeRank : MonoBehaviour
             if (lb_tierName_top != null)
                 lb_tierName_top.text = strBefore;
 
+            if (icon_tier_top != null)
+                CommonMethod.SetSprite(icon_tier_top, beforeTable.rank_tier_icon);
+
             if (lb_option_desc_top != null)
                 lb_option_desc_top.text = strBefore_desc;
 
             if (lb_tierName_bottom != null)
                 lb_tierName_bottom.text = strCur;
+
+            if (icon_tier_bottom != null)
+                CommonMethod.SetSprite(icon_tier_bottom, curTable.rank_tier_icon);
 
             if (lb_option_desc_bottom != null)
                 lb_option_desc_bottom.text = strCur_desc;
