@@ -232,7 +232,7 @@ public class UI_PanelBuyInvenBag : MonoBehaviour {
 			{
 				// Takes the first tier whose key reaches the new slot number; past the last key,
 				// maxNum ends on the highest tier, so slots beyond the table use its price.
-				if(maxNum < startInven && cost.Key >= startInven)
+				if(cost.Key >= startInven)
 				{
 					maxNum = cost.Key;
 					break;
