@@ -190,9 +190,9 @@ public class UI_PanelEnchantItem : MonoBehaviour
                         list_base_Abilitys.Add(data_base_item.option_sub_value[i] + data_level_up_info.option_sub_value[i] * _item.equip_item.ItemLevel);
                     }
 
-                    // Only WEAPON takes the enchant atkDmg_min here; COSTUME_WEAPON takes
-                    // option_main_value even though its base used atkDmg_min above.
-                    nextitem.equip_item.MainAbility.Value = nextitem.item_kind == ItemKind.WEAPON ? base_mainAbility + data_enchant_item.atkDmg_min : base_mainAbility + data_enchant_item.option_main_value;
+                    // WEAPON and COSTUME_WEAPON take the enchant atkDmg_min here, matching the
+                    // base used above.
+                    nextitem.equip_item.MainAbility.Value = (nextitem.item_kind == ItemKind.WEAPON || nextitem.item_kind == ItemKind.COSTUME_WEAPON) ? base_mainAbility + data_enchant_item.atkDmg_min : base_mainAbility + data_enchant_item.option_main_value;
 
                     for(int i = 0; i < nextitem.equip_item.Abilitys.Count; i++)
                     {
