@@ -1134,16 +1134,17 @@ public class UI_PanelEnchantResult : MonoBehaviour
             lb_result_change_value.gameObject.SetActive(true);
         }
 
-        // The slot and stat panel are turned on for every result, including an unguarded
-        // PERFECT_FAIL, which the timed path in CoShowResult keeps hidden.
+        // The slot and stat panel are turned on for every result except an unguarded
+        // PERFECT_FAIL, matching the timed path in CoShowResult.
+        bool showItemInfo = !(enchant_result == ITEM_ENCHANT_RESULT.PERFECT_FAIL && false == isGuard);
         if (itemSlot != null)
         {
-            itemSlot.gameObject.SetActive(true);
+            itemSlot.gameObject.SetActive(showItemInfo);
         }
 
         if (obj_status_info != null)
         {
-            obj_status_info.SetActive(true);
+            obj_status_info.SetActive(showItemInfo);
         }
 
         if (btn_confirm != null)
