@@ -100,7 +100,7 @@ public class UI_PanelEquipGem : MonoBehaviour
 			InitObjectLink();
 		}
 		isSendGemPacket = false;
-		select_gem_slot = 0;
+		select_gem_slot = -1;
 		ItemInfo = item;
 		popup_equipGem.InitPopup(item);
 		if (scroll_item != null)
@@ -146,8 +146,7 @@ public class UI_PanelEquipGem : MonoBehaviour
 		if (num > 0)
 		{
 			// SelectGemEquipSlot does nothing when the index equals select_gem_slot. Because
-			// select_gem_slot was reset to 0 above, a call with 0 here does not refresh the
-			// buttons.
+			// select_gem_slot was reset to -1 above, every call here refreshes the buttons.
 			SelectGemEquipSlot(num, true);
 		}
 		else
