@@ -361,10 +361,9 @@ public class UI_PanelGuildInfoScrollItem : UI_ScrollItem
             label_enter_war.text = guild_member_.isEntryWar == 0 ? CommonMethod.GetLocalText("IDS_Guild_Main_WarDraft_Deny") : CommonMethod.GetLocalText("IDS_Guild_Main_WarDraft_Allow");
             label_enter_war.color = guild_member_.isEntryWar == 0 ? new Color(163.0f / 255.0f, 163.0f / 255.0f, 163.0f / 255.0f) : new Color(240.0f / 255.0f, 100.0f / 255.0f, 95.0f / 255.0f);
 
-            // user_guid was set from this same entity above, so this comparison is always false
-            // and hides the label whenever it is currently active.
+            // An active label stays as the current item type's state table says.
             if (label_enter_war.gameObject.activeSelf)
-                label_enter_war.gameObject.SetActive(user_guid != guild_member_.userIdx);
+                label_enter_war.gameObject.SetActive(state[scroll_item_type][UIObjectType.EnterWar]);
         }
 
         if (sprite_enter_war)
