@@ -104,9 +104,11 @@ public class UI_PanelReadMail : MonoBehaviour
 
             if (table != null)
             {
+                CommonMethod.SetSprite(ui_container.GetNGUI<UISprite>(SPRITE_ICON), table.Content_icon);
                 ui_container.GetNGUI<UILabel>(NICKNAME).text = CommonMethod.GetLocalText (table.Mail_title);
                 ui_container.GetNGUI<UILabel>(CONTENT).text = CommonMethod.GetLocalText(table.Mail_sub);
             }
+            ui_container.GetNGUI<UILabel>(GUILD_NAME).text = data.guildName;
             ui_container.GetNGUI<UIButton>(BT_REPLY).isEnabled = false;
             ui_container.GetNGUI<UILabel>(LABEL_REPLY).color = Color.gray;
         }
