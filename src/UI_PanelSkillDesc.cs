@@ -249,7 +249,7 @@ public class UI_PanelSkillDesc : MonoBehaviour
 		{
 			// The rune's own unlock level from its table row gates the upgrade, not the skill's
 			// UnlockLv.
-			isEnable = runeInfo.rune_unlock_lv <= NetworkData.UserInfo.instance.GetLevel() ? true : false;
+			isEnable = runeInfo != null && runeInfo.rune_unlock_lv <= NetworkData.UserInfo.instance.GetLevel() ? true : false;
 
 			if(isEnable)
 			{
