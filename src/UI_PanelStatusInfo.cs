@@ -229,10 +229,10 @@ public class UI_PanelStatusInfo : MonoBehaviour
 		int diff_int = (int)(intelligence - org_intelligence);
 		int diff_vit = (int)(vital - org_vital);
 
-		// The pool is reloaded in full and the surviving preview is not subtracted from
+		// The pool is reloaded in full and the surviving preview is subtracted from
 		// curRemainPoint.
 		remainPoint = NetworkData.UserInfo.instance.GetStatusPoint(curCharId);
-		curRemainPoint = remainPoint;
+		curRemainPoint = remainPoint - diff_str - diff_dex - diff_int - diff_vit;
 
 		org_strength = NetworkData.UserInfo.instance.playerStatusDatas.GetStrength();
 		org_dexterity = NetworkData.UserInfo.instance.playerStatusDatas.GetDexterity();
