@@ -348,9 +348,9 @@ public class UI_PanelTranscendenceResult : MonoBehaviour
 
         group_Transcendence_Result.SetActive(true);
 
-        // A successful ENCHANT shows afterItem in the slot and in every later setter. Every other
-        // case shows the item as it was before the attempt.
-        currentItem = (result == 1 && type == Transcendence_Type.ENCHANT) ? afterItem : item;
+        // A success shows afterItem in the slot and in every later setter. Every other case shows
+        // the item as it was before the attempt.
+        currentItem = (result == 1 && afterItem != null) ? afterItem : item;
         
         // # init
         isResult = (result == 1) ? true : false;
