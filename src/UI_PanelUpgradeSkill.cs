@@ -50,8 +50,7 @@ public class UI_PanelUpgradeSkill : MonoBehaviour
         if (group_popup != null)
         {
             skill_data = _info;
-            // Clears any rune from an earlier open so the upgrade click takes the skill branch
-            // unless tab_type is Rune.
+            // Clears any rune from an earlier open so the upgrade click takes the skill branch.
             rune_data = null;
             tab_type = _type;
             // Registers with SupportManager only when first shown. Reopening while visible only
@@ -247,7 +246,7 @@ public class UI_PanelUpgradeSkill : MonoBehaviour
         bool isMax = false;
         // The button is enabled only when the player meets rune_unlock_lv and the rune's Value is
         // below max_lv. A missing row at that point leaves it enabled.
-        if (tableRune.rune_unlock_lv <= NetworkData.UserInfo.instance.GetLevel())
+        if (tableRune == null || tableRune.rune_unlock_lv <= NetworkData.UserInfo.instance.GetLevel())
         {
             isMax = true;
             TableDataBaseRune<int> table = TableManager.instance.tableDataBaseRune.GetData(_info.ID, _info.Value);
@@ -519,7 +518,7 @@ public class UI_PanelUpgradeSkill : MonoBehaviour
             return;
 
 
-        if (tab_type == SKILLTAB.Rune)
+        if (tab_type == SKILLTAB.Rune && rune_data != null)
         {
             if (CheckPoint() == true)
             {
