@@ -49,6 +49,7 @@ public class UI_PartyMove_Alarm : MonoBehaviour
 	public void InitSlot(int _portalIndex = 0, bool _firstPlayer = false)
 	{
 		base.gameObject.SetActive(true);
+		base.StopCoroutine("_CloseUI");
 		this.portal_index = _portalIndex;
 		this.isFirst = _firstPlayer;
 		this.DIALOGTIME_SEC = 0f;
