@@ -1745,6 +1745,7 @@ public class UI_Party_mmo : MonoBehaviour
                 else
                 {
                     check = false;
+                    break;
                 }
             }
         }
@@ -2374,8 +2375,13 @@ public class UI_Party_mmo : MonoBehaviour
     // 파티 줄 정보 - 갱신 or 파티 삭제
     public void UpdateInfo_Party(bool isStart)
     {
-        for (int i = memberInfo.Count; i < 3; i++)
+        for (int i = 0; i < 3; i++)
         {
+            if (memberInfo[i].partyMemberKey != 0)
+            {
+                continue;
+            }
+
             if (isStart)
             {
                 array_Object[i].SetActive(false);
