@@ -175,7 +175,7 @@ public class UI_PopupOption : MonoBehaviour {
 			// Rebuilds the slider from the stored FOV each time the window is shown again. The
 			// slider is 0 to 1, so a stored distance of 45 becomes 0.45.
 			float camFOV = GameOption.instance.GetChangeCameraDis(GameOption.instance.GetCameraFOV()) * .01f;
-			int camDis = camDislablePivot(camFOV);
+			int camDis = camDislablePivot(camFOV * 100);
 
 			ui_container.GetNGUI<UISlider>(CAMDISTANCE_SLIDER).value = camFOV;
 			camDistanceLabel.text = camDis.ToString();
@@ -833,10 +833,11 @@ public class UI_PopupOption : MonoBehaviour {
 				if(TutorialManager.instance != null)
 				{
 					// During the tutorial, a hunt-mode setting (0) is switched to type B.
-					// OnBattleTypeB only acts when dirtyFlag is set and the B toggle is already
-					// checked, so startsActive is also set here for the toggle's next start.
+					// OnBattleTypeB only acts when dirtyFlag is set and the B toggle is checked, so
+					// the toggle is checked first, and startsActive is also set for its next start.
 					if(TutorialManager.instance.IsTutorial() && GameOption.instance.BattleType.Equals(0))
 					{
+						ui_container.GetNGUI<UIToggle>(BATTLE_TYPE_B).value = true;
 						OnBattleTypeB();
 						
 						ui_container.GetNGUI<UIToggle>(BATTLE_TYPE_A).startsActive = false;
@@ -1616,28 +1617,30 @@ public class UI_PopupOption : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// These three handlers do not check the toggle value. They run for whichever sight toggle
-	/// reports a change.
+	/// Each of these three handlers acts only when its own sight toggle is checked.
 	/// </summary>
 	void OnChangeSightLow()
 	{
 		if(dirtyFlag == false) return;
 
-		GameOption.instance.SetMaxPlayer(0);
+		if(ui_container.GetNGUI<UIToggle>(SIGHT_LOW).value)
+			GameOption.instance.SetMaxPlayer(0);
 	}
 
 	void OnChangeSightMiddle()
 	{
 		if(dirtyFlag == false) return;
 
-		GameOption.instance.SetMaxPlayer(1);
+		if(ui_container.GetNGUI<UIToggle>(SIGHT_MIDDLE).value)
+			GameOption.instance.SetMaxPlayer(1);
 	}
 
 	void OnChangeSightHigh()
 	{
 		if(dirtyFlag == false) return;
 
-		GameOption.instance.SetMaxPlayer(2);
+		if(ui_container.GetNGUI<UIToggle>(SIGHT_HIGH).value)
+			GameOption.instance.SetMaxPlayer(2);
 	}
 
 	void OnChangeVibrationOff()
