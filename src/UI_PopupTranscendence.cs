@@ -430,9 +430,8 @@ public class UI_PopupTranscendence : MonoBehaviour
 				break;
 			}
 		}
-		// The currency type is always read from 5004 here, including for enchant, whereas
-		// SetButton uses 5008 for enchant.
-		TableDataSystemVariable data = TableManager.instance.tableDataSystemVariable.GetData(5004);
+		// The currency type is read from 5004, or from 5008 for enchant, as in SetButton.
+		TableDataSystemVariable data = TableManager.instance.tableDataSystemVariable.GetData((currentType == Transcendence_Type.ENCHANT) ? 5008 : 5004);
 		TableDataSystemVariable data2 = TableManager.instance.tableDataSystemVariable.GetData(num3);
 		if (data != null && data2 != null && NetworkData.UserInfo.instance.GetGoods((WealthType)data.value) < data2.value)
 		{
