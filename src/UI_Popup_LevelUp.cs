@@ -76,8 +76,8 @@ public class UI_Popup_LevelUp : MonoBehaviour
       panel_lvUp.levelupFinished += OnClick_ClosePopupLevelUp;
     }
 
-    // Closes itself after 3 seconds; if the panel's finish event fires first, the close path can
-    // run twice.
+    // Closes itself after 3 seconds unless the panel's finish event closes it first.
+    CancelInvoke("OnClick_ClosePopupLevelUp");
     Invoke("OnClick_ClosePopupLevelUp", 3f);
   }
 
@@ -96,6 +96,7 @@ public class UI_Popup_LevelUp : MonoBehaviour
   /// </summary>
   public void OnClick_ClosePopupLevelUp()
   {
+    CancelInvoke("OnClick_ClosePopupLevelUp");
     if (data.onConfirmMethod != null)
       data.onConfirmMethod();
     CreateEventClosePopupLevelUp();
