@@ -377,6 +377,9 @@ public class UI_Popup_LevelUp_Simple : MonoBehaviour
             return;
         }
 
+        Status_Point.transform.localPosition = status_org_pos;
+        Skill_Point.transform.localPosition = skill_org_pos;
+
         // Four layouts: both points side by side, or only one moved to the centre marker, or
         // nothing when neither is positive. A negative value in either field falls to the last
         // branch.
@@ -391,8 +394,7 @@ public class UI_Popup_LevelUp_Simple : MonoBehaviour
         }
         else if (_data.levelupInfo.point_skill > 0 && _data.levelupInfo.point_status == 0)
         {
-            // Recentring is undone only by Initialize, which runs once in Start, so a later popup
-            // with both points would keep this group centred.
+            // Recentring is undone at the top of this method each time the point content is set.
             Skill_Point.transform.localPosition = tranCenter.localPosition;
             lbl_skill_point.text = "+" + _data.levelupInfo.point_skill.ToString();
             lbl_description.text = CommonMethod.GetLocalText("IDS_LevelUP_Text_Skill");
