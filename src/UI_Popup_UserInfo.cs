@@ -91,6 +91,7 @@ public class UI_Popup_UserInfo : MonoBehaviour
             SetPower(data.char_power);
             SetLevel(data.char_level);
             SetModelName(curCharModelId);
+            SetModel(curCharModelId, data.equip_items);
         }
     }
 
