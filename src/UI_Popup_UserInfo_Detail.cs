@@ -366,7 +366,7 @@ public class UI_Popup_UserInfo_Detail : MonoBehaviour
                 story_stage_type = stage_info.stage_difficult;
             }
 
-            if (stage_info.nextstageid > 0)
+            if (stage_info == null || stage_info.nextstageid > 0)
             {
 
                 // Difficulty 1 to 3 picks the icon. Any other value leaves the icon and the text
