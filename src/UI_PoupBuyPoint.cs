@@ -81,11 +81,13 @@ public class UI_PoupBuyPoint : MonoBehaviour
         SetIcon(tableWealthCost.wealth_type);
 
         // 구매 비용 초기화
+        cost = 0;
         SetCost(0);
 
         // 보유 수 셋팅
         orgRemainPoint = maxPoint;
-        // Shows minCount (0), but curUsePoint itself is not reset here.
+        // Resets the selection to minCount (0) and shows it.
+        curUsePoint = minCount;
         SetPoint(minCount);
 
         // 버튼 초기화
