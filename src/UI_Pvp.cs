@@ -83,8 +83,8 @@ public class UI_Pvp : MonoBehaviour
     private Receive_FreeBattle_Info CurrFreeBattleData;
 
     /// <summary>
-    /// SetRewardData reads dicReward under this type. After the season tab has been opened, the
-    /// claim summary looks up season rows.
+    /// The popup list reads dicReward under this type. The claim summary always uses the day
+    /// rows.
     /// </summary>
     private REWARD_TYPE currRewardType = REWARD_TYPE.DAY;
 
@@ -159,6 +159,7 @@ public class UI_Pvp : MonoBehaviour
         {
             CurrFreeBattleData = Data;
         }
+        Data = CurrFreeBattleData;
         // Level, name and character come from the current scene's local player controller, not
         // from Data.
         ValueLabel[0].text = GetCurrLevel().ToString();
@@ -369,10 +370,11 @@ public class UI_Pvp : MonoBehaviour
 
     /// <summary>
     /// Shows the first unclaimed entry (nGetReward 0) that exists in the current type's table, with
-    /// the lock hidden. Expects lst to be non-empty and dicReward to hold currRewardType.
+    /// the lock hidden. Expects lst to be non-empty and dicReward to hold the day type.
     /// </summary>
     private void SetRewardData(uint Score, List<CSPACKET_FREEBATTLE_REWARD> lst)
     {
+        REWARD_TYPE currRewardType = REWARD_TYPE.DAY;
         bool flag = false;
         // Example: the list holds [id1 claimed, id2 unclaimed, id3 unclaimed]. The loop shows
         // id2's goal points and icon, then stops.
