@@ -490,6 +490,7 @@ public class UI_QuestCategory : MonoBehaviour
 	// Click Event
 	public void Set_SelectDepth0(int _select_depth0)
 	{
+		select_depth0 = _select_depth0;
 		{
 			List<int> tempList = null;
 			tempList = GetUIDepthList (2);
