@@ -68,9 +68,9 @@ public class UI_QuestCategory_Depth1 : MonoBehaviour
 
 	void MakeUI_Depth2(List<int> _childList, int _select_depth2_gid, int _select_depth2_gsid)
 	{
-		// A null _childList throws here; GetUICategoryList_Down returns null for a category with
+		// A null _childList is treated as empty; GetUICategoryList_Down returns null for a category with
 		// no children.
-		if (_childList.Count == 0)
+		if (_childList == null || _childList.Count == 0)
 			return;
 
 		GameObject obj = RENNOTIA.AssetBundleManager.instance.Load ("Prefabs/OutGame/Quest/QuestCategory_Depth2", true) as GameObject;
