@@ -141,10 +141,11 @@ public class UI_QuestGrade_Slot : MonoBehaviour
 			lbl_description.text = temp;
 		}
 
-		// lbl_count is disabled when there is no count condition and is never re-enabled here, so
-		// a reused row that later gets a count stays hidden.
+		// lbl_count is disabled when there is no count condition and enabled again when a reused
+		// row later gets a count.
 		if(lbl_count && questInfo.QuestMMO.count_condition > 0)
 		{
+			lbl_count.enabled = true;
 			lbl_count.text = questInfo.CurCount.ToString() + "/" + questInfo.QuestMMO.count_condition.ToString();
 		}
 		else
