@@ -367,6 +367,7 @@ public class UI_QuestInfo_Scroll : MonoBehaviour {
         }
         else
         {
+            lbl_count.text = string.Empty;
             lbl_count.enabled = false;
         }
 
@@ -436,6 +437,7 @@ public class UI_QuestInfo_Scroll : MonoBehaviour {
         // Rewards come from the table row, not from questInfo.QuestScroll. Gold and EXP use fixed
         // table ids with type 0, and they are added after reward1, so the slot order is item,
         // gold, exp.
+        ClearInfo();
         TableDataQuestScroll tdqs = TableManager.instance.tableDataQuestScroll.GetData(questInfo.QuestID);
         if (tdqs == null)
         {
