@@ -221,6 +221,7 @@ public class UI_QuestListAll : MonoBehaviour
 		{
 			var countQuestPeriodTable = TableManager.instance.tableDataQuestPeriod.GetCount();
 			TableDataQuestPeriod questPeriodData = null;
+			QuestInfo groupQuestInfo = null;
 			for (int i = 0; i < countQuestPeriodTable; ++i)
 			{
 				questPeriodData = TableManager.instance.tableDataQuestPeriod.GetDataByIndex(i);
@@ -259,12 +260,14 @@ public class UI_QuestListAll : MonoBehaviour
 					qInfo.eQuestType = QuestType.DAILY;
 					AddQuest_Group(qInfo);
 
-					// SetGroupComplete reads listQuestInfo. It is called from inside this loop, so
-					// it sees only the rows added so far, and that depends on where the group row
-					// sits in the table.
-					SetGroupComplete(qInfo);
+					// SetGroupComplete reads listQuestInfo. It is called after this loop, so it
+					// sees every row of the period wherever the group row sits in the table.
+					groupQuestInfo = qInfo;
 				}
 			}
+
+			if (groupQuestInfo != null)
+				SetGroupComplete(groupQuestInfo);
 		}
 		// Archivement의 경우
 		else if (_eTap == QUEST_TAB.ACHIEVEMENTS)
