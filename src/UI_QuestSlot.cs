@@ -184,6 +184,7 @@ public class UI_QuestSlot : MonoBehaviour
 			}
 			if (this.lbl_count && this.questInfo.QuestTable.count_condition > 0)
 			{
+				this.lbl_count.enabled = true;
 				// Progress is capped at the target, so 12 of 10 shows "10/10".
 				if (this.questInfo.CurCount > this.questInfo.QuestTable.count_condition)
 				{
@@ -196,8 +197,8 @@ public class UI_QuestSlot : MonoBehaviour
 			}
 			else
 			{
-				// With no count target the label is disabled, and it stays disabled for later
-				// quests since nothing enables it again.
+				// With no count target the label is disabled; a later quest with a target
+				// enables it again.
 				this.lbl_count.enabled = false;
 			}
 		}
@@ -230,6 +231,7 @@ public class UI_QuestSlot : MonoBehaviour
 			}
 			if (this.lbl_count && this.questInfo.AchieveTable.count_condition > 0)
 			{
+				this.lbl_count.enabled = true;
 				if (this.questInfo.CurCount > this.questInfo.AchieveTable.count_condition)
 				{
 					this.lbl_count.text = CommonMethod.GetCommaText(this.questInfo.AchieveTable.count_condition) + "/" + CommonMethod.GetCommaText(this.questInfo.AchieveTable.count_condition);
