@@ -96,11 +96,19 @@ public class UI_Rank_Depth2 : MonoBehaviour
     {
         this.Info_depth2    = _info;
 
-        // initUI can run on a fresh AddChild copy, so the label is looked up again if it is still
+        // initUI can run on a fresh AddChild copy, so the widgets are looked up again if they are still
         // missing.
         if (lbl_text == null)
         {
             lbl_text = transform.Find("lbl_text").GetComponent<UILabel>();
+        }
+        if (spt_select == null)
+        {
+            spt_select = transform.Find("spt_select").GetComponent<UISprite>();
+        }
+        if (spt_icon == null)
+        {
+            spt_icon = transform.Find("spt_icon").GetComponent<UISprite>();
         }
         //UI 갱신
         RefreshLabel(Info_depth2);
