@@ -292,6 +292,7 @@ public class UI_Rank_Slot : MonoBehaviour
 			RES_CharacterBattlePowerEntity tmpChar = param_ as RES_CharacterBattlePowerEntity;
 			if(tmpChar != null)
 			{
+				tran_contents_center.localPosition = pos_center_ori;
 				tran_icon_center.gameObject.SetActive(true);
 				tran_iconpvp_center.gameObject.SetActive(false);
 				tran_contents_center.gameObject.SetActive(true);
@@ -317,6 +318,7 @@ public class UI_Rank_Slot : MonoBehaviour
 			RES_GuildLevelRankEntity tmpGuild = param_ as RES_GuildLevelRankEntity;
 			if(tmpGuild != null)
 			{
+				tran_contents_center.localPosition = pos_center_ori;
 				tran_icon_center.gameObject.SetActive(true);
 				tran_iconpvp_center.gameObject.SetActive(false);
 				tran_contents_center.gameObject.SetActive(true);
@@ -346,7 +348,7 @@ public class UI_Rank_Slot : MonoBehaviour
 			if(tmpCombat != null)
 			{
 				// Contents may have been moved to the raid spot by an earlier raid row, so the
-				// position is put back here. The CHARACTER and GUILD cases do not reset it.
+				// position is put back here. The CHARACTER and GUILD cases reset it as well.
 				tran_contents_center.localPosition = pos_center_ori;
 				tran_icon_center.gameObject.SetActive(false);
 				tran_iconpvp_center.gameObject.SetActive(true);
@@ -356,9 +358,13 @@ public class UI_Rank_Slot : MonoBehaviour
 				lbl_text_playername.text = tmpCombat.nick;
 				lbl_text_guildmastername.text = tmpCombat.guildNick;
 				lbl_text_pvprank.text = tmpCombat.rankNum.ToString();
-				// The RANK path also writes lbl_text_rank, the left rank label, so that label ends
-				// up showing this rank whatever SetLeft chose for it.
+				// The RANK path also writes lbl_text_rank, the left rank label, so its state from
+				// SetLeft is kept and restored after the call.
+				bool tmpLeftActive = lbl_text_rank.gameObject.activeSelf;
+				string tmpLeftText = lbl_text_rank.text;
 				ChangeSpriteRank((int)(tmpCombat.rankNum), eRankBoard_Type.PVP, spt_icon_pvp, eRankPVP_Type.RANK);
+				lbl_text_rank.text = tmpLeftText;
+				lbl_text_rank.gameObject.SetActive(tmpLeftActive);
 			}
 		}
 			break;
