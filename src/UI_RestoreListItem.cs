@@ -19,12 +19,12 @@ public class UI_RestoreListItem : MonoBehaviour
     private bool IsInit;
 
     /// <summary>
-    /// The slot is rebuilt only when the item code changes. A different item with the same code
-    /// keeps the previous ItemData, so its guid and level are not refreshed.
+    /// The slot is rebuilt only when the item code or guid changes, so a different item with the
+    /// same code still refreshes ItemData.
     /// </summary>
     public void SetSlot(CSPACKET_RESTOREBOX_ITEM_INFO item)
     {
-        if (ItemData == null || (ItemData != null && ItemData.table_id != (int)item.itemCode))
+        if (ItemData == null || (ItemData != null && (ItemData.table_id != (int)item.itemCode || ItemData.equip_item.ID != (long)item.itemGuid)))
         {
             InitObjectLink();
             SetItem(item);
