@@ -103,10 +103,13 @@ public class UI_ResultGetHighRank : UI_Sequence
 		}
         if (ui_changehighItem != null)
         {
-            // Entries nulled by ArrangeList are skipped, but isPlaying stays true, so the sequence
-            // waits for EndEquipItem before going on.
+            // Entries nulled by ArrangeList are skipped; isPlaying is cleared so the sequence
+            // goes on without waiting for EndEquipItem.
             if (listEquipItems[_index] == null)
+            {
+                isPlaying = false;
                 return true;
+            }
 
             ui_changehighItem.ShowPopupGroup(true);
             exchangeItem = listEquipItems[_index];
