@@ -49,7 +49,7 @@ public class UI_ResultUnitInfo : UI_Sequence
 			}
 			// The key is the float overload's start point, in raw experience. It is divided by the
 			// new NextLevelExp, so it lands on the same scale as the target.
-			base.StartCoroutine("AnimationExp", new KeyValuePair<float, CharacterStatus>((float)characterStatus.Exp, this.newStaus));
+			this.expCoroutine = base.StartCoroutine(this.AnimationExp(new KeyValuePair<float, CharacterStatus>((float)characterStatus.Exp, this.newStaus)));
 		}
 	}
 
@@ -122,6 +122,11 @@ public class UI_ResultUnitInfo : UI_Sequence
 		}
 		this.Toggle(true);
 		base.StopCoroutine("AnimationExp");
+		if (this.expCoroutine != null)
+		{
+			base.StopCoroutine(this.expCoroutine);
+			this.expCoroutine = null;
+		}
 		if (this.newStaus.NextLevelExp == 0L)
 		{
 			this.sld_unitExp.value = 0f;
@@ -333,4 +338,6 @@ public class UI_ResultUnitInfo : UI_Sequence
 	private int levelUpCount;
 
 	private CharacterStatus newStaus;
+
+	private Coroutine expCoroutine;
 }
