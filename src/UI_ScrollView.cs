@@ -341,7 +341,7 @@ public class UI_ScrollView<ScrollItem, ScrollInfo> : MonoBehaviour where ScrollI
 
     /// <summary>
     /// Fires onScrollEnd once each time the content is dragged past its limit, then re-arms only
-    /// after the constrain offset returns to zero or above.
+    /// after the constrain offset along the scroll axis no longer points past the end.
     /// </summary>
     protected void CheckScrollEndAndCallback()
     {
@@ -364,12 +364,12 @@ public class UI_ScrollView<ScrollItem, ScrollInfo> : MonoBehaviour where ScrollI
 		}
 		else if (scroll_view.movement == UIScrollView.Movement.Horizontal)
 		{
-            if (co.x < 0 && ended == false)
+            if (co.x > 0 && ended == false)
             {
                 ended = true;
                 onScrollEnd();
             }
-            else if (co.x >= 0 && ended == true)
+            else if (co.x <= 0 && ended == true)
             {
                 ended = false;
             }    
