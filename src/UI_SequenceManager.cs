@@ -39,11 +39,15 @@ public class UI_SequenceManager : MonoBehaviour
         if(lst_Sequence[sequenceIndex].currentSequenceComplete)
         {
             sequenceIndex++;
-            // Past the last sequence the end event is raised again here, even if the check below
-            // already raised it once.
+            // Past the last sequence the end event is raised here, once; isEndSequence keeps it
+            // from repeating.
             if(sequenceIndex >= lst_Sequence.Count)
             {
-                EndSuequence();
+                if(!isEndSequence)
+                {
+                    EndSuequence();
+                    isEndSequence = true;
+                }
                 this.enabled = false;
                 return;
             }
@@ -56,9 +60,9 @@ public class UI_SequenceManager : MonoBehaviour
             lst_Sequence[sequenceIndex].Activate();
         }
 
-        // Fires the end event as soon as the last sequence is activated, without waiting for it to
-        // finish; isEndSequence keeps it from repeating every frame.
-        if(!isEndSequence && sequenceIndex + 1 == lst_Sequence.Count)
+        // Fires the end event only once the last sequence has finished; isEndSequence keeps it
+        // from repeating every frame.
+        if(!isEndSequence && sequenceIndex + 1 == lst_Sequence.Count && lst_Sequence[sequenceIndex].currentSequenceComplete)
         {
             EndSuequence();
             isEndSequence = true;
