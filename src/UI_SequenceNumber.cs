@@ -11,8 +11,8 @@ public class UI_SequenceNumber : UI_Sequence
 
 	private long	number			= 0;
 	/// <summary>
-	/// Holds up to seven digits, lowest first; a number above 9,999,999 overflows this array in
-	/// GetNumberCount.
+	/// Holds seven digits at first, lowest first; GetNumberCount grows this array for a number above
+	/// 9,999,999.
 	/// </summary>
 	private long[]	arr_numbers		= new long[7];
 
@@ -63,7 +63,7 @@ public class UI_SequenceNumber : UI_Sequence
 	public override void Skip()
 	{
 		base.Skip();
-		for(int i = 0 ; i < this.textCount; i++)
+		for(int i = 0 ; i < this.textCount && i < this.lst_spin.Count; i++)
         {
 			this.lst_spin[i].SkipSetNumber(this.arr_numbers[i]);
 		}
@@ -112,6 +112,8 @@ public class UI_SequenceNumber : UI_Sequence
 		int index = 0;
         while (number!=0)
         {
+			if (index >= this.arr_numbers.Length)
+				System.Array.Resize(ref this.arr_numbers, index + 1);
 			this.arr_numbers[index] = number % 10;
 			number = number / 10;
 			count++;
