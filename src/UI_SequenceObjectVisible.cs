@@ -61,7 +61,7 @@ public class UI_SequenceObjectVisible : UI_Sequence
 	public override void Skip()
 	{
 		base.Skip();
-		for(int i = 0; i < obj_Visibles.Length; i++)
+		for(int i = 0; i < obj_Visibles.Length && i < visibleCount; i++)
         {
 			this.obj_Visibles[i].SetActive(true);
         }
