@@ -19,6 +19,11 @@ public class UI_Shake : MonoBehaviour
 	public float random_shake_power = 0.02f;
 	public float random_shake_delayTime = 0.0f;
 	public bool random_shake_onlyUpDown = false;
+
+	private Coroutine shakeRoutine;
+	private Vector3 shakeOrigin;
+	private bool shakeOriginWorld;
+
 	public void OnShake()
 	{
 		if(isRandom)
@@ -33,12 +38,23 @@ public class UI_Shake : MonoBehaviour
 
 	void ShakeCustom(float power,float decreasePower, bool startDir = false)
 	{
-		StartCoroutine(_ShakeUpDown(power,startDir,decreasePower));
+		StopRunningShake();
+		shakeRoutine = StartCoroutine(_ShakeUpDown(power,startDir,decreasePower));
 	}
 		
 	void ShakeRandom(int frame, float power, bool onlyUpDown =false)
 	{
-		StartCoroutine(_ShakeRandom(frame, power, onlyUpDown));
+		StopRunningShake();
+		shakeRoutine = StartCoroutine(_ShakeRandom(frame, power, onlyUpDown));
+	}
+
+	private void StopRunningShake()
+	{
+		if (shakeRoutine == null) return;
+		StopCoroutine(shakeRoutine);
+		shakeRoutine = null;
+		if (shakeOriginWorld) this.transform.position = shakeOrigin;
+		else this.transform.localPosition = shakeOrigin;
 	}
 
 
@@ -54,6 +70,8 @@ public class UI_Shake : MonoBehaviour
 		bool curDir = startDir;
 		float curDecrease = 0.0f;
 		Vector3 initPosition = this.transform.localPosition;
+		shakeOrigin = initPosition;
+		shakeOriginWorld = false;
 
 		// Ends once the shrink reaches power, then resets to the start position.
 		while (curDecrease < power)
@@ -84,6 +102,7 @@ public class UI_Shake : MonoBehaviour
 		}
 
 		this.transform.localPosition = initPosition;
+		shakeRoutine = null;
 	}
 
 	/// <summary>
@@ -94,6 +113,8 @@ public class UI_Shake : MonoBehaviour
 	{
 		int count = 0;
 		Vector3 initPosition = this.transform.position;
+		shakeOrigin = initPosition;
+		shakeOriginWorld = true;
 
 		while (frame >= count)
 		{
@@ -117,5 +138,6 @@ public class UI_Shake : MonoBehaviour
 		}
 
 		this.transform.position = initPosition;
+		shakeRoutine = null;
 	}
 }
