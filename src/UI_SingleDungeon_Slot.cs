@@ -718,6 +718,7 @@ public class UI_SingleDungeon_Slot : MonoBehaviour
 
                 // When the countdown ends, the slot goes back to the paid-opening path. The next
                 // click then opens BuyPopup instead of sending a reserve request.
+                raidInfo.entryPossible = false;
                 guildRaidPopup = BuyPopup;
 
                 yield break;
