@@ -1067,7 +1067,7 @@ public class UI_SkillManagement : MonoBehaviour
                 {
                     // Runes are matched by id, so the selection survives the rune object being
                     // replaced. If no match exists, selectRune keeps the old object.
-                    if (listActiveSkill[i].Rune[j].ID == this.selectRune.ID)
+                    if (this.selectRune != null && listActiveSkill[i].Rune[j].ID == this.selectRune.ID)
                     {
                         selectRune = listActiveSkill[i].Rune[j];
                         return;
