@@ -168,8 +168,8 @@ public class UI_SpeechBubble : MonoBehaviour
 
     /// <summary>
     /// Counts characters outside square-bracket colour tags so tags do not take up line width.
-    /// enter_count only rises when a break is added, so the break check depends on it and not on
-    /// characters read.
+    /// enter_count rises once per character read outside tags, so the break check follows the
+    /// visible characters.
     /// </summary>
     void SetMessage(string _text, Color _color, int _max_line)
     {
@@ -191,9 +191,10 @@ public class UI_SpeechBubble : MonoBehaviour
 
                 if (new_str == 0 && enter_count > 1)
                 {
-                    sb.Append("/n");
-                    enter_count += 1;
+                    sb.Append("\n");
                 }
+
+                enter_count += 1;
             }
 
             if (_text[s] == ']' && is_cross_flag)
