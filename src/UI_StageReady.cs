@@ -486,11 +486,14 @@ public class UI_StageReady : MonoBehaviour
             SingleDungeonType type;
             type = CommonMethod.GetSingleDungeonType (baseInfo.stageType);
 
-            // Sealstone stages hide the sub slot. The slot is only reactivated by whatever else
-            // enables it.
+            // Sealstone stages hide the sub slot. Other stage types show it again.
             if (type == SingleDungeonType.SEALSTONE) {
                 if (character_slot [1] != null) {
                     character_slot [1].SetActive (false);
+                }
+            } else {
+                if (character_slot [1] != null) {
+                    character_slot [1].SetActive (true);
                 }
             }
         }
