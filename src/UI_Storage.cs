@@ -1292,9 +1292,9 @@ public class UI_Storage : MonoBehaviour
     private void UpdateSlider()
     {
         //최소값 때문에 보정
-        if(slider.value < 0.005f)
+        if(possibleAmount > 0 && slider.value * (float)possibleAmount < 0.5f)
         {
-            slider.value = 0.01f;
+            slider.value = 1.0f / (float)possibleAmount;
         }
 
         //슬라이더 퍼센트 * 최대값 = 슬라이더 보유수량
