@@ -662,7 +662,7 @@ public class UI_StoreManager : MonoBehaviour {
                 break;
         }
 
-        if(item == null) return;
+        if(item == null && p_item.m_nGoodsGetType != 4 && p_item.m_nGoodsGetType != 5) return;
 
         // GoodsGetType 1 and 2 buy the item directly, 3 goes through the server pre-check first,
         // and 4 and 5 switch to a category whose id is taken from m_nGoodsID.
