@@ -347,6 +347,7 @@ public class UI_StoreScrollViewItemType1 : UI_ScrollItem
             LogMgr.Log(LogEnum.Default, "CM_SHOP_INAPP_RESERVE " + marketType + " " + productId);
             WorldMap_PacketManager.instance.SendPacket(new MMO.Request_Shop_InApp_Reserve(MMO.WorldMap_CM_Protocol.CM_SHOP_INAPP_RESERVE, (byte)marketType, productId));
 
+            StoreData.StoreItem reservedItem = item;
             PacketProcessResult.RegisterCallBack(MMO.WorldMap_SM_Protocol.SM_SHOP_INAPP_RESERVE.ToString(),
                 (result) =>
                 {
@@ -356,9 +357,9 @@ public class UI_StoreScrollViewItemType1 : UI_ScrollItem
                         LogMgr.Log(LogEnum.Default, "SM_SHOP_INAPP_RESERVE " + data.result.wstrProductID + " " + data.result.wstrOrderID);
 
                         // The item captured here is the one shown when the callback was
-                        // registered; if SetScrollItem rebinds this row before the reply arrives,
-                        // the field now holds the new item.
-                        QuickSDKEventHandler.instance.BuyProduct(data.result.wstrOrderID, data.result.wstrProductID, item);
+                        // registered, even if SetScrollItem rebinds this row before the reply
+                        // arrives.
+                        QuickSDKEventHandler.instance.BuyProduct(data.result.wstrOrderID, data.result.wstrProductID, reservedItem);
                     }
                 }, null);
 
