@@ -220,7 +220,7 @@ public class UI_StoreScrollViewItemType2 : UI_ScrollItem
 
         if (item.sale_type == StoreData.StoreItem.SaleType.Normal || item.sale_type == StoreData.StoreItem.SaleType.Sale)
         {
-            if (item.shop_type == ShopType.NORMAL || item.shop_type == ShopType.PACKAGE)
+            if (item.shop_type == ShopType.NORMAL)
             {
                 ui_container.GetNGUI<UILabel>(LB_SHOP_NORMAL_COST).gameObject.SetActive(true);
                 ui_container.GetNGUI<UILabel>(LB_DESC).gameObject.SetActive(true);
