@@ -35,14 +35,14 @@ public class UI_StoreScrollViewType1 : UI_ScrollView<UI_StoreScrollViewItemType1
     {
         base.gameObject.SetActive(true);
 
-        List<StoreData.StoreItem> list_ = null;
+        List<StoreData.StoreItem> list_ = new List<StoreData.StoreItem>();
         if (StoreData.dic_store_item.ContainsKey((int)param_.param) == true)
         {
             list_ = StoreData.dic_store_item[(int)param_.param];
         }
 
         // Only items the player's level allows and that are switched on are listed; an unknown
-        // category leaves list_ null and FindAll throws.
+        // category lists nothing.
         var pickList = list_.FindAll(item => item.needLevel <= NetworkData.UserInfo.instance.GetLevel() && item.onOff != 0);
 
         ResetList();
