@@ -49,12 +49,13 @@ public class UI_TopMenu : MonoBehaviour
 
     private void Awake()
     {
-        // A second instance removes only this component, but execution continues below, so
-        // instance is still overwritten with this one.
+        // A second instance removes only this component and stops here, so instance keeps the
+        // first one.
         if(instance != null)
         {
             LogMgr.Log(LogEnum.Default, "UI_TopMenu->Awake()->if(instacne != null)");
             Destroy(this);
+            return;
         }
 
         LogMgr.Log(LogEnum.Default, "UI_TopMenu->Awake()->if(instacne == null)");
@@ -95,7 +96,8 @@ public class UI_TopMenu : MonoBehaviour
 	private void OnDestroy()
 	{
 		LogMgr.Log(LogEnum.Default, "UI_TopMenu->OnDestroy()");
-		instance = null;
+		if (instance == this)
+			instance = null;
 	}
 
     private void SetGoods(int goods_id_, int value_)
