@@ -39,7 +39,7 @@ public class UI_WayOfAsceticismBG : MonoBehaviour
             // Selected type minus one is the index of the background to show; that tween plays
             // forward and the other plays in reverse, so index 0 must stay defence and index 1
             // annihilation.
-            tween_alpha[i].Play((int)WayOfAsceticismData.GetSelectedType() - 1 != i ? true : false);
+            tween_alpha[i].Play((int)WayOfAsceticismData.GetSelectedType() - 1 == i ? true : false);
         }
     }
 
