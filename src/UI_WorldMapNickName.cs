@@ -265,8 +265,8 @@ public class UI_WorldMapNickName : MonoBehaviour
                 // pk_state
                 float pkStateX = label_nick_name.localCorners[2].x + sprite_state.width * 0.5f + space;
 
-                sprite_guild_mark.transform.localPosition = new Vector3(guildMarkX, sprite_guild_mark.transform.position.y, sprite_guild_mark.transform.position.z);
-                sprite_state.transform.localPosition = new Vector3(pkStateX, sprite_state.transform.position.y, sprite_state.transform.position.z);
+                sprite_guild_mark.transform.localPosition = new Vector3(guildMarkX, sprite_guild_mark.transform.localPosition.y, sprite_guild_mark.transform.localPosition.z);
+                sprite_state.transform.localPosition = new Vector3(pkStateX, sprite_state.transform.localPosition.y, sprite_state.transform.localPosition.z);
 
                 // objectID is recorded only here, and only when the three widgets exist. Otherwise
                 // a tap requests object 0.
@@ -568,8 +568,8 @@ public class UI_WorldMapNickName : MonoBehaviour
             // pk_state
             float pkStateX = label_nick_name.localCorners[2].x + sprite_state.width * 0.5f + space;
 
-            sprite_guild_mark.transform.localPosition = new Vector3(guildMarkX, sprite_guild_mark.transform.position.y, sprite_guild_mark.transform.position.z);
-            sprite_state.transform.localPosition = new Vector3(pkStateX, sprite_state.transform.position.y, sprite_state.transform.position.z);
+            sprite_guild_mark.transform.localPosition = new Vector3(guildMarkX, sprite_guild_mark.transform.localPosition.y, sprite_guild_mark.transform.localPosition.z);
+            sprite_state.transform.localPosition = new Vector3(pkStateX, sprite_state.transform.localPosition.y, sprite_state.transform.localPosition.z);
         }
     }
 
