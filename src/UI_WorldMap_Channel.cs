@@ -148,7 +148,7 @@ public class UI_WorldMap_Channel : MonoBehaviour
                 continue;
 
             //같은 채널이 있는지 체크
-            trsFind = transform.Find(string.Format("Grid/CH.{0}", lst_channelInfo[i].channelID.ToString()));
+            trsFind = trsGrid.Find(string.Format("CH.{0}", lst_channelInfo[i].channelID.ToString()));
             if (trsFind != null)
                 continue;
 
@@ -176,7 +176,7 @@ public class UI_WorldMap_Channel : MonoBehaviour
     /// </summary>
     private void DragComplete()
     {
-        UIScrollView scv = GetComponent<UIScrollView>();
+        UIScrollView scv = GetComponentInChildren<UIScrollView>();
         if (null != scv)
         {
             //현재 위치
@@ -253,8 +253,10 @@ public class UI_WorldMap_Channel : MonoBehaviour
             return;
         }
 
-        // With currentPageNum at 0 this asks for page 1. After a close it asks for the page after
-        // the last one loaded, because DeleteChannelList is not called on close.
+        // The paging state and cached rows are cleared so each opening asks for page 1.
+        this.currentPageNum = 0;
+        this.maxPageNumber = 0;
+        lst_channelInfo.Clear();
         WorldMap_PacketManager.instance.SendPacket(new Request_Channel_List(WorldMap_CM_Protocol.LOBBY_CM_CHANNEL_LIST, this.currentPageNum + 1));
         sendUpdateChannelList = true;
         selectChannelID = 0;
@@ -384,7 +386,7 @@ public class UI_WorldMap_Channel : MonoBehaviour
     }
 
     /// <summary>
-    /// Each reply builds a new ChannelList window and appends that page's rows to lst_channelInfo.
+    /// The first reply builds the ChannelList window; each reply appends that page's rows to lst_channelInfo.
     /// addChannelCount keeps the row count for the scroll margin in DragComplete.
     /// </summary>
     public void ReceiveChannelList(Receive_Channel_List _lst)
@@ -393,22 +395,26 @@ public class UI_WorldMap_Channel : MonoBehaviour
         //while open, button disable
         //while main chhanel popup ui close call destory
         //종료는 모든 팝업 종류ui에 등록하여 Close_UI 종류 호출 
-        GameObject prefab = AssetBundleManager.instance.Load("Prefabs/InGame/ChannelList") as GameObject;
-        obj_channelList = GameObject.Instantiate(prefab);
-        obj_channelList.name = "ChannelList";
-        obj_channelList.transform.parent = this.transform;
-        obj_channelList.transform.position = Vector3.zero;
-        obj_channelList.transform.localScale = Vector3.one;
+        bool isNewWindow = (obj_channelList == null);
+        if (isNewWindow)
+        {
+            GameObject prefab = AssetBundleManager.instance.Load("Prefabs/InGame/ChannelList") as GameObject;
+            obj_channelList = GameObject.Instantiate(prefab);
+            obj_channelList.name = "ChannelList";
+            obj_channelList.transform.parent = this.transform;
+            obj_channelList.transform.position = Vector3.zero;
+            obj_channelList.transform.localScale = Vector3.one;
 
-        UIScrollView scv = obj_channelList.GetComponentInChildren<UIScrollView>();
-        scv.onDragFinished = this.DragComplete;
+            UIScrollView scv = obj_channelList.GetComponentInChildren<UIScrollView>();
+            scv.onDragFinished = this.DragComplete;
 
-        UILabel lblChannel = obj_channelList.transform.Find("Frame/spt_CurrentChannel/lbl_Channel").GetComponent<UILabel>();
-        lblChannel.text = string.Format("CH.{0}", currentChannelID);
+            UILabel lblChannel = obj_channelList.transform.Find("Frame/spt_CurrentChannel/lbl_Channel").GetComponent<UILabel>();
+            lblChannel.text = string.Format("CH.{0}", currentChannelID);
 
-        //close event append
-        UIEventTrigger uet = obj_channelList.transform.Find("Frame/spt_Close").GetComponent<UIEventTrigger>();
-        uet.onClick.Add(new EventDelegate(this, "OnClick_Close"));
+            //close event append
+            UIEventTrigger uet = obj_channelList.transform.Find("Frame/spt_Close").GetComponent<UIEventTrigger>();
+            uet.onClick.Add(new EventDelegate(this, "OnClick_Close"));
+        }
 
 
         // Clearing the flag here lets DragComplete ask for the next page.
@@ -424,7 +430,10 @@ public class UI_WorldMap_Channel : MonoBehaviour
         }
         UpdateUI();
 
-        SupportManager.instance.OpenUIPopup(UI_POPUP_STATE.CHANNEL_POPUP, new EventDelegate(CloseEvent));
+        if (isNewWindow)
+        {
+            SupportManager.instance.OpenUIPopup(UI_POPUP_STATE.CHANNEL_POPUP, new EventDelegate(CloseEvent));
+        }
 
     }
 
