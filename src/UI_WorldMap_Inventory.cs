@@ -529,11 +529,11 @@ public class UI_WorldMap_Inventory : MonoBehaviour
 
 	public void SetItemBoxData( List<System.Collections.Generic.KeyValuePair<ulong,uint>> _lstItemData )
 	{
-		// This overload builds only as many slots as there are entries, so slots after them are
-		// not reset. The other overload always builds all MAX_ITEMBOX_COUNT slots and needs the
+		// This overload builds at least MAX_ITEMBOX_COUNT slots, or one per entry if there are
+		// more. The other overload always builds all MAX_ITEMBOX_COUNT slots and needs the
 		// list to have no more than that.
-		InitializeSlotData(_lstItemData.Count);
-		for(int i = 0; i < lst_SlotData.Count; i++)
+		InitializeSlotData(Math.Max(_lstItemData.Count, MAX_ITEMBOX_COUNT));
+		for(int i = 0; i < _lstItemData.Count; i++)
 		{
 			BeadBagSlotData data											= lst_SlotData[i];
 			data.itemID														= (int)_lstItemData[i].Value;
@@ -568,10 +568,10 @@ public class UI_WorldMap_Inventory : MonoBehaviour
 				continue;
 			}
 			
-			// The check passes while the count is at most MAX_BEAD_COUNT, so one more bead can
-			// still be added when the count equals 5. Zero entries in the array are empty slots
+			// The check stops once the count reaches MAX_BEAD_COUNT, so no more than 5 beads
+			// are held. Zero entries in the array are empty slots
 			// and are skipped.
-			if(lst_Bead.Count > MAX_BEAD_COUNT)
+			if(lst_Bead.Count >= MAX_BEAD_COUNT)
 			{
 				return;
 			}
@@ -1125,7 +1125,7 @@ public class UI_WorldMap_Inventory : MonoBehaviour
 			return;
 		}
 
-		if(lst_Bead.Count > MAX_BEAD_COUNT)
+		if(lst_Bead.Count >= MAX_BEAD_COUNT)
 		{
 			return;
 		}
@@ -1167,6 +1167,7 @@ public class UI_WorldMap_Inventory : MonoBehaviour
 		if(beadSpirte == null)
 		{
 			LogMgr.LogWarning(LogEnum.Default, "Not Found Bead Icon. Number = {0}", _number);
+			return;
 		}
 		if(_type == 0)
 		{
