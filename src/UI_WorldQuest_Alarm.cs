@@ -368,6 +368,7 @@ public class UI_WorldQuest_Alarm : MonoBehaviour
 
         if (dataTemp != null)
         {
+			if (targetNPC != null)
 			switch (_eDialogStatus)
 			{
 				// The camera turns on for progress dialogue and off for completion.
@@ -416,7 +417,7 @@ public class UI_WorldQuest_Alarm : MonoBehaviour
 									CommonMethod.CreateEventOpenPopupConversation(dataTemp.start_conversation_id, FinishConversation_Nothing, DialogType.DIALOG_MMO, characterID);
 								}
 								// Marked as in conversation until the finish callback clears it.
-								targetNPC.isConversation = true;
+								if (targetNPC != null) targetNPC.isConversation = true;
 							}
 						}
 					}
@@ -430,7 +431,7 @@ public class UI_WorldQuest_Alarm : MonoBehaviour
 						else
 						{
 							CommonMethod.CreateEventOpenPopupConversation(dataTemp.end_conversation_id, FinishConversation_End, DialogType.DIALOG_MMO, characterID);
-							targetNPC.isConversation = true;
+							if (targetNPC != null) targetNPC.isConversation = true;
 						}
 					}
 					break;
