@@ -244,6 +244,7 @@ public class UI_WorldQuest_Info : MonoBehaviour
 			// pooled object does not stay attached to this popup.
 			this.RankUpEffet.transform.parent = this.originalParent;
 			EffectManager.instance.Release(EffectType.QUEST_RANK, this.RankUpEffet);
+			this.RankUpEffet = null;
 		}
 	}
 
@@ -541,6 +542,7 @@ public class UI_WorldQuest_Info : MonoBehaviour
 		{
 			this.RankUpEffet.transform.parent = this.originalParent;
 			EffectManager.instance.Release(EffectType.QUEST_RANK, this.RankUpEffet);
+			this.RankUpEffet = null;
 		}
 
 		// The grade button is re-enabled only when the animation ends, which pairs with
