@@ -662,6 +662,7 @@ public class UI_WorldQuest_Manager : MonoBehaviour
             }
             else {
                 LogMgr.LogWarning(LogEnum.Default, "[Skip] Exception_TutorialQuest 실행 하지 않음");
+                QuestGuideManager.instance.SetWaitResponseServer(false);
                 return;
             }
         }
