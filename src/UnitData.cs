@@ -2347,6 +2347,10 @@ public class UnitData : MonoBehaviour
                         info.m_accumulate_count = 1;
                         m_SkillAttribute.Add(num, info);
                     }
+                    else
+                    {
+                        return;
+                    }
                 }
                 else if (num.Equals((int)StateAttribute.BLEEDING))
                 {
@@ -2378,6 +2382,10 @@ public class UnitData : MonoBehaviour
                             }
                             info.m_accumulate_count = 1;
                             m_SkillAttribute.Add(num, info);
+                        }
+                        else
+                        {
+                            return;
                         }
                     }
                     else
@@ -3200,7 +3208,7 @@ public class UnitData : MonoBehaviour
                     }
                 case StateAttribute.RESIST_CRIDAM:
                     {
-                        if (m_SkillAttribute.Count >= num)
+                        if (m_SkillAttribute.ContainsKey(num))
                         {
                             AttrbuteInfo resultInfo = m_SkillAttribute[num];
                             int accumulate = --resultInfo.m_accumulate_count;
@@ -3242,7 +3250,7 @@ public class UnitData : MonoBehaviour
                         {
                             statusData.buffStatus.UnRegisterBuff(m_SkillAttribute[num].m_SkillID);
                         }
-                        if (m_SkillAttribute.Count >= num)
+                        if (m_SkillAttribute.ContainsKey(num))
                         {
                             AttrbuteInfo resultInfo = m_SkillAttribute[num];
                             int accumulate = --resultInfo.m_accumulate_count;
@@ -3278,7 +3286,7 @@ public class UnitData : MonoBehaviour
                         {
                             statusData.buffStatus.UnRegisterBuff(m_SkillAttribute[num].m_SkillID);
                         }
-                        if (m_SkillAttribute.Count >= num)
+                        if (m_SkillAttribute.ContainsKey(num))
                         {
                             AttrbuteInfo resultInfo = m_SkillAttribute[num];
                             int accumulate = --resultInfo.m_accumulate_count;
@@ -3315,7 +3323,7 @@ public class UnitData : MonoBehaviour
                         {
                             statusData.buffStatus.UnRegisterBuff(m_SkillAttribute[num].m_SkillID);
                         }
-                        if (m_SkillAttribute.Count >= num)
+                        if (m_SkillAttribute.ContainsKey(num))
                         {
                             AttrbuteInfo resultInfo = m_SkillAttribute[num];
                             int accumulate = --resultInfo.m_accumulate_count;
