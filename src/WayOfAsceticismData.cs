@@ -487,7 +487,11 @@ public static class WayOfAsceticismData
 
 	public static void SetSelectedStageReferenceID(E_WayOfAsceticismType type_, int difficulty_, int stage_id_)
 	{
-		TableDataStageResultDayDungeon stageData = GetSelectedTableData(type_, stage_id_);
+		TableDataStageResultDayDungeon stageData = null;
+		if (dic_stage_result.ContainsKey(type_) && dic_stage_result[type_].ContainsKey(difficulty_) && dic_stage_result[type_][difficulty_].ContainsKey(stage_id_))
+		{
+			stageData = dic_stage_result[type_][difficulty_][stage_id_];
+		}
 		// Falls back to the raw stage id when the table has no row, so the stored value may be a
 		// stage id, not a reference id.
 		selected_stage_reference_id[type_][difficulty_] = stageData != null ? stageData.reference_id : stage_id_;
