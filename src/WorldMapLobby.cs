@@ -4385,7 +4385,7 @@ public class WorldMapLobby : MonoBehaviour
 
     void RegionWarp(Receive_RegionWarp _warp)
     {
-        StartCoroutine("_RegionWarp", _warp);
+        StartCoroutine(_RegionWarp(_warp));
     }
 
     /// <summary>
@@ -4443,7 +4443,7 @@ public class WorldMapLobby : MonoBehaviour
 
     void RegionWarp(Receive_PortalWarp _warp)
     {
-        StartCoroutine("_RegionWarp", _warp);
+        StartCoroutine(_RegionWarp(_warp));
     }
 
     /// <summary>
