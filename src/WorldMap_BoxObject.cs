@@ -52,11 +52,11 @@ public class WorldMap_BoxObject : WorldMap_Gadget
                 return;
             }
 
-            localPlayer = WorldMap_FieldManager.instance.CheckLocalPlayer(pcCtrl.objectID);
-            if (!localPlayer)
+            if (!WorldMap_FieldManager.instance.CheckLocalPlayer(pcCtrl.objectID))
             {
                 return;
             }
+            localPlayer = true;
 
             pcCtrl.gadgetController = ctrl;
             WorldMap_FieldManager.instance.GadgetTriggerOn(ctrl.objectID, pcCtrl.objectID);
@@ -82,7 +82,7 @@ public class WorldMap_BoxObject : WorldMap_Gadget
                 return;
             }
 
-            if (!localPlayer)
+            if (!localPlayer || !WorldMap_FieldManager.instance.CheckLocalPlayer(pcCtrl.objectID))
             {
                 return;
             }
