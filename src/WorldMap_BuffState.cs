@@ -246,7 +246,7 @@ public class WorldMap_BuffState : MonoBehaviour
         }
 
         var buffData = TableManager.instance.tableDataWorldBuff.GetData(_buff.buffID);
-        if (buffData == null && _buff.buffID.Equals((ushort)10021))
+        if (buffData == null)
         {
             return;
         }
