@@ -70,6 +70,7 @@ public class WorldMap_ExplosionArrow : ArcherProjectile
 		moveSpeed = 10f;
 
 		skill_grade = _skill_grade;
+		hit = false;
 		targetObjectID = 0u;
 		target_transform = null;
 
