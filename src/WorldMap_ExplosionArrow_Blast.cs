@@ -18,6 +18,7 @@ public class WorldMap_ExplosionArrow_Blast : ArcherProjectile
 
 	protected override void Update()
 	{
+		base.Update();
 		if (target_transform != null)
 		{
 			base.transform.position = target_transform.position;
