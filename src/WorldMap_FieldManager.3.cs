@@ -30,7 +30,7 @@ public partial class WorldMap_FieldManager : MonoBehaviour {
 
 	public void GoToDungeonMap(int dungeonID) {
 		if(WorldMap_PacketManager.instance == null) return;
-		Request_ReserveField tempData = new Request_ReserveField(WorldMap_CM_Protocol.LOBBY_CM_MAP_PORTALWARP, 2);
+		Request_ReserveField tempData = new Request_ReserveField(WorldMap_CM_Protocol.LOBBY_CM_MAP_PORTALWARP, dungeonID);
 		WorldMap_PacketManager.instance.SendPacket(tempData);
 	}
 
