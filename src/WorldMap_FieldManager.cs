@@ -198,9 +198,10 @@ public partial class WorldMap_FieldManager : MonoBehaviour
 
     public void ResetInstance()
     {
-        if (instance != null)
+        if (instance != null && instance != this)
         {
             Destroy(this.gameObject);
+            return;
         }
 
         DontDestroyOnLoad(this.gameObject);
