@@ -79,7 +79,8 @@ public class WorldMap_Gadget : MonoBehaviour {
         {
             checkPC.gadgetController = null;
             lsTriggerEnter.Remove( checkPC );
-            RemoveInteractionButton();
+            if ( lsTriggerEnter.Count == 0 )
+                RemoveInteractionButton();
         }
 
         if ( checkPC != null && !lsTriggerExit.Contains( checkPC ) )
