@@ -25,6 +25,17 @@ public class WorldMap_GagetManager : MonoBehaviour
 	/// controllers built from the same prefab.
 	/// </summary>
 	private Dictionary<uint, Queue<WorldMap_Gaget_Controller>> dic_pools = new Dictionary<uint, Queue<WorldMap_Gaget_Controller>>();
+	/// <summary>
+	/// How many times each controller has been released to the pool.
+	/// </summary>
+	private Dictionary<WorldMap_Gaget_Controller, int> dic_ReleaseCount = new Dictionary<WorldMap_Gaget_Controller, int>();
+
+	private int GetReleaseCount(WorldMap_Gaget_Controller _gadgetCon)
+	{
+		int count;
+		dic_ReleaseCount.TryGetValue(_gadgetCon, out count);
+		return count;
+	}
 
 	public bool isReady{ get; private set;}
 
@@ -151,7 +162,7 @@ public class WorldMap_GagetManager : MonoBehaviour
 		case (int)MMO.eSECTOR_OBJECT_STATE.DESTROYED:
 			if (_guardianObj != null) {
 				// Reverting to idle waits 5 seconds (see Deactivate). If the object is released in
-				// the meantime, the coroutine still touches it.
+				// the meantime, the coroutine leaves it alone.
 				StartCoroutine(Deactivate (_gadgetCon, _guardianObj));
 			}
 			
@@ -195,7 +206,12 @@ public class WorldMap_GagetManager : MonoBehaviour
 	/// </summary>
 	IEnumerator Deactivate(WorldMap_Gaget_Controller _gadgetCon, WorldMap_ActivateGuardianObject _guardianObj)
 	{
+		int releaseCount = GetReleaseCount(_gadgetCon);
+
 		yield return new WaitForSeconds(5f);
+
+		if (GetReleaseCount(_gadgetCon) != releaseCount)
+			yield break;
 
 		_gadgetCon.stateMgr.ChangeState( e_StateWorldGadget.IDLE );
 
@@ -307,6 +323,7 @@ public class WorldMap_GagetManager : MonoBehaviour
 		// FetchGagetController hands back pooled objects as they are, and ActivateGagetObject then
 		// resets them.
 		gagetCon.Release();
+		dic_ReleaseCount[gagetCon] = GetReleaseCount(gagetCon) + 1;
 		
 		dic_pools[ gagetCon.gimmickID ].Enqueue( gagetCon );
 	
