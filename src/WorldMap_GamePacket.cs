@@ -183,10 +183,8 @@ public class WorldMap_GamePacket_Join : WorldMap_GamePacket
 	// 인코딩은 보내는 경우 필요하다.
 	public override byte[] PacketEncoder()
 	{
-		// This length uses string character counts rather than the fixed 8-byte fields. The copies
-		// below need 8 + 8 + 8 + 4 = 28 bytes, so shorter names make the buffer too small and
-		// BlockCopy throws.
-		int packetLengthTemp        = USER_TOKEN_ID + userID.Length + nickName.Length + 4;
+		// This length uses the fixed 8-byte fields: 8 + 8 + 8 + 4 = 28 bytes.
+		int packetLengthTemp        = USER_TOKEN_ID + USERID_SIZE + USERNICKNAME_SIZE + 4;
 		byte[] lengthByteArr		= MMO.Packet_Encoder.GetBytes(packetLengthTemp);
 		// Signal value 1 is written; the packet field is not encoded.
 		byte[] pacetSignalArr		= MMO.Packet_Encoder.GetBytes( 1 );
@@ -198,10 +196,9 @@ public class WorldMap_GamePacket_Join : WorldMap_GamePacket
 
         Buffer.BlockCopy(lengthByteArr,  0, buffer, 0, lengthByteArr.Length);
         Buffer.BlockCopy(pacetSignalArr, 0, buffer, lengthByteArr.Length, pacetSignalArr.Length);
-        // Exactly USERID_SIZE bytes are copied, so the encoded userID and nickName must each be at
-        // least 8 bytes long.
-        Buffer.BlockCopy(userIDArr, 	 0, buffer, lengthByteArr.Length + pacetSignalArr.Length, USERID_SIZE);
-        Buffer.BlockCopy(nickNameArr, 	 0, buffer, lengthByteArr.Length + pacetSignalArr.Length + USERID_SIZE, USERNICKNAME_SIZE);
+        // At most USERID_SIZE / USERNICKNAME_SIZE bytes are copied; shorter values are zero-padded.
+        Buffer.BlockCopy(userIDArr, 	 0, buffer, lengthByteArr.Length + pacetSignalArr.Length, Math.Min(userIDArr.Length, USERID_SIZE));
+        Buffer.BlockCopy(nickNameArr, 	 0, buffer, lengthByteArr.Length + pacetSignalArr.Length + USERID_SIZE, Math.Min(nickNameArr.Length, USERNICKNAME_SIZE));
         Buffer.BlockCopy(characterIDArr, 0, buffer, lengthByteArr.Length + pacetSignalArr.Length + USERID_SIZE + USERNICKNAME_SIZE, characterIDArr.Length);
 		
 		return buffer;
