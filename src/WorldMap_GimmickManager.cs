@@ -267,8 +267,8 @@ public class WorldMap_GimmickManager : UnityEngine.MonoBehaviour
             return;
         }
 
-        // If no packet matches the owner, index 0 stays, so the oldest packet is taken.
-        int findIndex = 0;
+        // If no packet matches the owner, the object waits in its owner's queue.
+        int findIndex = -1;
         for (int i = 0; i < lst_gimmickPacket.Count; i++)
         {
             if (lst_gimmickPacket[i].ownerId == _ownerID)
@@ -276,6 +276,17 @@ public class WorldMap_GimmickManager : UnityEngine.MonoBehaviour
                 findIndex = i;
                 break;
             }
+        }
+
+        if (findIndex < 0)
+        {
+            if (dic_tempCatapult.ContainsKey(_ownerID) == false)
+            {
+                dic_tempCatapult.Add(_ownerID, new Queue<Bow_SkillTurretObj>());
+            }
+
+            dic_tempCatapult[_ownerID].Enqueue(_catapult);
+            return;
         }
 
         CSPACKET_OBJINFO_GIMMICK temp = lst_gimmickPacket[findIndex];
