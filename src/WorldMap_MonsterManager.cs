@@ -231,7 +231,7 @@ public class WorldMap_MonsterManager : MonoBehaviour
 						TableDataWorldMonster bossMonster = TableManager.instance.tableDataWorldMonster.GetData( mapRp.monsterID );
 						if( bossMonster != null )
 						{
-							FirstLoadEffect_RaidBoss( tableData.bossID );
+							FirstLoadEffect_RaidBoss( mapRp.monsterID );
 						}
 					}
 
@@ -432,8 +432,10 @@ public class WorldMap_MonsterManager : MonoBehaviour
                 if (prefab != null)
                     prefabList.Add( tempmonster.reference_id, prefab );
 			}
-			// This expects the prefab to be in prefabList. If the first load for a reference_id
-			// returned null, no entry was added for it.
+			// If the first load for a reference_id returned null, no entry was added for it and
+			// the monster is skipped.
+			if( !prefabList.ContainsKey( tempmonster.reference_id ) )
+				continue;
 			CreateMonster( tempmonster, prefabList [tempmonster.reference_id] );
 		}
 	}
@@ -483,6 +485,8 @@ public class WorldMap_MonsterManager : MonoBehaviour
 					prefabList.Add( tempmonster.reference_id, prefab );
 			}
 
+			if( !prefabList.ContainsKey( tempmonster.reference_id ) )
+				continue;
 			CreateMonster( tempmonster, prefabList [tempmonster.reference_id] );
 		}
 	}
@@ -1567,9 +1571,11 @@ Debug.LogWarning( "Release All Monster" );
 			{
 				if( dic_ActivateMonsters [targetObjectID].unitData.unitType == UnitDataType.BOSS )
                 {
-					// A boss hit with a knock action ends processing of the whole list. Targets
-					// after it in the list receive nothing from this packet.
-					break;
+					// A boss hit with a knock action takes a plain hit without the knock.
+					dic_ActivateMonsters [targetObjectID].Hit( playerTransform, _hitInfos.attackerID,
+															_hitInfos.lst_Hit[i].damageType, _hitInfos.lst_Hit[i].damage,
+															_hitInfos.lst_Hit[i].hp, _maxHit,
+															_hitInfos.lst_Hit[i].lstElementDamage, i.Equals(0) );
                 }
                 else
                 {
