@@ -604,7 +604,7 @@ public class WorldMap_Monster_Controller : UnitController
                             return;
                         }
 
-                        if (unitData.dic_skillPrefab.Count > 0)
+                        if (unitData.dic_skillPrefab.ContainsKey(id))
                         {
                             SkillObject skillObject = unitData.dic_skillPrefab[id].GetComponent<SkillObject>();
                             if (skillObject != null)
@@ -1048,8 +1048,9 @@ public class WorldMap_Monster_Controller : UnitController
 
     public void KnockDownHit(Transform attacker, uint attackerID, vector2 newPos, int _damageType, int _damage, uint hp, int _maxHitCount, int _actionType, List<int> _elementDamage)
     {
-        // Bosses are never knocked around. Their knockdown hits go through the normal Hit path.
-        if (unitData.unitType == UnitDataType.BOSS)
+        // Bosses are never knocked around, and action types other than 1 to 4 have no knock
+        // state. These hits go through the normal Hit path.
+        if (unitData.unitType == UnitDataType.BOSS || _actionType < 1 || _actionType > 4)
         {
             this.Hit(attacker, attackerID, _damageType, _damage, hp, _maxHitCount, _elementDamage, true);
             return;
@@ -2124,14 +2125,15 @@ public class WorldMap_Monster_Controller : UnitController
             instant.transform.localScale = Vector3.one * Random.Range(0.5f, 2.0f);
             instant.name = table.reference_id.ToString();
             instant.SetActive(true);
+            instant.transform.position = position[0];
         }
-        instant.transform.position = position[0];
 
         //Create Other Ground Effect
         for (int i = 1; i < effectNumber; i++)
         {
             GameObject go = EffectManager.instance.Fetch(splitPath[splitPath.Length - 1], position[i], Quaternion.Euler(infoEffect.rotation));
-            go.transform.localScale = Vector3.one * Random.Range(0.5f, 2.0f);
+            if (go != null)
+                go.transform.localScale = Vector3.one * Random.Range(0.5f, 2.0f);
         }
     }
 
