@@ -555,6 +555,7 @@ public class WorldMap_Monster_State : MonoBehaviour
 
 		// With hp already at 0 and SkillToDie() true, the skill plays through and Update_Skill
 		// then moves to DIE while the body swells and tints.
+		skillToDie = false;
 		if (controller.SkillToDie() == true && unitData.hp <= 0)
 		{
 			skillToDie = true;
@@ -725,6 +726,7 @@ public class WorldMap_Monster_State : MonoBehaviour
 	private void ActiveState_ExpansionSkill(WorldMap_MonsterState _state)
 	{
 		int expansionSkillType = 0;
+		delayMove = false;
 
 		if (_state != null)
 		{
@@ -942,7 +944,7 @@ public class WorldMap_Monster_State : MonoBehaviour
 		}
 		else if (preState == E_MonsterState.BATTLE_ATTACK || 
 						preState == E_MonsterState.BATTLE_SHORT_SKILL || preState == E_MonsterState.BATTLE_LONG_SKILL || 
-						curState == E_MonsterState.EXPANSION_SKILL_1 || curState == E_MonsterState.EXPANSION_SKILL_2 || curState == E_MonsterState.EXPANSION_SKILL_3)
+						preState == E_MonsterState.EXPANSION_SKILL_1 || preState == E_MonsterState.EXPANSION_SKILL_2 || preState == E_MonsterState.EXPANSION_SKILL_3)
 		{
 			if (aniInfo.normalizedTime >= 1.0f)
 			{
