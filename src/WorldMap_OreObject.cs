@@ -35,11 +35,11 @@ public class WorldMap_OreObject : WorldMap_Gadget
 					return;
 				else
 				{
-					localPlayer = WorldMap_FieldManager.instance.CheckLocalPlayer(conPC.objectID);
-					if(localPlayer == false)
+					if(WorldMap_FieldManager.instance.CheckLocalPlayer(conPC.objectID) == false)
 						return;
 					else
 					{
+						localPlayer = true;
 						conPC.gadgetController = gadgetCon;
 						WorldMap_FieldManager.instance.GadgetTriggerOn(this.objectID, conPC.objectID);
 						CreateInteractionButton();
@@ -58,9 +58,8 @@ public class WorldMap_OreObject : WorldMap_Gadget
 				return;
 			else
 			{
-				// Relies on the flag from entry and not on who is leaving, so any tagged player
-				// exiting ends the local claim.
-				if(localPlayer == false)
+				// Only the local player leaving ends the local claim.
+				if(localPlayer == false || WorldMap_FieldManager.instance.CheckLocalPlayer(conPC.objectID) == false)
 					return;
 				localPlayer = false;
 				conPC.gadgetController = null;
