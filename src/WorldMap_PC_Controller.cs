@@ -3005,6 +3005,7 @@ public class WorldMap_PC_Controller : PlayerUnitController2
 			}
 		}
 		// 아이템 ID 구하기.
+		if(dic_quickSlotItem.ContainsKey(0) == false) return;
 		itemID = (int)dic_quickSlotItem[0];
 
 		// 보유중인 아이템의 정보가 없다면.
@@ -3132,6 +3133,7 @@ public class WorldMap_PC_Controller : PlayerUnitController2
 			}
 		}
 		// 보유중인 아이템의 정보가 없다면.
+		if(dic_quickSlotItem.ContainsKey(1) == false) return;
 		CommonClass.ItemInfo consumItem_ = GameItem.instance.GetInventoryItem(dic_quickSlotItem[1]);
 		if(consumItem_ == null) 
 		{
@@ -3577,6 +3579,12 @@ public class WorldMap_PC_Controller : PlayerUnitController2
 			LogMgr.LogWarning(LogEnum.Default, "[WorldMap_PC_Controller : InPortal] Not Found Target Area Data Info");
 		}
 
+		if(curArea == null || targetArea == null)
+		{
+			SetIsWarp(false, -1);
+			yield break;
+		}
+
 		SetWarpEffectState(true);
 
 		ResetCharge();
@@ -3590,7 +3598,7 @@ public class WorldMap_PC_Controller : PlayerUnitController2
 			WorldMap_Area.SaveWorldMapSceneNumber(sceneInfo.reference_id);
 		}
 
-		// curArea and targetArea are only logged when missing, so both must resolve here.
+		// curArea and targetArea are checked above, so both resolve here.
 		if(curArea.sceneNumber != targetArea.sceneNumber)
 		{
 			CommonMethod.CreateEventOpenTooltip(CommonMethod.GetLocalText("IDS_Scene_Move"));
@@ -4297,7 +4305,7 @@ public class WorldMap_PC_Controller : PlayerUnitController2
 
 			int nextSection = unitData.currentSkillSection + 1;
 			// 다음 섹션이 있음.
-			if(hitData.Length <= 5 && hitData[nextSection] > 0)
+			if(nextSection < hitData.Length && hitData[nextSection] > 0)
 			{
 				// 스킬 투사체.. 이것만 그런식으로 한다.
 				pcState.SendSkillStrikePacket(package.skillID);
