@@ -958,9 +958,9 @@ public class WorldMap_PC_LobbyController : PC_LobbyController
 			{
 				if (prePos != gameObject.transform.position)
 				{
-					// Takes x and z from the look rotation's quaternion components, not from a
-					// direction vector, and sends them as the heading.
-					Quaternion pre_dest = UnityEngine.Quaternion.LookRotation(gameObject.transform.position - prePos, Vector3.up);
+					// Takes x and z from the normalized direction of travel since the last sent
+					// position, and sends them as the heading.
+					Vector3 pre_dest = (gameObject.transform.position - prePos).normalized;
 					moveDir.x = pre_dest.x;
 					moveDir.y = pre_dest.z;
 				}
@@ -1505,6 +1505,8 @@ public class WorldMap_PC_LobbyController : PC_LobbyController
 		uint slotIdx = 0;
 		uint item_id = 0;
 
+		NetworkData.UserInfo.instance.ClearEquipPotion();
+
 		for (int i = 0; i < _slotInfo.count; i++)
 		{
 			slotIdx = _slotInfo.slotID[i];
@@ -1528,19 +1530,17 @@ public class WorldMap_PC_LobbyController : PC_LobbyController
 			{
 				UI_Buttons.instance.ClearQuickSlot((E_BUTTONS)(E_BUTTONS.ITEM_QUICK_SLOT1 + (int)slotIdx));
 			}
-		}
 
-		// After clearing every equipped potion, only the last slot in the packet is re-equipped
-		// from the loop's final values. With a count of 0, slot 0 is unequipped.
-		NetworkData.UserInfo.instance.ClearEquipPotion();
-
-		if (item_id.Equals(0))
-		{
-			NetworkData.UserInfo.instance.UnEquipPotion((short)slotIdx);
-		}
-		else
-		{
-			NetworkData.UserInfo.instance.EquipPotion((short)slotIdx, (int)item_id);
+			// Every equipped potion is cleared before the loop, and each slot in the packet is
+			// equipped or unequipped from its own values.
+			if (item_id.Equals(0))
+			{
+				NetworkData.UserInfo.instance.UnEquipPotion((short)slotIdx);
+			}
+			else
+			{
+				NetworkData.UserInfo.instance.EquipPotion((short)slotIdx, (int)item_id);
+			}
 		}
 
 		if (null != UI_CharManagement.instance
