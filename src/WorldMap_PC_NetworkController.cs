@@ -202,7 +202,7 @@ public class WorldMap_PC_NetworkController : WorldMap_PC_Controller
 
         // Guild members are matched by name against the local player. If there is no local player,
         // the compared name is empty.
-        if (localPlayerGuildName == heroInfo.guild_name)
+        if (string.IsNullOrEmpty(localPlayerGuildName) == false && localPlayerGuildName == heroInfo.guild_name)
         {
             SetGroup(E_Player_Group.GUILD);
         }
