@@ -163,6 +163,10 @@ public class WorldMap_PlayerManager : MonoBehaviour
             var npcTempEnum = dic_npcs.GetEnumerator();
             while (npcTempEnum.MoveNext())
             {
+                if (null == npcTempEnum.Current.Value)
+                {
+                    continue;
+                }
                 float dis = Vector3.Distance(localCtrl.transform.position, npcTempEnum.Current.Value.transform.position);
                 // NPCs are shown only inside maxEyesight of the local player.
                 if (dis < GameOption.instance.maxEyesight)
@@ -2483,15 +2487,18 @@ public class WorldMap_PlayerManager : MonoBehaviour
         data.guild_icon_id = _guild_mark;
         dic_userData[_objectID] = data;
 
-        // This expects the player to be spawned. The indexer throws otherwise.
-        UI_WorldMapNickName nickNameScript = dic_Player[_objectID].nickCom;         // 닉네임에 길드 정보 세팅
+        // The name tag is updated only when the player is spawned.
+        UI_WorldMapNickName nickNameScript = dic_Player.ContainsKey(_objectID) ? dic_Player[_objectID].nickCom : null;         // 닉네임에 길드 정보 세팅
         if (null != nickNameScript)
         {
             nickNameScript.SetGuildInfo(_guild_name, _guild_mark);
         }
 
-        // This sets the local controller's guild name whichever player's data changed.
-        WorldMap_FieldManager.instance.GetLocalPlayerController().guildName = _guild_name;
+        // This sets the local controller's guild name when the local player's data changed.
+        if (CheckLocalPlayer(_objectID))
+        {
+            WorldMap_FieldManager.instance.GetLocalPlayerController().guildName = _guild_name;
+        }
     }
 
     public void UpdateUserData_NickName(uint objectID, string name)
