@@ -927,7 +927,7 @@ public class WorldMap_UnitData : UnitData
     }
 
     /// <summary>
-    /// For each old skill that is not in the new set, releases its prefab. Otherwise it loads the
+    /// For each old skill that is not in the new set, releases its prefab. Then it loads the
     /// new skill at the same index if that prefab is missing. _change must be at least as long as
     /// sorces.
     /// </summary>
@@ -951,7 +951,7 @@ public class WorldMap_UnitData : UnitData
                 m_skillmanager.ReleaseSkillPrefab(sorces[i], dic_skillPrefab[sorces[i]]);
                 dic_skillPrefab.Remove(sorces[i]);
             }
-            else if (!dic_skillPrefab.ContainsKey(_change[i]))
+            if (!dic_skillPrefab.ContainsKey(_change[i]))
             {
                 skillPrefab = m_skillmanager.LoadSkillPrefabs_Character(_change[i], true);
                 dic_skillPrefab.Add(_change[i], skillPrefab);
