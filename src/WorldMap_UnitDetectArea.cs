@@ -33,7 +33,7 @@ public class WorldMap_UnitDetectArea : WorldMap_UnitweaponArea
         #endregion
 
         // The collider may belong to a child of the target, so the parent object is tried first.
-        if ( lst_target.Contains( col.transform.parent.gameObject ) )
+        if ( col.transform.parent != null && lst_target.Contains( col.transform.parent.gameObject ) )
         {
             lst_target.Remove( col.transform.parent.gameObject );
         }
@@ -64,9 +64,6 @@ public class WorldMap_UnitDetectArea : WorldMap_UnitweaponArea
                     continue;
 
                 if ( !WorldMap_FieldManager.instance.TargetObjectDie( lst_target[ i ].transform ) )
-                    continue;
-
-                if ( !WorldMap_FieldManager.instance.TargetObjectAlliance( lst_target[ i ].transform ) )
                     continue;
 
                 lst_destroy.Add( lst_target[ i ] );
