@@ -84,9 +84,9 @@ public class WorldMap_UnitweaponArea : UnitWeaponArea
     protected override void OnTriggerExit(Collider col)
     {
         // Enemies are stored by their parent object and players by the collider's own object, so
-        // both forms are checked on exit. The parent check runs first and needs the collider to
-        // have a parent.
-        if (lst_target.Contains(col.transform.parent.gameObject))
+        // both forms are checked on exit. The parent check runs first and is skipped when the
+        // collider has no parent.
+        if (col.transform.parent != null && lst_target.Contains(col.transform.parent.gameObject))
         {
             lst_target.Remove(col.transform.parent.gameObject);
         }
