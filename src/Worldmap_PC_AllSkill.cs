@@ -1092,7 +1092,7 @@ public class Worldmap_PC_AllSkill : MonoBehaviour
                         int nextSectionNum = unitData.currentSkillSection + 1;
 
                         // if there is a skill in this attack next section
-                        if (hitCount.Length < 5 && hitCount[nextSectionNum] > 0 && nextSectionNum < 5)
+                        if (nextSectionNum < hitCount.Length && hitCount[nextSectionNum] > 0 && nextSectionNum < 5)
                         {
                             controller.pcState.SendSkillStrikePacket(skillID);
 
@@ -1173,7 +1173,7 @@ public class Worldmap_PC_AllSkill : MonoBehaviour
                         int nextSectionNum = unitData.currentSkillSection + 1;
 
                         // if there is a skill in this attack next section
-                        if (hitCount.Length < 5 && hitCount[nextSectionNum] > 0 && nextSectionNum < 5)
+                        if (nextSectionNum < hitCount.Length && hitCount[nextSectionNum] > 0 && nextSectionNum < 5)
                         {
                             unitData.maxHitCount = hitCount[nextSectionNum];
                             unitData.currentSkillSection = nextSectionNum;
@@ -1347,7 +1347,7 @@ public class Worldmap_PC_AllSkill : MonoBehaviour
         int next = unitData.currentSkillSection + 1;
 
         // if there is a skill in this attack next section
-        if (hitCount.Length <= 5 && hitCount[next] > 0)
+        if (next < hitCount.Length && hitCount[next] > 0)
         {
             controller.pcState.SendSkillStrikePacket(skillID);
 
