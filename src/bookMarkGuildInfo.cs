@@ -174,7 +174,7 @@ public class RES_GUILD_INFO : RES_BASE
 
 			// The sub-leader search stops once every name in SubLeaders has been matched, so the
 			// rest need no inner loop.
-			if (subLeaderCnt != SubLeaders.Count)           //  서브리더 수와 체크일치가 안되었으면 검색한다.
+			if (SubLeaders != null && subLeaderCnt != SubLeaders.Count)           //  서브리더 수와 체크일치가 안되었으면 검색한다.
 			{
 				for (int j = 0; j < SubLeaders.Count; j++)
 				{
