@@ -207,10 +207,10 @@ public class scStageUIMgr : MonoBehaviour {
                 scrolls[_index].ScrollItemClicked(NextStageID % 1000, NextStageID / 100);
 
 
-            // Icons are filled for the current UI difficulty, while the stage chosen below uses
-            // the next stage's own difficulty from the table.
+            // Icons are filled for the next stage's own difficulty from the table, the same one
+            // used to choose the stage below.
             List<ThemeStageInfo> InfosinTheme = GetThemeStageList(_curType, 
-                stageinfo.themeIndex, GetStageDifficult());
+                stageinfo.themeIndex, stageinfo.stage_difficult);
 
             // Icons beyond the theme's stage count keep their previous contents.
             for (int i = 0; i < StageIcons.Length; i++)
@@ -739,8 +739,11 @@ public class scStageUIMgr : MonoBehaviour {
         {
             stageInfo = TableManager.instance.stageEventBaseData.GetStageEventData(SingleDungeonData.instance.Stage[i].ID);
 
-            // Stages whose type, difficulty or theme was never built in CreateThemeStageInfo are
-            // skipped rather than indexed.
+            // Stages with no table row, or whose type, difficulty or theme was never built in
+            // CreateThemeStageInfo, are skipped rather than indexed.
+            if (stageInfo == null)
+                continue;
+
             if (dic_ThemeInfo.ContainsKey(stageInfo.stageType) == false)
                 continue;
 
@@ -1100,8 +1103,8 @@ public class scStageUIMgr : MonoBehaviour {
                 if (dic_ThemeInfo[info.stageType][info.stage_difficult].ContainsKey(info.themeIndex) == true)
                 {
 
-                    // Unlike GetStageInfo this reads position stageIndex, not stageIndex - 1, so
-                    // the last stage of a theme reads one past the end of its list.
+                    // Unlike GetStageInfo this reads position stageIndex, not stageIndex - 1: a
+                    // theme row has stageIndex 0 and is the only entry of its theme-type list.
                     temp = dic_ThemeInfo[info.stageType][info.stage_difficult][info.themeIndex][info.stageIndex];
                 }
             }
