@@ -48,7 +48,7 @@ public class UI_GuildStrengthPanelGeneralManagement : MonoBehaviour
     /// </summary>
     private void RepositionScrollView()
     {
-        bool is_active = this.gameObject.activeInHierarchy;
+        bool is_active = this.gameObject.activeSelf;
         if(is_active == false)
         {
             this.gameObject.SetActive(true);
