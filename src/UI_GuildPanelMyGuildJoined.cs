@@ -106,7 +106,7 @@ public class UI_GuildPanelMyGuildJoined : MonoBehaviour
 	{
 		// State is saved first so the panel can be forced on for the reset and then put back as it
 		// was.
-		bool is_prefab_opened = gameObject.activeInHierarchy;
+		bool is_prefab_opened = gameObject.activeSelf;
 		bool is_view_opened   = scroll_view.gameObject.activeSelf;
 
 		gameObject.SetActive(true);
@@ -128,7 +128,7 @@ public class UI_GuildPanelMyGuildJoined : MonoBehaviour
 	{
 		// Same save, force on, restore pattern as UpdateScrollView, here around
 		// table.Reposition().
-		bool is_prefab_opened = gameObject.activeInHierarchy;
+		bool is_prefab_opened = gameObject.activeSelf;
 		bool is_view_opened   = table.gameObject.activeSelf;
 
 		gameObject.SetActive(true);
