@@ -81,7 +81,10 @@ public class UI_MissionStoreType1ScrollViewItem : UI_ScrollItem
     #region [NGUI 이벤트 콜백 함수]
     public void OnClickItem()
     {
-        // Uses the last info set; a null info from an empty slot would throw.
+        if (info == null)
+        {
+            return;
+        }
         UI_Common.instance.OpenPopupSimpleItemInfoUI(info.rewardId1, transform);
     }
     #endregion [NGUI 이벤트 콜백 함수]
