@@ -101,6 +101,10 @@ public class UI_MissionStoreType5ScrollViewItem : UI_ScrollItem
 
     public void OnClickItem()
     {
+        if (info == null)
+        {
+            return;
+        }
         UI_Common.instance.OpenPopupSimpleItemInfoUI(info.rewardId1, transform);
     }
 }
