@@ -96,6 +96,10 @@ public class UI_MissionStoreType6ScrollViewItem : UI_ScrollItem
 
     public void OnClickItem()
     {
+        if (info == null)
+        {
+            return;
+        }
         UI_Common.instance.OpenPopupSimpleItemInfoUI(info.rewardId1, transform);
     }
 }
