@@ -98,7 +98,8 @@ public class UI_MissionStoreType7ScrollViewItem : UI_ScrollItem
 
 	public void OnClickItem()
 	{
-		// info is null if SetScrollItem got a non-entity, and that would fail here.
+		if (info == null)
+			return;
 		UI_Common.instance.OpenPopupSimpleItemInfoUI(info.rewardId1, transform);		
 	}
 }
