@@ -71,10 +71,10 @@ public class MaterialItemMakeItemListData : MonoBehaviour {
                 (int a, int b) =>
                 {
                     // 만들 수 있는 아이템 데이터 가져온다
-                    TableDataNormal_MakeItem<int> makeItemDataA = TableManager.instance.tableDataNormalMakeItem.GetData(TableDefine.MAKEITEM.NONE, a);
+                    TableDataNormal_MakeItem<int> makeItemDataA = TableManager.instance.tableDataNormalMakeItem.GetDataTwoKey(a);
                     // Both lookups assume every index in the lists has a table row; a missing row
                     // makes the comparison fail.
-                    TableDataNormal_MakeItem<int> makeItemDataB = TableManager.instance.tableDataNormalMakeItem.GetData(TableDefine.MAKEITEM.NONE, b);
+                    TableDataNormal_MakeItem<int> makeItemDataB = TableManager.instance.tableDataNormalMakeItem.GetDataTwoKey(b);
 
                     // 1. 필요 수량에 따른 정렬
                     if (makeItemDataA.Material_value[0] < makeItemDataB.Material_value[0])
@@ -127,7 +127,7 @@ public class MaterialItemMakeItemListData : MonoBehaviour {
             for (int i = 0; i < makeItemDic[itemIndex].Count; ++i)
             {
                 int makeItemIndex = makeItemDic[itemIndex][i];
-                TableDataNormal_MakeItem<int> makeItemData = TableManager.instance.tableDataNormalMakeItem.GetData(TableDefine.MAKEITEM.NONE, makeItemIndex);
+                TableDataNormal_MakeItem<int> makeItemData = TableManager.instance.tableDataNormalMakeItem.GetDataTwoKey(makeItemIndex);
 
                 // 다 만들 수 있는 수량이라면
                 bool isCanMake = true;
@@ -190,7 +190,7 @@ public class MaterialItemMakeItemListData : MonoBehaviour {
             for (int i = 0; i < canMakeItemList.Count; ++i)
             {
                 int makeItemIndex = canMakeItemList[i];
-                TableDataNormal_MakeItem<int> makeItemData = TableManager.instance.tableDataNormalMakeItem.GetData(TableDefine.MAKEITEM.NONE, canMakeItemList[i]);
+                TableDataNormal_MakeItem<int> makeItemData = TableManager.instance.tableDataNormalMakeItem.GetDataTwoKey(canMakeItemList[i]);
 
                 for (int materialIndex = 0; materialIndex < 4; ++materialIndex)
                 {
