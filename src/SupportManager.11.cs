@@ -852,7 +852,7 @@ public partial class SupportManager : MonoBehaviour
         {
             for (int i = 0; i < CanMakeItemList.Count; i++)
             {
-                TableDataNormal_MakeItem<int> makeData = TableManager.instance.tableDataNormalMakeItem.GetData(0, CanMakeItemList[i]);
+                TableDataNormal_MakeItem<int> makeData = TableManager.instance.tableDataNormalMakeItem.GetDataTwoKey(CanMakeItemList[i]);
                 if (makeData.Npc_Id == (int)UI_CharacterMake.MakeItemType.NormalWeapon)
                 {
                     return true;
