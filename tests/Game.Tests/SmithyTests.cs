@@ -181,6 +181,11 @@ namespace Game.Tests
                 Assert.Equal(40000001u, sword.Jewels[0]);
                 Assert.Equal(4, bag.Count(40000001));
 
+                // The full socket touched, the bag and the weapon's gem button again: the panel selects no socket, its remove dims.
+                p.Do("click " + Socket, "wait 2", "click " + Inventory + "/Panel_TopMenu/BackGroup/Btn_Back", "wait 3",
+                    "click " + Inventory + "/Panel_Inven/Scroll View/ItemSlot(Clone)", "wait 2", "click " + Popup + "Btn_EquipGem", "wait 3");
+                Assert.True(p.Active(Panel + "/Popup_EquipGem/Frame/Btn_RemoveGem/img_dimmed"));
+
                 p.Do("click " + Socket, "wait 2", "click " + Panel + "/Popup_EquipGem/Frame/Btn_RemoveGem", "wait 3", "click UI_Common/Popup_TitleOneButton/Frame/SpriteFrame/ButtonOK");
                 Assert.True(p.Until(() => p.Active(Socket + "/Group_NoneInfoText")));
                 Assert.Equal(0u, sword.Jewels[0]);
