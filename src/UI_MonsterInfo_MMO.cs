@@ -21,6 +21,7 @@ public class UI_MonsterInfo_MMO : MonoBehaviour {
     Color raidNameColorBottom = new Color(232 / 255f, 179 / 255f, 88 / 255f);
 
     IEnumerator hpOffEvent = null;
+    Coroutine _reduceRoutine;
     float activeTime = 0f;
     float deactiveTime = 0f;
 
@@ -197,7 +198,9 @@ public class UI_MonsterInfo_MMO : MonoBehaviour {
             return;
         }
 
-        StopCoroutine("ReduceHpGage");
+        if (_reduceRoutine != null) {
+            StopCoroutine(_reduceRoutine);
+        }
 
         UISprite spt_hpGration1 = null;
         UISprite spt_hpGration2 = null;
@@ -241,7 +244,7 @@ public class UI_MonsterInfo_MMO : MonoBehaviour {
                 tweenAlpha.enabled = true;
             }
 
-            StartCoroutine(ReduceHpGage(nextHpPer, spt_hpGration1, spt_hpGration2, spt_hpEffect));
+            _reduceRoutine = StartCoroutine(ReduceHpGage(nextHpPer, spt_hpGration1, spt_hpGration2, spt_hpEffect));
         }
     }
 
