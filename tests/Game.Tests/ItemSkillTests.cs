@@ -46,6 +46,9 @@ namespace Game.Tests
 
                 long crystal = GameServer.Items.GoodsOf(hero, GameServer.Items.Crystal);
                 string buy = Screen + "/PopupGroup/Panel_BuyPoint/Group_Popup";
+                // A point picked, the popup closed by Back: opened again, it starts from 0 (two more points buy two).
+                p.Do("click " + Points + "/Btn_AddPoint", "wait 3", "press " + buy + "/Btn_Plus", "release " + buy + "/Btn_Plus", "key Escape", "wait 3");
+                Assert.False(p.Active(buy));
                 p.Do("click " + Points + "/Btn_AddPoint", "wait 3", "press " + buy + "/Btn_Plus", "release " + buy + "/Btn_Plus",
                     "press " + buy + "/Btn_Plus", "release " + buy + "/Btn_Plus", "click " + buy + "/Btn_Buy");
                 Assert.True(p.Until(() => p.Do("show " + Points).Contains("LB_havePoint \"5/7\"")));
