@@ -1199,6 +1199,7 @@ public class UI_CharManagement : MonoBehaviour
 
                 while (item.equip_item.Jewels.Count < (int)_packet.nSocketCount)
                     item.equip_item.Jewels.Add(new VInfoInt(0, 0));
+                item.equip_item.QualityGrade = (int)_packet.nSocketCount;
             }
         }
 
