@@ -854,6 +854,7 @@ public class UI_QuestListAll : MonoBehaviour
 		bool bComplete = false;			// Complete가 하나라도 되어 있으면 true
 		if (lbl_count && listQuestInfo.Count > 0)
 		{
+			lbl_count.enabled = true;
 			foreach (var item in listQuestInfo)
 			{
 				// Progress counts claimed quests, not completed ones. Example: 2 claimed out of 5
