@@ -914,6 +914,7 @@ public class UI_WorldQuest_Info : MonoBehaviour
 		}
 		else
 		{
+			this.lbl_count.text = string.Empty;
 			this.lbl_count.enabled = false;
 		}
 		
