@@ -47,7 +47,7 @@ public class UI_StoreScrollViewItemType3 : UI_ScrollItem
                 break;
         }
 
-        if (storeItem == null)
+        if (storeItem == null && item.m_nGoodsGetType != 4 && item.m_nGoodsGetType != 5)
         {
             return;
         }
