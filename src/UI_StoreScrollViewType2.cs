@@ -50,7 +50,7 @@ public class UI_StoreScrollViewType2 : UI_ScrollView<UI_StoreScrollViewItemType2
 
         base.gameObject.SetActive(true);
 
-        List<StoreData.StoreItem> list_ = null;
+        List<StoreData.StoreItem> list_ = new List<StoreData.StoreItem>();
         if (StoreData.dic_store_item.ContainsKey((int)param_.param) == true)
         {
             list_ = StoreData.dic_store_item[(int)param_.param];
