@@ -35,6 +35,10 @@ namespace Game.Tests
             p.Do("click " + W + "Panel_Storage/Btn_GoldWithdrawal", "wait 2", "click " + Count + "Btn_Max", "wait 2", "click " + Count + "Btn_Confirm");
             Assert.True(p.Until(() => p.Do("show " + W + "Panel_Storage/LB_Gold").Contains("\"0\"")));
             Assert.Equal(gold, me.Goods.GetValueOrDefault(50000001));
+            // Min keeps one gold, not a hundredth of it all.
+            p.Do("click " + W + "Panel_Inven/Btn_GoldDeposit", "wait 2", "click " + Count + "Btn_Min", "wait 2", "click " + Count + "Btn_Confirm");
+            Assert.True(p.Until(() => st.Gold == 1));
+            Assert.Equal(gold - 1, me.Goods.GetValueOrDefault(50000001));
 
             // The sword: kept from the bag's list, given back from the storage's.
             p.Do("click " + W + "Panel_Inven/Scroll View/ItemObjectSlot_Big(Clone)");
