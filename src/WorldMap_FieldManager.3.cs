@@ -601,7 +601,7 @@ public partial class WorldMap_FieldManager : MonoBehaviour {
 
 	void RegionWarp(Receive_RegionWarp _warp)
 	{
-		StartCoroutine("_RegionWarp", _warp);
+		StartCoroutine(_RegionWarp(_warp));
 	}
 	
 	IEnumerator _RegionWarp(Receive_RegionWarp _warp)
@@ -651,7 +651,7 @@ public partial class WorldMap_FieldManager : MonoBehaviour {
 
 	void RegionWarp(Receive_PortalWarp _warp)
 	{
-		StartCoroutine("_RegionWarp", _warp);
+		StartCoroutine(_RegionWarp(_warp));
 	}
 	
 	IEnumerator _RegionWarp(Receive_PortalWarp _warp)
