@@ -462,9 +462,9 @@ public class WorldMap_PC_LobbyController : PC_LobbyController
 			}
 		}
 
-		// This always writes the local player's guild name, even when this instance is a remote
-		// hero.
-		WorldMapLobby.instance.GetLocalPlayerController().guildName = _guild_name;
+		// This writes this hero's own guild name, so a remote hero's update leaves the local
+		// player's name alone.
+		guildName = _guild_name;
 	}
 
 	/// <summary>
