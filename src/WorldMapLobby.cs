@@ -4538,7 +4538,7 @@ public class WorldMapLobby : MonoBehaviour
 			}
 
 			// Added even when the prefab has no NPC_LobbyController, so the value can be null;
-			// ActiveNPC_PosList and GetNPCID_PlayerCloser read it without a check.
+			// GetNPCID_PlayerCloser reads it without a check.
 			dic_npcs.Add(tableDataOther.npcID, npcCtrl);			
 		}
 	}
@@ -4596,7 +4596,7 @@ public class WorldMapLobby : MonoBehaviour
 		while( iter.MoveNext() )
 		{
 			NPC_LobbyController con = iter.Current.Value;
-            if (con.gameObject.activeSelf)
+            if (con != null && con.gameObject.activeSelf)
             {
                 if (!UI_WorldMiniMap.instance.UpdateIconUnit(con.npcID, con.transform.position))
                 {
