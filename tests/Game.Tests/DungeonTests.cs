@@ -489,6 +489,8 @@ namespace Game.Tests
             const string Manager = "UI_WorldMap/UI/RaidDungeonManager(Clone)";
             Assert.True(p.Until(() => p.Active(Manager + "/Dungeon_Info")));
             Assert.Contains("lbl_StageTime \"09:5", p.Do("wait 30", "show " + Manager + "/Dungeon_Info"));
+            // The potion's quick slot, never set, touched in the dungeon: no potion, and nothing thrown.
+            Assert.DoesNotContain("Exception", p.Do("click UI_WorldMap/UI/Common/Bottom_Right/UI_Buttons/Btn_ITEM_QUICK_SLOT1", "wait 5"));
 
             p.Do("stick 0 1 100", "wait 100");
             Assert.Contains("LV3Orc Chief", p.Do("show UI_WorldMap/UI/NickNames"));    // the boss's name plate (the scene's PoolManager)
