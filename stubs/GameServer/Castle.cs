@@ -1,4 +1,4 @@
-// Stand-in for the game server's castle service (job 36): the castle auction of this run (a guild's bid on one castle of BaseInfo_Castle, paid from the guild's gold, ranked by its total), the castle's basic info and its give-up; the occupation war's board at the castle's entry and its points; a castle's hunting ground (the day's hunting score, its best hunters, the score reward by mail).
+// Stand-in for the game server's castle service: the castle auction of this run (a guild's bid on one castle of BaseInfo_Castle, paid from the guild's gold, ranked by its total), the castle's basic info and its give-up; the occupation war's board at the castle's entry and its points; a castle's hunting ground (the day's hunting score, its best hunters, the score reward by mail).
 using System;
 using System.Collections.Generic;
 using System.Linq;

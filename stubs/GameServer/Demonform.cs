@@ -1,4 +1,4 @@
-// Stand-in for the game server's transformation (the demon form, job 17): a hero's gauge fills with the monsters it kills (World_Monster's EXP, up to its class's gauge of BaseInfo_Character) and is told to it; a full gauge lets the hero transform: the demon form's buff for a while, the gauge back to empty. No fight is decided here.
+// Stand-in for the game server's transformation (the demon form): a hero's gauge fills with the monsters it kills (World_Monster's EXP, up to its class's gauge of BaseInfo_Character) and is told to it; a full gauge lets the hero transform: the demon form's buff for a while, the gauge back to empty. No fight is decided here.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Stand-in for the game server's guild service (jobs 41-45): guilds in memory, created, searched, joined, run and strengthened by the requests the guild screens send; war and raid by the plainest rule that shows their result.
+// Stand-in for the game server's guild service: guilds in memory, created, searched, joined, run and strengthened by the requests the guild screens send; war and raid by the plainest rule that shows their result.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -31,7 +31,7 @@ namespace GameServer
         public readonly List<int[]> WarSettings = new List<int[]>();
         public int WarState;
         public int WarCount, WarWins, WarDraws;
-        /// <summary>The war this guild is in (job 44): the members the master sent, the guild it is matched with, its times (Unix seconds).</summary>
+        /// <summary>The war this guild is in: the members the master sent, the guild it is matched with, its times (Unix seconds).</summary>
         public readonly List<Hero> WarMembers = new List<Hero>();
         public GuildRecord Opponent;
         public long WarStart, WarEnd;
@@ -246,7 +246,7 @@ namespace GameServer
                 g.Notice = notice;
                 s.Send(WorldMap_SM_Protocol.SM_GUILD_INFO_MODIFY, w => w.U32((uint)g.Mark).WCounted(g.JoinType).WCounted(g.Introduction).WCounted(g.Notice));
             });
-            // Job 25, the guild's rename: the master's, for one of System_Variable 5016's item (the rename ticket); a name a guild
+            // The guild's rename: the master's, for one of System_Variable 5016's item (the rename ticket); a name a guild
             // (this one too) holds is refused (ERR_GUILD_DB_GUILDNAME_IS_EXIST), an empty one too (ERR_GUILD_WRONG_NAME_LENGTH). Every member online hears the new name.
             router.On(WorldMap_CM_Protocol.CM_GUILD_NAME_CHANGE, (s, r) =>
             {
@@ -287,7 +287,7 @@ namespace GameServer
                 s.Send(WorldMap_SM_Protocol.SM_GUILD_BOOKMARK_DELETE, w => w.U64((ulong)id));
             });
 
-            // Job 42: running the guild.
+            // Running the guild.
             router.On(WorldMap_CM_Protocol.CM_GUILD_MEMBER_APPROVAL_INFO, (s, r) =>
             {
                 GuildRecord g = Of(s.Hero).Guild;
@@ -405,7 +405,7 @@ namespace GameServer
                 s.Send(WorldMap_SM_Protocol.SM_GUILD_DONATION, w => w.U32(type).U64((ulong)qty).U64((ulong)(have - qty))
                     .U64((ulong)me.Contribution).U64((ulong)me.Contribution).U64((ulong)me.Guild.Gold).U64((ulong)me.Guild.Seal));
             });
-            // Job 43: strength. Units by id: [type, exp, level]; a member's injection takes the unit's material (its level's
+            // The guild's strength. Units by id: [type, exp, level]; a member's injection takes the unit's material (its level's
             // LevelUpExp_WarUnit row) from the bag and adds to the unit's exp, up to DailyInjection a kind; a level up takes
             // the next level's row's material from the exp and its cost from the guild's gold; an unlock makes the unit at
             // level 1. A guild holds the first unit of each kind of BaseInfo_WarUnit (tower, soldier, general) at level 1.
@@ -489,7 +489,7 @@ namespace GameServer
                     .U32((uint)id).U32((uint)unit[0]).U32((uint)unit[1]).U32((uint)unit[2]));
             });
 
-            // Job 44, the member's side: sign up for the war or stand down (the member's entry flag), the master's
+            // The guild war, the member's side: sign up for the war or stand down (the member's entry flag), the master's
             // cancel, and the war's state (its start and end a day apart from the sign-up).
             router.On(WorldMap_CM_Protocol.CM_GUILD_WAR_ENTRY, (s, r) => Entry(s, true, WorldMap_SM_Protocol.SM_GUILD_WAR_ENTRY));
             router.On(WorldMap_CM_Protocol.CM_GUILD_WAR_ABSENCE, (s, r) => Entry(s, false, WorldMap_SM_Protocol.SM_GUILD_WAR_ABSENCE));
@@ -511,7 +511,7 @@ namespace GameServer
                 s.Send(WorldMap_SM_Protocol.SM_GUILD_WAR_STATUS, w => w.U32((uint)(g?.WarState ?? 0)).U64((ulong)(war ? g.WarStart : now)).U64((ulong)(war ? g.WarEnd : now + 86400)));
             });
 
-            // Job 44, the master's side: the members sent to the war (the participation panel). The war is matched at once
+            // The guild war, the master's side: the members sent to the war (the participation panel). The war is matched at once
             // with another guild of this run (the first one): both set up their towers (maintenance, GuildWar.MaintenanceSeconds),
             // then are in battle for an hour; with none the guild waits. Each side's defence is BaseInfo_WarUnit's (GuildWar.Prepare).
             router.On(WorldMap_CM_Protocol.CM_GUILD_WAR_PARTICIPATION, (s, r) =>
@@ -604,7 +604,7 @@ namespace GameServer
                 s.Send(WorldMap_SM_Protocol.SM_GUILD_WAR_RESULT, w => History(w, g));
             });
 
-            // Job 45: the guild raid. Guild_Raid's rows name the raids; unlock needs the row's guild level and costs
+            // The guild raid. Guild_Raid's rows name the raids; unlock needs the row's guild level and costs
             // its unlock value of guild gold, open costs its first open value and lasts its first open time
             // (minutes); a reservation answers with this program's world-map address and announces the raid scene's field check-in.
             router.On(WorldMap_CM_Protocol.CM_GUILD_RAID_INFO, (s, r) => RaidInfo(s));

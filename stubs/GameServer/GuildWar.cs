@@ -1,4 +1,4 @@
-// Stand-in for the game server's guild war after the match (job 44: set up towers, attack, results): each guild's
+// Stand-in for the game server's guild war after the match (set up towers, attack, results): each guild's
 // defence from BaseInfo_WarUnit's rows, the war's phases by the clock, the attack's start; the fight is the client's,
 // its result is what the client reports, the rewards are System_Variable's rows.
 using System;

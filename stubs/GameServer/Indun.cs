@@ -1,4 +1,4 @@
-// Stand-in for the game server's party dungeon (indun, job 52): a hero who enters the dungeon's scene through its portal (World.cs) asks the indun's ready and hears its start (MMO_BossRaid's play time) and added conditions; the boss's death (Combat.cs strikes it) ends it in success for the party's heroes in it, its clear rank the row's rank times against the time taken; leave warps to town. No fight is decided here.
+// Stand-in for the game server's party dungeon (indun): a hero who enters the dungeon's scene through its portal (World.cs) asks the indun's ready and hears its start (MMO_BossRaid's play time) and added conditions; the boss's death (Combat.cs strikes it) ends it in success for the party's heroes in it, its clear rank the row's rank times against the time taken; leave warps to town. No fight is decided here.
 using System;
 using System.Collections.Generic;
 using System.Linq;

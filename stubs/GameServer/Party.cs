@@ -1,4 +1,4 @@
-// Stand-in for the game server's party service (job 46): parties in memory, made by matching, invites and the party board, and run by hand-over, kick, leave, summon and the party portal's answer; each member's client hears what passed.
+// Stand-in for the game server's party service: parties in memory, made by matching, invites and the party board, and run by hand-over, kick, leave, summon and the party portal's answer; each member's client hears what passed.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -18,7 +18,7 @@ namespace GameServer
         /// <summary>The party board's post (up to 10 characters), or null.</summary>
         public string BoardTitle;
         public bool Field;
-        /// <summary>The party portal the master took (job 46): a member who accepts goes through it; null when none.</summary>
+        /// <summary>The party portal the master took: a member who accepts goes through it; null when none.</summary>
         public Action<Session> Follow;
     }
 
@@ -296,7 +296,7 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The party portal (job 46): when a party's master takes a portal (portalIndex, World_Portal's INDEX), every member's
+        /// The party portal: when a party's master takes a portal (portalIndex, World_Portal's INDEX), every member's
         /// game is asked (SM_PORTAL_PARTYMOVE_ASK: the master's object id, the portal, no instance, 30 s to answer; the master's
         /// own game marks its slot agreed); a member's accept calls follow for its session.
         /// </summary>

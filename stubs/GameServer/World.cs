@@ -179,7 +179,7 @@ namespace GameServer
             SendPortalWarp(s, portal, WorldMap_SM_Protocol.FIELD_SM_PORTAL_WARP);
         }
 
-        /// <summary>The party portal (job 46, Party.cs): a party master's portal asks the members; one who accepts goes through it too.
+        /// <summary>The party portal (Party.cs): a party master's portal asks the members; one who accepts goes through it too.
         /// A guild or private lobby (Scene_total TYPE of the ARRIVAL_REGION) takes only the master (PortalTrigger_Lobby): no ask.</summary>
         static void PartyPortal(Session s, Dictionary<string, string> portal)
         {
