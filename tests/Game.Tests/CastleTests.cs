@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The castle (job 36): the auction from the single-content hub, the hunting ground from the world map and the occupation war's board, against the stand-in server.</summary>
+    /// <summary>The castle: the auction from the single-content hub, the hunting ground from the world map and the occupation war's board, against the stand-in server.</summary>
     public class CastleTests
     {
         const string Auction = "SupportManager/Castle_Auction/Panel/";
@@ -19,7 +19,7 @@ namespace Game.Tests
             p.Do("click " + GuildTests.Screen + "/MyGuildNoJoined/CreateGuildButton", "wait 5",
                 "type " + GuildTests.Screen + "/CreateGuild/GuildInfo/Input Falcons", "click " + GuildTests.Screen + "/CreateGuild/CreateButton");
             Assert.True(p.Until(() => GuildData.IsGuild() && p.Active(GuildTests.Screen + "/MyGuildJoined")));
-            // The members' donations (job 42, GuildLobbyTests) gave the guild its gold: through the server's state.
+            // The members' donations (GuildLobbyTests) gave the guild its gold: through the server's state.
             GuildRecord falcons;
             lock (Server.Gate)
             {
@@ -61,7 +61,7 @@ namespace Game.Tests
         public void TheHuntingGroundLeadsIntoTheCastleWhereTheWarsBoardRanksTheBiddingGuild()
         {
             using Player p = Player.ToLobby("7362", "Orsolya");
-            // Herons bid on the Castle of Dawn and the auction is over (job 36's bid, GuildLobbyTests' guild): the server's state.
+            // Herons bid on the Castle of Dawn and the auction is over (the auction test's bid, GuildLobbyTests' guild): the server's state.
             CastleBid bid;
             lock (Server.Gate)
             {

@@ -7,7 +7,7 @@ namespace Game.Tests
     /// <summary>
     /// Character select's rules, played against the stand-in server: a one-letter nickname is refused before any
     /// request; the random name is made of Random_Make_NickName's parts; each class's slot shows the level its exp
-    /// reaches (LevelUpEXP_Character). The jobs' runs are CharacterTests.
+    /// reaches (LevelUpEXP_Character). The full runs are CharacterTests.
     /// </summary>
     public class CharacterSelectTests
     {

@@ -3,7 +3,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Character select against the stand-in server (jobs 5-7): the list, create, and entering the
+    /// Character select against the stand-in server: the list, create, and entering the
     /// lobby with the selected class.
     /// </summary>
     public class CharacterTests
@@ -143,7 +143,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 25: another player comes to the town wearing a title (his hero's record), takes it off and wears it again (SM_TITLE_CHANGE): the player's tag of him follows.
+        // Another player comes to the town wearing a title (his hero's record), takes it off and wears it again (SM_TITLE_CHANGE): the player's tag of him follows.
         [Fact]
         public void AnotherPlayersTitleShowsOnHisTag()
         {

@@ -9,7 +9,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Chat (job 40), from the start: a player in the lobby gets the GMs' notice, reads another player's channel line,
+    /// Chat, from the start: a player in the lobby gets the GMs' notice, reads another player's channel line,
     /// picks that player from the chat, views its card and whispers to it, then blocks it. The other player is a second connection to
     /// the stand-in's chat server (its game can't share this process), checked in for its hero in the server's state.
     /// </summary>
@@ -51,7 +51,7 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// Party chat and a shared position (job 40), from the start: the player joins Bram's party by the party panel's auto
+        /// Party chat and a shared position, from the start: the player joins Bram's party by the party panel's auto
         /// match, speaks in the chat's party tab and reads Bram's party line; Bram shares his place with the party (his
         /// world connection's request), and the player's click on that line, confirmed, takes the player there.
         /// </summary>
@@ -99,7 +99,7 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// The server's notices (job 40), from the start: the hero's enchant success is announced in every chat, and the
+        /// The server's notices, from the start: the hero's enchant success is announced in every chat, and the
         /// operator's "@notice" typed in the field's chat comes back to every chat as the GMs' notice.
         /// </summary>
         [Fact]
@@ -120,7 +120,7 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// A guild master's whisper and guild line (job 40), from the start: the player, a member of Ugo's guild (her guild screen
+        /// A guild master's whisper and guild line, from the start: the player, a member of Ugo's guild (her guild screen
         /// shows it, then the menu's exit brings the chat back), reads his guild and grade in the whisper list and his grade on his guild line.
         /// </summary>
         [Fact]

@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Cheats (job 66), from the start against the stand-in server.</summary>
+    /// <summary>Cheats, from the start against the stand-in server.</summary>
     public class CheatTests
     {
         [Fact]

@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The monster collection book (job 62), from the start against the stand-in server.</summary>
+    /// <summary>The monster collection book, from the start against the stand-in server.</summary>
     public class CollectionTests
     {
         [Fact]

@@ -5,7 +5,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The single contents from the lobby (jobs 53-60) against the stand-in server: the hub of the main
+    /// The single contents from the lobby against the stand-in server: the hub of the main
     /// category, the single mode's entry, the contents' scenes. A stage's fight (heroes and monsters: models,
     /// physics, animation) is not rebuilt: a test runs the stage's code from its finish, as the stage's end
     /// calls it (InGameManager.GameFinish), and the result screen's buttons as their events.
@@ -236,7 +236,7 @@ namespace Game.Tests
             Assert.True(p.Until(() => UI_PVE.instance.curUIstate == PVE_READY_STATE.PVE_CHALLENGE_TIER_UP));
         }
 
-        // Each mode from its screen (jobs 54-58): the stage starts through the server (its give-up choice and result hidden), the
+        // Each mode from its screen: the stage starts through the server (its give-up choice and result hidden), the
         // back key pauses it, and the pause's give-up reports the run's
         // finish (nothing cleared) and shows the fail (hero combat: its result), whose exit goes back to the mode's screen;
         // there the back key goes back to the lobby.
@@ -278,7 +278,7 @@ namespace Game.Tests
             Assert.True(p.Until(() => p.Scene == Player.Lobby && WorldMapLobby.instance != null, 15000));
         }
 
-        // The world map's UI (jobs 54-58): the single contents clear it (CreateDontDestroy.Destroy_MMOUI): no menu, shortcut bar or quest
+        // The world map's UI: the single contents clear it (CreateDontDestroy.Destroy_MMOUI): no menu, shortcut bar or quest
         // list in the mode's screen or its stage; back in the lobby they are there again, with the hero's name tag, and the menu opens.
         [Fact]
         public void TheWorldMapsUIIsClearedInTheModesScreenAndStageAndWorksAgainInTheLobby()
@@ -392,7 +392,7 @@ namespace Game.Tests
             Assert.Equal(5101, Main.stageId);
         }
 
-        // The mine (job 60): the hub's mine slot warps to its field; the back key asks to leave it, and yes goes back to town.
+        // The mine: the hub's mine slot warps to its field; the back key asks to leave it, and yes goes back to town.
         [Fact]
         public void TheHubsMineSlotWarpsToTheMineWhichTheBackKeyLeavesForTheTown()
         {
@@ -403,7 +403,7 @@ namespace Game.Tests
             Assert.True(p.Until(() => p.Scene == Player.Lobby && WorldMapLobby.instance != null, 15000));
         }
 
-        // Quest dungeon (job 60): the story's first quest met at its start NPC, the second by the field's cheat, both handed
+        // Quest dungeon: the story's first quest met at its start NPC, the second by the field's cheat, both handed
         // in, the third (1003) is taken on; its slot's path-finder warps into its special map, where the hero's blows strike
         // its wolf dead (the server counts the kill), the quest is handed in from its info, and the back key's leave goes
         // back to town.
@@ -434,7 +434,7 @@ namespace Game.Tests
             Assert.True(p.Until(() => p.Scene == Player.Lobby && WorldMapLobby.instance != null, 15000));
         }
 
-        // Free battle (job 59): the hub's slot opens its info, whose reward button takes the first reward; the start
+        // Free battle: the hub's slot opens its info, whose reward button takes the first reward; the start
         // warps to the zone, whose user list shows the hero; walking out of the safe zone through its door (a trigger)
         // enters the fight area, whose panel shows the hero and its score.
         [Fact]
@@ -456,7 +456,7 @@ namespace Game.Tests
             Assert.Contains("Label \"Score 0\"", area);
         }
 
-        // Job 52: the player joins a party by the party panel's auto match (the other member's side through the server's
+        // The player joins a party by the party panel's auto match (the other member's side through the server's
         // state, as PartyTests does); the town's portal (its trigger) opens the party dungeon's sign board; enter takes the
         // player into the indun, whose start shows its timer; the boss struck dead (Combat.cs) clears it: the result;
         // its countdown leaves for town; entered again, a new run finds the boss anew.

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The guild lobby's jobs (42's donation and attendance, 44's war, 45's raid): a guild master goes from the town to the guild lobby.</summary>
+    /// <summary>The guild lobby (its donation and attendance, the war, the raid): a guild master goes from the town to the guild lobby.</summary>
     public class GuildLobbyTests
     {
         const string Raid = "UI_WorldMap/UI/Panel_Dungeon/Frame/Slot_Panel/RaidView/Slot(Clone)";
@@ -31,7 +31,7 @@ namespace Game.Tests
             return p;
         }
 
-        // The way back (jobs 9, 12): the guild lobby's portal (World_Portal row 4), walked into, asks; its accept warps the
+        // The way back: the guild lobby's portal (World_Portal row 4), walked into, asks; its accept warps the
         // hero to town, where the common UI of the first visit still serves: a tooltip shows (the town's own copy is gone).
         [Fact]
         public void APlayerWalksFromTheGuildLobbyThroughItsPortalBackToTownWhereATooltipShows()
@@ -47,7 +47,7 @@ namespace Game.Tests
             Assert.True(p.Until(() => p.Do("show UI_Common/Tooltip").Contains("LabelContent \"Back in town\"")));
         }
 
-        // The other way back (jobs 9, 12, 46, 60): the shortcut bar's Exit asks to leave the guild lobby; its yes goes to town.
+        // The other way back: the shortcut bar's Exit asks to leave the guild lobby; its yes goes to town.
         [Fact]
         public void AGuildMemberLeavesTheGuildLobbyByTheShortcutBarsExit()
         {
@@ -63,7 +63,7 @@ namespace Game.Tests
         {
             using Player p = ToGuildLobby("7255", "Ude", out GuildRecord lions);
 
-            // A donation (job 42): one step of gold (System_Variable's minimum) goes to the guild's gold.
+            // A donation: one step of gold (System_Variable's minimum) goes to the guild's gold.
             p.Do("click UI_WorldMap/UI/Lobby/UI_Shortcut_MMO/Frame/btn_GuildDonation", "wait 5", "click SupportManager/UI_GuildDonation(Clone)/Plus");
             Assert.Contains("Value \"100\"", p.Do("show SupportManager/UI_GuildDonation(Clone)/DonationButton"));
             p.Do("click SupportManager/UI_GuildDonation(Clone)/DonationButton");
@@ -73,7 +73,7 @@ namespace Game.Tests
             Assert.False(p.Active("SupportManager/UI_GuildDonation(Clone)"));
             Assert.Contains("txt_Gold \"100\"", p.Do("show UI_WorldMap/UI/Lobby/UI_Shortcut_MMO/Frame/Gold"));
 
-            // Attendance (job 42): the shortcut bar's button opens the panel with the server's count; attending counts Ude.
+            // Attendance: the shortcut bar's button opens the panel with the server's count; attending counts Ude.
             const string Attend = "UI_Common/Panel_GuildAttendance";
             p.Do("click UI_WorldMap/UI/Lobby/UI_Shortcut_MMO/Frame/btn_GuildAttendance");
             Assert.True(p.Until(() => p.Active(Attend + "/AttendButton")));
@@ -217,7 +217,7 @@ namespace Game.Tests
                 Assert.Equal(0, towers.Gold);
         }
 
-        // Job 43, soldiers and generals: a locked row's release picks it, the panel's button unlocks it; a soldier's bar is
+        // The guild's strength, soldiers and generals: a locked row's release picks it, the panel's button unlocks it; a soldier's bar is
         // filled by injection and the confirm levels it up for the guild's gold.
         [Fact]
         public void AGuildMasterUnlocksASoldierAndAGeneralAndLevelsASoldier()
@@ -262,7 +262,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 43, a member (no authority): the soldier tab opens with its first soldier picked; a touch on it unpicks it, so
+        // The guild's strength, a member (no authority): the soldier tab opens with its first soldier picked; a touch on it unpicks it, so
         // the unit card is the empty one and the reinforce button takes no touch; a touch picks it again and the button opens
         // the injection; a member's touch on a locked soldier and the button are refused (no authority).
         [Fact]

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The guild jobs (41-42): the guild screen against the stand-in server.</summary>
+    /// <summary>Guilds: the guild screen against the stand-in server.</summary>
     public class GuildTests
     {
         internal const string Screen = "SupportManager/GuildManagement(Clone)/PanelGuild";
@@ -51,7 +51,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 41: a guild that takes no one ("B", another player's): its application is refused with the server's error text, and so is a new guild under its name.
+        // A guild that takes no one ("B", another player's): its application is refused with the server's error text, and so is a new guild under its name.
         [Fact]
         public void APlayerAppliesToAClosedGuildAndIsRefused()
         {
@@ -76,7 +76,7 @@ namespace Game.Tests
                 Assert.Equal(new[] { "Moe" }, shut.Members.ConvertAll(h => h.Name));
         }
 
-        // Job 41's search options (the search panel's option button): a minimum of members above the guild's drops it from the list.
+        // The search options (the search panel's option button): a minimum of members above the guild's drops it from the list.
         [Fact]
         public void APlayerNarrowsTheGuildSearchByItsOptions()
         {
@@ -104,7 +104,7 @@ namespace Game.Tests
             Assert.True(p.Until(() => !p.Active(row)));
         }
 
-        // Jobs 41-42: the create panel's join type (approval, "M"): an applicant (another player's game) waits, the master's screen marks
+        // The create panel's join type (approval, "M"): an applicant (another player's game) waits, the master's screen marks
         // it; the master rejects him from the applicant tab, and the mark goes.
         [Fact]
         public void AMasterMakesAGuildThatTakesApplicationsAndRejectsOne()
@@ -147,7 +147,7 @@ namespace Game.Tests
                 Assert.Empty(cranes.Applicants);
         }
 
-        // Jobs 41-42: the player applies to an approval guild, whose master (another player's game) approves him; when he leaves, the
+        // The player applies to an approval guild, whose master (another player's game) approves him; when he leaves, the
         // no-guild panel lists no application (the approved one ended with the join).
         [Fact]
         public void AnApprovedApplicantWhoLeavesHasNoApplicationListed()
@@ -172,7 +172,7 @@ namespace Game.Tests
             Assert.False(p.Active(applied));
         }
 
-        // Jobs 41-42: another player in the town (PartyTests.Join: his world connection) joins a guild: the player's tag of him shows it at once.
+        // Another player in the town (PartyTests.Join: his world connection) joins a guild: the player's tag of him shows it at once.
         [Fact]
         public void AnotherPlayersNewGuildShowsOnHisTag()
         {
@@ -184,7 +184,7 @@ namespace Game.Tests
             Assert.True(p.Until(() => p.Do("show UI_WorldMap/UI/NickNames").Contains("LabelGuild \"Swans\"")));
         }
 
-        // Job 42 in the field: a hero who leaves his guild from the guild screen there sees his own tag lose it at once.
+        // In the field: a hero who leaves his guild from the guild screen there sees his own tag lose it at once.
         [Fact]
         public void AHeroWhoLeavesInTheFieldLosesTheGuildOnHisOwnTag()
         {
@@ -201,7 +201,7 @@ namespace Game.Tests
             Assert.True(p.Until(() => !p.Do("show UI_WorldMap/UI/NickNames").Contains("LabelGuild \"Herons\"")));
         }
 
-        // Job 25's guild rename (the joined panel's button, UI_Common's rename popup: an empty or taken name is refused) and job 40: the
+        // The guild's rename (the joined panel's button, UI_Common's rename popup: an empty or taken name is refused); after it the
         // screen's close button, then the menu's exit, bring the chat back.
         [Fact]
         public void AMasterRenamesHisGuildAndClosesTheScreenBackToTheChat()
@@ -298,7 +298,7 @@ namespace Game.Tests
             lock (Server.Gate)
                 Assert.Same(bo, owls.Master);
 
-            // Hana signs up for the guild war (job 44's sign-up: the joined panel's war button), then leaves from that
+            // Hana signs up for the guild war (the sign-up: the joined panel's war button), then leaves from that
             // panel (the popup's accept): the screen is the no-guild one again.
             p.Do("click " + Screen + "/Management/CloseButton", "wait 5", "click " + Screen + "/MyGuildJoined/GuildInfo/Buttons/EnterWarButton");
             Assert.True(p.Until(() => GuildData.GetMyEntity()?.isEntryWar == 1));

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The bag the item jobs rest on, from the start: what the server pushes after the lobby entry reaches the item store.</summary>
+    /// <summary>The bag the item tests rest on, from the start: what the server pushes after the lobby entry reaches the item store.</summary>
     public class ItemInventoryTests
     {
         // The warrior's equipment rows of BaseInfo_Item (its job column; the hat a costume, its id between 100000 and 999999), five of each stacked item, none worn.
@@ -41,7 +41,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 26: after a wear, the top menu's Back closes the bag: its body (UI_CharManagement.UIBody) is hidden, and the stick walks the hero
+        // After a wear, the top menu's Back closes the bag: its body (UI_CharManagement.UIBody) is hidden, and the stick walks the hero
         // (its moves reach the server).
         [Fact]
         public void BackAfterAWearHidesTheBagAndTheHeroWalks()

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The item jobs from the start against the stand-in server: the hero's first items come with the lobby entry.</summary>
+    /// <summary>The items from the start against the stand-in server: the hero's first items come with the lobby entry.</summary>
     public class ItemJobTests
     {
         const string Inventory = "InventoryManager(Clone)/Body";
@@ -17,7 +17,7 @@ namespace Game.Tests
             return p;
         }
 
-        // Job 26: the bag shows the class's first items and the goods; a weapon touched and equipped is worn in set 1 (client and server).
+        // The bag shows the class's first items and the goods; a weapon touched and equipped is worn in set 1 (client and server).
         [Fact]
         public void EquipAWeaponFromTheBag()
         {
@@ -37,7 +37,7 @@ namespace Game.Tests
             }
         }
     
-        // Job 26: the worn weapon (its slot in the equipment panel) is taken off; set 2 (past the tutorial quest 11023 the server holds done) is
+        // The worn weapon (its slot in the equipment panel) is taken off; set 2 (past the tutorial quest 11023 the server holds done) is
         // confirmed and worn empty, as the server's current set.
         [Fact]
         public void TakeOffAndChangeTheSet()
@@ -59,7 +59,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 26: in the costume view (its tabs instead of the others) the warrior's hat is worn in the costume set, then shown on the hero
+        // In the costume view (its tabs instead of the others) the warrior's hat is worn in the costume set, then shown on the hero
         // (its view mark; the server keeps the setting).
         [Fact]
         public void WearAndShowACostume()
@@ -79,7 +79,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 28: the bag's extend popup buys two slots (Wealth_Cost: 10 crystals a slot), confirmed; the bag's count shows the server's slots.
+        // The bag's extend popup buys two slots (Wealth_Cost: 10 crystals a slot), confirmed; the bag's count shows the server's slots.
         [Fact]
         public void BuyBagSlots()
         {
@@ -97,7 +97,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 27: a potion set from its popup (past the tutorial quest 11010) sits in the HUD's first item quick slot, the server's too.
+        // A potion set from its popup (past the tutorial quest 11010) sits in the HUD's first item quick slot, the server's too.
         [Fact]
         public void SetAQuickSlot()
         {
@@ -111,7 +111,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 27: a weapon shared from its popup (the two-button popup confirms) reaches the chat as the hero's item; its line,
+        // A weapon shared from its popup (the two-button popup confirms) reaches the chat as the hero's item; its line,
         // touched, opens the item's details.
         [Fact]
         public void ShareAnItem()
@@ -134,7 +134,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 25: the main menu's titles screen lists BaseInfo_Title's titles; one worn shows its mark and take-off button, then is taken off; the screen's Back closes it.
+        // The main menu's titles screen lists BaseInfo_Title's titles; one worn shows its mark and take-off button, then is taken off; the screen's Back closes it.
         [Fact]
         public void WearAndTakeOffATitle()
         {
@@ -155,7 +155,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 25: the options' rename (the bag holds System_Variable 5015's ticket): an empty name and a name a hero has get the game's refusal (the error
+        // The options' rename (the bag holds System_Variable 5015's ticket): an empty name and a name a hero has get the game's refusal (the error
         // table's text in a tooltip); a new one is the hero's, on its name tag, for one ticket.
         [Fact]
         public void RenameTheHero()
@@ -176,7 +176,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 26: auto-equip wears the class's four pieces (weapon, helm, armor, ring) in set 1; the equipment panel shows them in their part slots.
+        // Auto-equip wears the class's four pieces (weapon, helm, armor, ring) in set 1; the equipment panel shows them in their part slots.
         [Fact]
         public void AutoEquip()
         {
@@ -192,7 +192,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 27: a blessing (a buff item, first of the consumables) used from its popup is one fewer in the bag.
+        // A blessing (a buff item, first of the consumables) used from its popup is one fewer in the bag.
         [Fact]
         public void UseAnItem()
         {
@@ -207,7 +207,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 27: the bag's sell button lists the weapons not worn; one picked and sold (the cost popup confirms) leaves the bag and pays its table price (500).
+        // The bag's sell button lists the weapons not worn; one picked and sold (the cost popup confirms) leaves the bag and pays its table price (500).
         [Fact]
         public void SellAnItem()
         {
@@ -227,7 +227,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 27: a blessing's popup sells part of its stack: the sale panel's plus twice (two of five, MaterialItem's 10 gold each), the cost
+        // A blessing's popup sells part of its stack: the sale panel's plus twice (two of five, MaterialItem's 10 gold each), the cost
         // popup confirms; three stay in the bag, and the gold is 20 more.
         [Fact]
         public void SellPartOfAStack()
@@ -248,7 +248,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 27: a weapon locked from its popup shows the lock on its slot.
+        // A weapon locked from its popup shows the lock on its slot.
         [Fact]
         public void LockAnItem()
         {
@@ -261,7 +261,7 @@ namespace Game.Tests
             }
         }
     
-        // Job 30: a weapon enchanted from its popup's enchant tab (one try, its notice confirmed; the bag holds the four scrolls) is a level higher;
+        // A weapon enchanted from its popup's enchant tab (one try, its notice confirmed; the bag holds the four scrolls) is a level higher;
         // one scroll is spent. The result panel shows the +1 (skipped to its end); its confirm goes back to the enchant tab.
         [Fact]
         public void EnchantAWeapon()
@@ -307,7 +307,7 @@ namespace Game.Tests
             }
         }
     
-        // Job 24: the main menu's class change screen shows the warrior's steps; the change (step 2's icon, then the button: step 1 to 2, Job_Step asks no level) is the server's and the hero's, and the result panel shows.
+        // The main menu's class change screen shows the warrior's steps; the change (step 2's icon, then the button: step 1 to 2, Job_Step asks no level) is the server's and the hero's, and the result panel shows.
         // The step reached disables the button's collider: a touch on it reaches nothing.
         [Fact]
         public void ChangeClass()
@@ -326,7 +326,7 @@ namespace Game.Tests
             }
         }
 
-        // Jobs 24, 28, 26: the job step reached, the bought bag slots and the worn set hold in the field's load info, the job step and
+        // The job step reached, the bought bag slots and the worn set hold in the field's load info, the job step and
         // the battle power back in town.
         [Fact]
         public void TheClassBagSlotsAndSetHoldInTheFieldAndBack()
@@ -352,7 +352,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 21: the status tab shows the class's base stats (LevelUpInfo_Character's 10 each, added by their StatusID rows); two strength
+        // The status tab shows the class's base stats (LevelUpInfo_Character's 10 each, added by their StatusID rows); two strength
         // points and a dexterity point spent (a press and release each, then stat up) leave two of the level's five and raise those stats; a reset frees them.
         [Fact]
         public void SpendStatPoints()

@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The skill jobs (22, 23) from the start: the main menu's skill screen against the stand-in server.</summary>
+    /// <summary>The skills from the start: the main menu's skill screen against the stand-in server.</summary>
     public class ItemSkillTests
     {
         const string Screen = "SupportManager/SkillManager(Clone)/UI SkillManagement(Clone)";
@@ -17,7 +17,7 @@ namespace Game.Tests
             return p;
         }
 
-        // Job 22: the archer's skill levelled up twice (a point a level; LevelUpInfo_Skill's rows of levels 2 and 3 count the points spent),
+        // The archer's skill levelled up twice (a point a level; LevelUpInfo_Skill's rows of levels 2 and 3 count the points spent),
         // put in slot 2, two points bought (Wealth_Cost: 10 crystals a point), then reset (its two points back, for the level's 100 gold).
         // The points show as those left of the hero's all; a reset of all would give back the two spent. No point spent, the reset is refused.
         [Fact]
@@ -64,7 +64,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 22: the archer's skill list holds its five skills (BaseInfo_Character_SkillList); its first levels to its top level (5, LevelUpInfo_Skill's
+        // The archer's skill list holds its five skills (BaseInfo_Character_SkillList); its first levels to its top level (5, LevelUpInfo_Skill's
         // last row) and no further: the level-up button dims, and a level-up sent anyway gets the server's refusal (ERR_SKILL_ALREADY_MAX_LEVEL).
         // Its four points spent, the reset of all is allowed and gives them back.
         [Fact]
@@ -101,7 +101,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 23: a skill book (Skill_SecretBook) put in the skill from its book slot shows there, comes out again, and one sold
+        // A skill book (Skill_SecretBook) put in the skill from its book slot shows there, comes out again, and one sold
         // from the popup's sale tab leaves the list for its 300 gold.
         [Fact]
         public void EquipTakeOffAndSellASkillBook()

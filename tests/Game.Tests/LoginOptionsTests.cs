@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The game options (job 63): set in the option popup, kept in PlayerPrefs, read back by the next start.</summary>
+    /// <summary>The game options: set in the option popup, kept in PlayerPrefs, read back by the next start.</summary>
     public class LoginOptionsTests
     {
         const string Menu = "UI_WorldMap/UI/Common/Top_Right/btn_Menu";

@@ -8,7 +8,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Start-up, login, server list and the return to the login screen (jobs 1-4), played from the
+    /// Start-up, login, server list and the return to the login screen, played from the
     /// first scene against the stand-in game server.
     /// </summary>
     public class LoginTests : IDisposable

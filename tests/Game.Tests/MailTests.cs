@@ -5,7 +5,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Mail (jobs 37, 38), from the lobby: the shortcut bar's mail button opens the mailbox with the new hero's welcome
+    /// Mail, from the lobby: the shortcut bar's mail button opens the mailbox with the new hero's welcome
     /// rewards; one is claimed, then all; a note from another hero is read and deleted; a note written to that hero
     /// arrives in its box, and once its box is full the next note gets the game's refusal in the chat. The other hero
     /// is one of the server's (its game can't share this process); its note comes as the server delivers a sent note.

@@ -5,7 +5,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Market (job 35), from the start: the main menu's market row opens the market; an item of the bag is put up for sale from
+    /// Market, from the start: the main menu's market row opens the market; an item of the bag is put up for sale from
     /// the sell tab (its stack leaves the bag, and comes back when taken back), relisted when it expired and taken back; the buy tab's first category's item kind finds another player's listing, bought from its
     /// item popup for crystals (the stack comes into the bag); put up again and bought by that player, the settle tab's row pays its price.
     /// </summary>

@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Notices and guides (job 64), from the start against the stand-in server.</summary>
+    /// <summary>Notices and guides, from the start against the stand-in server.</summary>
     public class NoticeTests
     {
         [Fact]

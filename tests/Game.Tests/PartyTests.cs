@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The party job (46) from the lobby's party panel against the stand-in server; the other player's side by a world connection of its own.</summary>
+    /// <summary>The party from the lobby's party panel against the stand-in server; the other player's side by a world connection of its own.</summary>
     public class PartyTests
     {
         const string Panel = "UI_WorldMap/UI/Common/Top_Left/UI_Party/Frame";
@@ -190,7 +190,7 @@ namespace Game.Tests
             p.Do("click UI_Common/Popup_TitleTwoButton/Frame/SpriteFrame/ButtonOne");
             Assert.True(p.Until(() => { lock (Server.Gate) return dag.Part<PartyMember>().Party?.Master == dag; }));
 
-            // The world map (the minimap's button; job 10) marks Dag, the party's other member, beside Pia.
+            // The world map (the minimap's button) marks Dag, the party's other member, beside Pia.
             const string Icons = "SupportManager/UI_WorldMap(Clone)/Camera/Main/ZoneMap/SubMap/PlayerIcon/";
             p.Do("wait 10", "click UI_WorldMap/UI/Common/Top_Right/UI_MiniMap/Map");
             Assert.True(p.Until(() => p.Active(Icons + "Player_01")));
@@ -215,7 +215,7 @@ namespace Game.Tests
             Assert.True(p.Until(() => p.Scene == "Level_Field_A", 20000));
         }
 
-        // Jobs 9 and 46: the master's guild lobby (the town's map 1, World_Portal 3) takes only him: the member's game is not asked.
+        // The master's guild lobby (the town's map 1, World_Portal 3) takes only him: the member's game is not asked.
         [Fact]
         public void TheMastersGuildLobbyPortalAsksNoMember()
         {
@@ -229,7 +229,7 @@ namespace Game.Tests
             Assert.False(p.Active("UI_WorldMap/UI/Common/PartyMove_Alarm"));
         }
 
-        // Job 52: the leader enters the party dungeon first (the town's indun portal, World_Portal 5); the member's alarm shows
+        // The leader enters the party dungeon first (the town's indun portal, World_Portal 5); the member's alarm shows
         // its raid popup, and its sign board's entry takes her in after him.
         [Fact]
         public void AMemberEntersThePartyDungeonAfterTheLeader()

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Quests, events, attendance and coupons (jobs 47-51), from the start against the stand-in server.</summary>
+    /// <summary>Quests, events, attendance and coupons, from the start against the stand-in server.</summary>
     public class QuestTests
     {
         const string Menu = "UI_WorldMap/UI/Common/Top_Right/btn_Menu";

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Rankings (job 61), from the start against the stand-in server.</summary>
+    /// <summary>Rankings, from the start against the stand-in server.</summary>
     public class RankingTests
     {
         [Fact]

@@ -4,7 +4,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Shop (job 34), from the start: the main menu's store row opens the store (its tutorial quest 11023 is behind a hero
+    /// Shop, from the start: the main menu's store row opens the store (its tutorial quest 11023 is behind a hero
     /// that comes to the lobby), which lists the server's catalogue by category; a row bought with gold after the cost
     /// popup is paid, its goods come in and its limit is used up (the next try is refused); the in-app product is answered
     /// unpaid by the sign-in SDK and nothing comes.

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The smithy jobs from the start against the stand-in server: reinforce, combine, refine, disassembly, crafting, gacha boxes.</summary>
+    /// <summary>The smithy from the start against the stand-in server: reinforce, combine, refine, disassembly, crafting, gacha boxes.</summary>
     public class SmithyTests
     {
         const string Inventory = "InventoryManager(Clone)/Body";
@@ -20,7 +20,7 @@ namespace Game.Tests
 
         static GameServer.Bag BagOf(string heroName) => GameServer.Items.BagOf(GameServer.State.HeroByName(heroName));
 
-        // Job 32: the bag's weapon disassembled from its popup (the two-button popup confirms; BaseInfo_Item gives two ore) goes to the restore box; the bag shows the ore.
+        // The bag's weapon disassembled from its popup (the two-button popup confirms; BaseInfo_Item gives two ore) goes to the restore box; the bag shows the ore.
         // The bag closed, the hero walks into the smith's trigger (MMO_NPC 90005, left of the start); its menu's second button opens the restore box,
         // whose row offers the sword for System_Variable's one blessing; bought back, it leaves the list and is in the bag again.
         [Fact]
@@ -54,7 +54,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 33: the main menu's Crafting row opens the crafting screen on Normal_MakeItem's sword (three of the five ore, 1,000 gold); made, it is a second sword in the bag.
+        // The main menu's Crafting row opens the crafting screen on Normal_MakeItem's sword (three of the five ore, 1,000 gold); made, it is a second sword in the bag.
         // A second try, with two ore left, is the game's own refusal: the make button dims (its collider off) and a touch sends nothing.
         [Fact]
         public void CraftASword()
@@ -83,7 +83,7 @@ namespace Game.Tests
             }
         }
 
-        // Jobs 8, 33: the smith's (MMO_NPC 90005) first menu button opens crafting on its rows of Normal_MakeItem: the sword is made; the potion
+        // The smith's (MMO_NPC 90005) first menu button opens crafting on its rows of Normal_MakeItem: the sword is made; the potion
         // asks ten wolf pages of the new hero's five, so its make button dims and refuses the touch.
         [Fact]
         public void TheSmithMakesASwordButNoPotionWithoutItsPage()
@@ -105,7 +105,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 29: the shortcut bar's box button shows the new hero's box (Gacha_Item's) in the first of two slots; the free opening gives a piece of
+        // The shortcut bar's box button shows the new hero's box (Gacha_Item's) in the first of two slots; the free opening gives a piece of
         // equipment and shuts the inventory. Opened again, the free button is dimmed until tomorrow; the third slot's touch offers it for
         // BoxSlot_Info's 100 crystals (the cost popup confirms) and it opens.
         [Fact]
@@ -138,7 +138,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 30: the grade-5 ring's popup (the accessory tab's first, Ring5B) opens the reinforce panel on the part's other rings not worn; the
+        // The grade-5 ring's popup (the accessory tab's first, Ring5B) opens the reinforce panel on the part's other rings not worn; the
         // first picked (Ring5A) costs LevelUpInfo_Item's 100 gold; reinforced, it is spent and its LevelUpExp_Item exp (100, a level's need) makes
         // the ring level 2 (its LevelUpInfo_Item row gives the popup its main stat).
         [Fact]
@@ -163,7 +163,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 31, gems: the weapon's popup opens the gem panel on the bag's rubies; one picked goes into the weapon's one socket (its quality
+        // Gems: the weapon's popup opens the gem panel on the bag's rubies; one picked goes into the weapon's one socket (its quality
         // grade); the socket touched and emptied (the one-button popup confirms), the ruby is back in the bag.
         [Fact]
         public void GemInAndOut()
@@ -194,7 +194,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 31, soul stones: a stone of the bag's stone tab opens the combining popup; one more to make (UpgradeItem's three stones and
+        // Soul stones: a stone of the bag's stone tab opens the combining popup; one more to make (UpgradeItem's three stones and
         // 100 gold each) and combined, the bag holds two stones and six of the next grade.
         [Fact]
         public void CombineStones()
@@ -215,7 +215,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 31, option reroll: the free box gives a sword with RandomOption's first option (StatusID's strength); its popup's option button offers
+        // Option reroll: the free box gives a sword with RandomOption's first option (StatusID's strength); its popup's option button offers
         // the reroll for BaseInfo_Item's 50 crystals; confirmed, the option is RandomOption's next one (the server's and the bag's), named (dexterity).
         // The bag's Back then closes the reroll first (as Escape), the item popup under it stays.
         [Fact]
@@ -246,7 +246,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 30, combine: the sword is at its top level (BaseInfo_Item's level 1), so its popup offers combine; the combine panel asks
+        // Combine: the sword is at its top level (BaseInfo_Item's level 1), so its popup offers combine; the combine panel asks
         // LevelUpInfo_Item's 1,000 gold and no stones; combined, the sword is its upgrade item (the grade 2 Sword1II).
         [Fact]
         public void CombineTheSword()
@@ -268,7 +268,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 31, transcendence: the first bag's grade-5 rings (BaseInfo_Item 11000006/7, each with RandomOption's first option); the first one's popup
+        // Transcendence: the first bag's grade-5 rings (BaseInfo_Item 11000006/7, each with RandomOption's first option); the first one's popup
         // opens the select popup, its option kind the material list (the other ring); transcended for System_Variable's 1,000 gold (5004, 5007),
         // the ring holds a second option (the server's and the bag's), the other ring is spent and the result panel shows the success.
         // The bag's Back then closes the result and the panel (their entries with them: Escape works again and closes the bag).

@@ -3,7 +3,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Friends (job 39), from the start: a player in the lobby opens the friends screen from the main menu, sees
+    /// Friends, from the start: a player in the lobby opens the friends screen from the main menu, sees
     /// another hero's request (a search for its own name refused), accepts it and finds the hero in the friend list. The
     /// other player's side is the server's state: the other hero and its request.
     /// </summary>

@@ -4,7 +4,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The account storage (job 28), from the lobby: the hero walks with the stick into the storage keeper's trigger
+    /// The account storage, from the lobby: the hero walks with the stick into the storage keeper's trigger
     /// (MMO_NPC 90004), whose service button opens the storage; gold and a sword are kept and taken back and a storage
     /// slot is bought; the server keeps the goods.
     /// </summary>

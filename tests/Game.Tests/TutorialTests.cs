@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The in-game tutorial (job 49), from the start against the stand-in server.</summary>
+    /// <summary>The in-game tutorial, from the start against the stand-in server.</summary>
     public class TutorialTests
     {
         const string Option = "UI_Common/Panel_Option/PanelGame/Tutorial/TutorialButton";

@@ -5,7 +5,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Mounts (job 14), from the lobby: the riding button opens the mount screen while no mount is chosen; the horse is
+    /// Mounts, from the lobby: the riding button opens the mount screen while no mount is chosen; the horse is
     /// summoned (its reveal popup skipped and closed), levelled up to its limit and upgraded to the war horse; the wolf
     /// is summoned and chosen instead; back in the lobby the riding button puts the hero on the wolf, and again off.
     /// </summary>

@@ -6,7 +6,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The world and its field, played from the start against the stand-in server (issue 17): walking in town,
+    /// The world and its field, played from the start against the stand-in server: walking in town,
     /// the channels and a change, the way into the field (Level_Field_A: its zone, its sector's monsters, placed), walking
     /// there until the sector gains a monster, the way back to town, and a fight: blows, a grab and a skill lower a
     /// monster's HP until it dies and drops its reward; a dodge and a guard.
@@ -66,7 +66,7 @@ namespace Game.Tests
             return p;
         }
 
-        // Job 8: the stick walks the hero; its moves reach the server, which keeps where it stands.
+        // The stick walks the hero; its moves reach the server, which keeps where it stands.
         [Fact]
         public void TheStickWalksTheHeroInTownAndTheServerKeepsItsPlace()
         {
@@ -81,7 +81,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 11: the lobby shows its channel; the channel button lists the other channels; a change to one of them and back.
+        // The lobby shows its channel; the channel button lists the other channels; a change to one of them and back.
         [Fact]
         public void TheChannelPanelListsTheChannelsAndChangesToAnother()
         {
@@ -111,7 +111,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 11: another player's hero in the town (a world connection of its own, as in job 13) changes to channel 2 and checks
+        // Another player's hero in the town (a world connection of its own) changes to channel 2 and checks
         // out: the hero who stays loses its name tag and its model.
         [Fact]
         public void AnotherPlayersHeroLeavesTheTownWhenItChangesChannel()
@@ -132,7 +132,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 10: the field's random boss (Random_Boss_Region: the orc) is told at its entry, as a chat line; touched, the line
+        // The field's random boss (Random_Boss_Region: the orc) is told at its entry, as a chat line; touched, the line
         // opens the boss's panel, whose warp (one move ticket, the cost popup's confirm) takes the hero to the orc. The hero
         // walks north into the field's waypoint (its trigger in Level_Field_A); the
         // server keeps it, and its panel lists the town's waypoint, whose move warps the hero to the town. There the minimap
@@ -178,7 +178,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 13: another player's hero in the town (its game is not running here: a world connection of its own that asks
+        // Another player's hero in the town (its game is not running here: a world connection of its own that asks
         // for the lobby's info); its name touched opens its simple info, whose info button opens its detailed info (his guild, his
         // worn sword's slot opening the piece).
         [Fact]
@@ -219,7 +219,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 19: another player's hero enters the field beside the hero, in the murderer mode, and its four blows kill it;
+        // Another player's hero enters the field beside the hero, in the murderer mode, and its four blows kill it;
         // revived, the hero's PK panel shows the death in its record; its revenge move (a move ticket, the popup's accept)
         // warps the hero to where the killer went.
         [Fact]
@@ -253,9 +253,9 @@ namespace Game.Tests
             }
         }
 
-        // Job 9 (from the portal's request: the portal itself is a trigger of the engine's physics) and job 8 in
+        // The portal warp (from the portal's request: the portal itself is a trigger of the engine's physics) and walking in
         // the field: the portal warp's scene with the hero at the portal's end and its sector's monsters; walking
-        // east brings the orc into the sector; job 12: the exit's return to town.
+        // east brings the orc into the sector; then the exit's return to town.
         [Fact]
         public void ThePortalLeadsIntoTheFieldWhereWalkingFindsMoreMonstersAndTheExitLeadsBack()
         {
@@ -277,7 +277,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 15: two blows kill the wolf beside the entry (its name shown at the entry); its panel shows its HP fall to 0,
+        // Two blows kill the wolf beside the entry (its name shown at the entry); its panel shows its HP fall to 0,
         // the drop panel its EXP and item, a system notice its gold, and the hero's EXP grows by the wolf's; then a dodge.
         [Fact]
         public void BlowsLowerTheWolfsHpUntilItDiesAndDropsItsReward()
@@ -308,7 +308,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 15, the charge: after a blow, the charge button's strike (the class's charge attack, BaseInfo_Character's
+        // The charge: after a blow, the charge button's strike (the class's charge attack, BaseInfo_Character's
         // ATTACK_ID) kills the wolf; the button cools down and refuses a touch; the next blow strikes the second wolf.
         [Fact]
         public void TheChargeKillsTheWolfCoolsDownAndTheBlowsGoOn()
@@ -324,7 +324,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 15, the tanker's guard and a grab: its dodge button held is its guard, whose buff the server shows (its
+        // The tanker's guard and a grab: its dodge button held is its guard, whose buff the server shows (its
         // icon on the HUD) and ends; its blow stuns the wolf, and the attack button's grab (the battle catch: a stunned
         // monster near the hero, on the field's ground) holds it; its two hits (events of the grab's clip: the test fires
         // them) kill it.
@@ -356,7 +356,7 @@ namespace Game.Tests
         }
 
 
-        // Jobs 15 and 16, the archer: its arrow strikes the wolf it aims at (the hit shown when the arrow flies, an event
+        // The archer: its arrow strikes the wolf it aims at (the hit shown when the arrow flies, an event
         // of the attack's clip: the test fires it); its first skill (3401, the arrow rain, aimed at the wolf) cools down
         // and its reply strikes the wolf down.
         [Fact]
@@ -378,7 +378,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 16: the first skill's button sends it; the reply starts its cool-down on the button, which refuses a touch; its hit (an event of
+        // The first skill's button sends it; the reply starts its cool-down on the button, which refuses a touch; its hit (an event of
         // the skill's animation clip, which only the engine's animation fires: the test fires it, as the clip would)
         // strikes the wolf beside the entry.
         [Fact]
@@ -398,7 +398,7 @@ namespace Game.Tests
                     Assert.True(GameServer.World.Monsters[907001].Dead);
             }
         }
-        // Job 18: the orc struck twice strikes back twice (its ATTACK 80 of the hero's 100 HP): the hero dies, its
+        // The orc struck twice strikes back twice (its ATTACK 80 of the hero's 100 HP): the hero dies, its
         // death panel shows when the die clip ends; the paid revival, then the free one bring it back where it fell, the panel closed;
         // in town the guide after a death.
         [Fact]
@@ -437,7 +437,7 @@ namespace Game.Tests
                 Assert.False(p.Active(Guide));
             }
         }
-        // Job 19: the HUD's PK icon opens the PK panel (it asks the history); the murderer mode goes to the server, which
+        // The HUD's PK icon opens the PK panel (it asks the history); the murderer mode goes to the server, which
         // shows it to the field: the hero's icon changes; the panel closes.
         [Fact]
         public void ThePkPanelSetsTheMurdererMode()
@@ -457,7 +457,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 17: the quick slot and the auto-hunt: the wolf's strike back leaves the hero 70 of its 100 HP; the empty quick
+        // The quick slot and the auto-hunt: the wolf's strike back leaves the hero 70 of its 100 HP; the empty quick
         // slot's button opens the bag's consumables, where the potion is set in the slot, whose button then heals the hero.
         // The auto button starts the hunt: the hero's AI finds the wolf in its detect area and attacks it by itself until
         // it dies.
@@ -484,7 +484,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 17: the wolf's kill fills the transformation gauge (its EXP, the warrior's gauge of 40): the gauge button
+        // The wolf's kill fills the transformation gauge (its EXP, the warrior's gauge of 40): the gauge button
         // lights up and transforms the hero for the demon form's time. The empty second quick slot's button opens the
         // bag's consumables, where the talisman (third, after the blessing and the potion) is set in the slot, whose
         // button then holds the hero in the talisman's buff, one talisman fewer.
@@ -513,7 +513,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 20: the ore vein beside the entry (World_GimmickRP, World_Gimmick: a held gathering) offers its action button to the
+        // The ore vein beside the entry (World_GimmickRP, World_Gimmick: a held gathering) offers its action button to the
         // hero in its trigger; a touch starts the hold, a move cancels it; touched again and held to its end, the vein is
         // gathered: its ore reaches the drop panel and the bag.
         [Fact]
@@ -537,7 +537,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 20, the loot of a kill: a kill adds a bead to the hero's bead row (four kills before, here); the fifth fills the
+        // The loot of a kill: a kill adds a bead to the hero's bead row (four kills before, here); the fifth fills the
         // row into a box (FIELD_SM_ITEM_GET), which the box inventory holds, shown in town.
         [Fact]
         public void TheFifthBeadOfAKillBecomesABoxOfTheBoxInventory()
@@ -562,7 +562,7 @@ namespace Game.Tests
             }
         }
 
-        // Jobs 7, 9, 52: a portal in reach (10 m) and in the camera's view shows the name of where it leads under the world
+        // A portal in reach (10 m) and in the camera's view shows the name of where it leads under the world
         // map UI's camera (World_Portal's target row's NAME_TAG); walking away takes the tag off. The town's dungeon portal,
         // then the guild lobby's way back to town.
         [Fact]

@@ -5,7 +5,7 @@ namespace Game.Tests
 {
     /// <summary>
     /// The world-map connection in the lobby, against the stand-in server: the server's keep-alive is answered
-    /// through the packet manager; a region warp (job 9) to a place outside every field area of its region
+    /// through the packet manager; a region warp to a place outside every field area of its region
     /// (World_FieldArea) checks out and leaves the server, but loads no scene. The warps into a field and back
     /// to town are WorldFieldTests'.
     /// </summary>
