@@ -4,7 +4,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>The items from the start against the stand-in server: the hero's first items come with the lobby entry.</summary>
-    public class ItemJobTests
+    public class ItemTests
     {
         const string Inventory = "InventoryManager(Clone)/Body";
 
