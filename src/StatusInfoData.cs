@@ -71,11 +71,11 @@ public class StatusInfoData : StatusInfo
             return 0L;
         }
         // levelList is indexed from zero, so level 1 reads levelList[0].
-        int num = unitLevel - 1;
-        if (num >= levelLimit)
+        int levelIndex = unitLevel - 1;
+        if (levelIndex >= levelLimit)
         {
             return -1L;
         }
-        return data.levelList[num];
+        return data.levelList[levelIndex];
     }
 }
