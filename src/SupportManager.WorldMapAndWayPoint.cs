@@ -482,8 +482,7 @@ public partial class SupportManager : MonoBehaviour
         if((SelectId < basemapNpcInfo.Count && basemapNpcInfo[SelectId].wealty_count > GetTicketCount())
             || TableManager.instance.tableDataBaseMapObject.GetDataTwoKey(MoveId).material_type_count > GetTicketCount())
         {
-            string text = CommonMethod.GetLocalText("IDS_System_TeleportFail");
-            CommonMethod.CreateEventOpenTooltip(text);
+            CommonMethod.CreateEventOpenTooltip(CommonMethod.GetLocalText("IDS_System_TeleportFail"));
 
             return;
         }
