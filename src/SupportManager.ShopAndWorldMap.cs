@@ -141,7 +141,7 @@ public partial class SupportManager : MonoBehaviour
 
 	private void BaseMapPlayerSetting()
 	{
-		Vector3 zero = Vector3.zero;
+		Vector3 playerPos = Vector3.zero;
 		List<CrewInfo_Simple> list = null;
 		if (UI_Party_mmo.instance != null)
 		{
@@ -169,27 +169,27 @@ public partial class SupportManager : MonoBehaviour
 				list[0].objectID = WorldMapLobby.instance.GetLocalPlayerObjectID();
 			}
 		}
-		Vector2 zero2 = Vector2.zero;
+		Vector2 minimapPos = Vector2.zero;
 		for (int i = 0; i < list.Count; i++)
 		{
 			if (WorldMap_FieldManager.instance != null)
 			{
-				zero = WorldMap_FieldManager.instance.GetPlayerPosition(list[i].objectID);
+				playerPos = WorldMap_FieldManager.instance.GetPlayerPosition(list[i].objectID);
 			}
 			else if (WorldMapLobby.instance != null)
 			{
 				Transform playerPosition = WorldMapLobby.instance.GetPlayerPosition(list[i].objectID);
 				if (playerPosition != null)
 				{
-					zero = playerPosition.position;
+					playerPos = playerPosition.position;
 				}
 			}
 			// A position of exactly (0,0,0) means "not found" here, so that member gets no icon.
 			// This includes a player who is really standing at the world origin.
-			if (!(zero == Vector3.zero))
+			if (!(playerPos == Vector3.zero))
 			{
-				zero2 = this.GetUserMinimapPosition(zero);
-				this.SetUserIcon(zero2, list[i].localPlayer);
+				minimapPos = this.GetUserMinimapPosition(playerPos);
+				this.SetUserIcon(minimapPos, list[i].localPlayer);
 			}
 		}
 	}
@@ -213,18 +213,18 @@ public partial class SupportManager : MonoBehaviour
 		// The offsets widen or narrow the table bounds. The adjusted bounds are also kept in
 		// showMinAreaPos/showMaxAreaPos.
 		this.showMinAreaPos = (minPos = fieldAreaInfo.minPos + fieldAreaInfo.minOffSet);
-		Vector3 vector = minPos;
+		Vector3 areaMin = minPos;
 		Vector3 maxPos;
 		this.showMaxAreaPos = (maxPos = fieldAreaInfo.maxPos + fieldAreaInfo.maxOffSet);
-		Vector3 vector2 = maxPos;
-		Vector2 zero = Vector2.zero;
-		Vector3 vector3 = vector2 - vector;
-		Vector3 vector4 = _userPos - vector;
+		Vector3 areaMax = maxPos;
+		Vector2 minimapPos = Vector2.zero;
+		Vector3 areaSize = areaMax - areaMin;
+		Vector3 userOffset = _userPos - areaMin;
 		// A zero extent on x or z between the adjusted bounds divides by zero and gives an
 		// infinite or NaN position.
-		zero.x = 512f / vector3.x * vector4.x;
-		zero.y = 512f / vector3.z * vector4.z - 512f;
-		return zero;
+		minimapPos.x = 512f / areaSize.x * userOffset.x;
+		minimapPos.y = 512f / areaSize.z * userOffset.z - 512f;
+		return minimapPos;
 	}
 
 	private void LoadFieldAreaInfo()
@@ -244,16 +244,16 @@ public partial class SupportManager : MonoBehaviour
 	{
 		// Slot 0 of lstUserIcon belongs to the local player. Other party members take the first
 		// inactive slot from 1 up.
-		int num = 0;
+		int iconIndex = 0;
 		if (!_isLocalPlayer)
 		{
-			// If every slot from 1 up is active, num stays 0 and the local player's icon is moved
+			// If every slot from 1 up is active, iconIndex stays 0 and the local player's icon is moved
 			// to this member's position.
 			for (int i = 1; i < this.lstUserIcon.Count; i++)
 			{
 				if (!this.lstUserIcon[i].activeSelf)
 				{
-					num = i;
+					iconIndex = i;
 					this.lstUserIcon[i].SetActive(true);
 					break;
 				}
@@ -261,13 +261,13 @@ public partial class SupportManager : MonoBehaviour
 		}
 		else if (this.baseMapIdx.Equals(this.worldmapTableInfo.baseMap.reference_id))
 		{
-			this.lstUserIcon[num].SetActive(true);
+			this.lstUserIcon[iconIndex].SetActive(true);
 		}
 		else
 		{
-			this.lstUserIcon[num].SetActive(false);
+			this.lstUserIcon[iconIndex].SetActive(false);
 		}
-		this.lstUserIcon[num].transform.localPosition = new Vector3(_minimapPos.x, _minimapPos.y, 0f);
+		this.lstUserIcon[iconIndex].transform.localPosition = new Vector3(_minimapPos.x, _minimapPos.y, 0f);
 	}
 
 	private void BaseMapNpcListSetting(NPC_Info_Type type)
@@ -314,11 +314,11 @@ public partial class SupportManager : MonoBehaviour
 			}
 		}
 		this.ListItemClear();
-		GameObject gameObject = AssetBundleManager.instance.Load("Prefabs/OutGame/OutGameEtc/UI_WorldMapMiniMapItem", true, false) as GameObject;
-		GameObject gameObject2 = AssetBundleManager.instance.Load(this.worldmapTableInfo.baseMap.node_Prefab, true, false) as GameObject;
-		if (gameObject2 != null)
+		GameObject miniMapItemPrefab = AssetBundleManager.instance.Load("Prefabs/OutGame/OutGameEtc/UI_WorldMapMiniMapItem", true, false) as GameObject;
+		GameObject nodePrefab = AssetBundleManager.instance.Load(this.worldmapTableInfo.baseMap.node_Prefab, true, false) as GameObject;
+		if (nodePrefab != null)
 		{
-			this.worldMapPopupObject.npcNode = UnityEngine.Object.Instantiate<GameObject>(gameObject2);
+			this.worldMapPopupObject.npcNode = UnityEngine.Object.Instantiate<GameObject>(nodePrefab);
 			if (this.worldMapPopupObject.npcNode != null)
 			{
 				this.worldMapPopupObject.npcNode.transform.parent = this.worldMapPopupObject.MiniMap.transform;
@@ -326,24 +326,24 @@ public partial class SupportManager : MonoBehaviour
 				this.worldMapPopupObject.npcNode.transform.localScale = Vector3.one;
 			}
 		}
-		int num = 0;
+		int itemCount = 0;
 		// Only as many NPC rows are handled as both the node prefab and the table allow, the
 		// smaller of the two. Extra table rows are dropped without a log.
 		int childCount = this.worldMapPopupObject.npcNode.transform.childCount;
 		if (childCount < this.basemapNpcInfo.Count)
 		{
-			num = childCount;
+			itemCount = childCount;
 		}
 		else
 		{
-			num = this.basemapNpcInfo.Count;
+			itemCount = this.basemapNpcInfo.Count;
 		}
-		GameObject gameObject3 = AssetBundleManager.instance.Load("Prefabs/OutGame/OutGameEtc/UI_WorldMapNPCItem", true, false) as GameObject;
-		for (int j = 0; j < num; j++)
+		GameObject npcListItemPrefab = AssetBundleManager.instance.Load("Prefabs/OutGame/OutGameEtc/UI_WorldMapNPCItem", true, false) as GameObject;
+		for (int j = 0; j < itemCount; j++)
 		{
 			// Nodes are looked up by child name, which must equal the table's node_idx as text.
-			Transform transform = this.worldMapPopupObject.npcNode.transform.Find(this.basemapNpcInfo[j].node_idx.ToString());
-			if (transform == null)
+			Transform nodeTransform = this.worldMapPopupObject.npcNode.transform.Find(this.basemapNpcInfo[j].node_idx.ToString());
+			if (nodeTransform == null)
 			{
 				LogMgr.Log(LogEnum.Default, string.Concat(new object[]
 				{
@@ -355,66 +355,66 @@ public partial class SupportManager : MonoBehaviour
 			}
 			else if (this.basemapNpcInfo[j].obj_type.Equals((int)type) || this.basemapNpcInfo[j].obj_type.Equals(0))
 			{
-				GameObject gameObject4 = NGUITools.AddChild(transform.gameObject, gameObject);
-				gameObject4.transform.localPosition = Vector3.zero;
-				gameObject4.transform.localScale = Vector3.one;
-				gameObject4.GetComponent<UI_WorldMapItem>().TYPE = WorldMapItemType.World_Icon;
-				Transform child = gameObject4.transform.Find("img_Icon");
-				UISprite component = child.GetComponent<UISprite>();
-				CommonMethod.SetSprite(component, this.basemapNpcInfo[j].icon);
-				component.MakePixelPerfect();
-				component.transform.localScale = new Vector3(this.basemapNpcInfo[j].icon_scale_x, this.basemapNpcInfo[j].icon_scale_y, 1f);
-				TweenScale component2 = child.GetComponent<TweenScale>();
+				GameObject miniMapItem = NGUITools.AddChild(nodeTransform.gameObject, miniMapItemPrefab);
+				miniMapItem.transform.localPosition = Vector3.zero;
+				miniMapItem.transform.localScale = Vector3.one;
+				miniMapItem.GetComponent<UI_WorldMapItem>().TYPE = WorldMapItemType.World_Icon;
+				Transform child = miniMapItem.transform.Find("img_Icon");
+				UISprite iconSprite = child.GetComponent<UISprite>();
+				CommonMethod.SetSprite(iconSprite, this.basemapNpcInfo[j].icon);
+				iconSprite.MakePixelPerfect();
+				iconSprite.transform.localScale = new Vector3(this.basemapNpcInfo[j].icon_scale_x, this.basemapNpcInfo[j].icon_scale_y, 1f);
+				TweenScale iconTween = child.GetComponent<TweenScale>();
 				// The tween stays off until the entry is selected. Its range is set below from the
 				// final icon scale.
-				component2.enabled = false;
+				iconTween.enabled = false;
 				child = null;
-				child = gameObject4.transform.Find("img_Area");
-				UISprite component3 = child.GetComponent<UISprite>();
-				CommonMethod.SetSprite(component3, this.basemapNpcInfo[j].area_imgae);
-				component3.MakePixelPerfect();
-				component3.transform.localScale = new Vector3(this.basemapNpcInfo[j].area_image_scale_x, this.basemapNpcInfo[j].area_image_scale_y, 1f);
-				component3.transform.localEulerAngles = new Vector3(0f, 0f, this.basemapNpcInfo[j].area_image_rotation_z);
-				component3.transform.localPosition = new Vector3(this.basemapNpcInfo[j].area_image_offset_x, this.basemapNpcInfo[j].area_image_offset_y, 0f);
+				child = miniMapItem.transform.Find("img_Area");
+				UISprite areaSprite = child.GetComponent<UISprite>();
+				CommonMethod.SetSprite(areaSprite, this.basemapNpcInfo[j].area_imgae);
+				areaSprite.MakePixelPerfect();
+				areaSprite.transform.localScale = new Vector3(this.basemapNpcInfo[j].area_image_scale_x, this.basemapNpcInfo[j].area_image_scale_y, 1f);
+				areaSprite.transform.localEulerAngles = new Vector3(0f, 0f, this.basemapNpcInfo[j].area_image_rotation_z);
+				areaSprite.transform.localPosition = new Vector3(this.basemapNpcInfo[j].area_image_offset_x, this.basemapNpcInfo[j].area_image_offset_y, 0f);
 				child = null;
-				child = gameObject4.transform.Find("Pivot/txt_Name_Tag");
-				UILabel component4 = child.GetComponent<UILabel>();
-				component4.text = CommonMethod.GetLocalText(this.basemapNpcInfo[j].name_tag_id);
-				component4.transform.localPosition = new Vector3(this.basemapNpcInfo[j].name_tag_offset_x, this.basemapNpcInfo[j].name_tag_offset_y, 0f);
+				child = miniMapItem.transform.Find("Pivot/txt_Name_Tag");
+				UILabel nameTagLabel = child.GetComponent<UILabel>();
+				nameTagLabel.text = CommonMethod.GetLocalText(this.basemapNpcInfo[j].name_tag_id);
+				nameTagLabel.transform.localPosition = new Vector3(this.basemapNpcInfo[j].name_tag_offset_x, this.basemapNpcInfo[j].name_tag_offset_y, 0f);
 				child = null;
-				child = gameObject4.transform.Find("img_Quest");
-				GameObject gameObject5 = child.gameObject;
-				gameObject5.SetActive(false);
+				child = miniMapItem.transform.Find("img_Quest");
+				GameObject questMark = child.gameObject;
+				questMark.SetActive(false);
 				// The marker stays hidden while it is being filled and is shown only after its
 				// data is added to ListItems.
-				gameObject4.gameObject.SetActive(false);
-				GameObject gameObject6 = null;
+				miniMapItem.gameObject.SetActive(false);
+				GameObject npcListItem = null;
 				if (!this.basemapNpcInfo[j].obj_type.Equals(0))
 				{
-					gameObject6 = NGUITools.AddChild(this.worldMapPopupObject.scrollGrid.gameObject, gameObject3);
-					gameObject6.transform.localPosition = Vector3.zero;
-					gameObject6.transform.localScale = Vector3.one;
-					gameObject6.GetComponent<UI_WorldMapItem>().TYPE = WorldMapItemType.NPC_Item;
-					gameObject6.GetComponent<UIDragScrollView>().scrollView = this.worldMapPopupObject.ScrollObj;
-					gameObject6.name = this.basemapNpcInfo[j].node_idx.ToString();
+					npcListItem = NGUITools.AddChild(this.worldMapPopupObject.scrollGrid.gameObject, npcListItemPrefab);
+					npcListItem.transform.localPosition = Vector3.zero;
+					npcListItem.transform.localScale = Vector3.one;
+					npcListItem.GetComponent<UI_WorldMapItem>().TYPE = WorldMapItemType.NPC_Item;
+					npcListItem.GetComponent<UIDragScrollView>().scrollView = this.worldMapPopupObject.ScrollObj;
+					npcListItem.name = this.basemapNpcInfo[j].node_idx.ToString();
 				}
 				NpcListItemData npcListItemData = new NpcListItemData();
-				if (gameObject6 != null)
+				if (npcListItem != null)
 				{
-					npcListItemData.obj = gameObject6;
-					npcListItemData.Eff = gameObject6.transform.Find("MapPointSelect").gameObject;
+					npcListItemData.obj = npcListItem;
+					npcListItemData.Eff = npcListItem.transform.Find("MapPointSelect").gameObject;
 					npcListItemData.Eff.SetActive(false);
-					npcListItemData.Button = gameObject6.transform.Find("btn_Move").gameObject;
+					npcListItemData.Button = npcListItem.transform.Find("btn_Move").gameObject;
 					npcListItemData.Button.SetActive(false);
-					gameObject6.transform.Find("Name").GetComponent<UILabel>().text = CommonMethod.GetLocalText(this.basemapNpcInfo[j].name);
-					npcListItemData.QuestIcon = gameObject6.transform.Find("img_Quest").gameObject;
+					npcListItem.transform.Find("Name").GetComponent<UILabel>().text = CommonMethod.GetLocalText(this.basemapNpcInfo[j].name);
+					npcListItemData.QuestIcon = npcListItem.transform.Find("img_Quest").gameObject;
 					npcListItemData.QuestIcon.SetActive(false);
 					for (int k = 0; k < this.worldmapQuestLst.Count; k++)
 					{
 						if (this.worldmapQuestLst[k].Npc_Id.Equals(this.basemapNpcInfo[j].tbIdx))
 						{
 							npcListItemData.QuestIcon.SetActive(true);
-							gameObject5.SetActive(true);
+							questMark.SetActive(true);
 							// obj_type 1, 2 and 3 match tab buttons 0, 1 and 2. Other values light
 							// no tab hint.
 							if (this.basemapNpcInfo[j].obj_type.Equals(1))
@@ -434,10 +434,10 @@ public partial class SupportManager : MonoBehaviour
 				}
 				if (this.worldMapPopupObject.npcNode != null)
 				{
-					npcListItemData.NodeTw = component2;
-					npcListItemData.Icon = component;
-					npcListItemData.Area = component3;
-					npcListItemData.NameTag = component4;
+					npcListItemData.NodeTw = iconTween;
+					npcListItemData.Icon = iconSprite;
+					npcListItemData.Area = areaSprite;
+					npcListItemData.NameTag = nameTagLabel;
 					npcListItemData.objType = this.basemapNpcInfo[j].obj_type;
 					npcListItemData.NodeTw.from = npcListItemData.Icon.transform.localScale;
 					// The selection pulse grows the icon to 1.5 times its table scale, e.g. a
@@ -445,7 +445,7 @@ public partial class SupportManager : MonoBehaviour
 					npcListItemData.NodeTw.to = new Vector3(npcListItemData.Icon.transform.localScale.x * 1.5f, npcListItemData.Icon.transform.localScale.y * 1.5f, npcListItemData.Icon.transform.localScale.z * 1.5f);
 				}
 				this.ListItems.Add(npcListItemData);
-				gameObject4.gameObject.SetActive(true);
+				miniMapItem.gameObject.SetActive(true);
 			}
 			else
 			{
@@ -477,13 +477,13 @@ public partial class SupportManager : MonoBehaviour
 
 	private Vector3 GetIconMinimapPosition(int tableIdx)
 	{
-		Vector3 vector = Vector3.zero;
+		Vector3 minimapPos = Vector3.zero;
 		TableDataPortal data = TableManager.instance.tableDataPortal.GetData(tableIdx);
 		if (data != null)
 		{
-			vector = this.GetUserMinimapPosition(data.endPos);
+			minimapPos = this.GetUserMinimapPosition(data.endPos);
 		}
-		return vector;
+		return minimapPos;
 	}
 
 	private void SubWorldUISetting()
@@ -497,75 +497,75 @@ public partial class SupportManager : MonoBehaviour
 		this.RegionMapDataSetting();
 		this.WoldMapViewSetting(WorldMapState.SUB_WORLD);
 		this.worldMapPopupObject.WorldMapBG.mainTexture = (AssetBundleManager.instance.Load(this.worldmapTableInfo.regionMap.bg_image, true, false) as Texture);
-		GameObject gameObject2 = AssetBundleManager.instance.Load(this.worldmapTableInfo.regionMap.node_prefab, true, false) as GameObject;
-		GameObject gameObject3 = UnityEngine.Object.Instantiate<GameObject>(gameObject2);
-		gameObject3.transform.parent = this.worldMapPopupObject.WorldMapBG.transform;
-		gameObject3.transform.localPosition = Vector3.zero;
-		gameObject3.transform.localScale = Vector3.one;
-		this.worldMapPopupObject.nodeParent = gameObject3;
-		GameObject gameObject4 = AssetBundleManager.instance.Load("Prefabs/OutGame/OutGameEtc/UI_WorldMapAreaItem", true, false) as GameObject;
-		Transform transform = null;
+		GameObject nodeRootPrefab = AssetBundleManager.instance.Load(this.worldmapTableInfo.regionMap.node_prefab, true, false) as GameObject;
+		GameObject nodeRoot = UnityEngine.Object.Instantiate<GameObject>(nodeRootPrefab);
+		nodeRoot.transform.parent = this.worldMapPopupObject.WorldMapBG.transform;
+		nodeRoot.transform.localPosition = Vector3.zero;
+		nodeRoot.transform.localScale = Vector3.one;
+		this.worldMapPopupObject.nodeParent = nodeRoot;
+		GameObject areaItemPrefab = AssetBundleManager.instance.Load("Prefabs/OutGame/OutGameEtc/UI_WorldMapAreaItem", true, false) as GameObject;
+		Transform regionNode = null;
 		for (int i = 0; i < this.regionmapInfo.Count; i++)
 		{
 			// Region nodes in the prefab are named "1", "2", ... in table order. The first missing
 			// name stops the build, so later regions get no item.
-			transform = gameObject3.transform.Find((i + 1).ToString());
-			if (transform == null)
+			regionNode = nodeRoot.transform.Find((i + 1).ToString());
+			if (regionNode == null)
 			{
 				LogMgr.LogError(LogEnum.Default, "SupportManager - SubWorldUISetting - Region Node Find Error", new object[0]);
 				return;
 			}
-			GameObject gameObject5 = NGUITools.AddChild(transform.gameObject, gameObject4);
-			gameObject5.transform.localPosition = Vector3.zero;
-			gameObject5.transform.localScale = Vector3.one;
-			gameObject5.GetComponent<UI_WorldMapItem>().TYPE = WorldMapItemType.Region_Item;
-			this.NodeItems.Add(gameObject5);
+			GameObject areaItem = NGUITools.AddChild(regionNode.gameObject, areaItemPrefab);
+			areaItem.transform.localPosition = Vector3.zero;
+			areaItem.transform.localScale = Vector3.one;
+			areaItem.GetComponent<UI_WorldMapItem>().TYPE = WorldMapItemType.Region_Item;
+			this.NodeItems.Add(areaItem);
 			if (this.regionmapInfo[i].type.Equals(0))
 			{
-				gameObject5.transform.Find("AreaName").GetComponent<UILabel>().text = CommonMethod.GetLocalText(this.regionmapInfo[i].name);
+				areaItem.transform.Find("AreaName").GetComponent<UILabel>().text = CommonMethod.GetLocalText(this.regionmapInfo[i].name);
 			}
 			else
 			{
-				UILabel component = gameObject5.transform.Find("AreaName").GetComponent<UILabel>();
+				UILabel nameLabel = areaItem.transform.Find("AreaName").GetComponent<UILabel>();
 				string localText = CommonMethod.GetLocalText(this.regionmapInfo[i].name);
-				this.AreaNameSetting(component, localText, this.regionmapInfo[i].min_lv, this.regionmapInfo[i].max_lv);
+				this.AreaNameSetting(nameLabel, localText, this.regionmapInfo[i].min_lv, this.regionmapInfo[i].max_lv);
 			}
-			GameObject gameObject6 = gameObject5.transform.Find("Point").gameObject;
+			GameObject pointMark = areaItem.transform.Find("Point").gameObject;
 			// The "Point" marker flags the area the player is in now: the base map id here, the
 			// region map id on the world view.
 			if (this.regionmapInfo[i].id.Equals(this.currWorldMapData.baseMapId))
 			{
-				gameObject6.SetActive(true);
+				pointMark.SetActive(true);
 			}
 			else
 			{
-				gameObject6.SetActive(false);
+				pointMark.SetActive(false);
 			}
-			GameObject gameObject7 = gameObject5.transform.Find("img_Quest").gameObject;
-			gameObject7.SetActive(false);
+			GameObject questMark = areaItem.transform.Find("img_Quest").gameObject;
+			questMark.SetActive(false);
 			// Quest markers use a separate offset per view: position 1 on sub-world, position 2 on
 			// world.
-			gameObject7.transform.localPosition = this.QuestIconPosition1;
+			questMark.transform.localPosition = this.QuestIconPosition1;
 			for (int j = 0; j < this.worldmapQuestLst.Count; j++)
 			{
 				if (this.worldmapQuestLst[j].BaseMap_Id.Equals(this.regionmapInfo[i].id))
 				{
-					gameObject7.SetActive(true);
+					questMark.SetActive(true);
 				}
 			}
-			GameObject gameObject8 = gameObject5.transform.Find("img_Icon").gameObject;
-			gameObject8.SetActive(false);
-			Transform transform2 = gameObject5.transform.Find("img_Flag");
-			if (transform2 != null)
+			GameObject iconObject = areaItem.transform.Find("img_Icon").gameObject;
+			iconObject.SetActive(false);
+			Transform flagTransform = areaItem.transform.Find("img_Flag");
+			if (flagTransform != null)
 			{
-				transform2.gameObject.SetActive(false);
+				flagTransform.gameObject.SetActive(false);
 			}
 		}
 	}
 
 	private void AreaNameSetting(UILabel lbCom, string MapName, int MinLv, int MaxLv)
 	{
-		int num = 0;
+		int playerLevel = 0;
 		switch (GlobalUtil.GetApplicationLoaded_SceneType(null))
 		{
 		case E_SceneType.PRIVATELOBBY:
@@ -577,12 +577,12 @@ public partial class SupportManager : MonoBehaviour
 			{
 				break;
 			}
-			WorldMap_PC_LobbyController localPlayerController = WorldMapLobby.instance.GetLocalPlayerController();
-			if (localPlayerController == null)
+			WorldMap_PC_LobbyController lobbyPlayerController = WorldMapLobby.instance.GetLocalPlayerController();
+			if (lobbyPlayerController == null)
 			{
 				break;
 			}
-			num = localPlayerController.level;
+			playerLevel = lobbyPlayerController.level;
 			break;
 		}
 		case E_SceneType.FIELD:
@@ -591,18 +591,18 @@ public partial class SupportManager : MonoBehaviour
 			{
 				break;
 			}
-			WorldMap_PC_Controller localPlayerController2 = WorldMap_FieldManager.instance.GetLocalPlayerController();
-			if (localPlayerController2 == null)
+			WorldMap_PC_Controller fieldPlayerController = WorldMap_FieldManager.instance.GetLocalPlayerController();
+			if (fieldPlayerController == null)
 			{
 				break;
 			}
-			num = localPlayerController2.level;
+			playerLevel = fieldPlayerController.level;
 			break;
 		}
 		}
 		// The range turns red when the player level is below the minimum. When no player
 		// controller is found the level counts as 0, so any minimum above 0 shows red.
-		if (num >= MinLv)
+		if (playerLevel >= MinLv)
 		{
 			lbCom.text = string.Format("Lv{0}-{1} {2}", MinLv, MaxLv, MapName);
 		}
@@ -645,72 +645,72 @@ public partial class SupportManager : MonoBehaviour
 		this.WorldMapDataSetting();
 		this.WoldMapViewSetting(WorldMapState.WORLD);
 		this.worldMapPopupObject.MainWorld.mainTexture = (AssetBundleManager.instance.Load(this.worldmapTableInfo.worldMap.bgImage, true, false) as Texture);
-		GameObject gameObject = AssetBundleManager.instance.Load(this.worldmapTableInfo.worldMap.node_prefab, true, false) as GameObject;
-		GameObject gameObject2 = UnityEngine.Object.Instantiate<GameObject>(gameObject);
-		gameObject2.transform.parent = this.worldMapPopupObject.MainWorld.transform;
-		gameObject2.transform.localPosition = Vector3.zero;
-		gameObject2.transform.localScale = Vector3.one;
-		this.worldMapPopupObject.nodeParent = gameObject2;
-		GameObject gameObject3 = AssetBundleManager.instance.Load("Prefabs/OutGame/OutGameEtc/UI_WorldMapAreaItem", true, false) as GameObject;
-		Transform transform = null;
+		GameObject nodeRootPrefab = AssetBundleManager.instance.Load(this.worldmapTableInfo.worldMap.node_prefab, true, false) as GameObject;
+		GameObject nodeRoot = UnityEngine.Object.Instantiate<GameObject>(nodeRootPrefab);
+		nodeRoot.transform.parent = this.worldMapPopupObject.MainWorld.transform;
+		nodeRoot.transform.localPosition = Vector3.zero;
+		nodeRoot.transform.localScale = Vector3.one;
+		this.worldMapPopupObject.nodeParent = nodeRoot;
+		GameObject areaItemPrefab = AssetBundleManager.instance.Load("Prefabs/OutGame/OutGameEtc/UI_WorldMapAreaItem", true, false) as GameObject;
+		Transform regionNode = null;
 		for (int i = 0; i < this.worldmapInfo.Count; i++)
 		{
-			transform = gameObject2.transform.Find((i + 1).ToString());
-			if (transform == null)
+			regionNode = nodeRoot.transform.Find((i + 1).ToString());
+			if (regionNode == null)
 			{
 				LogMgr.LogError(LogEnum.Default, "SupportManager - WorldMapUISetting - Region Node Find Error", new object[0]);
 				return;
 			}
-			GameObject gameObject4 = NGUITools.AddChild(transform.gameObject, gameObject3);
-			gameObject4.transform.localPosition = Vector3.zero;
-			gameObject4.transform.localScale = Vector3.one;
-			gameObject4.GetComponent<UI_WorldMapItem>().TYPE = WorldMapItemType.World_Item;
-			gameObject4.GetComponent<UI_WorldMapItem>().worldmapRegionType = (WorldMapRegionType)this.worldmapInfo[i].regionType;
-			this.NodeItems.Add(gameObject4);
-			UILabel component = gameObject4.transform.Find("AreaName").GetComponent<UILabel>();
+			GameObject areaItem = NGUITools.AddChild(regionNode.gameObject, areaItemPrefab);
+			areaItem.transform.localPosition = Vector3.zero;
+			areaItem.transform.localScale = Vector3.one;
+			areaItem.GetComponent<UI_WorldMapItem>().TYPE = WorldMapItemType.World_Item;
+			areaItem.GetComponent<UI_WorldMapItem>().worldmapRegionType = (WorldMapRegionType)this.worldmapInfo[i].regionType;
+			this.NodeItems.Add(areaItem);
+			UILabel nameLabel = areaItem.transform.Find("AreaName").GetComponent<UILabel>();
 			string localText = CommonMethod.GetLocalText(this.worldmapInfo[i].name);
-			UISprite uisprite = gameObject4.transform.Find("textFrame").GetComponent<UISprite>();
+			UISprite textFrame = areaItem.transform.Find("textFrame").GetComponent<UISprite>();
 			// regionType 2 is the castle kind. Only it shows the text frame and may show a flag.
-			uisprite.enabled = (this.worldmapInfo[i].regionType == 2);
-			this.AreaNameSetting(component, localText, this.worldmapInfo[i].min_lv, this.worldmapInfo[i].max_lv);
-			GameObject gameObject5 = gameObject4.transform.Find("Point").gameObject;
+			textFrame.enabled = (this.worldmapInfo[i].regionType == 2);
+			this.AreaNameSetting(nameLabel, localText, this.worldmapInfo[i].min_lv, this.worldmapInfo[i].max_lv);
+			GameObject pointMark = areaItem.transform.Find("Point").gameObject;
 			if (this.worldmapInfo[i].id.Equals(this.currWorldMapData.regionMapId))
 			{
-				gameObject5.SetActive(true);
+				pointMark.SetActive(true);
 			}
 			else
 			{
-				gameObject5.SetActive(false);
+				pointMark.SetActive(false);
 			}
-			GameObject gameObject6 = gameObject4.transform.Find("img_Quest").gameObject;
-			gameObject6.SetActive(false);
-			gameObject6.transform.localPosition = this.QuestIconPosition2;
+			GameObject questMark = areaItem.transform.Find("img_Quest").gameObject;
+			questMark.SetActive(false);
+			questMark.transform.localPosition = this.QuestIconPosition2;
 			for (int j = 0; j < this.worldmapQuestLst.Count; j++)
 			{
 				if (this.worldmapQuestLst[j].RegionMap_Id.Equals(this.worldmapInfo[i].id))
 				{
-					gameObject6.SetActive(true);
+					questMark.SetActive(true);
 				}
 			}
-			UISprite component2 = gameObject4.transform.Find("img_Icon").GetComponent<UISprite>();
+			UISprite iconSprite = areaItem.transform.Find("img_Icon").GetComponent<UISprite>();
 			if (string.IsNullOrEmpty(this.worldmapInfo[i].icon))
 			{
-				component2.gameObject.SetActive(false);
+				iconSprite.gameObject.SetActive(false);
 			}
 			else
 			{
 				// Areas with an icon get a taller collider raised by 50, so the icon above the
 				// name can be tapped too.
-				BoxCollider component3 = gameObject4.GetComponent<BoxCollider>();
-				component3.center = new Vector3(0f, 50f, 0f);
-				component3.size = new Vector3(component3.size.x, 145f, component3.size.z);
-				component2.gameObject.SetActive(true);
-				CommonMethod.SetSprite(component2, this.worldmapInfo[i].icon);
+				BoxCollider areaCollider = areaItem.GetComponent<BoxCollider>();
+				areaCollider.center = new Vector3(0f, 50f, 0f);
+				areaCollider.size = new Vector3(areaCollider.size.x, 145f, areaCollider.size.z);
+				iconSprite.gameObject.SetActive(true);
+				CommonMethod.SetSprite(iconSprite, this.worldmapInfo[i].icon);
 			}
-			Transform transform2 = gameObject4.transform.Find("img_Flag");
-			if (transform2 != null)
+			Transform flagTransform = areaItem.transform.Find("img_Flag");
+			if (flagTransform != null)
 			{
-				transform2.gameObject.SetActive(false);
+				flagTransform.gameObject.SetActive(false);
 				if (this.worldmapInfo[i].regionType == 2)
 				{
 					// List.Find returns 0 when no id matches, so 0 means "no castle row" and the
@@ -720,7 +720,7 @@ public partial class SupportManager : MonoBehaviour
 					{
 						// The flag shows only when the castle row's onoffdisplay is 1.
 						bool active = (TableManager.instance.tableDataBaseCastle.GetData(castleId).onoffdisplay == 1) ? true : false;
-						transform2.gameObject.SetActive(active);
+						flagTransform.gameObject.SetActive(active);
 					}
 				}
 			}
