@@ -16,27 +16,27 @@ public partial class SupportManager : MonoBehaviour
 		}
 		this.ClearWayItem();
 		// The row prefab is loaded once and reused for every entry.
-		GameObject gameObject2 = RENNOTIA.AssetBundleManager.instance.Load("Prefabs/OutGame/OutGameEtc/UI_WayPointListItem", true, false) as GameObject;
+		GameObject wayPointItemPrefab = RENNOTIA.AssetBundleManager.instance.Load("Prefabs/OutGame/OutGameEtc/UI_WayPointListItem", true, false) as GameObject;
 		for (int j = 0; j < this.AllWayPoint.Count; j++)
 		{
-			GameObject gameObject3 = NGUITools.AddChild(this.wayPointPopupObject.scrollGrid.gameObject, gameObject2);
-			gameObject3.transform.localPosition = Vector3.zero;
-			gameObject3.transform.localScale = Vector3.one;
-			gameObject3.GetComponent<UI_WorldMapItem>().TYPE = WorldMapItemType.WayPoint_Item;
-			gameObject3.GetComponent<UIDragScrollView>().scrollView = this.wayPointPopupObject.ScrollObj;
+			GameObject wayPointItem = NGUITools.AddChild(this.wayPointPopupObject.scrollGrid.gameObject, wayPointItemPrefab);
+			wayPointItem.transform.localPosition = Vector3.zero;
+			wayPointItem.transform.localScale = Vector3.one;
+			wayPointItem.GetComponent<UI_WorldMapItem>().TYPE = WorldMapItemType.WayPoint_Item;
+			wayPointItem.GetComponent<UIDragScrollView>().scrollView = this.wayPointPopupObject.ScrollObj;
 			// The row is named after its reference_id; WayListItemClick finds the clicked row by
 			// comparing this name with idx.ToString(), so the two must stay in step.
-			gameObject3.name = this.AllWayPoint[j].reference_id.ToString();
+			wayPointItem.name = this.AllWayPoint[j].reference_id.ToString();
 			WayPointListItemData wayPointListItemData = new WayPointListItemData();
-			wayPointListItemData.MainObj = gameObject3.transform.GetComponent<UISprite>();
-			wayPointListItemData.coll = gameObject3.transform.GetComponent<BoxCollider>();
-			wayPointListItemData.btnCom = gameObject3.transform.GetComponent<UIButton>();
-			wayPointListItemData.Eff = gameObject3.transform.Find("WayPointSelect").gameObject;
+			wayPointListItemData.MainObj = wayPointItem.transform.GetComponent<UISprite>();
+			wayPointListItemData.coll = wayPointItem.transform.GetComponent<BoxCollider>();
+			wayPointListItemData.btnCom = wayPointItem.transform.GetComponent<UIButton>();
+			wayPointListItemData.Eff = wayPointItem.transform.Find("WayPointSelect").gameObject;
 			wayPointListItemData.Eff.SetActive(false);
-			wayPointListItemData.MoveButton = gameObject3.transform.Find("btn_Move").gameObject;
+			wayPointListItemData.MoveButton = wayPointItem.transform.Find("btn_Move").gameObject;
 			wayPointListItemData.MoveButton.SetActive(false);
-			wayPointListItemData.Deco = gameObject3.transform.Find("img_Deco").GetComponent<UISprite>();
-			wayPointListItemData.DecoLabel = gameObject3.transform.Find("img_Deco/lb_deco").GetComponent<UILabel>();
+			wayPointListItemData.Deco = wayPointItem.transform.Find("img_Deco").GetComponent<UISprite>();
+			wayPointListItemData.DecoLabel = wayPointItem.transform.Find("img_Deco/lb_deco").GetComponent<UILabel>();
 			wayPointListItemData.MoveButton.transform.Find("txt_Cost").GetComponent<UILabel>().text = this.AllWayPoint[j].wealth_type_count.ToString();
 			// A wealth_type outside the three handled values leaves the cost icon with an empty
 			// sprite name.
@@ -54,15 +54,15 @@ public partial class SupportManager : MonoBehaviour
 				break;
 			}
 			wayPointListItemData.MoveButton.transform.Find("img_CostType").GetComponent<UISprite>().spriteName = spriteName;
-			UILabel component = gameObject3.transform.Find("Name").GetComponent<UILabel>();
+			UILabel nameLabel = wayPointItem.transform.Find("Name").GetComponent<UILabel>();
 			// When lstMyWayPoint is empty this whole block is skipped, so every row keeps the
 			// prefab's default colors, Open flag, deco and name label.
 			if (this.lstMyWayPoint.Count > 0)
 			{
 				// FindIndex returns -1 when this station's reference_id is not among the player's
 				// unlocked stations.
-				int num = this.lstMyWayPoint.FindIndex((int item) => item.Equals(this.AllWayPoint[j].reference_id));
-				if (num.Equals(-1))
+				int myWayPointIndex = this.lstMyWayPoint.FindIndex((int item) => item.Equals(this.AllWayPoint[j].reference_id));
+				if (myWayPointIndex.Equals(-1))
 				{
 					wayPointListItemData.btnCom.defaultColor = new Color(0.09411765f, 0.1254902f, 0.15686275f);
 					wayPointListItemData.btnCom.disabledColor = new Color(0.09411765f, 0.1254902f, 0.15686275f);
@@ -71,8 +71,8 @@ public partial class SupportManager : MonoBehaviour
 					wayPointListItemData.Open = false;
 					wayPointListItemData.Deco.spriteName = "Icon_WayPoint_off";
 					wayPointListItemData.DecoLabel.text = CommonMethod.GetLocalText("IDS_WayPoint_Button_Off");
-					component.text = CommonMethod.GetLocalText(this.AllWayPoint[j].name);
-					component.color = new Color(0.5f, 0.5f, 0.5f);
+					nameLabel.text = CommonMethod.GetLocalText(this.AllWayPoint[j].name);
+					nameLabel.color = new Color(0.5f, 0.5f, 0.5f);
 				}
 				else
 				{
@@ -85,16 +85,16 @@ public partial class SupportManager : MonoBehaviour
 					wayPointListItemData.DecoLabel.text = CommonMethod.GetLocalText("IDS_WayPoint_Button_On");
 					// Only the unlocked row whose id equals CurrentWayId gets the highlight effect
 					// and the "now station" suffix on its name.
-					if (this.CurrentWayId.Equals(this.lstMyWayPoint[num]))
+					if (this.CurrentWayId.Equals(this.lstMyWayPoint[myWayPointIndex]))
 					{
 						wayPointListItemData.Eff.SetActive(true);
-						component.text = string.Format("{0} {1}", CommonMethod.GetLocalText(this.AllWayPoint[j].name), CommonMethod.GetLocalText("IDS_WayPoint_NowStation"));
-						component.color = new Color(1f, 0.93333334f, 0.6313726f);
+						nameLabel.text = string.Format("{0} {1}", CommonMethod.GetLocalText(this.AllWayPoint[j].name), CommonMethod.GetLocalText("IDS_WayPoint_NowStation"));
+						nameLabel.color = new Color(1f, 0.93333334f, 0.6313726f);
 					}
 					else
 					{
-						component.text = CommonMethod.GetLocalText(this.AllWayPoint[j].name);
-						component.color = new Color(1f, 1f, 1f);
+						nameLabel.text = CommonMethod.GetLocalText(this.AllWayPoint[j].name);
+						nameLabel.color = new Color(1f, 1f, 1f);
 					}
 				}
 			}
@@ -146,10 +146,10 @@ public partial class SupportManager : MonoBehaviour
 		}
 		else if (Camera.main != null)
 		{
-			Camera_Test component = Camera.main.gameObject.GetComponent<Camera_Test>();
-			if (component != null)
+			Camera_Test cameraTest = Camera.main.gameObject.GetComponent<Camera_Test>();
+			if (cameraTest != null)
 			{
-				component.SetChatMovePos(value);
+				cameraTest.SetChatMovePos(value);
 			}
 		}
 	}
@@ -180,8 +180,8 @@ public partial class SupportManager : MonoBehaviour
 	/// </summary>
 	public void WayListItemClick(int idx)
 	{
-		int num = this.lstMyWayPoint.FindIndex((int item) => item.Equals(idx));
-		if (num.Equals(-1))
+		int myWayPointIndex = this.lstMyWayPoint.FindIndex((int item) => item.Equals(idx));
+		if (myWayPointIndex.Equals(-1))
 		{
 			return;
 		}
