@@ -538,7 +538,7 @@ public partial class SupportManager : MonoBehaviour
 	}
 
 	// 일반아이템제작.
-	private void NormalMakeItemOpen(int num)
+	private void NormalMakeItemOpen(int npcID)
 	{
 		if (WorldMap_PacketManager.instance != null)
 		{
@@ -554,11 +554,11 @@ public partial class SupportManager : MonoBehaviour
 			NewObject.transform.parent = this.transform;
 			NewObject.transform.localPosition = v3;
 
-			NewObject.GetComponent<UI_NormalMakeItem>().Open(num);
+			NewObject.GetComponent<UI_NormalMakeItem>().Open(npcID);
 
 			// Only NPC-opened crafting hides the area name popup; MakeNpcPush remembers this so
 			// the close call shows it again only in that case.
-			if (!num.Equals(0))
+			if (!npcID.Equals(0))
 			{
 				MakeNpcPush = true;
 				EventManager.instance.CreateEventRegister<EventParamPopupAreaName>(
