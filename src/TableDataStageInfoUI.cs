@@ -55,14 +55,14 @@ public class TableDataStageInfoUI<TWO_KEY> : ITableDataTwokey<TWO_KEY> where TWO
 		two_key = (TWO_KEY)(object)TableParserUtility.GetInt (node, 2);
 		// Six enemy blocks of four cells from column 3: block i covers 3 + 4i to 6 + 4i, e.g.
 		// block 5 reads 23 to 26.
-		int num = 3;
+		int column = 3;
 		for(int i=0;i<6;i++)
 		{
-			enemyId [i] = TableParserUtility.GetInt (node, num);
-			enemyLevel [i] = TableParserUtility.GetInt (node, num + 1);
-			enemyAttribute [i] = TableParserUtility.GetInt (node, num + 2);
-			dropItemId [i] = TableParserUtility.GetInt (node, num + 3);
-			num += 4;
+			enemyId [i] = TableParserUtility.GetInt (node, column);
+			enemyLevel [i] = TableParserUtility.GetInt (node, column + 1);
+			enemyAttribute [i] = TableParserUtility.GetInt (node, column + 2);
+			dropItemId [i] = TableParserUtility.GetInt (node, column + 3);
+			column += 4;
 		}
 		return this;
 	}
