@@ -30,14 +30,14 @@ public class UI_ButtonSound : MonoBehaviour
     // A constructor result is never null, so only the SoundManager check can end Start early;
     // without a manager no sound is ever wired up.
     this.ui_container = new NGUIContainer(this.transform);
-    if (this.ui_container == null || (UnityEngine.Object) SoundManager.instance == (UnityEngine.Object) null)
+    if (this.ui_container == null || SoundManager.instance == null)
       return;
     // The button takes priority; a trigger gets the sound only when no UIButton is found, so a
     // click never plays twice.
-    if ((UnityEngine.Object) this.ui_container.GetNGUI<UIButton>(this.transform.name) != (UnityEngine.Object) null)
-      this.ui_container.GetNGUI<UIButton>(this.transform.name).onClick.Add(new EventDelegate((EventDelegate.Callback) (() => SoundManager.instance.PlaySFX(SoundManager.instance.Load(this.dic_sound[this.sound_type]), 0.0f))));
-    else if ((UnityEngine.Object) this.ui_container.GetNGUI<UIEventTrigger>(this.transform.name) != (UnityEngine.Object) null)
-      this.ui_container.GetNGUI<UIEventTrigger>(this.transform.name).onClick.Add(new EventDelegate((EventDelegate.Callback) (() => SoundManager.instance.PlaySFX(SoundManager.instance.Load(this.dic_sound[this.sound_type]), 0.0f))));
+    if (this.ui_container.GetNGUI<UIButton>(this.transform.name) != null)
+      this.ui_container.GetNGUI<UIButton>(this.transform.name).onClick.Add(new EventDelegate(() => SoundManager.instance.PlaySFX(SoundManager.instance.Load(this.dic_sound[this.sound_type]), 0.0f)));
+    else if (this.ui_container.GetNGUI<UIEventTrigger>(this.transform.name) != null)
+      this.ui_container.GetNGUI<UIEventTrigger>(this.transform.name).onClick.Add(new EventDelegate(() => SoundManager.instance.PlaySFX(SoundManager.instance.Load(this.dic_sound[this.sound_type]), 0.0f)));
   }
 
   public enum SoundType
