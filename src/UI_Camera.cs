@@ -7,19 +7,19 @@ using UnityEngine;
 public static class UI_Camera
 {
   private static Dictionary<int, UnityEngine.Camera> dic_camera = new Dictionary<int, UnityEngine.Camera>();
-  private static UnityEngine.Camera ui_camera = (UnityEngine.Camera) null;
+  private static UnityEngine.Camera ui_camera = null;
 
   /// <summary>
   /// With no transform, returns the last camera found, falling back to NGUI's current camera.
   /// </summary>
   public static UnityEngine.Camera GetCurrentCamera(Transform transform_ = null)
   {
-    if ((Object) transform_ != (Object) null)
+    if (transform_ != null)
     {
       int layer = transform_.gameObject.layer;
       if (!UI_Camera.dic_camera.ContainsKey(layer))
         UI_Camera.dic_camera.Add(layer, NGUITools.FindCameraForLayer(layer));
-      else if ((Object) UI_Camera.dic_camera[layer] == (Object) null)
+      else if (UI_Camera.dic_camera[layer] == null)
       {
         UI_Camera.dic_camera.Remove(layer);
         UI_Camera.dic_camera.Add(layer, NGUITools.FindCameraForLayer(layer));
@@ -27,7 +27,7 @@ public static class UI_Camera
       UI_Camera.ui_camera = UI_Camera.dic_camera[layer];
     }
     // Also covers a layer for which NGUI found no camera.
-    if ((Object) UI_Camera.ui_camera == (Object) null)
+    if (UI_Camera.ui_camera == null)
       UI_Camera.ui_camera = UICamera.currentCamera;
     return UI_Camera.ui_camera;
   }
