@@ -394,14 +394,14 @@ public class UI_Buttons : MonoBehaviour
             return;
         }
 
-        GameObject gameObject = (GameObject)dic_button[e_button];
+        GameObject buttonObject = dic_button[e_button];
 
-        if (gameObject == null)
+        if (buttonObject == null)
         {
             return;
         }
 
-        UIButton button = gameObject.GetComponent<UIButton>();
+        UIButton button = buttonObject.GetComponent<UIButton>();
 
         if (button == null)
         {
