@@ -63,19 +63,19 @@ public class UI_Castle_HuntingGround : MonoBehaviour
 		// keeps the disabled state.
 		if (point < data.needScore || dailyReward)
 		{
-			Transform transform = base.transform.Find("Center/Right/RewardPoint/btn_Reward");
-			if (transform != null)
+			Transform rewardButton = base.transform.Find("Center/Right/RewardPoint/btn_Reward");
+			if (rewardButton != null)
 			{
-				CommonMethod.SetSprite(transform.GetComponent<UISprite>(), "btn_set_02");
-				Transform transform2 = base.transform.Find("Center/Right/RewardPoint/btn_Reward/lbl_ButtonText");
-				if (transform2 != null)
+				CommonMethod.SetSprite(rewardButton.GetComponent<UISprite>(), "btn_set_02");
+				Transform buttonLabelTransform = base.transform.Find("Center/Right/RewardPoint/btn_Reward/lbl_ButtonText");
+				if (buttonLabelTransform != null)
 				{
-					UILabel component = transform2.GetComponent<UILabel>();
-					component.color = new Color(0.69803923f, 0.69803923f, 0.69803923f);
+					UILabel buttonLabel = buttonLabelTransform.GetComponent<UILabel>();
+					buttonLabel.color = new Color(0.69803923f, 0.69803923f, 0.69803923f);
 				}
 				// Clearing onClick also removes the OnClickReward delegate that
 				// RegisterButtonEvent added.
-				transform.GetComponent<UIEventTrigger>().onClick = null;
+				rewardButton.GetComponent<UIEventTrigger>().onClick = null;
 			}
 		}
 	}
@@ -195,19 +195,19 @@ public class UI_Castle_HuntingGround : MonoBehaviour
 		{
 			_point = data.needScore;
 		}
-		UISlider component = center.Find("Right/RewardPoint/Gauge").GetComponent<UISlider>();
-		if (component != null)
+		UISlider gaugeSlider = center.Find("Right/RewardPoint/Gauge").GetComponent<UISlider>();
+		if (gaugeSlider != null)
 		{
 			// If needScore is 0, both operands become 0 after the cap, giving NaN.
-			component.value = (float)_point / (float)data.needScore;
+			gaugeSlider.value = (float)_point / (float)data.needScore;
 		}
 		CommonMethod.UpdateUILabel(center, "Right/RewardPoint/lbl_PointReward/lbl_PointRewardValue", string.Format("{0}/{1}", _point, data.needScore));
-		TableDataBaseCharacter data2 = TableManager.instance.tableBaseCharacter.GetData(CommonMethod.GetLoclaPlayerCharacterID());
-		if (data2 == null)
+		TableDataBaseCharacter characterData = TableManager.instance.tableBaseCharacter.GetData(CommonMethod.GetLoclaPlayerCharacterID());
+		if (characterData == null)
 		{
 			return;
 		}
-		CommonMethod.SetSprite(CommonMethod.GetUISprite(center, "Right/UserInfo/spt_UserIconFrame/spt_UserIcon"), data2.fath_spritename_icon);
+		CommonMethod.SetSprite(CommonMethod.GetUISprite(center, "Right/UserInfo/spt_UserIconFrame/spt_UserIcon"), characterData.fath_spritename_icon);
 	}
 
 	private void UpdateRankInfo(int _index, MMO.CSPACKET_CASTLE_RANKER _info)
@@ -277,16 +277,16 @@ public class UI_Castle_HuntingGround : MonoBehaviour
 		_target.parent = _parent;
 		_target.localPosition = Vector3.zero;
 		_target.localScale = Vector3.one;
-		string text = string.Empty;
+		string rankText = string.Empty;
 		// A range with equal ends is a single rank and uses the one-value text; otherwise the low
 		// and high ranks fill the range text.
 		if (_data.rankValueHigh == _data.rankValueLow)
 		{
-			text = CommonMethod.GetLocalText("IDS_Rank_Value_Decs_01", _data.rankValueLow.ToString());
+			rankText = CommonMethod.GetLocalText("IDS_Rank_Value_Decs_01", _data.rankValueLow.ToString());
 		}
 		else
 		{
-			text = CommonMethod.GetLocalText("IDS_Rank_Value_Decs_02", new string[]
+			rankText = CommonMethod.GetLocalText("IDS_Rank_Value_Decs_02", new string[]
 			{
 				_data.rankValueLow.ToString(),
 				_data.rankValueHigh.ToString()
@@ -295,23 +295,23 @@ public class UI_Castle_HuntingGround : MonoBehaviour
 		string itemIconPath = GameItem.instance.GetItemIconPath((ProductType)_data.rewardItemType, _data.rewardItemID, CommonClass.ItemInfo.IconProperty.Icon, CommonClass.ItemInfo.IconSize.Small);
 		string itemName = GameItem.instance.GetItemName((ProductType)_data.rewardItemType, _data.rewardItemID);
 		CommonMethod.SetSprite(_target.Find("spt_RewardIcon").GetComponent<UISprite>(), itemIconPath);
-		CommonMethod.UpdateUILabel(_target, "lbl_RewardRank", text);
+		CommonMethod.UpdateUILabel(_target, "lbl_RewardRank", rankText);
 		CommonMethod.UpdateUILabel(_target, "lbl_RewardName", string.Format("{0} {1}", itemName, _data.rewardItemCount));
 	}
 
 	private void CreateRewarItemList()
 	{
-		Transform transform = base.transform.Find("Center/Left/Reward/Panel_Reward/Grid");
-		if (transform == null)
+		Transform gridTransform = base.transform.Find("Center/Left/Reward/Panel_Reward/Grid");
+		if (gridTransform == null)
 		{
 			return;
 		}
-		GameObject gameObject = AssetBundleManager.instance.Load("Prefabs/InGame/Simple_RewardItem", false, false) as GameObject;
-		if (gameObject == null)
+		GameObject rewardItemPrefab = AssetBundleManager.instance.Load("Prefabs/InGame/Simple_RewardItem", false, false) as GameObject;
+		if (rewardItemPrefab == null)
 		{
 			return;
 		}
-		GameObject gameObject2 = null;
+		GameObject rewardItem = null;
 		// Empty icon paths are skipped. The Reward grid is never cleared, so each Open adds
 		// another set of icons.
 		for (int i = 0; i < this.lstDropItem.Count; i++)
@@ -320,13 +320,13 @@ public class UI_Castle_HuntingGround : MonoBehaviour
 			{
 				continue;
 			}
-			gameObject2 = UnityEngine.Object.Instantiate<GameObject>(gameObject);
-			gameObject2.transform.parent = transform;
-			gameObject2.transform.localScale = Vector3.one;
-			CommonMethod.SetSprite(gameObject2.transform.Find("spt_Icon").GetComponent<UISprite>(), this.lstDropItem[i]);
+			rewardItem = UnityEngine.Object.Instantiate<GameObject>(rewardItemPrefab);
+			rewardItem.transform.parent = gridTransform;
+			rewardItem.transform.localScale = Vector3.one;
+			CommonMethod.SetSprite(rewardItem.transform.Find("spt_Icon").GetComponent<UISprite>(), this.lstDropItem[i]);
 		}
-		UIGrid component = transform.GetComponent<UIGrid>();
-		component.Reposition();
+		UIGrid grid = gridTransform.GetComponent<UIGrid>();
+		grid.Reposition();
 	}
 
 	/// <summary>
@@ -336,34 +336,34 @@ public class UI_Castle_HuntingGround : MonoBehaviour
 	private bool CreateRankRewardItemList()
 	{
 		Dictionary<int, TableDataBaseCastleRankReward<int>> groupData = TableManager.instance.tableDataBaseCastleRankReward.GetGroupData(this.rankRewardGroupID);
-		Transform transform = this.popupRankReward.Find("RewardList/Grid");
-		if (transform == null)
+		Transform gridTransform = this.popupRankReward.Find("RewardList/Grid");
+		if (gridTransform == null)
 		{
 			return false;
 		}
-		GameObject gameObject = AssetBundleManager.instance.Load("Prefabs/InGame/RankReward_Item", false, false) as GameObject;
-		if (gameObject == null)
+		GameObject rankRewardItemPrefab = AssetBundleManager.instance.Load("Prefabs/InGame/RankReward_Item", false, false) as GameObject;
+		if (rankRewardItemPrefab == null)
 		{
 			return false;
 		}
-		GameObject gameObject2 = null;
+		GameObject rankRewardItem = null;
 		foreach (KeyValuePair<int, TableDataBaseCastleRankReward<int>> data in groupData)
 		{
-			gameObject2 = UnityEngine.Object.Instantiate<GameObject>(gameObject);
-			if (gameObject2 == null)
+			rankRewardItem = UnityEngine.Object.Instantiate<GameObject>(rankRewardItemPrefab);
+			if (rankRewardItem == null)
 			{
 				return false;
 			}
-			this.UpdateRankRewardItem(transform, gameObject2.transform, data.Value);
+			this.UpdateRankRewardItem(gridTransform, rankRewardItem.transform, data.Value);
 		}
-		UIGrid component = transform.GetComponent<UIGrid>();
-		if (component == null)
+		UIGrid grid = gridTransform.GetComponent<UIGrid>();
+		if (grid == null)
 		{
 			return false;
 		}
 		// The grid is enabled before Reposition; the return value relies on this.
-		component.enabled = true;
-		component.Reposition();
+		grid.enabled = true;
+		grid.Reposition();
 		return true;
 	}
 
@@ -373,18 +373,18 @@ public class UI_Castle_HuntingGround : MonoBehaviour
 	/// </summary>
 	private void RegisterButtonEvent()
 	{
-		UIEventTrigger component = base.transform.Find("Center/spt_Frame/btn_Close").GetComponent<UIEventTrigger>();
-		component.onClick.Add(new EventDelegate(this, "OnClickClose"));
-		component = base.transform.Find("Center/Right/ButtonSet/btn_Enter").GetComponent<UIEventTrigger>();
-		component.onClick.Add(new EventDelegate(this, "OnClickEnter"));
-		component = base.transform.Find("Center/Right/ButtonSet/btn_RankInfo").GetComponent<UIEventTrigger>();
-		component.onClick.Add(new EventDelegate(this, "OnClickShowRewardList"));
-		component = base.transform.Find("Center/Right/RewardPoint/btn_Reward").GetComponent<UIEventTrigger>();
-		component.onClick.Add(new EventDelegate(this, "OnClickReward"));
-		component = base.transform.Find("Center/Left/CastleInfo/GuildOwner/btn_Detail").GetComponent<UIEventTrigger>();
-		component.onClick.Add(new EventDelegate(this, "OnClickGuildMasterDetail"));
-		component = base.transform.Find("Center/Popup_RankReward/spt_Frame/btn_Button").GetComponent<UIEventTrigger>();
-		component.onClick.Add(new EventDelegate(this, "OnClickRewardListClose"));
+		UIEventTrigger trigger = base.transform.Find("Center/spt_Frame/btn_Close").GetComponent<UIEventTrigger>();
+		trigger.onClick.Add(new EventDelegate(this, "OnClickClose"));
+		trigger = base.transform.Find("Center/Right/ButtonSet/btn_Enter").GetComponent<UIEventTrigger>();
+		trigger.onClick.Add(new EventDelegate(this, "OnClickEnter"));
+		trigger = base.transform.Find("Center/Right/ButtonSet/btn_RankInfo").GetComponent<UIEventTrigger>();
+		trigger.onClick.Add(new EventDelegate(this, "OnClickShowRewardList"));
+		trigger = base.transform.Find("Center/Right/RewardPoint/btn_Reward").GetComponent<UIEventTrigger>();
+		trigger.onClick.Add(new EventDelegate(this, "OnClickReward"));
+		trigger = base.transform.Find("Center/Left/CastleInfo/GuildOwner/btn_Detail").GetComponent<UIEventTrigger>();
+		trigger.onClick.Add(new EventDelegate(this, "OnClickGuildMasterDetail"));
+		trigger = base.transform.Find("Center/Popup_RankReward/spt_Frame/btn_Button").GetComponent<UIEventTrigger>();
+		trigger.onClick.Add(new EventDelegate(this, "OnClickRewardListClose"));
 	}
 
 	private void OnClickClose()
@@ -395,13 +395,13 @@ public class UI_Castle_HuntingGround : MonoBehaviour
 
 	private void OnClickEnter()
 	{
-		string localText = CommonMethod.GetLocalText("IDS_System_Chat_Notice_001");
-		string localText2 = CommonMethod.GetLocalText(this.data.name);
-		string text = CommonMethod.GetLocalText("IDS_GuildWar_MoveMsg", new string[]
+		string titleText = CommonMethod.GetLocalText("IDS_System_Chat_Notice_001");
+		string castleName = CommonMethod.GetLocalText(this.data.name);
+		string message = CommonMethod.GetLocalText("IDS_GuildWar_MoveMsg", new string[]
 		{
-			localText2
+			castleName
 		});
-		CommonMethod.CreateEventOpenTitlePopup_OneBtn(text, localText, true, new UICommonEvent.OnClickConfirm(this.SendPacket_GoCastle), null, null);
+		CommonMethod.CreateEventOpenTitlePopup_OneBtn(message, titleText, true, new UICommonEvent.OnClickConfirm(this.SendPacket_GoCastle), null, null);
 	}
 
 	public void SendPacket_GoCastle()
