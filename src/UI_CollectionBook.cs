@@ -366,7 +366,7 @@ public class UI_CollectionBook : MonoBehaviour
 	private bool DataSetting()
 	{
 		int collectionBookLink = SupportManager.instance.CollectionBookLink;
-		int num = 0;
+		int linkBaseMapId = 0;
 		linkArea = 0;
 		linkSubArea = 0;
 		SupportManager.instance.CollectionBookLink = 0;
@@ -375,7 +375,7 @@ public class UI_CollectionBook : MonoBehaviour
 			TableDataJournalStat data = TableManager.instance.tableDataJournalStat.GetData(collectionBookLink);
 			if (data != null)
 			{
-				num = data.basemap_id;
+				linkBaseMapId = data.basemap_id;
 			}
 		}
 		Dictionary<int, TableDataRegionMap>.Enumerator enumerator = TableManager.instance.tableDataRegionMap.GetEnumerator();
@@ -389,20 +389,20 @@ public class UI_CollectionBook : MonoBehaviour
 			collectionAreaInfo.SubList = new List<CollectionAreaSubInfo>();
 			collectionAreaInfo.Idx = enumerator.Current.Key;
 			collectionAreaInfo.Name = CommonMethod.GetLocalText(enumerator.Current.Value.name);
-			bool flag = false;
-			Dictionary<int, TableDataBaseMap>.Enumerator enumerator2 = TableManager.instance.tableDataBaseMap.GetEnumerator();
-			while (enumerator2.MoveNext())
+			bool hasDot = false;
+			Dictionary<int, TableDataBaseMap>.Enumerator baseMapEnumerator = TableManager.instance.tableDataBaseMap.GetEnumerator();
+			while (baseMapEnumerator.MoveNext())
 			{
-				if (!enumerator2.Current.Value.region_group_id.Equals(enumerator.Current.Value.reference_id))
+				if (!baseMapEnumerator.Current.Value.region_group_id.Equals(enumerator.Current.Value.reference_id))
 				{
 					continue;
 				}
 				CollectionAreaSubInfo collectionAreaSubInfo = new CollectionAreaSubInfo();
-				if (!enumerator2.Current.Value.map_type.Equals(MapType.MAP_NORMAL))
+				if (!baseMapEnumerator.Current.Value.map_type.Equals(MapType.MAP_NORMAL))
 				{
-					collectionAreaSubInfo.Idx = enumerator2.Current.Value.reference_id;
-					collectionAreaSubInfo.Name = CommonMethod.GetLocalText(enumerator2.Current.Value.name);
-					if (num.Equals(collectionAreaSubInfo.Idx))
+					collectionAreaSubInfo.Idx = baseMapEnumerator.Current.Value.reference_id;
+					collectionAreaSubInfo.Name = CommonMethod.GetLocalText(baseMapEnumerator.Current.Value.name);
+					if (linkBaseMapId.Equals(collectionAreaSubInfo.Idx))
 					{
 						// These record where the linked journal's base map falls in the tree.
 						// Without a link, both stay at 0, so the first area's first sub-area is
@@ -413,12 +413,12 @@ public class UI_CollectionBook : MonoBehaviour
 					if (SupportManager.instance.GetIsCollectionBookDot(collectionAreaSubInfo.Idx))
 					{
 						// A region shows the dot if any of its sub-areas has one.
-						flag = (collectionAreaSubInfo.IsDot = true);
+						hasDot = (collectionAreaSubInfo.IsDot = true);
 					}
 					collectionAreaInfo.SubList.Add(collectionAreaSubInfo);
 				}
 			}
-			if (flag)
+			if (hasDot)
 			{
 				collectionAreaInfo.IsDot = true;
 			}
@@ -430,14 +430,14 @@ public class UI_CollectionBook : MonoBehaviour
 	private void AreaListSetting()
 	{
 		EventDelegate item = new EventDelegate(ListAniEnd);
-		GameObject gameObject = AssetBundleManager.instance.Load("Prefabs/OutGame/OutGameEtc/UI_CollectionBookAreaListItem") as GameObject;
-		if (gameObject == null)
+		GameObject areaItemPrefab = AssetBundleManager.instance.Load("Prefabs/OutGame/OutGameEtc/UI_CollectionBookAreaListItem") as GameObject;
+		if (areaItemPrefab == null)
 		{
 			return;
 		}
 		for (int i = 0; i < _lstCollectionArea.Count; i++)
 		{
-			_lstCollectionArea[i].obj = NGUITools.AddChild(AreaTable.gameObject, gameObject);
+			_lstCollectionArea[i].obj = NGUITools.AddChild(AreaTable.gameObject, areaItemPrefab);
 			if (_lstCollectionArea[i].obj == null)
 			{
 				break;
@@ -462,7 +462,7 @@ public class UI_CollectionBook : MonoBehaviour
 			}
 			_lstCollectionArea[i].NameObj.text = _lstCollectionArea[i].Name;
 			_lstCollectionArea[i].obj.name = i.ToString();
-			GameObject gameObject2 = _lstCollectionArea[i].obj.transform.Find("SubList").gameObject;
+			GameObject subItemParent = _lstCollectionArea[i].obj.transform.Find("SubList").gameObject;
 			// Sub-items are nested, each one parented to the previous item. Depths go down by 2
 			// per level, giving -2/-1, then -4/-3 and so on, so deeper items draw beneath the ones
 			// above.
@@ -475,9 +475,9 @@ public class UI_CollectionBook : MonoBehaviour
 				{
 					break;
 				}
-				_lstCollectionArea[i].SubList[j].obj = NGUITools.AddChild(gameObject2, original);
+				_lstCollectionArea[i].SubList[j].obj = NGUITools.AddChild(subItemParent, original);
 				_lstCollectionArea[i].SubList[j].obj.GetComponent<UI_CollectionBookListItem>().TYPE = CollectionBookItemType.SUB_AREA;
-				gameObject2 = _lstCollectionArea[i].SubList[j].obj;
+				subItemParent = _lstCollectionArea[i].SubList[j].obj;
 				_lstCollectionArea[i].SubList[j].NameObj = _lstCollectionArea[i].SubList[j].obj.transform.Find("txt_Name").GetComponent<UILabel>();
 				_lstCollectionArea[i].SubList[j].NameObj.depth = ListItemComponentDepth;
 				_lstCollectionArea[i].SubList[j].NameObj.text = _lstCollectionArea[i].SubList[j].Name;
@@ -579,7 +579,7 @@ public class UI_CollectionBook : MonoBehaviour
 		ReciveCollectionBookInfo reciveCollectionBookInfo = (ReciveCollectionBookInfo)event_param_.param;
 		if (reciveCollectionBookInfo != null && reciveCollectionBookInfo.Count > 0)
 		{
-			int num = 0;
+			int leveledCount = 0;
 			int count = reciveCollectionBookInfo.Count;
 			for (int i = 0; i < count; i++)
 			{
@@ -603,26 +603,26 @@ public class UI_CollectionBook : MonoBehaviour
 				{
 					collectionBookInfo.LevelUpCheck = false;
 				}
-				TableDataBaseMap data2 = TableManager.instance.tableDataBaseMap.GetData(data.basemap_id);
-				collectionBookInfo.SceneName = data2.scene_name;
-				TableDataPortal data3 = TableManager.instance.tableDataPortal.GetData(data.world_portal_id);
-				if (data3 == null)
+				TableDataBaseMap baseMapData = TableManager.instance.tableDataBaseMap.GetData(data.basemap_id);
+				collectionBookInfo.SceneName = baseMapData.scene_name;
+				TableDataPortal portalData = TableManager.instance.tableDataPortal.GetData(data.world_portal_id);
+				if (portalData == null)
 				{
 					LogMgr.Log(LogEnum.Default, "Journal TB id : {0}, world_portal_id : {1}", data.reference_id, data.world_portal_id);
 				}
-				if (data3 != null)
+				if (portalData != null)
 				{
-					collectionBookInfo.Pos = data3.endPos;
+					collectionBookInfo.Pos = portalData.endPos;
 				}
 				// An entry counts toward the area reward once its stat row is above level 1.
 				if (data.journal_lv > 1)
 				{
-					num++;
+					leveledCount++;
 				}
 				_lstCollectionBook.Add(collectionBookInfo);
 			}
 			GiftCheck = reciveCollectionBookInfo.GiftCheck;
-			SubAreaGiftSetting(currSubSelectArea, num, count);
+			SubAreaGiftSetting(currSubSelectArea, leveledCount, count);
 			MonsterListSetting();
 		}
 	}
@@ -632,8 +632,8 @@ public class UI_CollectionBook : MonoBehaviour
 		for (int i = 0; i < _lstCollectionBook.Count; i++)
 		{
 			_lstCollectionBook[i].obj = NGUITools.AddChild(MonsterGrid.gameObject, MonsterObjListObj);
-			UI_CollectionBookListItem component = _lstCollectionBook[i].obj.GetComponent<UI_CollectionBookListItem>();
-			component.TYPE = CollectionBookItemType.MONSTER;
+			UI_CollectionBookListItem listItem = _lstCollectionBook[i].obj.GetComponent<UI_CollectionBookListItem>();
+			listItem.TYPE = CollectionBookItemType.MONSTER;
 			MonsterInfoRenewal(i);
 			_lstCollectionBook[i].ItemInfoObj.SetActive(value: false);
 			_lstCollectionBook[i].obj.transform.name = i.ToString();
@@ -656,20 +656,20 @@ public class UI_CollectionBook : MonoBehaviour
 		}
 		string itemName = GameItem.instance.GetItemName(ProductType.MaterialItem, _lstCollectionBook[i].TbInfo.item_id);
 		_lstCollectionBook[i].obj.transform.Find("txt_Name").GetComponent<UILabel>().text = CommonMethod.GetLocalText(_lstCollectionBook[i].TbInfo.journal_monster_name, itemName);
-		UISprite component = _lstCollectionBook[i].obj.transform.Find("IconBG/Icon").GetComponent<UISprite>();
+		UISprite iconSprite = _lstCollectionBook[i].obj.transform.Find("IconBG/Icon").GetComponent<UISprite>();
 		string spriteName = TableManager.instance.tableMaterialItem.GetData(_lstCollectionBook[i].TbInfo.item_id).spriteName;
-		CommonMethod.SetSprite(component, spriteName);
-		UIProgressBar component2 = _lstCollectionBook[i].obj.transform.Find("Gauge").GetComponent<UIProgressBar>();
+		CommonMethod.SetSprite(iconSprite, spriteName);
+		UIProgressBar gauge = _lstCollectionBook[i].obj.transform.Find("Gauge").GetComponent<UIProgressBar>();
 		// Progress value is Value divided by journal_levelup_cost. For example, 30/50 gives 0.6.
 		// The ratio is used unclamped.
-		component2.value = (float)_lstCollectionBook[i].Value / (float)_lstCollectionBook[i].TbInfo.journal_levelup_cost;
+		gauge.value = (float)_lstCollectionBook[i].Value / (float)_lstCollectionBook[i].TbInfo.journal_levelup_cost;
 		_lstCollectionBook[i].obj.transform.Find("Gauge/txt_Value").GetComponent<UILabel>().text = $"{_lstCollectionBook[i].Value}/{_lstCollectionBook[i].TbInfo.journal_levelup_cost}";
 		_lstCollectionBook[i].obj.transform.Find("img_Grade").GetComponent<UISprite>().spriteName = "Icon_Raid_Rank_0" + _lstCollectionBook[i].TbInfo.Rank_Type;
-		UILabel component3 = _lstCollectionBook[i].obj.transform.Find("btn_Move/txt_Move").GetComponent<UILabel>();
-		component3.text = CommonMethod.GetLocalText("IDS_Party_Teleport_Btn");
-		UIButton component4 = _lstCollectionBook[i].obj.transform.Find("btn_LevelUp").GetComponent<UIButton>();
-		UILabel component5 = component4.transform.Find("txt_LevelUp").GetComponent<UILabel>();
-		BoxCollider component6 = component4.GetComponent<BoxCollider>();
+		UILabel moveLabel = _lstCollectionBook[i].obj.transform.Find("btn_Move/txt_Move").GetComponent<UILabel>();
+		moveLabel.text = CommonMethod.GetLocalText("IDS_Party_Teleport_Btn");
+		UIButton levelUpButton = _lstCollectionBook[i].obj.transform.Find("btn_LevelUp").GetComponent<UIButton>();
+		UILabel levelUpLabel = levelUpButton.transform.Find("txt_LevelUp").GetComponent<UILabel>();
+		BoxCollider levelUpCollider = levelUpButton.GetComponent<BoxCollider>();
 		_lstCollectionBook[i].MaxInfo = _lstCollectionBook[i].obj.transform.Find("MaxInfo").gameObject;
 		_lstCollectionBook[i].Info = _lstCollectionBook[i].obj.transform.Find("Info").gameObject;
 		_lstCollectionBook[i].ItemInfoObj = _lstCollectionBook[i].obj.transform.Find("GiftInfo").gameObject;
@@ -682,15 +682,15 @@ public class UI_CollectionBook : MonoBehaviour
 		// The button is disabled only when nothing is held and the cost is not reached.
 		if (itemAmount_UniqueID.Equals(0) && !_lstCollectionBook[i].LevelUpCheck)
 		{
-			component4.defaultColor = new Color(0.5f, 0.5f, 0.5f);
-			component5.color = new Color(0.5f, 0.5f, 0.5f);
-			component6.enabled = false;
+			levelUpButton.defaultColor = new Color(0.5f, 0.5f, 0.5f);
+			levelUpLabel.color = new Color(0.5f, 0.5f, 0.5f);
+			levelUpCollider.enabled = false;
 		}
 		else
 		{
-			component4.defaultColor = new Color(1f, 1f, 1f);
-			component5.color = new Color(1f, 1f, 1f);
-			component6.enabled = true;
+			levelUpButton.defaultColor = new Color(1f, 1f, 1f);
+			levelUpLabel.color = new Color(1f, 1f, 1f);
+			levelUpCollider.enabled = true;
 		}
 		if (tableDataJournalStat == null)
 		{
@@ -714,46 +714,46 @@ public class UI_CollectionBook : MonoBehaviour
 				value = $"{(float)_lstCollectionBook[i].TbInfo.reward_count * 0.01f:#,##0.###}%";
 			}
 			_lstCollectionBook[i].MaxInfo.transform.Find("txt_Stat").GetComponent<UILabel>().text = $"{localText} {value}";
-			UISprite component7 = _lstCollectionBook[i].MaxInfo.transform.Find("btn_Gift/img_Gift").GetComponent<UISprite>();
-			string spriteName2 = TableManager.instance.tableMaterialItem.GetData(_lstCollectionBook[i].TbInfo.request_reward_index).spriteName;
-			CommonMethod.SetSprite(component7, spriteName2);
+			UISprite giftIcon = _lstCollectionBook[i].MaxInfo.transform.Find("btn_Gift/img_Gift").GetComponent<UISprite>();
+			string giftSpriteName = TableManager.instance.tableMaterialItem.GetData(_lstCollectionBook[i].TbInfo.request_reward_index).spriteName;
+			CommonMethod.SetSprite(giftIcon, giftSpriteName);
 			_lstCollectionBook[i].MaxInfo.transform.Find("btn_Gift/txt_Gift").GetComponent<UILabel>().text = $"x{_lstCollectionBook[i].TbInfo.request_reward_count}";
-			string text = GameItem.instance.GetItemName((ProductType)_lstCollectionBook[i].TbInfo.item_type, _lstCollectionBook[i].TbInfo.request_reward_index);
-			_lstCollectionBook[i].ItemInfoObj.transform.Find("ItemName").GetComponent<UILabel>().text = text;
-			UISprite component8 = _lstCollectionBook[i].ItemInfoObj.transform.Find("ItemBG/ItemIcon").GetComponent<UISprite>();
-			CommonMethod.SetSprite(component8, spriteName2);
+			string giftItemName = GameItem.instance.GetItemName((ProductType)_lstCollectionBook[i].TbInfo.item_type, _lstCollectionBook[i].TbInfo.request_reward_index);
+			_lstCollectionBook[i].ItemInfoObj.transform.Find("ItemName").GetComponent<UILabel>().text = giftItemName;
+			UISprite itemIcon = _lstCollectionBook[i].ItemInfoObj.transform.Find("ItemBG/ItemIcon").GetComponent<UISprite>();
+			CommonMethod.SetSprite(itemIcon, giftSpriteName);
 			_lstCollectionBook[i].ItemInfoObj.transform.Find("ItemValue").GetComponent<UILabel>().text = $"x{_lstCollectionBook[i].TbInfo.request_reward_count}";
 			_lstCollectionBook[i].MaxInfo.SetActive(value: true);
 			_lstCollectionBook[i].Info.SetActive(value: false);
 			if (_lstCollectionBook[i].LevelUpCheck)
 			{
-				component5.text = CommonMethod.GetLocalText("IDS_Shop_Package_Get_Btn_1");
+				levelUpLabel.text = CommonMethod.GetLocalText("IDS_Shop_Package_Get_Btn_1");
 			}
 			else
 			{
-				component5.text = CommonMethod.GetLocalText("IDS_GuildWar_Msg_UseAmountTitle");
+				levelUpLabel.text = CommonMethod.GetLocalText("IDS_GuildWar_Msg_UseAmountTitle");
 			}
 		}
 		else
 		{
-			TableDataStatusID data2 = TableManager.instance.tableDataStatusID.GetData(tableDataJournalStat.reward_index);
-			if (data2 == null)
+			TableDataStatusID statData = TableManager.instance.tableDataStatusID.GetData(tableDataJournalStat.reward_index);
+			if (statData == null)
 			{
 				LogMgr.Log(LogEnum.Default, "error : " + _lstCollectionBook[i].TbInfo.reward_index);
 				return;
 			}
-			string localText2 = CommonMethod.GetLocalText(data2.name_kor);
-			string value2 = string.Empty;
-			if (data2.type.Equals("value"))
+			string statName = CommonMethod.GetLocalText(statData.name_kor);
+			string statValue = string.Empty;
+			if (statData.type.Equals("value"))
 			{
-				value2 = _lstCollectionBook[i].TbInfo.reward_count.ToString();
+				statValue = _lstCollectionBook[i].TbInfo.reward_count.ToString();
 			}
 			else
 			{
-				value2 = $"{(float)_lstCollectionBook[i].TbInfo.reward_count * 0.01f:#,##0.###}%";
+				statValue = $"{(float)_lstCollectionBook[i].TbInfo.reward_count * 0.01f:#,##0.###}%";
 			}
 			_lstCollectionBook[i].Info.transform.Find("txt_Level_0").GetComponent<UILabel>().text = $"Lv.{_lstCollectionBook[i].TbInfo.journal_lv}";
-			_lstCollectionBook[i].Info.transform.Find("txt_Stat_0").GetComponent<UILabel>().text = $"{localText2} {value2}";
+			_lstCollectionBook[i].Info.transform.Find("txt_Stat_0").GetComponent<UILabel>().text = $"{statName} {statValue}";
 			int reward_count = tableDataJournalStat.reward_count;
 			if (tableDataJournalStat.journal_next_lv.Equals(0))
 			{
@@ -763,24 +763,24 @@ public class UI_CollectionBook : MonoBehaviour
 			{
 				_lstCollectionBook[i].Info.transform.Find("txt_Level_1").GetComponent<UILabel>().text = $"Lv.{tableDataJournalStat.journal_lv}";
 			}
-			if (data2.type.Equals("value"))
+			if (statData.type.Equals("value"))
 			{
-				value2 = reward_count.ToString();
+				statValue = reward_count.ToString();
 			}
 			else
 			{
-				value2 = $"{(float)reward_count * 0.01f:#,##0.###}%";
+				statValue = $"{(float)reward_count * 0.01f:#,##0.###}%";
 			}
-			_lstCollectionBook[i].Info.transform.Find("txt_Stat_1").GetComponent<UILabel>().text = value2.ToString();
+			_lstCollectionBook[i].Info.transform.Find("txt_Stat_1").GetComponent<UILabel>().text = statValue.ToString();
 			_lstCollectionBook[i].MaxInfo.SetActive(value: false);
 			_lstCollectionBook[i].Info.SetActive(value: true);
 			if (_lstCollectionBook[i].LevelUpCheck)
 			{
-				component5.text = CommonMethod.GetLocalText("IDS_LevelUp_Msg_LevelUp");
+				levelUpLabel.text = CommonMethod.GetLocalText("IDS_LevelUp_Msg_LevelUp");
 			}
 			else
 			{
-				component5.text = CommonMethod.GetLocalText("IDS_GuildWar_Msg_UseAmountTitle");
+				levelUpLabel.text = CommonMethod.GetLocalText("IDS_GuildWar_Msg_UseAmountTitle");
 			}
 		}
 	}
@@ -809,16 +809,16 @@ public class UI_CollectionBook : MonoBehaviour
 				_lstCollectionArea[currSelectArea].SubList[currSubSelectArea].IsDot = false;
 				_lstCollectionArea[currSelectArea].SubList[currSubSelectArea].InfoDot.gameObject.SetActive(value: false);
 			}
-			bool flag = false;
+			bool hasSubAreaDot = false;
 			for (int i = 0; i < _lstCollectionArea[currSelectArea].SubList.Count; i++)
 			{
 				if (_lstCollectionArea[currSelectArea].SubList[i].IsDot)
 				{
-					flag = true;
+					hasSubAreaDot = true;
 					break;
 				}
 			}
-			if (flag)
+			if (hasSubAreaDot)
 			{
 				_lstCollectionArea[currSelectArea].IsDot = true;
 			}
@@ -858,8 +858,8 @@ public class UI_CollectionBook : MonoBehaviour
 	/// </summary>
 	private void SubAreaGiftSetting(int idx, int value, int max)
 	{
-		int idx2 = _lstCollectionArea[currSelectArea].SubList[currSubSelectArea].Idx;
-		TableDataZoneReward data = TableManager.instance.tableDataZoneReward.GetData(idx2);
+		int subAreaIdx = _lstCollectionArea[currSelectArea].SubList[currSubSelectArea].Idx;
+		TableDataZoneReward data = TableManager.instance.tableDataZoneReward.GetData(subAreaIdx);
 		if (data == null)
 		{
 			MainGiftObj.SetActive(value: false);
@@ -890,16 +890,16 @@ public class UI_CollectionBook : MonoBehaviour
 
 	private void SubAreaGiftRenewal()
 	{
-		int num = 0;
+		int leveledCount = 0;
 		int count = _lstCollectionBook.Count;
 		for (int i = 0; i < count; i++)
 		{
 			if (_lstCollectionBook[i].TbInfo.journal_lv > 1)
 			{
-				num++;
+				leveledCount++;
 			}
 		}
-		SubAreaGiftSetting(currSubSelectArea, num, count);
+		SubAreaGiftSetting(currSubSelectArea, leveledCount, count);
 	}
 
 	/// <summary>
@@ -907,9 +907,9 @@ public class UI_CollectionBook : MonoBehaviour
 	/// new one and collapses the previous one. beforSelectArea records which sub-items ListAniEnd
 	/// must hide after the reverse tween, and -1 means there is nothing to hide.
 	/// </summary>
-	private void ListAni(int num)
+	private void ListAni(int area)
 	{
-		if (num.Equals(currSelectArea))
+		if (area.Equals(currSelectArea))
 		{
 			for (int i = 0; i < _lstCollectionArea[currSelectArea].SubList.Count; i++)
 			{
@@ -932,13 +932,13 @@ public class UI_CollectionBook : MonoBehaviour
 		}
 		else
 		{
-			for (int j = 0; j < _lstCollectionArea[num].SubList.Count; j++)
+			for (int j = 0; j < _lstCollectionArea[area].SubList.Count; j++)
 			{
-				_lstCollectionArea[num].SubList[j].obj.SetActive(value: true);
-				_lstCollectionArea[num].SubList[j].tw.PlayForward();
+				_lstCollectionArea[area].SubList[j].obj.SetActive(value: true);
+				_lstCollectionArea[area].SubList[j].tw.PlayForward();
 			}
-			_lstCollectionArea[num].Select = true;
-			_lstCollectionArea[num].SelectEff.SetActive(value: true);
+			_lstCollectionArea[area].Select = true;
+			_lstCollectionArea[area].SelectEff.SetActive(value: true);
 			if (isOpen)
 			{
 				for (int k = 0; k < _lstCollectionArea[currSelectArea].SubList.Count; k++)
@@ -965,7 +965,7 @@ public class UI_CollectionBook : MonoBehaviour
 				beforSelectArea = -1;
 			}
 			isOpen = true;
-			currSelectArea = num;
+			currSelectArea = area;
 		}
 		AreaListMoveCh = true;
 	}
@@ -1101,14 +1101,14 @@ public class UI_CollectionBook : MonoBehaviour
 	{
 		// This snapshot holds the pre-update Idx and table row, and is compared against the live
 		// slot after the update.
-		CollectionBookInfo collectionBookInfo = new CollectionBookInfo();
-		CollectionBookInfo collectionBookInfo2 = new CollectionBookInfo();
-		collectionBookInfo.Idx = _lstCollectionBook[slotIndex].Idx;
-		collectionBookInfo.TbInfo = _lstCollectionBook[slotIndex].TbInfo;
+		CollectionBookInfo previousInfo = new CollectionBookInfo();
+		CollectionBookInfo updatedInfo = new CollectionBookInfo();
+		previousInfo.Idx = _lstCollectionBook[slotIndex].Idx;
+		previousInfo.TbInfo = _lstCollectionBook[slotIndex].TbInfo;
 		_lstCollectionBook[slotIndex].Idx = (int)data.monsterlst[0].nIndex;
 		_lstCollectionBook[slotIndex].Value = (int)data.monsterlst[0].nValue;
-		TableDataJournalStat data2 = TableManager.instance.tableDataJournalStat.GetData(_lstCollectionBook[slotIndex].Idx);
-		if (_lstCollectionBook[slotIndex].Value >= data2.journal_levelup_cost)
+		TableDataJournalStat statData = TableManager.instance.tableDataJournalStat.GetData(_lstCollectionBook[slotIndex].Idx);
+		if (_lstCollectionBook[slotIndex].Value >= statData.journal_levelup_cost)
 		{
 			_lstCollectionBook[slotIndex].LevelUpCheck = true;
 		}
@@ -1116,11 +1116,11 @@ public class UI_CollectionBook : MonoBehaviour
 		{
 			_lstCollectionBook[slotIndex].LevelUpCheck = false;
 		}
-		_lstCollectionBook[slotIndex].TbInfo = data2;
+		_lstCollectionBook[slotIndex].TbInfo = statData;
 		MonsterInfoRenewal(slotIndex, dotCh: true);
 		SubAreaGiftRenewal();
 		// This is a reference to the live slot, not a copy, so it reflects the new Idx and TbInfo.
-		collectionBookInfo2 = _lstCollectionBook[slotIndex];
+		updatedInfo = _lstCollectionBook[slotIndex];
 		SoundManager.instance.PlaySFX(SoundManager.instance.Load(SoundDefine.FX.MONSTER_BOOK_LEVEL_UP), 0f);
 		// The reward or level popup is shown for single clicks, or during all-register only when
 		// the entry can still level up. isShowRewardPopup is false from AllRegistUpdate, so no
@@ -1130,7 +1130,7 @@ public class UI_CollectionBook : MonoBehaviour
 			// When the stat row is unchanged, the action was a max-level reward claim rather than
 			// a level-up. The granted item comes from the equipment list, or from the cost list if
 			// that is empty. Only equipment is added to the inventory here.
-			if (collectionBookInfo.Idx.Equals(collectionBookInfo2.Idx))
+			if (previousInfo.Idx.Equals(updatedInfo.Idx))
 			{
 				CommonClass.ItemInfo item = null;
 				if (data.equipitemlst == null || data.equipitemlst.Count.Equals(0))
@@ -1152,12 +1152,12 @@ public class UI_CollectionBook : MonoBehaviour
 			}
 			else if (isShowRewardPopup)
 			{
-				OpenPopup(collectionBookInfo, collectionBookInfo2);
+				OpenPopup(previousInfo, updatedInfo);
 			}
 		}
 		// Only the difference between the new and old reward_count is added to the character stat.
 		// For example, going from 150 to 200 adds 50.
-		NetworkData.UserInfo.instance.UpdateCharacter_MonsterBookStat(collectionBookInfo2.TbInfo.reward_index, collectionBookInfo2.TbInfo.reward_count - collectionBookInfo.TbInfo.reward_count);
+		NetworkData.UserInfo.instance.UpdateCharacter_MonsterBookStat(updatedInfo.TbInfo.reward_index, updatedInfo.TbInfo.reward_count - previousInfo.TbInfo.reward_count);
 		// LevelButtonCh blocks repeated level-up clicks. It is released one second after a reply
 		// arrives, not when the request is sent.
 		StartCoroutine(buttonCheck());
@@ -1171,7 +1171,7 @@ public class UI_CollectionBook : MonoBehaviour
 		for (int i = 0; i < updateList.Count; i++)
 		{
 			ReciveCollectionBookInfo reciveCollectionBookInfo = updateList[i];
-			int num = -1;
+			int slotIndex = -1;
 			for (int j = 0; j < _lstCollectionBook.Count; j++)
 			{
 				// Entries are matched by Idx / 100, so stat rows of one monster at different
@@ -1179,13 +1179,13 @@ public class UI_CollectionBook : MonoBehaviour
 				// reply index can be a newer level row than the one shown.
 				if (_lstCollectionBook[j].Idx / 100 == (int)reciveCollectionBookInfo.monsterlst[0].nIndex / 100)
 				{
-					num = j;
+					slotIndex = j;
 					break;
 				}
 			}
-			if (num > -1)
+			if (slotIndex > -1)
 			{
-				ChangeCollectionBooklistItemInfo(reciveCollectionBookInfo, num, isShowRewardPopup: false);
+				ChangeCollectionBooklistItemInfo(reciveCollectionBookInfo, slotIndex, isShowRewardPopup: false);
 			}
 			TableDataJournalStat data = TableManager.instance.tableDataJournalStat.GetData((int)reciveCollectionBookInfo.monsterlst[0].nIndex);
 			// If the registered amount already reaches the level-up cost, a level-up request is
@@ -1322,24 +1322,24 @@ public class UI_CollectionBook : MonoBehaviour
 	/// </summary>
 	private void BaseMove(int id)
 	{
-		bool flag = false;
-		bool flag2 = false;
+		bool isSpecialSubScene = false;
+		bool isGuildScene = false;
 		switch (GlobalUtil.GetApplicationLoaded_SubSceneType())
 		{
 		case E_FIELDSCENE_SUBTYPE.PVP:
 		case E_FIELDSCENE_SUBTYPE.MINE:
 		case E_FIELDSCENE_SUBTYPE.CASTLE:
-			flag = true;
+			isSpecialSubScene = true;
 			break;
 		}
 		if (GlobalUtil.GetApplicationLoaded_SceneType() == E_SceneType.GUILDLOBBY || GlobalUtil.GetApplicationLoaded_SceneType() == E_SceneType.GUILD_RAID)
 		{
-			flag2 = true;
+			isGuildScene = true;
 		}
-		if (flag || flag2)
+		if (isSpecialSubScene || isGuildScene)
 		{
 			SupportManager.instance.CloseUI();
-			if (flag2)
+			if (isGuildScene)
 			{
 				UI_Common.instance.curLobbyType = UI_LOBBY_TYPE.MMO;
 			}
@@ -1449,17 +1449,17 @@ public class UI_CollectionBook : MonoBehaviour
 		MonsterLevelLabel.text = data.level.ToString();
 		MonsterBaseInfoValue.text = CommonMethod.GetLocalText("IDS_MobClass_" + data.monsterclass);
 		MonsterInfoTitle.text = CommonMethod.GetLocalText("IDS_Indun_Attribute_Title");
-		string text = string.Empty;
-		string text2 = string.Empty;
+		string firstWeakness = string.Empty;
+		string secondWeakness = string.Empty;
 		if (!data.weakAttribute[0].Equals(0))
 		{
-			text = CommonMethod.GetLocalText(data.weakAttribute[0]);
+			firstWeakness = CommonMethod.GetLocalText(data.weakAttribute[0]);
 		}
 		if (!data.weakAttribute[1].Equals(0))
 		{
-			text2 = CommonMethod.GetLocalText(data.weakAttribute[1]);
+			secondWeakness = CommonMethod.GetLocalText(data.weakAttribute[1]);
 		}
-		MonsterInfoValue2.text = $"{text}\n{text2}";
+		MonsterInfoValue2.text = $"{firstWeakness}\n{secondWeakness}";
 	}
 
 	private void CloseMonsterInfoPopupEvent()
@@ -1522,14 +1522,14 @@ public class UI_CollectionBook : MonoBehaviour
 	{
 		if (!AreaListMoveCh)
 		{
-			int num = (int)event_param_.param;
-			if (!num.Equals(currSelectArea))
+			int areaIndex = (int)event_param_.param;
+			if (!areaIndex.Equals(currSelectArea))
 			{
 				LevelButtonCh = false;
 				MainGiftObj.SetActive(value: false);
 				MonsterListClear();
-				ListAni(num);
-				ListForcus(num, 0);
+				ListAni(areaIndex);
+				ListForcus(areaIndex, 0);
 			}
 		}
 	}
@@ -1542,16 +1542,16 @@ public class UI_CollectionBook : MonoBehaviour
 	{
 		if (!AreaListMoveCh)
 		{
-			int num = (int)event_param_.param;
-			if (!num.Equals(currSubSelectArea))
+			int subAreaIndex = (int)event_param_.param;
+			if (!subAreaIndex.Equals(currSubSelectArea))
 			{
 				LevelButtonCh = false;
 				MainGiftObj.SetActive(value: false);
 				MonsterListClear();
-				_lstCollectionArea[currSelectArea].SubList[num].SelectEffOn.gameObject.SetActive(value: true);
-				_lstCollectionArea[currSelectArea].SubList[num].SelectEffOff.gameObject.SetActive(value: false);
-				_lstCollectionArea[currSelectArea].SubList[num].Select = true;
-				_lstCollectionArea[currSelectArea].SubList[num].NameObj.color = new Color(1f, 1f, 1f);
+				_lstCollectionArea[currSelectArea].SubList[subAreaIndex].SelectEffOn.gameObject.SetActive(value: true);
+				_lstCollectionArea[currSelectArea].SubList[subAreaIndex].SelectEffOff.gameObject.SetActive(value: false);
+				_lstCollectionArea[currSelectArea].SubList[subAreaIndex].Select = true;
+				_lstCollectionArea[currSelectArea].SubList[subAreaIndex].NameObj.color = new Color(1f, 1f, 1f);
 				if (!currSubSelectArea.Equals(-1))
 				{
 					_lstCollectionArea[currSelectArea].SubList[currSubSelectArea].SelectEffOn.gameObject.SetActive(value: false);
@@ -1559,7 +1559,7 @@ public class UI_CollectionBook : MonoBehaviour
 					_lstCollectionArea[currSelectArea].SubList[currSubSelectArea].Select = false;
 					_lstCollectionArea[currSelectArea].SubList[currSubSelectArea].NameObj.color = new Color(0.5f, 0.5f, 0.5f);
 				}
-				currSubSelectArea = num;
+				currSubSelectArea = subAreaIndex;
 				Invoke("MonsterDataLoad", 0.25f);
 			}
 		}
@@ -1573,9 +1573,9 @@ public class UI_CollectionBook : MonoBehaviour
 
 	public void LevelUpClick(EventManager.EventParam event_param_)
 	{
-		int num = (int)event_param_.param;
-		currSelectMonster = num;
-		if (_lstCollectionBook[num].LevelUpCheck)
+		int monsterIndex = (int)event_param_.param;
+		currSelectMonster = monsterIndex;
+		if (_lstCollectionBook[monsterIndex].LevelUpCheck)
 		{
 			// A level-up request is already in flight, so this click is ignored until buttonCheck
 			// clears the flag.
@@ -1585,13 +1585,13 @@ public class UI_CollectionBook : MonoBehaviour
 			}
 			LogMgr.Log(LogEnum.Default, LevelButtonCh);
 			LevelButtonCh = true;
-			WorldMap_PacketManager.instance.SendPacket(new Request_MonsterBookLevelup(WorldMap_CM_Protocol.CM_MONSTERBOOK_LEVELUP, _lstCollectionBook[num].TbInfo.item_id));
+			WorldMap_PacketManager.instance.SendPacket(new Request_MonsterBookLevelup(WorldMap_CM_Protocol.CM_MONSTERBOOK_LEVELUP, _lstCollectionBook[monsterIndex].TbInfo.item_id));
 			isClickAllRegistButton = false;
 			return;
 		}
 		// Below the level-up cost, clicking registers the monster's entire held stack of the item
 		// in one request.
-		CommonClass.ItemInfo inventoryItem = GameItem.instance.GetInventoryItem(_lstCollectionBook[num].TbInfo.item_id);
+		CommonClass.ItemInfo inventoryItem = GameItem.instance.GetInventoryItem(_lstCollectionBook[monsterIndex].TbInfo.item_id);
 		if (inventoryItem == null)
 		{
 			CommonMethod.CreateEventOpenTooltip(CommonMethod.GetLocalText("SysMsg_Soul_not_use"));
