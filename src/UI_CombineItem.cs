@@ -59,34 +59,34 @@ public class UI_CombineItem : MonoBehaviour
 		// the enum order. A button without a "Background" child or its UISprite is skipped.
 		for (int i = 0; i < this.arrBtnCombineTab.Length; i++)
 		{
-			Transform transform = this.arrBtnCombineTab[i].transform.Find("Background");
-			if (transform == null)
+			Transform background = this.arrBtnCombineTab[i].transform.Find("Background");
+			if (background == null)
 			{
 				continue;
 			}
 			else
 			{
-				UISprite component = transform.GetComponent<UISprite>();
-				if (component == null)
+				UISprite backgroundSprite = background.GetComponent<UISprite>();
+				if (backgroundSprite == null)
 				{
 					continue;
 				}
 				else
 				{
-					UIButton component2 = this.arrBtnCombineTab[i].GetComponent<UIButton>();
+					UIButton tabButton = this.arrBtnCombineTab[i].GetComponent<UIButton>();
 					if (i == (int)tab)
 					{
-						component2.normalSprite = "bg_tab_01_on";
-						component2.hoverSprite = "bg_tab_01_on";
-						component2.pressedSprite = "bg_tab_01_on";
-						component.spriteName = "bg_tab_01_on";
+						tabButton.normalSprite = "bg_tab_01_on";
+						tabButton.hoverSprite = "bg_tab_01_on";
+						tabButton.pressedSprite = "bg_tab_01_on";
+						backgroundSprite.spriteName = "bg_tab_01_on";
 					}
 					else
 					{
-						component2.normalSprite = "bg_tab_01_off";
-						component2.hoverSprite = "bg_tab_01_off";
-						component2.pressedSprite = "bg_tab_01_off";
-						component.spriteName = "bg_tab_01_off";
+						tabButton.normalSprite = "bg_tab_01_off";
+						tabButton.hoverSprite = "bg_tab_01_off";
+						tabButton.pressedSprite = "bg_tab_01_off";
+						backgroundSprite.spriteName = "bg_tab_01_off";
 					}
 				}
 			}
