@@ -35,14 +35,14 @@ public class UI_CombineItemInfo : MonoBehaviour
 	{
 		// Find returns null on a missing path, and .gameObject is then read on it, so the null
 		// check below cannot save a missing "Materia_SoulStone/Item_Parent".
-		GameObject gameObject = base.transform.Find("Materia_SoulStone/Item_Parent").gameObject;
+		GameObject itemParent = base.transform.Find("Materia_SoulStone/Item_Parent").gameObject;
 		if (this.cost_slot == null)
 		{
 			this.cost_slot = CommonMethod.MakeItemObjectSlot(ItemSlotSize.Small);
 			this.cost_slot.gameObject.SetActive(true);
-			if (gameObject != null)
+			if (itemParent != null)
 			{
-				this.cost_slot.gameObject.transform.parent = gameObject.transform;
+				this.cost_slot.gameObject.transform.parent = itemParent.transform;
 			}
 			// The slot is reset to identity after reparenting so it sits at the parent's origin at
 			// unit scale.
@@ -55,15 +55,15 @@ public class UI_CombineItemInfo : MonoBehaviour
 		this.item_slot = new UI_ItemObjectSlot[3];
 		for (int i = 0; i < 3; i++)
 		{
-			gameObject = null;
-			gameObject = base.transform.Find("MaterialInfo_AddItem/Group_AddItem_" + i.ToString() + "/Item_Parent").gameObject;
+			itemParent = null;
+			itemParent = base.transform.Find("MaterialInfo_AddItem/Group_AddItem_" + i.ToString() + "/Item_Parent").gameObject;
 			if (this.item_slot[i] == null)
 			{
 				this.item_slot[i] = CommonMethod.MakeItemObjectSlot(ItemSlotSize.Small);
 				this.item_slot[i].gameObject.SetActive(true);
-				if (gameObject != null)
+				if (itemParent != null)
 				{
-					this.item_slot[i].gameObject.transform.parent = gameObject.transform;
+					this.item_slot[i].gameObject.transform.parent = itemParent.transform;
 				}
 				this.item_slot[i].gameObject.transform.localPosition = Vector3.zero;
 				this.item_slot[i].gameObject.transform.localRotation = Quaternion.identity;
@@ -89,25 +89,25 @@ public class UI_CombineItemInfo : MonoBehaviour
 			BaseItem baseItem = new BaseItem(data.upgrade_stone_type, data.upgrade_stone_id, data.upgrade_stone_value);
 			this.need_cost_item_id = data.upgrade_stone_id;
 			this.need_cost_item_value = data.upgrade_stone_value;
-			CommonClass.ItemInfo item2 = new CommonClass.ItemInfo(baseItem);
+			CommonClass.ItemInfo costItem = new CommonClass.ItemInfo(baseItem);
 			// With some of the cost stone already owned, the make button is hidden. It only
 			// appears when none is owned.
-			int itemAmount_UniqueID = GameItem.instance.GetItemAmount_UniqueID(item2.unique_id);
+			int itemAmount_UniqueID = GameItem.instance.GetItemAmount_UniqueID(costItem.unique_id);
 			if (itemAmount_UniqueID <= 0)
 			{
-				TableDataUpgradeItem data2 = TableManager.instance.tableDataUpgradeItem.GetData(data.upgrade_stone_id);
-				if (data2 == null)
+				TableDataUpgradeItem upgradeData = TableManager.instance.tableDataUpgradeItem.GetData(data.upgrade_stone_id);
+				if (upgradeData == null)
 				{
 					return;
 				}
 				// Grade 1 has no lower grade to craft from, so the button is shown but disabled.
-				if (data2.grade > 1)
+				if (upgradeData.grade > 1)
 				{
 					int lowTableItemGradeID = GameItem.instance.GetLowTableItemGradeID(this.need_cost_item_id);
-					int itemAmount_UniqueID2 = GameItem.instance.GetItemAmount_UniqueID(lowTableItemGradeID);
+					int lowGradeAmount = GameItem.instance.GetItemAmount_UniqueID(lowTableItemGradeID);
 					// Enabled when the lower-grade stock covers one upgrade_amount. Example:
 					// upgrade_amount 5 with 7 owned enables it, and 4 owned disables it.
-					if (itemAmount_UniqueID2 >= data2.upgrade_amount)
+					if (lowGradeAmount >= upgradeData.upgrade_amount)
 					{
 						if (this.icon_possible_make != null)
 						{
@@ -157,9 +157,9 @@ public class UI_CombineItemInfo : MonoBehaviour
 				}
 			}
 			// The slot shows the required stone id and amount, not the amount owned.
-			item2.table_id = this.need_cost_item_id;
-			item2.item_amount = this.need_cost_item_value;
-			this.cost_slot.SetSlotData(item2, ItemSlotSize.Small);
+			costItem.table_id = this.need_cost_item_id;
+			costItem.item_amount = this.need_cost_item_value;
+			this.cost_slot.SetSlotData(costItem, ItemSlotSize.Small);
 			this.cost_slot.SettingSlot(CHAR_MANAGEMENT_TAB.COMBINE);
 			this.cost_slot.SetViewOnly(true);
 		}
@@ -201,31 +201,31 @@ public class UI_CombineItemInfo : MonoBehaviour
 		{
 			this.item_slot[i].SetEmptySlot();
 		}
-		int num = 0;
+		int slotIndex = 0;
 		for (int j = 0; j < _list.Count; j++)
 		{
 			if (_list[j] != null)
 			{
 				if (_list[j].item_kind == ItemKind.UPGRADE_SUB_STONE)
 				{
-					this.item_slot[num].SetSlotData(_list[j], ItemSlotSize.Small);
-					this.item_slot[num].SetViewOnly(true);
+					this.item_slot[slotIndex].SetSlotData(_list[j], ItemSlotSize.Small);
+					this.item_slot[slotIndex].SetViewOnly(true);
 					break;
 				}
 			}
 		}
 		// Slot 0 is reserved even when no sub stone is found, so Equip items always start at slot
 		// 1.
-		num++;
+		slotIndex++;
 		for (int k = 0; k < _list.Count; k++)
 		{
 			if (_list[k] != null)
 			{
 				if (_list[k].item_type == ProductType.Equip)
 				{
-					this.item_slot[num].SetSlotData(_list[k], ItemSlotSize.Small);
-					this.item_slot[num].SetViewOnly(true);
-					num++;
+					this.item_slot[slotIndex].SetSlotData(_list[k], ItemSlotSize.Small);
+					this.item_slot[slotIndex].SetViewOnly(true);
+					slotIndex++;
 				}
 			}
 		}
@@ -245,13 +245,12 @@ public class UI_CombineItemInfo : MonoBehaviour
 		{
 			return;
 		}
-		int num = this.need_cost_item_value;
+		int makeCount = this.need_cost_item_value;
 		int lowTableItemGradeID = GameItem.instance.GetLowTableItemGradeID(this.need_cost_item_id);
 		int itemAmount_UniqueID = GameItem.instance.GetItemAmount_UniqueID(lowTableItemGradeID);
-		if (num <= 0)
+		if (makeCount <= 0)
 		{
-			string localText = CommonMethod.GetLocalText("IDS_Inventory_Msg_MatOutputError");
-			CommonMethod.CreateEventOpenTooltip(localText);
+			CommonMethod.CreateEventOpenTooltip(CommonMethod.GetLocalText("IDS_Inventory_Msg_MatOutputError"));
 			return;
 		}
 		TableDataUpgradeItem data = TableManager.instance.tableDataUpgradeItem.GetData(lowTableItemGradeID);
@@ -266,10 +265,9 @@ public class UI_CombineItemInfo : MonoBehaviour
 		}
 		// Needs upgrade_amount lower-grade stones for each stone made. Example: 3 stones at
 		// upgrade_amount 5 need 15.
-		if (itemAmount_UniqueID < num * data.upgrade_amount)
+		if (itemAmount_UniqueID < makeCount * data.upgrade_amount)
 		{
-			string localText2 = CommonMethod.GetLocalText("IDS_Inventory_Msg_MatInputError");
-			CommonMethod.CreateEventOpenTooltip(localText2);
+			CommonMethod.CreateEventOpenTooltip(CommonMethod.GetLocalText("IDS_Inventory_Msg_MatInputError"));
 			return;
 		}
 		WealthType goldID = WealthType.Gold;
@@ -291,7 +289,7 @@ public class UI_CombineItemInfo : MonoBehaviour
 		}
 		if (WorldMap_PacketManager.instance != null)
 		{
-			WorldMap_PacketManager.instance.SendPacket(new Request_Inven_Count_UpgradeItem_Combine(WorldMap_CM_Protocol.CM_INVEN_COUNT_UPGRADEITEM_COMBINE, lowTableItemGradeID, num));
+			WorldMap_PacketManager.instance.SendPacket(new Request_Inven_Count_UpgradeItem_Combine(WorldMap_CM_Protocol.CM_INVEN_COUNT_UPGRADEITEM_COMBINE, lowTableItemGradeID, makeCount));
 		}
 	}
 }
