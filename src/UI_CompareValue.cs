@@ -42,11 +42,11 @@ public class UI_CompareValue : MonoBehaviour
 		{
 			this.InitObjectLink();
 		}
-		float num = compareValue - orgValue;
-		this.SetAddValue(num, _revision_unit);
+		float addValue = compareValue - orgValue;
+		this.SetAddValue(addValue, _revision_unit);
 		// The float difference is truncated for the arrow. A change between -1 and 1, such as 0.5,
 		// shows the label with no arrow. The status-id float overload keeps the float instead.
-		this.SetArrow((int)num);
+		this.SetArrow((int)addValue);
 	}
 
 	public void InitCompareValue(int compareValue, int orgValue, int _status_id)
@@ -66,9 +66,9 @@ public class UI_CompareValue : MonoBehaviour
 		{
 			this.InitObjectLink();
 		}
-		float num = compareValue - orgValue;
-		this.SetAddValue(num, _status_id);
-		this.SetArrow(num);
+		float addValue = compareValue - orgValue;
+		this.SetAddValue(addValue, _status_id);
+		this.SetArrow(addValue);
 	}
 
 	/// <summary>
@@ -77,18 +77,18 @@ public class UI_CompareValue : MonoBehaviour
 	/// </summary>
 	private void InitObjectLink()
 	{
-		Transform transform = null;
-		transform = base.transform.Find("LB_Value");
-		if (transform != null)
+		Transform child = null;
+		child = base.transform.Find("LB_Value");
+		if (child != null)
 		{
-			this.lb_AddValue = transform.GetComponent<UILabel>();
-			transform = null;
+			this.lb_AddValue = child.GetComponent<UILabel>();
+			child = null;
 		}
-		transform = base.transform.Find("Sprite_Arrow");
-		if (transform != null)
+		child = base.transform.Find("Sprite_Arrow");
+		if (child != null)
 		{
-			this.spt_Arrow = transform.GetComponent<UISprite>();
-			transform = null;
+			this.spt_Arrow = child.GetComponent<UISprite>();
+			child = null;
 		}
 		this.isInit = true;
 	}
