@@ -1103,12 +1103,12 @@ public class UI_GuildManager : MonoBehaviour
 		List<CSPACKET_Guild_Info> list = event_param_.param as List<CSPACKET_Guild_Info>;
 		if (list != null)
 		{
-			List<RES_GuildInfoEntity> list2 = new List<RES_GuildInfoEntity>();
+			List<RES_GuildInfoEntity> guildList = new List<RES_GuildInfoEntity>();
 			for (int i = 0; i < list.Count; i++)
 			{
-				list2.Add(new RES_GuildInfoEntity(list[i]));
+				guildList.Add(new RES_GuildInfoEntity(list[i]));
 			}
-			GuildData.SetGuildEnjoyList(list2);
+			GuildData.SetGuildEnjoyList(guildList);
 		}
 		else
 		{
@@ -1254,8 +1254,8 @@ public class UI_GuildManager : MonoBehaviour
 	{
 		// The prohibited-word check comes first. On a hit the notice is reset to the default
 		// prompt and the panel is redrawn before any other validation.
-		bool flag = ChattingManager.instance.CheckProhibitedWords(GuildData.GetCreateGuildInfo().notice);
-		if (flag)
+		bool hasProhibitedWord = ChattingManager.instance.CheckProhibitedWords(GuildData.GetCreateGuildInfo().notice);
+		if (hasProhibitedWord)
 		{
 			CommonMethod.CreateEventOpenTooltip(CommonMethod.GetLocalText("IDS_Slang_Notice"));
 			GuildData.GetCreateGuildInfo().notice = CommonMethod.GetLocalText("IDS_Guild_Msg_TypeNotice");
@@ -1307,8 +1307,8 @@ public class UI_GuildManager : MonoBehaviour
 		this.status.SetStatus(1, false);
 		this.CreateEventRefresh();
 		this.CreateEventSetGuildInfo();
-		bool flag = GuildData.IsGuildLeader();
-		UI_Shortcut_MMO.instance.SetParticipation(flag);
+		bool isGuildLeader = GuildData.IsGuildLeader();
+		UI_Shortcut_MMO.instance.SetParticipation(isGuildLeader);
 	}
 
 	private void EventClickedManagementListTypeButton(EventManager.EventParam event_param_)
@@ -1393,8 +1393,8 @@ public class UI_GuildManager : MonoBehaviour
 	{
 		// Saving rechecks the notice. On a hit the cached notice reverts to the live guild's
 		// notice and the management panel is redrawn without sending anything.
-		bool flag = ChattingManager.instance.CheckProhibitedWords(GuildData.GetCacheGuildInfo().notice);
-		if (flag)
+		bool hasProhibitedWord = ChattingManager.instance.CheckProhibitedWords(GuildData.GetCacheGuildInfo().notice);
+		if (hasProhibitedWord)
 		{
 			CommonMethod.CreateEventOpenTooltip(CommonMethod.GetLocalText("IDS_Slang_Notice"));
 			GuildData.GetCacheGuildInfo().notice = GuildData.GetGuildEntity().notice;
@@ -1423,8 +1423,8 @@ public class UI_GuildManager : MonoBehaviour
 
 	private void EventInputNotice(EventManager.EventParam event_param_)
 	{
-		bool flag = ChattingManager.instance.CheckProhibitedWords(event_param_.param as string);
-		if (flag)
+		bool hasProhibitedWord = ChattingManager.instance.CheckProhibitedWords(event_param_.param as string);
+		if (hasProhibitedWord)
 		{
 			CommonMethod.CreateEventOpenTooltip(CommonMethod.GetLocalText("IDS_Slang_Word"));
 		}
@@ -1435,8 +1435,8 @@ public class UI_GuildManager : MonoBehaviour
 
 	private void EventInputNoticeNoJoined(EventManager.EventParam event_param_)
 	{
-		bool flag = ChattingManager.instance.CheckProhibitedWords(event_param_.param as string);
-		if (flag)
+		bool hasProhibitedWord = ChattingManager.instance.CheckProhibitedWords(event_param_.param as string);
+		if (hasProhibitedWord)
 		{
 			CommonMethod.CreateEventOpenTooltip(CommonMethod.GetLocalText("IDS_Slang_Word"));
 		}
