@@ -50,35 +50,35 @@ public class UI_GuildWarPreparedSoldierScrollView : MonoBehaviour
 
 	public void EventSetScrollView(EventManager.EventParam event_param_)
 	{
-		GameObject gameObject = null;
+		GameObject scrollItem = null;
 		List<UI_GuildWarData.Mercenary> mercenaries = UI_GuildWarData.GetMercenaries(GuildStrengthType.Soldier, false);
 		// A missing prefab or null list leaves the current items untouched rather than clearing
 		// them.
 		if (!(soldier_prefab == null) && mercenaries != null)
 		{
-			int num = 0;
+			int itemIndex = 0;
 			for (int i = 0; i < mercenaries.Count; i++)
 			{
-				// Create only past the end of the pool; num equals i on every pass, so reuse takes
+				// Create only past the end of the pool; itemIndex equals i on every pass, so reuse takes
 				// the slot at the same index.
 				if (lst_sroll_item.Count <= i)
 				{
-					gameObject = NGUITools.AddChild(base.gameObject, soldier_prefab);
-					lst_sroll_item.Add(gameObject);
+					scrollItem = NGUITools.AddChild(base.gameObject, soldier_prefab);
+					lst_sroll_item.Add(scrollItem);
 				}
 				else
 				{
-					gameObject = lst_sroll_item[num];
-					gameObject.SetActive(true);
+					scrollItem = lst_sroll_item[itemIndex];
+					scrollItem.SetActive(true);
 				}
-				num++;
-				if (!(gameObject == null) && (bool)gameObject.transform.GetComponent<UI_GuildWarPreparedSoldierScrollItem>())
+				itemIndex++;
+				if (!(scrollItem == null) && (bool)scrollItem.transform.GetComponent<UI_GuildWarPreparedSoldierScrollItem>())
 				{
-					gameObject.transform.GetComponent<UI_GuildWarPreparedSoldierScrollItem>().SetInfo(mercenaries[i]);
+					scrollItem.transform.GetComponent<UI_GuildWarPreparedSoldierScrollItem>().SetInfo(mercenaries[i]);
 				}
 			}
 			// Example: a pool of 5 with 3 soldiers reuses items 0-2 and hides 3-4.
-			for (int j = num; j < lst_sroll_item.Count; j++)
+			for (int j = itemIndex; j < lst_sroll_item.Count; j++)
 			{
 				lst_sroll_item[j].SetActive(false);
 			}
