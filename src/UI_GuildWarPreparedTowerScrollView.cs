@@ -50,7 +50,7 @@ public class UI_GuildWarPreparedTowerScrollView : MonoBehaviour
 
 	public void EventSetScrollView(EventManager.EventParam event_param_)
 	{
-		GameObject gameObject = null;
+		GameObject scrollItem = null;
 		List<UI_GuildWarData.Mercenary> mercenaries = UI_GuildWarData.GetMercenaries(GuildStrengthType.Tower, false);
 		if (!(tower_prefab == null) && mercenaries != null)
 		{
@@ -63,28 +63,28 @@ public class UI_GuildWarPreparedTowerScrollView : MonoBehaviour
 				grid.gameObject.SetActive(true);
 				scroll_view.gameObject.SetActive(true);
 			}
-			int num = 0;
+			int itemIndex = 0;
 			for (int i = 0; i < mercenaries.Count; i++)
 			{
-				// num equals i on every pass, so reuse takes the slot at the same index.
+				// itemIndex equals i on every pass, so reuse takes the slot at the same index.
 				if (lst_sroll_item.Count <= i)
 				{
-					gameObject = NGUITools.AddChild(base.gameObject, tower_prefab);
-					lst_sroll_item.Add(gameObject);
+					scrollItem = NGUITools.AddChild(base.gameObject, tower_prefab);
+					lst_sroll_item.Add(scrollItem);
 				}
 				else
 				{
-					gameObject = lst_sroll_item[num];
-					gameObject.SetActive(true);
+					scrollItem = lst_sroll_item[itemIndex];
+					scrollItem.SetActive(true);
 				}
-				num++;
-				if (!(gameObject == null) && (bool)gameObject.transform.GetComponent<UI_GuildWarPreparedTowerScrollItem>())
+				itemIndex++;
+				if (!(scrollItem == null) && (bool)scrollItem.transform.GetComponent<UI_GuildWarPreparedTowerScrollItem>())
 				{
-					gameObject.transform.GetComponent<UI_GuildWarPreparedTowerScrollItem>().SetInfo(mercenaries[i]);
+					scrollItem.transform.GetComponent<UI_GuildWarPreparedTowerScrollItem>().SetInfo(mercenaries[i]);
 				}
 			}
 			// Example: a pool of 4 with 1 tower reuses item 0 and hides 1-3.
-			for (int j = num; j < lst_sroll_item.Count; j++)
+			for (int j = itemIndex; j < lst_sroll_item.Count; j++)
 			{
 				lst_sroll_item[j].SetActive(false);
 			}
