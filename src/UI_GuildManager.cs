@@ -585,12 +585,12 @@ public class UI_GuildManager : MonoBehaviour
 		this.clicked_panel = UI_GuildManager.ClickedPanel.MyGuild;
 		this.mamagetment_lst_type = UI_GuildManager.ManagementListType.Member;
 		this.status = new UI_Status();
-		this.status.SetStatus(0, false);
-		this.status.SetStatus(1, false);
-		this.status.SetStatus(2, false);
-		this.status.SetStatus(3, false);
-		this.status.SetStatus(3, false);
-		this.status.SetStatus(6, false);
+		this.status.SetStatus((int)GuildStatus.ManagementOpend, false);
+		this.status.SetStatus((int)GuildStatus.CreateGuildOpend, false);
+		this.status.SetStatus((int)GuildStatus.SearchOptionOpened, false);
+		this.status.SetStatus((int)GuildStatus.SelectGuildIconOpened, false);
+		this.status.SetStatus((int)GuildStatus.SelectGuildIconOpened, false);
+		this.status.SetStatus((int)GuildStatus.GuildScrollSearching, false);
 		// Order matters: the refresh has to see the reset status flags before the guild-info and
 		// no-guild panels are filled.
 		this.CreateEventRefresh();
@@ -856,27 +856,27 @@ public class UI_GuildManager : MonoBehaviour
 
 	private void EventClickedSearchOptionButton(EventManager.EventParam event_param_)
 	{
-		this.status.SetStatus(2, true);
+		this.status.SetStatus((int)GuildStatus.SearchOptionOpened, true);
 		this.CreateEventRefresh();
 		this.CreateEventSetSearchOptionPanel();
 	}
 
 	private void EventClickedCloseSearchOptionButton(EventManager.EventParam event_param_)
 	{
-		this.status.SetStatus(2, false);
+		this.status.SetStatus((int)GuildStatus.SearchOptionOpened, false);
 		this.CreateEventRefresh();
 	}
 
 	private void EventClickedSelectGuildIconPanelOpenButton(EventManager.EventParam event_param_)
 	{
-		this.status.SetStatus(3, true);
+		this.status.SetStatus((int)GuildStatus.SelectGuildIconOpened, true);
 		this.CreateEventRefresh();
 		this.CreateEventSetSelectGuildIconPanel();
 	}
 
 	private void EventClickedSelectGuildIconPanelCloseButton(EventManager.EventParam event_param_)
 	{
-		this.status.SetStatus(3, false);
+		this.status.SetStatus((int)GuildStatus.SelectGuildIconOpened, false);
 		this.CreateEventRefresh();
 		this.selected_guild_icon = -1;
 	}
@@ -887,7 +887,7 @@ public class UI_GuildManager : MonoBehaviour
 		// gets the unauthorized tooltip.
 		if (EventManager.instance.GetEventState(typeof(UI_GuildManager).GetHashCode(), 19) || EventManager.instance.GetEventState(typeof(UI_GuildManager).GetHashCode(), 20))
 		{
-			this.status.SetStatus(0, true);
+			this.status.SetStatus((int)GuildStatus.ManagementOpend, true);
 			this.CreateEventRefresh();
 			this.CreateEventSetGuildManagementPanel();
 		}
@@ -899,7 +899,7 @@ public class UI_GuildManager : MonoBehaviour
 
 	private void EventClickedSelectGuildManagementPanelCloseButton(EventManager.EventParam event_param_)
 	{
-		this.status.SetStatus(0, false);
+		this.status.SetStatus((int)GuildStatus.ManagementOpend, false);
 		this.CreateEventRefresh();
 	}
 
@@ -916,7 +916,7 @@ public class UI_GuildManager : MonoBehaviour
 
 	private void EventClickedGuildDetailInfoCloseButton(EventManager.EventParam event_param_)
 	{
-		this.status.SetStatus(4, false);
+		this.status.SetStatus((int)GuildStatus.GuildDetailInfoOpend, false);
 		this.CreateEventRefresh();
 		this.selected_guild_info = null;
 	}
@@ -1013,7 +1013,7 @@ public class UI_GuildManager : MonoBehaviour
 			return;
 		}
 		this.selected_guild_info = rES_GuildOpponentInfoDataContainer;
-		this.status.SetStatus(4, true);
+		this.status.SetStatus((int)GuildStatus.GuildDetailInfoOpend, true);
 		this.CreateEventRefresh();
 		this.CreateEventSetGuildDetailInfo(this.selected_guild_info);
 	}
@@ -1030,7 +1030,7 @@ public class UI_GuildManager : MonoBehaviour
 			}
 		}
 		this.selected_guild_info = new RES_GuildOpponentInfoDataContainer(receive_Guild_Opponent_Info);
-		this.status.SetStatus(4, true);
+		this.status.SetStatus((int)GuildStatus.GuildDetailInfoOpend, true);
 		this.CreateEventRefresh();
 		this.CreateEventSetGuildDetailInfo(this.selected_guild_info);
 	}
@@ -1121,14 +1121,14 @@ public class UI_GuildManager : MonoBehaviour
 
 	private void EventClickedCreateGuildPanelOpenButton(EventManager.EventParam event_param_)
 	{
-		this.status.SetStatus(1, true);
+		this.status.SetStatus((int)GuildStatus.CreateGuildOpend, true);
 		this.CreateEventRefresh();
 		this.CreateEventSetCreateGuildPanel();
 	}
 
 	private void EventClickedCreateGuildPanelCloseButton(EventManager.EventParam event_param_)
 	{
-		this.status.SetStatus(1, false);
+		this.status.SetStatus((int)GuildStatus.CreateGuildOpend, false);
 		this.CreateEventRefresh();
 	}
 
@@ -1304,7 +1304,7 @@ public class UI_GuildManager : MonoBehaviour
 		{
 			return;
 		}
-		this.status.SetStatus(1, false);
+		this.status.SetStatus((int)GuildStatus.CreateGuildOpend, false);
 		this.CreateEventRefresh();
 		this.CreateEventSetGuildInfo();
 		bool isGuildLeader = GuildData.IsGuildLeader();
@@ -1481,7 +1481,7 @@ public class UI_GuildManager : MonoBehaviour
 		// keeps a stale choice from being applied twice.
 		this.selected_guild_icon = -1;
 		this.CreateEventSetCreateGuildPanel();
-		this.status.SetStatus(3, false);
+		this.status.SetStatus((int)GuildStatus.SelectGuildIconOpened, false);
 		this.CreateEventRefresh();
 	}
 
@@ -1490,7 +1490,7 @@ public class UI_GuildManager : MonoBehaviour
 		GuildData.GetCacheGuildInfo().icon = this.selected_guild_icon;
 		this.selected_guild_icon = -1;
 		this.CreateEventSetGuildManagementPanelByCacheInfo();
-		this.status.SetStatus(3, false);
+		this.status.SetStatus((int)GuildStatus.SelectGuildIconOpened, false);
 		this.CreateEventRefresh();
 	}
 
@@ -1577,7 +1577,7 @@ public class UI_GuildManager : MonoBehaviour
 		// two lists were shared, toggling a checkbox in next would silently change curr, and the
 		// paging comparison would always match.
 		CommonMethod.CopyList<int>(this.curr_guild_search_info.ApplyType, this.next_guild_search_info.ApplyType);
-		this.status.SetStatus(2, false);
+		this.status.SetStatus((int)GuildStatus.SearchOptionOpened, false);
 		this.CreateEventRefresh();
 		this.CreateEventSetGuildSearchPanel();
 	}
@@ -1589,12 +1589,12 @@ public class UI_GuildManager : MonoBehaviour
 		Receive_Guild_Search receive_Guild_Search = event_param_.param as Receive_Guild_Search;
 		if (receive_Guild_Search == null)
 		{
-			this.status.SetStatus(6, false);
+			this.status.SetStatus((int)GuildStatus.GuildScrollSearching, false);
 			return;
 		}
 		if (receive_Guild_Search.m_listGuildInfo.Count == 0)
 		{
-			this.status.SetStatus(6, false);
+			this.status.SetStatus((int)GuildStatus.GuildScrollSearching, false);
 			this.curr_guild_search_info.no_more_info = true;
 			return;
 		}
@@ -1642,7 +1642,7 @@ public class UI_GuildManager : MonoBehaviour
 		{
 			return;
 		}
-		this.status.SetStatus(6, true);
+		this.status.SetStatus((int)GuildStatus.GuildScrollSearching, true);
 		// Paging always goes out with Option false. If the last completed search had Option true,
 		// the equality check in ReqGuildSearch fails and the request restarts at offset 0.
 		this.next_guild_search_info.Option = false;
@@ -1651,7 +1651,7 @@ public class UI_GuildManager : MonoBehaviour
 
 	private void EventFinishScrollingSearch(EventManager.EventParam event_param_)
 	{
-		this.status.SetStatus(6, false);
+		this.status.SetStatus((int)GuildStatus.GuildScrollSearching, false);
 	}
 
 	private void EventInputGuildSearchName(EventManager.EventParam event_param_)
@@ -1695,7 +1695,7 @@ public class UI_GuildManager : MonoBehaviour
 
 	private void EventClickedMemberInfoCloseButton(EventManager.EventParam event_param_)
 	{
-		this.status.SetStatus(5, false);
+		this.status.SetStatus((int)GuildStatus.ShowMemberInfoOpend, false);
 		this.CreateEventRefresh();
 	}
 
