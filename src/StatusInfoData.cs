@@ -35,7 +35,7 @@ public class StatusInfoData : StatusInfo
         experience += exp;
         // The comparison is strictly greater. A gain only levels once, and the experience total is
         // not reduced.
-        if ((long)experience > nextLevelExp)
+        if (experience > nextLevelExp)
         {
             LevelUp();
         }
