@@ -727,7 +727,7 @@ public partial class SupportManager : MonoBehaviour
 		}
 		// The panel is moved by the pivot and its clip offset by minus the pivot, so the view
 		// scrolls while the clip area stays on screen.
-		this.worldMapPopupObject.MainWorldPanel.transform.localPosition = new Vector3((float)this.worldmapTableInfo.regionMap.pivot, 0f, 0f);
-		this.worldMapPopupObject.MainWorldPanel.clipOffset = new Vector2((float)this.worldmapTableInfo.regionMap.pivot * -1f, 0f);
+		this.worldMapPopupObject.MainWorldPanel.transform.localPosition = new Vector3(this.worldmapTableInfo.regionMap.pivot, 0f, 0f);
+		this.worldMapPopupObject.MainWorldPanel.clipOffset = new Vector2(this.worldmapTableInfo.regionMap.pivot * -1f, 0f);
 	}
 }
