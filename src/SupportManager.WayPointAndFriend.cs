@@ -508,8 +508,8 @@ public partial class SupportManager : MonoBehaviour
 
                 FriendListItemData PartyData = new FriendListItemData();
                 PartyData.NickName = lst[x].Nickname;
-                PartyData.Level = (int)lst[x].CharacterLv;
-                PartyData.CharacterId = (int)lst[x].Leader;
+                PartyData.Level = lst[x].CharacterLv;
+                PartyData.CharacterId = lst[x].Leader;
 
                 PartyData.logon = lst[x].logon;
                 PartyData.logoffTime = lst[x].logoffTime;
@@ -576,8 +576,8 @@ public partial class SupportManager : MonoBehaviour
 
                 FriendListItemData PartyData = new FriendListItemData();
                 PartyData.NickName = lst[x].Nickname;
-                PartyData.Level = (int)lst[x].CharacterLv;
-                PartyData.CharacterId = (int)lst[x].Leader;
+                PartyData.Level = lst[x].CharacterLv;
+                PartyData.CharacterId = lst[x].Leader;
 
                 Data.Data = (FriendSimpleInfo)lst[x];
 
