@@ -24,12 +24,12 @@ public class UI_Score : MonoBehaviour
 	{
 		// The parameter is the star count. For example, 2 shows the first two stars; 0 or less
 		// shows none.
-		int num = (int)event_param_.param;
+		int starCount = (int)event_param_.param;
 		for (int i = 0; i < 3; i++)
 		{
 			if (this.sprite_star[i])
 			{
-				this.sprite_star[i].gameObject.SetActive(i + 1 <= num);
+				this.sprite_star[i].gameObject.SetActive(i + 1 <= starCount);
 			}
 		}
 	}
