@@ -24,7 +24,7 @@ public class UI_ItemRandomOption : MonoBehaviour
         {
             InitObjectLink();
         }
-        int num = 0;
+        int shownCount = 0;
         if (item.RandomAbility == null)
         {
             // A null list is replaced in place on the item, so later readers of the item see an
@@ -57,13 +57,13 @@ public class UI_ItemRandomOption : MonoBehaviour
                 {
                     listRandomStat[extra].gameObject.SetActive(true);
                     listRandomStat[extra].InitSlot(extra, item.RandomAbility[j], null);
-                    num++;
+                    shownCount++;
                 }
             }
         }
         // Visibility is settled again from the count actually shown, so a list holding only null
         // or zero-ID entries still shows the "none" group.
-        if (num <= 0)
+        if (shownCount <= 0)
         {
             notRandomStat.SetActive(true);
         }
