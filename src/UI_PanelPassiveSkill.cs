@@ -75,10 +75,10 @@ public class UI_PanelPassiveSkill : MonoBehaviour
 		// _objectIndex is zero-based while the key is one-based, so index 1 with leader 3 gives
 		// IDS_Skill_Tab_PassiveGroup_3_2.
 		string text_id = $"IDS_Skill_Tab_PassiveGroup_{leaderCharacterID}_{_objectIndex + 1}";
-		string text = CommonMethod.GetLocalText(text_id);
+		string name_text = CommonMethod.GetLocalText(text_id);
 		if (lb_name != null)
 		{
-			lb_name.text = text;
+			lb_name.text = name_text;
 		}
 
 		
