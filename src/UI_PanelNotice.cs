@@ -42,13 +42,13 @@ public class UI_PanelNotice : MonoBehaviour
 		{
 			return;
 		}
-		string text = param_.param as string;
-		if (text == null)
+		string notice = param_.param as string;
+		if (notice == null)
 		{
 			return;
 		}
 		base.gameObject.SetActive(true);
-		this.queue_notice.Enqueue(text);
+		this.queue_notice.Enqueue(notice);
 		// Playback starts only when no scroll is running or the current one is finished. Otherwise
 		// TweenEnd picks up the queued text later.
 		if (!this.ui_container.GetNGUI<TweenPosition>(UI_PanelNotice.TP_NOTICE).enabled || this.ui_container.GetNGUI<TweenPosition>(UI_PanelNotice.TP_NOTICE).tweenFactor >= 1f)
