@@ -54,25 +54,25 @@ public class UI_PartyMove_Alarm_Raid : MonoBehaviour
 	/// </summary>
 	private void InitObjectLink()
 	{
-		Transform transform = base.transform.Find("icon_face");
-		if (transform != null)
+		Transform faceTransform = base.transform.Find("icon_face");
+		if (faceTransform != null)
 		{
-			this.icon_face = transform.GetComponent<UISprite>();
+			this.icon_face = faceTransform.GetComponent<UISprite>();
 		}
-		Transform transform2 = base.transform.Find("lb_dungeon_name");
-		if (transform2 != null)
+		Transform nameTransform = base.transform.Find("lb_dungeon_name");
+		if (nameTransform != null)
 		{
-			this.lb_name = transform2.GetComponent<UILabel>();
+			this.lb_name = nameTransform.GetComponent<UILabel>();
 		}
-		Transform transform3 = base.transform.Find("lb_wait_time");
-		if (transform3 != null)
+		Transform waitTimeTransform = base.transform.Find("lb_wait_time");
+		if (waitTimeTransform != null)
 		{
-			this.lb_waitTime = transform3.GetComponent<UILabel>();
+			this.lb_waitTime = waitTimeTransform.GetComponent<UILabel>();
 		}
-		Transform transform4 = base.transform.Find("lb_alarm_desc");
-		if (transform4 != null)
+		Transform alarmDescTransform = base.transform.Find("lb_alarm_desc");
+		if (alarmDescTransform != null)
 		{
-			this.lb_alarm_desc = transform4.GetComponent<UILabel>();
+			this.lb_alarm_desc = alarmDescTransform.GetComponent<UILabel>();
 		}
 		this.isInit = true;
 	}
