@@ -158,7 +158,7 @@ public class UI_PopupRestore : MonoBehaviour {
     public void RemoveRestoreListItem(EventManager.EventParam param)
     {
         ulong itemId = (ulong)param.param;
-        MMO.CSPACKET_RESTOREBOX_ITEM_INFO item = RestoreAllItemList.Find((MMO.CSPACKET_RESTOREBOX_ITEM_INFO item1) => item1.itemGuid == itemId);
+        MMO.CSPACKET_RESTOREBOX_ITEM_INFO item = RestoreAllItemList.Find((MMO.CSPACKET_RESTOREBOX_ITEM_INFO restoreItem) => restoreItem.itemGuid == itemId);
 
         // Find returns a default struct when nothing matches, so itemCode 0 means not found.
         if (item.itemCode != 0)
