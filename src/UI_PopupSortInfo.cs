@@ -35,8 +35,7 @@ public class UI_PopupSortInfo : MonoBehaviour
             tween_pos.PlayForward();
         }
         
-        string text = GetText(_type);
-        SetText(text);
+        SetText(GetText(_type));
     }
 
     public void DeactivePopup()
