@@ -83,10 +83,10 @@ public class UI_ResetPointSlot : UnityEngine.MonoBehaviour
 
 	private int CalculatePoint_Rune(CSkillV _info)
 	{
-		int num = 0;
+		int totalPoint = 0;
 		if (_info == null)
 		{
-			return num;
+			return totalPoint;
 		}
 		for (int i = 0; i < _info.Rune.Count; i++)
 		{
@@ -94,10 +94,10 @@ public class UI_ResetPointSlot : UnityEngine.MonoBehaviour
 			TableDataBaseRune<int> data = TableManager.instance.tableDataBaseRune.GetData(_info.Rune[i].ID, _info.Rune[i].Value);
 			if (data != null)
 			{
-				num += data.return_skillPoint;
+				totalPoint += data.return_skillPoint;
 			}
 		}
-		return num;
+		return totalPoint;
 	}
 
 	private int CalculatePoint_All()
