@@ -65,9 +65,9 @@ public class UI_Resolution : MonoBehaviour
     /// </summary>
     private static void Init()
     {
-        float num = 16f / 9f;
-        float num2 = (float)Screen.width / (float)Screen.height;
-        rate = num2 / num;
+        float baseAspect = 16f / 9f;
+        float screenAspect = (float)Screen.width / (float)Screen.height;
+        rate = screenAspect / baseAspect;
         init = true;
     }
 
