@@ -246,8 +246,7 @@ public class UI_PanelChangeOption : MonoBehaviour
 
 		if (listOptionData == null || listOptionData.Count <= 0)
 		{
-			string text = CommonMethod.GetLocalText("IDS_Inventory_Msg_NoRandomOptions");
-			CommonMethod.CreateEventOpenTooltip(text);
+			CommonMethod.CreateEventOpenTooltip(CommonMethod.GetLocalText("IDS_Inventory_Msg_NoRandomOptions"));
 			return;
 		}
 
