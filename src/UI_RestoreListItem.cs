@@ -38,13 +38,13 @@ public class UI_RestoreListItem : MonoBehaviour
 
     public void SetTime(DateTime expireDate)
     {
-        if ((UnityEngine.Object)ItemRemineTime != (UnityEngine.Object)null)
+        if (ItemRemineTime != null)
         {
             // Example: 1 day 2 h 3 m 4 s left shows the day text, then "02:03:04". Once expiry has
             // passed, every component goes negative.
             TimeSpan timeSpan = expireDate - DateTime.UtcNow;
-            string text = CommonMethod.GetLocalText("IDS_Time_Day").Replace("[n1]", timeSpan.Days.ToString());
-            ItemRemineTime.text = string.Format("{0} {1:00}:{2:00}:{3:00}", text, timeSpan.Hours, timeSpan.Minutes, timeSpan.Seconds);
+            string dayText = CommonMethod.GetLocalText("IDS_Time_Day").Replace("[n1]", timeSpan.Days.ToString());
+            ItemRemineTime.text = string.Format("{0} {1:00}:{2:00}:{3:00}", dayText, timeSpan.Hours, timeSpan.Minutes, timeSpan.Seconds);
         }
     }
 
@@ -54,11 +54,11 @@ public class UI_RestoreListItem : MonoBehaviour
     /// </summary>
     public void OnClickBuyItem()
     {
-        TableDataSystemVariable data = TableManager.instance.tableDataSystemVariable.GetData(5001);
-        TableDataSystemVariable data2 = TableManager.instance.tableDataSystemVariable.GetData(5002);
-        if (data != null && data2 != null)
+        TableDataSystemVariable costItemVariable = TableManager.instance.tableDataSystemVariable.GetData(5001);
+        TableDataSystemVariable costAmountVariable = TableManager.instance.tableDataSystemVariable.GetData(5002);
+        if (costItemVariable != null && costAmountVariable != null)
         {
-            CommonMethod.CreateEventOpenPopupTwoButtonCost(CommonMethod.GetLocalText("IDS_Restore_Button_Title"), CommonMethod.GetLocalText("IDS_Restore_Button_Desc"), data2.value, data.value, string.Empty, delegate
+            CommonMethod.CreateEventOpenPopupTwoButtonCost(CommonMethod.GetLocalText("IDS_Restore_Button_Title"), CommonMethod.GetLocalText("IDS_Restore_Button_Desc"), costAmountVariable.value, costItemVariable.value, string.Empty, delegate
             {
                 // ItemData is read when the confirm callback runs, so it carries whichever item
                 // the slot holds at that moment.
@@ -78,31 +78,31 @@ public class UI_RestoreListItem : MonoBehaviour
             return;
         }
         Transform transform = base.transform.Find("SpriteFrame/LabelItemName");
-        if ((UnityEngine.Object)transform != (UnityEngine.Object)null)
+        if (transform != null)
         {
             ItemName = transform.GetComponent<UILabel>();
             transform = null;
         }
         transform = base.transform.Find("SpriteFrame/LabelRemineTime");
-        if ((UnityEngine.Object)transform != (UnityEngine.Object)null)
+        if (transform != null)
         {
             ItemRemineTime = transform.GetComponent<UILabel>();
             transform = null;
         }
         transform = base.transform.Find("SpriteFrame/BuyButton/SpriteCost");
-        if ((UnityEngine.Object)transform != (UnityEngine.Object)null)
+        if (transform != null)
         {
             BuyCostIcon = transform.GetComponent<UISprite>();
             transform = null;
         }
         transform = base.transform.Find("SpriteFrame/BuyButton/LabelCost");
-        if ((UnityEngine.Object)transform != (UnityEngine.Object)null)
+        if (transform != null)
         {
             BuyCost = transform.GetComponent<UILabel>();
             transform = null;
         }
         transform = base.transform.Find("SpriteFrame/ItemParent");
-        if ((UnityEngine.Object)transform != (UnityEngine.Object)null && (UnityEngine.Object)ItemSlot == (UnityEngine.Object)null)
+        if (transform != null && ItemSlot == null)
         {
             // The slot is created at most once and parented under ItemParent. Its local transform
             // is reset so it sits at the parent's origin at unit scale.
@@ -118,7 +118,7 @@ public class UI_RestoreListItem : MonoBehaviour
 
     private void SetUIObject(int itemIdx)
     {
-        if ((UnityEngine.Object)ItemName != (UnityEngine.Object)null)
+        if (ItemName != null)
         {
             TableDataBaseItem data = TableManager.instance.tableBaseItemInfo.GetData(itemIdx);
             if (data != null)
@@ -126,23 +126,23 @@ public class UI_RestoreListItem : MonoBehaviour
                 ItemName.text = CommonMethod.GetLocalText(data.name_kor);
             }
         }
-        if ((UnityEngine.Object)BuyCostIcon != (UnityEngine.Object)null)
+        if (BuyCostIcon != null)
         {
-            TableDataSystemVariable data2 = TableManager.instance.tableDataSystemVariable.GetData(5001);
-            if (data2 != null)
+            TableDataSystemVariable costItemVariable = TableManager.instance.tableDataSystemVariable.GetData(5001);
+            if (costItemVariable != null)
             {
-                TableDataMaterialItem data3 = TableManager.instance.tableMaterialItem.GetData(data2.value);
-                // data3 is used without a null check, so the material table must contain the item
+                TableDataMaterialItem costItem = TableManager.instance.tableMaterialItem.GetData(costItemVariable.value);
+                // costItem is used without a null check, so the material table must contain the item
                 // id from variable 5001.
-                CommonMethod.SetSprite(BuyCostIcon, data3.spriteName);
+                CommonMethod.SetSprite(BuyCostIcon, costItem.spriteName);
             }
         }
-        if ((UnityEngine.Object)BuyCost != (UnityEngine.Object)null)
+        if (BuyCost != null)
         {
-            TableDataSystemVariable data4 = TableManager.instance.tableDataSystemVariable.GetData(5002);
-            if (data4 != null)
+            TableDataSystemVariable costAmountVariable = TableManager.instance.tableDataSystemVariable.GetData(5002);
+            if (costAmountVariable != null)
             {
-                BuyCost.text = CommonMethod.GetCommaText(data4.value);
+                BuyCost.text = CommonMethod.GetCommaText(costAmountVariable.value);
             }
         }
     }
