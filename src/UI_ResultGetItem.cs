@@ -31,7 +31,7 @@ public class UI_ResultGetItem : UI_Sequence
 	{
 		// One hidden template is made from the loaded prefab; if the load fails, no item objects
 		// are ever created.
-		GameObject prefab = (object)RENNOTIA.AssetBundleManager.instance.Load("Prefabs/OutGame/CharacterManagement/"
+		GameObject prefab = RENNOTIA.AssetBundleManager.instance.Load("Prefabs/OutGame/CharacterManagement/"
             + "ItemObjectSlot_Big", false, false) as GameObject;
 		if( prefab != null )
 		{
