@@ -105,7 +105,7 @@ public class UI_PanelUpgradeCostItem : MonoBehaviour
 
 		// Compared by reference, so a different ItemInfo object with the same data is not marked
 		// as selected.
-		if ((object)UI_CharManagement.instance.SelectedItem == (object)itemInfo)
+		if (UI_CharManagement.instance.SelectedItem == itemInfo)
 		{
 			slot.ShowSelectMark(true);
 		}
