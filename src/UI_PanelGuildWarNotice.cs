@@ -146,14 +146,14 @@ public class UI_PanelGuildWarNotice : MonoBehaviour
 		{
 			base.gameObject.SetActive(true);
 			this.ui_container.GetNGUI<UISprite>(UI_PanelGuildWarNotice.SPT_FRAME).spriteName = this.dic_frame_sprite[eventParamGuildWarNotice.notice];
-			string text = this.dic_label_localize[eventParamGuildWarNotice.notice];
+			string noticeText = this.dic_label_localize[eventParamGuildWarNotice.notice];
 			if (eventParamGuildWarNotice.notice == UI_PanelGuildWarNotice.GuildWarNotice.MemberKilled)
 			{
-				// In the localized text, [n1] is replaced by the killed member and [n2] by the
+				// In the localized noticeText, [n1] is replaced by the killed member and [n2] by the
 				// killer.
-				text = text.Replace("[n1]", eventParamGuildWarNotice.killed_member).Replace("[n2]", eventParamGuildWarNotice.killer);
+				noticeText = noticeText.Replace("[n1]", eventParamGuildWarNotice.killed_member).Replace("[n2]", eventParamGuildWarNotice.killer);
 			}
-			this.ui_container.GetNGUI<UILabel>(UI_PanelGuildWarNotice.LB_NOTICE).text = text;
+			this.ui_container.GetNGUI<UILabel>(UI_PanelGuildWarNotice.LB_NOTICE).text = noticeText;
 			this.ui_container.GetNGUI<UILabel>(UI_PanelGuildWarNotice.LB_NOTICE).color = this.dic_label_color[eventParamGuildWarNotice.notice];
 			// Cancelling first keeps only one close pending, so a notice arriving at second 4
 			// still stays up a full 5 seconds.
