@@ -304,7 +304,7 @@ public class UI_PanelSkillBook : MonoBehaviour
     public bool SubtractMultiSelectItem(SecretBook item)
     {
         bool finded = false;
-        SecretBook item2 = null;
+        SecretBook storedItem = null;
 
         for (int i = 0; i < listMultiSelectedItems.Count; i++)
         {
@@ -313,14 +313,14 @@ public class UI_PanelSkillBook : MonoBehaviour
                 finded = true;
                 // The stored instance is removed, because item may be a different object with the
                 // same UniqueID.
-                item2 = listMultiSelectedItems[i];
+                storedItem = listMultiSelectedItems[i];
                 break;
             }
         }
 
         if (finded == true)
         {
-            listMultiSelectedItems.Remove(item2);
+            listMultiSelectedItems.Remove(storedItem);
             return true;
         }
 
