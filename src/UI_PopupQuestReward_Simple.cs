@@ -167,10 +167,10 @@ public class UI_PopupQuestReward_Simple : MonoBehaviour
 			return;
 		}
 		
-		UI_Quest_RewardDisplay component = obj_reward.GetComponent<UI_Quest_RewardDisplay>();
-		if(component != null)
+		UI_Quest_RewardDisplay rewardDisplay = obj_reward.GetComponent<UI_Quest_RewardDisplay>();
+		if(rewardDisplay != null)
 		{
-			component.initUI(_qInfo);
+			rewardDisplay.initUI(_qInfo);
 		}
 	}
 
