@@ -22,14 +22,14 @@ public class UI_ItemSetOption : MonoBehaviour
         if (_item.set_item_id > 0)
         {
             notSetOption.SetActive(false);
-            int num = NetworkData.UserInfo.instance.GetCurrentCharacterStatus().EquipNum;
+            int equipNum = NetworkData.UserInfo.instance.GetCurrentCharacterStatus().EquipNum;
             if (_item.isCostume)
             {
-                num = UI_CharManagement.costume_quick_equip;
+                equipNum = UI_CharManagement.costume_quick_equip;
             }
             // For costumes the lookup uses the costume equip index instead of the current
             // character's equip slot number.
-            List<ItemKind> setItemInfos = GameItem.instance.GetSetItemInfos(num, _item.set_item_id);
+            List<ItemKind> setItemInfos = GameItem.instance.GetSetItemInfos(equipNum, _item.set_item_id);
             List<ItemKind> list = null;
             for (int i = 0; i < listSetParts.Count; i++)
             {
@@ -42,7 +42,7 @@ public class UI_ItemSetOption : MonoBehaviour
             // Count of worn set pieces; a bonus whose required piece count is at most this is
             // drawn in the active colour.
             int count = setItemInfos.Count;
-            int num2 = 0;
+            int optionIndex = 0;
             Dictionary<int, TableDataSetOption<int>> dictionary = TableManager.instance.tableDataSetOption.GetDictionary(_item.set_item_id);
             if (dictionary != null)
             {
@@ -50,23 +50,23 @@ public class UI_ItemSetOption : MonoBehaviour
                 // found would index past the list.
                 foreach (KeyValuePair<int, TableDataSetOption<int>> item in dictionary)
                 {
-                    listSetOption[num2].gameObject.SetActive(true);
+                    listSetOption[optionIndex].gameObject.SetActive(true);
                     if (item.Key <= count)
                     {
-                        SetOptionColor(num2, true);
+                        SetOptionColor(optionIndex, true);
                     }
                     else
                     {
-                        SetOptionColor(num2, false);
+                        SetOptionColor(optionIndex, false);
                     }
-                    SetOptionStat(num2, item.Key, item.Value.option_id, item.Value.option_value);
+                    SetOptionStat(optionIndex, item.Key, item.Value.option_id, item.Value.option_value);
                     // Only the first entry's equip type list is used for the part icons, so all
                     // entries of a set are expected to share it.
                     if (list == null)
                     {
                         list = item.Value.list_equip_types;
                     }
-                    num2++;
+                    optionIndex++;
                 }
             }
             if (list != null)
@@ -74,22 +74,22 @@ public class UI_ItemSetOption : MonoBehaviour
                 // Icons fill from the last slot backwards, so a set with fewer parts than icons
                 // leaves the leading icons hidden; a set with more parts than icons would go below
                 // index zero.
-                int num3 = listSetParts.Count - 1;
-                for (int num4 = list.Count - 1; num4 >= 0; num4--)
+                int partIndex = listSetParts.Count - 1;
+                for (int kindIndex = list.Count - 1; kindIndex >= 0; kindIndex--)
                 {
-                    // num3 only goes down from Count - 1, so this check never skips.
-                    if (num3 >= listSetParts.Count)
+                    // partIndex only goes down from Count - 1, so this check never skips.
+                    if (partIndex >= listSetParts.Count)
                     {
                         continue;
                     }
-                    listSetParts[num3].gameObject.SetActive(true);
-                    bool flag = false;
+                    listSetParts[partIndex].gameObject.SetActive(true);
+                    bool isWorn = false;
                     ItemKind itemKind = ItemKind.MAX;
                     for (int j = 0; j < setItemInfos.Count; j++)
                     {
                         // The table holds base kinds; for a costume each is mapped to its costume
                         // kind before comparing with the worn list.
-                        itemKind = list[num4];
+                        itemKind = list[kindIndex];
                         if (_item.isCostume)
                         {
                             if (itemKind == ItemKind.HEAD)
@@ -111,32 +111,32 @@ public class UI_ItemSetOption : MonoBehaviour
                         }
                         if (setItemInfos[j] == itemKind)
                         {
-                            flag = true;
+                            isWorn = true;
                             break;
                         }
                     }
-                    if (flag)
+                    if (isWorn)
                     {
                         // The sprite name uses the unmapped base kind, so costume and normal parts
                         // share icons.
-                        listSetParts[num3].spriteName = "item_set_bg_0" + (int)list[num4] + "_on";
+                        listSetParts[partIndex].spriteName = "item_set_bg_0" + (int)list[kindIndex] + "_on";
                     }
                     else
                     {
-                        listSetParts[num3].spriteName = "item_set_bg_0" + (int)list[num4] + "_off";
+                        listSetParts[partIndex].spriteName = "item_set_bg_0" + (int)list[kindIndex] + "_off";
                     }
-                    num3--;
+                    partIndex--;
                 }
             }
             return;
         }
-        for (int num5 = 0; num5 < listSetOption.Count; num5++)
+        for (int i = 0; i < listSetOption.Count; i++)
         {
-            listSetOption[num5].gameObject.SetActive(false);
+            listSetOption[i].gameObject.SetActive(false);
         }
-        for (int num6 = 0; num6 < listSetParts.Count; num6++)
+        for (int i = 0; i < listSetParts.Count; i++)
         {
-            listSetParts[num6].gameObject.SetActive(false);
+            listSetParts[i].gameObject.SetActive(false);
         }
         notSetOption.SetActive(true);
     }
@@ -167,44 +167,44 @@ public class UI_ItemSetOption : MonoBehaviour
                 listSetOption[j].gameObject.SetActive(false);
             }
             int count = findlistSetItems_.Count;
-            int num = 0;
+            int optionIndex = 0;
             Dictionary<int, TableDataSetOption<int>> dictionary = TableManager.instance.tableDataSetOption.GetDictionary(_item.set_item_id);
             if (dictionary != null)
             {
                 foreach (KeyValuePair<int, TableDataSetOption<int>> item in dictionary)
                 {
-                    listSetOption[num].gameObject.SetActive(true);
+                    listSetOption[optionIndex].gameObject.SetActive(true);
                     if (item.Key <= count)
                     {
-                        SetOptionColor(num, true);
+                        SetOptionColor(optionIndex, true);
                     }
                     else
                     {
-                        SetOptionColor(num, false);
+                        SetOptionColor(optionIndex, false);
                     }
-                    SetOptionStat(num, item.Key, item.Value.option_id, item.Value.option_value);
+                    SetOptionStat(optionIndex, item.Key, item.Value.option_id, item.Value.option_value);
                     if (list == null)
                     {
                         list = item.Value.list_equip_types;
                     }
-                    num++;
+                    optionIndex++;
                 }
             }
             if (list != null)
             {
-                int num2 = listSetParts.Count - 1;
-                for (int num3 = list.Count - 1; num3 >= 0; num3--)
+                int partIndex = listSetParts.Count - 1;
+                for (int kindIndex = list.Count - 1; kindIndex >= 0; kindIndex--)
                 {
-                    if (num2 >= listSetParts.Count)
+                    if (partIndex >= listSetParts.Count)
                     {
                         continue;
                     }
-                    listSetParts[num2].gameObject.SetActive(true);
-                    bool flag = false;
+                    listSetParts[partIndex].gameObject.SetActive(true);
+                    bool isWorn = false;
                     ItemKind itemKind = ItemKind.MAX;
                     for (int j = 0; j < findlistSetItems_.Count; j++)
                     {
-                        itemKind = list[num3];
+                        itemKind = list[kindIndex];
                         if (_item.isCostume)
                         {
                             if (itemKind == ItemKind.HEAD)
@@ -226,30 +226,30 @@ public class UI_ItemSetOption : MonoBehaviour
                         }
                         if (findlistSetItems_[j] == itemKind)
                         {
-                            flag = true;
+                            isWorn = true;
                             break;
                         }
                     }
-                    if (flag)
+                    if (isWorn)
                     {
-                        listSetParts[num2].spriteName = "item_set_bg_0" + (int)list[num3] + "_on";
+                        listSetParts[partIndex].spriteName = "item_set_bg_0" + (int)list[kindIndex] + "_on";
                     }
                     else
                     {
-                        listSetParts[num2].spriteName = "item_set_bg_0" + (int)list[num3] + "_off";
+                        listSetParts[partIndex].spriteName = "item_set_bg_0" + (int)list[kindIndex] + "_off";
                     }
-                    num2--;
+                    partIndex--;
                 }
             }
             return;
         }
-        for (int num4 = 0; num4 < listSetOption.Count; num4++)
+        for (int i = 0; i < listSetOption.Count; i++)
         {
-            listSetOption[num4].gameObject.SetActive(false);
+            listSetOption[i].gameObject.SetActive(false);
         }
-        for (int num5 = 0; num5 < listSetParts.Count; num5++)
+        for (int i = 0; i < listSetParts.Count; i++)
         {
-            listSetParts[num5].gameObject.SetActive(false);
+            listSetParts[i].gameObject.SetActive(false);
         }
         notSetOption.SetActive(true);
     }
@@ -259,16 +259,16 @@ public class UI_ItemSetOption : MonoBehaviour
         {
             return;
         }
-        string empty = string.Empty;
+        string valueText = string.Empty;
         TableDataStatusID data = TableManager.instance.tableDataStatusID.GetData(_id);
         if (data == null)
         {
             return;
         }
         // Rate stats are stored in hundredths of a percent, e.g. 250 shows as "2.5%".
-        empty = data.type == "rate" ? ((float)_value * 0.01f).ToString() + "%" : _value.ToString();
+        valueText = data.type == "rate" ? ((float)_value * 0.01f).ToString() + "%" : _value.ToString();
         listSetOption[_index].gameObject.SetActive(true);
-        listSetOption[_index].text = CommonMethod.GetLocalText("IDS_SetOption_Desc", set_count.ToString(), CommonMethod.GetLocalText(data.name_kor), empty);
+        listSetOption[_index].text = CommonMethod.GetLocalText("IDS_SetOption_Desc", set_count.ToString(), CommonMethod.GetLocalText(data.name_kor), valueText);
     }
     private void SetOptionColor(int _index, bool _isActive)
     {
