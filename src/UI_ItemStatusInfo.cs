@@ -273,9 +273,9 @@ public class UI_ItemStatusInfo : MonoBehaviour
 
 	private void SetSubStat(int index, StatV info)
 	{
-		Transform text = listSubStat [index].transform.Find ("LB_Option");
-		text.GetComponent<UILabel> ().text = GameItem.instance.GetItemOptionText (info.ID, info.Value, true);
-		text.GetComponent<UILabel> ().AssumeNaturalSize ();
+		Transform optionTransform = listSubStat [index].transform.Find ("LB_Option");
+		optionTransform.GetComponent<UILabel> ().text = GameItem.instance.GetItemOptionText (info.ID, info.Value, true);
+		optionTransform.GetComponent<UILabel> ().AssumeNaturalSize ();
 	}
 
 	public void SetPopupMaterialItem(CommonClass.ItemInfo item, List<CommonClass.ItemInfo> materials)
@@ -931,9 +931,9 @@ public class UI_ItemStatusInfo : MonoBehaviour
 					
 			TableDataStatusID subStatInfo = TableManager.instance.tableDataStatusID.GetData(baseItemdata.option_sub_type[i]);
 			if (subStatInfo != null) {
-                Transform text = listSubStat [i].transform.Find ("LB_Option");
-				text.GetComponent<UILabel> ().text = GameItem.instance.GetItemOptionText (baseItemdata.option_sub_type[i], value, true);
-				text.GetComponent<UILabel> ().AssumeNaturalSize ();
+                Transform optionTransform = listSubStat [i].transform.Find ("LB_Option");
+				optionTransform.GetComponent<UILabel> ().text = GameItem.instance.GetItemOptionText (baseItemdata.option_sub_type[i], value, true);
+				optionTransform.GetComponent<UILabel> ().AssumeNaturalSize ();
 			}
 		}
 	}
