@@ -1888,14 +1888,14 @@ public class UI_Market : MonoBehaviour
         }
     }
 
-    private void PageButtonClick(int num)
+    private void PageButtonClick(int pageOffset)
     {
-        if (currPageStartNum + num <= 0)
+        if (currPageStartNum + pageOffset <= 0)
         {
             return;
         }
 
-        if (currPageStartNum + num > currMaxPageNum)
+        if (currPageStartNum + pageOffset > currMaxPageNum)
         {
             return;
         }
@@ -1906,7 +1906,7 @@ public class UI_Market : MonoBehaviour
             Tmp_Data = new CSPACKET_AUCTION_SEARCH_INFO();
             Tmp_Data.nItemNameID = CurrItemNameId;
             Tmp_Data.nOrderBy = (byte)SearchBoxInfo.Sort;
-            Tmp_Data.nPage = (uint)(currPageStartNum + num);
+            Tmp_Data.nPage = (uint)(currPageStartNum + pageOffset);
 
             WorldMap_PacketManager.instance.SendPacket(new MMO.Request_AuctionSearch(
                 MMO.WorldMap_CM_Protocol.CM_AUCTION_SEARCH, Tmp_Data));
@@ -1917,7 +1917,7 @@ public class UI_Market : MonoBehaviour
             Tmp_Data = new CSPACKET_AUCTION_SEARCH_BYNICK_INFO();
             Tmp_Data.wstrNickName = currNickSerchData.wstrNickName;
             Tmp_Data.nOrderBy = (byte)SearchBoxInfo.Sort;
-            Tmp_Data.nPage = (uint)(currPageStartNum + num);
+            Tmp_Data.nPage = (uint)(currPageStartNum + pageOffset);
             currNickSerchData = Tmp_Data;
 
             WorldMap_PacketManager.instance.SendPacket(new MMO.Request_AuctionSearchByNick(
@@ -1927,7 +1927,7 @@ public class UI_Market : MonoBehaviour
         {
             CSPACKET_AUCTION_SEARCH_MINE_SELL_INFO Tmp_Data;
             Tmp_Data = new CSPACKET_AUCTION_SEARCH_MINE_SELL_INFO();
-            Tmp_Data.nPage = (uint)(currPageStartNum + num);
+            Tmp_Data.nPage = (uint)(currPageStartNum + pageOffset);
 
             WorldMap_PacketManager.instance.SendPacket(new MMO.Request_AuctionSearchMineSell(
                 MMO.WorldMap_CM_Protocol.CM_AUCTION_SEARCH_MINE_SELL, Tmp_Data));
@@ -1936,7 +1936,7 @@ public class UI_Market : MonoBehaviour
         {
             CSPACKET_AUCTION_SEARCH_MINE_SOLD_INFO Tmp_Data;
             Tmp_Data = new CSPACKET_AUCTION_SEARCH_MINE_SOLD_INFO();
-            Tmp_Data.nPage = (uint)(currPageStartNum + num);
+            Tmp_Data.nPage = (uint)(currPageStartNum + pageOffset);
 
             WorldMap_PacketManager.instance.SendPacket(new MMO.Request_AuctionSearchMineSold(
                 MMO.WorldMap_CM_Protocol.CM_AUCTION_SEARCH_MINE_SOLD, Tmp_Data));
@@ -2718,11 +2718,11 @@ public class UI_Market : MonoBehaviour
         RegisterPopupLabel[(int)REGISTER_POPUP_LABEL.Cancel].text = CommonMethod.GetLocalText("IDS_System_Button_Cancel");
     }
 
-    private void NumberPadClick(int num)
+    private void NumberPadClick(int digit)
     {
         if (CurrRegisterInputType.Equals(REGISTER_POPUP_INPUT_TYPE.COUNT))
         {
-            REGISTER_ITEM_COUNT = REGISTER_ITEM_COUNT * 10 + num;
+            REGISTER_ITEM_COUNT = REGISTER_ITEM_COUNT * 10 + digit;
 
             if (CurrItemInfo.item_amount < REGISTER_ITEM_COUNT)
             {
@@ -2761,7 +2761,7 @@ public class UI_Market : MonoBehaviour
         }
         else if (CurrRegisterInputType.Equals(REGISTER_POPUP_INPUT_TYPE.COST))
         {
-            REGISTER_ITEM_COST = (REGISTER_ITEM_COST * 10) + (uint)num;
+            REGISTER_ITEM_COST = (REGISTER_ITEM_COST * 10) + (uint)digit;
 
             if (REGISTER_ITEM_COST > MAX_COST)
             {
@@ -2790,7 +2790,7 @@ public class UI_Market : MonoBehaviour
         }
         else if (CurrRegisterInputType.Equals(REGISTER_POPUP_INPUT_TYPE.TOTAL_COST))
         {
-            REGISTER_ITEM_TOTAL_COST = (REGISTER_ITEM_TOTAL_COST * 10) + (uint)num;
+            REGISTER_ITEM_TOTAL_COST = (REGISTER_ITEM_TOTAL_COST * 10) + (uint)digit;
 
             if (REGISTER_ITEM_TOTAL_COST > MAX_COST)
             {
