@@ -765,10 +765,10 @@ public class UI_NickNameTitle : MonoBehaviour
                 // owned title shows a full "count / count" instead of a partial server value. The
                 // copy length is nProgressValue.Length, so Title_Type_Count must be at least that
                 // long or Array.Copy throws.
-                uint[] array1 = System.Array.ConvertAll<int, uint>(_data.Title_Type_Count, delegate (int x) { return (uint)x; });
+                uint[] requiredCounts = System.Array.ConvertAll<int, uint>(_data.Title_Type_Count, delegate (int x) { return (uint)x; });
                 // This overwrites the cached NickTitleInfo in place. The full values persist until
                 // InitData reloads progress from NickTitleData.
-                System.Array.Copy(array1, _data.nProgressValue, _data.nProgressValue.Length);
+                System.Array.Copy(requiredCounts, _data.nProgressValue, _data.nProgressValue.Length);
             }
 
             // Each case reads fixed indexes of Title_Type_Job_Condition, Title_Type_Condition,
