@@ -611,11 +611,11 @@ public class UI_NormalMakeItem : MonoBehaviour
             // The shared group 0 is walked after the class group and keeps the same mainTopIdx and
             // subLeftIdx. A group 0 row with Main_tap 0 is therefore appended to the last tab the
             // class rows opened.
-            var table2 = TableManager.instance.tableDataNormalMakeItem.GetGroupData(0);
-            var e1 = table2.GetEnumerator();
-            while (e1.MoveNext())
+            var sharedTable = TableManager.instance.tableDataNormalMakeItem.GetGroupData(0);
+            var sharedEnumerator = sharedTable.GetEnumerator();
+            while (sharedEnumerator.MoveNext())
             {
-                findData = e1.Current.Value;
+                findData = sharedEnumerator.Current.Value;
                 if (findData.Npc_Id.Equals(id))
                 {
                     if (findData.Main_tap.Equals(0))
@@ -1415,28 +1415,28 @@ public class UI_NormalMakeItem : MonoBehaviour
 		/// </summary>
 		private void NetItemMakeSend()
         {
-			byte p1 = 0;
-			byte p2 = 0;
+			byte protectItem = 0;
+			byte successItem = 0;
 			
 			//룬
 			if (_runeCheck[0])
 			{
-				p1 = (byte)1; 
+				protectItem = 1; 
 			}
 			else
 			{
-				p1 = (byte)0;
+				protectItem = 0;
 			}
 
 			if (_runeCheck[1])
 			{
-				p2 = (byte)1;
+				successItem = 1;
 			}
 			else
 			{
-				p2 = (byte)0;
+				successItem = 0;
 			}
-            WorldMap_PacketManager.instance.SendPacket(new Request_MakeItem(WorldMap_CM_Protocol.CM_MAKE_ITEM, SelectItemId, _itemCount, p1, p2));
+            WorldMap_PacketManager.instance.SendPacket(new Request_MakeItem(WorldMap_CM_Protocol.CM_MAKE_ITEM, SelectItemId, _itemCount, protectItem, successItem));
             // Holds MakeButtonCh for 3 seconds so repeated taps do not send duplicate craft
             // requests while the reply is pending.
             StartCoroutine(makeButtonCheck());
@@ -1697,9 +1697,9 @@ public class UI_NormalMakeItem : MonoBehaviour
         /// </summary>
         private void CurrItemCountSetting(int productType, int id)
         {
-            string text = CommonMethod.GetLocalText("MakeItemCount_01");
+            string countTitle = CommonMethod.GetLocalText("MakeItemCount_01");
             int itemCount = GameItem.instance.GetItemCount((ProductType)productType, id);
-            CurrItemCount.text = string.Format("({0} : {1})", text, itemCount);
+            CurrItemCount.text = string.Format("({0} : {1})", countTitle, itemCount);
             
         }
 
@@ -2970,7 +2970,7 @@ public class UI_NormalMakeItem : MonoBehaviour
         /// </summary>
         private bool IsShowRedDot(SCROLL_VIEW tabType, int checkValue)
         {
-	       bool flag = false;
+	       bool showRedDot = false;
 
            if (SupportManager.instance != null)
            {
@@ -2991,7 +2991,7 @@ public class UI_NormalMakeItem : MonoBehaviour
                                GetMakeItemData(item.Id)
                                    .Category_group == findCategoryGroupId) != null)
                            {
-                               flag = true;
+                               showRedDot = true;
                                break;
                            }
                        }
@@ -3002,16 +3002,16 @@ public class UI_NormalMakeItem : MonoBehaviour
                        findCategoryGroupId = GetMakeItemData(checkValue).Category_group;
                        // List Find returns 0 when nothing matches, so a key of 0 is treated as not
                        // found.
-                       flag = find.Find(itemIdx =>
+                       showRedDot = find.Find(itemIdx =>
                            GetMakeItemData(itemIdx).Category_group ==
                            findCategoryGroupId) != 0 ?true : false;
 			           break;
 		           case SCROLL_VIEW.ITEM:
-                       flag = find.Find(itemIdx => itemIdx == checkValue) != 0 ? true : false;
+                       showRedDot = find.Find(itemIdx => itemIdx == checkValue) != 0 ? true : false;
 			           break;
 	           }
            }
-           return flag;
+           return showRedDot;
         }
 
         private TableDataNormal_MakeItem<int> GetMakeItemData(int key)
