@@ -1689,9 +1689,9 @@ public class UI_PVE : MonoBehaviour
                         }
                         else
                         {
-                            string value1 = min.ToString();
-                            string value2 = max.ToString();
-                            itemlistObj.transform.Find("txt_Point").GetComponent<UILabel>().text = CommonMethod.GetLocalText("IDS_Battle_Season_Value2", value1, value2);
+                            string minText = min.ToString();
+                            string maxText = max.ToString();
+                            itemlistObj.transform.Find("txt_Point").GetComponent<UILabel>().text = CommonMethod.GetLocalText("IDS_Battle_Season_Value2", minText, maxText);
                         }
 
                         // The row is highlighted when the player's season rank falls in [min,
