@@ -105,9 +105,9 @@ public class UI_PanelEquipGem : MonoBehaviour
 		popup_equipGem.InitPopup(item);
 		if (scroll_item != null)
 		{
-			scroll_item.SetInvenScroll(SortListData(), UI_CharManagement.instance.CurTap, curSlotSize, (UpdateScrollItemFunc)delegate(CommonClass.ItemInfo item2, UI_ItemObjectSlot slot)
+			scroll_item.SetInvenScroll(SortListData(), UI_CharManagement.instance.CurTap, curSlotSize, (UpdateScrollItemFunc)delegate(CommonClass.ItemInfo slotItem, UI_ItemObjectSlot slot)
 			{
-				SetSlotData(item2, slot);
+				SetSlotData(slotItem, slot);
 			});
 		}
 		if (lb_no_items != null)
@@ -127,31 +127,31 @@ public class UI_PanelEquipGem : MonoBehaviour
 		{
 			popup_equipGem.gemInfo.RemoveSelectOption();
 		}
-		int num = 0;
+		int freeSocket = 0;
 		if (scroll_item.GetItemListCount() > 0)
 		{
 			// Sockets are numbered 1 to QualityGrade and matched against Jewels by Extra. The
 			// first free socket is chosen; for example, with grade 3 and gems in sockets 1 and 3,
-			// num becomes 2. If no gems are owned or every socket is full, num stays 0.
+			// freeSocket becomes 2. If no gems are owned or every socket is full, freeSocket stays 0.
 			for (int i = 0; i < item.equip_item.QualityGrade; i++)
 			{
 				VInfoInt vInfoInt = item.equip_item.Jewels.Find((VInfoInt x) => x.Extra == i + 1);
 				if (vInfoInt == null)
 				{
-					num = i + 1;
+					freeSocket = i + 1;
 					break;
 				}
 			}
 		}
-		if (num > 0)
+		if (freeSocket > 0)
 		{
 			// SelectGemEquipSlot does nothing when the index equals select_gem_slot. Because
 			// select_gem_slot was reset to -1 above, every call here refreshes the buttons.
-			SelectGemEquipSlot(num, true);
+			SelectGemEquipSlot(freeSocket, true);
 		}
 		else
 		{
-			SelectGemEquipSlot(num, false);
+			SelectGemEquipSlot(freeSocket, false);
 			UI_CharManagement.instance.ClearMultiSelectItem();
 		}
 	}
@@ -186,23 +186,23 @@ public class UI_PanelEquipGem : MonoBehaviour
 				lb_no_items.gameObject.SetActive(true);
 			}
 		}
-		int num = 0;
+		int freeSocket = 0;
 		if (list.Count > 0)
 		{
 			// Same first-free-socket search as InitEquipGem, but against the refreshed ItemInfo.
-			for (int i = 0; i < (int)ItemInfo.equip_item.QualityGrade; i++)
+			for (int i = 0; i < ItemInfo.equip_item.QualityGrade; i++)
 			{
 				VInfoInt vInfoInt = ItemInfo.equip_item.Jewels.Find((VInfoInt x) => x.Extra == i + 1);
 				if (vInfoInt == null)
 				{
-					num = i + 1;
+					freeSocket = i + 1;
 					break;
 				}
 			}
 		}
-		if (num > 0)
+		if (freeSocket > 0)
 		{
-			SelectGemEquipSlot(num, true);
+			SelectGemEquipSlot(freeSocket, true);
 			if (selectItemInfo != null)
 			{
 				// The gem selection is kept only while sockets remain free. If the selected gem is
@@ -212,7 +212,7 @@ public class UI_PanelEquipGem : MonoBehaviour
 				{
 					if (list.Count > 0)
 					{
-						bool flag = false;
+						bool isOwned = false;
 						CommonClass.ItemInfo multiSelectItem = UI_CharManagement.instance.GetMultiSelectItem(0);
 						if (multiSelectItem != null)
 						{
@@ -220,12 +220,12 @@ public class UI_PanelEquipGem : MonoBehaviour
 							{
 								if (list[j].table_id == multiSelectItem.table_id)
 								{
-									flag = true;
+									isOwned = true;
 									break;
 								}
 							}
 						}
-						if (!flag)
+						if (!isOwned)
 						{
 							UI_CharManagement.instance.ClearMultiSelectItem();
 							UI_CharManagement.instance.AddMultiSelectItem(list[0]);
@@ -248,7 +248,7 @@ public class UI_PanelEquipGem : MonoBehaviour
 		}
 		else
 		{
-			SelectGemEquipSlot(num, false);
+			SelectGemEquipSlot(freeSocket, false);
 			UI_CharManagement.instance.ClearMultiSelectItem();
 		}
 		if (selectOptionInfo != null)
@@ -278,7 +278,7 @@ public class UI_PanelEquipGem : MonoBehaviour
 		slot.SetSlotData(itemInfo, curSlotSize);
 		// The comparison is by reference, and its result is always overwritten by the table_id
 		// check below. In effect, only the multi-selected gem type is marked.
-		if ((object)UI_CharManagement.instance.SelectedItem == (object)itemInfo)
+		if (UI_CharManagement.instance.SelectedItem == itemInfo)
 		{
 			slot.ShowSelectMark(true);
 		}
@@ -394,8 +394,8 @@ public class UI_PanelEquipGem : MonoBehaviour
 		transform = base.transform.Find("Group_EquipGem/icon_option_title/LB_option_title");
 		if (transform != null)
 		{
-			UILabel component = transform.GetComponent<UILabel>();
-			component.text = CommonMethod.GetLocalText("IDS_Inventory_Subtitle_GemOption");
+			UILabel label = transform.GetComponent<UILabel>();
+			label.text = CommonMethod.GetLocalText("IDS_Inventory_Subtitle_GemOption");
 			transform = null;
 		}
 		isInit = true;
@@ -616,8 +616,7 @@ public class UI_PanelEquipGem : MonoBehaviour
 		CommonClass.ItemInfo multiSelectItem = UI_CharManagement.instance.GetMultiSelectItem(0);
 		if (multiSelectItem == null)
 		{
-			string localText = CommonMethod.GetLocalText("IDS_Inventory_Msg_CombineGemEmpty2");
-			CommonMethod.CreateEventOpenTooltip(localText);
+			CommonMethod.CreateEventOpenTooltip(CommonMethod.GetLocalText("IDS_Inventory_Msg_CombineGemEmpty2"));
 		}
 		else
 		{
@@ -625,8 +624,7 @@ public class UI_PanelEquipGem : MonoBehaviour
 			int remainEquipSlot = popup_equipGem.GetRemainEquipSlot();
 			if (remainEquipSlot - 1 < 0)
 			{
-				string localText2 = CommonMethod.GetLocalText("IDS_Inventory_Msg_NoSlotLeft");
-				CommonMethod.CreateEventOpenTooltip(localText2);
+				CommonMethod.CreateEventOpenTooltip(CommonMethod.GetLocalText("IDS_Inventory_Msg_NoSlotLeft"));
 				return;
 			}
 			// The gem must still be held in the inventory under its unique id; otherwise the click
@@ -640,8 +638,7 @@ public class UI_PanelEquipGem : MonoBehaviour
 			bool isPossibleEuqip = popup_equipGem.GetIsPossibleEuqip();
 			if (isPossibleEuqip)
 			{
-				string localText3 = CommonMethod.GetLocalText("IDS_Inventory_Msg_NoSlotLeft");
-				CommonMethod.CreateEventOpenTooltip(localText3);
+				CommonMethod.CreateEventOpenTooltip(CommonMethod.GetLocalText("IDS_Inventory_Msg_NoSlotLeft"));
 			}
 			else
 			{
@@ -677,8 +674,7 @@ public class UI_PanelEquipGem : MonoBehaviour
 		CommonClass.ItemInfo multiSelectItem = UI_CharManagement.instance.GetMultiSelectItem(0);
 		if (multiSelectItem == null)
 		{
-			string localText = CommonMethod.GetLocalText("IDS_Inventory_Msg_CombineGemEmpty2");
-			CommonMethod.CreateEventOpenTooltip(localText);
+			CommonMethod.CreateEventOpenTooltip(CommonMethod.GetLocalText("IDS_Inventory_Msg_CombineGemEmpty2"));
 		}
 		else
 		{
@@ -687,9 +683,9 @@ public class UI_PanelEquipGem : MonoBehaviour
 			{
 				return;
 			}
-			string localText2 = CommonMethod.GetLocalText("IDS_System_Message_Jewel04");
-			string localText3 = CommonMethod.GetLocalText("IDS_System_Message_Jewel03");
-			CommonMethod.CreateEventOpenTitlePopup_OneBtn(localText2, localText3, ChangeGem_OK, null, null);
+			string messageText = CommonMethod.GetLocalText("IDS_System_Message_Jewel04");
+			string titleText = CommonMethod.GetLocalText("IDS_System_Message_Jewel03");
+			CommonMethod.CreateEventOpenTitlePopup_OneBtn(messageText, titleText, ChangeGem_OK, null, null);
 		}
 	}
 
@@ -706,8 +702,7 @@ public class UI_PanelEquipGem : MonoBehaviour
 			CommonClass.ItemInfo multiSelectItem = UI_CharManagement.instance.GetMultiSelectItem(0);
 			if (multiSelectItem == null)
 			{
-				string localText = CommonMethod.GetLocalText("IDS_Inventory_Msg_CombineGemEmpty2");
-				CommonMethod.CreateEventOpenTooltip(localText);
+				CommonMethod.CreateEventOpenTooltip(CommonMethod.GetLocalText("IDS_Inventory_Msg_CombineGemEmpty2"));
 				return;
 			}
 			int select_quick_equip = UI_CharManagement.instance.select_quick_equip;
@@ -729,9 +724,9 @@ public class UI_PanelEquipGem : MonoBehaviour
 		}
 		if (ItemInfo.equip_item.Jewels.Count > 0)
 		{
-			string localText = CommonMethod.GetLocalText("IDS_System_Message_Jewel02");
-			string localText2 = CommonMethod.GetLocalText("IDS_System_Message_Jewel01");
-			CommonMethod.CreateEventOpenTitlePopup_OneBtn(localText, localText2, RemoveGem_OK, RemoveGem_Cancel, null);
+			string messageText = CommonMethod.GetLocalText("IDS_System_Message_Jewel02");
+			string titleText = CommonMethod.GetLocalText("IDS_System_Message_Jewel01");
+			CommonMethod.CreateEventOpenTitlePopup_OneBtn(messageText, titleText, RemoveGem_OK, RemoveGem_Cancel, null);
 		}
 		else
 		{
