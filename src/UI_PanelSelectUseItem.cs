@@ -177,54 +177,54 @@ public class UI_PanelSelectUseItem : MonoBehaviour
 		// possibleSellAmount and one_price are set only by the item types handled below; any other
 		// type keeps the values from the previous item.
 		this.curAmount = 0;
-		string empty = string.Empty;
+		string itemName = string.Empty;
 		if (this.data.itemInfo.item_type == ProductType.Equip)
 		{
 			this.possibleSellAmount = GameItem.instance.GetItemAmount_UniqueID(this.data.itemInfo.unique_id);
-			TableDataBaseItem data = TableManager.instance.tableBaseItemInfo.GetData(this.data.itemInfo.table_id);
-			if (data != null)
+			TableDataBaseItem baseItemData = TableManager.instance.tableBaseItemInfo.GetData(this.data.itemInfo.table_id);
+			if (baseItemData != null)
 			{
-				this.one_price = data.price;
-				empty = CommonMethod.GetLocalText(data.name_kor);
+				this.one_price = baseItemData.price;
+				itemName = CommonMethod.GetLocalText(baseItemData.name_kor);
 			}
 		}
 		else if (this.data.itemInfo.item_type == ProductType.UpgradeItem)
 		{
 			this.possibleSellAmount = GameItem.instance.GetItemAmount_UniqueID(this.data.itemInfo.unique_id);
-			TableDataUpgradeItem data2 = TableManager.instance.tableDataUpgradeItem.GetData(this.data.itemInfo.table_id);
-			if (data2 != null)
+			TableDataUpgradeItem upgradeItemData = TableManager.instance.tableDataUpgradeItem.GetData(this.data.itemInfo.table_id);
+			if (upgradeItemData != null)
 			{
-				this.one_price = data2.price;
-				empty = CommonMethod.GetLocalText(data2.name_kor);
+				this.one_price = upgradeItemData.price;
+				itemName = CommonMethod.GetLocalText(upgradeItemData.name_kor);
 			}
 		}
 		else if (this.data.itemInfo.item_type == ProductType.MaterialItem)
 		{
 			this.possibleSellAmount = GameItem.instance.GetItemAmount_UniqueID(this.data.itemInfo.unique_id);
-			TableDataMaterialItem data3 = TableManager.instance.tableMaterialItem.GetData(this.data.itemInfo.table_id);
-			if (data3 != null)
+			TableDataMaterialItem materialData = TableManager.instance.tableMaterialItem.GetData(this.data.itemInfo.table_id);
+			if (materialData != null)
 			{
-				this.one_price = data3.cost_gold;
-				empty = CommonMethod.GetLocalText(data3.name_kor);
+				this.one_price = materialData.cost_gold;
+				itemName = CommonMethod.GetLocalText(materialData.name_kor);
 			}
 		}
 		else if (this.data.itemInfo.item_type == ProductType.SecretBook)
 		{
 			this.possibleSellAmount = GameItem.instance.GetItemAmount_UniqueID(this.data.itemInfo.unique_id);
-			TableDataSkillSecretBook data4 = TableManager.instance.tableDataSkillSecretBook.GetData(this.data.itemInfo.table_id);
-			if (data4 != null)
+			TableDataSkillSecretBook secretBookData = TableManager.instance.tableDataSkillSecretBook.GetData(this.data.itemInfo.table_id);
+			if (secretBookData != null)
 			{
-				this.one_price = data4.sell_value;
-				empty = CommonMethod.GetLocalText(data4.local_name);
+				this.one_price = secretBookData.sell_value;
+				itemName = CommonMethod.GetLocalText(secretBookData.local_name);
 			}
 		}
 		// The wealth type decides which currency icon is shown and, on sell, which cap is checked.
-		TableDataWealth data5 = TableManager.instance.tableDataWealth.GetData((int)this.data.wealthType);
-		if (data5 != null)
+		TableDataWealth wealthData = TableManager.instance.tableDataWealth.GetData((int)this.data.wealthType);
+		if (wealthData != null)
 		{
-			this.SetCostIcon(data5.IconImage);
+			this.SetCostIcon(wealthData.IconImage);
 		}
-		this.SetItemName(empty);
+		this.SetItemName(itemName);
 		this.ClearSlider();
 		if (this.data.popup_type == ePopupSelectItemType.SELL)
 		{
@@ -421,18 +421,18 @@ public class UI_PanelSelectUseItem : MonoBehaviour
 			CommonMethod.CreateEventOpenTooltip(CommonMethod.GetLocalText("IDS_Inventory_Msg_SellNoSelected"));
 			return;
 		}
-		TableDataWealth data = TableManager.instance.tableDataWealth.GetData((int)this.data.wealthType);
-		if (data == null)
+		TableDataWealth wealthData = TableManager.instance.tableDataWealth.GetData((int)this.data.wealthType);
+		if (wealthData == null)
 		{
 			return;
 		}
 		// One_price times curAmount is multiplied in int before the widening to long, so the long
 		// only guards the sum with the currently held goods.
-		long num = (long)(this.one_price * this.curAmount);
-		num += NetworkData.UserInfo.instance.GetGoods(this.data.wealthType);
+		long totalGoods = (long)(this.one_price * this.curAmount);
+		totalGoods += NetworkData.UserInfo.instance.GetGoods(this.data.wealthType);
 		// Selling is refused if the proceeds would push the currency past its table maximum, for
 		// example 900 held plus 200 earned against a cap of 1000.
-		if (num > (long)data.max_amount)
+		if (totalGoods > (long)wealthData.max_amount)
 		{
 			CommonMethod.CreateEventOpenTooltip(CommonMethod.GetLocalText("IDS_System_Msg_GoldLimit"));
 			return;
@@ -457,9 +457,9 @@ public class UI_PanelSelectUseItem : MonoBehaviour
 		{
 			if (WorldMap_PacketManager.instance != null)
 			{
-				System.Collections.Generic.List<long> list2 = new System.Collections.Generic.List<long>();
-				list2.Add(this.data.itemInfo.unique_id);
-				WorldMap_PacketManager.instance.SendPacket(new Request_Inven_SkillBook_SellItem(WorldMap_CM_Protocol.CM_INVEN_SKILLBOOK_SELLITEM, list2));
+				System.Collections.Generic.List<long> bookIds = new System.Collections.Generic.List<long>();
+				bookIds.Add(this.data.itemInfo.unique_id);
+				WorldMap_PacketManager.instance.SendPacket(new Request_Inven_SkillBook_SellItem(WorldMap_CM_Protocol.CM_INVEN_SKILLBOOK_SELLITEM, bookIds));
 			}
 		}
 		else if (WorldMap_PacketManager.instance != null)
