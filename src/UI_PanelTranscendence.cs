@@ -233,7 +233,7 @@ public class UI_PanelTranscendence : MonoBehaviour
     {
         for (int i = 0; i < list_PopupObject.Count; i++)
         {
-            bool flag = true;
+            bool isEnabled = true;
             switch (i + 1)
             {
                 case 1:
@@ -244,7 +244,7 @@ public class UI_PanelTranscendence : MonoBehaviour
                     // random abilities.
                     if (selectItem.equip_item.RandomAbility.Count >= UI_CharManagement.ITEM_RANDOM_OPTION_MAX)
                     {
-                        flag = false;
+                        isEnabled = false;
                     }
                     break;
                 case 2:
@@ -254,7 +254,7 @@ public class UI_PanelTranscendence : MonoBehaviour
                     // A gem socket is disabled at QualityGrade 4 or above.
                     if (selectItem.equip_item.QualityGrade >= 4)
                     {
-                        flag = false;
+                        isEnabled = false;
                     }
                     break;
                 case 3:
@@ -263,7 +263,7 @@ public class UI_PanelTranscendence : MonoBehaviour
                     list_PopupObject[i].lbl_Info.text = CommonMethod.GetLocalText("IDS_Message_Enchant_Title");
                     break;
             }
-            if (!flag)
+            if (!isEnabled)
             {
                 list_PopupObject[i].btn_Obj.enabled = false;
                 // 0.39215687 is 100/255. It dims a disabled button to about 39% brightness, and
@@ -288,21 +288,21 @@ public class UI_PanelTranscendence : MonoBehaviour
     private void InitObject(Transcendence_Type selectType)
     {
         transcendenceType = selectType;
-        string empty = string.Empty;
+        string titleText = string.Empty;
         switch (selectType)
         {
             case Transcendence_Type.SELECT:
-                empty = CommonMethod.GetLocalText("IDS_Transcendence_List1");
+                titleText = CommonMethod.GetLocalText("IDS_Transcendence_List1");
                 break;
             case Transcendence_Type.GEMSOCKET:
-                empty = CommonMethod.GetLocalText("IDS_Transcendence_List2");
+                titleText = CommonMethod.GetLocalText("IDS_Transcendence_List2");
                 break;
             case Transcendence_Type.ENCHANT:
-                empty = CommonMethod.GetLocalText("IDS_Restore_Title_List");
+                titleText = CommonMethod.GetLocalText("IDS_Restore_Title_List");
                 break;
         }
         // OPTION has no case in the switch above, so its title keeps the initial value.
-        lb_Option_Title.text = empty;
+        lb_Option_Title.text = titleText;
         scroll_item.ClearScroll();
         scroll_item.ClearSelect();
         UI_CharManagement.instance.ClearMultiSelectItem();
@@ -332,33 +332,30 @@ public class UI_PanelTranscendence : MonoBehaviour
         List<CommonClass.ItemInfo> list = new List<CommonClass.ItemInfo>();
         if (transcendenceType == Transcendence_Type.ENCHANT)
         {
-            List<CommonClass.ItemInfo> findItems_Kind = GameItem.instance.GetFindItems_Kind(ItemKind.TRANSCENDENCE_ENCHANT_SCROLL, true);
-            list.AddRange(findItems_Kind);
+            list.AddRange(GameItem.instance.GetFindItems_Kind(ItemKind.TRANSCENDENCE_ENCHANT_SCROLL, true));
         }
         else
         {
-            List<CommonClass.ItemInfo> findItems_Kind2 = GameItem.instance.GetFindItems_Kind(ItemKind.TRANSCENDENCE_RATE_SCROLL, true);
-            list.AddRange(findItems_Kind2);
-            List<CommonClass.ItemInfo> findItems_Kind3 = GameItem.instance.GetFindItems_Kind(ItemKind.TRANSCENDENCE_PROTECT_SCROLL, true);
-            list.AddRange(findItems_Kind3);
+            list.AddRange(GameItem.instance.GetFindItems_Kind(ItemKind.TRANSCENDENCE_RATE_SCROLL, true));
+            list.AddRange(GameItem.instance.GetFindItems_Kind(ItemKind.TRANSCENDENCE_PROTECT_SCROLL, true));
         }
-        TableDataBaseItem data = TableManager.instance.tableBaseItemInfo.GetData(selectItem.table_id);
-        List<CommonClass.ItemInfo> list2 = UI_CharManagement.instance.SortListData(data.item_category);
-        for (int i = 0; i < list2.Count; i++)
+        TableDataBaseItem selectItemData = TableManager.instance.tableBaseItemInfo.GetData(selectItem.table_id);
+        List<CommonClass.ItemInfo> candidates = UI_CharManagement.instance.SortListData(selectItemData.item_category);
+        for (int i = 0; i < candidates.Count; i++)
         {
             // The item being upgraded can never be its own material.
-            if (list2[i].unique_id == selectItem.unique_id)
+            if (candidates[i].unique_id == selectItem.unique_id)
             {
                 continue;
             }
             // Equipped items are excluded. A slot number of -1 means the item is not equipped.
-            int equipItem_SlotNum = GameItem.instance.GetEquipItem_SlotNum(list2[i].unique_id);
+            int equipItem_SlotNum = GameItem.instance.GetEquipItem_SlotNum(candidates[i].unique_id);
             if (equipItem_SlotNum != -1)
             {
                 continue;
             }
-            TableDataBaseItem data2 = TableManager.instance.tableBaseItemInfo.GetData(list2[i].table_id);
-            int transcendence_condition_type = data2.transcendence_condition_type;
+            TableDataBaseItem materialData = TableManager.instance.tableBaseItemInfo.GetData(candidates[i].table_id);
+            int transcendence_condition_type = materialData.transcendence_condition_type;
             // Items whose table has transcendence_condition_type 0 cannot be used as material.
             if (transcendence_condition_type == 0)
             {
@@ -366,11 +363,11 @@ public class UI_PanelTranscendence : MonoBehaviour
             }
             // The material grade must lie within the selected item's transcendence_rank_min..max,
             // both ends inclusive.
-            if (data.transcendence_rank_min > list2[i].grade || list2[i].grade > data.transcendence_rank_max)
+            if (selectItemData.transcendence_rank_min > candidates[i].grade || candidates[i].grade > selectItemData.transcendence_rank_max)
             {
                 continue;
             }
-            if (list2[i].item_variety == ItemVariety.SELL || list2[i].item_variety == ItemVariety.LEVLE)
+            if (candidates[i].item_variety == ItemVariety.SELL || candidates[i].item_variety == ItemVariety.LEVLE)
             {
                 continue;
             }
@@ -380,8 +377,8 @@ public class UI_PanelTranscendence : MonoBehaviour
                 // not exceed the selected item's enchant_max_level. Example: with value 2 and max
                 // 10, a +13 material gives 11 and is excluded, while +12 gives 10 and is kept. If
                 // the variable row is missing, this check is skipped.
-                TableDataSystemVariable data3 = TableManager.instance.tableDataSystemVariable.GetData(5010);
-                if (data3 != null && list2[i].equip_item.enchant_level - data3.value > data.enchant_max_level)
+                TableDataSystemVariable maxEnchantVariable = TableManager.instance.tableDataSystemVariable.GetData(5010);
+                if (maxEnchantVariable != null && candidates[i].equip_item.enchant_level - maxEnchantVariable.value > selectItemData.enchant_max_level)
                 {
                     continue;
                 }
@@ -389,13 +386,13 @@ public class UI_PanelTranscendence : MonoBehaviour
                 // above the selected item. Example: with value 1 and the selected item at +5, a +6
                 // material gives 5 >= 5 and is excluded, while +7 gives 5 >= 6, which is false, so
                 // it is kept. If the variable row is missing, this check is skipped.
-                TableDataSystemVariable data4 = TableManager.instance.tableDataSystemVariable.GetData(5011);
-                if (data4 != null && selectItem.equip_item.enchant_level >= list2[i].equip_item.enchant_level - data4.value)
+                TableDataSystemVariable minGapVariable = TableManager.instance.tableDataSystemVariable.GetData(5011);
+                if (minGapVariable != null && selectItem.equip_item.enchant_level >= candidates[i].equip_item.enchant_level - minGapVariable.value)
                 {
                     continue;
                 }
             }
-            list.Add(list2[i]);
+            list.Add(candidates[i]);
         }
         return list;
     }
