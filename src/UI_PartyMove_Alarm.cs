@@ -58,7 +58,7 @@ public class UI_PartyMove_Alarm : MonoBehaviour
 		this.spt_button = this.obj_action.transform.Find("btn_alarm").GetComponent<UISprite>();
 		this.btn_alarm = this.obj_action.transform.Find("btn_alarm").GetComponent<UIButton>();
 		this.twe_scale = this.obj_action.transform.Find("btn_alarm").GetComponent<TweenScale>();
-		string text = CommonMethod.GetLocalText("IDS_Alarm_Detail_PartyMove0001");
+		string message = CommonMethod.GetLocalText("IDS_Alarm_Detail_PartyMove0001");
 		// When WorldMap_PortalManager is missing, eCurrentType is not assigned here and keeps its
 		// value from the previous call.
 		if (_portalIndex > 0 && TableManager.instance != null)
@@ -68,7 +68,7 @@ public class UI_PartyMove_Alarm : MonoBehaviour
 				string areaName_DestPortalArea = WorldMap_PortalManager.instance.GetAreaName_DestPortalArea(_portalIndex);
 				if (areaName_DestPortalArea.Length > 0)
 				{
-					text = areaName_DestPortalArea + " " + text;
+					message = areaName_DestPortalArea + " " + message;
 				}
 				E_SceneType portalSceneType = WorldMap_PortalManager.instance.GetPortalSceneType(_portalIndex, false);
 				// Only dungeon destinations use the raid panel (SIMPLE). Every other scene type
@@ -87,7 +87,7 @@ public class UI_PartyMove_Alarm : MonoBehaviour
 		{
 			this.eCurrentType = eALARM_TYPE.DEFAULT;
 		}
-		this.alarm_message = text;
+		this.alarm_message = message;
 		this.colorCategory = new Color32[2];
 		this.colorCategory[0] = new Color32(byte.MaxValue, 236, 182, byte.MaxValue);
 		this.colorCategory[1] = new Color32(216, 166, byte.MaxValue, byte.MaxValue);
@@ -105,13 +105,13 @@ public class UI_PartyMove_Alarm : MonoBehaviour
 			}
 			// Swaps the sprite's trailing character for "1". For example, "icon_alarm0" becomes
 			// "icon_alarm1".
-			string text2 = this.spt_icon.spriteName;
-			text2 = this.ChangeSpriteName(text2, 1.ToString());
-			this.spt_icon.spriteName = text2;
-			text2 = this.spt_button.spriteName;
-			text2 = this.ChangeSpriteName(text2, 1.ToString());
-			this.spt_button.spriteName = text2;
-			this.btn_alarm.normalSprite = text2;
+			string spriteName = this.spt_icon.spriteName;
+			spriteName = this.ChangeSpriteName(spriteName, 1.ToString());
+			this.spt_icon.spriteName = spriteName;
+			spriteName = this.spt_button.spriteName;
+			spriteName = this.ChangeSpriteName(spriteName, 1.ToString());
+			this.spt_button.spriteName = spriteName;
+			this.btn_alarm.normalSprite = spriteName;
 			this.lbl_contents.color = this.colorCategory[0];
 			break;
 		}
@@ -218,21 +218,21 @@ public class UI_PartyMove_Alarm : MonoBehaviour
 		}
 		float displayTime = 0f;
 		bool isSealStone = false;
-		TableDataWorld_BossRaid data2 = TableManager.instance.tableDataWorldRaidDungeon.GetData(dungeonID);
-		if (data2 != null)
+		TableDataWorld_BossRaid raidData = TableManager.instance.tableDataWorldRaidDungeon.GetData(dungeonID);
+		if (raidData != null)
 		{
-			if (data2.dungeon_type == 1)
+			if (raidData.dungeon_type == 1)
 			{
 				isSealStone = true;
 				displayTime = UI_WorldMap_SealStone.instance.displayTime;
 			}
-			else if (data2.dungeon_type == 2)
+			else if (raidData.dungeon_type == 2)
 			{
 				isSealStone = false;
 				// Event raids count down from the server's remaining time minus the time since
 				// receipt. For example, 300 s sent and 20 s elapsed gives 280 s.
-				float num = (float)DateTime.Now.Subtract(this.receive_time).TotalSeconds;
-				displayTime = this.remain_event_raid_time - num;
+				float elapsed = (float)DateTime.Now.Subtract(this.receive_time).TotalSeconds;
+				displayTime = this.remain_event_raid_time - elapsed;
 			}
 		}
 		UI_DungeonSignBoard dungeonSignBoard = UI_WorldMap.instance.GetDungeonSignBoard();
@@ -321,15 +321,15 @@ public class UI_PartyMove_Alarm : MonoBehaviour
 		{
 			return;
 		}
-		int num = 0;
-		int num2 = 0;
+		int minutes = 0;
+		int seconds = 0;
 		if (this.DIALOGTIME_SEC != 0f)
 		{
-			num = (int)this.DIALOGTIME_SEC / 60;
-			num2 = (int)this.DIALOGTIME_SEC % 60;
+			minutes = (int)this.DIALOGTIME_SEC / 60;
+			seconds = (int)this.DIALOGTIME_SEC % 60;
 		}
-		this.LimitTime_Day = DateTime.Now.AddMinutes((double)num);
-		this.LimitTime_Day = this.LimitTime_Day.AddSeconds((double)num2);
+		this.LimitTime_Day = DateTime.Now.AddMinutes((double)minutes);
+		this.LimitTime_Day = this.LimitTime_Day.AddSeconds((double)seconds);
 		// Ticks every 0.5 s so the displayed seconds never skip. ResetAlarm cancels the tick.
 		base.InvokeRepeating("UpdateLimitTime", 0f, 0.5f);
 	}
@@ -377,31 +377,31 @@ public class UI_PartyMove_Alarm : MonoBehaviour
 		// s.
 		int minutes = timeSpan.Minutes;
 		int seconds = timeSpan.Seconds;
-		string text = string.Empty;
-		string text2 = CommonMethod.GetLocalText("IDS_Status_Min");
-		string text3 = CommonMethod.GetLocalText("IDS_Status_Sec");
+		string remainText = string.Empty;
+		string minText = CommonMethod.GetLocalText("IDS_Status_Min");
+		string secText = CommonMethod.GetLocalText("IDS_Status_Sec");
 		if (minutes > 0)
 		{
-			text = string.Concat(new string[]
+			remainText = string.Concat(new string[]
 			{
 				" (",
 				(minutes >= 10) ? minutes.ToString() : ("0" + minutes.ToString()),
-				text2,
+				minText,
 				" ",
-				(seconds >= 10) ? (seconds.ToString() + text3 + ")") : ("0" + seconds.ToString() + text3 + ")")
+				(seconds >= 10) ? (seconds.ToString() + secText + ")") : ("0" + seconds.ToString() + secText + ")")
 			});
 		}
 		else
 		{
-			text = " (" + ((seconds >= 10) ? (seconds.ToString() + text3 + ")") : ("0" + seconds.ToString() + text3 + ")"));
+			remainText = " (" + ((seconds >= 10) ? (seconds.ToString() + secText + ")") : ("0" + seconds.ToString() + secText + ")"));
 		}
 		switch (this.eCurrentType)
 		{
 		case eALARM_TYPE.DEFAULT:
-			this.lbl_contents.text = this.alarm_message + text;
+			this.lbl_contents.text = this.alarm_message + remainText;
 			break;
 		case eALARM_TYPE.SIMPLE:
-			this.obj_popup_raid.SetRamainTime(text);
+			this.obj_popup_raid.SetRamainTime(remainText);
 			break;
 		}
 	}
@@ -414,9 +414,9 @@ public class UI_PartyMove_Alarm : MonoBehaviour
 		}
 		this.remain_event_raid_time = (float)_data.remainOpenTime;
 		this.receive_time = DateTime.Now;
-		// flag is true when the local player sent the request, which sets up the alarm as the
+		// isSender is true when the local player sent the request, which sets up the alarm as the
 		// first player.
-		bool flag = false;
+		bool isSender = false;
 		switch (GlobalUtil.GetApplicationLoaded_SceneType(null))
 		{
 		case E_SceneType.LOBBY:
@@ -426,22 +426,22 @@ public class UI_PartyMove_Alarm : MonoBehaviour
 				WorldMap_PC_LobbyController localPlayerController = WorldMapLobby.instance.GetLocalPlayerController();
 				if (localPlayerController != null && localPlayerController.objectID == _data.objectID)
 				{
-					flag = true;
+					isSender = true;
 				}
 			}
 			break;
 		case E_SceneType.FIELD:
 			if (WorldMap_FieldManager.instance != null)
 			{
-				WorldMap_PC_Controller localPlayerController2 = WorldMap_FieldManager.instance.GetLocalPlayerController();
-				if (localPlayerController2 != null && localPlayerController2.objectID == _data.objectID)
+				WorldMap_PC_Controller fieldPlayerController = WorldMap_FieldManager.instance.GetLocalPlayerController();
+				if (fieldPlayerController != null && fieldPlayerController.objectID == _data.objectID)
 				{
-					flag = true;
+					isSender = true;
 				}
 			}
 			break;
 		}
-		this.InitSlot((int)_data.portalID, flag);
+		this.InitSlot((int)_data.portalID, isSender);
 		// The sender's own slot is marked FINISH straight away, since the sender has already
 		// agreed.
 		if (UI_PartyMove_AnswerBox.instance != null)
@@ -452,8 +452,7 @@ public class UI_PartyMove_Alarm : MonoBehaviour
 
 	public void Received_Reject(float _waitTime = 2.0f)
 	{
-		string text = CommonMethod.GetLocalText("IDS_Party_Msg_Reject");
-		CommonMethod.CreateEventOpenTooltip(text);
+		CommonMethod.CreateEventOpenTooltip(CommonMethod.GetLocalText("IDS_Party_Msg_Reject"));
 		// The rejection tooltip is shown first, and the alarm closes after the server's wait time.
 		base.StartCoroutine("_CloseUI", _waitTime);
 	}
