@@ -3552,47 +3552,47 @@ public class UI_Party_mmo : MonoBehaviour
     {
         selectUserPartyIndex = 0;
 
-        string strPath = string.Empty;
-        GameObject obj = null;
-        string strPath1 = string.Empty;
-        GameObject obj1 = null;
+        string movePath = string.Empty;
+        GameObject moveButton = null;
+        string callPath = string.Empty;
+        GameObject callButton = null;
 
-        string strPath2 = string.Empty;
-        GameObject obj2 = null;
+        string deportPath = string.Empty;
+        GameObject deportButton = null;
 
-        string strPath3 = string.Empty;
-        GameObject obj3 = null;
+        string mandatePath = string.Empty;
+        GameObject mandateButton = null;
         
         for ( int i = 0; i < 3; ++i)
         {
-            strPath = string.Format("Frame/Party_Info/Party_{0}/Move", i);
-            obj = CommonMethod.GetUIObject(this.gameObject, strPath);
-            if( obj != null )
+            movePath = string.Format("Frame/Party_Info/Party_{0}/Move", i);
+            moveButton = CommonMethod.GetUIObject(this.gameObject, movePath);
+            if( moveButton != null )
             {
-                obj.SetActive(false);
+                moveButton.SetActive(false);
             }
 
-            strPath1 = string.Format("Frame/Party_Info/Party_{0}/Call", i);
-            obj1 = CommonMethod.GetUIObject(this.gameObject, strPath1);
-            if( obj1 != null )
+            callPath = string.Format("Frame/Party_Info/Party_{0}/Call", i);
+            callButton = CommonMethod.GetUIObject(this.gameObject, callPath);
+            if( callButton != null )
             {
-                obj1.SetActive(false);
+                callButton.SetActive(false);
             }
 
             // 파티 추방 버튼
-            strPath2 = string.Format("Frame/Party_Info/Party_{0}/Depor", i);
-            obj2 = CommonMethod.GetUIObject(this.gameObject, strPath2);
-            if (obj2 != null)
+            deportPath = string.Format("Frame/Party_Info/Party_{0}/Depor", i);
+            deportButton = CommonMethod.GetUIObject(this.gameObject, deportPath);
+            if (deportButton != null)
             {
-                obj2.SetActive(false);
+                deportButton.SetActive(false);
             }
 
             // 파티장 위임 버튼
-            strPath3 = string.Format("Frame/Party_Info/Party_{0}/Mandate", i);
-            obj3 = CommonMethod.GetUIObject(this.gameObject, strPath3);
-            if (obj3 != null)
+            mandatePath = string.Format("Frame/Party_Info/Party_{0}/Mandate", i);
+            mandateButton = CommonMethod.GetUIObject(this.gameObject, mandatePath);
+            if (mandateButton != null)
             {
-                obj3.SetActive(false);
+                mandateButton.SetActive(false);
             }
         }
 
@@ -3608,16 +3608,16 @@ public class UI_Party_mmo : MonoBehaviour
         goButtonObj.SetActive(true);
 
         // 파티에게 호출하기
-        string strPath1 = string.Format("Frame/Party_Info/Party_{0}/Call", (int)_partyIndex);
-        GameObject goButtonObj1 = CommonMethod.GetUIObject(this.gameObject, strPath1);
-        goButtonObj1.SetActive(true);
+        string callPath = string.Format("Frame/Party_Info/Party_{0}/Call", (int)_partyIndex);
+        GameObject goCallButtonObj = CommonMethod.GetUIObject(this.gameObject, callPath);
+        goCallButtonObj.SetActive(true);
 
         UILabel LabelObj = CommonMethod.GetUILabel(goButtonObj.transform, "lbl_Name");
-        UILabel LabelObj1 = CommonMethod.GetUILabel(goButtonObj1.transform, "lbl_Name");
+        UILabel CallLabelObj = CommonMethod.GetUILabel(goCallButtonObj.transform, "lbl_Name");
 
-        if( LabelObj1 != null )
+        if( CallLabelObj != null )
         {
-            LabelObj1.text = CommonMethod.GetLocalText("IDS_Party_Recall_Msg");
+            CallLabelObj.text = CommonMethod.GetLocalText("IDS_Party_Recall_Msg");
         }
 
         if( memberInfo[(int)_partyIndex].offline )
@@ -3626,12 +3626,12 @@ public class UI_Party_mmo : MonoBehaviour
             goButtonObj.GetComponent<UIButton>().enabled = false;
 
             // 비활성화
-            goButtonObj1.GetComponent<UIButton>().enabled = false;
+            goCallButtonObj.GetComponent<UIButton>().enabled = false;
 
-            if (LabelObj != null && LabelObj1 != null)
+            if (LabelObj != null && CallLabelObj != null)
             {
                 LabelObj.color = new Color32((byte)(LabelObj.color.r * 255), (byte)(LabelObj.color.g * 255), (byte)(LabelObj.color.b * 255), 80);
-                LabelObj1.color = new Color32((byte)(LabelObj.color.r * 255), (byte)(LabelObj.color.g * 255), (byte)(LabelObj.color.b * 255), 80);
+                CallLabelObj.color = new Color32((byte)(LabelObj.color.r * 255), (byte)(LabelObj.color.g * 255), (byte)(LabelObj.color.b * 255), 80);
             }
         }
         else
@@ -3640,12 +3640,12 @@ public class UI_Party_mmo : MonoBehaviour
             goButtonObj.GetComponent<UIButton>().enabled = true;
 
             // 활성화
-            goButtonObj1.GetComponent<UIButton>().enabled = true;
+            goCallButtonObj.GetComponent<UIButton>().enabled = true;
 
-            if (LabelObj != null && LabelObj1 != null)
+            if (LabelObj != null && CallLabelObj != null)
             {
                 LabelObj.color = new Color32((byte)(LabelObj.color.r * 255), (byte)(LabelObj.color.g * 255), (byte)(LabelObj.color.b * 255), 255);
-                LabelObj1.color = new Color32((byte)(LabelObj.color.r * 255), (byte)(LabelObj.color.g * 255), (byte)(LabelObj.color.b * 255), 255);
+                CallLabelObj.color = new Color32((byte)(LabelObj.color.r * 255), (byte)(LabelObj.color.g * 255), (byte)(LabelObj.color.b * 255), 255);
             }
         }
 
@@ -3655,7 +3655,7 @@ public class UI_Party_mmo : MonoBehaviour
             goButtonObj.SetActive(false);
 
             // 파티에게 호출하기
-            goButtonObj1.SetActive(false);
+            goCallButtonObj.SetActive(false);
 
             return;
         }
@@ -3668,7 +3668,7 @@ public class UI_Party_mmo : MonoBehaviour
         if (btn_refresh == null)
         {
             goButtonObj.SetActive(false);
-            goButtonObj1.SetActive(false);
+            goCallButtonObj.SetActive(false);
 
             return;
         }
