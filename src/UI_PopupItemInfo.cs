@@ -233,13 +233,13 @@ public class UI_PopupItemInfo : UI_PoupItemBase
 		if (_isCostume)
 		{
 			IsCombine = false;
-			if (((Component)btnChangeRandOption).gameObject.activeSelf)
+			if (btnChangeRandOption.gameObject.activeSelf)
 			{
-				((Component)btnChangeRandOption).gameObject.SetActive(value: false);
+				btnChangeRandOption.gameObject.SetActive(value: false);
 			}
-			if (((Component)btnEquipGem).gameObject.activeSelf)
+			if (btnEquipGem.gameObject.activeSelf)
 			{
-				((Component)btnEquipGem).gameObject.SetActive(value: false);
+				btnEquipGem.gameObject.SetActive(value: false);
 			}
 			// The dim state is set before the switch below decides which buttons are active, so it
 			// is already right when a button shows.
@@ -249,57 +249,57 @@ public class UI_PopupItemInfo : UI_PoupItemBase
 			switch (type_)
 			{
 			case eITEM_POPUP_TYPE.SELECT:
-				((Component)btnEquip).gameObject.SetActive(value: true);
-				((Component)btnReinforce_Equip).gameObject.SetActive(value: false);
-				((Component)btnCombine_Equip).gameObject.SetActive(value: false);
-				((Component)btnTranscendence_Equip).gameObject.SetActive(value: false);
-				((Component)btnTakeOff).gameObject.SetActive(value: false);
-				((Component)btnClose).gameObject.SetActive(value: true);
-				((Component)btnEnchant).gameObject.SetActive(value: false);
-				((Component)btnReinforce_Inven).gameObject.SetActive(value: false);
-				((Component)btnCombine_Inven).gameObject.SetActive(value: false);
-				((Component)btnTranscendence_Inven).gameObject.SetActive(value: false);
-				((Component)btnLockItem).gameObject.SetActive(value: true);
+				btnEquip.gameObject.SetActive(value: true);
+				btnReinforce_Equip.gameObject.SetActive(value: false);
+				btnCombine_Equip.gameObject.SetActive(value: false);
+				btnTranscendence_Equip.gameObject.SetActive(value: false);
+				btnTakeOff.gameObject.SetActive(value: false);
+				btnClose.gameObject.SetActive(value: true);
+				btnEnchant.gameObject.SetActive(value: false);
+				btnReinforce_Inven.gameObject.SetActive(value: false);
+				btnCombine_Inven.gameObject.SetActive(value: false);
+				btnTranscendence_Inven.gameObject.SetActive(value: false);
+				btnLockItem.gameObject.SetActive(value: true);
 				break;
 			case eITEM_POPUP_TYPE.EQUIP:
-				((Component)btnEquip).gameObject.SetActive(value: false);
-				((Component)btnReinforce_Inven).gameObject.SetActive(value: false);
-				((Component)btnCombine_Inven).gameObject.SetActive(value: false);
-				((Component)btnTranscendence_Inven).gameObject.SetActive(value: false);
-				((Component)btnTakeOff).gameObject.SetActive(value: true);
-				((Component)btnClose).gameObject.SetActive(value: true);
-				((Component)btnEnchant).gameObject.SetActive(value: false);
-				((Component)btnReinforce_Equip).gameObject.SetActive(value: false);
-				((Component)btnCombine_Equip).gameObject.SetActive(value: false);
-				((Component)btnTranscendence_Equip).gameObject.SetActive(value: false);
-				((Component)btnLockItem).gameObject.SetActive(value: true);
+				btnEquip.gameObject.SetActive(value: false);
+				btnReinforce_Inven.gameObject.SetActive(value: false);
+				btnCombine_Inven.gameObject.SetActive(value: false);
+				btnTranscendence_Inven.gameObject.SetActive(value: false);
+				btnTakeOff.gameObject.SetActive(value: true);
+				btnClose.gameObject.SetActive(value: true);
+				btnEnchant.gameObject.SetActive(value: false);
+				btnReinforce_Equip.gameObject.SetActive(value: false);
+				btnCombine_Equip.gameObject.SetActive(value: false);
+				btnTranscendence_Equip.gameObject.SetActive(value: false);
+				btnLockItem.gameObject.SetActive(value: true);
 				break;
 			case eITEM_POPUP_TYPE.NONE:
 			case eITEM_POPUP_TYPE.COMPARE:
-				((Component)btnEquip).gameObject.SetActive(value: false);
-				((Component)btnReinforce_Inven).gameObject.SetActive(value: false);
-				((Component)btnCombine_Inven).gameObject.SetActive(value: false);
-				((Component)btnTranscendence_Inven).gameObject.SetActive(value: false);
-				((Component)btnTakeOff).gameObject.SetActive(value: true);
-				((Component)btnClose).gameObject.SetActive(value: false);
-				((Component)btnEnchant).gameObject.SetActive(value: false);
-				((Component)btnReinforce_Equip).gameObject.SetActive(value: false);
-				((Component)btnCombine_Equip).gameObject.SetActive(value: false);
-				((Component)btnTranscendence_Equip).gameObject.SetActive(value: false);
-				((Component)btnLockItem).gameObject.SetActive(value: false);
+				btnEquip.gameObject.SetActive(value: false);
+				btnReinforce_Inven.gameObject.SetActive(value: false);
+				btnCombine_Inven.gameObject.SetActive(value: false);
+				btnTranscendence_Inven.gameObject.SetActive(value: false);
+				btnTakeOff.gameObject.SetActive(value: true);
+				btnClose.gameObject.SetActive(value: false);
+				btnEnchant.gameObject.SetActive(value: false);
+				btnReinforce_Equip.gameObject.SetActive(value: false);
+				btnCombine_Equip.gameObject.SetActive(value: false);
+				btnTranscendence_Equip.gameObject.SetActive(value: false);
+				btnLockItem.gameObject.SetActive(value: false);
 				break;
 			}
 			return;
 		}
 		// IsCombine must be set before the switch, which picks combine or reinforce from it.
 		IsCombine = ChangeCombineBtn();
-		if (null != btnChangeRandOption && !((Component)btnChangeRandOption).gameObject.activeSelf)
+		if (null != btnChangeRandOption && !btnChangeRandOption.gameObject.activeSelf)
 		{
-			((Component)btnChangeRandOption).gameObject.SetActive(value: true);
+			btnChangeRandOption.gameObject.SetActive(value: true);
 		}
-		if (null != btnEquipGem && !((Component)btnEquipGem).gameObject.activeSelf)
+		if (null != btnEquipGem && !btnEquipGem.gameObject.activeSelf)
 		{
-			((Component)btnEquipGem).gameObject.SetActive(value: true);
+			btnEquipGem.gameObject.SetActive(value: true);
 		}
 		SetChangeOptionButton();
 		SetEquipGemButton();
@@ -309,90 +309,90 @@ public class UI_PopupItemInfo : UI_PoupItemBase
 		switch (type_)
 		{
 		case eITEM_POPUP_TYPE.SELECT:
-			((Component)btnEquip).gameObject.SetActive(value: true);
-			((Component)btnReinforce_Equip).gameObject.SetActive(value: false);
-			((Component)btnCombine_Equip).gameObject.SetActive(value: false);
-			((Component)btnTakeOff).gameObject.SetActive(value: false);
-			((Component)btnClose).gameObject.SetActive(value: true);
-			((Component)btnEnchant).gameObject.SetActive(value: true);
-			((Component)btnTranscendence_Equip).gameObject.SetActive(value: false);
-			((Component)btnLockItem).gameObject.SetActive(value: true);
+			btnEquip.gameObject.SetActive(value: true);
+			btnReinforce_Equip.gameObject.SetActive(value: false);
+			btnCombine_Equip.gameObject.SetActive(value: false);
+			btnTakeOff.gameObject.SetActive(value: false);
+			btnClose.gameObject.SetActive(value: true);
+			btnEnchant.gameObject.SetActive(value: true);
+			btnTranscendence_Equip.gameObject.SetActive(value: false);
+			btnLockItem.gameObject.SetActive(value: true);
 			if (IsCombine)
 			{
-				((Component)btnReinforce_Inven).gameObject.SetActive(value: false);
-				((Component)btnTranscendence_Inven).gameObject.SetActive(value: false);
-				((Component)btnCombine_Inven).gameObject.SetActive(value: true);
+				btnReinforce_Inven.gameObject.SetActive(value: false);
+				btnTranscendence_Inven.gameObject.SetActive(value: false);
+				btnCombine_Inven.gameObject.SetActive(value: true);
 				SetDimmed_CombineInven();
 			}
 			else
 			{
-				((Component)btnReinforce_Inven).gameObject.SetActive(value: true);
-				((Component)btnCombine_Inven).gameObject.SetActive(value: false);
-				((Component)btnTranscendence_Inven).gameObject.SetActive(value: false);
+				btnReinforce_Inven.gameObject.SetActive(value: true);
+				btnCombine_Inven.gameObject.SetActive(value: false);
+				btnTranscendence_Inven.gameObject.SetActive(value: false);
 			}
 			// Runs after the IsCombine branch, so for grade 5 and up it turns the transcendence
 			// button back on after that branch hid it.
 			if (CheckTranscendenceItem())
 			{
-				((Component)btnTranscendence_Inven).gameObject.SetActive(value: true);
+				btnTranscendence_Inven.gameObject.SetActive(value: true);
 				SetDimmed_TranscendenceInven();
 			}
 			break;
 		case eITEM_POPUP_TYPE.EQUIP:
-			((Component)btnEquip).gameObject.SetActive(value: false);
-			((Component)btnReinforce_Inven).gameObject.SetActive(value: false);
-			((Component)btnCombine_Inven).gameObject.SetActive(value: false);
-			((Component)btnTakeOff).gameObject.SetActive(value: true);
-			((Component)btnClose).gameObject.SetActive(value: true);
-			((Component)btnEnchant).gameObject.SetActive(value: true);
-			((Component)btnTranscendence_Inven).gameObject.SetActive(value: false);
-			((Component)btnLockItem).gameObject.SetActive(value: true);
+			btnEquip.gameObject.SetActive(value: false);
+			btnReinforce_Inven.gameObject.SetActive(value: false);
+			btnCombine_Inven.gameObject.SetActive(value: false);
+			btnTakeOff.gameObject.SetActive(value: true);
+			btnClose.gameObject.SetActive(value: true);
+			btnEnchant.gameObject.SetActive(value: true);
+			btnTranscendence_Inven.gameObject.SetActive(value: false);
+			btnLockItem.gameObject.SetActive(value: true);
 			if (IsCombine)
 			{
-				((Component)btnReinforce_Equip).gameObject.SetActive(value: false);
-				((Component)btnTranscendence_Equip).gameObject.SetActive(value: false);
-				((Component)btnCombine_Equip).gameObject.SetActive(value: true);
+				btnReinforce_Equip.gameObject.SetActive(value: false);
+				btnTranscendence_Equip.gameObject.SetActive(value: false);
+				btnCombine_Equip.gameObject.SetActive(value: true);
 				SetDimmed_CombineEquip();
 			}
 			else
 			{
-				((Component)btnReinforce_Equip).gameObject.SetActive(value: true);
-				((Component)btnCombine_Equip).gameObject.SetActive(value: false);
-				((Component)btnTranscendence_Equip).gameObject.SetActive(value: false);
+				btnReinforce_Equip.gameObject.SetActive(value: true);
+				btnCombine_Equip.gameObject.SetActive(value: false);
+				btnTranscendence_Equip.gameObject.SetActive(value: false);
 			}
 			if (CheckTranscendenceItem())
 			{
-				((Component)btnTranscendence_Equip).gameObject.SetActive(value: true);
+				btnTranscendence_Equip.gameObject.SetActive(value: true);
 				SetDimmed_TranscendenceEquip();
 			}
 			break;
 		// The NONE and COMPARE cases use the equip-side buttons and hide the close button.
 		case eITEM_POPUP_TYPE.NONE:
 		case eITEM_POPUP_TYPE.COMPARE:
-			((Component)btnEquip).gameObject.SetActive(value: false);
-			((Component)btnReinforce_Inven).gameObject.SetActive(value: false);
-			((Component)btnCombine_Inven).gameObject.SetActive(value: false);
-			((Component)btnTakeOff).gameObject.SetActive(value: true);
-			((Component)btnClose).gameObject.SetActive(value: false);
-			((Component)btnEnchant).gameObject.SetActive(value: true);
-			((Component)btnTranscendence_Inven).gameObject.SetActive(value: false);
-			((Component)btnLockItem).gameObject.SetActive(value: true);
+			btnEquip.gameObject.SetActive(value: false);
+			btnReinforce_Inven.gameObject.SetActive(value: false);
+			btnCombine_Inven.gameObject.SetActive(value: false);
+			btnTakeOff.gameObject.SetActive(value: true);
+			btnClose.gameObject.SetActive(value: false);
+			btnEnchant.gameObject.SetActive(value: true);
+			btnTranscendence_Inven.gameObject.SetActive(value: false);
+			btnLockItem.gameObject.SetActive(value: true);
 			if (IsCombine)
 			{
-				((Component)btnReinforce_Equip).gameObject.SetActive(value: false);
-				((Component)btnTranscendence_Equip).gameObject.SetActive(value: false);
-				((Component)btnCombine_Equip).gameObject.SetActive(value: true);
+				btnReinforce_Equip.gameObject.SetActive(value: false);
+				btnTranscendence_Equip.gameObject.SetActive(value: false);
+				btnCombine_Equip.gameObject.SetActive(value: true);
 				SetDimmed_CombineEquip();
 			}
 			else
 			{
-				((Component)btnReinforce_Equip).gameObject.SetActive(value: true);
-				((Component)btnCombine_Equip).gameObject.SetActive(value: false);
-				((Component)btnTranscendence_Equip).gameObject.SetActive(value: false);
+				btnReinforce_Equip.gameObject.SetActive(value: true);
+				btnCombine_Equip.gameObject.SetActive(value: false);
+				btnTranscendence_Equip.gameObject.SetActive(value: false);
 			}
 			if (CheckTranscendenceItem())
 			{
-				((Component)btnTranscendence_Equip).gameObject.SetActive(value: true);
+				btnTranscendence_Equip.gameObject.SetActive(value: true);
 				SetDimmed_TranscendenceEquip();
 			}
 			break;
@@ -422,14 +422,14 @@ public class UI_PopupItemInfo : UI_PoupItemBase
 		}
 		// Costumes are sent with the fixed costume quick-equip index instead of the selected
 		// quick-equip set.
-		int num = UI_CharManagement.instance.select_quick_equip;
+		int quickEquip = UI_CharManagement.instance.select_quick_equip;
 		if (itemInfo.isCostume)
 		{
-			num = UI_CharManagement.costume_quick_equip;
+			quickEquip = UI_CharManagement.costume_quick_equip;
 		}
 		if (WorldMap_PacketManager.instance != null)
 		{
-			WorldMap_PacketManager.instance.SendPacket(new Request_Equip_Equip(WorldMap_CM_Protocol.CM_INVEN_EQUIP_EQUIP, num, (int)partType, itemInfo.unique_id));
+			WorldMap_PacketManager.instance.SendPacket(new Request_Equip_Equip(WorldMap_CM_Protocol.CM_INVEN_EQUIP_EQUIP, quickEquip, (int)partType, itemInfo.unique_id));
 		}
 	}
 
@@ -460,14 +460,14 @@ public class UI_PopupItemInfo : UI_PoupItemBase
 			LogMgr.Log(LogEnum.Default, "No Network");
 			return;
 		}
-		int num = UI_CharManagement.instance.select_quick_equip;
+		int quickEquip = UI_CharManagement.instance.select_quick_equip;
 		if (itemInfo.isCostume)
 		{
-			num = UI_CharManagement.costume_quick_equip;
+			quickEquip = UI_CharManagement.costume_quick_equip;
 		}
 		if (WorldMap_PacketManager.instance != null)
 		{
-			WorldMap_PacketManager.instance.SendPacket(new Request_EquipItem_UnEquip(WorldMap_CM_Protocol.CM_EQUIPITEM_UNEQUIP, num, (int)partType));
+			WorldMap_PacketManager.instance.SendPacket(new Request_EquipItem_UnEquip(WorldMap_CM_Protocol.CM_EQUIPITEM_UNEQUIP, quickEquip, (int)partType));
 		}
 	}
 
@@ -493,12 +493,12 @@ public class UI_PopupItemInfo : UI_PoupItemBase
 		{
 			return;
 		}
-		TableDataItemLevelUpInfo data2 = TableManager.instance.tableDataItemLevelUpInfo.GetData(itemInfo.table_id);
-		if (data2 == null)
+		TableDataItemLevelUpInfo levelUpInfo = TableManager.instance.tableDataItemLevelUpInfo.GetData(itemInfo.table_id);
+		if (levelUpInfo == null)
 		{
 			return;
 		}
-		if (itemInfo.level >= data.maxlv && data2.upgrade_id <= 0)
+		if (itemInfo.level >= data.maxlv && levelUpInfo.upgrade_id <= 0)
 		{
 			CommonMethod.CreateEventOpenTooltip(CommonMethod.GetLocalText("IDS_Inventory_Msg_ReachGradeLimit"));
 			return;
@@ -589,7 +589,7 @@ public class UI_PopupItemInfo : UI_PoupItemBase
 				itemInfo.isLock = true;
 			}
 			statusInfo.InitItemStatusInfo(itemInfo);
-			if ((Object)labelLockItem != (Object)null)
+			if (labelLockItem != null)
 			{
 				if (itemInfo.isLock)
 				{
@@ -629,30 +629,30 @@ public class UI_PopupItemInfo : UI_PoupItemBase
 			return;
 		}
 		// With no GameItem instance, free space stays 0, so the error popup is shown.
-		int num = 0;
+		int freeSlots = 0;
 		if (null != GameItem.instance)
 		{
 			// Example: with 200 max and 185 held, there are 15 free slots, which is enough. With
 			// 190 held, 10 free slots is not enough.
-			num = GameItem.instance.GetMaxInvenSize() - GameItem.instance.GetCurInvenItemAmount();
+			freeSlots = GameItem.instance.GetMaxInvenSize() - GameItem.instance.GetCurInvenItemAmount();
 		}
-		bool flag = false;
-		if (!itemInfo.isLock && !itemInfo.isEquip && num > 10)
+		bool canDisassemble = false;
+		if (!itemInfo.isLock && !itemInfo.isEquip && freeSlots > 10)
 		{
-			flag = true;
+			canDisassemble = true;
 		}
-		if (flag)
+		if (canDisassemble)
 		{
-			string localText = CommonMethod.GetLocalText("IDS_Disassemble_Desc");
+			string descText = CommonMethod.GetLocalText("IDS_Disassemble_Desc");
 			TableDataBaseItem data = TableManager.instance.tableBaseItemInfo.GetData(itemInfo.table_id);
 			if (data != null)
 			{
 				// The [N1] and [N2] placeholders take the table's disassemble count range; without
 				// a table row the text keeps the placeholders.
-				localText = localText.Replace("[N1]", data.disassemble_count_min.ToString());
-				localText = localText.Replace("[N2]", data.disassemble_count_max.ToString());
+				descText = descText.Replace("[N1]", data.disassemble_count_min.ToString());
+				descText = descText.Replace("[N2]", data.disassemble_count_max.ToString());
 			}
-			CommonMethod.CreateEventOpenTitlePopup_TwoBtn(CommonMethod.GetLocalText("IDS_Disassemble_Item"), localText, CommonMethod.GetLocalText("SysMsg_Yes"), CommonMethod.GetLocalText("SysMsg_No"), SendDisassembleItem, null, eTitlePopupTwoBtn_Type.DEFAULT);
+			CommonMethod.CreateEventOpenTitlePopup_TwoBtn(CommonMethod.GetLocalText("IDS_Disassemble_Item"), descText, CommonMethod.GetLocalText("SysMsg_Yes"), CommonMethod.GetLocalText("SysMsg_No"), SendDisassembleItem, null, eTitlePopupTwoBtn_Type.DEFAULT);
 		}
 		else
 		{
@@ -669,226 +669,226 @@ public class UI_PopupItemInfo : UI_PoupItemBase
 	{
 		Transform transform = null;
 		// lbName and bgGrade are looked up only when not already set.
-		if ((Object)lbName == (Object)null)
+		if (lbName == null)
 		{
 			transform = base.transform.Find("Group_ItemInfo/Frame/LB_ItemName");
-			if ((Object)transform != (Object)null)
+			if (transform != null)
 			{
 				lbName = transform.GetComponent<UILabel>();
 				transform = null;
 			}
 		}
-		if ((Object)bgGrade == (Object)null)
+		if (bgGrade == null)
 		{
 			transform = base.transform.Find("Group_ItemInfo/Frame/BgGroup/Bg_Head");
-			if ((Object)transform != (Object)null)
+			if (transform != null)
 			{
 				bgGrade = transform.GetComponent<UISprite>();
 				transform = null;
 			}
 		}
 		transform = base.transform.Find("Group_ItemInfo");
-		if ((Object)transform != (Object)null)
+		if (transform != null)
 		{
 			obj_group = transform.gameObject;
 			transform = null;
 		}
 		transform = base.transform.Find("Group_ItemInfo/Frame/StatusGroup");
-		if ((Object)transform != (Object)null)
+		if (transform != null)
 		{
 			statusInfo = transform.GetComponent<UI_ItemStatusInfo>();
 			transform = null;
 		}
 		transform = base.transform.Find("Group_ItemInfo/Frame/RandomGroup");
-		if ((Object)transform != (Object)null)
+		if (transform != null)
 		{
 			randomOptionInfo = transform.GetComponent<UI_ItemRandomOption>();
 			transform = null;
 		}
 		transform = base.transform.Find("Group_ItemInfo/Frame/SetItemGroup");
-		if ((Object)transform != (Object)null)
+		if (transform != null)
 		{
 			setOptionInfo = transform.GetComponent<UI_ItemSetOption>();
 			transform = null;
 		}
 		transform = base.transform.Find("Group_ItemInfo/Frame/GemInfo");
-		if ((Object)transform != (Object)null)
+		if (transform != null)
 		{
 			gemInfo = transform.GetComponent<UI_GemInfo>();
 			transform = null;
 		}
 		transform = base.transform.Find("Group_ItemInfo/Frame/EquipMark");
-		if ((Object)transform != (Object)null)
+		if (transform != null)
 		{
 			equipMark = transform.gameObject;
 			transform = null;
 		}
 		transform = base.transform.Find("Group_ItemInfo/Frame/BottomBtnGroup/Btn_ChangeOption/Btn_Image/img_dimmed");
-		if ((Object)transform != (Object)null)
+		if (transform != null)
 		{
 			obj_dimmed_changeRandOption = transform.gameObject;
 			transform = null;
 		}
 		transform = base.transform.Find("Group_ItemInfo/Frame/BottomBtnGroup/Btn_Equip");
-		if ((Object)transform != (Object)null)
+		if (transform != null)
 		{
 			btnEquip = transform.GetComponent<UIButton>();
 			transform = null;
 		}
 		transform = base.transform.Find("Group_ItemInfo/Frame/BottomBtnGroup/Btn_TakeOff");
-		if ((Object)transform != (Object)null)
+		if (transform != null)
 		{
 			btnTakeOff = transform.GetComponent<UIButton>();
 			transform = null;
 		}
 		transform = base.transform.Find("Group_ItemInfo/Frame/Btn_Close");
-		if ((Object)transform != (Object)null)
+		if (transform != null)
 		{
 			btnClose = transform.GetComponent<UIButton>();
 			transform = null;
 		}
 		transform = base.transform.Find("Group_ItemInfo/Frame/BottomBtnGroup/Btn_Reinforce_Inven");
-		if ((Object)transform != (Object)null)
+		if (transform != null)
 		{
 			btnReinforce_Inven = transform.GetComponent<UIButton>();
 			transform = null;
 		}
 		transform = base.transform.Find("Group_ItemInfo/Frame/BottomBtnGroup/Btn_Reinforce_Equip");
-		if ((Object)transform != (Object)null)
+		if (transform != null)
 		{
 			btnReinforce_Equip = transform.GetComponent<UIButton>();
 			transform = null;
 		}
 		transform = base.transform.Find("Group_ItemInfo/Frame/BottomBtnGroup/Btn_Combine_Inven");
-		if ((Object)transform != (Object)null)
+		if (transform != null)
 		{
 			btnCombine_Inven = transform.GetComponent<UIButton>();
 			transform = null;
 		}
 		transform = base.transform.Find("Group_ItemInfo/Frame/BottomBtnGroup/Btn_Combine_Equip");
-		if ((Object)transform != (Object)null)
+		if (transform != null)
 		{
 			btnCombine_Equip = transform.GetComponent<UIButton>();
 			transform = null;
 		}
 		transform = base.transform.Find("Group_ItemInfo/Frame/BottomBtnGroup/Btn_ChangeOption");
-		if ((Object)transform != (Object)null)
+		if (transform != null)
 		{
 			btnChangeRandOption = transform.GetComponent<UIButton>();
 			transform = null;
 		}
 		transform = base.transform.Find("Group_ItemInfo/Frame/BottomBtnGroup/Btn_Enchant_Inven");
-		if ((Object)transform != (Object)null)
+		if (transform != null)
 		{
 			btnEnchant = transform.GetComponent<UIButton>();
 			transform = null;
 		}
 		transform = base.transform.Find("Group_ItemInfo/Frame/BottomBtnGroup/Btn_EquipGem");
-		if ((Object)transform != (Object)null)
+		if (transform != null)
 		{
 			btnEquipGem = transform.GetComponent<UIButton>();
 			transform = null;
 		}
 		transform = base.transform.Find("Group_ItemInfo/Frame/BottomBtnGroup/Btn_EquipGem/Btn_Image/img_dimmed");
-		if ((Object)transform != (Object)null)
+		if (transform != null)
 		{
 			obj_dimmed_equipGem = transform.gameObject;
 			transform = null;
 		}
 		transform = base.transform.Find("Group_ItemInfo/Frame/BottomBtnGroup/Btn_Combine_Inven/Btn_Image/img_dimmed");
-		if ((Object)transform != (Object)null)
+		if (transform != null)
 		{
 			obj_dimmed_combine_inven = transform.gameObject;
 			transform = null;
 		}
 		transform = base.transform.Find("Group_ItemInfo/Frame/BottomBtnGroup/Btn_Combine_Equip/Btn_Image/img_dimmed");
-		if ((Object)transform != (Object)null)
+		if (transform != null)
 		{
 			obj_dimmed_combine_equip = transform.gameObject;
 			transform = null;
 		}
 		transform = base.transform.Find("Group_ItemInfo/Frame/BottomBtnGroup/Btn_Equip/Btn_Image/img_dimmed");
-		if ((Object)transform != (Object)null)
+		if (transform != null)
 		{
 			obj_dimmed_item_equip = transform.gameObject;
 			transform = null;
 		}
 		transform = base.transform.Find("Group_ItemInfo/Frame/BottomBtnGroup/Btn_Transcendence_Inven");
-		if ((Object)transform != (Object)null)
+		if (transform != null)
 		{
 			btnTranscendence_Inven = transform.GetComponent<UIButton>();
 			transform = null;
 		}
 		transform = base.transform.Find("Group_ItemInfo/Frame/BottomBtnGroup/Btn_Transcendence_Inven/Btn_Image/img_dimmed");
-		if ((Object)transform != (Object)null)
+		if (transform != null)
 		{
 			obj_dimmed_transcendence_inven = transform.gameObject;
 			transform = null;
 		}
 		transform = base.transform.Find("Group_ItemInfo/Frame/BottomBtnGroup/Btn_Transcendence_Equip");
-		if ((Object)transform != (Object)null)
+		if (transform != null)
 		{
 			btnTranscendence_Equip = transform.GetComponent<UIButton>();
 			transform = null;
 		}
 		transform = base.transform.Find("Group_ItemInfo/Frame/BottomBtnGroup/Btn_Transcendence_Equip/Btn_Image/img_dimmed");
-		if ((Object)transform != (Object)null)
+		if (transform != null)
 		{
 			obj_dimmed_transcendence_equip = transform.gameObject;
 			transform = null;
 		}
 		transform = base.transform.Find("Group_ItemInfo/Frame/BottomBtnGroup/Btn_LockItem");
-		if ((Object)transform != (Object)null)
+		if (transform != null)
 		{
 			btnLockItem = transform.GetComponent<UIButton>();
 			transform = null;
 		}
 		transform = base.transform.Find("Group_ItemInfo/Frame/BottomBtnGroup/Btn_LockItem/Btn_Image/LB_LockItem");
-		if ((Object)transform != (Object)null)
+		if (transform != null)
 		{
 			labelLockItem = transform.GetComponent<UILabel>();
 			transform = null;
 		}
 		transform = base.transform.Find("Group_ItemInfo/Frame/BottomBtnGroup/Btn_LockItem/Btn_Image/Background");
-		if ((Object)transform != (Object)null)
+		if (transform != null)
 		{
 			spriteLockItem = transform.GetComponent<UISprite>();
 			transform = null;
-			if ((Object)spriteLockItem != (Object)null)
+			if (spriteLockItem != null)
 			{
 				CommonMethod.SetSprite(spriteLockItem, "UI/prefab/ATL_Common1/Btn_Frame_05");
 			}
 		}
 		transform = base.transform.Find("Group_ItemInfo/Frame/BottomBtnGroup/Btn_LockItem/Btn_Image/img_dimmed");
-		if ((Object)transform != (Object)null)
+		if (transform != null)
 		{
 			obj_dimmed_lock_item = transform.gameObject;
 			transform = null;
 		}
 		transform = base.transform.Find("Group_ItemInfo/Frame/BottomBtnGroup/Btn_DisassembleItem");
-		if ((Object)transform != (Object)null)
+		if (transform != null)
 		{
 			btnDisassembleItem = transform.GetComponent<UIButton>();
 			transform = null;
 		}
 		transform = base.transform.Find("Group_ItemInfo/Frame/BottomBtnGroup/Btn_DisassembleItem/Btn_Image/LB_DisassembleItem");
-		if ((Object)transform != (Object)null)
+		if (transform != null)
 		{
 			labelDisassembleItem = transform.GetComponent<UILabel>();
 			transform = null;
 		}
 		transform = base.transform.Find("Group_ItemInfo/Frame/BottomBtnGroup/Btn_DisassembleItem/Btn_Image/Background");
-		if ((Object)transform != (Object)null)
+		if (transform != null)
 		{
 			spriteDisassembleItem = transform.GetComponent<UISprite>();
 			transform = null;
-			if ((Object)spriteDisassembleItem != (Object)null)
+			if (spriteDisassembleItem != null)
 			{
 				CommonMethod.SetSprite(spriteDisassembleItem, "UI/prefab/ATL_Common1/Btn_Frame_06");
 			}
 		}
 		transform = base.transform.Find("Group_ItemInfo/Frame/BottomBtnGroup/Btn_DisassembleItem/Btn_Image/img_dimmed");
-		if ((Object)transform != (Object)null)
+		if (transform != null)
 		{
 			obj_dimmed_disassemble_item = transform.gameObject;
 			transform = null;
@@ -975,8 +975,8 @@ public class UI_PopupItemInfo : UI_PoupItemBase
 		TableDataBaseItem data = TableManager.instance.tableBaseItemInfo.GetData(itemInfo.table_id);
 		if (data != null && itemInfo.level >= data.maxlv)
 		{
-			TableDataItemLevelUpInfo data2 = TableManager.instance.tableDataItemLevelUpInfo.GetData(itemInfo.table_id);
-			if (data2 != null && data2.upgrade_id <= 0)
+			TableDataItemLevelUpInfo levelUpInfo = TableManager.instance.tableDataItemLevelUpInfo.GetData(itemInfo.table_id);
+			if (levelUpInfo != null && levelUpInfo.upgrade_id <= 0)
 			{
 				isEnable = false;
 			}
@@ -1023,8 +1023,8 @@ public class UI_PopupItemInfo : UI_PoupItemBase
 		// upgrade_id above 0. A missing table row leaves the button enabled.
 		if (data != null && itemInfo.level >= data.maxlv)
 		{
-			TableDataItemLevelUpInfo data2 = TableManager.instance.tableDataItemLevelUpInfo.GetData(itemInfo.table_id);
-			if (data2 != null && data2.upgrade_id <= 0)
+			TableDataItemLevelUpInfo levelUpInfo = TableManager.instance.tableDataItemLevelUpInfo.GetData(itemInfo.table_id);
+			if (levelUpInfo != null && levelUpInfo.upgrade_id <= 0)
 			{
 				isEnable = false;
 			}
@@ -1110,11 +1110,11 @@ public class UI_PopupItemInfo : UI_PoupItemBase
 	/// </summary>
 	private void EnableButton_LockItem(bool isEnable)
 	{
-		if ((Object)spriteLockItem != (Object)null)
+		if (spriteLockItem != null)
 		{
 			CommonMethod.SetSprite(spriteLockItem, "UI/prefab/ATL_Common1/Btn_Frame_05");
 		}
-		if ((Object)labelLockItem != (Object)null)
+		if (labelLockItem != null)
 		{
 			if (itemInfo.isLock)
 			{
@@ -1125,11 +1125,11 @@ public class UI_PopupItemInfo : UI_PoupItemBase
 				labelLockItem.text = CommonMethod.GetLocalText("IDS_Button_Lock");
 			}
 		}
-		if ((Object)btnLockItem != (Object)null)
+		if (btnLockItem != null)
 		{
 			btnLockItem.isEnabled = isEnable;
 		}
-		if ((Object)obj_dimmed_lock_item != (Object)null)
+		if (obj_dimmed_lock_item != null)
 		{
 			obj_dimmed_lock_item.SetActive(!isEnable);
 		}
@@ -1155,20 +1155,20 @@ public class UI_PopupItemInfo : UI_PoupItemBase
 
 	private void EnableButton_DisassembleItem(bool isEnable)
 	{
-		if ((Object)spriteDisassembleItem != (Object)null)
+		if (spriteDisassembleItem != null)
 		{
 			CommonMethod.SetSprite(spriteDisassembleItem, "UI/prefab/ATL_Common1/Btn_Frame_06");
 		}
-		if ((Object)labelDisassembleItem != (Object)null)
+		if (labelDisassembleItem != null)
 		{
 			labelDisassembleItem.text = CommonMethod.GetLocalText("IDS_Disassemble_Item");
 		}
-		if ((Object)btnDisassembleItem != (Object)null)
+		if (btnDisassembleItem != null)
 		{
-			((Component)btnDisassembleItem).gameObject.SetActive(isEnable);
+			btnDisassembleItem.gameObject.SetActive(isEnable);
 			btnDisassembleItem.isEnabled = isEnable;
 		}
-		if ((Object)obj_dimmed_disassemble_item != (Object)null)
+		if (obj_dimmed_disassemble_item != null)
 		{
 			obj_dimmed_disassemble_item.SetActive(!isEnable);
 		}
@@ -1204,11 +1204,11 @@ public class UI_PopupItemInfo : UI_PoupItemBase
 
 	private void EnableButton_TranscendenceEquip(bool isEnable)
 	{
-		if ((Object)btnTranscendence_Equip != (Object)null)
+		if (btnTranscendence_Equip != null)
 		{
 			btnTranscendence_Equip.isEnabled = isEnable;
 		}
-		if ((Object)obj_dimmed_transcendence_equip != (Object)null)
+		if (obj_dimmed_transcendence_equip != null)
 		{
 			obj_dimmed_transcendence_equip.SetActive(!isEnable);
 		}
@@ -1240,11 +1240,11 @@ public class UI_PopupItemInfo : UI_PoupItemBase
 
 	private void EnableButton_TranscendenceInven(bool _isEnable)
 	{
-		if ((Object)btnTranscendence_Inven != (Object)null)
+		if (btnTranscendence_Inven != null)
 		{
 			btnTranscendence_Inven.isEnabled = _isEnable;
 		}
-		if ((Object)obj_dimmed_transcendence_inven != (Object)null)
+		if (obj_dimmed_transcendence_inven != null)
 		{
 			obj_dimmed_transcendence_inven.SetActive(!_isEnable);
 		}
@@ -1296,7 +1296,7 @@ public class UI_PopupItemInfo : UI_PoupItemBase
 		switch (GlobalUtil.GetApplicationLoaded_SceneType(null))
 		{
 		case E_SceneType.PRIVATELOBBY:
-			if ((Object)Lobby.instance != (Object)null)
+			if (Lobby.instance != null)
 			{
 				Lobby.instance.ChangeCharacterPart((int)partType, itemInfo.equip_item);
 			}
@@ -1321,7 +1321,7 @@ public class UI_PopupItemInfo : UI_PoupItemBase
 		switch (GlobalUtil.GetApplicationLoaded_SceneType(null))
 		{
 		case E_SceneType.PRIVATELOBBY:
-			if ((Object)Lobby.instance != (Object)null)
+			if (Lobby.instance != null)
 			{
 				Lobby.instance.ChangeCharacterPart((int)partType, itemInfo.equip_item);
 			}
