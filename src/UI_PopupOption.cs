@@ -1609,11 +1609,11 @@ public class UI_PopupOption : MonoBehaviour {
 	/// </summary>
 	int	camDislablePivot(float value)
 	{
-		int num = (int)value;
-		float point = value - num;
-		if(point >= 0.5f)num++;
+		int rounded = (int)value;
+		float point = value - rounded;
+		if(point >= 0.5f)rounded++;
 		
-		return num;
+		return rounded;
 	}
 
 	/// <summary>
