@@ -109,32 +109,32 @@ public class UI_PopupTranscendence : MonoBehaviour
 		mainItem = item;
 		currentType = type;
 		SetInitLabel();
-		int num = 0;
+		int costVariableId = 0;
 		// Cost row: enchant uses one fixed system variable, the others pick by grade 5, 6 or 7;
-		// any other grade leaves num at 0 and the cost label keeps its previous text.
+		// any other grade leaves costVariableId at 0 and the cost label keeps its previous text.
 		if (type == Transcendence_Type.ENCHANT)
 		{
-			num = 5009;
+			costVariableId = 5009;
 		}
 		else
 		{
 			switch (item.grade)
 			{
 			case 5:
-				num = 5007;
+				costVariableId = 5007;
 				break;
 			case 6:
-				num = 5006;
+				costVariableId = 5006;
 				break;
 			case 7:
-				num = 5005;
+				costVariableId = 5005;
 				break;
 			}
 		}
-		TableDataSystemVariable data = TableManager.instance.tableDataSystemVariable.GetData(num);
-		if (data != null)
+		TableDataSystemVariable costVariable = TableManager.instance.tableDataSystemVariable.GetData(costVariableId);
+		if (costVariable != null)
 		{
-			lb_Cost.text = CommonMethod.GetCommaText(data.value);
+			lb_Cost.text = CommonMethod.GetCommaText(costVariable.value);
 		}
 		SetRate();
 		InitSlotGroup();
@@ -243,75 +243,75 @@ public class UI_PopupTranscendence : MonoBehaviour
 	/// </summary>
 	private void SetButton()
 	{
-		bool flag = true;
+		bool isEnabled = true;
 		if (mainItem == null)
 		{
-			flag = false;
+			isEnabled = false;
 		}
 		if (TableManager.instance.tableBaseItemInfo.GetData(mainItem.table_id) == null)
 		{
-			flag = false;
+			isEnabled = false;
 		}
 		if (mainItem.grade < TableManager.instance.tableBaseItemInfo.GetData(mainItem.table_id).grade)
 		{
-			flag = false;
+			isEnabled = false;
 		}
 		if (TableManager.instance.tableBaseItemInfo.GetData(mainItem.table_id) == null)
 		{
-			flag = false;
+			isEnabled = false;
 		}
 		if (mainItem.level < TableManager.instance.tableBaseItemInfo.GetData(mainItem.table_id).transcendence_level)
 		{
-			flag = false;
+			isEnabled = false;
 		}
-		int num = 0;
-		int num2 = 0;
+		int wealthTypeVariableId = 0;
+		int costVariableId = 0;
 		if (currentType == Transcendence_Type.ENCHANT)
 		{
-			num = 5008;
-			num2 = 5009;
+			wealthTypeVariableId = 5008;
+			costVariableId = 5009;
 		}
 		else
 		{
-			num = 5004;
+			wealthTypeVariableId = 5004;
 			switch (mainItem.grade)
 			{
 			case 5:
-				num2 = 5007;
+				costVariableId = 5007;
 				break;
 			case 6:
-				num2 = 5006;
+				costVariableId = 5006;
 				break;
 			case 7:
-				num2 = 5005;
+				costVariableId = 5005;
 				break;
 			}
 		}
-		TableDataSystemVariable data = TableManager.instance.tableDataSystemVariable.GetData(num);
-		TableDataSystemVariable data2 = TableManager.instance.tableDataSystemVariable.GetData(num2);
+		TableDataSystemVariable wealthTypeVariable = TableManager.instance.tableDataSystemVariable.GetData(wealthTypeVariableId);
+		TableDataSystemVariable costVariable = TableManager.instance.tableDataSystemVariable.GetData(costVariableId);
 		// Variable 5004 or 5008 holds the currency type and the grade-based variable holds the
 		// amount; a missing row skips the currency check entirely.
-		if (data != null && data2 != null && NetworkData.UserInfo.instance.GetGoods((WealthType)data.value) < data2.value)
+		if (wealthTypeVariable != null && costVariable != null && NetworkData.UserInfo.instance.GetGoods((WealthType)wealthTypeVariable.value) < costVariable.value)
 		{
-			flag = false;
+			isEnabled = false;
 		}
 		// For enchant the earlier checks are overridden: the button is enabled only when at least
 		// two materials are chosen and one of them has the table id stored in variable 5013.
 		if (currentType == Transcendence_Type.ENCHANT)
 		{
-			flag = false;
+			isEnabled = false;
 			for (int i = 0; i < listMaterialItem.Count; i++)
 			{
-				TableDataSystemVariable data3 = TableManager.instance.tableDataSystemVariable.GetData(5013);
-				if (listMaterialItem.Count >= 2 && listMaterialItem[i].table_id == data3.value)
+				TableDataSystemVariable enchantScrollVariable = TableManager.instance.tableDataSystemVariable.GetData(5013);
+				if (listMaterialItem.Count >= 2 && listMaterialItem[i].table_id == enchantScrollVariable.value)
 				{
-					flag = true;
+					isEnabled = true;
 					break;
 				}
 			}
 		}
-		btn_Transcendence.enabled = flag;
-		img_dimmed.SetActive(!flag);
+		btn_Transcendence.enabled = isEnabled;
+		img_dimmed.SetActive(!isEnabled);
 	}
 
 	/// <summary>
@@ -343,8 +343,8 @@ public class UI_PopupTranscendence : MonoBehaviour
 				}
 				if (addItems[i].item_kind == ItemKind.TRANSCENDENCE_ENCHANT_SCROLL)
 				{
-					TableDataSystemVariable data2 = TableManager.instance.tableDataSystemVariable.GetData(5012);
-					rate += data2.value;
+					TableDataSystemVariable scrollRateVariable = TableManager.instance.tableDataSystemVariable.GetData(5012);
+					rate += scrollRateVariable.value;
 				}
 				else if (currentType != Transcendence_Type.ENCHANT)
 				{
@@ -388,8 +388,8 @@ public class UI_PopupTranscendence : MonoBehaviour
 	{
 		CommonClass.ItemInfo selectedItem = UI_CharManagement.instance.SelectedItem;
 		CommonClass.ItemInfo itemInfo = null;
-		int num = 0;
-		int num2 = 0;
+		int rateItem = 0;
+		int protectItem = 0;
 		for (int i = 0; i < listMaterialItem.Count; i++)
 		{
 			if (listMaterialItem[i].item_type == ProductType.Equip && selectedItem.item_category == listMaterialItem[i].item_category)
@@ -398,11 +398,11 @@ public class UI_PopupTranscendence : MonoBehaviour
 			}
 			else if (listMaterialItem[i].item_kind == ItemKind.TRANSCENDENCE_RATE_SCROLL)
 			{
-				num = 1;
+				rateItem = 1;
 			}
 			else if (listMaterialItem[i].item_kind == ItemKind.TRANSCENDENCE_PROTECT_SCROLL)
 			{
-				num2 = 1;
+				protectItem = 1;
 			}
 		}
 		if (itemInfo == null)
@@ -410,30 +410,30 @@ public class UI_PopupTranscendence : MonoBehaviour
 			CommonMethod.CreateEventOpenTooltip(CommonMethod.GetLocalText("IDS_Inventory_Msg_ComposeNoSelect"));
 			return;
 		}
-		int num3 = 0;
+		int costVariableId = 0;
 		if (currentType == Transcendence_Type.ENCHANT)
 		{
-			num3 = 5009;
+			costVariableId = 5009;
 		}
 		else
 		{
 			switch (selectedItem.grade)
 			{
 			case 5:
-				num3 = 5007;
+				costVariableId = 5007;
 				break;
 			case 6:
-				num3 = 5006;
+				costVariableId = 5006;
 				break;
 			case 7:
-				num3 = 5005;
+				costVariableId = 5005;
 				break;
 			}
 		}
 		// The currency type is read from 5004, or from 5008 for enchant, as in SetButton.
-		TableDataSystemVariable data = TableManager.instance.tableDataSystemVariable.GetData((currentType == Transcendence_Type.ENCHANT) ? 5008 : 5004);
-		TableDataSystemVariable data2 = TableManager.instance.tableDataSystemVariable.GetData(num3);
-		if (data != null && data2 != null && NetworkData.UserInfo.instance.GetGoods((WealthType)data.value) < data2.value)
+		TableDataSystemVariable wealthTypeVariable = TableManager.instance.tableDataSystemVariable.GetData((currentType == Transcendence_Type.ENCHANT) ? 5008 : 5004);
+		TableDataSystemVariable costVariable = TableManager.instance.tableDataSystemVariable.GetData(costVariableId);
+		if (wealthTypeVariable != null && costVariable != null && NetworkData.UserInfo.instance.GetGoods((WealthType)wealthTypeVariable.value) < costVariable.value)
 		{
 			CommonMethod.CreateEventOpenTooltip(CommonMethod.GetLocalText("IDS_Status_Msg_NotEnoughCash"));
 		}
@@ -453,7 +453,7 @@ public class UI_PopupTranscendence : MonoBehaviour
 			}
 			else
 			{
-				WorldMap_PacketManager.instance.SendPacket(new Request_Inven_Item_Transcend(WorldMap_CM_Protocol.CM_INVEN_ITEM_TRANSCEND, (int)transcendenceType, selectedItem.unique_id, num, num2, itemInfo.unique_id));
+				WorldMap_PacketManager.instance.SendPacket(new Request_Inven_Item_Transcend(WorldMap_CM_Protocol.CM_INVEN_ITEM_TRANSCEND, (int)transcendenceType, selectedItem.unique_id, rateItem, protectItem, itemInfo.unique_id));
 			}
 		}
 	}
