@@ -227,14 +227,12 @@ public class UI_PopupUpgradeCostItem : UI_PoupItemBase
 		int itemAmount_UniqueID = GameItem.instance.GetItemAmount_UniqueID(selectedItem.unique_id);
 		if (makeAmount <= 0)
 		{
-			string text = CommonMethod.GetLocalText("IDS_Inventory_Msg_MatOutputError");
-			CommonMethod.CreateEventOpenTooltip(text);
+			CommonMethod.CreateEventOpenTooltip(CommonMethod.GetLocalText("IDS_Inventory_Msg_MatOutputError"));
 			return;
 		}
 		if (itemAmount_UniqueID < makeAmount * data.upgrade_amount)
 		{
-			string text2 = CommonMethod.GetLocalText("IDS_Inventory_Msg_MatInputError");
-			CommonMethod.CreateEventOpenTooltip(text2);
+			CommonMethod.CreateEventOpenTooltip(CommonMethod.GetLocalText("IDS_Inventory_Msg_MatInputError"));
 			return;
 		}
 		WealthType type = WealthType.Gold;
@@ -278,14 +276,12 @@ public class UI_PopupUpgradeCostItem : UI_PoupItemBase
 		int itemAmount_UniqueID = GameItem.instance.GetItemAmount_UniqueID(selectedItem.unique_id);
 		if (makeAmount <= 0)
 		{
-			string text = CommonMethod.GetLocalText("IDS_Inventory_Msg_MatOutputError");
-			CommonMethod.CreateEventOpenTooltip(text);
+			CommonMethod.CreateEventOpenTooltip(CommonMethod.GetLocalText("IDS_Inventory_Msg_MatOutputError"));
 			return;
 		}
 		if (itemAmount_UniqueID < makeAmount * data.upgrade_amount)
 		{
-			string text2 = CommonMethod.GetLocalText("IDS_Inventory_Msg_MatInputError");
-			CommonMethod.CreateEventOpenTooltip(text2);
+			CommonMethod.CreateEventOpenTooltip(CommonMethod.GetLocalText("IDS_Inventory_Msg_MatInputError"));
 			return;
 		}
 		WealthType type = WealthType.Gold;
