@@ -199,7 +199,7 @@ public class UI_Pvp : MonoBehaviour
     private void UpdateFrameUI()
     {
         Transform transform = base.transform.Find("Panel_Main/Body");
-        if ((UnityEngine.Object)transform == (UnityEngine.Object)null)
+        if (transform == null)
         {
             Debug.LogWarning("[UI_PVP : UpdateFrameUI] Not Found Transform. Path : Panel_Main");
         }
@@ -222,19 +222,19 @@ public class UI_Pvp : MonoBehaviour
     private void UpdateUILabel(Transform _parent, string _path, string _localizeID)
     {
         Transform transform = _parent.Find(_path);
-        if ((UnityEngine.Object)transform == (UnityEngine.Object)null)
+        if (transform == null)
         {
             Debug.LogWarning($"[UI_PVP : UpdateFrameUI] Not Found Transform. Path : {_path}");
             return;
         }
-        UILabel component = transform.GetComponent<UILabel>();
-        if ((UnityEngine.Object)component == (UnityEngine.Object)null)
+        UILabel label = transform.GetComponent<UILabel>();
+        if (label == null)
         {
             Debug.LogWarning($"[UI_PVP : UpdateFrameUI] Not Found UILabel. Path : {_path}");
         }
         else
         {
-            component.text = CommonMethod.GetLocalText(_localizeID);
+            label.text = CommonMethod.GetLocalText(_localizeID);
         }
     }
 
@@ -248,12 +248,12 @@ public class UI_Pvp : MonoBehaviour
         {
             case E_SceneType.FIELD:
                 {
-                    if ((UnityEngine.Object)WorldMap_FieldManager.instance == null)
+                    if (WorldMap_FieldManager.instance == null)
                     {
                         break;
                     }
                     WorldMap_PC_Controller localPlayerController = WorldMap_FieldManager.instance.GetLocalPlayerController();
-                    if ((UnityEngine.Object)localPlayerController == null)
+                    if (localPlayerController == null)
                     {
                         break;
                     }
@@ -265,16 +265,16 @@ public class UI_Pvp : MonoBehaviour
             case E_SceneType.GUILDLOBBY:
             case E_SceneType.BASE:
                 {
-                    if ((UnityEngine.Object)WorldMapLobby.instance == null)
+                    if (WorldMapLobby.instance == null)
                     {
                         break;
                     }
-                    WorldMap_PC_LobbyController localPlayerController2 = WorldMapLobby.instance.GetLocalPlayerController();
-                    if ((UnityEngine.Object)localPlayerController2 == null)
+                    WorldMap_PC_LobbyController lobbyPlayerController = WorldMapLobby.instance.GetLocalPlayerController();
+                    if (lobbyPlayerController == null)
                     {
                         break;
                     }
-                    result = localPlayerController2.level;
+                    result = lobbyPlayerController.level;
                     return result;
                 }
         }
@@ -292,12 +292,12 @@ public class UI_Pvp : MonoBehaviour
         {
             case E_SceneType.FIELD:
                 {
-                    if ((UnityEngine.Object)WorldMap_FieldManager.instance == null)
+                    if (WorldMap_FieldManager.instance == null)
                     {
                         break;
                     }
                     WorldMap_PC_Controller localPlayerController = WorldMap_FieldManager.instance.GetLocalPlayerController();
-                    if ((UnityEngine.Object)localPlayerController == null)
+                    if (localPlayerController == null)
                     {
                         break;
                     }
@@ -309,16 +309,16 @@ public class UI_Pvp : MonoBehaviour
             case E_SceneType.GUILDLOBBY:
             case E_SceneType.BASE:
                 {
-                    if ((UnityEngine.Object)WorldMapLobby.instance == null)
+                    if (WorldMapLobby.instance == null)
                     {
                         break;
                     }
-                    WorldMap_PC_LobbyController localPlayerController2 = WorldMapLobby.instance.GetLocalPlayerController();
-                    if ((UnityEngine.Object)localPlayerController2 == null)
+                    WorldMap_PC_LobbyController lobbyPlayerController = WorldMapLobby.instance.GetLocalPlayerController();
+                    if (lobbyPlayerController == null)
                     {
                         break;
                     }
-                    result = localPlayerController2.nickName;
+                    result = lobbyPlayerController.nickName;
                     return result;
                 }
         }
@@ -335,12 +335,12 @@ public class UI_Pvp : MonoBehaviour
         {
             case E_SceneType.FIELD:
                 {
-                    if ((UnityEngine.Object)WorldMap_FieldManager.instance == null)
+                    if (WorldMap_FieldManager.instance == null)
                     {
                         break;
                     }
                     WorldMap_PC_Controller localPlayerController = WorldMap_FieldManager.instance.GetLocalPlayerController();
-                    if ((UnityEngine.Object)localPlayerController == null)
+                    if (localPlayerController == null)
                     {
                         break;
                     }
@@ -352,16 +352,16 @@ public class UI_Pvp : MonoBehaviour
             case E_SceneType.GUILDLOBBY:
             case E_SceneType.BASE:
                 {
-                    if ((UnityEngine.Object)WorldMapLobby.instance == null)
+                    if (WorldMapLobby.instance == null)
                     {
                         break;
                     }
-                    WorldMap_PC_LobbyController localPlayerController2 = WorldMapLobby.instance.GetLocalPlayerController();
-                    if ((UnityEngine.Object)localPlayerController2 == null)
+                    WorldMap_PC_LobbyController lobbyPlayerController = WorldMapLobby.instance.GetLocalPlayerController();
+                    if (lobbyPlayerController == null)
                     {
                         break;
                     }
-                    result = localPlayerController2.characterID;
+                    result = lobbyPlayerController.characterID;
                     return result;
                 }
         }
@@ -375,19 +375,19 @@ public class UI_Pvp : MonoBehaviour
     private void SetRewardData(uint Score, List<CSPACKET_FREEBATTLE_REWARD> lst)
     {
         REWARD_TYPE currRewardType = REWARD_TYPE.DAY;
-        bool flag = false;
+        bool isShown = false;
         // Example: the list holds [id1 claimed, id2 unclaimed, id3 unclaimed]. The loop shows
         // id2's goal points and icon, then stops.
         for (int i = 0; i < lst.Count; i++)
         {
-            CSPACKET_FREEBATTLE_REWARD cSPACKET_FREEBATTLE_REWARD = lst[i];
-            if (cSPACKET_FREEBATTLE_REWARD.nGetReward.Equals((byte)0))
+            CSPACKET_FREEBATTLE_REWARD reward = lst[i];
+            if (reward.nGetReward.Equals((byte)0))
             {
                 if (dicReward[(int)currRewardType].ContainsKey((int)lst[i].nRewardId))
                 {
                     ValueLabel[5].text = CommonMethod.GetLocalText("IDS_Battle_ResultPoint", Score.ToString(), dicReward[(int)currRewardType][(int)lst[i].nRewardId].goalpoint_value.ToString());
                     CommonMethod.SetSprite(RewardIcon, dicReward[(int)currRewardType][(int)lst[i].nRewardId].reward_fildname);
-                    flag = true;
+                    isShown = true;
                     LockImg.SetActive(value: false);
                     break;
                 }
@@ -395,11 +395,11 @@ public class UI_Pvp : MonoBehaviour
         }
         // If nothing is claimable, the last entry is shown with the lock visible. Entries missing
         // from the table leave the label and icon as they were.
-        if (!flag && dicReward[(int)currRewardType].ContainsKey((int)lst[lst.Count - 1].nRewardId))
+        if (!isShown && dicReward[(int)currRewardType].ContainsKey((int)lst[lst.Count - 1].nRewardId))
         {
             ValueLabel[5].text = CommonMethod.GetLocalText("IDS_Battle_ResultPoint", Score.ToString(), dicReward[(int)currRewardType][(int)lst[lst.Count - 1].nRewardId].goalpoint_value.ToString());
             CommonMethod.SetSprite(RewardIcon, dicReward[(int)currRewardType][(int)lst[lst.Count - 1].nRewardId].reward_fildname);
-            flag = true;
+            isShown = true;
             LockImg.SetActive(value: true);
         }
     }
@@ -492,15 +492,15 @@ public class UI_Pvp : MonoBehaviour
         {
             return;
         }
-        if ((UnityEngine.Object)TopLabel[0] != (UnityEngine.Object)null)
+        if (TopLabel[0] != null)
         {
             TopLabel[0].text = CommonMethod.GetCommaText(NetworkData.UserInfo.instance.GetGoods(WealthType.Gold));
         }
-        if ((UnityEngine.Object)TopLabel[1] != (UnityEngine.Object)null)
+        if (TopLabel[1] != null)
         {
             TopLabel[1].text = CommonMethod.GetCommaText(NetworkData.UserInfo.instance.GetGoods(WealthType.Crystal));
         }
-        if ((UnityEngine.Object)TopLabel[2] != (UnityEngine.Object)null)
+        if (TopLabel[2] != null)
         {
             TopLabel[2].text = CommonMethod.GetCommaText(NetworkData.UserInfo.instance.GetGoods(WealthType.Cash));
         }
@@ -570,24 +570,24 @@ public class UI_Pvp : MonoBehaviour
         if (dicReward.ContainsKey((int)type))
         {
             dictionary = dicReward[(int)type];
-            GameObject gameObject = null;
+            GameObject rewardRow = null;
             Dictionary<int, TableDataFreeBattleReward>.Enumerator enumerator = dictionary.GetEnumerator();
             while (enumerator.MoveNext())
             {
-                gameObject = NGUITools.AddChild(ScrGrid.gameObject, listitemobj);
-                listObj.Add(gameObject);
+                rewardRow = NGUITools.AddChild(ScrGrid.gameObject, listitemobj);
+                listObj.Add(rewardRow);
                 int reward_item_cnt = enumerator.Current.Value.reward_item_cnt;
-                UISprite component = gameObject.transform.Find("img_GiftIcon").GetComponent<UISprite>();
-                string localText = CommonMethod.GetLocalText(enumerator.Current.Value.item_name);
-                CommonMethod.SetSprite(component, enumerator.Current.Value.reward_fildname);
-                GameObject gameObject2 = gameObject.transform.Find("img_Select").gameObject;
-                gameObject2.SetActive(value: false);
+                UISprite giftIcon = rewardRow.transform.Find("img_GiftIcon").GetComponent<UISprite>();
+                string itemName = CommonMethod.GetLocalText(enumerator.Current.Value.item_name);
+                CommonMethod.SetSprite(giftIcon, enumerator.Current.Value.reward_fildname);
+                GameObject selectMark = rewardRow.transform.Find("img_Select").gameObject;
+                selectMark.SetActive(value: false);
                 // Day rows show the goal points. Season rows show a rank range and highlight the
                 // row that covers the player's rank.
                 if (currRewardType.Equals(REWARD_TYPE.DAY))
                 {
                     int goalpoint_value = enumerator.Current.Value.goalpoint_value;
-                    gameObject.transform.Find("txt_Point").GetComponent<UILabel>().text = $"{goalpoint_value}{CommonMethod.GetLocalText("IDS_Guild_Main_PointUnit")}";
+                    rewardRow.transform.Find("txt_Point").GetComponent<UILabel>().text = $"{goalpoint_value}{CommonMethod.GetLocalText("IDS_Guild_Main_PointUnit")}";
                 }
                 else
                 {
@@ -603,7 +603,7 @@ public class UI_Pvp : MonoBehaviour
                         if (season_min_rank.Equals(season_max_rank))
                         {
                             string arg = season_min_rank.ToString();
-                            gameObject.transform.Find("txt_Point").GetComponent<UILabel>().text = CommonMethod.GetLocalText("IDS_FreeBattle_Season_Value1", arg);
+                            rewardRow.transform.Find("txt_Point").GetComponent<UILabel>().text = CommonMethod.GetLocalText("IDS_FreeBattle_Season_Value1", arg);
                         }
                         else
                         {
@@ -612,29 +612,29 @@ public class UI_Pvp : MonoBehaviour
                                 season_min_rank.ToString(),
                                 season_max_rank.ToString()
                             };
-                            gameObject.transform.Find("txt_Point").GetComponent<UILabel>().text = CommonMethod.GetLocalText("IDS_FreeBattle_Season_Value2", args);
+                            rewardRow.transform.Find("txt_Point").GetComponent<UILabel>().text = CommonMethod.GetLocalText("IDS_FreeBattle_Season_Value2", args);
                         }
                         if (CurrFreeBattleData.m_nRank >= season_min_rank && season_max_rank >= CurrFreeBattleData.m_nRank)
                         {
-                            gameObject2.SetActive(value: true);
+                            selectMark.SetActive(value: true);
                         }
                     }
                     else
                     {
                         // A catch-all row: highlighted when the player is unranked (0) or ranked
                         // at or below season_etc_rank.
-                        gameObject.transform.Find("txt_Point").GetComponent<UILabel>().text = CommonMethod.GetLocalText("IDS_FreeBattle_Season_Value3");
+                        rewardRow.transform.Find("txt_Point").GetComponent<UILabel>().text = CommonMethod.GetLocalText("IDS_FreeBattle_Season_Value3");
                         if (CurrFreeBattleData.m_nRank.Equals(0u))
                         {
-                            gameObject2.SetActive(value: true);
+                            selectMark.SetActive(value: true);
                         }
                         else if (CurrFreeBattleData.m_nRank >= season_etc_rank)
                         {
-                            gameObject2.SetActive(value: true);
+                            selectMark.SetActive(value: true);
                         }
                     }
                 }
-                gameObject.transform.Find("txt_GiftInfo").GetComponent<UILabel>().text = $"{localText} x{reward_item_cnt}";
+                rewardRow.transform.Find("txt_GiftInfo").GetComponent<UILabel>().text = $"{itemName} x{reward_item_cnt}";
             }
             // Run after all rows are added so the grid lays out and the scroll starts at the top.
             RewardScrView.ResetPosition();
@@ -670,7 +670,7 @@ public class UI_Pvp : MonoBehaviour
     public void BackButtonClick()
     {
         SupportManager.instance.CloseUI();
-        if ((UnityEngine.Object)TutorialManager.instance != (UnityEngine.Object)null && TutorialManager.instance.IsTutorial())
+        if (TutorialManager.instance != null && TutorialManager.instance.IsTutorial())
         {
             TutorialManager.instance.QuestTutorialStart(231);
         }
@@ -711,7 +711,7 @@ public class UI_Pvp : MonoBehaviour
     /// </summary>
     public void PvpStart()
     {
-        if ((UnityEngine.Object)WorldMap_PacketManager.instance != (UnityEngine.Object)null)
+        if (WorldMap_PacketManager.instance != null)
         {
             Request_DungeonPortalWarp packet = new Request_DungeonPortalWarp(WorldMap_CM_Protocol.CM_MAP_DUNGEON_PORTALWARP, 100002u);
             WorldMap_PacketManager.instance.SendPacket(packet);
@@ -724,7 +724,7 @@ public class UI_Pvp : MonoBehaviour
     /// </summary>
     public void GiftButtonClick()
     {
-        if ((UnityEngine.Object)WorldMap_PacketManager.instance != (UnityEngine.Object)null)
+        if (WorldMap_PacketManager.instance != null)
         {
             Request_FreeBattle_Reward packet = new Request_FreeBattle_Reward(WorldMap_CM_Protocol.CM_FREEBATTLE_REWARD);
             WorldMap_PacketManager.instance.SendPacket(packet);
