@@ -326,8 +326,7 @@ public class UI_QuestInfo_Scroll : MonoBehaviour {
         
         // Title Text
         if (TableManager.instance != null && questInfo.QuestScroll.localize_questtitle.Length > 0) {
-            string text = CommonMethod.GetQuestLocalText(questInfo.QuestScroll.localize_questtitle);
-            lbl_title_quest.text = text;
+            lbl_title_quest.text = CommonMethod.GetQuestLocalText(questInfo.QuestScroll.localize_questtitle);
         }
     
         // Sprite
@@ -346,10 +345,10 @@ public class UI_QuestInfo_Scroll : MonoBehaviour {
         // Title
         if (TableManager.instance != null && questInfo.QuestScroll.localize_title.Length > 0)
         {
-            string text = CommonMethod.GetQuestLocalText(questInfo.QuestScroll.localize_title);
+            string titleText = CommonMethod.GetQuestLocalText(questInfo.QuestScroll.localize_title);
             // The title carries the progress, e.g. "Title 3/10" for CurCount 3 and count_condition
             // 10.
-            lbl_title.text = string.Format("{0} {1}/{2}", text, questInfo.CurCount.ToString(), questInfo.QuestScroll.count_condition.ToString());
+            lbl_title.text = string.Format("{0} {1}/{2}", titleText, questInfo.CurCount.ToString(), questInfo.QuestScroll.count_condition.ToString());
         }
 
 
@@ -374,8 +373,8 @@ public class UI_QuestInfo_Scroll : MonoBehaviour {
         // About Entire text
         if (TableManager.instance != null && questInfo.QuestScroll.localize_description.Length > 0)
         {
-            string text = CommonMethod.GetQuestLocalText(questInfo.QuestScroll.localize_description);
-            string entireText = string.Format("{0}   {1}", text, lbl_count.text);
+            string descText = CommonMethod.GetQuestLocalText(questInfo.QuestScroll.localize_description);
+            string entireText = string.Format("{0}   {1}", descText, lbl_count.text);
             lbl_description.text = entireText;
         }
 
