@@ -157,10 +157,10 @@ public class UI_QuestSlot : MonoBehaviour
 		{
 			if (this.spt_questIcon != null)
 			{
-				string text = this.spt_questIcon.spriteName;
+				string spriteName = this.spt_questIcon.spriteName;
 				int iconID = this.questInfo.QuestTable.iconID;
-				text = CommonMethod.ChangeSpriteName_Last(text, iconID.ToString());
-				this.spt_questIcon.spriteName = text;
+				spriteName = CommonMethod.ChangeSpriteName_Last(spriteName, iconID.ToString());
+				this.spt_questIcon.spriteName = spriteName;
 			}
 			if (TableManager.instance != null && this.questInfo.QuestTable.localize_title.Length > 0)
 			{
@@ -174,13 +174,12 @@ public class UI_QuestSlot : MonoBehaviour
 			}
 			if (TableManager.instance != null && this.questInfo.QuestTable.localize_description.Length > 0)
 			{
-				string text2 = CommonMethod.GetQuestLocalText(this.questInfo.QuestTable.localize_description);
-				string text3 = text2;
-				int num = this.questInfo.QuestTable.count_condition;
+				string description = CommonMethod.GetQuestLocalText(this.questInfo.QuestTable.localize_description);
+				int countCondition = this.questInfo.QuestTable.count_condition;
 				// The "[n1]" token in the localized text becomes the target count, e.g.
 				// count_condition 10 gives "Kill 10".
-				text2 = text3.Replace("[n1]", num.ToString());
-				this.lbl_discription.text = text2;
+				description = description.Replace("[n1]", countCondition.ToString());
+				this.lbl_discription.text = description;
 			}
 			if (this.lbl_count && this.questInfo.QuestTable.count_condition > 0)
 			{
@@ -206,10 +205,10 @@ public class UI_QuestSlot : MonoBehaviour
 		{
 			if (this.spt_questIcon != null)
 			{
-				string text4 = this.spt_questIcon.spriteName;
-				int iconID2 = this.questInfo.AchieveTable.iconID;
-				text4 = CommonMethod.ChangeSpriteName_Last(text4, iconID2.ToString());
-				this.spt_questIcon.spriteName = text4;
+				string spriteName = this.spt_questIcon.spriteName;
+				int iconID = this.questInfo.AchieveTable.iconID;
+				spriteName = CommonMethod.ChangeSpriteName_Last(spriteName, iconID.ToString());
+				this.spt_questIcon.spriteName = spriteName;
 			}
 			if (TableManager.instance != null && this.questInfo.AchieveTable.localize_title.Length > 0)
 			{
@@ -221,13 +220,12 @@ public class UI_QuestSlot : MonoBehaviour
 			}
 			if (TableManager.instance != null && this.questInfo.AchieveTable.localize_description.Length > 0)
 			{
-				string text5 = CommonMethod.GetQuestLocalText(this.questInfo.AchieveTable.localize_description);
-				string text6 = text5;
+				string description = CommonMethod.GetQuestLocalText(this.questInfo.AchieveTable.localize_description);
 				// Achievements fill "[n1]" from desc_local_value, not from count_condition as
 				// daily quests do.
-				int num2 = this.questInfo.AchieveTable.desc_local_value;
-				text5 = text6.Replace("[n1]", num2.ToString());
-				this.lbl_discription.text = text5;
+				int descValue = this.questInfo.AchieveTable.desc_local_value;
+				description = description.Replace("[n1]", descValue.ToString());
+				this.lbl_discription.text = description;
 			}
 			if (this.lbl_count && this.questInfo.AchieveTable.count_condition > 0)
 			{
@@ -311,10 +309,10 @@ public class UI_QuestSlot : MonoBehaviour
 			// table id.
 			if (type == 1)
 			{
-				int num2 = GlobalUtil.Convert_BaseInfoItem(_infoData[i].id.ToString());
-				if (num2 != -1)
+				int convertedId = GlobalUtil.Convert_BaseInfoItem(_infoData[i].id.ToString());
+				if (convertedId != -1)
 				{
-					_infoData[i].id = num2;
+					_infoData[i].id = convertedId;
 				}
 			}
 			// Grid children are reused by index where present; new prefab instances are created
@@ -326,14 +324,14 @@ public class UI_QuestSlot : MonoBehaviour
 			}
 			else
 			{
-				GameObject gameObject = RENNOTIA.AssetBundleManager.instance.Load("Prefabs/OutGame/Quest/Reward_slot_FX", false, false) as GameObject;
-				if (gameObject != null)
+				GameObject slotPrefab = RENNOTIA.AssetBundleManager.instance.Load("Prefabs/OutGame/Quest/Reward_slot_FX", false, false) as GameObject;
+				if (slotPrefab != null)
 				{
-					GameObject gameObject2 = NGUITools.AddChild(this.grid.gameObject, gameObject);
-					if (gameObject2 != null)
+					GameObject slot = NGUITools.AddChild(this.grid.gameObject, slotPrefab);
+					if (slot != null)
 					{
-						gameObject2.GetComponent<UI_Quest_RewardSlot>().initUI(_infoData[i].id, _infoData[i].type, _infoData[i].count, GameItem.instance.GetIconSpritePath(_infoData[i].type, _infoData[i].id), this.questInfo.QuestID, false, "UI");
-						this.listItemSlots.Add(gameObject2);
+						slot.GetComponent<UI_Quest_RewardSlot>().initUI(_infoData[i].id, _infoData[i].type, _infoData[i].count, GameItem.instance.GetIconSpritePath(_infoData[i].type, _infoData[i].id), this.questInfo.QuestID, false, "UI");
+						this.listItemSlots.Add(slot);
 					}
 				}
 			}
@@ -369,10 +367,10 @@ public class UI_QuestSlot : MonoBehaviour
 		{
 			this.scroll.ResetPosition();
 		}
-		UIPanel component = base.GetComponent<UIPanel>();
-		if (component != null)
+		UIPanel panel = base.GetComponent<UIPanel>();
+		if (panel != null)
 		{
-			component.Refresh();
+			panel.Refresh();
 		}
 	}
 
