@@ -63,8 +63,8 @@ public class UI_Shinmu : MonoBehaviour
 			{
 				return true;
 			}
-			PlayerUnitController2 component = currentCharacter.GetComponent<PlayerUnitController2>();
-			return component == null || component.IsDie;
+			PlayerUnitController2 controller = currentCharacter.GetComponent<PlayerUnitController2>();
+			return controller == null || controller.IsDie;
 		}
 		WorldMap_PC_Controller localPlayerController = WorldMap_FieldManager.instance.GetLocalPlayerController();
 		return localPlayerController == null || localPlayerController.IsDie;
@@ -79,8 +79,8 @@ public class UI_Shinmu : MonoBehaviour
 			{
 				return false;
 			}
-			PlayerUnitController2 component = currentCharacter.GetComponent<PlayerUnitController2>();
-			return !(component == null) && !(component.stateMgr == null) && component.stateMgr.CheckPossibleDemonform();
+			PlayerUnitController2 controller = currentCharacter.GetComponent<PlayerUnitController2>();
+			return !(controller == null) && !(controller.stateMgr == null) && controller.stateMgr.CheckPossibleDemonform();
 		}
 		else
 		{
@@ -136,10 +136,10 @@ public class UI_Shinmu : MonoBehaviour
 			GameObject currentCharacter = CharacterManager.instance.GetCurrentCharacter();
 			if (currentCharacter != null)
 			{
-				UnitData component = currentCharacter.GetComponent<UnitData>();
-				if (component != null)
+				UnitData unitData = currentCharacter.GetComponent<UnitData>();
+				if (unitData != null)
 				{
-					this.DecreaseShinmu((uint)component.statusData.GetDemonformLifeTime());
+					this.DecreaseShinmu((uint)unitData.statusData.GetDemonformLifeTime());
 					if (this.ani_gaugeLight != null)
 					{
 						// Animation speed scales inversely with duration. A 10-second duration
@@ -164,8 +164,8 @@ public class UI_Shinmu : MonoBehaviour
 		}
 		// From here AccumCharge is ignored and Update drains the gauge each frame.
 		this.isActivateShinmu = true;
-		UIButtonScale component2 = this.btn_shinmu.gameObject.GetComponent<UIButtonScale>();
-		component2.enabled = false;
+		UIButtonScale buttonScale = this.btn_shinmu.gameObject.GetComponent<UIButtonScale>();
+		buttonScale.enabled = false;
 		QuestGuideManager.instance.Exception_ShowGuideUI(false, 30209);
 	}
 
@@ -203,16 +203,15 @@ public class UI_Shinmu : MonoBehaviour
 			return;
 		}
 		// Absolute form: the gauge is set to current/maxGauge and is never accumulated.
-		float num = current / maxGauge;
-		this.spt_chargeGage.fillAmount = num;
+		this.spt_chargeGage.fillAmount = current / maxGauge;
 		if (this.spt_chargeGage.fillAmount >= 1f)
 		{
 			this.btn_shinmu.isEnabled = true;
 			this.EnableReadyEffect(true);
 			this.EnableActiveEffect(false);
 			this.spt_smallText.enabled = true;
-			UIButtonScale component = this.btn_shinmu.gameObject.GetComponent<UIButtonScale>();
-			component.enabled = true;
+			UIButtonScale buttonScale = this.btn_shinmu.gameObject.GetComponent<UIButtonScale>();
+			buttonScale.enabled = true;
 			if (!this.isReadyDemonform)
 			{
 				// isReadyDemonform makes the full-charge sound play once per charge, not on every
@@ -244,14 +243,14 @@ public class UI_Shinmu : MonoBehaviour
 		}
 		// In stages the charge is added as a fraction of accumulationMax. On the world map the
 		// value is treated as the total and replaces the fill.
-		float num = charge / this.accumulationMax;
+		float chargeRatio = charge / this.accumulationMax;
 		if (!GlobalUtil.GetCheckWorldmap())
 		{
-			this.spt_chargeGage.fillAmount += num;
+			this.spt_chargeGage.fillAmount += chargeRatio;
 		}
 		else
 		{
-			this.spt_chargeGage.fillAmount = num;
+			this.spt_chargeGage.fillAmount = chargeRatio;
 		}
 		if (this.spt_chargeGage.fillAmount >= 1f)
 		{
@@ -259,8 +258,8 @@ public class UI_Shinmu : MonoBehaviour
 			this.EnableReadyEffect(true);
 			this.EnableActiveEffect(false);
 			this.spt_smallText.enabled = true;
-			UIButtonScale component = this.btn_shinmu.gameObject.GetComponent<UIButtonScale>();
-			component.enabled = true;
+			UIButtonScale buttonScale = this.btn_shinmu.gameObject.GetComponent<UIButtonScale>();
+			buttonScale.enabled = true;
 			if (!this.isReadyDemonform)
 			{
 				SoundManager.instance.PlaySFX(SoundManager.instance.Load(SoundDefine.FX.TRANSFORM_FULLCHARGE, false), 0f);
