@@ -247,8 +247,8 @@ public class UI_Rank_Board : MonoBehaviour
 		}
 		else
 		{
-			bool flag = (bool)param_.param;
-			if (flag)
+			bool isOpen = (bool)param_.param;
+			if (isOpen)
 			{
 				this.selectDepth.SetRankBoardInfo(eRankBoard_Type.CHARACTER, CommonMethod.GetLocalText("IDS_Rank_Btn_Character"));
 				TableDataSystemClientCommand data = TableManager.instance.tableDataSystemClientCommand.GetData(5);
@@ -330,8 +330,8 @@ public class UI_Rank_Board : MonoBehaviour
 		}
 		else
 		{
-			bool flag = (bool)param_.param;
-			if (!flag)
+			bool isOpen = (bool)param_.param;
+			if (!isOpen)
 			{
 				this.SetVisible(false);
 				this.ClearData();
@@ -390,15 +390,15 @@ public class UI_Rank_Board : MonoBehaviour
 			RankBoardInfo current = enumerator.Current;
 			if (current != null)
 			{
-				GameObject gameObject = RENNOTIA.AssetBundleManager.instance.Load(SLOT_DEPTH_0, true, false) as GameObject;
-				if (gameObject != null)
+				GameObject slotPrefab = RENNOTIA.AssetBundleManager.instance.Load(SLOT_DEPTH_0, true, false) as GameObject;
+				if (slotPrefab != null)
 				{
-					GameObject gameObject2 = NGUITools.AddChild(this.grid_Depth0.gameObject, gameObject);
-					if (gameObject2 != null)
+					GameObject slot = NGUITools.AddChild(this.grid_Depth0.gameObject, slotPrefab);
+					if (slot != null)
 					{
-						UI_Rank_Depth0 component = gameObject2.GetComponent<UI_Rank_Depth0>();
-						component.initUI(current, _selectDepth0);
-						this.depth0RankBoardInfos[current] = component;
+						UI_Rank_Depth0 depth0Slot = slot.GetComponent<UI_Rank_Depth0>();
+						depth0Slot.initUI(current, _selectDepth0);
+						this.depth0RankBoardInfos[current] = depth0Slot;
 					}
 				}
 			}
@@ -481,15 +481,15 @@ public class UI_Rank_Board : MonoBehaviour
 			RankBoardInfo current = enumerator.Current;
 			if (current != null)
 			{
-				GameObject gameObject = RENNOTIA.AssetBundleManager.instance.Load(SLOT_DEPTH_1, true, false) as GameObject;
-				if (gameObject != null)
+				GameObject slotPrefab = RENNOTIA.AssetBundleManager.instance.Load(SLOT_DEPTH_1, true, false) as GameObject;
+				if (slotPrefab != null)
 				{
-					GameObject gameObject2 = NGUITools.AddChild(_ParentComponent.gameObject, gameObject);
-					if (gameObject2 != null)
+					GameObject slot = NGUITools.AddChild(_ParentComponent.gameObject, slotPrefab);
+					if (slot != null)
 					{
-						UI_Rank_Depth1 component = gameObject2.GetComponent<UI_Rank_Depth1>();
-						component.initUI(current, _selectDepth1);
-						this.depth1RankBoardInfos[current] = component;
+						UI_Rank_Depth1 depth1Slot = slot.GetComponent<UI_Rank_Depth1>();
+						depth1Slot.initUI(current, _selectDepth1);
+						this.depth1RankBoardInfos[current] = depth1Slot;
 					}
 				}
 			}
@@ -510,15 +510,15 @@ public class UI_Rank_Board : MonoBehaviour
 			RankBoardInfo current = enumerator.Current;
 			if (current != null)
 			{
-				GameObject gameObject = RENNOTIA.AssetBundleManager.instance.Load(SLOT_DEPTH_1, true, false) as GameObject;
-				if (gameObject != null)
+				GameObject slotPrefab = RENNOTIA.AssetBundleManager.instance.Load(SLOT_DEPTH_1, true, false) as GameObject;
+				if (slotPrefab != null)
 				{
-					GameObject gameObject2 = NGUITools.AddChild(_ParentComponent.gameObject, gameObject);
-					if (gameObject2 != null)
+					GameObject slot = NGUITools.AddChild(_ParentComponent.gameObject, slotPrefab);
+					if (slot != null)
 					{
-						UI_Rank_Depth1 component = gameObject2.GetComponent<UI_Rank_Depth1>();
-						component.initUI(current, _selectDepth1);
-						this.depth1RankBoardInfos[current] = component;
+						UI_Rank_Depth1 depth1Slot = slot.GetComponent<UI_Rank_Depth1>();
+						depth1Slot.initUI(current, _selectDepth1);
+						this.depth1RankBoardInfos[current] = depth1Slot;
 					}
 				}
 			}
@@ -544,10 +544,10 @@ public class UI_Rank_Board : MonoBehaviour
 	{
 		if (this.obj_player == null)
 		{
-			GameObject gameObject = RENNOTIA.AssetBundleManager.instance.Load(SLOT_DEPTH_3_PLAYER, true, false) as GameObject;
-			if (gameObject != null)
+			GameObject slotPrefab = RENNOTIA.AssetBundleManager.instance.Load(SLOT_DEPTH_3_PLAYER, true, false) as GameObject;
+			if (slotPrefab != null)
 			{
-				this.obj_player = NGUITools.AddChild(this.tran_player.gameObject, gameObject);
+				this.obj_player = NGUITools.AddChild(this.tran_player.gameObject, slotPrefab);
 				if (this.obj_player != null)
 				{
 					this.obj_player.GetComponent<UI_Rank_SlotPlayer>().initUI(this.selectDepth);
@@ -782,8 +782,8 @@ public class UI_Rank_Board : MonoBehaviour
 		this._depth3_char.Clear();
 		for (int i = 0; i < _topCharacterList.Count; i++)
 		{
-			RES_CharacterBattlePowerEntity rES_CharacterBattlePowerEntity = _topCharacterList[i];
-			if (rES_CharacterBattlePowerEntity == null)
+			RES_CharacterBattlePowerEntity entity = _topCharacterList[i];
+			if (entity == null)
 			{
 				continue;
 			}
@@ -791,11 +791,11 @@ public class UI_Rank_Board : MonoBehaviour
 			// With CurrentCharacterType 0, characterType ends as the charType of the last non-null
 			// entry. With an empty list it stays 0, and the local row then matches only an entity
 			// whose charType is 0.
-			characterType = CurrentCharacterType == 0 ? rES_CharacterBattlePowerEntity.charType : CurrentCharacterType;
+			characterType = CurrentCharacterType == 0 ? entity.charType : CurrentCharacterType;
 
 			// Only the four E_CHARACTER classes listed here produce a row. Entries of any other
 			// type are left out of the grid, though they still set characterType above.
-			switch ((E_CHARACTER)rES_CharacterBattlePowerEntity.charType)
+			switch ((E_CHARACTER)entity.charType)
 			{
 			case E_CHARACTER.LONG_SWARD:
 				
@@ -840,8 +840,8 @@ public class UI_Rank_Board : MonoBehaviour
 			{
 				for (int i = 0; i < this.guildLevelRankList.Count; i++)
 				{
-					RES_GuildLevelRankEntity rES_GuildLevelRankEntity = this.guildLevelRankList[i];
-					if (rES_GuildLevelRankEntity == null)
+					RES_GuildLevelRankEntity entity = this.guildLevelRankList[i];
+					if (entity == null)
 					{
 						continue;
 					}
@@ -856,8 +856,8 @@ public class UI_Rank_Board : MonoBehaviour
 			{
 				for (int i = 0; i < this.guildHonorRankList.Count; i++)
 				{
-					RES_GuildLevelRankEntity rES_GuildLevelRankEntity = this.guildHonorRankList[i];
-					if (rES_GuildLevelRankEntity == null)
+					RES_GuildLevelRankEntity entity = this.guildHonorRankList[i];
+					if (entity == null)
 					{
 						continue;
 					}
@@ -886,8 +886,8 @@ public class UI_Rank_Board : MonoBehaviour
 			{
 				for (int i = 0; i < this.PVPRankList.Count; i++)
 				{
-					RES_CombatRankEntity rES_CombatRankEntity = this.PVPRankList[i];
-					if (rES_CombatRankEntity == null)
+					RES_CombatRankEntity entity = this.PVPRankList[i];
+					if (entity == null)
 					{
 						continue;
 					}
@@ -902,8 +902,8 @@ public class UI_Rank_Board : MonoBehaviour
 			{
 				for (int i = 0; i < this.FreebattleRankList.Count; i++)
 				{
-					RES_CombatRankEntity rES_CombatRankEntity = this.FreebattleRankList[i];
-					if (rES_CombatRankEntity == null)
+					RES_CombatRankEntity entity = this.FreebattleRankList[i];
+					if (entity == null)
 					{
 						continue;
 					}
@@ -934,18 +934,18 @@ public class UI_Rank_Board : MonoBehaviour
 		{
 			for (int i = 0; i < _topCharacterRaidList.Count; i++)
 			{
-				RES_RaidRankEntity rES_RaidRankEntity = _topCharacterRaidList[i];
-				if (rES_RaidRankEntity == null)
+				RES_RaidRankEntity entity = _topCharacterRaidList[i];
+				if (entity == null)
 				{
 					continue;
 				}
 
-				raidId = rES_RaidRankEntity.groupId;
+				raidId = entity.groupId;
 
 				// groupId is cast straight to the raid enum, so it has to match the numbering
 				// GetRaidID uses for requests: Raid_1 is 1, and so on. Any other value adds no
 				// row.
-				switch ((eRankDepth1_Raid)rES_RaidRankEntity.groupId)
+				switch ((eRankDepth1_Raid)entity.groupId)
 				{
 				case eRankDepth1_Raid.Raid_1:
 					RankBoardInfo rankBoardInfo = new RankBoardInfo(eRankBoard_Type.RAID, eRankDepth1_Char.NONE, eRankDepth1_CharName.NONE, eRankDepth1_Guild.NONE,eRankDepth1_PVP.NONE, eRankDepth1_Raid.Raid_1, string.Empty, string.Empty);
@@ -1005,25 +1005,25 @@ public class UI_Rank_Board : MonoBehaviour
 		{
 			return;
 		}
-		int num = 0;
+		int placedCount = 0;
 		System.Collections.Generic.List<RankBoardInfo>.Enumerator enumerator = _depth3.GetEnumerator();
 		while (enumerator.MoveNext())
 		{
 			RankBoardInfo current = enumerator.Current;
 			if (current != null)
 			{
-				// num counts only the entries that were placed, so it doubles as the number of
+				// placedCount counts only the entries that were placed, so it doubles as the number of
 				// children to keep when trimming.
-				Transform child = _parentGrid.GetChild(num++);
+				Transform child = _parentGrid.GetChild(placedCount++);
 				if (child == null)
 				{
-					GameObject gameObject = RENNOTIA.AssetBundleManager.instance.Load(SLOT_DEPTH_3, true, false) as GameObject;
-					if (gameObject != null)
+					GameObject slotPrefab = RENNOTIA.AssetBundleManager.instance.Load(SLOT_DEPTH_3, true, false) as GameObject;
+					if (slotPrefab != null)
 					{
-						GameObject gameObject2 = NGUITools.AddChild(_parentGrid.gameObject, gameObject);
-						if (gameObject2 != null)
+						GameObject slot = NGUITools.AddChild(_parentGrid.gameObject, slotPrefab);
+						if (slot != null)
 						{
-							gameObject2.GetComponent<UI_Rank_Slot>().initUI(current);
+							slot.GetComponent<UI_Rank_Slot>().initUI(current);
 						}
 					}
 				}
@@ -1033,10 +1033,10 @@ public class UI_Rank_Board : MonoBehaviour
 				}
 			}
 		}
-		// Trimming has to come after filling: num is final only once every entry has been placed.
+		// Trimming has to come after filling: placedCount is final only once every entry has been placed.
 		// Example: 30 entries on a grid that held 100 updates slots 0 to 29 and destroys the other
 		// 70.
-		this.GridClear(_parentGrid, num);
+		this.GridClear(_parentGrid, placedCount);
 		_parentGrid.repositionNow = true;
 		_parentSV.ResetPosition();
 	}
@@ -1170,16 +1170,16 @@ public class UI_Rank_Board : MonoBehaviour
 		this.RequestPacket_CharName(_selectDepth._eSelectDepth1_CharName);
 		for (int i = 0; i < this.uitable_Depth1_Char.transform.childCount; i++)
 		{
-			UI_Rank_Depth1 component = this.uitable_Depth1_Char.transform.GetChild(i).GetComponent<UI_Rank_Depth1>();
-			if (component != null)
+			UI_Rank_Depth1 depth1Slot = this.uitable_Depth1_Char.transform.GetChild(i).GetComponent<UI_Rank_Depth1>();
+			if (depth1Slot != null)
 			{
-				if (component.GetRankBoardInfo()._eRankDepth1_Char == _selectDepth._eRankDepth1_Char)
+				if (depth1Slot.GetRankBoardInfo()._eRankDepth1_Char == _selectDepth._eRankDepth1_Char)
 				{
-					component.Visible_Selected(true);
+					depth1Slot.Visible_Selected(true);
 				}
 				else
 				{
-					component.Visible_Selected(false);
+					depth1Slot.Visible_Selected(false);
 				}
 			}
 		}
@@ -1219,10 +1219,10 @@ public class UI_Rank_Board : MonoBehaviour
 		}
 		for (int i = 0; i < this.uitable_Depth1_Char.transform.childCount; i++)
 		{
-			UI_Rank_Depth1 component = this.uitable_Depth1_Char.transform.GetChild(i).GetComponent<UI_Rank_Depth1>();
-			if (component != null)
+			UI_Rank_Depth1 depth1Slot = this.uitable_Depth1_Char.transform.GetChild(i).GetComponent<UI_Rank_Depth1>();
+			if (depth1Slot != null)
 			{
-				component.Update_CharName(_eSelectDepth1_CharName);
+				depth1Slot.Update_CharName(_eSelectDepth1_CharName);
 			}
 		}
 	}
@@ -1232,10 +1232,10 @@ public class UI_Rank_Board : MonoBehaviour
 		BetterList<Transform> childList = this.grid_Depth0.GetChildList();
 		for (int i = 0; i < childList.size; i++)
 		{
-			UI_Rank_Depth0 component = childList[i].gameObject.GetComponent<UI_Rank_Depth0>();
-			if (component != null)
+			UI_Rank_Depth0 depth0Slot = childList[i].gameObject.GetComponent<UI_Rank_Depth0>();
+			if (depth0Slot != null)
 			{
-				component.Update_CharName(_eSelectDepth1_CharName);
+				depth0Slot.Update_CharName(_eSelectDepth1_CharName);
 			}
 		}
 	}
@@ -1356,18 +1356,18 @@ public class UI_Rank_Board : MonoBehaviour
 	{
 		for (int i = 0; i < this.uitable_Depth1_Char.transform.childCount; i++)
 		{
-			UI_Rank_Depth1 component = this.uitable_Depth1_Char.transform.GetChild(i).GetComponent<UI_Rank_Depth1>();
-			if (component != null)
+			UI_Rank_Depth1 depth1Slot = this.uitable_Depth1_Char.transform.GetChild(i).GetComponent<UI_Rank_Depth1>();
+			if (depth1Slot != null)
 			{
-				if (component.GetRankBoardInfo()._eRankDepth1_Char == this.selectDepth._eRankDepth1_Char)
+				if (depth1Slot.GetRankBoardInfo()._eRankDepth1_Char == this.selectDepth._eRankDepth1_Char)
 				{
-					component.Visible_Selected(true);
+					depth1Slot.Visible_Selected(true);
 				}
 				else
 				{
-					component.Visible_Selected(false);
+					depth1Slot.Visible_Selected(false);
 				}
-				component.Visible_Selected_Child(this._waitResponseParam, this.selectDepth._eSelectDepth1_CharName);
+				depth1Slot.Visible_Selected_Child(this._waitResponseParam, this.selectDepth._eSelectDepth1_CharName);
 			}
 		}
 		this._waitResponseParam.Clear();
@@ -1401,16 +1401,16 @@ public class UI_Rank_Board : MonoBehaviour
 		}
 		for (int i = 0; i < this.grid_Depth1_Guild.transform.childCount; i++)
 		{
-			UI_Rank_Depth1 component = this.grid_Depth1_Guild.transform.GetChild(i).GetComponent<UI_Rank_Depth1>();
-			if (component != null)
+			UI_Rank_Depth1 depth1Slot = this.grid_Depth1_Guild.transform.GetChild(i).GetComponent<UI_Rank_Depth1>();
+			if (depth1Slot != null)
 			{
-				if (component.GetRankBoardInfo()._eRankDepth1_Guild == this._waitResponseParam._eRankDepth1_Guild)
+				if (depth1Slot.GetRankBoardInfo()._eRankDepth1_Guild == this._waitResponseParam._eRankDepth1_Guild)
 				{
-					component.Visible_Selected(true);
+					depth1Slot.Visible_Selected(true);
 				}
 				else
 				{
-					component.Visible_Selected(false);
+					depth1Slot.Visible_Selected(false);
 				}
 			}
 		}
@@ -1441,16 +1441,16 @@ public class UI_Rank_Board : MonoBehaviour
 		}
 		for (int i = 0; i < this.grid_Depth1_PVP.transform.childCount; i++)
 		{
-			UI_Rank_Depth1 component = this.grid_Depth1_PVP.transform.GetChild(i).GetComponent<UI_Rank_Depth1>();
-			if (component != null)
+			UI_Rank_Depth1 depth1Slot = this.grid_Depth1_PVP.transform.GetChild(i).GetComponent<UI_Rank_Depth1>();
+			if (depth1Slot != null)
 			{
-				if (component.GetRankBoardInfo()._eRankDepth1_PVP == this._waitResponseParam._eRankDepth1_PVP)
+				if (depth1Slot.GetRankBoardInfo()._eRankDepth1_PVP == this._waitResponseParam._eRankDepth1_PVP)
 				{
-					component.Visible_Selected(true);
+					depth1Slot.Visible_Selected(true);
 				}
 				else
 				{
-					component.Visible_Selected(false);
+					depth1Slot.Visible_Selected(false);
 				}
 			}
 		}
@@ -1508,16 +1508,16 @@ public class UI_Rank_Board : MonoBehaviour
 		}
 		for (int i = 0; i < this.grid_Depth1_Raid.transform.childCount; i++)
 		{
-			UI_Rank_Depth1 component = this.grid_Depth1_Raid.transform.GetChild(i).GetComponent<UI_Rank_Depth1>();
-			if (component != null)
+			UI_Rank_Depth1 depth1Slot = this.grid_Depth1_Raid.transform.GetChild(i).GetComponent<UI_Rank_Depth1>();
+			if (depth1Slot != null)
 			{
-				if (component.GetRankBoardInfo()._eRankDepth1_Raid == this._waitResponseParam._eRankDepth1_Raid)
+				if (depth1Slot.GetRankBoardInfo()._eRankDepth1_Raid == this._waitResponseParam._eRankDepth1_Raid)
 				{
-					component.Visible_Selected(true);
+					depth1Slot.Visible_Selected(true);
 				}
 				else
 				{
-					component.Visible_Selected(false);
+					depth1Slot.Visible_Selected(false);
 				}
 			}
 		}
@@ -1817,50 +1817,50 @@ public class UI_Rank_Board : MonoBehaviour
 
 	private RES_GuildLevelRankEntity GuildCharacterDataChange(MMO.CSPACKET_RANK_GUILD_INFO data)
 	{
-		RES_GuildLevelRankEntity rES_GuildLevelRankEntity = new RES_GuildLevelRankEntity();
-		rES_GuildLevelRankEntity.guildIdx = (long)data.nGuildId;
-		rES_GuildLevelRankEntity.nick = data.wstrGuildName;
-		rES_GuildLevelRankEntity.masterNick = data.wstrNickName;
-		rES_GuildLevelRankEntity.markId = (int)data.nGuildMark;
-		rES_GuildLevelRankEntity.memberCnt = data.nMemberQty;
-		rES_GuildLevelRankEntity.memberMaxCnt = data.nMemberMaxQty;
-		rES_GuildLevelRankEntity.exp = (long)data.nGuildExp;
+		RES_GuildLevelRankEntity entity = new RES_GuildLevelRankEntity();
+		entity.guildIdx = (long)data.nGuildId;
+		entity.nick = data.wstrGuildName;
+		entity.masterNick = data.wstrNickName;
+		entity.markId = (int)data.nGuildMark;
+		entity.memberCnt = data.nMemberQty;
+		entity.memberMaxCnt = data.nMemberMaxQty;
+		entity.exp = (long)data.nGuildExp;
 		// An empty guild name means no guild, so the level is 0 and no table lookup is made.
-		if (string.IsNullOrEmpty(rES_GuildLevelRankEntity.nick))
+		if (string.IsNullOrEmpty(entity.nick))
 		{
-			rES_GuildLevelRankEntity.guildLevel = 0;
+			entity.guildLevel = 0;
 		}
 		else
 		{
-			rES_GuildLevelRankEntity.guildLevel = TableManager.instance.GetGuildExpToLevel((long)data.nGuildExp);
+			entity.guildLevel = TableManager.instance.GetGuildExpToLevel((long)data.nGuildExp);
 		}
-		rES_GuildLevelRankEntity.guildPoint = (int)data.nScore;
-		rES_GuildLevelRankEntity.rankNum = data.nRank;
-		return rES_GuildLevelRankEntity;
+		entity.guildPoint = (int)data.nScore;
+		entity.rankNum = data.nRank;
+		return entity;
 	}
 
 	private RES_GuildLevelRankEntity GuildCharacterDataChange(MMO.CSPACKET_RANK_GUILD_WAR_INFO data)
 	{
-		RES_GuildLevelRankEntity rES_GuildLevelRankEntity = new RES_GuildLevelRankEntity();
-		rES_GuildLevelRankEntity.rankNum = data.nRank;
-		rES_GuildLevelRankEntity.guildIdx = (long)data.nGuildId;
-		rES_GuildLevelRankEntity.exp = (long)data.nGuildExp;
-		rES_GuildLevelRankEntity.markId = (int)data.nGuildMark;
-		rES_GuildLevelRankEntity.nick = data.wstrGuildName;
-		rES_GuildLevelRankEntity.masterNick = data.wstrNickName;
-		rES_GuildLevelRankEntity.warCnt = data.nWarCnt;
-		rES_GuildLevelRankEntity.warWinCnt = data.nWarWinCnt;
-		rES_GuildLevelRankEntity.warLoseCnt = data.nWarLoseCnt;
-		if (string.IsNullOrEmpty(rES_GuildLevelRankEntity.nick))
+		RES_GuildLevelRankEntity entity = new RES_GuildLevelRankEntity();
+		entity.rankNum = data.nRank;
+		entity.guildIdx = (long)data.nGuildId;
+		entity.exp = (long)data.nGuildExp;
+		entity.markId = (int)data.nGuildMark;
+		entity.nick = data.wstrGuildName;
+		entity.masterNick = data.wstrNickName;
+		entity.warCnt = data.nWarCnt;
+		entity.warWinCnt = data.nWarWinCnt;
+		entity.warLoseCnt = data.nWarLoseCnt;
+		if (string.IsNullOrEmpty(entity.nick))
 		{
-			rES_GuildLevelRankEntity.guildLevel = 0;
+			entity.guildLevel = 0;
 		}
 		else
 		{
-			rES_GuildLevelRankEntity.guildLevel = TableManager.instance.GetGuildExpToLevel((long)data.nGuildExp);
+			entity.guildLevel = TableManager.instance.GetGuildExpToLevel((long)data.nGuildExp);
 		}
-		rES_GuildLevelRankEntity.Score = data.fScore;
-		return rES_GuildLevelRankEntity;
+		entity.Score = data.fScore;
+		return entity;
 	}
 
 	private RES_CombatRankEntity CombatCharacterDataChange(MMO.CSPACKET_RANK_COMBAT_CHARACTER_INFO data)
@@ -1912,20 +1912,20 @@ public class UI_Rank_Board : MonoBehaviour
 
 	public void PacketResult_RankBattleCharacter(object param_)
 	{
-		RES_RankCharacterDataContainer rES_RankCharacterDataContainer = new RES_RankCharacterDataContainer();
+		RES_RankCharacterDataContainer container = new RES_RankCharacterDataContainer();
 
 		MMO.Receive_Rank_Character_Battlepower_List receive_Rank_Character_Battlepower_List = (MMO.Receive_Rank_Character_Battlepower_List)param_;
-		rES_RankCharacterDataContainer.characterBattlePowerList = this.CharacterDataChange((int)receive_Rank_Character_Battlepower_List.nCharacterType, receive_Rank_Character_Battlepower_List.sMyInfo);
+		container.characterBattlePowerList = this.CharacterDataChange((int)receive_Rank_Character_Battlepower_List.nCharacterType, receive_Rank_Character_Battlepower_List.sMyInfo);
 		
 		for (int i = 0; i < receive_Rank_Character_Battlepower_List.listRank.Count; i++)
 		{
-			rES_RankCharacterDataContainer.topCharacterBattlePowerList.Add(this.CharacterDataChange((int)receive_Rank_Character_Battlepower_List.nCharacterType, receive_Rank_Character_Battlepower_List.listRank[i]));
+			container.topCharacterBattlePowerList.Add(this.CharacterDataChange((int)receive_Rank_Character_Battlepower_List.nCharacterType, receive_Rank_Character_Battlepower_List.listRank[i]));
 		}
-		this.charBattlePower = rES_RankCharacterDataContainer.characterBattlePowerList;
+		this.charBattlePower = container.characterBattlePowerList;
 		// On an empty list charType is -1, the lookup below returns null, and none of the three
 		// following steps run. That includes RankBoard_OpenPopUP_After, so the window does not
 		// become visible from this reply.
-		int charType = this.SetData_RankBattleCharacter(rES_RankCharacterDataContainer.topCharacterBattlePowerList);
+		int charType = this.SetData_RankBattleCharacter(container.topCharacterBattlePowerList);
 		// If this charType was already cached, the lookup returns the earlier list, not the one
 		// just received.
 		System.Collections.Generic.List<RES_CharacterBattlePowerEntity> rankBattleCharacter = this.GetRankBattleCharacter(charType);
@@ -1942,18 +1942,18 @@ public class UI_Rank_Board : MonoBehaviour
 
 	public void PacketResult_RankExperienceCharacter(object param_)
 	{
-		RES_RankCharacterDataContainer rES_RankCharacterDataContainer = new RES_RankCharacterDataContainer();
+		RES_RankCharacterDataContainer container = new RES_RankCharacterDataContainer();
 
 		MMO.Receive_Rank_Character_Exp_List receive_Rank_Character_Exp_List = (MMO.Receive_Rank_Character_Exp_List)param_;
-		rES_RankCharacterDataContainer.characterBattlePowerList = this.CharacterDataChange((int)receive_Rank_Character_Exp_List.nCharacterType, receive_Rank_Character_Exp_List.sMyInfo);
+		container.characterBattlePowerList = this.CharacterDataChange((int)receive_Rank_Character_Exp_List.nCharacterType, receive_Rank_Character_Exp_List.sMyInfo);
 		
 		for (int i = 0; i < receive_Rank_Character_Exp_List.listRank.Count; i++)
 		{
-			rES_RankCharacterDataContainer.topCharacterBattlePowerList.Add(this.CharacterDataChange((int)receive_Rank_Character_Exp_List.nCharacterType, receive_Rank_Character_Exp_List.listRank[i]));
+			container.topCharacterBattlePowerList.Add(this.CharacterDataChange((int)receive_Rank_Character_Exp_List.nCharacterType, receive_Rank_Character_Exp_List.listRank[i]));
 		}
-		this.charExperience = rES_RankCharacterDataContainer.characterBattlePowerList;
+		this.charExperience = container.characterBattlePowerList;
 		// Same empty-list and first-list-wins rules as in the battle power reply.
-		int charType = this.SetData_RankExperienceCharacter(rES_RankCharacterDataContainer.topCharacterBattlePowerList);
+		int charType = this.SetData_RankExperienceCharacter(container.topCharacterBattlePowerList);
 		System.Collections.Generic.List<RES_CharacterBattlePowerEntity> rankExperienceCharacter = this.GetRankExperienceCharacter(charType);
 		if (rankExperienceCharacter != null)
 		{
@@ -1966,22 +1966,22 @@ public class UI_Rank_Board : MonoBehaviour
 	public void PacketResuilt_RankBattleAllCharacter(MMO.Receive_Rank_Character_BattlePower_All_List receive)
 	{
 		MMO.Receive_Rank_Character_BattlePower_All_List receive_Rank_Character_BattlePower_List = receive;
-		RES_RankCharacterDataContainer rES_RankCharacterDataContainer = new RES_RankCharacterDataContainer();
+		RES_RankCharacterDataContainer container = new RES_RankCharacterDataContainer();
 		// The rank type comes from each entry's own nCharacterType, not from a single type for the
 		// whole reply, so one list can mix classes.
-		rES_RankCharacterDataContainer.characterBattlePowerList = this.CharacterDataChange((int)receive_Rank_Character_BattlePower_List.MyInfo.nCharacterType, receive_Rank_Character_BattlePower_List.MyInfo);
+		container.characterBattlePowerList = this.CharacterDataChange((int)receive_Rank_Character_BattlePower_List.MyInfo.nCharacterType, receive_Rank_Character_BattlePower_List.MyInfo);
 		for (int i = 0; i < receive_Rank_Character_BattlePower_List.listRank.Count; i++)
 		{
-			rES_RankCharacterDataContainer.topCharacterBattlePowerList.Add(this.CharacterDataChange((int)receive_Rank_Character_BattlePower_List.listRank[i].nCharacterType, receive_Rank_Character_BattlePower_List.listRank[i]));
+			container.topCharacterBattlePowerList.Add(this.CharacterDataChange((int)receive_Rank_Character_BattlePower_List.listRank[i].nCharacterType, receive_Rank_Character_BattlePower_List.listRank[i]));
 		}
-		this.charBattlePower = rES_RankCharacterDataContainer.characterBattlePowerList;
-		if (rES_RankCharacterDataContainer.topCharacterBattlePowerList != null)
+		this.charBattlePower = container.characterBattlePowerList;
+		if (container.topCharacterBattlePowerList != null)
 		{
 			this.RankBoard_OpenPopUP_After();
 			this.After_SelectDepth1_CharName();
 			// Passing the player's own charType makes the local row compare against that type, not
 			// against the type of the last listed entry.
-			this.Update_Depth3_Character(rES_RankCharacterDataContainer.topCharacterBattlePowerList, charBattlePower.charType);
+			this.Update_Depth3_Character(container.topCharacterBattlePowerList, charBattlePower.charType);
 		}
 	}
 
@@ -1996,16 +1996,16 @@ public class UI_Rank_Board : MonoBehaviour
 		{
 			this.dic_charBattlePowerList_Top100 = new System.Collections.Generic.Dictionary<int, System.Collections.Generic.List<RES_CharacterBattlePowerEntity>>();
 		}
-		int num = -1;
+		int charType = -1;
 		if (_entityList.Count > 0)
 		{
-			num = _entityList[0].charType;
-			if (!this.dic_charBattlePowerList_Top100.ContainsKey(num))
+			charType = _entityList[0].charType;
+			if (!this.dic_charBattlePowerList_Top100.ContainsKey(charType))
 			{
-				this.dic_charBattlePowerList_Top100.Add(num, _entityList);
+				this.dic_charBattlePowerList_Top100.Add(charType, _entityList);
 			}
 		}
-		return num;
+		return charType;
 	}
 
 	private int SetData_RankExperienceCharacter(System.Collections.Generic.List<RES_CharacterBattlePowerEntity> _entityList)
@@ -2014,16 +2014,16 @@ public class UI_Rank_Board : MonoBehaviour
 		{
 			this.dic_charExperienceList_Top100 = new System.Collections.Generic.Dictionary<int, System.Collections.Generic.List<RES_CharacterBattlePowerEntity>>();
 		}
-		int num = -1;
+		int charType = -1;
 		if (_entityList.Count > 0)
 		{
-			num = _entityList[0].charType;
-			if (!this.dic_charExperienceList_Top100.ContainsKey(num))
+			charType = _entityList[0].charType;
+			if (!this.dic_charExperienceList_Top100.ContainsKey(charType))
 			{
-				this.dic_charExperienceList_Top100.Add(num, _entityList);
+				this.dic_charExperienceList_Top100.Add(charType, _entityList);
 			}
 		}
-		return num;
+		return charType;
 	}
 
 	/// <summary>
@@ -2081,92 +2081,92 @@ public class UI_Rank_Board : MonoBehaviour
 
 	public void PacketResult_GuildLevel(object param_)
 	{
-		RES_RankGuildLevelMainDataContainer rES_RankGuildLevelMainDataContainer = new RES_RankGuildLevelMainDataContainer();
+		RES_RankGuildLevelMainDataContainer container = new RES_RankGuildLevelMainDataContainer();
 		MMO.Receive_Rank_Guild_Exp_List receive_Rank_Guild_Exp_List = (MMO.Receive_Rank_Guild_Exp_List)param_;
-		rES_RankGuildLevelMainDataContainer.guildLevelRankEntity = this.GuildCharacterDataChange(receive_Rank_Guild_Exp_List.sMyInfo);
+		container.guildLevelRankEntity = this.GuildCharacterDataChange(receive_Rank_Guild_Exp_List.sMyInfo);
 		for (int i = 0; i < receive_Rank_Guild_Exp_List.listRank.Count; i++)
 		{
-			rES_RankGuildLevelMainDataContainer.guildLevelRankList.Add(this.GuildCharacterDataChange(receive_Rank_Guild_Exp_List.listRank[i]));
+			container.guildLevelRankList.Add(this.GuildCharacterDataChange(receive_Rank_Guild_Exp_List.listRank[i]));
 		}
-		this.myGuildLevelRankEntity = rES_RankGuildLevelMainDataContainer.guildLevelRankEntity;
-		this.guildLevelRankList = rES_RankGuildLevelMainDataContainer.guildLevelRankList;
+		this.myGuildLevelRankEntity = container.guildLevelRankEntity;
+		this.guildLevelRankList = container.guildLevelRankList;
 		this.After_SelectDepth1_Guild();
 		this.Update_Depth3_Guild();
 	}
 
 	public void PacketResult_GuildHonor(object param_)
 	{
-		RES_RankGuildLevelMainDataContainer rES_RankGuildLevelMainDataContainer = new RES_RankGuildLevelMainDataContainer();
+		RES_RankGuildLevelMainDataContainer container = new RES_RankGuildLevelMainDataContainer();
 		MMO.Receive_Rank_Guild_Honor_List receive_Rank_Guild_Honor_List = (MMO.Receive_Rank_Guild_Honor_List)param_;
-		rES_RankGuildLevelMainDataContainer.guildLevelRankEntity = this.GuildCharacterDataChange(receive_Rank_Guild_Honor_List.sMyInfo);
+		container.guildLevelRankEntity = this.GuildCharacterDataChange(receive_Rank_Guild_Honor_List.sMyInfo);
 		for (int i = 0; i < receive_Rank_Guild_Honor_List.listRank.Count; i++)
 		{
-			rES_RankGuildLevelMainDataContainer.guildLevelRankList.Add(this.GuildCharacterDataChange(receive_Rank_Guild_Honor_List.listRank[i]));
+			container.guildLevelRankList.Add(this.GuildCharacterDataChange(receive_Rank_Guild_Honor_List.listRank[i]));
 		}
-		this.myGuildHonorRankEntity = rES_RankGuildLevelMainDataContainer.guildLevelRankEntity;
-		this.guildHonorRankList = rES_RankGuildLevelMainDataContainer.guildLevelRankList;
+		this.myGuildHonorRankEntity = container.guildLevelRankEntity;
+		this.guildHonorRankList = container.guildLevelRankList;
 		this.After_SelectDepth1_Guild();
 		this.Update_Depth3_Guild();
 	}
 
 	public void PacketResult_GuildWar(object param_)
 	{
-		RES_RankGuildLevelMainDataContainer rES_RankGuildLevelMainDataContainer = new RES_RankGuildLevelMainDataContainer();
+		RES_RankGuildLevelMainDataContainer container = new RES_RankGuildLevelMainDataContainer();
 		MMO.Receive_Rank_Guild_War_List receive_Rank_Guild_War_List = (MMO.Receive_Rank_Guild_War_List)param_;
-		rES_RankGuildLevelMainDataContainer.guildLevelRankEntity = this.GuildCharacterDataChange(receive_Rank_Guild_War_List.sMyInfo);
+		container.guildLevelRankEntity = this.GuildCharacterDataChange(receive_Rank_Guild_War_List.sMyInfo);
 		for (int i = 0; i < receive_Rank_Guild_War_List.listRank.Count; i++)
 		{
-			rES_RankGuildLevelMainDataContainer.guildLevelRankList.Add(this.GuildCharacterDataChange(receive_Rank_Guild_War_List.listRank[i]));
+			container.guildLevelRankList.Add(this.GuildCharacterDataChange(receive_Rank_Guild_War_List.listRank[i]));
 		}
-		this.myGuildHonorRankEntity = rES_RankGuildLevelMainDataContainer.guildLevelRankEntity;
-		this.guildHonorRankList = rES_RankGuildLevelMainDataContainer.guildLevelRankList;
+		this.myGuildHonorRankEntity = container.guildLevelRankEntity;
+		this.guildHonorRankList = container.guildLevelRankList;
 		this.After_SelectDepth1_Guild();
 		this.Update_Depth3_Guild();
 	}
 
 	public void PacketResult_RankPVPMain(object param_)
 	{
-		RES_RankCombatMainDataContainer rES_RankCombatMainDataContainer = new RES_RankCombatMainDataContainer();
+		RES_RankCombatMainDataContainer container = new RES_RankCombatMainDataContainer();
 		MMO.Receive_Rank_Combat_List receive_Rank_Combat_List = (MMO.Receive_Rank_Combat_List)param_;
-		rES_RankCombatMainDataContainer.combatRankEntity = this.CombatCharacterDataChange(receive_Rank_Combat_List.sMyInfo);
+		container.combatRankEntity = this.CombatCharacterDataChange(receive_Rank_Combat_List.sMyInfo);
 		for (int i = 0; i < receive_Rank_Combat_List.listRank.Count; i++)
 		{
-			rES_RankCombatMainDataContainer.combatRankList.Add(this.CombatCharacterDataChange(receive_Rank_Combat_List.listRank[i]));
+			container.combatRankList.Add(this.CombatCharacterDataChange(receive_Rank_Combat_List.listRank[i]));
 		}
-		this.myPVPRankEntity = rES_RankCombatMainDataContainer.combatRankEntity;
-		this.PVPRankList = rES_RankCombatMainDataContainer.combatRankList;
+		this.myPVPRankEntity = container.combatRankEntity;
+		this.PVPRankList = container.combatRankList;
 		this.After_SelectDepth1_PVP();
 		this.Update_Depth3_PVP();
 	}
 
 	public void PacketResult_RankFreebattle(object param_)
 	{
-		RES_RankCombatMainDataContainer rES_RankCombatMainDataContainer = new RES_RankCombatMainDataContainer();
+		RES_RankCombatMainDataContainer container = new RES_RankCombatMainDataContainer();
 		MMO.Receive_Rank_Freebattle_List receive_Rank_Freebattle_List = (MMO.Receive_Rank_Freebattle_List)param_;
-		rES_RankCombatMainDataContainer.combatRankEntity = this.CombatCharacterDataChangeFreeBattle(receive_Rank_Freebattle_List.sMyInfo);
+		container.combatRankEntity = this.CombatCharacterDataChangeFreeBattle(receive_Rank_Freebattle_List.sMyInfo);
 		for (int i = 0; i < receive_Rank_Freebattle_List.listRank.Count; i++)
 		{
-			rES_RankCombatMainDataContainer.combatRankList.Add(this.CombatCharacterDataChangeFreeBattle(receive_Rank_Freebattle_List.listRank[i]));
+			container.combatRankList.Add(this.CombatCharacterDataChangeFreeBattle(receive_Rank_Freebattle_List.listRank[i]));
 		}
-		this.myFreeBattleRankEntity = rES_RankCombatMainDataContainer.combatRankEntity;
-		this.FreebattleRankList = rES_RankCombatMainDataContainer.combatRankList;
+		this.myFreeBattleRankEntity = container.combatRankEntity;
+		this.FreebattleRankList = container.combatRankList;
 		this.After_SelectDepth1_PVP();
 		this.Update_Depth3_PVP();
 	}
 
 	public void PacketResult_RankRaid(object param_)
 	{
-		RES_RankRaidMainDataContainer rES_RankRaidMainDataContainer = new RES_RankRaidMainDataContainer();
+		RES_RankRaidMainDataContainer container = new RES_RankRaidMainDataContainer();
 		MMO.Receive_Rank_Raid_Group_List receive_Rank_Raid_Group_List = (MMO.Receive_Rank_Raid_Group_List)param_;
 		// The player's own raid row goes into a list so GetMyRaidRankEntity can match it by
 		// groupId.
-		rES_RankRaidMainDataContainer.raidRankList.Add(this.RaidCharacterDataChange(receive_Rank_Raid_Group_List.nGroupId, receive_Rank_Raid_Group_List.sMyInfo));
+		container.raidRankList.Add(this.RaidCharacterDataChange(receive_Rank_Raid_Group_List.nGroupId, receive_Rank_Raid_Group_List.sMyInfo));
 		for (int i = 0; i < receive_Rank_Raid_Group_List.listRank.Count; i++)
 		{
-			rES_RankRaidMainDataContainer.topRaidRankList.Add(this.RaidCharacterDataChange(receive_Rank_Raid_Group_List.nGroupId, receive_Rank_Raid_Group_List.listRank[i]));
+			container.topRaidRankList.Add(this.RaidCharacterDataChange(receive_Rank_Raid_Group_List.nGroupId, receive_Rank_Raid_Group_List.listRank[i]));
 		}
-		this.myRaidRankEntityList = rES_RankRaidMainDataContainer.raidRankList;
-		int groupId = this.SetData_RankRaid(rES_RankRaidMainDataContainer.topRaidRankList);
+		this.myRaidRankEntityList = container.raidRankList;
+		int groupId = this.SetData_RankRaid(container.topRaidRankList);
 		System.Collections.Generic.List<RES_RaidRankEntity> rankRaid = this.GetRankRaid(groupId);
 		// Unlike the character replies, this always updates the view, even when rankRaid is null.
 		// Update_Depth3_Raid accepts a null list and then shows an empty grid.
@@ -2184,16 +2184,16 @@ public class UI_Rank_Board : MonoBehaviour
 		{
 			this.dic_charRaidList = new System.Collections.Generic.Dictionary<int, System.Collections.Generic.List<RES_RaidRankEntity>>();
 		}
-		int num = -1;
+		int groupId = -1;
 		if (_entityList.Count > 0)
 		{
-			num = _entityList[0].groupId;
-			if (!this.dic_charRaidList.ContainsKey(num))
+			groupId = _entityList[0].groupId;
+			if (!this.dic_charRaidList.ContainsKey(groupId))
 			{
-				this.dic_charRaidList.Add(num, _entityList);
+				this.dic_charRaidList.Add(groupId, _entityList);
 			}
 		}
-		return num;
+		return groupId;
 	}
 
 	public System.Collections.Generic.List<RES_RaidRankEntity> GetRankRaid(int _raidGroupID)
@@ -2237,7 +2237,7 @@ public class UI_Rank_Board : MonoBehaviour
 	/// </summary>
 	private eRankDepth1_CharName GetCharNameType()
 	{
-		int num = -1;
+		int characterID = -1;
 		switch (GlobalUtil.GetApplicationLoaded_SceneType(null))
 		{
 		case E_SceneType.LOBBY:
@@ -2247,16 +2247,16 @@ public class UI_Rank_Board : MonoBehaviour
 			WorldMap_PC_LobbyController localPlayerController = WorldMapLobby.instance.GetLocalPlayerController();
 			if (localPlayerController != null)
 			{
-				num = localPlayerController.characterID;
+				characterID = localPlayerController.characterID;
 			}
 			break;
 		}
 		case E_SceneType.FIELD:
 		{
-			WorldMap_PC_Controller localPlayerController2 = WorldMap_FieldManager.instance.GetLocalPlayerController();
-			if (localPlayerController2 != null)
+			WorldMap_PC_Controller fieldPlayerController = WorldMap_FieldManager.instance.GetLocalPlayerController();
+			if (fieldPlayerController != null)
 			{
-				num = localPlayerController2.unitData.unitId;
+				characterID = fieldPlayerController.unitData.unitId;
 			}
 			break;
 		}
@@ -2264,7 +2264,7 @@ public class UI_Rank_Board : MonoBehaviour
 			break;
 		}
 		eRankDepth1_CharName result = eRankDepth1_CharName.NONE;
-		switch ((E_CHARACTER)num)
+		switch ((E_CHARACTER)characterID)
 		{
 		case E_CHARACTER.LONG_SWARD:
 			result = eRankDepth1_CharName.CHAR_10101001;
