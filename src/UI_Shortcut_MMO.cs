@@ -436,13 +436,13 @@ public class UI_Shortcut_MMO : MonoBehaviour
 		// The leave button is looked up on every call and is not cached. If it is missing,
 		// GetComponent throws before the null check runs, and the SetActive calls below would also
 		// fail.
-		Transform transform = base.transform.Find("Frame/btn_SpecialMapLeave").GetComponent<Transform>();
-		if (transform != null)
+		Transform leaveButton = base.transform.Find("Frame/btn_SpecialMapLeave").GetComponent<Transform>();
+		if (leaveButton != null)
 		{
-			UILabel component = transform.Find("txt_PvpExit").GetComponent<UILabel>();
-			if (component != null)
+			UILabel exitLabel = leaveButton.Find("txt_PvpExit").GetComponent<UILabel>();
+			if (exitLabel != null)
 			{
-				component.text = CommonMethod.GetLocalText("IDS_Result_Btn_Exit");
+				exitLabel.text = CommonMethod.GetLocalText("IDS_Result_Btn_Exit");
 			}
 		}
 		switch (GlobalUtil.GetApplicationLoaded_SceneType(null))
@@ -457,7 +457,7 @@ public class UI_Shortcut_MMO : MonoBehaviour
 			this.tran_skill.gameObject.SetActive(true);
 			this.tran_tutorial.gameObject.SetActive(false);
 			this.tran_guild_attendance.gameObject.SetActive(false);
-			transform.gameObject.SetActive(false);
+			leaveButton.gameObject.SetActive(false);
 			this.frame_transform.localPosition = this.default_transform;
 			this.tran_costume_store.gameObject.SetActive(true);
 			this.tran_grade_guide.gameObject.SetActive(true);
@@ -478,7 +478,7 @@ public class UI_Shortcut_MMO : MonoBehaviour
 			this.tran_skill.gameObject.SetActive(false);
 			this.tran_tutorial.gameObject.SetActive(false);
 			this.tran_guild_attendance.gameObject.SetActive(false);
-			transform.gameObject.SetActive(false);
+			leaveButton.gameObject.SetActive(false);
 			this.tran_costume_store.gameObject.SetActive(false);
 			this.tran_grade_guide.gameObject.SetActive(false);
 			this.tran_daily_book.gameObject.SetActive(false);
@@ -500,7 +500,7 @@ public class UI_Shortcut_MMO : MonoBehaviour
 			this.tran_skill.gameObject.SetActive(true);
 			this.tran_tutorial.gameObject.SetActive(true);
 			this.tran_guild_attendance.gameObject.SetActive(false);
-			transform.gameObject.SetActive(false);
+			leaveButton.gameObject.SetActive(false);
 			this.tran_guildWarParticipation.gameObject.SetActive(false);
 			this.GuildToolButtonActive(false);
 			break;
@@ -516,7 +516,7 @@ public class UI_Shortcut_MMO : MonoBehaviour
 			this.tran_guild_attendance.gameObject.SetActive(true);
 			this.tran_extend.gameObject.SetActive(true);
 			this.tran_skill.gameObject.SetActive(true);
-			transform.gameObject.SetActive(true);
+			leaveButton.gameObject.SetActive(true);
 			this.frame_transform.localPosition = this.guildlobby_transform;
 			this.tran_costume_store.gameObject.SetActive(true);
 			this.tran_grade_guide.gameObject.SetActive(false);
@@ -536,7 +536,7 @@ public class UI_Shortcut_MMO : MonoBehaviour
 			this.tran_guild_attendance.gameObject.SetActive(false);
 			this.tran_extend.gameObject.SetActive(true);
 			this.tran_skill.gameObject.SetActive(true);
-			transform.gameObject.SetActive(true);
+			leaveButton.gameObject.SetActive(true);
 			this.frame_transform.localPosition = this.default_transform;
 			this.tran_costume_store.gameObject.SetActive(true);
 			this.tran_grade_guide.gameObject.SetActive(false);
@@ -557,7 +557,7 @@ public class UI_Shortcut_MMO : MonoBehaviour
 			this.tran_post.gameObject.SetActive(true);
 			this.tran_gagha.gameObject.SetActive(true);
 			this.tran_skill.gameObject.SetActive(true);
-			transform.gameObject.SetActive(false);
+			leaveButton.gameObject.SetActive(false);
 			this.frame_transform.localPosition = this.default_transform;
 			this.tran_costume_store.gameObject.SetActive(true);
 			this.tran_grade_guide.gameObject.SetActive(true);
@@ -576,7 +576,7 @@ public class UI_Shortcut_MMO : MonoBehaviour
 		case E_FIELDSCENE_SUBTYPE.MINE:
 		case E_FIELDSCENE_SUBTYPE.PVP:
 		case E_FIELDSCENE_SUBTYPE.CASTLE:
-			transform.gameObject.SetActive(true);
+			leaveButton.gameObject.SetActive(true);
 			this.tran_daily_book.gameObject.SetActive(false);
 			break;
 		default:
@@ -586,7 +586,7 @@ public class UI_Shortcut_MMO : MonoBehaviour
 			{
 				if (applicationLoaded_SceneType != E_SceneType.GUILD_RAID)
 				{
-					transform.gameObject.SetActive(false);
+					leaveButton.gameObject.SetActive(false);
 				}
 			}
 			break;
@@ -639,25 +639,25 @@ public class UI_Shortcut_MMO : MonoBehaviour
 				this.tran_product_notice.gameObject.SetActive(true);
 			}
 			this.SetDirty_ProductNotice(true);
-			int num = 0;
+			int rowIndex = 0;
 			// Table rows are fetched by a 1-based key, from 1 to the row count. The first row
 			// whose noticeLevel matches supplies the icon. If none matches, the button shows with
 			// its current sprite.
-			while (num < TableManager.instance.tableDataProductNotice.GetCount())
+			while (rowIndex < TableManager.instance.tableDataProductNotice.GetCount())
 			{
-				TableDataProductNotice data = TableManager.instance.tableDataProductNotice.GetData(num + 1);
+				TableDataProductNotice data = TableManager.instance.tableDataProductNotice.GetData(rowIndex + 1);
 				if (data != null && data.noticeLevel == SupportManager.instance.showProductNoticeLevel)
 				{
-					UISprite component = base.transform.Find("Frame/btn_ProductNotice").GetComponent<UISprite>();
-					if (component != null)
+					UISprite noticeSprite = base.transform.Find("Frame/btn_ProductNotice").GetComponent<UISprite>();
+					if (noticeSprite != null)
 					{
-						CommonMethod.SetSprite(component, data.noticeIcon);
+						CommonMethod.SetSprite(noticeSprite, data.noticeIcon);
 					}
 					break;
 				}
 				else
 				{
-					num++;
+					rowIndex++;
 				}
 			}
 		}
@@ -719,10 +719,10 @@ public class UI_Shortcut_MMO : MonoBehaviour
 		{
 			this.tran_pvp_notice.gameObject.SetActive(true);
 			this.SetDirty_PvpNotice(true);
-			UISprite component = base.transform.Find("Frame/btn_PvpNotice").GetComponent<UISprite>();
-			if (component != null)
+			UISprite noticeSprite = base.transform.Find("Frame/btn_PvpNotice").GetComponent<UISprite>();
+			if (noticeSprite != null)
 			{
-				CommonMethod.SetSprite(component, "UI/Prefab/Lobby_icon_01/lobby_icon_20");
+				CommonMethod.SetSprite(noticeSprite, "UI/Prefab/Lobby_icon_01/lobby_icon_20");
 			}
 		}
 	}
@@ -758,22 +758,22 @@ public class UI_Shortcut_MMO : MonoBehaviour
 	{
 		if (this.tran_shopEvent.gameObject.activeSelf)
 		{
-			string[] array = shopIconName.Split(new char[]
+			string[] pathParts = shopIconName.Split(new char[]
 			{
 				'/'
 			});
 			if (this.tran_shopEvent.Find("spt_icon") != null)
 			{
-				UISprite component = this.tran_shopEvent.Find("spt_icon").GetComponent<UISprite>();
-				if (component != null)
+				UISprite iconSprite = this.tran_shopEvent.Find("spt_icon").GetComponent<UISprite>();
+				if (iconSprite != null)
 				{
-					component.spriteName = array[array.Length - 1];
-					CommonMethod.SetSprite(component, shopIconName);
+					iconSprite.spriteName = pathParts[pathParts.Length - 1];
+					CommonMethod.SetSprite(iconSprite, shopIconName);
 				}
 			}
 			if (this.tran_shopEvent.GetComponent<UIButton>() != null)
 			{
-				this.tran_shopEvent.GetComponent<UIButton>().normalSprite = array[array.Length - 1];
+				this.tran_shopEvent.GetComponent<UIButton>().normalSprite = pathParts[pathParts.Length - 1];
 			}
 		}
 	}
@@ -787,10 +787,10 @@ public class UI_Shortcut_MMO : MonoBehaviour
 		if (this.lbl_shopEvent.gameObject.activeSelf)
 		{
 			TimeSpan timeSpan = TimeSpan.FromSeconds((double)second);
-			string text = CommonMethod.GetLocalText("IDS_Time_Day").Replace("[n1]", timeSpan.Days.ToString());
+			string dayText = CommonMethod.GetLocalText("IDS_Time_Day").Replace("[n1]", timeSpan.Days.ToString());
 			this.lbl_shopEvent.text = string.Format("{0} {1:00}:{2:00}:{3:00}", new object[]
 			{
-				text,
+				dayText,
 				timeSpan.Hours,
 				timeSpan.Minutes,
 				timeSpan.Seconds
