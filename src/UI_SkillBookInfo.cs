@@ -18,7 +18,7 @@ public class UI_SkillBookInfo : UnityEngine.MonoBehaviour
 
 	public void InitSkillBookInfo(SecretBook _skillBook)
 	{
-		bool flag = false;
+		bool hasBookData = false;
 		if (_skillBook == null)
 		{
 			this.SetSkillBookName(false, string.Empty);
@@ -32,40 +32,40 @@ public class UI_SkillBookInfo : UnityEngine.MonoBehaviour
 			}
 			return;
 		}
-		flag = true;
+		hasBookData = true;
 		// A book id missing from the table is displayed the same way as having no book.
 		TableDataSkillSecretBook data = TableManager.instance.tableDataSkillSecretBook.GetData(_skillBook.ID);
 		if (data == null)
 		{
-			flag = false;
+			hasBookData = false;
 		}
-		if (flag)
+		if (hasBookData)
 		{
 			this.SetSkillBookName(true, CommonMethod.GetLocalText(data.local_name));
-			TableDataStatusID data2 = TableManager.instance.tableDataStatusID.GetData(data.status_id);
+			TableDataStatusID baseStatus = TableManager.instance.tableDataStatusID.GetData(data.status_id);
 			// The option rows are filled only when the book's base status id resolves. Each row
 			// also needs its own status id, otherwise that row keeps whatever text it had before.
-			if (data2 != null)
+			if (baseStatus != null)
 			{
-				TableDataStatusID data3 = TableManager.instance.tableDataStatusID.GetData(data.status_per_id);
-				if (data3 != null)
+				TableDataStatusID perStatus = TableManager.instance.tableDataStatusID.GetData(data.status_per_id);
+				if (perStatus != null)
 				{
 					// Values are scaled by 0.01 and shown with two decimals. The duration row also
 					// gets the localized seconds suffix appended.
-					string content = CommonMethod.ExchangeToString((float)_skillBook.Percent, data3.type, 0.01f, 2, "IDS_Skill_ui_notation_Rate", 0);
-					this.SetOption(0, CommonMethod.GetLocalText(data.local_status_per_title), content);
+					string perText = CommonMethod.ExchangeToString((float)_skillBook.Percent, perStatus.type, 0.01f, 2, "IDS_Skill_ui_notation_Rate", 0);
+					this.SetOption(0, CommonMethod.GetLocalText(data.local_status_per_title), perText);
 				}
-				TableDataStatusID data4 = TableManager.instance.tableDataStatusID.GetData(data.status_lifeTime_id);
-				if (data4 != null)
+				TableDataStatusID lifeTimeStatus = TableManager.instance.tableDataStatusID.GetData(data.status_lifeTime_id);
+				if (lifeTimeStatus != null)
 				{
-					string content2 = CommonMethod.ExchangeToString((float)_skillBook.LifeTime, data4.type, 0.01f, 2, string.Empty, 0) + CommonMethod.GetLocalText("IDS_Status_Sec");
-					this.SetOption(1, CommonMethod.GetLocalText(data.local_status_lifeTime_title), content2);
+					string lifeTimeText = CommonMethod.ExchangeToString((float)_skillBook.LifeTime, lifeTimeStatus.type, 0.01f, 2, string.Empty, 0) + CommonMethod.GetLocalText("IDS_Status_Sec");
+					this.SetOption(1, CommonMethod.GetLocalText(data.local_status_lifeTime_title), lifeTimeText);
 				}
-				TableDataStatusID data5 = TableManager.instance.tableDataStatusID.GetData(data.status_value_id);
-				if (data5 != null)
+				TableDataStatusID valueStatus = TableManager.instance.tableDataStatusID.GetData(data.status_value_id);
+				if (valueStatus != null)
 				{
-					string content3 = CommonMethod.ExchangeToString((float)_skillBook.Value, data5.type, 0.01f, 2, string.Empty, 0);
-					this.SetOption(2, CommonMethod.GetLocalText(data.local_status_value_title), content3);
+					string valueText = CommonMethod.ExchangeToString((float)_skillBook.Value, valueStatus.type, 0.01f, 2, string.Empty, 0);
+					this.SetOption(2, CommonMethod.GetLocalText(data.local_status_value_title), valueText);
 				}
 			}
 			// The option group is shown even when some rows were skipped.
