@@ -151,26 +151,26 @@ public class UI_SkillBookStatusInfo : UnityEngine.MonoBehaviour
 				this.lb_name.gameObject.SetActive(true);
 				this.lb_name.text = CommonMethod.GetLocalText(data.local_name);
 			}
-			TableDataStatusID data2 = TableManager.instance.tableDataStatusID.GetData(data.status_per_id);
-			if (data2 != null)
+			TableDataStatusID perStatus = TableManager.instance.tableDataStatusID.GetData(data.status_per_id);
+			if (perStatus != null)
 			{
-				string text = CommonMethod.ExchangeToString((float)_item.Percent, data2.type, 0.01f, 2, data.local_status_per_notation, 0);
+				string perText = CommonMethod.ExchangeToString((float)_item.Percent, perStatus.type, 0.01f, 2, data.local_status_per_notation, 0);
 				this.listSubStat[0].SetActive(true);
-				this.SetSubStat(0, text);
+				this.SetSubStat(0, perText);
 			}
-			TableDataStatusID data3 = TableManager.instance.tableDataStatusID.GetData(data.status_lifeTime_id);
-			if (data3 != null)
+			TableDataStatusID lifeTimeStatus = TableManager.instance.tableDataStatusID.GetData(data.status_lifeTime_id);
+			if (lifeTimeStatus != null)
 			{
-				string text2 = CommonMethod.ExchangeToString((float)_item.LifeTime, data3.type, 0.01f, 2, data.local_status_lifeTime_notation, 0);
+				string lifeTimeText = CommonMethod.ExchangeToString((float)_item.LifeTime, lifeTimeStatus.type, 0.01f, 2, data.local_status_lifeTime_notation, 0);
 				this.listSubStat[1].SetActive(true);
-				this.SetSubStat(1, text2);
+				this.SetSubStat(1, lifeTimeText);
 			}
-			TableDataStatusID data4 = TableManager.instance.tableDataStatusID.GetData(data.status_value_id);
-			if (data4 != null)
+			TableDataStatusID valueStatus = TableManager.instance.tableDataStatusID.GetData(data.status_value_id);
+			if (valueStatus != null)
 			{
-				string text3 = CommonMethod.ExchangeToString((float)_item.Value, data4.type, 0.01f, 2, data.local_status_value_notation, 0);
+				string valueText = CommonMethod.ExchangeToString((float)_item.Value, valueStatus.type, 0.01f, 2, data.local_status_value_notation, 0);
 				this.listSubStat[2].SetActive(true);
-				this.SetSubStat(2, text3);
+				this.SetSubStat(2, valueText);
 			}
 			// The empty-state object is hidden whenever the book is found, even if no sub stat row
 			// resolved.
