@@ -118,16 +118,16 @@ public class UI_SkillSetting : MonoBehaviour {
                 // hidden, while a locked slot hides the icon through SetLock.
                 listBtnGroup[i].ChangeLock(i);
 
-                string num = i.ToString();
+                string slotKey = i.ToString();
 
 
-                if (!dicEquipList.ContainsKey(num)){
+                if (!dicEquipList.ContainsKey(slotKey)){
                     listBtnGroup[i].ChangeEmpty(true);
                 }
 				else{
                     listBtnGroup[i].ChangeEmpty(false);
 					// SetBtnInfo also rewrites the slot label set by SkillBtnLocalTextSetting.
-					listBtnGroup[i].SetBtnInfo(i, dicEquipList[num].ID);
+					listBtnGroup[i].SetBtnInfo(i, dicEquipList[slotKey].ID);
                 }
 
             }
@@ -265,12 +265,12 @@ public class UI_SkillSetting : MonoBehaviour {
 
 		for (int i = 0; i < UI_SkillManagement.instance.MAX_SKILLSLOT_COUNT; i++) {
 			
-			string num = i.ToString ();
-			if (!_dicEquipList.ContainsKey (num)) {
+			string slotKey = i.ToString ();
+			if (!_dicEquipList.ContainsKey (slotKey)) {
                 continue;
             }
 
-			dicEquipList.Add(num, _dicEquipList [num]);
+			dicEquipList.Add(slotKey, _dicEquipList [slotKey]);
 		}
 
     }
@@ -309,17 +309,17 @@ public class UI_SkillSetting : MonoBehaviour {
         // 반복해서 비교
 		for (int i = 0; i < UI_SkillManagement.instance.MAX_SKILLSLOT_COUNT; i++) {
 			
-			string num = i.ToString ();
-            if (!UI_SkillManagement.instance.dicEquipSkill.ContainsKey(num))
+			string slotKey = i.ToString ();
+            if (!UI_SkillManagement.instance.dicEquipSkill.ContainsKey(slotKey))
                 continue;
 
 
             // 동일한 슬롯에 비교 데이터가 없다.
-            if (!dicEquipList.ContainsKey(num)){
+            if (!dicEquipList.ContainsKey(slotKey)){
                 return false;
             }
             // 비교 데이터와 일치하지 않는다.
-            if (UI_SkillManagement.instance.dicEquipSkill[num].ID != dicEquipList[num].ID){
+            if (UI_SkillManagement.instance.dicEquipSkill[slotKey].ID != dicEquipList[slotKey].ID){
                 return false;
             }
         }
@@ -396,9 +396,9 @@ public class UI_SkillSetting : MonoBehaviour {
                 // slot; for example, slots 0 and 2 filled gives [id0, 0, id2].
                 for (int i = 0; i < UI_SkillManagement.instance.MAX_SKILLSLOT_COUNT; ++i){
                     
-                    string num = i.ToString();
-                    if (dicEquipList.ContainsKey(num)){
-                        skillList.Add((uint)dicEquipList[num].ID);
+                    string slotKey = i.ToString();
+                    if (dicEquipList.ContainsKey(slotKey)){
+                        skillList.Add((uint)dicEquipList[slotKey].ID);
                     }
                     else{
                         skillList.Add(0);
