@@ -25,10 +25,10 @@ public class UI_StageScore : MonoBehaviour
 			case E_StageEventType.ARCHER:
 			case E_StageEventType.SORCERER:
 			{
-				TableDataStageResultSeal data2 = TableManager.instance.tableDataStageResultSeal.GetData(Main.stageId);
-				this.clear_grade_01 = data2.clear_grade_01;
-				this.clear_grade_02 = data2.clear_grade_02;
-				this.clear_grade_03 = data2.clear_grade_03;
+				TableDataStageResultSeal sealResult = TableManager.instance.tableDataStageResultSeal.GetData(Main.stageId);
+				this.clear_grade_01 = sealResult.clear_grade_01;
+				this.clear_grade_02 = sealResult.clear_grade_02;
+				this.clear_grade_03 = sealResult.clear_grade_03;
 				break;
 			}
 			}
@@ -97,12 +97,12 @@ public class UI_StageScore : MonoBehaviour
 		}
 		// Splits seconds into MM:SS. For example, 754 becomes 12:34. Minutes over 99 lose their
 		// leading digit.
-		int num = _data % 60;
-		int num2 = _data / 60;
-		this.number[0] = num2 / 10;
-		this.number[1] = num2 % 10;
-		this.number[2] = num / 10;
-		this.number[3] = num % 10;
+		int seconds = _data % 60;
+		int minutes = _data / 60;
+		this.number[0] = minutes / 10;
+		this.number[1] = minutes % 10;
+		this.number[2] = seconds / 10;
+		this.number[3] = seconds % 10;
 		if (this.lb_time != null)
 		{
 			this.lb_time.text = this.number[0].ToString() + this.number[1].ToString() + ":" + this.number[2].ToString() + this.number[3].ToString();
