@@ -13,13 +13,13 @@ public class UI_Status
 		if(flag_ >= 32)		// 비트연산을 통하여 상태를 저장하기 때문에 32비트까지만 허용
 			return;
 
-		int flag = 1 << flag_;
+		int mask = 1 << flag_;
 		if(value_)
-			status |= flag;
+			status |= mask;
 		else {
 			// Clearing uses the inverted mask so every other bit is kept.
-			flag = ~flag;
-			status &= flag;
+			mask = ~mask;
+			status &= mask;
 		}
 	}
 
