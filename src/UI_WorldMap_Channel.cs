@@ -87,8 +87,7 @@ public class UI_WorldMap_Channel : MonoBehaviour
                 //채널 변경 후 씬 변경 시 메시지 출력
                 if (channelChange == true)
                 {
-                    string text = CommonMethod.GetLocalText("IDS_Channel_SelectSuccessDesc", selectChannelID.ToString());
-                    StartCoroutine(ShowDelayTooltip(text));
+                    StartCoroutine(ShowDelayTooltip(CommonMethod.GetLocalText("IDS_Channel_SelectSuccessDesc", selectChannelID.ToString())));
                     channelChange = false;
                 }
                 break;
@@ -215,12 +214,12 @@ public class UI_WorldMap_Channel : MonoBehaviour
         Transform trsSelf = _obj as Transform;
         if (trsSelf == null)
             return;
-        string text = trsSelf.name;
-        text = text.Remove(0, 3);
-        selectChannelID = int.Parse(text);
+        string channelIdText = trsSelf.name;
+        channelIdText = channelIdText.Remove(0, 3);
+        selectChannelID = int.Parse(channelIdText);
 
         CommonMethod.CreateEventOpenTitlePopup_TwoBtn(CommonMethod.GetLocalText("IDS_Channel_SelectTitle")
-                                , CommonMethod.GetLocalText("IDS_Channel_SelectDesc", text)
+                                , CommonMethod.GetLocalText("IDS_Channel_SelectDesc", channelIdText)
                                 , CommonMethod.GetLocalText("IDS_System_Button_Accept")
                                 , CommonMethod.GetLocalText("IDS_System_Button_Cancel"),
                                         new UICommonEvent.OnClickConfirm(SendChannelChange));
