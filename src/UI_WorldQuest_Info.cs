@@ -580,12 +580,12 @@ public class UI_WorldQuest_Info : MonoBehaviour
 				}
 			}
 
-			BetterList<Transform> list2 = this.grid_ext_left.GetChildList();
-			if (null != list2)
+			BetterList<Transform> leftList = this.grid_ext_left.GetChildList();
+			if (null != leftList)
 			{
-				for (int i = 0; i < list2.size; ++i)
+				for (int i = 0; i < leftList.size; ++i)
 				{
-					var _slot = list2[i].gameObject.GetComponent<UI_Quest_RewardSlot>();
+					var _slot = leftList[i].gameObject.GetComponent<UI_Quest_RewardSlot>();
 					if (null == _slot)
 						continue;
 
@@ -598,12 +598,12 @@ public class UI_WorldQuest_Info : MonoBehaviour
 				}
 			}
 
-			BetterList<Transform> list3 = this.grid_ext_right.GetChildList();
-			if (null != list3)
+			BetterList<Transform> rightList = this.grid_ext_right.GetChildList();
+			if (null != rightList)
 			{
-				for (int i = 0; i < list3.size; ++i)
+				for (int i = 0; i < rightList.size; ++i)
 				{
-					var _slot = list3[i].gameObject.GetComponent<UI_Quest_RewardSlot>();
+					var _slot = rightList[i].gameObject.GetComponent<UI_Quest_RewardSlot>();
 					if (null == _slot)
 						continue;
 
