@@ -556,7 +556,7 @@ public class UI_WorldMap : MonoBehaviour
 
         // Instantiate throws on a null original, so a missing asset surfaces as an exception here
         // rather than through this null check.
-        GameObject prefab = GameObject.Instantiate(RENNOTIA.AssetBundleManager.instance.Load(_prefabPath) as GameObject) as GameObject;
+        GameObject prefab = GameObject.Instantiate(RENNOTIA.AssetBundleManager.instance.Load(_prefabPath) as GameObject);
         if (prefab == null)
         {
             LogMgr.LogError(LogEnum.Default, string.Format("[UI_WorldMap : SetPrefab] Fail! Find Prefab. Prefab Path = {0}", _prefabPath));
@@ -591,7 +591,7 @@ public class UI_WorldMap : MonoBehaviour
             return;
         }
 
-        obj_target = Instantiate(obj_prefabs) as GameObject;
+        obj_target = Instantiate(obj_prefabs);
         // The prefab's own local position is kept across the reparent. Scale is forced to 1.
         Vector3 pos = obj_target.transform.localPosition;
         obj_target.transform.parent = obj_uiRoot.transform;
@@ -822,7 +822,7 @@ public class UI_WorldMap : MonoBehaviour
             return;
         }
 
-        GameObject prefab = GameObject.Instantiate(RENNOTIA.AssetBundleManager.instance.Load("Prefabs/OutGame/Quest/QuestGrade_PopUp") as GameObject) as GameObject;
+        GameObject prefab = GameObject.Instantiate(RENNOTIA.AssetBundleManager.instance.Load("Prefabs/OutGame/Quest/QuestGrade_PopUp") as GameObject);
         if (prefab == null)
         {
             LogMgr.LogError(LogEnum.Default, "[UI_WorldMap : OpenEpisode] Fail! Find Prefab. Prefab Path = Prefabs/OutGame/Quest/QuestGrade_PopUp");
@@ -898,7 +898,7 @@ public class UI_WorldMap : MonoBehaviour
             return;
         }
 
-        GameObject prefab = GameObject.Instantiate(RENNOTIA.AssetBundleManager.instance.Load("Prefabs/InGame/Panel_PlayerInfo_Simple") as GameObject) as GameObject;
+        GameObject prefab = GameObject.Instantiate(RENNOTIA.AssetBundleManager.instance.Load("Prefabs/InGame/Panel_PlayerInfo_Simple") as GameObject);
         if (prefab == null)
         {
             LogMgr.LogError(LogEnum.Default, "[UI_WorldMap : OpenPlayerInfo_Simple] Fail! Find Prefab. Prefab Path = Prefabs/InGame/Panel_PlayerInfo_Simple");
@@ -1280,7 +1280,7 @@ public class UI_WorldMap : MonoBehaviour
     {
         // Parented under UI with the fixed name CastleOccupation, which is the name
         // DestroyCastleOccupation looks up.
-        GameObject tf_prefab = GameObject.Instantiate(RENNOTIA.AssetBundleManager.instance.Load("Prefabs/InGame/Panel_CastleOccupationRank") as GameObject) as GameObject;
+        GameObject tf_prefab = GameObject.Instantiate(RENNOTIA.AssetBundleManager.instance.Load("Prefabs/InGame/Panel_CastleOccupationRank") as GameObject);
         if (tf_prefab == null)
             return;
 
