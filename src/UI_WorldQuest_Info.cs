@@ -275,7 +275,7 @@ public class UI_WorldQuest_Info : MonoBehaviour
 		}
 
 		this.questInfo = _quest._qinfo;
-		this.targetNPC = _target as NPC_LobbyController;
+		this.targetNPC = _target;
 
 		// An already open popup is refreshed in place without InitQuest, so the popup registration
 		// and auto process do not run twice.
