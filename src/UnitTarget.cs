@@ -192,7 +192,7 @@ public class UnitTarget : MonoBehaviour
             obj_Enemys = SpawnManager.instance.GetActivateMonster();
         }
 
-        int num = 0;
+        int livingCount = 0;
         if (obj_Enemys.Length > 0)
         {
             for (int i = 0; i < obj_Enemys.Length; i++)
@@ -221,7 +221,7 @@ public class UnitTarget : MonoBehaviour
                 // The first living candidate seeds the search even if its distance is -1. Later
                 // candidates replace it only with a non-negative, strictly smaller distance, so
                 // ties keep the earlier one.
-                if (num == 0)
+                if (livingCount == 0)
                 {
                     nearmost = dis;
                     target = obj_Enemys[i];
@@ -231,7 +231,7 @@ public class UnitTarget : MonoBehaviour
                     nearmost = dis;
                     target = obj_Enemys[i];
                 }
-                num++;
+                livingCount++;
             }
         }
         return target;
