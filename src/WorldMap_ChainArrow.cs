@@ -109,25 +109,25 @@ public class WorldMap_ChainArrow : ArcherProjectile
 
 		target_transform = null;
 
-		WorldMap_PC_Controller component = unitData.GetComponent<WorldMap_PC_Controller>();
-		if (component == null)
+		WorldMap_PC_Controller controller = unitData.GetComponent<WorldMap_PC_Controller>();
+		if (controller == null)
 		{
 			LogMgr.LogWarning(LogEnum.Default, "[WorldMap_ChainArrow : Fire] Not Found WorldMap_PC_Controller Script");
 			return;
 		}
 
-		this.targetObjectID = component.pcState.allSkill.chainArrowTargetObjectID;
+		this.targetObjectID = controller.pcState.allSkill.chainArrowTargetObjectID;
 		curTargetType = WorldMap_FieldManager.instance.GetObjectIDType(this.targetObjectID);
 
 		if (curTargetType == -1)
 		{
 			// The queued target packet is still taken when the target is unknown, keeping the
 			// queue in step with the casts.
-			component.pcState.allSkill.GetSkillPacketArcherTarget();
+			controller.pcState.allSkill.GetSkillPacketArcherTarget();
 			return;
 		}
 
-		skillPacket = component.pcState.allSkill.GetSkillPacketArcherTarget() as Receive_SkillArcher_Target;
+		skillPacket = controller.pcState.allSkill.GetSkillPacketArcherTarget() as Receive_SkillArcher_Target;
 
 		target_transform = WorldMap_FieldManager.instance.GetTarget(this.targetObjectID, curTargetType);
 
@@ -270,43 +270,43 @@ public class WorldMap_ChainArrow : ArcherProjectile
 		// Target type 0 is a player and type 1 is a monster, as GetObjectIDType reports.
 		if (curTargetType == 0)
 		{
-			WorldMap_PC_Controller componentLocal = target_transform.GetComponent<WorldMap_PC_Controller>();
-			if(null == componentLocal)
+			WorldMap_PC_Controller targetPc = target_transform.GetComponent<WorldMap_PC_Controller>();
+			if(null == targetPc)
 			{
-				componentLocal = target_transform.GetComponentInChildren<WorldMap_PC_Controller>();
+				targetPc = target_transform.GetComponentInChildren<WorldMap_PC_Controller>();
 			}
 
-			if (componentLocal != null)
+			if (targetPc != null)
 			{
-				WorldMap_PC_Controller componentLocal2 = unitData.GetComponent<WorldMap_PC_Controller>();
-				if (componentLocal2 != null)
+				WorldMap_PC_Controller shooter = unitData.GetComponent<WorldMap_PC_Controller>();
+				if (shooter != null)
 				{
-					UI_Combo.instance.AddCombo(componentLocal2.objectID);
+					UI_Combo.instance.AddCombo(shooter.objectID);
 				}
 				// Position comes from the server on X and Z; the target's current height is kept.
 				Vector3 hitPoint = new Vector3(skillPacket.info.pos.x, target_transform.position.y, skillPacket.info.pos.z);
-				componentLocal.BaseHit(unitData.transform, (int)skillPacket.info.damageType, skillPacket.info.damage, (int)skillPacket.info.hp, 0, hitPoint, skillPacket.info.lstElementDamage);
+				targetPc.BaseHit(unitData.transform, (int)skillPacket.info.damageType, skillPacket.info.damage, (int)skillPacket.info.hp, 0, hitPoint, skillPacket.info.lstElementDamage);
 			}
 		}
 		else if (curTargetType == 1)
 		{
-			WorldMap_Monster_Controller componentInChildren = target_transform.GetComponent<WorldMap_Monster_Controller>();
-			if (componentInChildren == null)
+			WorldMap_Monster_Controller targetMonster = target_transform.GetComponent<WorldMap_Monster_Controller>();
+			if (targetMonster == null)
 			{
-				componentInChildren = target_transform.GetComponentInChildren<WorldMap_Monster_Controller>();
+				targetMonster = target_transform.GetComponentInChildren<WorldMap_Monster_Controller>();
 			}
-			if (componentInChildren != null)
+			if (targetMonster != null)
 			{
-				WorldMap_PC_Controller component3 = unitData.GetComponent<WorldMap_PC_Controller>();
-				if (component3 != null)
+				WorldMap_PC_Controller shooter = unitData.GetComponent<WorldMap_PC_Controller>();
+				if (shooter != null)
 				{
-					UI_Combo.instance.AddCombo(component3.objectID);
+					UI_Combo.instance.AddCombo(shooter.objectID);
 
-					componentInChildren.Hit(unitData.transform, component3.objectID, skillPacket.info.damageType, skillPacket.info.damage, skillPacket.info.hp, 1, skillPacket.info.lstElementDamage);
+					targetMonster.Hit(unitData.transform, shooter.objectID, skillPacket.info.damageType, skillPacket.info.damage, skillPacket.info.hp, 1, skillPacket.info.lstElementDamage);
 				}
 				else
 				{
-					componentInChildren.Hit(unitData.transform, 0u, skillPacket.info.damageType, skillPacket.info.damage, skillPacket.info.hp, 1, skillPacket.info.lstElementDamage);
+					targetMonster.Hit(unitData.transform, 0u, skillPacket.info.damageType, skillPacket.info.damage, skillPacket.info.hp, 1, skillPacket.info.lstElementDamage);
 				}
 			}
 		}
