@@ -74,18 +74,18 @@ public class WorldMap_ExplosionArrow : ArcherProjectile
 		targetObjectID = 0u;
 		target_transform = null;
 
-		WorldMap_PC_Controller component = unitData.GetComponent<WorldMap_PC_Controller>();
+		WorldMap_PC_Controller controller = unitData.GetComponent<WorldMap_PC_Controller>();
 		
-		if (component == null)
+		if (controller == null)
 		{
 			LogMgr.LogWarning(LogEnum.Default, "[WorldMap_ExplosionArrow : Fire] Not Found WorldMap_PC_Controller");
 			return;
 		}
 
-		if(null != component.pcState && null != component.pcState.allSkill && null != component.pcState.allSkill.explosionTargetPacket)
+		if(null != controller.pcState && null != controller.pcState.allSkill && null != controller.pcState.allSkill.explosionTargetPacket)
 		{
 			// Without the explosion target packet the ID stays 0 and is looked up as such.
-			targetObjectID = component.pcState.allSkill.explosionTargetPacket.info.targetID;
+			targetObjectID = controller.pcState.allSkill.explosionTargetPacket.info.targetID;
 		}
 		if (WorldMap_FieldManager.instance != null)
 		{
@@ -143,14 +143,14 @@ public class WorldMap_ExplosionArrow : ArcherProjectile
 		}
 		if (effect != null)
 		{
-			WorldMap_ExplosionArrow_Marker component = effect.GetComponent<WorldMap_ExplosionArrow_Marker>();
-			if (component != null)
+			WorldMap_ExplosionArrow_Marker marker = effect.GetComponent<WorldMap_ExplosionArrow_Marker>();
+			if (marker != null)
 			{
-				component.Activate(unitData);
-				component.SetData(base.transform.forward);
-				component.SetSkillInfo(table_data_skill_info.reference_id);
-				component.SetMarker(object_.transform, targetObjectID);
-				component.Fire(skill_grade);
+				marker.Activate(unitData);
+				marker.SetData(base.transform.forward);
+				marker.SetSkillInfo(table_data_skill_info.reference_id);
+				marker.SetMarker(object_.transform, targetObjectID);
+				marker.Fire(skill_grade);
 			}
 		}
 	}
