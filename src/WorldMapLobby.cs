@@ -172,7 +172,7 @@ public class WorldMapLobby : MonoBehaviour
             GameObject camera = GameObject.Find("MainCameraManager");
             if (camera == null)
             {
-                camera = Instantiate(RENNOTIA.AssetBundleManager.instance.Load("Prefabs/InGame/MainCameraManager", false, false) as GameObject) as GameObject;
+                camera = Instantiate(RENNOTIA.AssetBundleManager.instance.Load("Prefabs/InGame/MainCameraManager", false, false) as GameObject);
                 if (camera != null)
                 {
                     camera.transform.position = Vector3.zero;
@@ -374,8 +374,8 @@ public class WorldMapLobby : MonoBehaviour
                         {
                             if( null != UI_Chatting.instance && null != UI_Chatting.instance.chat_manager )
                             {
-                                string text = CommonMethod.GetLocalText((int)recv.msgId);
-                                ChatMessage pack = UI_Chatting.instance.chat_manager.CreateChatData_SystemNotice(text, e_chat_notice_alarm_type.NOTICE);
+                                string noticeText = CommonMethod.GetLocalText((int)recv.msgId);
+                                ChatMessage pack = UI_Chatting.instance.chat_manager.CreateChatData_SystemNotice(noticeText, e_chat_notice_alarm_type.NOTICE);
                                 UI_Chatting.instance.chat_manager.RegisterQueueChatMessage(pack);
                             }
                         }
@@ -532,7 +532,7 @@ public class WorldMapLobby : MonoBehaviour
                         bLocal = recv.lst_player[i].nickName.Equals(NetworkData.UserInfo.instance.data.NickName, StringComparison.OrdinalIgnoreCase);
                         if (!bLocal)
                         {
-                            CreatePlayer((CSPACKET_LOBBY_HEROINFO)recv.lst_player[i], bLocal);
+                            CreatePlayer(recv.lst_player[i], bLocal);
                         }
                     }
 
@@ -555,7 +555,7 @@ public class WorldMapLobby : MonoBehaviour
                         return;
                     }
 
-                    CreatePlayer((CSPACKET_LOBBY_HEROINFO)recv.playerInfo, false);
+                    CreatePlayer(recv.playerInfo, false);
                 }
                 break;
 
@@ -4259,13 +4259,13 @@ public class WorldMapLobby : MonoBehaviour
             {
                 NetworkData.UserInfo.instance.Character = _data.Characters;
             }
-            UI_UserInfo_mmo.instance.SetLevel((int)_data.Characters.Level);
+            UI_UserInfo_mmo.instance.SetLevel(_data.Characters.Level);
             CommonMethod.CreateEventControllInputLimitation(true, 0.5f);
             CommonMethod.CreateEventOpenDirectGetItem(_data.EquipItems, _data.RewardItems, _data.BookItems, ShowLevelUp_LocalCharacter);
 
             if (QuestGuideManager.instance != null)
             {
-                QuestGuideManager.instance.Call_UnlockMessage(0, (int)_data.Characters.Level);
+                QuestGuideManager.instance.Call_UnlockMessage(0, _data.Characters.Level);
             }
         }
         else
@@ -4511,7 +4511,7 @@ public class WorldMapLobby : MonoBehaviour
 			{
 				continue;
 			}
-			GameObject cachePlayer = (GameObject)Instantiate(player);
+			GameObject cachePlayer = Instantiate(player);
 
 			if (cachePlayer == null)
 			{
