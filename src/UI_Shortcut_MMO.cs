@@ -302,10 +302,10 @@ public class UI_Shortcut_MMO : MonoBehaviour
 		this.lbl_package = base.transform.Find("Frame/btn_package/lbl_text").GetComponent<UILabel>();
 		this.lbl_shopEvent = base.transform.Find("Frame/btn_ShopEvent/lbl_text").GetComponent<UILabel>();
 		// The inventory-size label is optional. SetInvenSize only writes to it when it was found.
-		Transform transform = base.transform.Find("Frame/btn_Armor/lbl_inven_size");
-		if (transform != null)
+		Transform invenSizeTransform = base.transform.Find("Frame/btn_Armor/lbl_inven_size");
+		if (invenSizeTransform != null)
 		{
-			this.lbl_inven_size = transform.GetComponent<UILabel>();
+			this.lbl_inven_size = invenSizeTransform.GetComponent<UILabel>();
 		}
 		this.tran_extend = base.transform.Find("Frame/btn_Extend").GetComponent<Transform>();
 		this.tran_armor = base.transform.Find("Frame/btn_Armor").GetComponent<Transform>();
@@ -581,10 +581,10 @@ public class UI_Shortcut_MMO : MonoBehaviour
 			break;
 		default:
 		{
-			E_SceneType applicationLoaded_SceneType = GlobalUtil.GetApplicationLoaded_SceneType(null);
-			if (applicationLoaded_SceneType != E_SceneType.GUILDLOBBY && applicationLoaded_SceneType != E_SceneType.GUILD)
+			E_SceneType sceneType = GlobalUtil.GetApplicationLoaded_SceneType(null);
+			if (sceneType != E_SceneType.GUILDLOBBY && sceneType != E_SceneType.GUILD)
 			{
-				if (applicationLoaded_SceneType != E_SceneType.GUILD_RAID)
+				if (sceneType != E_SceneType.GUILD_RAID)
 				{
 					leaveButton.gameObject.SetActive(false);
 				}
@@ -735,8 +735,8 @@ public class UI_Shortcut_MMO : MonoBehaviour
 	{
 		if (visible)
 		{
-			E_SceneType applicationLoaded_SceneType = GlobalUtil.GetApplicationLoaded_SceneType(null);
-			if (applicationLoaded_SceneType == E_SceneType.DUNGEON || applicationLoaded_SceneType == E_SceneType.PRIVATELOBBY || applicationLoaded_SceneType == E_SceneType.GUILD_RAID)
+			E_SceneType sceneType = GlobalUtil.GetApplicationLoaded_SceneType(null);
+			if (sceneType == E_SceneType.DUNGEON || sceneType == E_SceneType.PRIVATELOBBY || sceneType == E_SceneType.GUILD_RAID)
 			{
 				visible = false;
 			}
@@ -859,8 +859,8 @@ public class UI_Shortcut_MMO : MonoBehaviour
 	/// </summary>
 	public void SetSurvey(int _index, bool _st)
 	{
-		E_SceneType applicationLoaded_SceneType = GlobalUtil.GetApplicationLoaded_SceneType(null);
-		if (applicationLoaded_SceneType == E_SceneType.GUILDLOBBY || applicationLoaded_SceneType == E_SceneType.GUILD || applicationLoaded_SceneType == E_SceneType.GUILD_RAID)
+		E_SceneType sceneType = GlobalUtil.GetApplicationLoaded_SceneType(null);
+		if (sceneType == E_SceneType.GUILDLOBBY || sceneType == E_SceneType.GUILD || sceneType == E_SceneType.GUILD_RAID)
 		{
 			_st = false;
 		}
@@ -876,10 +876,10 @@ public class UI_Shortcut_MMO : MonoBehaviour
 
 	public void OnClickWorldMap()
 	{
-		GameObject gameObject = NetworkManager.instance.gameObject;
+		GameObject networkObject = NetworkManager.instance.gameObject;
 		// This adds another WorldMap_PacketManager to the network object on every call.
-		WorldMap_PacketManager worldMap_PacketManager = gameObject.AddComponent<WorldMap_PacketManager>();
-		worldMap_PacketManager.ChangeWorldMapScene(true);
+		WorldMap_PacketManager packetManager = networkObject.AddComponent<WorldMap_PacketManager>();
+		packetManager.ChangeWorldMapScene(true);
 		UI_Common.instance.curLobbyType = UI_LOBBY_TYPE.MMO;
 	}
 
@@ -952,9 +952,9 @@ public class UI_Shortcut_MMO : MonoBehaviour
 	{
 		if (GuildData.IsGuild())
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(AssetBundleManager.instance.Load("Prefabs/OutGame/OutGameEtc/UI_GuildDonation", true, false)) as GameObject;
-			gameObject.transform.parent = SupportManager.instance.transform;
-			gameObject.transform.localPosition = Vector3.zero;
+			GameObject donationPopup = UnityEngine.Object.Instantiate(AssetBundleManager.instance.Load("Prefabs/OutGame/OutGameEtc/UI_GuildDonation", true, false)) as GameObject;
+			donationPopup.transform.parent = SupportManager.instance.transform;
+			donationPopup.transform.localPosition = Vector3.zero;
 		}
 		else
 		{
@@ -1253,8 +1253,8 @@ public class UI_Shortcut_MMO : MonoBehaviour
 		}
 		case E_SceneType.FIELD:
 		{
-			WorldMap_PC_Controller localPlayerController2 = WorldMap_FieldManager.instance.GetLocalPlayerController();
-			if (localPlayerController2 != null && localPlayerController2.Navigation_Stop(eSTATUSPLAYER_AUTOPILOT.SCENE_CHANGE, false))
+			WorldMap_PC_Controller fieldPlayerController = WorldMap_FieldManager.instance.GetLocalPlayerController();
+			if (fieldPlayerController != null && fieldPlayerController.Navigation_Stop(eSTATUSPLAYER_AUTOPILOT.SCENE_CHANGE, false))
 			{
 				return;
 			}
@@ -1263,8 +1263,8 @@ public class UI_Shortcut_MMO : MonoBehaviour
 		case E_SceneType.PRIVATELOBBY:
 			if (Lobby.instance != null)
 			{
-				PC_LobbyController pCController = Lobby.instance.GetPCController();
-				if (pCController != null && pCController.Navigation_Stop(eSTATUSPLAYER_AUTOPILOT.SCENE_CHANGE))
+				PC_LobbyController pcController = Lobby.instance.GetPCController();
+				if (pcController != null && pcController.Navigation_Stop(eSTATUSPLAYER_AUTOPILOT.SCENE_CHANGE))
 				{
 					return;
 				}
