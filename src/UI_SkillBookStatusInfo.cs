@@ -88,14 +88,14 @@ public class UI_SkillBookStatusInfo : UnityEngine.MonoBehaviour
 	{
 		// Requires a child named Item_Parent. The slot gets an identity local transform so it sits
 		// at the parent's origin at unit scale.
-		UnityEngine.GameObject gameObject = base.transform.Find("Item_Parent").gameObject;
+		UnityEngine.GameObject itemParent = base.transform.Find("Item_Parent").gameObject;
 		if (this.itemSlot == null)
 		{
 			this.itemSlot = CommonMethod.MakeItemObjectSlot(ItemSlotSize.Small);
 			this.itemSlot.gameObject.SetActive(true);
-			if (gameObject != null)
+			if (itemParent != null)
 			{
-				this.itemSlot.gameObject.transform.parent = gameObject.transform;
+				this.itemSlot.gameObject.transform.parent = itemParent.transform;
 			}
 			this.itemSlot.gameObject.transform.localPosition = UnityEngine.Vector3.zero;
 			this.itemSlot.gameObject.transform.localRotation = UnityEngine.Quaternion.identity;
@@ -201,8 +201,8 @@ public class UI_SkillBookStatusInfo : UnityEngine.MonoBehaviour
 	{
 		// Each sub stat object needs a child named LB_Option with a UILabel. Resizing to natural
 		// size lets the label fit the new text.
-		UnityEngine.Transform transform = this.listSubStat[index].transform.Find("LB_Option");
-		transform.GetComponent<UILabel>().text = _text;
-		transform.GetComponent<UILabel>().AssumeNaturalSize();
+		UnityEngine.Transform optionTransform = this.listSubStat[index].transform.Find("LB_Option");
+		optionTransform.GetComponent<UILabel>().text = _text;
+		optionTransform.GetComponent<UILabel>().AssumeNaturalSize();
 	}
 }
