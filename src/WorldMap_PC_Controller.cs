@@ -343,7 +343,7 @@ public class WorldMap_PC_Controller : PlayerUnitController2
             }
             else 
 			{
-				weaponArea = areas[i] as WorldMap_UnitweaponArea;
+				weaponArea = areas[i];
 			}
 		}
 
@@ -452,7 +452,7 @@ public class WorldMap_PC_Controller : PlayerUnitController2
 			}
 		}
 
-		m_EffectHitObj = GameObject.Instantiate(EffectManager.instance.GetEffect(EffectType.MONSTER_HIT), effectPos.position, Quaternion.identity) as GameObject;
+		m_EffectHitObj = GameObject.Instantiate(EffectManager.instance.GetEffect(EffectType.MONSTER_HIT), effectPos.position, Quaternion.identity);
 		m_EffectHitObj.transform.parent = effectPos;
 		m_EffectHitObj.SetActive(false);
 
@@ -762,7 +762,7 @@ public class WorldMap_PC_Controller : PlayerUnitController2
 
 		if(hunting != null)
 		{
-			hunting.Initialize(this as WorldMap_PC_Controller, navController);
+			hunting.Initialize(this, navController);
 		}
 
 		SetSkinnedMeshRenderer();
@@ -835,7 +835,7 @@ public class WorldMap_PC_Controller : PlayerUnitController2
 
         // Riding is restored from the snapshot. The ride flag in UserInfo is cleared afterwards so
         // UpdateVehicleState does not send a second get-on.
-        if(heroInfo.vehicleOn == (int)1) 
+        if(heroInfo.vehicleOn == 1) 
 		{
 			SetVehicle(true);
 			NetworkData.UserInfo.instance.isRide = false;
@@ -2938,8 +2938,7 @@ public class WorldMap_PC_Controller : PlayerUnitController2
 		// 연속적으로 소모품 패킷을 보낼 수 없다.
 		if(UI_Buttons.instance.CheckCoolTime(E_BUTTONS.ITEM_QUICK_SLOT1) == true)
 		{
-			string temp = CommonMethod.GetLocalText("IDS_Item_CoolTime");
-			CommonMethod.CreateEventOpenSystemNotice(temp);
+			CommonMethod.CreateEventOpenSystemNotice(CommonMethod.GetLocalText("IDS_Item_CoolTime"));
 			return;
 		}
 
@@ -3044,8 +3043,7 @@ public class WorldMap_PC_Controller : PlayerUnitController2
 		// 체력이 모두 채워져 있는지 체크.
 		if(unitData.hp >= unitData.maxHp)
 		{
-			string temp = CommonMethod.GetLocalText("IDS_Notice2_HPFull");
-			CommonMethod.CreateEventOpenSystemNotice(temp);
+			CommonMethod.CreateEventOpenSystemNotice(CommonMethod.GetLocalText("IDS_Notice2_HPFull"));
 		}
 		else
 		{
@@ -3083,8 +3081,7 @@ public class WorldMap_PC_Controller : PlayerUnitController2
 		// 연속적으로 소모품 패킷을 보낼 수 없다.
 		if(UI_Buttons.instance.CheckCoolTime(E_BUTTONS.ITEM_QUICK_SLOT2) == true)
 		{
-			string temp = CommonMethod.GetLocalText("IDS_Item_CoolTime");
-			CommonMethod.CreateEventOpenSystemNotice(temp);
+			CommonMethod.CreateEventOpenSystemNotice(CommonMethod.GetLocalText("IDS_Item_CoolTime"));
 			return;
 		}
 
@@ -3160,8 +3157,7 @@ public class WorldMap_PC_Controller : PlayerUnitController2
 		if(itemCount <= 0)
 		{
 			// 수량은 0개 이하 부활 부적이 하나도 없음.
-			string temp = CommonMethod.GetLocalText("IDS_Notice2_TalismanEmpty");
-			CommonMethod.CreateEventOpenSystemNotice(temp);
+			CommonMethod.CreateEventOpenSystemNotice(CommonMethod.GetLocalText("IDS_Notice2_TalismanEmpty"));
 			return;
 		}
 
@@ -3221,8 +3217,7 @@ public class WorldMap_PC_Controller : PlayerUnitController2
 				int itemCount = consumItem_.item_amount;
 				if(itemCount <= 0)
 				{
-					string temp = CommonMethod.GetLocalText("IDS_Notice2_TalismanEmpty");
-					CommonMethod.CreateEventOpenSystemNotice(temp);
+					CommonMethod.CreateEventOpenSystemNotice(CommonMethod.GetLocalText("IDS_Notice2_TalismanEmpty"));
 					yield return null;
 					continue;
 				}
