@@ -439,17 +439,17 @@ public class WorldMap_Monster_Controller : UnitController
 
     public void ViewBead()
     {
-        int num = 0;
+        int beadNumber = 0;
         if (que_newBead.Count > 0)
         {
-            num = que_newBead.Dequeue();
+            beadNumber = que_newBead.Dequeue();
         }
 
-        if (num == 0) { return; }
+        if (beadNumber == 0) { return; }
 
         // Bead numbers start at 1 and map onto consecutive effect types starting at BEAD_10001.
         // The value 0 means no bead.
-        FetchEffect((EffectType)((int)EffectType.BEAD_10001 + (num - 1)), myTransform.position, Quaternion.identity, true);
+        FetchEffect((EffectType)((int)EffectType.BEAD_10001 + (beadNumber - 1)), myTransform.position, Quaternion.identity, true);
         SoundManager.instance.PlaySFX(SoundManager.instance.Load(SoundDefine.FX.MMO_BEAD_DROP));
     }
 
