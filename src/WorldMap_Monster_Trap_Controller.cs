@@ -213,8 +213,8 @@ public class WorldMap_Monster_Trap_Controller : WorldMap_Monster_Controller
         // Only the last backslash-separated segment is kept, and it is written back to the field,
         // so later calls and the Release in OnDisable use the short name. A path with no backslash
         // stays as it is.
-        string[] array = readyEffectPath.Split('\\');
-        readyEffectPath = array[array.Length - 1];
+        string[] pathParts = readyEffectPath.Split('\\');
+        readyEffectPath = pathParts[pathParts.Length - 1];
 
         return FetchEffect(readyEffectPath, transform.position, Quaternion.identity, false);
     }
@@ -238,11 +238,11 @@ public class WorldMap_Monster_Trap_Controller : WorldMap_Monster_Controller
         }
 
         // The resource path is split on '/', unlike the ready effect path, which is split on '\\'.
-        string[] array = skillEffectInfo.prefab_path.Split('/');
+        string[] pathParts = skillEffectInfo.prefab_path.Split('/');
 
         // The attack effect is fetched with auto release and the trap's rotation; its return value
         // is ignored by the callers.
-        return FetchEffect(array[array.Length - 1], transform.position, transform.rotation, true);
+        return FetchEffect(pathParts[pathParts.Length - 1], transform.position, transform.rotation, true);
     }
 
     float GetEffectDuration(GameObject _obj)
