@@ -251,8 +251,8 @@ public class UnitData : MonoBehaviour
                         continue;
                     }
 
-                    Skill_Info skillinfo1 = new Skill_Info();
-                    skillinfo1.Initialize(skillId, tmp_skill.Lv, 0, 0);
+                    Skill_Info normalSkillInfo = new Skill_Info();
+                    normalSkillInfo.Initialize(skillId, tmp_skill.Lv, 0, 0);
                     if (tmp_skill.SecretBookID > 0)
                     {
                         if(tmp_skill.BookInfo == null || tmp_skill.BookInfo.UniqueID == 0)
@@ -263,14 +263,14 @@ public class UnitData : MonoBehaviour
                     }
                     if (tmp_skill.BookInfo != null)
                     {
-                        skillinfo1.SetSkillBookOption(tmp_skill.BookInfo.ID, tmp_skill.BookInfo.LifeTime, tmp_skill.BookInfo.Percent, tmp_skill.BookInfo.Value);
+                        normalSkillInfo.SetSkillBookOption(tmp_skill.BookInfo.ID, tmp_skill.BookInfo.LifeTime, tmp_skill.BookInfo.Percent, tmp_skill.BookInfo.Value);
                     }
 
                     if(tmp_skill.Rune != null)
                     {
                         for(int hh = 0; hh < tmp_skill.Rune.Count; hh++)
                         {
-                            skillinfo1.SetRuneOption(tmp_skill.Rune[hh].ID, tmp_skill.Rune[hh].Value);
+                            normalSkillInfo.SetRuneOption(tmp_skill.Rune[hh].ID, tmp_skill.Rune[hh].Value);
                         }
                     }
                     
@@ -278,7 +278,7 @@ public class UnitData : MonoBehaviour
                     // skill, the first slot's book and rune options are kept.
                     if (dic_skillInfo.ContainsKey(skillId) == false)
                     {
-                        dic_skillInfo.Add(skillId, skillinfo1);
+                        dic_skillInfo.Add(skillId, normalSkillInfo);
                     }
                     
                     if (dic_skillPrefab.ContainsKey(skillId) == false)
@@ -300,20 +300,20 @@ public class UnitData : MonoBehaviour
                     int special_skill_lv = 1;
                     if (dic_skillInfo.ContainsKey(max_skill_id) == false)
                     {
-                        Skill_Info skillinfo2 = new Skill_Info();
-                        skillinfo2.Initialize(max_skill_id, special_skill_lv, 0, 0);
+                        Skill_Info maxSkillInfo = new Skill_Info();
+                        maxSkillInfo.Initialize(max_skill_id, special_skill_lv, 0, 0);
                         if (tmp_skill.BookInfo != null)
                         {
-                            skillinfo2.SetSkillBookOption(tmp_skill.BookInfo.ID, tmp_skill.BookInfo.LifeTime, tmp_skill.BookInfo.Percent, tmp_skill.BookInfo.Value);
+                            maxSkillInfo.SetSkillBookOption(tmp_skill.BookInfo.ID, tmp_skill.BookInfo.LifeTime, tmp_skill.BookInfo.Percent, tmp_skill.BookInfo.Value);
                         }
                         if (tmp_skill.Rune != null)
                         {
                             for (int hh = 0; hh < tmp_skill.Rune.Count; hh++)
                             {
-                                skillinfo2.SetRuneOption(tmp_skill.Rune[hh].ID, tmp_skill.Rune[hh].Value);
+                                maxSkillInfo.SetRuneOption(tmp_skill.Rune[hh].ID, tmp_skill.Rune[hh].Value);
                             }
                         }
-                        dic_skillInfo.Add(max_skill_id, skillinfo2);
+                        dic_skillInfo.Add(max_skill_id, maxSkillInfo);
                     }
                     if (dic_skillPrefab.ContainsKey(max_skill_id) == false)
                     {
