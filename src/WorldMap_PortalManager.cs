@@ -112,16 +112,16 @@ public class WorldMap_PortalManager : MonoBehaviour
 
     public static int GetOutPortalArea(int _portalIndex, bool _isDepartureInfo = false)
     {
-        TableDataPortal portalData2 = null;
+        TableDataPortal portalData = null;
         if (_isDepartureInfo == true)
-            portalData2 = GetDeparturePortalData(_portalIndex);
+            portalData = GetDeparturePortalData(_portalIndex);
         else
-            portalData2 = GetArrivalPortalData(_portalIndex);
+            portalData = GetArrivalPortalData(_portalIndex);
         // portalArea is stored one-based with 0 meaning none, so 0 and 1 both yield 0; for example
         // a stored 3 returns area index 2.
-        if (portalData2 == null || portalData2.portalArea == 0) return 0;
+        if (portalData == null || portalData.portalArea == 0) return 0;
 
-        return portalData2.portalArea - 1;
+        return portalData.portalArea - 1;
     }
 
     public void Warp(int _index)
@@ -456,15 +456,15 @@ public class WorldMap_PortalManager : MonoBehaviour
 
     public int GetDungeonID_PortalIndex(int _portalIndex, bool _isDepartureInfo = false)
     {
-        TableDataPortal portalData2 = null;
+        TableDataPortal portalData = null;
         if (_isDepartureInfo == true)
-            portalData2 = GetDeparturePortalData(_portalIndex);
+            portalData = GetDeparturePortalData(_portalIndex);
         else
-            portalData2 = GetArrivalPortalData(_portalIndex);
+            portalData = GetArrivalPortalData(_portalIndex);
 
-        if (portalData2 != null)
+        if (portalData != null)
         {
-            TableDataSceneInfo _tableDataSceneInfo = TableManager.instance.tableDataSceneInfo.GetData(portalData2.sceneNum);
+            TableDataSceneInfo _tableDataSceneInfo = TableManager.instance.tableDataSceneInfo.GetData(portalData.sceneNum);
             if (_tableDataSceneInfo != null)
             {
                 return GetDungeonID(_tableDataSceneInfo.reference_id);
@@ -475,14 +475,14 @@ public class WorldMap_PortalManager : MonoBehaviour
 
     public bool GetIsDungeon(int _portalIndex, bool _isDepartureInfo = false)
     {
-        TableDataPortal portalData2 = null;
+        TableDataPortal portalData = null;
         if (_isDepartureInfo == true)
-            portalData2 = GetDeparturePortalData(_portalIndex);
+            portalData = GetDeparturePortalData(_portalIndex);
         else
-            portalData2 = GetArrivalPortalData(_portalIndex);
+            portalData = GetArrivalPortalData(_portalIndex);
 
         // Only a positive dungeonID counts; 0 or negative means no dungeon.
-        if (portalData2 != null && portalData2.dungeonID > 0) return true;
+        if (portalData != null && portalData.dungeonID > 0) return true;
 
         return false;
     }
