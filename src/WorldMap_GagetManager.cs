@@ -418,7 +418,7 @@ public class WorldMap_GagetManager : MonoBehaviour
 				findPoolObj						= poolObj.transform;
 			}
 
-			GameObject createObj = Instantiate(resObj) as GameObject;
+			GameObject createObj = Instantiate(resObj);
 			createObj.transform.parent 		= findPoolObj;
 			createObj.transform.position 	= Vector3.zero;
 			createObj.transform.rotation	= Quaternion.identity;
