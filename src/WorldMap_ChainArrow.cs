@@ -225,20 +225,20 @@ public class WorldMap_ChainArrow : ArcherProjectile
 		if (chainArrow != null)
 		{
 			chainArrow.transform.localScale = new Vector3(1f, 1f, chainDistance);
-			WorldMap_ChainArrow_Chain componentInChildren = chainArrow.transform.GetComponent<WorldMap_ChainArrow_Chain>();
-			if (componentInChildren != null)
+			WorldMap_ChainArrow_Chain chainSegment = chainArrow.transform.GetComponent<WorldMap_ChainArrow_Chain>();
+			if (chainSegment != null)
 			{
-				componentInChildren.Activate(unitData);
-				componentInChildren.SetData(base.transform.forward);
-				componentInChildren.SetSkillInfo(table_data_skill_info.reference_id);
+				chainSegment.Activate(unitData);
+				chainSegment.SetData(base.transform.forward);
+				chainSegment.SetSkillInfo(table_data_skill_info.reference_id);
 				if (null != table_data_skill_level_up)
 				{
-					componentInChildren.SetCommonSkillData(table_data_skill_level_up.range);
+					chainSegment.SetCommonSkillData(table_data_skill_level_up.range);
 				}
-				componentInChildren.Fire(co_status);
+				chainSegment.Fire(co_status);
 				if (null != skillPacket)
 				{
-					componentInChildren.HitTargets(skillPacket.lst_targets, _skill_grade);
+					chainSegment.HitTargets(skillPacket.lst_targets, _skill_grade);
 				}
 				hit = true;
 			}
