@@ -634,9 +634,9 @@ public class WorldMap_Monster_Controller : UnitController
             }
         }
         // Every active skill is recorded in the order it is set.
-        WorldMap_Monster_Controller Find_MonsterController_02 = gameObject.GetComponent<WorldMap_Monster_Controller>();
-        WorldMap_MonsterSkillInfo tempMonsterSkill_02 = new WorldMap_MonsterSkillInfo(id);
-        Find_MonsterController_02.m_MySkillList.Add(tempMonsterSkill_02);
+        WorldMap_Monster_Controller ownController = gameObject.GetComponent<WorldMap_Monster_Controller>();
+        WorldMap_MonsterSkillInfo newSkillInfo = new WorldMap_MonsterSkillInfo(id);
+        ownController.m_MySkillList.Add(newSkillInfo);
     }
 
     public void Hit(Transform attacker, uint attackerID, int _damageType, int _damage, uint hp, int _maxHitCount, List<int> _elementDamage, bool _firstCh = true)
