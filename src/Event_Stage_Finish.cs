@@ -9,7 +9,7 @@ public class Event_Stage_Finish : Event_Stage
         CommonMethod.MonsterPause(true);
         // Sends event 11/5 at once; _Finish sends the same after 3 seconds but nothing here starts
         // it.
-        EventManager.instance.CreateEventRegister(11, 5, EventManager.eEventDisseminate.None);
+        EventManager.instance.CreateEventRegister(EventManager.Event.InGame, (int)InGameManager.InGameEvent.StageFinish, EventManager.eEventDisseminate.None);
     }
     public override void DeactivateEvent()
     {
@@ -35,7 +35,7 @@ public class Event_Stage_Finish : Event_Stage
         yield return new WaitForSeconds(3.0f);
 
         // UI 켜주기
-		EventManager.instance.CreateEventRegister(11, 5, EventManager.eEventDisseminate.None);
+		EventManager.instance.CreateEventRegister(EventManager.Event.InGame, (int)InGameManager.InGameEvent.StageFinish, EventManager.eEventDisseminate.None);
     }
 
     public override void _SummonSpawnMonster(int _index, int _count, MonsterController _con = null) { }
