@@ -385,7 +385,7 @@ public class GameCheat : MonoBehaviour
 			if(UI_UserInfo.instance != null)
 				UI_UserInfo.instance.SetHp((int)playData.statusData.DefaultHP, (int)playData.statusData.DefaultHP);
             // An event is registered with ids 11 and 24 and this cheat object as its parameter.
-            EventManager.instance.CreateEventRegister(11, 24, EventManager.eEventDisseminate.None).event_param.param = gameObject;
+            EventManager.instance.CreateEventRegister(EventManager.Event.InGame, (int)InGameManager.InGameEvent.SetUserInfoHP, EventManager.eEventDisseminate.None).event_param.param = gameObject;
         }
     }
 
