@@ -147,13 +147,13 @@ public class PC_State_Attack_Macho : PC_AbstractState
         stateMgr.unit.UpdateUIDamage(damage);
         if (con.isAutoChar == false)
         {          
-            EventManager.instance.CreateEventRegister(11, 24).event_param.param = gameObject;
+            EventManager.instance.CreateEventRegister(EventManager.Event.InGame, (int)InGameManager.InGameEvent.SetUserInfoHP).event_param.param = gameObject;
         }
         else
         {
             if (Main.stageType == E_StageEventType.STORY)
             {
-                EventManager.instance.CreateEventRegister(11, 25).event_param.param = gameObject;
+                EventManager.instance.CreateEventRegister(EventManager.Event.InGame, (int)InGameManager.InGameEvent.SetUserInfoHP_Sub).event_param.param = gameObject;
             }
         }
 
