@@ -139,12 +139,12 @@ public class PC_State_Attack_Sorcerer : PC_AbstractState
 
         if (con.isAutoChar == false)
         {
-            EventManager.instance.CreateEventRegister(11, 24)
+            EventManager.instance.CreateEventRegister(EventManager.Event.InGame, (int)InGameManager.InGameEvent.SetUserInfoHP)
                 .event_param.param = this.gameObject;
         }
         else if (Main.stageType == E_StageEventType.STORY)
         {
-            EventManager.instance.CreateEventRegister(11, 25)
+            EventManager.instance.CreateEventRegister(EventManager.Event.InGame, (int)InGameManager.InGameEvent.SetUserInfoHP_Sub)
                 .event_param.param = this.gameObject;
         }
 
