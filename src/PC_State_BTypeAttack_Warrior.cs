@@ -129,11 +129,11 @@ public class PC_State_BTypeAttack_Warrior : PC_AbstractState
         stateMgr.unit.UpdateUIDamage(damage);
         
         if (!con.isAutoChar)
-            EventManager.instance.CreateEventRegister(11, 24, EventManager.eEventDisseminate.None).event_param.param = this.gameObject;
+            EventManager.instance.CreateEventRegister(EventManager.Event.InGame, (int)InGameManager.InGameEvent.SetUserInfoHP, EventManager.eEventDisseminate.None).event_param.param = this.gameObject;
         else
         {
             if (Main.stageType == E_StageEventType.STORY)
-                EventManager.instance.CreateEventRegister(11, 25, EventManager.eEventDisseminate.None).event_param.param = this.gameObject;
+                EventManager.instance.CreateEventRegister(EventManager.Event.InGame, (int)InGameManager.InGameEvent.SetUserInfoHP_Sub, EventManager.eEventDisseminate.None).event_param.param = this.gameObject;
         }
 
         // At zero hp or less the state switches to DIE, and Die is invoked two seconds later.
