@@ -127,10 +127,10 @@ public class PC_State_ChargeAttack_Macho : PC_AbstractState {
         if (!this.con.isAutoChar) {
             // Manual and auto characters raise different event ids; the auto event is raised only
             // in story stages.
-            Param e = EventManager.instance.CreateEventRegister(11, 24, EventManager.eEventDisseminate.None).event_param;
+            Param e = EventManager.instance.CreateEventRegister(EventManager.Event.InGame, (int)InGameManager.InGameEvent.SetUserInfoHP, EventManager.eEventDisseminate.None).event_param;
             e.param = this.gameObject;
         } else if (Main.stageType == E_StageEventType.STORY) {
-            Param e = EventManager.instance.CreateEventRegister(11, 25, EventManager.eEventDisseminate.None).event_param;
+            Param e = EventManager.instance.CreateEventRegister(EventManager.Event.InGame, (int)InGameManager.InGameEvent.SetUserInfoHP_Sub, EventManager.eEventDisseminate.None).event_param;
             e.param = this.gameObject;
         }
 
