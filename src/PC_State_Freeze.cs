@@ -35,12 +35,12 @@ public class PC_State_Freeze : PC_AbstractState
 
         if (!con.isAutoChar)
         {
-            EventManager.instance.CreateEventRegister(11, (int)BattleCommand.E_PLAYER_COMMAND.CHAIN_NUM_UP).event_param.param = gameObject;
+            EventManager.instance.CreateEventRegister(EventManager.Event.InGame, (int)BattleCommand.E_PLAYER_COMMAND.CHAIN_NUM_UP).event_param.param = gameObject;
         }
         else
         if (Main.stageType == E_StageEventType.STORY)
         {
-            EventManager.instance.CreateEventRegister(11, (int)BattleHistory.TYPE.CHAIN_NUM_UP).event_param.param = gameObject;
+            EventManager.instance.CreateEventRegister(EventManager.Event.InGame, (int)BattleHistory.TYPE.CHAIN_NUM_UP).event_param.param = gameObject;
         }
         // The attribute is removed only after its value has been read for the damage above.
         unitData.DelStateAttribute(10008);
