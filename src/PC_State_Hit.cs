@@ -45,12 +45,12 @@ public class PC_State_Hit : PC_AbstractState
         stateMgr.unit.UpdateUIDamage(damage, false);
         if (!con.isAutoChar)
         {
-            EventManager.instance.CreateEventRegister(11, (int)BattleCommand.E_PLAYER_COMMAND.CHAIN_NUM_UP).event_param.param = gameObject;
+            EventManager.instance.CreateEventRegister(EventManager.Event.InGame, (int)BattleCommand.E_PLAYER_COMMAND.CHAIN_NUM_UP).event_param.param = gameObject;
         }
         else
         if (Main.stageType == E_StageEventType.STORY)
         {
-            EventManager.instance.CreateEventRegister(11, (int)BattleHistory.TYPE.CHAIN_NUM_UP).event_param.param = gameObject;
+            EventManager.instance.CreateEventRegister(EventManager.Event.InGame, (int)BattleHistory.TYPE.CHAIN_NUM_UP).event_param.param = gameObject;
         }
 
         // DIE is set at once; Die itself runs two seconds later.
@@ -70,12 +70,12 @@ public class PC_State_Hit : PC_AbstractState
         unitData.HitDamage(damage);
         if (!con.isAutoChar)
         {
-            EventManager.instance.CreateEventRegister(11, (int)BattleCommand.E_PLAYER_COMMAND.CHAIN_NUM_UP).event_param.param = gameObject;
+            EventManager.instance.CreateEventRegister(EventManager.Event.InGame, (int)BattleCommand.E_PLAYER_COMMAND.CHAIN_NUM_UP).event_param.param = gameObject;
         }
         else
         if (Main.stageType == E_StageEventType.STORY)
         {
-            EventManager.instance.CreateEventRegister(11, (int)BattleHistory.TYPE.CHAIN_NUM_UP).event_param.param = gameObject;
+            EventManager.instance.CreateEventRegister(EventManager.Event.InGame, (int)BattleHistory.TYPE.CHAIN_NUM_UP).event_param.param = gameObject;
         }
 
         if (0 >= unitData.hp)
