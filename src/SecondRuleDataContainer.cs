@@ -127,7 +127,7 @@ public class SecondRuleDataContainer : RuleDataContainer
         if (score != InGameManager.instance.GetScore())
         {
             InGameManager.instance.SetScore(score);
-            EventManager.instance.CreateEventRegister(11, 14, EventManager.eEventDisseminate.None).event_param.param = score;
+            EventManager.instance.CreateEventRegister(EventManager.Event.InGame, (int)InGameManager.InGameEvent.SetScore, EventManager.eEventDisseminate.None).event_param.param = score;
         }
     }
 }
