@@ -2275,7 +2275,7 @@ public class TutorialManager : MonoBehaviour
         {
             if (TouchTutorialStep.Equals(1))
             {
-                var req = EventManager.instance.CreateEventRegister(12, 21, EventManager.eEventDisseminate.None);
+                var req = EventManager.instance.CreateEventRegister((int)EventManager.UIType.Store, (int)UI_StoreManager.StoreEvent.ListViewReset, EventManager.eEventDisseminate.None);
                 req.event_param.param = false;
             }
             else if (TouchTutorialStep.Equals(3))
@@ -2298,7 +2298,7 @@ public class TutorialManager : MonoBehaviour
         {
             if (TouchTutorialStep.Equals(1))
             {
-                var req = EventManager.instance.CreateEventRegister(12, 21, EventManager.eEventDisseminate.None);
+                var req = EventManager.instance.CreateEventRegister((int)EventManager.UIType.Store, (int)UI_StoreManager.StoreEvent.ListViewReset, EventManager.eEventDisseminate.None);
                 req.event_param.param = false;
             }
             else if (TouchTutorialStep.Equals(4))
