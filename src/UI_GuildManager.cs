@@ -345,7 +345,7 @@ public class UI_GuildManager : MonoBehaviour
 		this.InitializeGuildScene();
 		// Posts the close event right after setup, so the guild panel starts hidden until an open
 		// event arrives.
-		EventManager.instance.CreateEventRegister(5, 1, EventManager.eEventDisseminate.None);
+		EventManager.instance.CreateEventRegister(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.Close, EventManager.eEventDisseminate.None);
 	}
 
 	private void OnDestroy()
@@ -402,101 +402,101 @@ public class UI_GuildManager : MonoBehaviour
 
 	private void RegisterEvent()
 	{
-		EventManager.EventObject eventObject = EventManager.instance.CreateEventObject(5, 0, base.gameObject);
+		EventManager.EventObject eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.Open, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 0, new EventManager.EventFunc(this.EventOpen), true);
-		eventObject = EventManager.instance.CreateEventObject(5, 1, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.Close, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 0, new EventManager.EventFunc(this.EventClose), true);
-		eventObject = EventManager.instance.CreateEventObject(5, 3, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.NetworkResultTooltip, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 0, new EventManager.EventFunc(this.EventNetworkResultTooltip), true);
-		eventObject = EventManager.instance.CreateEventObject(5, 80, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.ClickedSelectingPanelButton, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 0, new EventManager.EventFunc(this.EventClickedSelectingPanelButton), true);
-		eventObject = EventManager.instance.CreateEventObject(5, 81, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.ClickedSearchOptionPanelOpenButton, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 11, new EventManager.EventFunc(this.EventClickedSearchOptionButton), true);
-		eventObject = EventManager.instance.CreateEventObject(5, 82, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.ClickedSearchOptionPanelCloseButton, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 13, new EventManager.EventFunc(this.EventClickedCloseSearchOptionButton), true);
-		eventObject = EventManager.instance.CreateEventObject(5, 83, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.ClickedSelectGuildIconPanelOpenButton, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 1, new EventManager.EventFunc(this.EventClickedSelectGuildIconPanelOpenButton), true);
-		eventObject = EventManager.instance.CreateEventObject(5, 84, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.ClickedSelectGuildIconPanelCloseButton, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 1, new EventManager.EventFunc(this.EventClickedSelectGuildIconPanelCloseButton), true);
-		eventObject = EventManager.instance.CreateEventObject(5, 85, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.ClickedSelectGuildManagementPanelOpenButton, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 2, new EventManager.EventFunc(this.EventClickedSelectGuildManagementPanelOpenButton), true);
-		eventObject = EventManager.instance.CreateEventObject(5, 86, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.ClickedSelectGuildManagementPanelCloseButton, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 4, new EventManager.EventFunc(this.EventClickedSelectGuildManagementPanelCloseButton), true);
-		eventObject = EventManager.instance.CreateEventObject(5, 87, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.ClickedCreateGuildPanelOpenButton, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 7, new EventManager.EventFunc(this.EventClickedCreateGuildPanelOpenButton), true);
-		eventObject = EventManager.instance.CreateEventObject(5, 88, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.ClickedCreateGuildPanelCloseButton, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 8, new EventManager.EventFunc(this.EventClickedCreateGuildPanelCloseButton), true);
-		eventObject = EventManager.instance.CreateEventObject(5, 33, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.ClickedCreateGuildButton, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 8, new EventManager.EventFunc(this.EventClickedCreateGuildButton), true);
-		eventObject = EventManager.instance.CreateEventObject(5, 35, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.ClickedManagementListTypeButton, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 4, new EventManager.EventFunc(this.EventClickedManagementListTypeButton), true);
-		eventObject = EventManager.instance.CreateEventObject(5, 38, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.ClickedRejectJoinButton, base.gameObject);
 		// Reject and approve are gated by a condition string combining state 6 (the join list is
 		// showing) with state 19 marked by "!".
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 6 + "!" + 19, new EventManager.EventFunc(this.EventClickedRejectJoinButton));
-		eventObject = EventManager.instance.CreateEventObject(5, 39, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.ClickedApproveJoinButton, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 6 + "!" + 19, new EventManager.EventFunc(this.EventClickedApproveJoinButton));
-		eventObject = EventManager.instance.CreateEventObject(5, 40, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.MMO_ResultApproveGuildJoin, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 6 + "!" + 19, new EventManager.EventFunc(this.EventMMOResultApproveGuildJoin));
-		eventObject = EventManager.instance.CreateEventObject(5, 41, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.MMO_ResultRejectGuildJoin, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 6 + "!" + 19, new EventManager.EventFunc(this.EventMMOResultRejectGuildJoin));
-		eventObject = EventManager.instance.CreateEventObject(5, 42, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.ClickedSaveGuildInfo, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 4, new EventManager.EventFunc(this.EventClickedSaveGuildInfo), true);
-		eventObject = EventManager.instance.CreateEventObject(5, 43, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.MMO_ResultSaveGuildInfo, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 4, new EventManager.EventFunc(this.EventMMOResultSaveGuildInfo), true);
-		eventObject = EventManager.instance.CreateEventObject(5, 44, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.ResultFailSaveGuildInfo, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 4, new EventManager.EventFunc(this.EventResultFailSaveGuildInfo), true);
-		eventObject = EventManager.instance.CreateEventObject(5, 45, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.InputNotice, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 4, new EventManager.EventFunc(this.EventInputNotice), true);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 7, new EventManager.EventFunc(this.EventInputNoticeNoJoined), true);
-		eventObject = EventManager.instance.CreateEventObject(5, 66, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.ResultGuildInfo, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 4, new EventManager.EventFunc(this.EventResultGuildInfoInGuildManagement), true);
-		eventObject = EventManager.instance.CreateEventObject(5, 66, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.ResultGuildInfo, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 16, new EventManager.EventFunc(this.EventResultGuildInfoInGuildManagement), true);
-		eventObject = EventManager.instance.CreateEventObject(5, 66, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.ResultGuildInfo, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 11, new EventManager.EventFunc(this.EventResultGuildInfoInGuildManagement), true);
-		eventObject = EventManager.instance.CreateEventObject(5, 67, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.MMO_ResultGuildInfo, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 4, new EventManager.EventFunc(this.EventMMOResultGuildInfoInGuildManagement), true);
-		eventObject = EventManager.instance.CreateEventObject(5, 67, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.MMO_ResultGuildInfo, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 16, new EventManager.EventFunc(this.EventMMOResultGuildInfoInGuildManagement), true);
-		eventObject = EventManager.instance.CreateEventObject(5, 67, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.MMO_ResultGuildInfo, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 11, new EventManager.EventFunc(this.EventMMOResultGuildInfo), true);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 16, new EventManager.EventFunc(this.EventMMOResultGuildInfo), true);
-		eventObject = EventManager.instance.CreateEventObject(5, 66, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.ResultGuildInfo, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 11, new EventManager.EventFunc(this.EventResultGuildInfo), true);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 16, new EventManager.EventFunc(this.EventResultGuildInfo), true);
-		eventObject = EventManager.instance.CreateEventObject(5, 21, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.ClickedSendMessageToAllButton, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 2, new EventManager.EventFunc(this.EventClickedSendMessageToAllButton), true);
-		eventObject = EventManager.instance.CreateEventObject(5, 22, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.ClickedGuildDropOutButton, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 2, new EventManager.EventFunc(this.EventClickedGuildDropOutButton), true);
-		eventObject = EventManager.instance.CreateEventObject(5, 23, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.ClickedCheckToEnterWarButton, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 2, new EventManager.EventFunc(this.EventClickedCheckToEnterWarButton), true);
-		eventObject = EventManager.instance.CreateEventObject(5, 24, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.ResultEnterWarButton, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 2, new EventManager.EventFunc(this.EventResultEnterWarButton), true);
-		eventObject = EventManager.instance.CreateEventObject(5, 25, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.MMO_ResultEnterWarButton, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 2, new EventManager.EventFunc(this.EventMMOResultEnterWarButton), true);
-		eventObject = EventManager.instance.CreateEventObject(5, 27, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.ResultGuildDropOut, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 2, new EventManager.EventFunc(this.EventResultGuildDropOut), true);
-		eventObject = EventManager.instance.CreateEventObject(5, 28, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.MMO_ResultGuildDropOut, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 2, new EventManager.EventFunc(this.EventMMOResultGuildDropOut), true);
-		eventObject = EventManager.instance.CreateEventObject(5, 32, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.InputGuildName, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 8, new EventManager.EventFunc(this.EventInputGuildName), true);
-		eventObject = EventManager.instance.CreateEventObject(5, 48, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.ClickedIconInSelectGuildIconPanel, base.gameObject);
 		// Conditions given as strings use "," to join several states. These icon handlers choose
 		// between the create-guild panel (8) and the management panel (4) by which one is open.
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 
 			9.ToString(), new EventManager.EventFunc(this.EventClickedIconInSelectGuildIconPanel));
-		eventObject = EventManager.instance.CreateEventObject(5, 47, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.ClickedResultInSelectGuildIconPanel, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 
 			10.ToString() + "," + 8.ToString(), new EventManager.EventFunc(this.EventClickedResultInSelectGuildIconPanel));
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 
 			10.ToString() + "," + 4.ToString(), new EventManager.EventFunc(this.EventClickedResultInManagement));
-		eventObject = EventManager.instance.CreateEventObject(5, 50, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.ClickedCheckBoxGuildType, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 8, new EventManager.EventFunc(this.EventClickedCheckBoxGuildType), true);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 4, new EventManager.EventFunc(this.EventClickedCheckBoxGuildTypeInManagement), true);
-		eventObject = EventManager.instance.CreateEventObject(5, 59, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.ClickedCheckBoxGuildTypeInSearchOption, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 13, new EventManager.EventFunc(this.EventClickedCheckBoxGuildTypeInSearchOption), true);
-		eventObject = EventManager.instance.CreateEventObject(5, 51, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.MMO_ResultSearchingGuild, base.gameObject);
 		// Search results are routed by event state 14 (status 6, a scroll request in flight). The
 		// "!"-prefixed condition reaches the fresh-search handler, and the plain one reaches the
 		// paging handler.
@@ -504,72 +504,72 @@ public class UI_GuildManager : MonoBehaviour
 			"!" + 14.ToString(), new EventManager.EventFunc(this.EventMMOResultSearchingGuild));
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 
 			14.ToString(), new EventManager.EventFunc(this.EventMMOResultSearchingGuildScrolling));
-		eventObject = EventManager.instance.CreateEventObject(5, 54, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.ClickedSearchButton, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 13, new EventManager.EventFunc(this.EventClickedSearchButtonOption), true);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 12, new EventManager.EventFunc(this.EventClickedSearchButtonNoOption), true);
-		eventObject = EventManager.instance.CreateEventObject(5, 55, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.ScrollViewReachEndPoint, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 
 			"!" + 14.ToString(), new EventManager.EventFunc(this.EventScrollViewReachEndPoint));
-		eventObject = EventManager.instance.CreateEventObject(5, 56, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.FinishScrollingSearch, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 
 			11.ToString(), new EventManager.EventFunc(this.EventFinishScrollingSearch));
-		eventObject = EventManager.instance.CreateEventObject(5, 57, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.InputGuildSearchName, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 12, new EventManager.EventFunc(this.EventInputGuildSearchName), true);
-		eventObject = EventManager.instance.CreateEventObject(5, 61, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.ChangeSearchOption, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 13, new EventManager.EventFunc(this.EventChangeSearchOption), true);
-		eventObject = EventManager.instance.CreateEventObject(5, 62, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.ClickedGuildDetailInfoOpenButton, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 11, new EventManager.EventFunc(this.EventClickedGuildDetailInfoOpenButton), true);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 16, new EventManager.EventFunc(this.EventClickedGuildDetailInfoOpenButton), true);
-		eventObject = EventManager.instance.CreateEventObject(5, 63, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.ClickedGuildDetailInfoCloseButton, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 15, new EventManager.EventFunc(this.EventClickedGuildDetailInfoCloseButton), true);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 16, new EventManager.EventFunc(this.EventClickedGuildDetailInfoCloseButton), true);
-		eventObject = EventManager.instance.CreateEventObject(5, 65, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.ClickedGuildDetailInfoApplyJoinButton, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 15, new EventManager.EventFunc(this.EventClickedGuildDetailInfoApplyJoinButton), true);
-		eventObject = EventManager.instance.CreateEventObject(5, 19, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.ClickedCancelApplingGuild, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 7, new EventManager.EventFunc(this.EventClickedCancelApplingGuild), true);
-		eventObject = EventManager.instance.CreateEventObject(5, 71, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.MMO_ResultReqCancelJoinGuild, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 7, new EventManager.EventFunc(this.EventMMOResultCancelJoinGuild), true);
-		eventObject = EventManager.instance.CreateEventObject(5, 64, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.ClickedGuildRegisterEnjoySearchButton, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 
 			15.ToString() + "," + 11.ToString(), new EventManager.EventFunc(this.EventClickedGuildRegisterEnjoySearchButton));
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 
 			15.ToString() + "," + 16.ToString(), new EventManager.EventFunc(this.EventClickedGuildUnRegisterEnjoySearchButton));
-		eventObject = EventManager.instance.CreateEventObject(5, 69, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.MMO_ResultReqJoinGuild_A, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 11, new EventManager.EventFunc(this.EventMMOResultApplyJoinGuild_A), true);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 16, new EventManager.EventFunc(this.EventMMOResultApplyJoinGuild_A), true);
-		eventObject = EventManager.instance.CreateEventObject(5, 70, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.MMO_ResultReqJoinGuild_M, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 11, new EventManager.EventFunc(this.EventMMOResultApplyJoinGuild_M), true);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 16, new EventManager.EventFunc(this.EventMMOResultApplyJoinGuild_M), true);
-		eventObject = EventManager.instance.CreateEventObject(5, 72, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.ResultFailToApplyJoinGuild, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 11, new EventManager.EventFunc(this.EventResultFailToApplyJoinGuild), true);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 16, new EventManager.EventFunc(this.EventResultFailToApplyJoinGuild), true);
-		eventObject = EventManager.instance.CreateEventObject(5, 73, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.MMO_ResultRegisterEnjoySearchButton, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 11, new EventManager.EventFunc(this.EventMMOResultRegisterEnjoySearchButton), true);
-		eventObject = EventManager.instance.CreateEventObject(5, 74, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.MMO_ResultUnRegisterEnjoySearchButton, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 16, new EventManager.EventFunc(this.EventMMOResultUnRegisterEnjoySearchButton), true);
-		eventObject = EventManager.instance.CreateEventObject(5, 76, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.MMO_ResultBookmarkGuildList, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 0, new EventManager.EventFunc(this.EventMMOResultBookmarkGuildList), true);
-		eventObject = EventManager.instance.CreateEventObject(5, 9, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.ClickedShowDetailButton, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 0, new EventManager.EventFunc(this.EventClickedShowDetailButton), true);
-		eventObject = EventManager.instance.CreateEventObject(5, 79, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.ClickedMemberInfoCloseButton, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 0, new EventManager.EventFunc(this.EventClickedMemberInfoCloseButton), true);
-		eventObject = EventManager.instance.CreateEventObject(5, 10, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.ClickedDeportationButton, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 0, new EventManager.EventFunc(this.EventClickedDeportationButton), true);
-		eventObject = EventManager.instance.CreateEventObject(5, 11, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.ClickedDemotionButton, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 0, new EventManager.EventFunc(this.EventClickedDemotionButton), true);
-		eventObject = EventManager.instance.CreateEventObject(5, 13, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.ClickedMandateButton, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 0, new EventManager.EventFunc(this.EventClickedMandateButton), true);
-		eventObject = EventManager.instance.CreateEventObject(5, 12, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.ClickedPromotionButton, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 0, new EventManager.EventFunc(this.EventClickedPromotionButton), true);
-		eventObject = EventManager.instance.CreateEventObject(5, 14, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.MMO_ResultDeportation, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 0, new EventManager.EventFunc(this.EventMMOResultDeportation), true);
-		eventObject = EventManager.instance.CreateEventObject(5, 15, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.MMO_ResultDemotion, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 0, new EventManager.EventFunc(this.EventMMOResultDemotion), true);
-		eventObject = EventManager.instance.CreateEventObject(5, 16, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.MMO_ResultPromotion, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 0, new EventManager.EventFunc(this.EventMMOResultPromotion), true);
-		eventObject = EventManager.instance.CreateEventObject(5, 89, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.MMO_Guild_Not_Exist, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 0, new EventManager.EventFunc(this.EventMMO_Guild_Not_Exist), true);
-		eventObject = EventManager.instance.CreateEventObject(5, 17, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.MMO_ResultMandate, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), 0, new EventManager.EventFunc(this.EventMMOResultMandate), true);
 	}
 
@@ -626,13 +626,13 @@ public class UI_GuildManager : MonoBehaviour
 
 	private void CreateEventRefresh()
 	{
-		EventManager.instance.CreateEventRegister(5, 2, EventManager.eEventDisseminate.None);
+		EventManager.instance.CreateEventRegister(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.Refresh, EventManager.eEventDisseminate.None);
 	}
 
 	private void CreateEventSetCreateGuildPanel()
 	{
 		this.CreateEventSetGuildType(GuildData.JoinTypeToApplyState(GuildData.GetCreateGuildInfo().apply_state));
-		EventManager.Event @event = EventManager.instance.CreateEvent(5, 31, EventManager.eEventDisseminate.None);
+		EventManager.Event @event = EventManager.instance.CreateEvent(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.SetCreateGuildPanelInfo, EventManager.eEventDisseminate.None);
 		@event.event_param = EventManager.instance.CreateEventParam<EventManager.EventParam>();
 		@event.event_param.param = GuildData.GetCreateGuildInfo();
 		EventManager.instance.RegisterEvent(@event);
@@ -640,34 +640,34 @@ public class UI_GuildManager : MonoBehaviour
 
 	private void CreateEventSetSelectGuildIconPanel()
 	{
-		UI_GuildManager.EventParamSelectGuildIcon eventParamSelectGuildIcon = EventManager.instance.CreateEventRegisterT<UI_GuildManager.EventParamSelectGuildIcon>(5, 46, EventManager.eEventDisseminate.None);
+		UI_GuildManager.EventParamSelectGuildIcon eventParamSelectGuildIcon = EventManager.instance.CreateEventRegisterT<UI_GuildManager.EventParamSelectGuildIcon>(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.SetSelectGuildIconPanel, EventManager.eEventDisseminate.None);
 		eventParamSelectGuildIcon.param = TableManager.instance.tableDataGuildFlag;
 		eventParamSelectGuildIcon.selected_icon = this.selected_guild_icon;
 	}
 
 	private void CreateEventSetGuildType(ApplyState apply_state_)
 	{
-		EventManager.instance.CreateEventRegister(5, 49, EventManager.eEventDisseminate.None).event_param.param = apply_state_;
+		EventManager.instance.CreateEventRegister(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.SetGuildType, EventManager.eEventDisseminate.None).event_param.param = apply_state_;
 	}
 
 	private void CreateEventSetGuildTypeInSearchOption(List<int> apply_state_)
 	{
-		EventManager.instance.CreateEventRegister(5, 58, EventManager.eEventDisseminate.None).event_param.param = apply_state_;
+		EventManager.instance.CreateEventRegister(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.SetGuildTypeInSearchOption, EventManager.eEventDisseminate.None).event_param.param = apply_state_;
 	}
 
 	private void CreateEventSetGuildInfo()
 	{
-		EventManager.instance.CreateEventRegister(5, 20, EventManager.eEventDisseminate.None);
+		EventManager.instance.CreateEventRegister(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.SetGuildInfo, EventManager.eEventDisseminate.None);
 	}
 
 	private void CreateEventSetNoGuildInfo()
 	{
-		EventManager.instance.CreateEventRegister(5, 18, EventManager.eEventDisseminate.None).event_param.param = GuildData.WaitingGuild();
+		EventManager.instance.CreateEventRegister(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.SetNoGuildInfo, EventManager.eEventDisseminate.None).event_param.param = GuildData.WaitingGuild();
 	}
 
 	private void CreateEventSetGuildSearchPanel()
 	{
-		UI_GuildManager.EventParamGuildSearch eventParamGuildSearch = EventManager.instance.CreateEventRegisterT<UI_GuildManager.EventParamGuildSearch>(5, 52, EventManager.eEventDisseminate.None);
+		UI_GuildManager.EventParamGuildSearch eventParamGuildSearch = EventManager.instance.CreateEventRegisterT<UI_GuildManager.EventParamGuildSearch>(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.SetSearchGuildPanel, EventManager.eEventDisseminate.None);
 		eventParamGuildSearch.param = GuildData.GetGuildSearchList();
 		eventParamGuildSearch.guild_search_info = this.curr_guild_search_info;
 		this.CreateEventSetGuildTypeInSearchOption(this.curr_guild_search_info.ApplyType);
@@ -675,7 +675,7 @@ public class UI_GuildManager : MonoBehaviour
 
 	private void CreateEventUpdateGuildSearchPanel()
 	{
-		UI_GuildManager.EventParamGuildSearch eventParamGuildSearch = EventManager.instance.CreateEventRegisterT<UI_GuildManager.EventParamGuildSearch>(5, 53, EventManager.eEventDisseminate.None);
+		UI_GuildManager.EventParamGuildSearch eventParamGuildSearch = EventManager.instance.CreateEventRegisterT<UI_GuildManager.EventParamGuildSearch>(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.UpdateSearchGuildPanel, EventManager.eEventDisseminate.None);
 		eventParamGuildSearch.param = GuildData.GetGuildSearchList();
 		eventParamGuildSearch.guild_search_info = this.curr_guild_search_info;
 		this.CreateEventSetGuildTypeInSearchOption(this.curr_guild_search_info.ApplyType);
@@ -683,12 +683,12 @@ public class UI_GuildManager : MonoBehaviour
 
 	private void CreateEventSetSearchOptionPanel()
 	{
-		EventManager.instance.CreateEventRegister(5, 60, EventManager.eEventDisseminate.None).event_param.param = this.next_guild_search_info;
+		EventManager.instance.CreateEventRegister(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.SetSearchOptionPanel, EventManager.eEventDisseminate.None).event_param.param = this.next_guild_search_info;
 	}
 
 	private void CreateEventSetGuildDetailInfo(RES_GuildOpponentInfoDataContainer info_)
 	{
-		EventManager.instance.CreateEventRegister(5, 68, EventManager.eEventDisseminate.None).event_param.param = info_;
+		EventManager.instance.CreateEventRegister(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.SetGuildDetailInfo, EventManager.eEventDisseminate.None).event_param.param = info_;
 	}
 
 	/// <summary>
@@ -699,13 +699,13 @@ public class UI_GuildManager : MonoBehaviour
 	{
 		GuildData.CacheGuildInfo();
 		this.CreateEventSetGuildType(GuildData.JoinTypeToApplyState());
-		EventManager.instance.CreateEventRegister(5, 36, EventManager.eEventDisseminate.None);
+		EventManager.instance.CreateEventRegister(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.SetGuildManagementPanel, EventManager.eEventDisseminate.None);
 	}
 
 	private void CreateEventSetGuildManagementPanelByCacheInfo()
 	{
 		this.CreateEventSetGuildType(GuildData.JoinTypeToApplyState(GuildData.GetCacheGuildInfo().apply_state));
-		EventManager.instance.CreateEventRegister(5, 37, EventManager.eEventDisseminate.None);
+		EventManager.instance.CreateEventRegister(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.SetGuildManagementPanelByCacheInfo, EventManager.eEventDisseminate.None);
 	}
 
 	private void CreateEventSetEnjoySearchPanel()
@@ -715,19 +715,19 @@ public class UI_GuildManager : MonoBehaviour
 
 	private void CreateEventUpdateGuildInfo(UI_GuildManager.UpdateGuildInfoType type_, RES_GuildMemberEntity member_info_)
 	{
-		UI_GuildManager.EventParamUpdateGuildInfo eventParamUpdateGuildInfo = EventManager.instance.CreateEventRegisterT<UI_GuildManager.EventParamUpdateGuildInfo>(5, 5, EventManager.eEventDisseminate.None);
+		UI_GuildManager.EventParamUpdateGuildInfo eventParamUpdateGuildInfo = EventManager.instance.CreateEventRegisterT<UI_GuildManager.EventParamUpdateGuildInfo>(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.UpdateGuildInfo, EventManager.eEventDisseminate.None);
 		eventParamUpdateGuildInfo.type = type_;
 		eventParamUpdateGuildInfo.param = member_info_;
 	}
 
 	private void CreateEventSetEnterWar()
 	{
-		EventManager.instance.CreateEventRegister(5, 26, EventManager.eEventDisseminate.None).event_param.param = (GuildData.GetMyEntity().isEntryWar == 1);
+		EventManager.instance.CreateEventRegister(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.SetEnterWar, EventManager.eEventDisseminate.None).event_param.param = (GuildData.GetMyEntity().isEntryWar == 1);
 	}
 
 	private void CreateEventSetGuildMemberDetailInfo(CharacterStatus status_)
 	{
-		UI_GuildManager.EventParamShowGuildMember eventParamShowGuildMember = EventManager.instance.CreateEventRegisterT<UI_GuildManager.EventParamShowGuildMember>(5, 78, EventManager.eEventDisseminate.None);
+		UI_GuildManager.EventParamShowGuildMember eventParamShowGuildMember = EventManager.instance.CreateEventRegisterT<UI_GuildManager.EventParamShowGuildMember>(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.SetMemberDetailInfoPanel, EventManager.eEventDisseminate.None);
 		eventParamShowGuildMember.param = status_;
 		eventParamShowGuildMember.nick_name = this.selected_user_nickname_for_show_detail;
 	}
@@ -1116,7 +1116,7 @@ public class UI_GuildManager : MonoBehaviour
 		}
 		// The bookmark panel is redrawn even when the reply carried no list. In that case the
 		// local list is cleared and an empty list is shown.
-		EventManager.instance.CreateEventRegister(5, 75, EventManager.eEventDisseminate.None).event_param.param = GuildData.GetGuildEnjoyList();
+		EventManager.instance.CreateEventRegister(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.SetEnjoySearchPanel, EventManager.eEventDisseminate.None).event_param.param = GuildData.GetGuildEnjoyList();
 	}
 
 	private void EventClickedCreateGuildPanelOpenButton(EventManager.EventParam event_param_)
@@ -1279,7 +1279,7 @@ public class UI_GuildManager : MonoBehaviour
 		{
 			CommonMethod.CreateEventOpenPopup_TwoBtn(CommonMethod.GetLocalText("IDS_PopupMsg_Showmethemoney"), new UICommonEvent.OnClickConfirm(
 				() => {
-					EventManager.instance.CreateEventRegister(5, 1, EventManager.eEventDisseminate.None);
+					EventManager.instance.CreateEventRegister(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.Close, EventManager.eEventDisseminate.None);
 					SupportManager.instance.OpenShop();
 				}), null);
 			return;
@@ -1398,7 +1398,7 @@ public class UI_GuildManager : MonoBehaviour
 		{
 			CommonMethod.CreateEventOpenTooltip(CommonMethod.GetLocalText("IDS_Slang_Notice"));
 			GuildData.GetCacheGuildInfo().notice = GuildData.GetGuildEntity().notice;
-			EventManager.instance.CreateEventRegister(5, 36, EventManager.eEventDisseminate.None);
+			EventManager.instance.CreateEventRegister(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.SetGuildManagementPanel, EventManager.eEventDisseminate.None);
 			return;
 		}
 		if (WorldMap_PacketManager.instance)
@@ -1809,7 +1809,7 @@ public class UI_GuildManager : MonoBehaviour
 		}
 		// After a leadership change the guild info is reloaded so rank-dependent states (19 to 21)
 		// use the server's data.
-		EventManager.instance.CreateEventRegister(5, 91, EventManager.eEventDisseminate.None);
+		EventManager.instance.CreateEventRegister(EventManager.eEventLocalObject.GuildManager, (int)GuildEvent.GuildMemberListButtonChange, EventManager.eEventDisseminate.None);
 		WorldMap_PacketManager.instance.SendPacket(new Request_Guild_Info(WorldMap_CM_Protocol.CM_GUILD_INFO));
 		PacketProcessResult.RegisterCallBack(WorldMap_SM_Protocol.SM_GUILD_INFO.ToString(), new EventFunction(this.guildInfoChange), null);
 	}
