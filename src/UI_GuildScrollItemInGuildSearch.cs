@@ -67,6 +67,6 @@ public class UI_GuildScrollItemInGuildSearch : MonoBehaviour
 	public void CreateEventOnClick()
 	{
 		// Sends the id stored by the last SetScrollItem; before any call it is 0.
-		EventManager.instance.CreateEventRegister(5, 62, EventManager.eEventDisseminate.None).event_param.param = guild_guid;
+		EventManager.instance.CreateEventRegister(EventManager.eEventLocalObject.GuildManager, (int)UI_GuildManager.GuildEvent.ClickedGuildDetailInfoOpenButton, EventManager.eEventDisseminate.None).event_param.param = guild_guid;
 	}
 }
