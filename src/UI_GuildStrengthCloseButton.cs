@@ -12,8 +12,8 @@ public class UI_GuildStrengthCloseButton : MonoBehaviour
 		ui_container.GetNGUI<UIButton>(name).onClick.Add(new EventDelegate(() => {
 			{
 				// Both events are raised in this order on every click.
-				EventManager.instance.CreateEventRegister(7, 2, EventManager.eEventDisseminate.None);
-				EventManager.instance.CreateEventRegister(5, 1, EventManager.eEventDisseminate.None);
+				EventManager.instance.CreateEventRegister((int)EventManager.eEventIndexer.UI3_GuildStrengthManagementPanel, (int)UI_GuildStrengthManagementManager.GuildStrengthEvent.ClosePanelGuildStrengthManagement, EventManager.eEventDisseminate.None);
+				EventManager.instance.CreateEventRegister(EventManager.eEventLocalObject.GuildManager, (int)UI_GuildManager.GuildEvent.Close, EventManager.eEventDisseminate.None);
 			}
 		}));
 	}
