@@ -48,7 +48,7 @@ public class UI_GuildStrengthScrollItemSoldier : MonoBehaviour {
 	{
 		// Listens for the soldier selection broadcast so only the chosen entry keeps its highlight
 		// and check mark.
-		EventManager.EventObject event_obj = EventManager.instance.CreateEventObject (7, 23, gameObject);
+		EventManager.EventObject event_obj = EventManager.instance.CreateEventObject ((int)EventManager.eEventIndexer.UI3_GuildStrengthManagementPanel, (int)UI_GuildStrengthManagementManager.GuildStrengthEvent.ClickedSoldierScrollItem, gameObject);
 		event_obj.SetEventFunc (typeof(UI_GuildStrengthManagementManager).GetHashCode (), ((int)UI_GuildStrengthManagementManager.e_AddEvent.USED_SOLDIER_SELECTED).ToString (), EventClicked);
 	}
 
@@ -90,17 +90,17 @@ public class UI_GuildStrengthScrollItemSoldier : MonoBehaviour {
 		// Unlocked entries send the selection event; locked ones send the unlock request, both
 		// with the guid.
 		if (!locked) {
-			EventManager.EventParam event_param = EventManager.instance.CreateEventRegister(7, 23).event_param;		
+			EventManager.EventParam event_param = EventManager.instance.CreateEventRegister((int)EventManager.eEventIndexer.UI3_GuildStrengthManagementPanel, (int)UI_GuildStrengthManagementManager.GuildStrengthEvent.ClickedSoldierScrollItem).event_param;		
 			event_param.param = guid;
 		} else {
-			EventManager.EventParam event_param = EventManager.instance.CreateEventRegister(7, 25).event_param;		
+			EventManager.EventParam event_param = EventManager.instance.CreateEventRegister((int)EventManager.eEventIndexer.UI3_GuildStrengthManagementPanel, (int)UI_GuildStrengthManagementManager.GuildStrengthEvent.ClickedLockedSoldierScollItem).event_param;		
 			event_param.param = guid;
 		}
 	}
 
 	public void CreateEventPress()
 	{
-		EventManager.instance.CreateEventRegister<EventManager.EventParam> (7, 43);
+		EventManager.instance.CreateEventRegister<EventManager.EventParam> ((int)EventManager.eEventIndexer.UI3_GuildStrengthManagementPanel, (int)UI_GuildStrengthManagementManager.GuildStrengthEvent.PressScrollItem);
 	}
 
 	/// <summary>
