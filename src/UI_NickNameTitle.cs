@@ -556,7 +556,7 @@ public class UI_NickNameTitle : MonoBehaviour
     {
         // Closing fires a CALL_TITLE notice before the screen is destroyed, so listeners can
         // refresh title state.
-        EventManager.instance.CreateEventRegister(19, 8, EventManager.eEventDisseminate.None).event_param.param = NoticeType.CALL_TITLE;
+        EventManager.instance.CreateEventRegister(EventManager.eEvent.NOTICE, (int)NoticeManager.eNoticeEvent.Current_CallTitle, EventManager.eEventDisseminate.None).event_param.param = NoticeType.CALL_TITLE;
 
         SupportManager.instance.CloseNickNameTitle();
         Destroy(this.gameObject);
