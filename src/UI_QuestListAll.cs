@@ -525,7 +525,7 @@ public class UI_QuestListAll : MonoBehaviour
 			isDirty = false;
 
 		// UI_Main Btn Event 발생 시켜서 Dirty 붙임
-		var countDirty = EventManager.instance.CreateEventRegister(19, (int)NoticeType.QUEST_ACHIEVE, EventManager.eEventDisseminate.None);
+		var countDirty = EventManager.instance.CreateEventRegister(EventManager.eEvent.NOTICE, (int)NoticeType.QUEST_ACHIEVE, EventManager.eEventDisseminate.None);
 		countDirty.event_param.param = NoticeType.ACHIEVEMENT;
 	}
     #endregion
@@ -1693,7 +1693,7 @@ public class UI_QuestListAll : MonoBehaviour
 		isDirty = _dirtyMark;
 
 		// 알림 이벤트 처리 -> UI_Menu_Guide 처리
-		var countDirty = EventManager.instance.CreateEventRegister(19, (int)NoticeType.QUEST_ACHIEVE, EventManager.eEventDisseminate.None);
+		var countDirty = EventManager.instance.CreateEventRegister(EventManager.eEvent.NOTICE, (int)NoticeType.QUEST_ACHIEVE, EventManager.eEventDisseminate.None);
 		countDirty.event_param.param = NoticeType.ACHIEVEMENT;
 	}
 
