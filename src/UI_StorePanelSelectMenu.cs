@@ -28,7 +28,7 @@ public class UI_StorePanelSelectMenu : MonoBehaviour
         // the widgets so later lookups by path hit the container.
         ui_container.GetNGUI<UIButton>(BT_CHANGE_STORE).onClick.Add(new EventDelegate(() =>
         {
-            EventManager.instance.CreateEventRegister(12, 5, EventManager.eEventDisseminate.None);
+            EventManager.instance.CreateEventRegister((int)EventManager.UIType.Store, (int)UI_StoreManager.StoreEvent.ClickedChangeStore, EventManager.eEventDisseminate.None);
         }));
         ui_container.GetNGUI<UILabel>(LB_CHANGE_STORE);
         ui_container.GetNGUI<UISprite>(SPT_CHANGE_STORE_LOCK);
@@ -40,7 +40,7 @@ public class UI_StorePanelSelectMenu : MonoBehaviour
         mission_store = transform.Find("MissionStore").gameObject;
 
         EventManager.EventObject e_obj = EventManager.instance.CreateEventObject(
-         12, 2,
+         (int)EventManager.UIType.Store, (int)UI_StoreManager.StoreEvent.SetMenuTypeButton,
          gameObject);
         // Refreshes the panel whenever the store manager raises event 0 on channel (12, 2); the
         // key is the type's hash code, so the registering side must hash the same type.
