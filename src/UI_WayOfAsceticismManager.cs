@@ -107,19 +107,19 @@ public class UI_WayOfAsceticismManager : MonoBehaviour
         EventManager.EventObject eobj;
 
         // 주간던 스테이지 버튼 클릭했을 때
-        eobj = EventManager.instance.CreateEventObject(14, (int)UI_WayOfAsceticismManager.WayOfAsceticismEvent.ClickedStageButton, gameObject);
+        eobj = EventManager.instance.CreateEventObject(EventManager.eEventType.WayOfAsceticism, (int)UI_WayOfAsceticismManager.WayOfAsceticismEvent.ClickedStageButton, gameObject);
         eobj.SetEventFunc(typeof(UI_WayOfAsceticismManager).GetHashCode(), (int)UI_WayOfAsceticismManager.WayOfAsceticismState.Main, EventClickedStageButton, true);
 
         // 난이도 변경 버튼 클릭했을 때
-        eobj = EventManager.instance.CreateEventObject(14, (int)UI_WayOfAsceticismManager.WayOfAsceticismEvent.ClickedThemeDifficultyButton, gameObject);
+        eobj = EventManager.instance.CreateEventObject(EventManager.eEventType.WayOfAsceticism, (int)UI_WayOfAsceticismManager.WayOfAsceticismEvent.ClickedThemeDifficultyButton, gameObject);
         eobj.SetEventFunc(typeof(UI_WayOfAsceticismManager).GetHashCode(), (int)UI_WayOfAsceticismManager.WayOfAsceticismState.Main, EventClickedThemeDifficultyButton, true);
 
         // 방어/섬멸 타입 스왑 버튼 클릭헀을 때
-        eobj = EventManager.instance.CreateEventObject(14, (int)UI_WayOfAsceticismManager.WayOfAsceticismEvent.ClickedSwapStageTypeButton, gameObject);
+        eobj = EventManager.instance.CreateEventObject(EventManager.eEventType.WayOfAsceticism, (int)UI_WayOfAsceticismManager.WayOfAsceticismEvent.ClickedSwapStageTypeButton, gameObject);
         eobj.SetEventFunc(typeof(UI_WayOfAsceticismManager).GetHashCode(), (int)UI_WayOfAsceticismManager.WayOfAsceticismState.Main, EventClickedSwapStageTypeButton, true);
 
         // 방어/섬멸 타입 스테이지 시작 버튼 클릭했을때
-        eobj = EventManager.instance.CreateEventObject(14, (int)UI_WayOfAsceticismManager.WayOfAsceticismEvent.ClickedStageStart, gameObject);
+        eobj = EventManager.instance.CreateEventObject(EventManager.eEventType.WayOfAsceticism, (int)UI_WayOfAsceticismManager.WayOfAsceticismEvent.ClickedStageStart, gameObject);
         eobj.SetEventFunc(typeof(UI_WayOfAsceticismManager).GetHashCode(), (int)UI_WayOfAsceticismManager.WayOfAsceticismState.Main, EventClickedStageStart, true);
     }
 
@@ -141,7 +141,7 @@ public class UI_WayOfAsceticismManager : MonoBehaviour
     /// </summary>
     private static void CreateEventInit()
     {
-        EventManager.instance.CreateEventRegister(14, (int)UI_WayOfAsceticismManager.WayOfAsceticismEvent.Init, EventManager.eEventDisseminate.None);
+        EventManager.instance.CreateEventRegister(EventManager.eEventType.WayOfAsceticism, (int)UI_WayOfAsceticismManager.WayOfAsceticismEvent.Init, EventManager.eEventDisseminate.None);
     }
 
     private void EventClickedStageButton(EventManager.EventParam event_param_)
