@@ -140,7 +140,7 @@ public class UI_WayOfAsceticismPanelStageInfo : MonoBehaviour
 
     private void RegisterEvent()
     {
-        EventManager.EventObject eobj = EventManager.instance.CreateEventObject(14, (int)UI_WayOfAsceticismManager.WayOfAsceticismEvent.Init, gameObject);
+        EventManager.EventObject eobj = EventManager.instance.CreateEventObject(EventManager.eEventType.WayOfAsceticism, (int)UI_WayOfAsceticismManager.WayOfAsceticismEvent.Init, gameObject);
         eobj.SetEventFunc(typeof(UI_WayOfAsceticismManager).GetHashCode(), (int)UI_WayOfAsceticismManager.WayOfAsceticismState.Main, EventInit, true);
     }
 
@@ -418,7 +418,7 @@ public class UI_WayOfAsceticismPanelStageInfo : MonoBehaviour
     {
         // Raises the start event with an empty parameter; the manager reads the selected stage id
         // itself.
-        EventManager.Event e = EventManager.instance.CreateEvent(14, (int)UI_WayOfAsceticismManager.WayOfAsceticismEvent.ClickedStageStart, EventManager.eEventDisseminate.None);
+        EventManager.Event e = EventManager.instance.CreateEvent(EventManager.eEventType.WayOfAsceticism, (int)UI_WayOfAsceticismManager.WayOfAsceticismEvent.ClickedStageStart, EventManager.eEventDisseminate.None);
         e.event_param = EventManager.instance.CreateEventParam<EventManager.EventParam>();
         EventManager.instance.RegisterEvent(e);
     }
