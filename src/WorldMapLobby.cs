@@ -724,7 +724,7 @@ public class WorldMapLobby : MonoBehaviour
 
                         // The event register numbers 19, 11 are used as given; the notice type is
                         // attached as the parameter.
-                        EventManager.instance.CreateEventRegister(19, 11).event_param.param = NoticeType.UPGRADE_CLASS;
+                        EventManager.instance.CreateEventRegister(EventManager.eEvent.NOTICE, (int)NoticeManager.eNoticeEvent.Currnet_UpgradeClass).event_param.param = NoticeType.UPGRADE_CLASS;
                     }
                 }
                 break;
@@ -745,7 +745,7 @@ public class WorldMapLobby : MonoBehaviour
                     Receive_Hero_NickName_Change recv = _packet as Receive_Hero_NickName_Change;
                     if (recv != null)
                     {
-                        EventManager.instance.CreateEventRegister(3, 192).event_param.param = UI_PopupNameChange.NameChangeType.CHARACTER;
+                        EventManager.instance.CreateEventRegister(EventManager.EventType.TOOLTIP, (int)UI_Common.CommonEvent.NameChangeSuccess).event_param.param = UI_PopupNameChange.NameChangeType.CHARACTER;
 
                         // The stored nickname changes, but the key in dic_players_nick keeps the
                         // old name.
@@ -1381,27 +1381,27 @@ public class WorldMapLobby : MonoBehaviour
                 {
                     // The post packets are forwarded as event parameters; a mismatched type
                     // arrives as null.
-                    EventManager.instance.CreateEventRegister(3, 210).event_param.param = _packet as Receive_Post_Receive;
+                    EventManager.instance.CreateEventRegister(EventFeature.UI_Mail, EventID.EM_UI_Common_MMO_Reward_Packet_Received).event_param.param = _packet as Receive_Post_Receive;
                 }
                 break;
             case WorldMap_SM_Protocol.SM_POST_LIST:
                 {
-                    EventManager.instance.CreateEventRegister(3, 211).event_param.param = _packet as Receive_Post_List;
+                    EventManager.instance.CreateEventRegister(EventFeature.UI_Mail, EventID.EM_UI_Common_MMO_Post_List_Packet_Received).event_param.param = _packet as Receive_Post_List;
                 }
                 break;
             case WorldMap_SM_Protocol.SM_POST_READ:
                 {
-                    EventManager.instance.CreateEventRegister(3, 212).event_param.param = _packet as Receive_Post_Read;
+                    EventManager.instance.CreateEventRegister(EventFeature.UI_Mail, EventID.EM_UI_Common_MMO_Post_Read_Packet_Received).event_param.param = _packet as Receive_Post_Read;
                 }
                 break;
             case WorldMap_SM_Protocol.SM_POST_DELETE:
                 {
-                    EventManager.instance.CreateEventRegister(3, 213).event_param.param = _packet as Receive_Post_Delete;
+                    EventManager.instance.CreateEventRegister(EventFeature.UI_Mail, EventID.EM_UI_Common_MMO_Post_Delete_Packet_Received).event_param.param = _packet as Receive_Post_Delete;
                 }
                 break;
             case WorldMap_SM_Protocol.SM_POST_SEND_MSG:
                 {
-                    EventManager.instance.CreateEventRegister(3, 214).event_param.param = _packet as Receive_Post_Send_Msg;
+                    EventManager.instance.CreateEventRegister(EventFeature.UI_Mail, EventID.EM_UI_Common_MMO_Post_Send_Msg_Packet_Received).event_param.param = _packet as Receive_Post_Send_Msg;
                 }
                 break;              
             case WorldMap_SM_Protocol.SM_MONSTERBOOK_INFO:
@@ -1797,7 +1797,7 @@ public class WorldMapLobby : MonoBehaviour
                         }
 
 						UI_CharManagement.instance.Complete_Equip(recv);
-						EventManager.instance.CreateEventRegister(11, 33);
+						EventManager.instance.CreateEventRegister(EventManager.Event.InGame, (int)InGameManager.InGameEvent.ChangeToHighLevelItem);
                         if(null != localPlayer)
                         {
                             localPlayer.Display_ChangeEquipFX(true);
@@ -1817,7 +1817,7 @@ public class WorldMapLobby : MonoBehaviour
 					if (recv != null)
 					{
 						UI_CharManagement.instance.Complete_UnEquip(recv);
-						EventManager.instance.CreateEventRegister(11, 33);						
+						EventManager.instance.CreateEventRegister(EventManager.Event.InGame, (int)InGameManager.InGameEvent.ChangeToHighLevelItem);						
 					}
 				}
 				break;
@@ -2689,7 +2689,7 @@ public class WorldMapLobby : MonoBehaviour
 					Receive_Event_Roulette_Play recv = _packet as Receive_Event_Roulette_Play;
 					if(recv != null)
 					{
-						EventManager.instance.CreateEventRegister(27, 189).event_param.param = recv;
+						EventManager.instance.CreateEventRegister((int)eEventViewID.EventPanel, (int)eEventPanel_ID.EventBoard_Roulette_ApplyResult).event_param.param = recv;
 					}
 				}
 				break;
@@ -2698,7 +2698,7 @@ public class WorldMapLobby : MonoBehaviour
                     Receive_Event_Roulette_Point_BuyItem recv = _packet as Receive_Event_Roulette_Point_BuyItem;
                     if (recv != null)
                     {
-                        EventManager.instance.CreateEventRegister(27, 190).event_param.param = recv;
+                        EventManager.instance.CreateEventRegister((int)eEventViewID.EventPanel, (int)eEventPanel_ID.EventBoard_Roulette_BuyItem).event_param.param = recv;
                     }
                 }
                 break;
@@ -3072,7 +3072,7 @@ public class WorldMapLobby : MonoBehaviour
 					Receive_Guild_Authority recv = (Receive_Guild_Authority)_packet;
 					if(recv != null)
 					{
-						EventManager.instance.CreateEventRegister(5, 17).event_param.param = recv;
+						EventManager.instance.CreateEventRegister(EventManager.eEventLocalObject.GuildManager, (int)UI_GuildManager.GuildEvent.MMO_ResultMandate).event_param.param = recv;
 					}
 				}
 				break;
@@ -3081,7 +3081,7 @@ public class WorldMapLobby : MonoBehaviour
 					Receive_Guild_Bookmark_Delete recv = _packet as Receive_Guild_Bookmark_Delete;
 					if(recv != null)
 					{
-						EventManager.instance.CreateEventRegister(5, 74).event_param.param = recv;
+						EventManager.instance.CreateEventRegister(EventManager.eEventLocalObject.GuildManager, (int)UI_GuildManager.GuildEvent.MMO_ResultUnRegisterEnjoySearchButton).event_param.param = recv;
 					}
 				}
 				break;
@@ -3090,7 +3090,7 @@ public class WorldMapLobby : MonoBehaviour
 					Receive_Guild_Bookmark_List recv = _packet as Receive_Guild_Bookmark_List;
 					if(recv != null)
 					{
-						EventManager.instance.CreateEventRegister(5, 76).event_param.param = recv.m_listBookmark;
+						EventManager.instance.CreateEventRegister(EventManager.eEventLocalObject.GuildManager, (int)UI_GuildManager.GuildEvent.MMO_ResultBookmarkGuildList).event_param.param = recv.m_listBookmark;
 					}
 				}
 				break;
@@ -3099,7 +3099,7 @@ public class WorldMapLobby : MonoBehaviour
 					Receive_Guild_Bookmark_Regist recv = _packet as Receive_Guild_Bookmark_Regist;
 					if(recv != null)
 					{
-						EventManager.instance.CreateEventRegister(5, 73).event_param.param = recv;
+						EventManager.instance.CreateEventRegister(EventManager.eEventLocalObject.GuildManager, (int)UI_GuildManager.GuildEvent.MMO_ResultRegisterEnjoySearchButton).event_param.param = recv;
 					}
 				}
 				break;
@@ -3111,7 +3111,7 @@ public class WorldMapLobby : MonoBehaviour
 					Receive_Guild_Dismiss recv = _packet as Receive_Guild_Dismiss;
 					if(recv != null)
 					{
-						EventManager.instance.CreateEventRegister(5, 15).event_param.param = recv;
+						EventManager.instance.CreateEventRegister(EventManager.eEventLocalObject.GuildManager, (int)UI_GuildManager.GuildEvent.MMO_ResultDemotion).event_param.param = recv;
 					}
 				}
 				break;
@@ -3120,7 +3120,7 @@ public class WorldMapLobby : MonoBehaviour
 					Receive_Guild_Entitle recv = _packet as Receive_Guild_Entitle;
 					if(recv != null)
 					{
-						EventManager.instance.CreateEventRegister(5, 16).event_param.param = recv;
+						EventManager.instance.CreateEventRegister(EventManager.eEventLocalObject.GuildManager, (int)UI_GuildManager.GuildEvent.MMO_ResultPromotion).event_param.param = recv;
 					}
 				}
 				break;
@@ -3133,7 +3133,7 @@ public class WorldMapLobby : MonoBehaviour
 
                         PacketProcessResult.RecvResult(WorldMap_SM_Protocol.SM_GUILD_INFO.ToString(), recv);
 
-						EventManager.instance.CreateEventRegister(5, 66).event_param.param = recv;						
+						EventManager.instance.CreateEventRegister(EventManager.eEventLocalObject.GuildManager, (int)UI_GuildManager.GuildEvent.ResultGuildInfo).event_param.param = recv;						
 					}
 				}
 				break;
@@ -3144,7 +3144,7 @@ public class WorldMapLobby : MonoBehaviour
 					{
 						GuildData.SetData(recv);
 
-						EventManager.instance.CreateEventRegister(5, 43).event_param.param = recv;
+						EventManager.instance.CreateEventRegister(EventManager.eEventLocalObject.GuildManager, (int)UI_GuildManager.GuildEvent.MMO_ResultSaveGuildInfo).event_param.param = recv;
 					}
 				}
 				break;
@@ -3171,7 +3171,7 @@ public class WorldMapLobby : MonoBehaviour
 					Receive_Guild_Member_Approval recv = _packet as Receive_Guild_Member_Approval;
 					if(recv != null)
 					{
-						EventManager.instance.CreateEventRegister(5, 40).event_param.param = recv;
+						EventManager.instance.CreateEventRegister(EventManager.eEventLocalObject.GuildManager, (int)UI_GuildManager.GuildEvent.MMO_ResultApproveGuildJoin).event_param.param = recv;
 					}
 				}
 				break;
@@ -3199,7 +3199,7 @@ public class WorldMapLobby : MonoBehaviour
 					Receive_Guild_Member_Approval_Myinfo_Delete recv = _packet as Receive_Guild_Member_Approval_Myinfo_Delete;
 					if(recv != null)
 					{
-						EventManager.instance.CreateEventRegister(5, 71).event_param.param = recv;
+						EventManager.instance.CreateEventRegister(EventManager.eEventLocalObject.GuildManager, (int)UI_GuildManager.GuildEvent.MMO_ResultReqCancelJoinGuild).event_param.param = recv;
 					}
 				}
 				break;
@@ -3208,7 +3208,7 @@ public class WorldMapLobby : MonoBehaviour
 					Receive_Guild_Member_Exile recv = _packet as Receive_Guild_Member_Exile;
 					if(recv != null)
 					{
-						EventManager.instance.CreateEventRegister(5, 14).event_param.param = recv;
+						EventManager.instance.CreateEventRegister(EventManager.eEventLocalObject.GuildManager, (int)UI_GuildManager.GuildEvent.MMO_ResultDeportation).event_param.param = recv;
 					}
 				}
 				break;
@@ -3217,7 +3217,7 @@ public class WorldMapLobby : MonoBehaviour
 					Receive_Guild_Member_Not_Approval recv = _packet as Receive_Guild_Member_Not_Approval;
 					if(recv != null)
 					{
-						EventManager.instance.CreateEventRegister(5, 41).event_param.param = recv;
+						EventManager.instance.CreateEventRegister(EventManager.eEventLocalObject.GuildManager, (int)UI_GuildManager.GuildEvent.MMO_ResultRejectGuildJoin).event_param.param = recv;
 					}
 				}
 				break;
@@ -3226,7 +3226,7 @@ public class WorldMapLobby : MonoBehaviour
 					Receive_Guild_Member_Regist_A recv = _packet as Receive_Guild_Member_Regist_A;
 					if(recv != null)
 					{
-						EventManager.instance.CreateEventRegister(5, 69).event_param.param = recv;
+						EventManager.instance.CreateEventRegister(EventManager.eEventLocalObject.GuildManager, (int)UI_GuildManager.GuildEvent.MMO_ResultReqJoinGuild_A).event_param.param = recv;
 					
 						WorldMap_PC_LobbyController localPlayer = GetLocalPlayerController();
                         if ( null != localPlayer )
@@ -3241,7 +3241,7 @@ public class WorldMapLobby : MonoBehaviour
 					Receive_Guild_Member_Regist_M recv = _packet as Receive_Guild_Member_Regist_M;
 					if(recv != null)
 					{
-						EventManager.instance.CreateEventRegister(5, 70).event_param.param = recv;
+						EventManager.instance.CreateEventRegister(EventManager.eEventLocalObject.GuildManager, (int)UI_GuildManager.GuildEvent.MMO_ResultReqJoinGuild_M).event_param.param = recv;
 					}
 				}
 				break;
@@ -3250,7 +3250,7 @@ public class WorldMapLobby : MonoBehaviour
 					Receive_Guild_Member_Unregist recv = _packet as Receive_Guild_Member_Unregist;
 					if(recv != null)
 					{
-						EventManager.instance.CreateEventRegister(5, 28).event_param.param = recv;
+						EventManager.instance.CreateEventRegister(EventManager.eEventLocalObject.GuildManager, (int)UI_GuildManager.GuildEvent.MMO_ResultGuildDropOut).event_param.param = recv;
 
 						WorldMap_PC_LobbyController localPlayer = GetLocalPlayerController();
                         if ( null != localPlayer)
@@ -3265,7 +3265,7 @@ public class WorldMapLobby : MonoBehaviour
 					Receive_Guild_Opponent_Info recv = _packet as Receive_Guild_Opponent_Info;
 					if(recv != null)
 					{
-						EventManager.instance.CreateEventRegister(5, 67).event_param.param = recv;
+						EventManager.instance.CreateEventRegister(EventManager.eEventLocalObject.GuildManager, (int)UI_GuildManager.GuildEvent.MMO_ResultGuildInfo).event_param.param = recv;
                         PacketProcessResult.RecvResult(WorldMap_SM_Protocol.SM_GUILD_OPPONENT_INFO.ToString(), recv);
 					}
 				}
@@ -3293,7 +3293,7 @@ public class WorldMapLobby : MonoBehaviour
 					Receive_Guild_Search recv = _packet as Receive_Guild_Search;
 					if(recv != null)
 					{
-						EventManager.instance.CreateEventRegister(5, 51).event_param.param = recv;
+						EventManager.instance.CreateEventRegister(EventManager.eEventLocalObject.GuildManager, (int)UI_GuildManager.GuildEvent.MMO_ResultSearchingGuild).event_param.param = recv;
 					}
 				}
 				break;
@@ -3330,7 +3330,7 @@ public class WorldMapLobby : MonoBehaviour
 					Receive_Guild_War_Absence recv = _packet as Receive_Guild_War_Absence;
 					if(recv != null)
 					{
-						EventManager.instance.CreateEventRegister(5, 25).event_param.param = recv;
+						EventManager.instance.CreateEventRegister(EventManager.eEventLocalObject.GuildManager, (int)UI_GuildManager.GuildEvent.MMO_ResultEnterWarButton).event_param.param = recv;
 					}
 				}
 				break;				
@@ -3378,7 +3378,7 @@ public class WorldMapLobby : MonoBehaviour
 						GuildData.SetData(recv);
                         PacketProcessResult.RecvResult(WorldMap_SM_Protocol.SM_GUILD_WAR_CHEATKEY.ToString(), recv);
 
-						EventManager.instance.CreateEventRegister(8, 7).event_param.param = recv;
+						EventManager.instance.CreateEventRegister((int)FSMState.GuildWar, (int)GuildWarEvent.GUILD_WAR_STATUS_CHANGED).event_param.param = recv;
 					}
 				
 				}
@@ -3389,7 +3389,7 @@ public class WorldMapLobby : MonoBehaviour
 					if(recv != null)
 					{
 						// Uses the same event id as SM_GUILD_WAR_ABSENCE.
-						EventManager.instance.CreateEventRegister(5, 25).event_param.param = recv;
+						EventManager.instance.CreateEventRegister(EventManager.eEventLocalObject.GuildManager, (int)UI_GuildManager.GuildEvent.MMO_ResultEnterWarButton).event_param.param = recv;
 					}
 				}
 				break;
@@ -3430,7 +3430,7 @@ public class WorldMapLobby : MonoBehaviour
                         GuildData.SetData(recv);
                         LogMgr.Log(LogEnum.GuildLobby, "SM_GUILD_WAR_STATUS GuildWarState : " + ((GuildWarState)recv.m_GuildWarStatus.guildWarState).ToString());
                         PacketProcessResult.RecvResult(WorldMap_SM_Protocol.SM_GUILD_WAR_STATUS.ToString(), recv);
-						EventManager.instance.CreateEventRegister(8, 7).event_param.param = recv;
+						EventManager.instance.CreateEventRegister((int)FSMState.GuildWar, (int)GuildWarEvent.GUILD_WAR_STATUS_CHANGED).event_param.param = recv;
 					}
 				}
 				break;
@@ -3470,7 +3470,7 @@ public class WorldMapLobby : MonoBehaviour
                     {
                         // The same event 8,39 carries both the start and the end of a duel;
                         // is_start tells them apart, and star is set only at the end.
-                        EventParamGuildWarUserCombatStartEnd eventInfo = (EventParamGuildWarUserCombatStartEnd)EventManager.instance.CreateEventRegister<EventParamGuildWarUserCombatStartEnd>(8, 39).event_param;
+                        EventParamGuildWarUserCombatStartEnd eventInfo = (EventParamGuildWarUserCombatStartEnd)EventManager.instance.CreateEventRegister<EventParamGuildWarUserCombatStartEnd>((int)FSMState.GuildWar, (int)GuildWarEvent.GUILD_WAR_USER_COMBAT_START_END).event_param;
                         eventInfo.is_start = false;
                         eventInfo.star = recv.stars;
                         eventInfo.destroyed_rate = recv.destroyed_rate;
@@ -3492,7 +3492,7 @@ public class WorldMapLobby : MonoBehaviour
                     
                     if (recv != null)
                     {
-                        EventParamGuildWarUserCombatStartEnd eventInfo = (EventParamGuildWarUserCombatStartEnd)EventManager.instance.CreateEventRegister<EventParamGuildWarUserCombatStartEnd>(8, 39).event_param;
+                        EventParamGuildWarUserCombatStartEnd eventInfo = (EventParamGuildWarUserCombatStartEnd)EventManager.instance.CreateEventRegister<EventParamGuildWarUserCombatStartEnd>((int)FSMState.GuildWar, (int)GuildWarEvent.GUILD_WAR_USER_COMBAT_START_END).event_param;
                         eventInfo.is_start = true;
                         eventInfo.attacker = recv.attacker;
                         eventInfo.defender = recv.defender;
@@ -3533,7 +3533,7 @@ public class WorldMapLobby : MonoBehaviour
 					Receive_Guild_Name_Change recv = _packet as Receive_Guild_Name_Change;
 					if(recv != null)
 					{		
-						EventManager.instance.CreateEventRegister(3, 192).event_param.param = UI_PopupNameChange.NameChangeType.GUILD;
+						EventManager.instance.CreateEventRegister(EventManager.EventType.TOOLTIP, (int)UI_Common.CommonEvent.NameChangeSuccess).event_param.param = UI_PopupNameChange.NameChangeType.GUILD;
 
 						GuildData.SetGuildName(recv.wstrNewGuildName);						
 						
@@ -3544,7 +3544,7 @@ public class WorldMapLobby : MonoBehaviour
 							localPlayer.SetGuildInfo(recv.wstrNewGuildName, 0);
 						}
 
-						EventManager.instance.CreateEventRegister(5, 30).event_param.param = recv.wstrNewGuildName;
+						EventManager.instance.CreateEventRegister(EventManager.eEventLocalObject.GuildManager, (int)UI_GuildManager.GuildEvent.SetGuildName).event_param.param = recv.wstrNewGuildName;
 					}
 				}
 				break;
