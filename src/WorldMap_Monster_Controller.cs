@@ -1000,7 +1000,7 @@ public class WorldMap_Monster_Controller : UnitController
             temp.transform.parent = UIManager.instance.parent_damage;
         }
 
-        EventManager.instance?.CreateEventRegister(11, 31,
+        EventManager.instance?.CreateEventRegister(EventManager.Event.InGame, (int)InGameManager.InGameEvent.AttachMonsterHP,
             EventManager.instance?.CreateEventParam().SetInfo(temp), true, EventManager.eEventDisseminate.None);
 
         temp.transform.localScale = Vector3.one;
@@ -1715,7 +1715,7 @@ public class WorldMap_Monster_Controller : UnitController
                 temp.transform.parent = UIManager.instance.parent_damage;
             }
 
-            EventManager.instance?.CreateEventRegister(11, 31,
+            EventManager.instance?.CreateEventRegister(EventManager.Event.InGame, (int)InGameManager.InGameEvent.AttachMonsterHP,
                 EventManager.instance?.CreateEventParam().SetInfo(temp), true, EventManager.eEventDisseminate.None);
 
             temp.transform.localScale = Vector3.one;
