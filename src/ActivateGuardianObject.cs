@@ -48,10 +48,10 @@ public class ActivateGuardianObject : GadgetObject
   public void Activate(GameObject obj)
   {
     // The slider is moved under the UI root so it renders with the NGUI camera.
-    if ((UnityEngine.Object) UIManager.instance != (UnityEngine.Object) null)
-      ((Component) this.slider).transform.parent = ((Component) UIManager.instance).transform;
-    ((Component) this.slider).transform.localScale = Vector3.one;
-    ((Component) this.slider).transform.rotation = Quaternion.identity;
+    if (UIManager.instance != null)
+      this.slider.transform.parent = UIManager.instance.transform;
+    this.slider.transform.localScale = Vector3.one;
+    this.slider.transform.rotation = Quaternion.identity;
     this.activateEffect.SetActive(true);
     // Started by name so Deactivate can stop it with StopCoroutine.
     this.StartCoroutine("Play", (object) obj);
@@ -60,7 +60,7 @@ public class ActivateGuardianObject : GadgetObject
   public void Deactivate()
   {
     this.StopCoroutine("Play");
-    ((Component) this.slider).gameObject.SetActive(false);
+    this.slider.gameObject.SetActive(false);
     this.activateEffect.SetActive(false);
     this.completeEffect.SetActive(false);
   }
@@ -73,13 +73,13 @@ public class ActivateGuardianObject : GadgetObject
     this.col.enabled = false;
     // State 2 is the value this statue's Animator uses once activation completes.
     this.animator.SetInteger("State", 2);
-    bool flag = true;
+    bool allCollidersOff = true;
     // Checks every sibling guardian; once all colliders are off, every statue is complete.
-    ActivateGuardianObject[] componentsInChildren = ((Component) this.parent).GetComponentsInChildren<ActivateGuardianObject>();
+    ActivateGuardianObject[] componentsInChildren = this.parent.GetComponentsInChildren<ActivateGuardianObject>();
     for (int index = 0; index < componentsInChildren.Length; ++index)
     {
-      flag &= !((Collider) componentsInChildren[index].col).enabled;
-      if (!flag)
+      allCollidersOff &= !componentsInChildren[index].col.enabled;
+      if (!allCollidersOff)
         return;
     }
     this.StartCoroutine("WakeUp");
@@ -88,12 +88,12 @@ public class ActivateGuardianObject : GadgetObject
   private IEnumerator Play(GameObject obj)
   {
     yield return new WaitForSeconds(0.25f);
-    ((Component) this.slider).gameObject.SetActive(true);
+    this.slider.gameObject.SetActive(true);
     // Converts the statue's world position to the matching point for the UI camera, then raises it
     // a little.
     Vector3 uiPos = UICamera.mainCamera.ScreenToWorldPoint(Camera.main.WorldToScreenPoint(this.transform.position));
     uiPos.y += 0.7f;
-    ((Component) this.slider).transform.position = uiPos;
+    this.slider.transform.position = uiPos;
     this.slider.value = 0.0f;
     // Time-based fill, so the duration does not depend on frame rate.
     while (1f > this.slider.value)
@@ -102,7 +102,7 @@ public class ActivateGuardianObject : GadgetObject
       yield return null;
     }
     this.Complete(obj);
-    ((Component) this.slider).gameObject.SetActive(false);
+    this.slider.gameObject.SetActive(false);
     yield return null;
   }
 
