@@ -196,7 +196,7 @@ public class AlarmMessageManager : MonoBehaviour
 		{
 			topAlarmUnit = alarmUnit;
 		}
-		else if ((object)topAlarmUnit != (object)alarmUnit && topAlarmUnit._eGroup < alarmUnit._eGroup)
+		else if (topAlarmUnit != alarmUnit && topAlarmUnit._eGroup < alarmUnit._eGroup)
 		{
 			CloseAlarm();
 			StopAllCoroutines();
@@ -263,12 +263,12 @@ public class AlarmMessageManager : MonoBehaviour
 		{
 			return;
 		}
-		int num = list_alarm.FindIndex((AlarmUnit x) => x._eGroup == _arrayIndex);
-		if (num != -1)
+		int index = list_alarm.FindIndex((AlarmUnit x) => x._eGroup == _arrayIndex);
+		if (index != -1)
 		{
-			if (list_alarm.Count > num)
+			if (list_alarm.Count > index)
 			{
-				list_alarm.RemoveAt(num);
+				list_alarm.RemoveAt(index);
 			}
 		}
 	}
@@ -303,18 +303,18 @@ public class AlarmMessageManager : MonoBehaviour
 			break;
 		case eAlarmGroup.CENTER_LEVELUP:
 		{
-			int num = 0;
+			int nextLevel = 0;
 			// On the world map the current character level is used; elsewhere a positive
 			// nextLevel_SingleDungeon wins over it.
-			num = ((!GlobalUtil.GetCheckWorldmap()) ? ((topAlarmUnit.nextLevel_SingleDungeon <= 0) ? NetworkData.UserInfo.instance.GetCurrentCharacterStatus().Level : topAlarmUnit.nextLevel_SingleDungeon) : NetworkData.UserInfo.instance.GetCurrentCharacterStatus().Level);
+			nextLevel = ((!GlobalUtil.GetCheckWorldmap()) ? ((topAlarmUnit.nextLevel_SingleDungeon <= 0) ? NetworkData.UserInfo.instance.GetCurrentCharacterStatus().Level : topAlarmUnit.nextLevel_SingleDungeon) : NetworkData.UserInfo.instance.GetCurrentCharacterStatus().Level);
 			int leaderCharater = NetworkData.UserInfo.instance.data.LeaderCharater;
 			// -1 means no previous level is known; SumLevelUpData then sums from level 0 up.
-			int num2 = -1;
+			int beforeLevel = -1;
 			if (UI_UserInfo_mmo.instance != null)
 			{
-				num2 = UI_UserInfo_mmo.instance.GetLevel_Old();
+				beforeLevel = UI_UserInfo_mmo.instance.GetLevel_Old();
 			}
-			SumLevelUpData(leaderCharater, num, num2);
+			SumLevelUpData(leaderCharater, nextLevel, beforeLevel);
 			CommonMethod.CreateEventOpenPopupLevelUpSimple(_levelupInfo, leaderCharater, EndPopup_LevelUp);
 			break;
 		}
