@@ -20,28 +20,28 @@ public class ArrowRainProjectile : ArcherProjectile
 		// The second prefab entry names the effect, and only its last path segment is used as the
 		// pool key.
 		TableDataBaseInfoSkillEffect data = TableManager.instance.tableDataInfoSkillEffect.GetData(table_data_skill_info.prefabs[1]);
-		string[] array = data.prefab_path.Split('/');
-		if (array.Length <= 0)
+		string[] pathParts = data.prefab_path.Split('/');
+		if (pathParts.Length <= 0)
 		{
 			return;
 		}
-		string text = array[array.Length - 1];
+		string effectName = pathParts[pathParts.Length - 1];
 		if (unitData == null)
 		{
 			return;
 		}
-		PlayerUnitController2 component = ((Component)unitData.transform).GetComponent<PlayerUnitController2>();
-		if (component == null)
+		PlayerUnitController2 playerController = unitData.transform.GetComponent<PlayerUnitController2>();
+		if (playerController == null)
 		{
 			return;
 		}
-		if (component.target_transform == null)
+		if (playerController.target_transform == null)
 		{
 			return;
 		}
 		// The effect is placed at the target's position, but the rotation comes from this
 		// projectile.
-		EffectManager.instance.Fetch(text, component.target_transform.position, base.transform.rotation, false);
+		EffectManager.instance.Fetch(effectName, playerController.target_transform.position, base.transform.rotation, false);
 		GameObject[] activateMonster = SpawnManager.instance.GetActivateMonster();
 		if (activateMonster == null || activateMonster.Length <= 0)
 		{
@@ -51,7 +51,7 @@ public class ArrowRainProjectile : ArcherProjectile
 		for (int i = 0; i < activateMonster.Length; i++)
 		{
 			// Strict radius check: a monster exactly 3 units away is not hit.
-			if (Vector3.Distance(component.target_transform.position, activateMonster[i].transform.position) < 3f)
+			if (Vector3.Distance(playerController.target_transform.position, activateMonster[i].transform.position) < 3f)
 			{
 				list.Add(activateMonster[i]);
 			}
@@ -63,22 +63,22 @@ public class ArrowRainProjectile : ArcherProjectile
 		{
 			if (list[j].tag == "Enemy")
 			{
-				MonsterStateManager component2 = list[j].GetComponentInParent<MonsterStateManager>();
-				if (component2 != null)
+				MonsterStateManager monsterState = list[j].GetComponentInParent<MonsterStateManager>();
+				if (monsterState != null)
 				{
-					if (component2.curState == E_MonsterState.DIE)
+					if (monsterState.curState == E_MonsterState.DIE)
 					{
 						continue;
 					}
 				}
 				else
 				{
-					PC_StateManager component3 = list[j].GetComponentInParent<PC_StateManager>();
-					if (component3 == null)
+					PC_StateManager pcState = list[j].GetComponentInParent<PC_StateManager>();
+					if (pcState == null)
 					{
 						LogMgr.LogWarning(LogEnum.Default, "NULL : {0}", list[j].name);
 					}
-					else if (component3.state == E_PC_State.DIE)
+					else if (pcState.state == E_PC_State.DIE)
 					{
 						continue;
 					}
@@ -86,12 +86,12 @@ public class ArrowRainProjectile : ArcherProjectile
 			}
 			else if (list[j].tag == "Player")
 			{
-				PC_StateManager component4 = list[j].GetComponentInParent<PC_StateManager>();
-				if (component4 == null)
+				PC_StateManager playerState = list[j].GetComponentInParent<PC_StateManager>();
+				if (playerState == null)
 				{
 					LogMgr.LogWarning(LogEnum.Default, "NULL : {0}", list[j].name);
 				}
-				else if (component4.state == E_PC_State.DIE)
+				else if (playerState.state == E_PC_State.DIE)
 				{
 					continue;
 				}
