@@ -23,19 +23,19 @@ namespace CHAT
             pos += readbyte;
 
             readbyte = sizeof(ushort);
-            uint nick_cnt = MMO.Packet_Encoder.GetUInt16(readbyte, pos, packetByte);
+            uint attacker_nick_cnt = MMO.Packet_Encoder.GetUInt16(readbyte, pos, packetByte);
             pos += readbyte;
 
-            readbyte = nick_cnt * 2; // utf16 ha ch 을 위해서 2byte 로 계산한다.
+            readbyte = attacker_nick_cnt * 2; // utf16 ha ch 을 위해서 2byte 로 계산한다.
             attacker_nick = MMO.Packet_Encoder.GetStringToUnicode(readbyte, pos, packetByte);
             pos += readbyte;
             // Throws if the nick has no null within its counted length.
             attacker_nick = attacker_nick.Substring(0, attacker_nick.IndexOf('\0'));
 
             readbyte = sizeof(ushort);
-            uint nick_cnt2 = MMO.Packet_Encoder.GetUInt16(readbyte, pos, packetByte);
+            uint defender_nick_cnt = MMO.Packet_Encoder.GetUInt16(readbyte, pos, packetByte);
             pos += readbyte;
-            readbyte = nick_cnt2 * 2; // utf16 ha ch 을 위해서 2byte 로 계산한다.
+            readbyte = defender_nick_cnt * 2; // utf16 ha ch 을 위해서 2byte 로 계산한다.
 
             defender_nick = MMO.Packet_Encoder.GetStringToUnicode(readbyte, pos, packetByte);
             pos += readbyte;
