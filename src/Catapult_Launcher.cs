@@ -29,18 +29,18 @@ public class Catapult_Launcher : ArcherProjectile
 	{
 		float lifetime_ = 0f;
 		int skillGradeFromSkillID = CommonMethod.GetSkillGradeFromSkillID(table_data_skill_info.reference_id);
-		string text;
+		string characterKey;
 		if (unitData != null)
 		{
 			// The team skill lookup key is the unit name concatenated with its id, for example
 			// "Archer" + 7 gives "Archer7".
-			text = unitData.unitName + unitData.unitId;
+			characterKey = unitData.unitName + unitData.unitId;
 		}
 		else
 		{
-			text = CharacterManager.instance.current_character;
+			characterKey = CharacterManager.instance.current_character;
 		}
-		CSkillV cSkillV = SingleDungeonData.instance.FindTeamEquipSkill(text, table_data_skill_info.reference_id);
+		CSkillV cSkillV = SingleDungeonData.instance.FindTeamEquipSkill(characterKey, table_data_skill_info.reference_id);
 		if (cSkillV == null)
 		{
 			// Falls back to the enemy loadout of PvE opponents when the skill is not found in the
@@ -66,27 +66,27 @@ public class Catapult_Launcher : ArcherProjectile
 			prefab_catapult = prefab_catapult_3;
 			break;
 		}
-		float num = 0f;
+		float runeLifetime = 0f;
 		if (unitData.dic_skillInfo.ContainsKey(table_data_skill_info.reference_id))
 		{
-			num = unitData.dic_skillInfo[table_data_skill_info.reference_id].rune_archer_catapalt_lifetime;
+			runeLifetime = unitData.dic_skillInfo[table_data_skill_info.reference_id].rune_archer_catapalt_lifetime;
 		}
 		// Lifetime is the table value plus the rune bonus, for example 10 + 2.5 gives 12.5
 		// seconds.
-		lifetime_ = (float)tableDataSkillLevelUp.status_lifeTime + num;
+		lifetime_ = (float)tableDataSkillLevelUp.status_lifeTime + runeLifetime;
 		if ((bool)prefab_catapult)
 		{
-			GameObject gameObject = unitData.m_skillmanager.FetchTurretObject(prefab_catapult);
-			if ((bool)gameObject)
+			GameObject turret = unitData.m_skillmanager.FetchTurretObject(prefab_catapult);
+			if ((bool)turret)
 			{
 				// Offset 0.5 down and 0.5 forward from the launcher.
-				gameObject.transform.position = new Vector3(base.transform.position.x, base.transform.position.y - 0.5f, base.transform.position.z) + base.transform.forward * 0.5f;
-				gameObject.GetComponent<UnitController>().unitData = unitData;
-				gameObject.tag = unitData.gameObject.tag;
-				gameObject.GetComponent<UnitController>().SetTargetTag(unitData.targetTag);
+				turret.transform.position = new Vector3(base.transform.position.x, base.transform.position.y - 0.5f, base.transform.position.z) + base.transform.forward * 0.5f;
+				turret.GetComponent<UnitController>().unitData = unitData;
+				turret.tag = unitData.gameObject.tag;
+				turret.GetComponent<UnitController>().SetTargetTag(unitData.targetTag);
 				table_data_skill_level_up.adddmg_per = 0;
-				gameObject.GetComponent<Bow_SkillTurretObj>().mySkill_ID = table_data_skill_info.reference_id;
-				gameObject.GetComponent<Bow_SkillTurretObj>().lifeTime = lifetime_;
+				turret.GetComponent<Bow_SkillTurretObj>().mySkill_ID = table_data_skill_info.reference_id;
+				turret.GetComponent<Bow_SkillTurretObj>().lifeTime = lifetime_;
 			}
 		}
 	}
