@@ -47,10 +47,10 @@ public class ChainArrow_Chain : ArcherProjectile
 			Hit_Data hit_Data = new Hit_Data(unitData, base.gameObject, table_data_skill_info.reference_id);
 			if (lst_targets[i].tag == "Enemy")
 			{
-				MonsterStateManager componentInParent = lst_targets[i].GetComponentInParent<MonsterStateManager>();
-				if (componentInParent != null)
+				MonsterStateManager monsterState = lst_targets[i].GetComponentInParent<MonsterStateManager>();
+				if (monsterState != null)
 				{
-					if (componentInParent.curState == E_MonsterState.DIE)
+					if (monsterState.curState == E_MonsterState.DIE)
 					{
 						Release();
 						continue;
@@ -58,12 +58,12 @@ public class ChainArrow_Chain : ArcherProjectile
 				}
 				else
 				{
-					PC_StateManager componentInParent2 = lst_targets[i].GetComponentInParent<PC_StateManager>();
-					if (componentInParent2 == null)
+					PC_StateManager pcState = lst_targets[i].GetComponentInParent<PC_StateManager>();
+					if (pcState == null)
 					{
 						LogMgr.LogWarning(LogEnum.Default, "NULL : {0}", lst_targets[i].name);
 					}
-					else if (componentInParent2.state == E_PC_State.DIE)
+					else if (pcState.state == E_PC_State.DIE)
 					{
 						Release();
 						continue;
@@ -93,24 +93,24 @@ public class ChainArrow_Chain : ArcherProjectile
 				// segments after this hit.
 				if (--remained_attack_count > 0)
 				{
-					float num = Vector3.Distance(lst_targets[i].transform.position, base.transform.position);
-					Vector3 vector = lst_targets[i].transform.position - base.transform.position;
-					GameObject gameObject = EffectManager.instance.Fetch(EffectType.SKILL_ARCHER_CHAINARROW_CHAIN_1, vector * 0.5f + base.transform.position, Quaternion.LookRotation(vector));
-					if (null != gameObject)
+					float distance = Vector3.Distance(lst_targets[i].transform.position, base.transform.position);
+					Vector3 toTarget = lst_targets[i].transform.position - base.transform.position;
+					GameObject chainEffect = EffectManager.instance.Fetch(EffectType.SKILL_ARCHER_CHAINARROW_CHAIN_1, toTarget * 0.5f + base.transform.position, Quaternion.LookRotation(toTarget));
+					if (null != chainEffect)
 					{
-						gameObject.transform.localScale = new Vector3(1f, 1f, num);
-						ChainArrow_Chain componentInChildren = gameObject.transform.GetComponent<ChainArrow_Chain>();
-						if (componentInChildren != null)
+						chainEffect.transform.localScale = new Vector3(1f, 1f, distance);
+						ChainArrow_Chain chain = chainEffect.transform.GetComponent<ChainArrow_Chain>();
+						if (chain != null)
 						{
-							componentInChildren.Activate(unitData);
-							componentInChildren.SetData(base.transform.forward);
-							componentInChildren.SetSkillInfo(table_data_skill_info.reference_id);
-							componentInChildren.SetCommonSkillData(table_data_skill_level_up.range, "Enemy");
-							componentInChildren.Fire(skill_grade);
+							chain.Activate(unitData);
+							chain.SetData(base.transform.forward);
+							chain.SetSkillInfo(table_data_skill_info.reference_id);
+							chain.SetCommonSkillData(table_data_skill_level_up.range, "Enemy");
+							chain.Fire(skill_grade);
 							// The visited list is a single shared instance passed down the whole
 							// chain, so every link sees every earlier target.
 							lst_attacked_monster.Add(lst_targets[i]);
-							componentInChildren.AddAttackedMonster(lst_attacked_monster, remained_attack_count);
+							chain.AddAttackedMonster(lst_attacked_monster, remained_attack_count);
 						}
 					}
 				}
