@@ -29,16 +29,16 @@ public class DemonForm : MonoBehaviour
   /// </summary>
   public void SetDemonEffect(DemonFormEffect _effect)
   {
-    if (_effect == null || (Object) _effect.effectObj_origin == (Object) null)
+    if (_effect == null || _effect.effectObj_origin == null)
       return;
-    if ((Object) _effect.cloneObj == (Object) null)
+    if (_effect.cloneObj == null)
     {
       if (_effect != null)
         _effect.cloneObj = Object.Instantiate<UnityEngine.GameObject>(_effect.effectObj_origin);
-      if ((Object) _effect.cloneObj != (Object) null)
+      if (_effect.cloneObj != null)
       {
         // Without a bone the effect follows this object.
-        if ((Object) _effect.attachBone != (Object) null)
+        if (_effect.attachBone != null)
           _effect.cloneObj.transform.parent = _effect.attachBone;
         else
           _effect.cloneObj.transform.parent = this.transform;
@@ -60,28 +60,28 @@ public class DemonForm : MonoBehaviour
     this.EnableDemonAura(isEnabled);
     for (int index = 0; index < this.listEffectInfo.Count; ++index)
     {
-      if (!((Object) this.listEffectInfo[index].cloneObj == (Object) null))
+      if (!(this.listEffectInfo[index].cloneObj == null))
         this.listEffectInfo[index].cloneObj.SetActive(isEnabled);
     }
   }
 
   public void EnableDemonAura(bool isEnabled)
   {
-    if (this.auraEffectInfo == null || !((Object) this.auraEffectInfo.cloneObj != (Object) null))
+    if (this.auraEffectInfo == null || !(this.auraEffectInfo.cloneObj != null))
       return;
     this.auraEffectInfo.cloneObj.SetActive(isEnabled);
   }
 
   public void EnableChangeStartEffect(bool isEnabled)
   {
-    if (this.changeStartEffectInfo == null || !((Object) this.changeStartEffectInfo.cloneObj != (Object) null))
+    if (this.changeStartEffectInfo == null || !(this.changeStartEffectInfo.cloneObj != null))
       return;
     this.changeStartEffectInfo.cloneObj.SetActive(isEnabled);
   }
 
   public void EnableChangeEndEffect(bool isEnabled)
   {
-    if (this.changeEndEffectInfo == null || !((Object) this.changeEndEffectInfo.cloneObj != (Object) null))
+    if (this.changeEndEffectInfo == null || !(this.changeEndEffectInfo.cloneObj != null))
       return;
     this.changeEndEffectInfo.cloneObj.SetActive(isEnabled);
   }
