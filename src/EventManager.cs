@@ -219,17 +219,17 @@ public partial class EventManager
 
                 {
                     EventStateContainer event_state_container_;
-                    string[] array = state_index_.Split(',');
+                    string[] state_strings = state_index_.Split(',');
 
-                    for (int i = 0; i < array.Length; ++i)
+                    for (int i = 0; i < state_strings.Length; ++i)
                     {
                         event_state_container_ = new EventStateContainer();
 
                         // Any "!" marks the entry negative. All "!" are stripped before parsing,
                         // and Int32.Parse throws on any other non-numeric text.
-                        event_state_container_.positive = (array[i].Contains("!") == true_) ? false : true;
-                        array[i] = array[i].Replace("!", string.Empty);
-                        event_state_container_.state = Int32.Parse(array[i]);
+                        event_state_container_.positive = (state_strings[i].Contains("!") == true_) ? false : true;
+                        state_strings[i] = state_strings[i].Replace("!", string.Empty);
+                        event_state_container_.state = Int32.Parse(state_strings[i]);
 
                         event_func_state_container.lst_state.Add(event_state_container_);
                     }
