@@ -44,13 +44,13 @@ public class FrameRate : MonoBehaviour
 	{
 		int width = Screen.width;
 		int height = Screen.height;
-		GUIStyle gUIStyle = new GUIStyle();
+		GUIStyle style = new GUIStyle();
 		Rect position = new Rect(10f, (float)height * 0.6f, width, height * 2 / 100);
-		gUIStyle.alignment = TextAnchor.UpperLeft;
+		style.alignment = TextAnchor.UpperLeft;
 		// Font is 4% of screen height, e.g. 1080 px gives 43.
-		gUIStyle.fontSize = height * 2 / 50;
-		gUIStyle.normal.textColor = Color.white;
-		string text = string.Format("frame/second : {0:0.}, frame/minute : {1:0.}", frame_per_second, frame_per_minute);
-		GUI.Label(position, text, gUIStyle);
+		style.fontSize = height * 2 / 50;
+		style.normal.textColor = Color.white;
+		string fpsText = string.Format("frame/second : {0:0.}, frame/minute : {1:0.}", frame_per_second, frame_per_minute);
+		GUI.Label(position, fpsText, style);
 	}
 }
