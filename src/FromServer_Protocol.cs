@@ -180,37 +180,37 @@ public class WorldMap_NickNameManager
 	/// </summary>
 	private void UpdateShowState()
 	{
-		List<uint> list = new List<uint>();
-		List<uint> list2 = new List<uint>();
-		float num = 0f;
+		List<uint> releaseIds = new List<uint>();
+		List<uint> createIds = new List<uint>();
+		float distance = 0f;
 		Vector3 localPlayerPosition = CommonMethod.GetLocalPlayerPosition();
 		Dictionary<uint, Common_NickName>.Enumerator enumerator = dic_objectNick.GetEnumerator();
 		while (enumerator.MoveNext())
 		{
 			// Every registered nickNameTarget must still exist; a destroyed target Transform
 			// throws here.
-			num = Vector3.Distance(localPlayerPosition, enumerator.Current.Value.nickNameTarget.position);
-			if (num > 5f)
+			distance = Vector3.Distance(localPlayerPosition, enumerator.Current.Value.nickNameTarget.position);
+			if (distance > 5f)
 			{
 				if (enumerator.Current.Value.nickObj != null)
 				{
-					list.Add(enumerator.Current.Value.objectID);
+					releaseIds.Add(enumerator.Current.Value.objectID);
 				}
 			}
 			else if (enumerator.Current.Value.nickObj == null)
 			{
-				list2.Add(enumerator.Current.Value.objectID);
+				createIds.Add(enumerator.Current.Value.objectID);
 			}
 		}
 		// Changes are gathered first and applied after the loop, because create and release write
 		// nickObj on entries being enumerated.
-		for (int i = 0; i < list.Count; i++)
+		for (int i = 0; i < releaseIds.Count; i++)
 		{
-			ReleaseNickName(list[i]);
+			ReleaseNickName(releaseIds[i]);
 		}
-		for (int j = 0; j < list2.Count; j++)
+		for (int j = 0; j < createIds.Count; j++)
 		{
-			CreateNickName(list2[j]);
+			CreateNickName(createIds[j]);
 		}
 	}
 
@@ -240,25 +240,25 @@ public class WorldMap_NickNameManager
 		{
 			return;
 		}
-		GameObject gameObject = null;
+		GameObject plate = null;
 		// Uses a pooled plate when the queue has one, otherwise fetches a new one from
 		// PoolManager.
 		if (que_MonsterNick.Count <= 0)
 		{
-			gameObject = PoolManager.instance.Fetch(E_PoolObjectType.UI_NICKNAME, Vector3.zero, Quaternion.identity);
+			plate = PoolManager.instance.Fetch(E_PoolObjectType.UI_NICKNAME, Vector3.zero, Quaternion.identity);
 		}
 		else
 		{
-			gameObject = que_MonsterNick.Dequeue();
+			plate = que_MonsterNick.Dequeue();
 		}
-		if (gameObject != null)
+		if (plate != null)
 		{
-			gameObject.SetActive(true);
-			gameObject.transform.parent = UI_WorldMap.instance.GetTranNickName();
-			UI_WorldMapMonsterNickName component = gameObject.GetComponent<UI_WorldMapMonsterNickName>();
+			plate.SetActive(true);
+			plate.transform.parent = UI_WorldMap.instance.GetTranNickName();
+			UI_WorldMapMonsterNickName monsterNick = plate.GetComponent<UI_WorldMapMonsterNickName>();
 			// Returning here leaves nickObj null, so the next UpdateShowState tries again and
 			// takes another object.
-			if (component == null)
+			if (monsterNick == null)
 			{
 				return;
 			}
@@ -273,12 +273,12 @@ public class WorldMap_NickNameManager
 				element_sprite_name = common_Monster_NickName.spriteName,
 				tribe_text = common_Monster_NickName.tribe_text
 			};
-			component.SetInfo(_info, true);
+			monsterNick.SetInfo(_info, true);
 			// The target must have a child named "TargetMark", or Find returns null and
 			// .gameObject throws.
-			component.SetTargetPos(common_Monster_NickName.nickNameTarget.Find("TargetMark").gameObject);
-			component.transform.localPosition = Vector3.zero;
-			component.transform.localScale = Vector3.one;
+			monsterNick.SetTargetPos(common_Monster_NickName.nickNameTarget.Find("TargetMark").gameObject);
+			monsterNick.transform.localPosition = Vector3.zero;
+			monsterNick.transform.localScale = Vector3.one;
 			WorldMap_Monster_Controller monsterController = WorldMap_FieldManager.instance.GetMonsterController(_objectID);
 			if (monsterController != null)
 			{
@@ -287,9 +287,9 @@ public class WorldMap_NickNameManager
 				UpdateNickHP(_objectID, monsterController.unitData.hp, monsterController.unitData.maxHp);
 			}
 		}
-		// Set even when gameObject is null, which leaves the entry without a plate so it is
+		// Set even when plate is null, which leaves the entry without a plate so it is
 		// retried next frame.
-		dic_objectNick[_objectID].nickObj = gameObject;
+		dic_objectNick[_objectID].nickObj = plate;
 	}
 
 	private void CreatePlayerNickName(uint _objectID)
@@ -318,10 +318,10 @@ public class WorldMap_NickNameManager
 			common_NickName.nickObj.transform.parent = UI_WorldMap.instance.GetTranNickName();
 			common_NickName.nickObj.transform.localScale = Vector3.one;
 			common_NickName.nickObj.transform.localPosition = Vector3.one;
-			UI_WorldMapNickName component = common_NickName.nickObj.GetComponent<UI_WorldMapNickName>();
+			UI_WorldMapNickName npcNick = common_NickName.nickObj.GetComponent<UI_WorldMapNickName>();
 			// Returning here keeps nickObj set, so this plate is released later as if it were set
 			// up.
-			if (!(component != null))
+			if (!(npcNick != null))
 			{
 				return;
 			}
@@ -330,12 +330,12 @@ public class WorldMap_NickNameManager
 				nick_name = common_NickName.nickName,
 				title = common_NickName.title
 			};
-			component.SetInfo(info);
+			npcNick.SetInfo(info);
 			if (common_NickName.nickNameTarget != null)
 			{
 				// The plate follows the target's child named "NickName"; if that child is missing,
 				// null is passed on.
-				component.SetTargetPos(common_NickName.nickNameTarget.Find("NickName"));
+				npcNick.SetTargetPos(common_NickName.nickNameTarget.Find("NickName"));
 			}
 		}
 	}
@@ -374,18 +374,18 @@ public class WorldMap_NickNameManager
 			E_NICKNAME_TYPE nickNameType = dic_objectNick[_objectID].nickNameType;
 			if (nickNameType == E_NICKNAME_TYPE.MONSTER)
 			{
-				UI_WorldMapMonsterNickName component = dic_objectNick[_objectID].nickObj.GetComponent<UI_WorldMapMonsterNickName>();
-				if (component != null)
+				UI_WorldMapMonsterNickName monsterNick = dic_objectNick[_objectID].nickObj.GetComponent<UI_WorldMapMonsterNickName>();
+				if (monsterNick != null)
 				{
 					// Full HP goes through RecoveryHP and any other value through SetHp, so the
 					// plate shows recovery and damage differently.
 					if (_curHp == _maxHP)
 					{
-						component.RecoveryHP(_curHp, _maxHP);
+						monsterNick.RecoveryHP(_curHp, _maxHP);
 					}
 					else
 					{
-						component.SetHp(_curHp, _maxHP);
+						monsterNick.SetHp(_curHp, _maxHP);
 					}
 				}
 			}
