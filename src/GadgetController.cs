@@ -20,15 +20,15 @@ public class GadgetController : MonoBehaviour
 
   private void Awake()
   {
-    GameObject gameObject = GameObject.Find("HashData");
-    if ((UnityEngine.Object) gameObject != (UnityEngine.Object) null)
-      this.hashData = gameObject.GetComponent<GadgetHashData>();
-    this.animator = ((Component) this).gameObject.GetComponent<Animator>();
-    this.m_Gadgetobject = ((Component) this).gameObject.GetComponent<GadgetObject>();
+    GameObject hashDataObj = GameObject.Find("HashData");
+    if (hashDataObj != null)
+      this.hashData = hashDataObj.GetComponent<GadgetHashData>();
+    this.animator = this.gameObject.GetComponent<Animator>();
+    this.m_Gadgetobject = this.gameObject.GetComponent<GadgetObject>();
     // Keeps the last renderer found; only that one flashes.
-    foreach (SkinnedMeshRenderer componentsInChild in ((Component) this).GetComponentsInChildren<SkinnedMeshRenderer>())
-      this.skinnedRender = componentsInChild;
-    if (!((UnityEngine.Object) this.skinnedRender != (UnityEngine.Object) null))
+    foreach (SkinnedMeshRenderer skinnedMesh in this.GetComponentsInChildren<SkinnedMeshRenderer>())
+      this.skinnedRender = skinnedMesh;
+    if (!(this.skinnedRender != null))
       return;
     // Stores the resting emission color that the flash returns to.
     this.normalColor = this.skinnedRender.materials[0].GetColor("_Emit");
@@ -37,8 +37,8 @@ public class GadgetController : MonoBehaviour
   private void Start()
   {
     // One reused hit effect per gadget, kept under it and hidden.
-    this.m_EffectHitObj = UnityEngine.Object.Instantiate<GameObject>(EffectManager.instance.GetEffect(EffectType.MONSTER_HIT), ((Component) this).transform.position, Quaternion.identity);
-    this.m_EffectHitObj.transform.parent = ((Component) this).transform;
+    this.m_EffectHitObj = UnityEngine.Object.Instantiate<GameObject>(EffectManager.instance.GetEffect(EffectType.MONSTER_HIT), this.transform.position, Quaternion.identity);
+    this.m_EffectHitObj.transform.parent = this.transform;
     this.m_EffectHitObj.SetActive(false);
   }
 
@@ -66,7 +66,7 @@ public class GadgetController : MonoBehaviour
   {
     // The gadget disappears 2 seconds after death.
     yield return new WaitForSeconds(2f);
-    ((Component) this).gameObject.SetActive(false);
+    this.gameObject.SetActive(false);
   }
 
   public void Hit(Hit_Data hitData)
@@ -96,21 +96,21 @@ public class GadgetController : MonoBehaviour
   public void SetHitEffect()
   {
     this.m_EffectHitObj.SetActive(true);
-    Animator componentInChildren1 = this.m_EffectHitObj.GetComponentInChildren<Animator>();
-    if ((UnityEngine.Object) componentInChildren1 != (UnityEngine.Object) null)
+    Animator hitAnimator = this.m_EffectHitObj.GetComponentInChildren<Animator>();
+    if (hitAnimator != null)
     {
-      AnimatorStateInfo currentAnimatorStateInfo = componentInChildren1.GetCurrentAnimatorStateInfo(0);
+      AnimatorStateInfo currentAnimatorStateInfo = hitAnimator.GetCurrentAnimatorStateInfo(0);
       // Replays the current state from the start.
-      componentInChildren1.Play(currentAnimatorStateInfo.fullPathHash);
+      hitAnimator.Play(currentAnimatorStateInfo.fullPathHash);
     }
-    Animation componentInChildren2 = this.m_EffectHitObj.GetComponentInChildren<Animation>();
-    if ((UnityEngine.Object) componentInChildren2 != (UnityEngine.Object) null)
-      componentInChildren2.Play();
-    ParticleSystem[] componentsInChildren = this.m_EffectHitObj.GetComponentsInChildren<ParticleSystem>();
-    if (componentsInChildren == null)
+    Animation hitAnimation = this.m_EffectHitObj.GetComponentInChildren<Animation>();
+    if (hitAnimation != null)
+      hitAnimation.Play();
+    ParticleSystem[] particleSystems = this.m_EffectHitObj.GetComponentsInChildren<ParticleSystem>();
+    if (particleSystems == null)
       return;
-    for (int index = 0; index < componentsInChildren.Length; ++index)
-      componentsInChildren[index].Play();
+    for (int index = 0; index < particleSystems.Length; ++index)
+      particleSystems[index].Play();
   }
 
   private IEnumerator _Hit()
@@ -124,7 +124,7 @@ public class GadgetController : MonoBehaviour
 
   protected void SkinnedMeshColorChange(Color color)
   {
-    if ((UnityEngine.Object) this.skinnedRender == (UnityEngine.Object) null)
+    if (this.skinnedRender == null)
       return;
     // Accessing materials makes a per-renderer copy, so only this gadget changes.
     this.skinnedRender.materials[0].SetColor("_Emit", color);
