@@ -33,17 +33,17 @@ public class GadgetObject : MonoBehaviour
 
   public void OnTriggerEnter(Collider col)
   {
-    if (!((Component) col).CompareTag(this.TargetName))
+    if (!col.CompareTag(this.TargetName))
       return;
-    this.lsTriggerEnter.Add(((Component) col).gameObject);
+    this.lsTriggerEnter.Add(col.gameObject);
   }
 
   public void OnTriggerExit(Collider col)
   {
-    if (!((Component) col).CompareTag(this.TargetName))
+    if (!col.CompareTag(this.TargetName))
       return;
     // Exit moves the object from the enter list to the exit list.
-    this.lsTriggerEnter.Remove(((Component) col).gameObject);
-    this.lsTriggerExit.Add(((Component) col).gameObject);
+    this.lsTriggerEnter.Remove(col.gameObject);
+    this.lsTriggerExit.Add(col.gameObject);
   }
 }
