@@ -15,13 +15,13 @@ public class GadgetState_Die : GadgetState_Abstract
   public override void ActivateState()
   {
     this.stateMgr.unit.Die();
-    GameObject gameObject = GameObject.Find("HashData");
+    GameObject hashDataObj = GameObject.Find("HashData");
     // Loads hash data if Awake did not find it, so base.ActivateState does not fail.
-    if ((UnityEngine.Object) this.stateMgr.unit.hashData == (UnityEngine.Object) null)
-      this.stateMgr.unit.hashData = gameObject.GetComponent<GadgetHashData>();
+    if (this.stateMgr.unit.hashData == null)
+      this.stateMgr.unit.hashData = hashDataObj.GetComponent<GadgetHashData>();
     base.ActivateState();
-    ((Collider) ((Component) this).gameObject.GetComponent<CapsuleCollider>()).enabled = false;
-    ((Collider) ((Component) this).gameObject.GetComponent<BoxCollider>()).enabled = false;
+    this.gameObject.GetComponent<CapsuleCollider>().enabled = false;
+    this.gameObject.GetComponent<BoxCollider>().enabled = false;
     if (this.stateMgr.unit.m_Gadgetobject.gadgetstatus.Soul_Use != 1)
       return;
     this.StartCoroutine(this._SetItem());
