@@ -29,18 +29,18 @@ public class GadgetState_Idle : GadgetState_Abstract
 
   public override void Hit()
   {
-    GadgetObject component = ((Component) this.transform).GetComponent<GadgetObject>();
-    if (!component.isHit)
+    GadgetObject gadget = this.transform.GetComponent<GadgetObject>();
+    if (!gadget.isHit)
       return;
     // Assumes the gadget is a HitObject; any other GadgetObject would fail this cast.
-    HitObject hitObject = (HitObject) component;
+    HitObject hitObject = (HitObject) gadget;
     --hitObject.m_MaxHitCount;
     // Exactly zero triggers death; isHit going false stops further hits.
     if (hitObject.m_MaxHitCount == 0)
     {
       this.ChangeState(E_GadgetState.DIE);
-      component.isHit = false;
-      component.isDie = true;
+      gadget.isHit = false;
+      gadget.isDie = true;
     }
     else
       this.ChangeState(E_GadgetState.HIT);
