@@ -75,10 +75,10 @@ public class ActivateGuardianObject : GadgetObject
     this.animator.SetInteger("State", 2);
     bool allCollidersOff = true;
     // Checks every sibling guardian; once all colliders are off, every statue is complete.
-    ActivateGuardianObject[] componentsInChildren = this.parent.GetComponentsInChildren<ActivateGuardianObject>();
-    for (int index = 0; index < componentsInChildren.Length; ++index)
+    ActivateGuardianObject[] guardians = this.parent.GetComponentsInChildren<ActivateGuardianObject>();
+    for (int index = 0; index < guardians.Length; ++index)
     {
-      allCollidersOff &= !componentsInChildren[index].col.enabled;
+      allCollidersOff &= !guardians[index].col.enabled;
       if (!allCollidersOff)
         return;
     }
