@@ -1537,16 +1537,16 @@ public class GameItem : MonoBehaviour
         {
             // %단위로 계산
             percent = (percent / 10) * 10;
-            string text = CommonMethod.GetLocalText("IDS_Notice2_Usage", percent.ToString());
+            string noticeText = CommonMethod.GetLocalText("IDS_Notice2_Usage", percent.ToString());
 
-            ChatMessage chat = UI_Chatting.instance.chat_manager.CreateChatData_SystemNotice(text, e_chat_notice_alarm_type.SYSTEM_NOTICE);
+            ChatMessage chat = UI_Chatting.instance.chat_manager.CreateChatData_SystemNotice(noticeText, e_chat_notice_alarm_type.SYSTEM_NOTICE);
             UI_Chatting.instance.chat_manager.RegisterQueueChatMessage(chat);
         }
         else
         {
-            string text = CommonMethod.GetLocalText("IDS_Notice2_Usage100");
+            string noticeText = CommonMethod.GetLocalText("IDS_Notice2_Usage100");
 
-            ChatMessage chat = UI_Chatting.instance.chat_manager.CreateChatData_SystemNotice(text, e_chat_notice_alarm_type.SYSTEM_NOTICE);
+            ChatMessage chat = UI_Chatting.instance.chat_manager.CreateChatData_SystemNotice(noticeText, e_chat_notice_alarm_type.SYSTEM_NOTICE);
             UI_Chatting.instance.chat_manager.RegisterQueueChatMessage(chat);
         }
         #endregion
@@ -1701,8 +1701,8 @@ public class GameItem : MonoBehaviour
                 {
                     // The same id is never stored twice, so a repeat add changes nothing and skips
                     // the message and the notice refresh.
-                    bool flag = dicNewItemIds[_category][_kind].Contains(_id);
-                    if (flag)
+                    bool alreadyNew = dicNewItemIds[_category][_kind].Contains(_id);
+                    if (alreadyNew)
                         return;
                 }
                 else
@@ -1746,8 +1746,8 @@ public class GameItem : MonoBehaviour
         if (dicNewItemIds[_category][_kind] == null)
             return;
 
-        bool flag = dicNewItemIds[_category][_kind].Contains(_id);
-        if (flag == false)
+        bool isNew = dicNewItemIds[_category][_kind].Contains(_id);
+        if (isNew == false)
             return;
 
         // The kind list stays even when it becomes empty. The count methods treat empty lists as
@@ -1835,8 +1835,8 @@ public class GameItem : MonoBehaviour
         if (dicNewItemIds[_category][_kind] == null)
             return false;
 
-        bool flag = dicNewItemIds[_category][_kind].Contains(_id);
-        if (flag == false)
+        bool isNew = dicNewItemIds[_category][_kind].Contains(_id);
+        if (isNew == false)
             return false;
 
         return true;
