@@ -431,10 +431,10 @@ public class InGameManager : MonoBehaviour
 
 			// The prefab's local position is saved before re-parenting and written back
 			// afterwards, with the scale reset to 1.
-			Vector3 vector3 = inst.transform.localPosition;
+			Vector3 prefabLocalPosition = inst.transform.localPosition;
 			inst.transform.parent = uiRegistry.transform;
 			inst.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
-			inst.transform.localPosition = vector3;
+			inst.transform.localPosition = prefabLocalPosition;
         }
     }
 
