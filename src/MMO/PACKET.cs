@@ -40,21 +40,21 @@ namespace MMO
         public uint objectID;
         public vector2 pos, dir;
 
-        public CSPACKET_HEROMOVE(byte[] b)
+        public CSPACKET_HEROMOVE(byte[] packet)
         {
             uint curIdx = 0;
             uint size = sizeof(uint);
 
-            objectID = Packet_Encoder.GetUInt32(size, curIdx, b);
+            objectID = Packet_Encoder.GetUInt32(size, curIdx, packet);
             curIdx += size;
 
             // Both vectors use the same 8-byte size, so size is set once for pos and dir.
             size = sizeof(float) * 2;
 
-            pos = Packet_Encoder.GetVector2(size, curIdx, b);
+            pos = Packet_Encoder.GetVector2(size, curIdx, packet);
             curIdx += size;
 
-            dir = Packet_Encoder.GetVector2(size, curIdx, b);
+            dir = Packet_Encoder.GetVector2(size, curIdx, packet);
             curIdx += size;
         }
     }
@@ -68,27 +68,27 @@ namespace MMO
         public byte moveType;
         public vector2 pos, dest;
 
-        public CSPACKET_MONMOVE(byte[] b)
+        public CSPACKET_MONMOVE(byte[] packet)
         {
             uint curIdx = 0;
             uint size = sizeof(uint);
 
-            objectID = Packet_Encoder.GetUInt32(size, curIdx, b);
+            objectID = Packet_Encoder.GetUInt32(size, curIdx, packet);
             curIdx += size;
 
             size = sizeof(byte);
 
             // The single-byte read takes no size, but curIdx still has to advance by one so pos
             // lands at byte 5.
-            moveType = Packet_Encoder.GetByte(curIdx, b);
+            moveType = Packet_Encoder.GetByte(curIdx, packet);
             curIdx += size;
 
             size = sizeof(float) * 2;
 
-            pos = Packet_Encoder.GetVector2(size, curIdx, b);
+            pos = Packet_Encoder.GetVector2(size, curIdx, packet);
             curIdx += size;
 
-            dest = Packet_Encoder.GetVector2(size, curIdx, b);
+            dest = Packet_Encoder.GetVector2(size, curIdx, packet);
             curIdx += size;
         }
     }
@@ -105,33 +105,33 @@ namespace MMO
         public ushort skillID;
         public uint coolTime;
 
-        public CSPACKET_ATTACK(byte[] b)
+        public CSPACKET_ATTACK(byte[] packet)
         {
             uint curIdx = 0;
             uint size = sizeof(uint);
 
-            objectID = Packet_Encoder.GetUInt32(size, curIdx, b);
+            objectID = Packet_Encoder.GetUInt32(size, curIdx, packet);
             curIdx += size;
 
             size = sizeof(float) * 2;
 
-            pos = Packet_Encoder.GetVector2(size, curIdx, b);
+            pos = Packet_Encoder.GetVector2(size, curIdx, packet);
             curIdx += size;
 
-            newPos = Packet_Encoder.GetVector2(size, curIdx, b);
+            newPos = Packet_Encoder.GetVector2(size, curIdx, packet);
             curIdx += size;
 
-            dir = Packet_Encoder.GetVector2(size, curIdx, b);
+            dir = Packet_Encoder.GetVector2(size, curIdx, packet);
             curIdx += size;
 
             size = sizeof(ushort);
 
-            skillID = Packet_Encoder.GetUInt16(size, curIdx, b);
+            skillID = Packet_Encoder.GetUInt16(size, curIdx, packet);
             curIdx += size;
 
             size = sizeof(uint);
 
-            coolTime = Packet_Encoder.GetUInt32(size, curIdx, b);
+            coolTime = Packet_Encoder.GetUInt32(size, curIdx, packet);
             curIdx += size;
         }
     }
@@ -150,37 +150,37 @@ namespace MMO
         public uint hp;
         public System.Collections.Generic.List<int> lstElementDamage;
 
-        public CSPACKET_NORMALSTRUCK(byte[] b)
+        public CSPACKET_NORMALSTRUCK(byte[] packet)
         {
             uint curIdx = 0;
             uint size = sizeof(uint);
 
-            objectID = Packet_Encoder.GetUInt32(size, curIdx, b);
+            objectID = Packet_Encoder.GetUInt32(size, curIdx, packet);
             curIdx += size;
 
             size = sizeof(byte);
 
-            actionType = Packet_Encoder.GetByte(curIdx, b);
+            actionType = Packet_Encoder.GetByte(curIdx, packet);
             curIdx += size;
 
             size = sizeof(float) * 2;
 
-            newPos = Packet_Encoder.GetVector2(size, curIdx, b);
+            newPos = Packet_Encoder.GetVector2(size, curIdx, packet);
             curIdx += size;
 
             size = sizeof(byte);
 
-            damageType = Packet_Encoder.GetByte(curIdx, b);
+            damageType = Packet_Encoder.GetByte(curIdx, packet);
             curIdx += size;
 
             size = sizeof(int);
 
-            damage = Packet_Encoder.GetInt(size, curIdx, b);
+            damage = Packet_Encoder.GetInt(size, curIdx, packet);
             curIdx += size;
 
             size = sizeof(uint);
 
-            hp = Packet_Encoder.GetUInt32(size, curIdx, b);
+            hp = Packet_Encoder.GetUInt32(size, curIdx, packet);
             curIdx += size;
 
             size = sizeof(int);
@@ -190,7 +190,7 @@ namespace MMO
             // are zero.
             for (int i = 0; i < 4; i++)
             {
-                lstElementDamage.Add(Packet_Encoder.GetInt(size, curIdx, b));
+                lstElementDamage.Add(Packet_Encoder.GetInt(size, curIdx, packet));
                 curIdx += size;
             }
         }
@@ -210,37 +210,37 @@ namespace MMO
         public uint hp;
         public System.Collections.Generic.List<int> lstElementDamage;
 
-        public CSPACKET_SKILLSTRUCK(byte[] b)
+        public CSPACKET_SKILLSTRUCK(byte[] packet)
         {
             uint curIdx = 0;
             uint size = sizeof(uint);
 
-            objectID = Packet_Encoder.GetUInt32(size, curIdx, b);
+            objectID = Packet_Encoder.GetUInt32(size, curIdx, packet);
             curIdx += size;
 
             size = sizeof(byte);
 
-            actionType = Packet_Encoder.GetByte(curIdx, b);
+            actionType = Packet_Encoder.GetByte(curIdx, packet);
             curIdx += size;
 
             size = sizeof(float) * 2;
 
-            newPos = Packet_Encoder.GetVector2(size, curIdx, b);
+            newPos = Packet_Encoder.GetVector2(size, curIdx, packet);
             curIdx += size;
 
             size = sizeof(byte);
 
-            damageType = Packet_Encoder.GetByte(curIdx, b);
+            damageType = Packet_Encoder.GetByte(curIdx, packet);
             curIdx += size;
 
             size = sizeof(int);
 
-            damage = Packet_Encoder.GetInt(size, curIdx, b);
+            damage = Packet_Encoder.GetInt(size, curIdx, packet);
             curIdx += size;
 
             size = sizeof(uint);
 
-            hp = Packet_Encoder.GetUInt32(size, curIdx, b);
+            hp = Packet_Encoder.GetUInt32(size, curIdx, packet);
             curIdx += size;
 
             size = sizeof(int);
@@ -248,7 +248,7 @@ namespace MMO
             lstElementDamage = new System.Collections.Generic.List<int>();
             for (int i = 0; i < 4; i++)
             {
-                lstElementDamage.Add(Packet_Encoder.GetInt(size, curIdx, b));
+                lstElementDamage.Add(Packet_Encoder.GetInt(size, curIdx, packet));
                 curIdx += size;
             }
         }
@@ -268,30 +268,30 @@ namespace MMO
         public float[] value;
         public uint attackerID;
 
-        public CSPACKET_BUFFINFO(byte[] b)
+        public CSPACKET_BUFFINFO(byte[] packet)
         {
             uint curIdx = 0;
             uint size = sizeof(uint);
 
-            objectID = Packet_Encoder.GetUInt32(size, curIdx, b);
+            objectID = Packet_Encoder.GetUInt32(size, curIdx, packet);
             curIdx += size;
 
             size = sizeof(float) * 2;
 
-            pos = Packet_Encoder.GetVector2(size, curIdx, b);
+            pos = Packet_Encoder.GetVector2(size, curIdx, packet);
             curIdx += size;
 
-            dir = Packet_Encoder.GetVector2(size, curIdx, b);
+            dir = Packet_Encoder.GetVector2(size, curIdx, packet);
             curIdx += size;
 
             size = sizeof(ushort);
 
-            buffID = Packet_Encoder.GetUInt16(size, curIdx, b);
+            buffID = Packet_Encoder.GetUInt16(size, curIdx, packet);
             curIdx += size;
 
             size = sizeof(uint);
 
-            durationTime = Packet_Encoder.GetUInt32(size, curIdx, b);
+            durationTime = Packet_Encoder.GetUInt32(size, curIdx, packet);
             curIdx += size;
 
             size = sizeof(float);
@@ -301,13 +301,13 @@ namespace MMO
             value = new float[10];
             for (int i = 0; i < value.Length; i++)
             {
-                value[i] = Packet_Encoder.GetFloat(size, curIdx, b);
+                value[i] = Packet_Encoder.GetFloat(size, curIdx, packet);
                 curIdx += size;
             }
 
             size = sizeof(uint);
 
-            attackerID = Packet_Encoder.GetUInt32(size, curIdx, b);
+            attackerID = Packet_Encoder.GetUInt32(size, curIdx, packet);
             curIdx += size;
         }
     }
@@ -384,37 +384,37 @@ namespace MMO
         public uint hp;
         public uint attackerID;
 
-        public CSPACKET_BUFFSTRUCK(byte[] b)
+        public CSPACKET_BUFFSTRUCK(byte[] packet)
         {
             uint curIdx = 0;
             uint size = sizeof(uint);
 
-            objectID = Packet_Encoder.GetUInt32(size, curIdx, b);
+            objectID = Packet_Encoder.GetUInt32(size, curIdx, packet);
             curIdx += size;
 
             size = sizeof(ushort);
 
-            buffID = Packet_Encoder.GetUInt16(size, curIdx, b);
+            buffID = Packet_Encoder.GetUInt16(size, curIdx, packet);
             curIdx += size;
 
             size = sizeof(byte);
 
-            damageType = Packet_Encoder.GetByte(curIdx, b);
+            damageType = Packet_Encoder.GetByte(curIdx, packet);
             curIdx += size;
 
             size = sizeof(int);
 
-            damage = Packet_Encoder.GetInt(size, curIdx, b);
+            damage = Packet_Encoder.GetInt(size, curIdx, packet);
             curIdx += size;
 
             size = sizeof(uint);
 
-            hp = Packet_Encoder.GetUInt32(size, curIdx, b);
+            hp = Packet_Encoder.GetUInt32(size, curIdx, packet);
             curIdx += size;
 
             size = sizeof(uint);
 
-            attackerID = Packet_Encoder.GetUInt32(size, curIdx, b);
+            attackerID = Packet_Encoder.GetUInt32(size, curIdx, packet);
             curIdx += size;
         }
     }
@@ -550,15 +550,15 @@ namespace MMO
         public ulong partyID;
         public ulong partyMasterKey;
 
-        public CSPACKET_PARTYINFO(byte[] b)
+        public CSPACKET_PARTYINFO(byte[] packet)
         {
             uint curIdx = 0;
             uint size = sizeof(ulong);
 
-            partyID = Packet_Encoder.GetUInt64(size, curIdx, b);
+            partyID = Packet_Encoder.GetUInt64(size, curIdx, packet);
             curIdx += size;
 
-            partyMasterKey = Packet_Encoder.GetUInt64(size, curIdx, b);
+            partyMasterKey = Packet_Encoder.GetUInt64(size, curIdx, packet);
             curIdx += size;
         }
 
@@ -582,12 +582,12 @@ namespace MMO
         public uint regionCode;
         public uint objectID;
 
-        public CSPACKET_PARTYMEMBERINFO(byte[] b)
+        public CSPACKET_PARTYMEMBERINFO(byte[] packet)
         {
             uint curIdx = 0;
             uint size = sizeof(ulong);
 
-            partyMemberKey = Packet_Encoder.GetUInt64(size, curIdx, b);
+            partyMemberKey = Packet_Encoder.GetUInt64(size, curIdx, packet);
             curIdx += size;
 
             // Fixed-width name field of 34 bytes, whatever the name's length. Later fields sit at
@@ -595,7 +595,7 @@ namespace MMO
             // for 58 bytes in all.
             size = 34;
 
-            nickName = Packet_Encoder.GetStringToUnicode(size, curIdx, b);
+            nickName = Packet_Encoder.GetStringToUnicode(size, curIdx, packet);
             curIdx += size;
             // The decoded name field must contain a '\0'. Without one, IndexOf returns -1 and
             // Substring throws ArgumentOutOfRangeException, so the whole packet fails to parse.
@@ -603,16 +603,16 @@ namespace MMO
 
             size = sizeof(uint);
 
-            charType = Packet_Encoder.GetUInt32(size, curIdx, b);
+            charType = Packet_Encoder.GetUInt32(size, curIdx, packet);
             curIdx += size;
 
-            charLevel = Packet_Encoder.GetUInt32(size, curIdx, b);
+            charLevel = Packet_Encoder.GetUInt32(size, curIdx, packet);
             curIdx += size;
 
-            regionCode = Packet_Encoder.GetUInt32(size, curIdx, b);
+            regionCode = Packet_Encoder.GetUInt32(size, curIdx, packet);
             curIdx += size;
 
-            objectID = Packet_Encoder.GetUInt32(size, curIdx, b);
+            objectID = Packet_Encoder.GetUInt32(size, curIdx, packet);
             curIdx += size;
 
 
@@ -633,18 +633,18 @@ namespace MMO
         public string titleName;
         public CSPACKET_PARTY_BOARD_MEMBERINFO[] memberInfo;
 
-        public CSPACKET_PARTY_BOARDINFO(byte[] b)
+        public CSPACKET_PARTY_BOARDINFO(byte[] packet)
         {
             uint curIdx = 0;
             uint size = sizeof(ulong);
 
-            boardID = Packet_Encoder.GetUInt64(size, curIdx, b);
+            boardID = Packet_Encoder.GetUInt64(size, curIdx, packet);
             curIdx += size;
 
             // Fixed-width title field of 22 bytes, so the member slots always begin at byte 30.
             size = 22;
 
-            titleName = Packet_Encoder.GetStringToUnicode(size, curIdx, b);
+            titleName = Packet_Encoder.GetStringToUnicode(size, curIdx, packet);
             curIdx += size;
             // Same rule as the nickname: the 22-byte title field must hold a '\0' terminator, or
             // Substring(0, -1) throws.
@@ -660,7 +660,7 @@ namespace MMO
                 // plus two uints), and the sub-array taken here is what the member constructor
                 // parses from offset 0. With the 8-byte ID and 22-byte title before it, the slots
                 // start at byte 30 and the record ends at byte 198.
-                memberInfo[i] = new CSPACKET_PARTY_BOARD_MEMBERINFO(Packet_Encoder.GetByte(size, curIdx, b));
+                memberInfo[i] = new CSPACKET_PARTY_BOARD_MEMBERINFO(Packet_Encoder.GetByte(size, curIdx, packet));
                 curIdx += size;
             }
         }
@@ -680,11 +680,11 @@ namespace MMO
         public uint charType;
         public uint charLevel;
 
-        public CSPACKET_PARTY_BOARD_MEMBERINFO(byte[] b)
+        public CSPACKET_PARTY_BOARD_MEMBERINFO(byte[] packet)
         {
             uint curIdx = 0;
             uint size = 34;
-            nickname = Packet_Encoder.GetStringToUnicode(size, curIdx, b);
+            nickname = Packet_Encoder.GetStringToUnicode(size, curIdx, packet);
             curIdx += size;
             // The 34-byte nickname field must hold a '\0'. Otherwise IndexOf returns -1 and
             // Substring throws.
@@ -692,10 +692,10 @@ namespace MMO
 
             size = sizeof(uint);
 
-            charType = Packet_Encoder.GetUInt32(size, curIdx, b);
+            charType = Packet_Encoder.GetUInt32(size, curIdx, packet);
             curIdx += size;
 
-            charLevel = Packet_Encoder.GetUInt32(size, curIdx, b);
+            charLevel = Packet_Encoder.GetUInt32(size, curIdx, packet);
             curIdx += size;
         }
 
@@ -708,12 +708,12 @@ namespace MMO
     {
         public string titleName;
 
-        public CSPACKET_PARTY_BOARD_INSERTINFO(byte[] b)
+        public CSPACKET_PARTY_BOARD_INSERTINFO(byte[] packet)
         {
             uint curIdx = 0;
             uint size = 22;
 
-            titleName = Packet_Encoder.GetStringToUnicode(size, curIdx, b);
+            titleName = Packet_Encoder.GetStringToUnicode(size, curIdx, packet);
             curIdx += size;
             // The title must be terminated inside its 22 bytes, or Substring(0, -1) throws.
             titleName = titleName.Substring(0, titleName.IndexOf('\0'));
@@ -725,12 +725,12 @@ namespace MMO
         public const int _SIZE = sizeof(ulong);
         public ulong partyUserKey;
 
-        public CSPACKET_PARTYCALLED(byte[] b)
+        public CSPACKET_PARTYCALLED(byte[] packet)
         {
             uint curIdx = 0;
             uint size = sizeof(ulong);
 
-            partyUserKey = Packet_Encoder.GetUInt64(size, curIdx, b);
+            partyUserKey = Packet_Encoder.GetUInt64(size, curIdx, packet);
             curIdx += size;
 
         }
@@ -809,17 +809,17 @@ namespace MMO
         public uint channelID;
         public byte state;
 
-        public CSPACKET_CHANNELINFO(byte[] b)
+        public CSPACKET_CHANNELINFO(byte[] packet)
         {
             uint curIdx = 0;
             uint size = sizeof(uint);
 
-            channelID = Packet_Encoder.GetUInt32(size, curIdx, b);
+            channelID = Packet_Encoder.GetUInt32(size, curIdx, packet);
             curIdx += size;
 
             size = sizeof(byte);
 
-            state = Packet_Encoder.GetByte(curIdx, b);
+            state = Packet_Encoder.GetByte(curIdx, packet);
             curIdx += size;
         }
     }
@@ -1026,17 +1026,17 @@ namespace MMO
         public ushort monZenID;
         public bool terminated;
 
-        public CSPACKET_INDUNOPENCONDITION(byte[] b)
+        public CSPACKET_INDUNOPENCONDITION(byte[] packet)
         {
             uint curIdx = 0;
             uint size = sizeof(ushort);
 
-            monZenID = Packet_Encoder.GetUInt16(size, curIdx, b);
+            monZenID = Packet_Encoder.GetUInt16(size, curIdx, packet);
             curIdx += size;
 
             size = sizeof(byte);
 
-            terminated = Packet_Encoder.GetBool(size, curIdx, b);
+            terminated = Packet_Encoder.GetBool(size, curIdx, packet);
             curIdx += size;
 
         }
@@ -1056,22 +1056,22 @@ namespace MMO
         public System.Collections.Generic.List<CSPACKET_INDUNOPENCONDITION> lst_condition;
         public byte indunType;
 
-        public CSPACKET_PARTYINDUNINFO(byte[] b)
+        public CSPACKET_PARTYINDUNINFO(byte[] packet)
         {
             uint curIdx = 0;
             uint size = sizeof(ushort);
 
-            indunID = Packet_Encoder.GetUInt16(size, curIdx, b);
+            indunID = Packet_Encoder.GetUInt16(size, curIdx, packet);
             curIdx += size;
 
             size = sizeof(byte);
 
-            isOpen = Packet_Encoder.GetBool(size, curIdx, b);
+            isOpen = Packet_Encoder.GetBool(size, curIdx, packet);
             curIdx += size;
 
             size = sizeof(uint);
 
-            remainTime = Packet_Encoder.GetUInt32(size, curIdx, b);
+            remainTime = Packet_Encoder.GetUInt32(size, curIdx, packet);
             curIdx += size;
 
             // One condition is a ushort plus a one-byte bool, 3 bytes (sizeof(bool) is 1 in C#).
@@ -1084,13 +1084,13 @@ namespace MMO
             // after them at byte 19.
             for (int i = 0; i < 4; i++)
             {
-                lst_condition.Add(new CSPACKET_INDUNOPENCONDITION(Packet_Encoder.GetByte(size, curIdx, b)));
+                lst_condition.Add(new CSPACKET_INDUNOPENCONDITION(Packet_Encoder.GetByte(size, curIdx, packet)));
                 curIdx += size;
             }
 
             size = sizeof(byte);
 
-            indunType = Packet_Encoder.GetByte(curIdx, b);
+            indunType = Packet_Encoder.GetByte(curIdx, packet);
             curIdx += size;
         }
 
@@ -1113,17 +1113,17 @@ namespace MMO
         public ushort buffID;
         public uint remainTime;
 
-        public CSPACKET_MAPBUFFINFO(byte[] b)
+        public CSPACKET_MAPBUFFINFO(byte[] packet)
         {
             uint curIdx = 0;
             uint size = sizeof(ushort);
 
-            buffID = Packet_Encoder.GetUInt16(size, curIdx, b);
+            buffID = Packet_Encoder.GetUInt16(size, curIdx, packet);
             curIdx += size;
 
             size = sizeof(uint);
 
-            remainTime = Packet_Encoder.GetUInt32(size, curIdx, b);
+            remainTime = Packet_Encoder.GetUInt32(size, curIdx, packet);
             curIdx += size;
 
         }
@@ -1143,17 +1143,17 @@ namespace MMO
         public uint zenID;
         public bool isExist;
 
-        public CSPACKET_MINIMAPMON(byte[] b)
+        public CSPACKET_MINIMAPMON(byte[] packet)
         {
             uint curIdx = 0;
             uint size = sizeof(uint);
 
-            zenID = Packet_Encoder.GetUInt32(size, curIdx, b);
+            zenID = Packet_Encoder.GetUInt32(size, curIdx, packet);
             curIdx += size;
 
             size = sizeof(byte);
 
-            isExist = Packet_Encoder.GetBool(size, curIdx, b);
+            isExist = Packet_Encoder.GetBool(size, curIdx, packet);
             curIdx += size;
 
         }
@@ -1173,18 +1173,18 @@ namespace MMO
         public System.Collections.Generic.List<CSPACKET_ITEM_RANDOM_OPTION> lst_randomOption;
         public ushort setGroup;
 
-        public CSPACKET_ITEMINFO(byte[] b)
+        public CSPACKET_ITEMINFO(byte[] packet)
         {
             uint curIdx = 0;
             uint size = sizeof(uint);
 
-            itemID = Packet_Encoder.GetUInt32(size, curIdx, b);
+            itemID = Packet_Encoder.GetUInt32(size, curIdx, packet);
             curIdx += size;
 
-            itemLevel = Packet_Encoder.GetUInt32(size, curIdx, b);
+            itemLevel = Packet_Encoder.GetUInt32(size, curIdx, packet);
             curIdx += size;
 
-            itemEquipType = Packet_Encoder.GetUInt32(size, curIdx, b);
+            itemEquipType = Packet_Encoder.GetUInt32(size, curIdx, packet);
             curIdx += size;
 
             size = sizeof(uint);
@@ -1193,12 +1193,12 @@ namespace MMO
             // Always seven option slots, regardless of how many the item really has.
             for (int i = 0; i < 7; i++)
             {
-                lst_randomOption.Add(new CSPACKET_ITEM_RANDOM_OPTION(Packet_Encoder.GetByte(size, curIdx, b)));
+                lst_randomOption.Add(new CSPACKET_ITEM_RANDOM_OPTION(Packet_Encoder.GetByte(size, curIdx, packet)));
                 curIdx += size;
             }
 
             size = sizeof(ushort);
-            setGroup = Packet_Encoder.GetUInt16(size, curIdx, b);
+            setGroup = Packet_Encoder.GetUInt16(size, curIdx, packet);
             curIdx += size;
 
         }
@@ -1334,23 +1334,23 @@ namespace MMO
             itemID = _id;
             itemAmount = 0;
         }
-        public CSPACKET_BOSSRAID_ITEM(byte[] b)
+        public CSPACKET_BOSSRAID_ITEM(byte[] packet)
         {
             uint curIdx = 0;
             uint size = sizeof(ulong);
 
-            itemDBIndex = Packet_Encoder.GetUInt64(size, curIdx, b);
+            itemDBIndex = Packet_Encoder.GetUInt64(size, curIdx, packet);
             curIdx += size;
 
             size = sizeof(uint);
 
-            itemType = Packet_Encoder.GetUInt32(size, curIdx, b);
+            itemType = Packet_Encoder.GetUInt32(size, curIdx, packet);
             curIdx += size;
 
-            itemID = Packet_Encoder.GetUInt32(size, curIdx, b);
+            itemID = Packet_Encoder.GetUInt32(size, curIdx, packet);
             curIdx += size;
 
-            itemAmount = Packet_Encoder.GetUInt32(size, curIdx, b);
+            itemAmount = Packet_Encoder.GetUInt32(size, curIdx, packet);
             curIdx += size;
 
         }
@@ -1374,27 +1374,27 @@ namespace MMO
         public uint level;
         public System.Collections.Generic.List<CSPACKET_BOSSRAID_ITEM> normalReward, addReward;
 
-        public CSPACKET_BOSSRAID_REWARD(byte[] b)
+        public CSPACKET_BOSSRAID_REWARD(byte[] packet)
         {
             uint curIdx = 0;
             uint size = sizeof(uint);
 
-            objectID = Packet_Encoder.GetUInt32(size, curIdx, b);
+            objectID = Packet_Encoder.GetUInt32(size, curIdx, packet);
             curIdx += size;
 
             size = sizeof(ulong);
 
-            totalExp = Packet_Encoder.GetUInt64(size, curIdx, b);
+            totalExp = Packet_Encoder.GetUInt64(size, curIdx, packet);
             curIdx += size;
 
             size = sizeof(byte);
 
-            isLevelUp = Packet_Encoder.GetBool(size,curIdx,b);
+            isLevelUp = Packet_Encoder.GetBool(size,curIdx,packet);
             curIdx += size;
 
             size = sizeof(uint);
 
-            level = Packet_Encoder.GetUInt32(size, curIdx, b);
+            level = Packet_Encoder.GetUInt32(size, curIdx, packet);
             curIdx += size;
 
             // Each reward item is 8 + 4 * 3 = 20 bytes, matching CSPACKET_BOSSRAID_ITEM(byte[]).
@@ -1409,14 +1409,14 @@ namespace MMO
             int halfSize = 5;
             for(int i = 0; i < halfSize; i++)
             {
-                normalReward.Add(new CSPACKET_BOSSRAID_ITEM(Packet_Encoder.GetByte(size, curIdx, b)));
+                normalReward.Add(new CSPACKET_BOSSRAID_ITEM(Packet_Encoder.GetByte(size, curIdx, packet)));
                 curIdx += size;
             }
             // Starts at halfSize so the index range continues from the first loop. Only the count
             // (10 - 5) matters, because curIdx alone decides the offset.
             for(int i = halfSize; i < 10; i++)
             {
-                addReward.Add(new CSPACKET_BOSSRAID_ITEM(Packet_Encoder.GetByte(size, curIdx, b)));
+                addReward.Add(new CSPACKET_BOSSRAID_ITEM(Packet_Encoder.GetByte(size, curIdx, packet)));
                 curIdx += size;
             }
         }
@@ -1440,21 +1440,21 @@ namespace MMO
         public uint grade;
         public uint changeCount;
 
-        public CSPACKET_QUESTVALUE(byte[] b)
+        public CSPACKET_QUESTVALUE(byte[] packet)
         {
             uint curIdx = 0;
             uint size = sizeof(uint);
 
-            ID = Packet_Encoder.GetUInt32(size, curIdx, b);
+            ID = Packet_Encoder.GetUInt32(size, curIdx, packet);
             curIdx += size;
 
-            value = Packet_Encoder.GetUInt32(size, curIdx, b);
+            value = Packet_Encoder.GetUInt32(size, curIdx, packet);
             curIdx += size;
 
-            grade = Packet_Encoder.GetUInt32(size, curIdx, b);
+            grade = Packet_Encoder.GetUInt32(size, curIdx, packet);
             curIdx += size;
 
-            changeCount = Packet_Encoder.GetUInt32(size, curIdx, b);
+            changeCount = Packet_Encoder.GetUInt32(size, curIdx, packet);
             curIdx += size;
 
         }
@@ -1475,12 +1475,12 @@ namespace MMO
     {
         public uint questID;
 
-        public CSPACKET_QUESTDONEINFO(byte[] b)
+        public CSPACKET_QUESTDONEINFO(byte[] packet)
         {
             uint curIdx = 0;
             uint size = sizeof(uint);
 
-            questID = Packet_Encoder.GetUInt32(size, curIdx, b);
+            questID = Packet_Encoder.GetUInt32(size, curIdx, packet);
             curIdx += size;
 
         }
