@@ -117,39 +117,39 @@ namespace MMO
         /// Packed layout: five 4-byte fields (20 bytes), then pos, dir and dest as 8-byte float
         /// pairs, for 44 bytes.
         /// </summary>
-        public CSPACKET_OBJINFO(byte[] b)
+        public CSPACKET_OBJINFO(byte[] packet)
         {
             uint sP = 0;
             uint len = sizeof(uint);
 
-            objectID = Packet_Encoder.GetUInt32(len, sP, b);
+            objectID = Packet_Encoder.GetUInt32(len, sP, packet);
             sP += len;
 
             len = sizeof(uint);
-            zenID = Packet_Encoder.GetUInt32(len, sP, b);
+            zenID = Packet_Encoder.GetUInt32(len, sP, packet);
             sP += len;
 
             len = sizeof(uint);
-            hp = Packet_Encoder.GetUInt32(len, sP, b);
+            hp = Packet_Encoder.GetUInt32(len, sP, packet);
             sP += len;
 
             len = sizeof(uint);
-            maxHp = Packet_Encoder.GetUInt32(len, sP, b);
+            maxHp = Packet_Encoder.GetUInt32(len, sP, packet);
             sP += len;
 
             len = sizeof(int);
-            actionState = Packet_Encoder.GetInt(len, sP, b);
+            actionState = Packet_Encoder.GetInt(len, sP, packet);
             sP += len;
 
             // len stays at 8 for dir and dest. All three vectors share the same width.
             len = sizeof(float) * 2;
-            pos = Packet_Encoder.GetVector2(len, sP, b);
+            pos = Packet_Encoder.GetVector2(len, sP, packet);
             sP += len;
 
-            dir = Packet_Encoder.GetVector2(len, sP, b);
+            dir = Packet_Encoder.GetVector2(len, sP, packet);
             sP += len;
 
-            dest = Packet_Encoder.GetVector2(len, sP, b);
+            dest = Packet_Encoder.GetVector2(len, sP, packet);
             sP += len;
         }
     };
@@ -187,20 +187,20 @@ namespace MMO
         /// grade 1, castle 4, three single bytes, level 2, equip 16, enchant 1, pos 8, dir 8, title
         /// 4, vehicle 4+1, jobStep 1, costume 16, nCostumeShow 4.
         /// </summary>
-        public CSPACKET_LOBBY_HEROINFO( byte[] b )
+        public CSPACKET_LOBBY_HEROINFO( byte[] packet )
         {
             uint startPointFinder = 0;
 
             uint byteLength = sizeof( uint );
 
             byteLength = sizeof( uint );
-            object_id = Packet_Encoder.GetUInt32( byteLength, startPointFinder, b );
+            object_id = Packet_Encoder.GetUInt32( byteLength, startPointFinder, packet );
             startPointFinder += byteLength;
 
             // sizeof(char) is 2 in C#, so this field is 34 bytes on the wire, room for 17 two-byte
             // units including the NUL.
             byteLength = sizeof( char ) * 17;
-            nickName = Packet_Encoder.GetStringToUnicode( byteLength, startPointFinder, b );
+            nickName = Packet_Encoder.GetStringToUnicode( byteLength, startPointFinder, packet );
             startPointFinder += byteLength;
             // The name must contain a NUL within its 34 bytes. If it doesn't, IndexOf gives -1 and
             // Substring throws. The trim runs after sP has moved past the whole fixed field, so
@@ -208,44 +208,44 @@ namespace MMO
             nickName = nickName.Substring( 0, nickName.IndexOf( '\0' ) );
 
             byteLength = sizeof( uint );
-            character = Packet_Encoder.GetUInt32( byteLength, startPointFinder, b );
+            character = Packet_Encoder.GetUInt32( byteLength, startPointFinder, packet );
             startPointFinder += byteLength;
 
             // 25 two-byte units make 50 bytes. The same NUL rule applies as for nickName.
             byteLength = sizeof( char ) * 25;
-            guild_name = Packet_Encoder.GetStringToUnicode( byteLength, startPointFinder, b );
+            guild_name = Packet_Encoder.GetStringToUnicode( byteLength, startPointFinder, packet );
             startPointFinder += byteLength;
             guild_name = guild_name.Substring( 0, guild_name.IndexOf( '\0' ) );
 
 
             byteLength = sizeof( uint );
-            guild_icon_id = Packet_Encoder.GetUInt32( byteLength, startPointFinder, b );
+            guild_icon_id = Packet_Encoder.GetUInt32( byteLength, startPointFinder, packet );
             startPointFinder += byteLength;
 
             byteLength = sizeof( byte );
-            grade_in_guild = Packet_Encoder.GetByte( startPointFinder, b );
+            grade_in_guild = Packet_Encoder.GetByte( startPointFinder, packet );
             startPointFinder += byteLength;
 
             // Starts at offset 97, right after the one-byte grade, so the uint is unaligned. The
             // layout is packed.
             byteLength = sizeof( uint );
-            guildOccupyCastleID = Packet_Encoder.GetUInt32( byteLength, startPointFinder, b );
+            guildOccupyCastleID = Packet_Encoder.GetUInt32( byteLength, startPointFinder, packet );
             startPointFinder += byteLength;
 
             byteLength = sizeof( byte );
-            pkState = Packet_Encoder.GetByte( startPointFinder, b );
+            pkState = Packet_Encoder.GetByte( startPointFinder, packet );
             startPointFinder += byteLength;
 
             byteLength = sizeof( byte );
-            mode = Packet_Encoder.GetByte( startPointFinder, b );
+            mode = Packet_Encoder.GetByte( startPointFinder, packet );
             startPointFinder += byteLength;
 
             byteLength = sizeof( byte );
-            icon2 = Packet_Encoder.GetByte( startPointFinder, b );
+            icon2 = Packet_Encoder.GetByte( startPointFinder, packet );
             startPointFinder += byteLength;
 
             byteLength = sizeof( ushort );
-            level = Packet_Encoder.GetUInt16( byteLength, startPointFinder, b );
+            level = Packet_Encoder.GetUInt16( byteLength, startPointFinder, packet );
             startPointFinder += byteLength;
 
             // 셋팅할 아이템
@@ -253,38 +253,38 @@ namespace MMO
             // Four equip slots of 4 bytes each, read in slot order 0 to 3.
             byteLength = sizeof( uint );
             for( int i = 0; i < 4; ++i ) {
-                equip[i] = Packet_Encoder.GetUInt32( byteLength, startPointFinder, b );
+                equip[i] = Packet_Encoder.GetUInt32( byteLength, startPointFinder, packet );
                 startPointFinder += byteLength;
             }
 
             byteLength = sizeof( byte );
             // This is read before pos and dir. Its place in the byte order has to match the server
             // record field for field.
-            EnchantEffectLevel = Packet_Encoder.GetByte( startPointFinder, b ); // 인첸트 이펙트 레벨
+            EnchantEffectLevel = Packet_Encoder.GetByte( startPointFinder, packet ); // 인첸트 이펙트 레벨
             startPointFinder += byteLength;
 
             byteLength = sizeof( float ) * 2;
-            pos = Packet_Encoder.GetVector2( byteLength, startPointFinder, b );
+            pos = Packet_Encoder.GetVector2( byteLength, startPointFinder, packet );
             startPointFinder += byteLength;
 
             byteLength = sizeof( float ) * 2;
-            dir = Packet_Encoder.GetVector2( byteLength, startPointFinder, b );
+            dir = Packet_Encoder.GetVector2( byteLength, startPointFinder, packet );
             startPointFinder += byteLength;
 
             byteLength = sizeof( uint );
-            title_id = Packet_Encoder.GetUInt32( byteLength, startPointFinder, b ); // 영웅 타이틀
+            title_id = Packet_Encoder.GetUInt32( byteLength, startPointFinder, packet ); // 영웅 타이틀
             startPointFinder += byteLength;
 
             byteLength = sizeof( uint );
-            vehicleID = Packet_Encoder.GetUInt32( byteLength, startPointFinder, b );
+            vehicleID = Packet_Encoder.GetUInt32( byteLength, startPointFinder, packet );
             startPointFinder += byteLength;
 
             byteLength = sizeof( byte );
-            vehicleOn = Packet_Encoder.GetByte( startPointFinder, b );
+            vehicleOn = Packet_Encoder.GetByte( startPointFinder, packet );
             startPointFinder += byteLength;
 
             byteLength = sizeof( byte );
-            jobStep = Packet_Encoder.GetByte( startPointFinder, b ); // 직업차수
+            jobStep = Packet_Encoder.GetByte( startPointFinder, packet ); // 직업차수
             startPointFinder += byteLength;
 
             // 의상
@@ -293,7 +293,7 @@ namespace MMO
             // Costume slots use the same 4×4-byte layout as equip. nCostumeShow below gives one
             // show byte per slot, 4 bytes.
             for( int i = 0; i < 4; ++i ) {
-                costume[i] = Packet_Encoder.GetUInt32( byteLength, startPointFinder, b );
+                costume[i] = Packet_Encoder.GetUInt32( byteLength, startPointFinder, packet );
                 startPointFinder += byteLength;
             }
 
@@ -301,7 +301,7 @@ namespace MMO
             nCostumeShow = new byte[4];
             byteLength = sizeof( byte );
             for( int i = 0; i < 4; ++i ) {
-                nCostumeShow[i] = Packet_Encoder.GetByte( startPointFinder, b );
+                nCostumeShow[i] = Packet_Encoder.GetByte( startPointFinder, packet );
                 startPointFinder += byteLength;
             }
 
@@ -364,73 +364,73 @@ namespace MMO
         /// character, temp/state/pkMode in place of mode/icon2, three skill slots after the enchant
         /// byte, and moveSpeed/attackSpeed after dir.
         /// </summary>
-        public CSPACKET_HEROINFO(byte[] b)
+        public CSPACKET_HEROINFO(byte[] packet)
         {
             uint startPointFinder = 0;
 
             uint byteLength = sizeof(uint);
 
             byteLength = sizeof(uint);
-            object_id = Packet_Encoder.GetUInt32(byteLength, startPointFinder, b);
+            object_id = Packet_Encoder.GetUInt32(byteLength, startPointFinder, packet);
             startPointFinder += byteLength;
 
             byteLength = sizeof(char) * 17;
-            nickName = Packet_Encoder.GetStringToUnicode(byteLength, startPointFinder, b);
+            nickName = Packet_Encoder.GetStringToUnicode(byteLength, startPointFinder, packet);
             startPointFinder += byteLength;
             // NUL must be present in the 34-byte field, or Substring throws. Offsets are
             // unaffected because sP already advanced by the full 34.
             nickName = nickName.Substring(0, nickName.IndexOf('\0'));
 
             byteLength = sizeof(uint);
-            character = Packet_Encoder.GetUInt32(byteLength, startPointFinder, b);
+            character = Packet_Encoder.GetUInt32(byteLength, startPointFinder, packet);
             startPointFinder += byteLength;
 
             byteLength = sizeof(uint);
-            hp = Packet_Encoder.GetUInt32(byteLength, startPointFinder, b);
+            hp = Packet_Encoder.GetUInt32(byteLength, startPointFinder, packet);
             startPointFinder += byteLength;
 
             byteLength = sizeof(uint);
-            maxHp = Packet_Encoder.GetUInt32(byteLength, startPointFinder, b);
+            maxHp = Packet_Encoder.GetUInt32(byteLength, startPointFinder, packet);
             startPointFinder += byteLength;
 
             byteLength = sizeof(char) * 25;
-            guild_name = Packet_Encoder.GetStringToUnicode(byteLength, startPointFinder, b);
+            guild_name = Packet_Encoder.GetStringToUnicode(byteLength, startPointFinder, packet);
             startPointFinder += byteLength;
             guild_name = guild_name.Substring(0, guild_name.IndexOf('\0'));
 
 
             byteLength = sizeof(uint);
-            guild_icon_id = Packet_Encoder.GetUInt32(byteLength, startPointFinder, b);
+            guild_icon_id = Packet_Encoder.GetUInt32(byteLength, startPointFinder, packet);
             startPointFinder += byteLength;
 
             byteLength = sizeof(byte);
-            grade_in_guild = Packet_Encoder.GetByte(startPointFinder, b);
+            grade_in_guild = Packet_Encoder.GetByte(startPointFinder, packet);
             startPointFinder += byteLength;
 
             byteLength = sizeof(uint);
-            guildOccupyCastleID = Packet_Encoder.GetUInt32(byteLength, startPointFinder, b);
+            guildOccupyCastleID = Packet_Encoder.GetUInt32(byteLength, startPointFinder, packet);
             startPointFinder += byteLength;
 
             // This byte is read even though it is only stored in temp. Skipping the read would
             // shift every later field by one.
             byteLength = sizeof(byte);
-            temp = Packet_Encoder.GetByte(startPointFinder, b);
+            temp = Packet_Encoder.GetByte(startPointFinder, packet);
             startPointFinder += byteLength;
 
             byteLength = sizeof(byte);
-            state = Packet_Encoder.GetByte(startPointFinder, b);
+            state = Packet_Encoder.GetByte(startPointFinder, packet);
             startPointFinder += byteLength;
 
             byteLength = sizeof(byte);
-            pkMode = Packet_Encoder.GetByte(startPointFinder, b);
+            pkMode = Packet_Encoder.GetByte(startPointFinder, packet);
             startPointFinder += byteLength;
 
             byteLength = sizeof(byte);
-            pkState = Packet_Encoder.GetByte(startPointFinder, b);
+            pkState = Packet_Encoder.GetByte(startPointFinder, packet);
             startPointFinder += byteLength;
 
             byteLength = sizeof(ushort);
-            level = Packet_Encoder.GetUInt16(byteLength, startPointFinder, b);
+            level = Packet_Encoder.GetUInt16(byteLength, startPointFinder, packet);
             startPointFinder += byteLength;
 
             // 셋팅할 아이템
@@ -438,12 +438,12 @@ namespace MMO
             byteLength = sizeof(uint);
             for( int i = 0; i < 4; ++i ) 
             {
-                equip[i] = Packet_Encoder.GetUInt32(byteLength, startPointFinder, b);
+                equip[i] = Packet_Encoder.GetUInt32(byteLength, startPointFinder, packet);
                 startPointFinder += byteLength;
             }
 
             byteLength = sizeof(byte);
-            EnchantEffectLevel = Packet_Encoder.GetByte(startPointFinder, b); // 인첸트 이펙트 레벨
+            EnchantEffectLevel = Packet_Encoder.GetByte(startPointFinder, packet); // 인첸트 이펙트 레벨
             startPointFinder += byteLength;
 
             // Three skill slots of 2 bytes each (6 bytes) sit between the enchant byte and pos.
@@ -452,47 +452,47 @@ namespace MMO
             byteLength = sizeof(ushort);
             for( int i = 0; i < 3; ++i ) 
             {
-                selectSkills[i] = Packet_Encoder.GetUInt16( byteLength, startPointFinder, b );
+                selectSkills[i] = Packet_Encoder.GetUInt16( byteLength, startPointFinder, packet );
                 startPointFinder += byteLength;
             }
 
             byteLength = sizeof(float) * 2;
-            pos = Packet_Encoder.GetVector2(byteLength, startPointFinder, b);
+            pos = Packet_Encoder.GetVector2(byteLength, startPointFinder, packet);
             startPointFinder += byteLength;
 
             byteLength = sizeof(float) * 2;
-            dir = Packet_Encoder.GetVector2(byteLength, startPointFinder, b);
+            dir = Packet_Encoder.GetVector2(byteLength, startPointFinder, packet);
             startPointFinder += byteLength;
 
             byteLength = sizeof(float);
-            moveSpeed = Packet_Encoder.GetFloat(byteLength, startPointFinder, b);
+            moveSpeed = Packet_Encoder.GetFloat(byteLength, startPointFinder, packet);
             startPointFinder += byteLength;
 
             byteLength = sizeof(float);
-            attackSpeed = Packet_Encoder.GetFloat(byteLength, startPointFinder, b);
+            attackSpeed = Packet_Encoder.GetFloat(byteLength, startPointFinder, packet);
             startPointFinder += byteLength;
 
             byteLength = sizeof(uint);
-            title_id = Packet_Encoder.GetUInt32( byteLength, startPointFinder, b ); // 영웅 타이틀
+            title_id = Packet_Encoder.GetUInt32( byteLength, startPointFinder, packet ); // 영웅 타이틀
             startPointFinder += byteLength;
 
             byteLength = sizeof( uint );
-            vehicleID = Packet_Encoder.GetUInt32( byteLength, startPointFinder, b );
+            vehicleID = Packet_Encoder.GetUInt32( byteLength, startPointFinder, packet );
             startPointFinder += byteLength;
 
             byteLength = sizeof( byte );
-            vehicleOn = Packet_Encoder.GetByte( startPointFinder, b );
+            vehicleOn = Packet_Encoder.GetByte( startPointFinder, packet );
             startPointFinder += byteLength;
 
             byteLength = sizeof( byte );
-            jobStep = Packet_Encoder.GetByte( startPointFinder, b ); // 직업차수
+            jobStep = Packet_Encoder.GetByte( startPointFinder, packet ); // 직업차수
             startPointFinder += byteLength;
 
             // 의상            
             costume = new uint[4];
             byteLength = sizeof( uint );
             for( int i = 0; i < 4; ++i ) {
-                costume[i] = Packet_Encoder.GetUInt32( byteLength, startPointFinder, b );
+                costume[i] = Packet_Encoder.GetUInt32( byteLength, startPointFinder, packet );
                 startPointFinder += byteLength;
             }
 
@@ -500,7 +500,7 @@ namespace MMO
             nCostumeShow = new byte[4];
             byteLength = sizeof( byte );
             for( int i = 0; i < 4; ++i ) {
-                nCostumeShow[i] = Packet_Encoder.GetByte( startPointFinder, b );
+                nCostumeShow[i] = Packet_Encoder.GetByte( startPointFinder, packet );
                 startPointFinder += byteLength;
             }
 
