@@ -172,11 +172,11 @@ public class MonsterState_Abstract : MonoBehaviour
 		{
 			return;
 		}
-		Transform transform = this.target.transform;
+		Transform targetTransform = this.target.transform;
 		// Flattening y keeps the monster upright when the target stands higher or lower.
-		Vector3 vector = transform.position - base.transform.position;
-		vector.y = 0f;
-		base.transform.rotation = Quaternion.LookRotation(vector, Vector3.up);
+		Vector3 toTarget = targetTransform.position - base.transform.position;
+		toTarget.y = 0f;
+		base.transform.rotation = Quaternion.LookRotation(toTarget, Vector3.up);
 	}
 
 	protected void Rotate()
@@ -185,13 +185,13 @@ public class MonsterState_Abstract : MonoBehaviour
 		{
 			return;
 		}
-		Transform transform = this.target.transform;
-		Vector3 vector = transform.position - base.transform.position;
-		vector.y = 0f;
-		Quaternion b = Quaternion.LookRotation(vector, base.transform.up);
+		Transform targetTransform = this.target.transform;
+		Vector3 toTarget = targetTransform.position - base.transform.position;
+		toTarget.y = 0f;
+		Quaternion targetRotation = Quaternion.LookRotation(toTarget, base.transform.up);
 		// Lerp by deltaTime times rotateSpeed eases toward the target rather than snapping; at 60
 		// fps and speed 6 it covers about a tenth of the remaining angle each frame.
-		Quaternion rotation = Quaternion.Lerp(base.transform.rotation, b, Time.deltaTime * this.battleAttribute.rotateSpeed);
+		Quaternion rotation = Quaternion.Lerp(base.transform.rotation, targetRotation, Time.deltaTime * this.battleAttribute.rotateSpeed);
 		base.transform.rotation = rotation;
 	}
 
