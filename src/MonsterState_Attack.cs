@@ -15,9 +15,8 @@ public class MonsterState_Attack : MonsterState_Abstract
 	public override void ActivateState()
 	{
 		// Animator main-state value 10 selects the short attack, 11 the long attack.
-		int num = (this.battleAttribute.attackType != E_Monster_Attack_Type.Long) ? 0 : 1;
-		int value = 10 + num;
-		this.animator.SetInteger(this.hashData.paramMainState, value);
+		int longOffset = (this.battleAttribute.attackType != E_Monster_Attack_Type.Long) ? 0 : 1;
+		this.animator.SetInteger(this.hashData.paramMainState, 10 + longOffset);
 		// A nonzero slow value scales the current animator speed; DeactivateState resets the speed
 		// to 1.
 		if (this.unitData.m_unitstate_skill.IsSlowAttackValue != 0.0)
