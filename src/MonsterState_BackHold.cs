@@ -21,9 +21,9 @@ public class MonsterState_BackHold : MonsterState_Abstract
 		base.ActivateState();
 		this.isStab = false;
 		// Snaps the monster to one unit from the target along their current line, then faces it.
-		Vector3 a = base.transform.position - this.target.transform.position;
-		a.Normalize();
-		base.transform.position = this.target.transform.position + a;
+		Vector3 awayFromTarget = base.transform.position - this.target.transform.position;
+		awayFromTarget.Normalize();
+		base.transform.position = this.target.transform.position + awayFromTarget;
 		base.transform.LookAt(this.target.transform);
 		// Physics is enabled so KnockBack can move the body; DeactivateState makes it kinematic
 		// again.
@@ -62,9 +62,9 @@ public class MonsterState_BackHold : MonsterState_Abstract
 		if (currentAnimatorStateInfo.IsName("Base Layer.Catch") && currentAnimatorStateInfo.normalizedTime > 0.44f && currentAnimatorStateInfo.normalizedTime <= 0.6f)
 		{
 			this._area.CheckAreaAttack();
-			float num = 2.5f;
+			float throwSpeed = 2.5f;
 			this._area.isThrow = true;
-			this.stateMgr.unit.KnockBack(this.target.transform.position, Time.deltaTime * num);
+			this.stateMgr.unit.KnockBack(this.target.transform.position, Time.deltaTime * throwSpeed);
 		}
 		else if (currentAnimatorStateInfo.IsName("Base Layer.Catch") && currentAnimatorStateInfo.normalizedTime > 0.6f)
 		{
@@ -82,7 +82,7 @@ public class MonsterState_BackHold : MonsterState_Abstract
 		{
 			return;
 		}
-		float num = 0f;
+		float damage = 0f;
 		int num2 = this.unitData.hp;
 		float criticalDamage = hitData.unitData.GetCriticalDamage();
 		if (this.unitData.m_unitstate_skill.IsStaminabarrier)
@@ -93,17 +93,17 @@ public class MonsterState_BackHold : MonsterState_Abstract
 		// entry.
 		if (!this.isStab)
 		{
-			num = hitData.unitData.GetDamage(11, this.unitData, criticalDamage, hitData.skill_id);
+			damage = hitData.unitData.GetDamage(11, this.unitData, criticalDamage, hitData.skill_id);
 			this.isStab = true;
 		}
 		else
 		{
-			num = hitData.unitData.GetDamage(12, this.unitData, criticalDamage, hitData.skill_id);
+			damage = hitData.unitData.GetDamage(12, this.unitData, criticalDamage, hitData.skill_id);
 		}
-		List<AttibuteDamage> raceDamage = hitData.unitData.GetRaceDamage(num, this.unitData);
+		List<AttibuteDamage> raceDamage = hitData.unitData.GetRaceDamage(damage, this.unitData);
 		this.stateMgr.unit.UIRaceDamage(raceDamage);
-		this.unitData.HitDamage((int)num);
-		this.stateMgr.unit.UpdateUIDamage((int)num, criticalDamage);
+		this.unitData.HitDamage((int)damage);
+		this.stateMgr.unit.UpdateUIDamage((int)damage, criticalDamage);
 		if (this.stateMgr.unit.hpBar != null)
 		{
 			this.stateMgr.unit.hpBar.SetHp(this.unitData.hp, this.unitData.maxHp);
