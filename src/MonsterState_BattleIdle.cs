@@ -39,9 +39,9 @@ public class MonsterState_BattleIdle : MonsterState_Abstract
 		base.StateUpdate();
 		// When the target's horse child is active, its height is taken off so distance is measured
 		// from ground level.
-		Transform transform = this.target.transform.Find("test_horse");
+		Transform horse = this.target.transform.Find("test_horse");
 		Vector3 position = this.target.transform.position;
-		if (transform != null && transform.gameObject.activeInHierarchy)
+		if (horse != null && horse.gameObject.activeInHierarchy)
 		{
 			position.y -= this.target.GetComponent<UnitData>().vehicle_height;
 		}
@@ -64,8 +64,8 @@ public class MonsterState_BattleIdle : MonsterState_Abstract
 
 	private void GenericAttackState(float distance)
 	{
-		bool flag = false;
-		MonsterController component = base.gameObject.GetComponent<MonsterController>();
+		bool isSkillToDie = false;
+		MonsterController monster = base.gameObject.GetComponent<MonsterController>();
 		if (this.battleAttribute.chaseDistance <= distance)
 		{
 			return;
@@ -73,7 +73,7 @@ public class MonsterState_BattleIdle : MonsterState_Abstract
 		if (distance > this.battleAttribute.attackDistance)
 		{
 			// A skill-to-die monster with no hp left uses its short skill instead of moving.
-			if (component.SkillToDie() && this.unitData.hp <= 0)
+			if (monster.SkillToDie() && this.unitData.hp <= 0)
 			{
 				this.ChangeState(E_MonsterState.BATTLE_SHORT_SKILL);
 				return;
@@ -88,25 +88,25 @@ public class MonsterState_BattleIdle : MonsterState_Abstract
 		}
 		else
 		{
-			if (component.SkillToDie() && this.unitData.hp <= 0)
+			if (monster.SkillToDie() && this.unitData.hp <= 0)
 			{
 				this.ChangeState(E_MonsterState.BATTLE_SHORT_SKILL);
 				return;
 			}
-			if (component.SkillToDie())
+			if (monster.SkillToDie())
 			{
-				flag = true;
+				isSkillToDie = true;
 			}
-			E_MonsterState e_MonsterState = E_MonsterState.BATTLE_ATTACK;
+			E_MonsterState nextState = E_MonsterState.BATTLE_ATTACK;
 			if (this.battleAttribute.attackDistance < distance)
 			{
 				return;
 			}
 			// Random.Range(0, 100) is never negative, so this roll never blocks the skill branch.
-			int num = UnityEngine.Random.Range(0, 100);
-			if (num >= 0 && this.controller.m_MySkillList[0].skill_id != 0)
+			int roll = UnityEngine.Random.Range(0, 100);
+			if (roll >= 0 && this.controller.m_MySkillList[0].skill_id != 0)
 			{
-				if (!flag && this.controller.m_MonSkillCool >= this.controller.m_MySkillList[0].skill_cool)
+				if (!isSkillToDie && this.controller.m_MonSkillCool >= this.controller.m_MySkillList[0].skill_cool)
 				{
 					TableDataSkillInfo data = TableManager.instance.tableDataSkillInfo.GetData(this.controller.m_MySkillList[0].skill_id);
 					// Summon skills fire only when hp percent is at or below the table
@@ -115,50 +115,50 @@ public class MonsterState_BattleIdle : MonsterState_Abstract
 					if (data.type.ToLower().CompareTo("monster_summononce") == 0 || data.type.ToLower().CompareTo("monster_summonrepeat") == 0)
 					{
 						// Level 1 skill data is tried first, then level 0.
-						TableDataSkillLevelUp<int> data2 = TableManager.instance.tableSkillLevelUp.GetData(this.controller.m_MySkillList[0].skill_id, 1);
-						if (data2 == null)
+						TableDataSkillLevelUp<int> skillLevelUp = TableManager.instance.tableSkillLevelUp.GetData(this.controller.m_MySkillList[0].skill_id, 1);
+						if (skillLevelUp == null)
 						{
-							data2 = TableManager.instance.tableSkillLevelUp.GetData(this.controller.m_MySkillList[0].skill_id, 0);
-							if (data2 == null)
+							skillLevelUp = TableManager.instance.tableSkillLevelUp.GetData(this.controller.m_MySkillList[0].skill_id, 0);
+							if (skillLevelUp == null)
 							{
 								LogMgr.LogWarning(LogEnum.Default, string.Format("[MonsterState_BattleIdle : GenericAttackState] Not Found Skill Data. ID {0}", this.controller.m_MySkillList[0].skill_id), new object[0]);
 							}
 						}
-						if (data2 != null && (float)data2.status_value >= (float)this.unitData.hp / (float)this.unitData.maxHp * 100f)
+						if (skillLevelUp != null && (float)skillLevelUp.status_value >= (float)this.unitData.hp / (float)this.unitData.maxHp * 100f)
 						{
 							if (this.controller.SummonMaxCount < this.controller.m_MySkillList[0].summoncountMax)
 							{
 								this.controller.m_MonSkillCool = 0f;
-								e_MonsterState = E_MonsterState.BATTLE_SHORT_SKILL;
+								nextState = E_MonsterState.BATTLE_SHORT_SKILL;
 							}
 							else
 							{
-								e_MonsterState = E_MonsterState.BATTLE_ATTACK;
+								nextState = E_MonsterState.BATTLE_ATTACK;
 							}
 						}
 						else
 						{
-							e_MonsterState = E_MonsterState.BATTLE_ATTACK;
+							nextState = E_MonsterState.BATTLE_ATTACK;
 						}
 					}
 					else
 					{
-						e_MonsterState = E_MonsterState.BATTLE_SHORT_SKILL;
+						nextState = E_MonsterState.BATTLE_SHORT_SKILL;
 						this.controller.m_MonSkillCool = 0f;
 					}
 				}
 				else
 				{
-					e_MonsterState = E_MonsterState.BATTLE_ATTACK;
+					nextState = E_MonsterState.BATTLE_ATTACK;
 				}
 			}
 			else
 			{
-				e_MonsterState = E_MonsterState.BATTLE_ATTACK;
+				nextState = E_MonsterState.BATTLE_ATTACK;
 			}
 			// A plain attack also needs its cooldown full; otherwise the monster stays idle this
 			// frame.
-			if (e_MonsterState == E_MonsterState.BATTLE_ATTACK)
+			if (nextState == E_MonsterState.BATTLE_ATTACK)
 			{
 				if (this.controller.m_AttackCoolTime >= this.controller.m_AttackMaxCoolTime)
 				{
@@ -169,7 +169,7 @@ public class MonsterState_BattleIdle : MonsterState_Abstract
 					return;
 				}
 			}
-			this.ChangeState(e_MonsterState);
+			this.ChangeState(nextState);
 			return;
 		}
 	}
@@ -185,29 +185,29 @@ public class MonsterState_BattleIdle : MonsterState_Abstract
 			this.ChangeState(E_MonsterState.CHASE);
 			return;
 		}
-		E_MonsterState e_MonsterState = E_MonsterState.BATTLE_ATTACK;
+		E_MonsterState nextState = E_MonsterState.BATTLE_ATTACK;
 		if (this.controller.m_MySkillList[0].skill_id != 0 && this.controller.m_MonSkillCool >= this.controller.m_MySkillList[0].skill_cool)
 		{
 			TableDataSkillInfo data = TableManager.instance.tableDataSkillInfo.GetData(this.controller.m_MySkillList[0].skill_id);
 			if (data.type.ToLower().CompareTo("monster_summononce") == 0 || data.type.ToLower().CompareTo("monster_summonrepeat") == 0)
 			{
-				TableDataSkillLevelUp<int> data2 = TableManager.instance.tableSkillLevelUp.GetData(this.controller.m_MySkillList[0].skill_id, 1);
-				if (data2 == null)
+				TableDataSkillLevelUp<int> skillLevelUp = TableManager.instance.tableSkillLevelUp.GetData(this.controller.m_MySkillList[0].skill_id, 1);
+				if (skillLevelUp == null)
 				{
-					data2 = TableManager.instance.tableSkillLevelUp.GetData(this.controller.m_MySkillList[0].skill_id, 0);
-					if (data2 == null)
+					skillLevelUp = TableManager.instance.tableSkillLevelUp.GetData(this.controller.m_MySkillList[0].skill_id, 0);
+					if (skillLevelUp == null)
 					{
 						LogMgr.LogWarning(LogEnum.Default, string.Format("[MonsterState_BattleIdle : BossAttackState] Not Found Skill Data. ID {0}", this.controller.m_MySkillList[0].skill_id), new object[0]);
 					}
 				}
-				if (data2 != null && (float)data2.status_value >= (float)this.unitData.hp / (float)this.unitData.maxHp * 100f && this.controller.SummonMaxCount < this.controller.m_MySkillList[0].summoncountMax)
+				if (skillLevelUp != null && (float)skillLevelUp.status_value >= (float)this.unitData.hp / (float)this.unitData.maxHp * 100f && this.controller.SummonMaxCount < this.controller.m_MySkillList[0].summoncountMax)
 				{
 					this.controller.m_MonSkillCool = 0f;
-					e_MonsterState = E_MonsterState.BATTLE_SHORT_SKILL;
+					nextState = E_MonsterState.BATTLE_SHORT_SKILL;
 				}
 			}
 		}
-		if (e_MonsterState == E_MonsterState.BATTLE_ATTACK)
+		if (nextState == E_MonsterState.BATTLE_ATTACK)
 		{
 			if (this.controller.m_AttackCoolTime >= this.controller.m_AttackMaxCoolTime)
 			{
@@ -218,6 +218,6 @@ public class MonsterState_BattleIdle : MonsterState_Abstract
 				return;
 			}
 		}
-		this.ChangeState(e_MonsterState);
+		this.ChangeState(nextState);
 	}
 }
