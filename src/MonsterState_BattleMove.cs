@@ -17,9 +17,9 @@ public class MonsterState_BattleMove : MonsterState_Abstract
 	{
 		// A random sign picks strafe direction; animator value 2 means +1 and 3 means -1.
 		this.moveFlag = (float)((UnityEngine.Random.Range(0, 2) == 0) ? 1 : -1);
-		int num = (moveFlag != 1f) ? 1 : 0;
-		num += 2;
-		this.animator.SetInteger(this.hashData.paramMainState, num);
+		int strafeState = (moveFlag != 1f) ? 1 : 0;
+		strafeState += 2;
+		this.animator.SetInteger(this.hashData.paramMainState, strafeState);
 		this.navMeshAgent.enabled = true;
 	}
 
@@ -34,8 +34,8 @@ public class MonsterState_BattleMove : MonsterState_Abstract
 	{
 		base.StateUpdate();
 		this.Rotate();
-		float num = Vector3.Distance(base.transform.position, this.target.transform.position);
-		if (num >= this.battleAttribute.chaseDistance)
+		float distance = Vector3.Distance(base.transform.position, this.target.transform.position);
+		if (distance >= this.battleAttribute.chaseDistance)
 		{
 			this.ChangeState(E_MonsterState.CHASE);
 			return;
@@ -68,12 +68,12 @@ public class MonsterState_BattleMove : MonsterState_Abstract
 
 	private Vector3 GetPosition(float angle)
 	{
-		Vector3 vector = Vector3.zero;
-		Vector3 vector2 = base.transform.position - this.target.transform.position;
+		Vector3 orbitPosition = Vector3.zero;
+		Vector3 offset = base.transform.position - this.target.transform.position;
 		// Rotates the offset from the target about the y axis, then returns the step from the
 		// current position, reversed when moveFlag is -1.
-		vector.x = vector2.x * Mathf.Cos(angle) - vector2.z * Mathf.Sin(angle) + this.target.transform.position.x;
-		vector.z = vector2.x * Mathf.Sin(angle) + vector2.z * Mathf.Cos(angle) + this.target.transform.position.z;
-		return (vector - base.transform.position) * this.moveFlag;
+		orbitPosition.x = offset.x * Mathf.Cos(angle) - offset.z * Mathf.Sin(angle) + this.target.transform.position.x;
+		orbitPosition.z = offset.x * Mathf.Sin(angle) + offset.z * Mathf.Cos(angle) + this.target.transform.position.z;
+		return (orbitPosition - base.transform.position) * this.moveFlag;
 	}
 }
