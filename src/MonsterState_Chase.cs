@@ -74,20 +74,20 @@ public class MonsterState_Chase : MonsterState_Abstract
 			}
 			this.IsSlowvalue = this.unitData.m_unitstate_skill.IsSlowAttackValue;
 		}
-		bool flag = false;
-		MonsterController component = base.gameObject.GetComponent<MonsterController>();
+		bool isSkillToDie = false;
+		MonsterController monster = base.gameObject.GetComponent<MonsterController>();
 		// A skill-to-die monster with no hp left stops making chase decisions.
-		if (component.SkillToDie() && this.unitData.hp <= 0)
+		if (monster.SkillToDie() && this.unitData.hp <= 0)
 		{
 			return;
 		}
-		if (component.SkillToDie())
+		if (monster.SkillToDie())
 		{
-			flag = true;
+			isSkillToDie = true;
 		}
-		Transform transform = this.target.transform.Find("test_horse");
+		Transform horse = this.target.transform.Find("test_horse");
 		Vector3 position = this.target.transform.position;
-		if (transform != null && transform.gameObject.activeInHierarchy)
+		if (horse != null && horse.gameObject.activeInHierarchy)
 		{
 			position.y -= this.target.GetComponent<UnitData>().vehicle_height;
 		}
@@ -98,35 +98,35 @@ public class MonsterState_Chase : MonsterState_Abstract
 		{
 			if (this.animator.GetCurrentAnimatorStateInfo(0).IsName("Base Layer.Chase"))
 			{
-				E_MonsterState e_MonsterState = E_MonsterState.BATTLE_ATTACK;
+				E_MonsterState nextState = E_MonsterState.BATTLE_ATTACK;
 				if (this.controller.m_AttackCoolTime < this.controller.m_AttackMaxCoolTime)
 				{
-					e_MonsterState = E_MonsterState.IDLE;
+					nextState = E_MonsterState.IDLE;
 				}
 				else
 				{
 					this.controller.m_AttackCoolTime = 0f;
 				}
-				this.ChangeState(e_MonsterState);
+				this.ChangeState(nextState);
 			}
 		}
 		else if (this.battleAttribute.attackDistance + 1f < distance && distance <= this.battleAttribute.longskillDistance)
 		{
-			if (this.controller.m_MySkillList[1].skill_id != 0 && !flag && this.controller.m_MonSkillCool >= this.controller.m_MySkillList[1].skill_cool)
+			if (this.controller.m_MySkillList[1].skill_id != 0 && !isSkillToDie && this.controller.m_MonSkillCool >= this.controller.m_MySkillList[1].skill_cool)
 			{
 				TableDataSkillInfo data = TableManager.instance.tableDataSkillInfo.GetData(this.controller.m_MySkillList[1].skill_id);
 				if (data.type.ToLower().CompareTo("monster_summononce") == 0 || data.type.ToLower().CompareTo("monster_summonrepeat") == 0)
 				{
-					TableDataSkillLevelUp<int> data2 = TableManager.instance.tableSkillLevelUp.GetData(this.controller.m_MySkillList[1].skill_id, 1);
-					if (data2 == null)
+					TableDataSkillLevelUp<int> skillLevelUp = TableManager.instance.tableSkillLevelUp.GetData(this.controller.m_MySkillList[1].skill_id, 1);
+					if (skillLevelUp == null)
 					{
-						data2 = TableManager.instance.tableSkillLevelUp.GetData(this.controller.m_MySkillList[1].skill_id, 0);
-						if (data2 == null)
+						skillLevelUp = TableManager.instance.tableSkillLevelUp.GetData(this.controller.m_MySkillList[1].skill_id, 0);
+						if (skillLevelUp == null)
 						{
 							LogMgr.LogWarning(LogEnum.Default, string.Format("[MonsterState_BattleIdle : StateUpdate] Not Found Skill Data. ID {0}", this.controller.m_MySkillList[1].skill_id), new object[0]);
 						}
 					}
-					if (data2 != null && (float)data2.status_value >= (float)this.unitData.hp / (float)this.unitData.maxHp * 100f && this.controller.SummonMaxCountLong < this.controller.m_MySkillList[1].summoncountMax)
+					if (skillLevelUp != null && (float)skillLevelUp.status_value >= (float)this.unitData.hp / (float)this.unitData.maxHp * 100f && this.controller.SummonMaxCountLong < this.controller.m_MySkillList[1].summoncountMax)
 					{
 						this.controller.m_MonSkillCool = 0f;
 						this.ChangeState(E_MonsterState.BATTLE_LONG_SKILL);
@@ -141,8 +141,8 @@ public class MonsterState_Chase : MonsterState_Abstract
 				}
 			}
 			// OldPosion moves only after the monster has travelled more than half a unit.
-			float num = Vector3.Distance(this.controller.OldPosion, base.transform.position);
-			if (num > 0.5f)
+			float movedDistance = Vector3.Distance(this.controller.OldPosion, base.transform.position);
+			if (movedDistance > 0.5f)
 			{
 				this.controller.OldPosion = base.transform.position;
 			}
@@ -156,8 +156,8 @@ public class MonsterState_Chase : MonsterState_Abstract
 		}
 		else
 		{
-			float num2 = Vector3.Distance(this.controller.OldPosion, base.transform.position);
-			if (num2 > 0.5f)
+			float movedDistance = Vector3.Distance(this.controller.OldPosion, base.transform.position);
+			if (movedDistance > 0.5f)
 			{
 				this.controller.OldPosion = base.transform.position;
 			}
