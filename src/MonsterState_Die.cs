@@ -21,43 +21,43 @@ public class MonsterState_Die : MonsterState_Abstract
 	{
 		// Dissolve starts at 0.4 and rises 0.25 per second, reaching 1 after 2.4 s.
 		this.f_DieShaderTime = 0.4f;
-		MonsterController component = base.gameObject.GetComponent<MonsterController>();
+		MonsterController monster = base.gameObject.GetComponent<MonsterController>();
 		// A skill-to-die death skips the animation and jumps straight to the fully dissolved
 		// value.
-		if (component.SkillToDie() && this.unitData.hp <= 0)
+		if (monster.SkillToDie() && this.unitData.hp <= 0)
 		{
 			this.ShaderOff = true;
 			this.controller.Die(this._isdietype);
 			return;
 		}
 		this.stateMgr.unit.animator.speed = 1f;
-		int value;
+		int dieMotion;
 		// Attribute 10006 or 10003 forces death animation 8; otherwise there is a 70% chance of 9,
 		// which also sets _isdietype.
 		if (this.unitData.m_SkillAttribute.ContainsKey(10006))
 		{
-			value = 8;
+			dieMotion = 8;
 		}
 		else if (this.unitData.m_SkillAttribute.ContainsKey(10003))
 		{
-			value = 8;
+			dieMotion = 8;
 		}
 		else
 		{
-			int num = UnityEngine.Random.Range(0, 100);
-			if (num >= 30)
+			int roll = UnityEngine.Random.Range(0, 100);
+			if (roll >= 30)
 			{
-				value = 9;
+				dieMotion = 9;
 				this._isdietype = true;
 			}
 			else
 			{
-				value = 8;
+				dieMotion = 8;
 			}
 		}
 		if (this.animator)
 		{
-			this.animator.SetInteger(this.hashData.paramMainState, value);
+			this.animator.SetInteger(this.hashData.paramMainState, dieMotion);
 		}
 		if (this.controller.skinnedRender != null)
 		{
