@@ -589,10 +589,10 @@ public class MonsterStateManager : MonsterStateManager_Abstract
                 // effect.
                 int index = 1;
                 TableDataBaseInfoSkillEffect SkillEffectInfo = TableManager.instance.tableDataInfoSkillEffect.GetData(skill.prefabs[index]);
-                string[] split1 = SkillEffectInfo.prefab_path.Split(new char[] { '/' });
+                string[] pathParts = SkillEffectInfo.prefab_path.Split(new char[] { '/' });
                 // The effect is fetched by the last segment of its prefab path, i.e. the file
                 // name.
-                GameObject _effect = EffectManager.instance.Fetch(split1[split1.Length - 1], unit.target.transform.position, transform.rotation, true);
+                GameObject _effect = EffectManager.instance.Fetch(pathParts[pathParts.Length - 1], unit.target.transform.position, transform.rotation, true);
                 if (null != _effect)
                 {
                     TowerProjectile towerProjectile = _effect.GetComponent<TowerProjectile>();
@@ -851,8 +851,8 @@ public class MonsterStateManager : MonsterStateManager_Abstract
             {
                 int index = 0;
                 TableDataBaseInfoSkillEffect SkillEffectInfo = TableManager.instance.tableDataInfoSkillEffect.GetData(skill.prefabs[index]);
-                string[] split1 = SkillEffectInfo.prefab_path.Split(new char[] { '/' });
-                EffectManager.instance.Fetch(split1[split1.Length - 1], unit.transform.position, transform.rotation, true);
+                string[] pathParts = SkillEffectInfo.prefab_path.Split(new char[] { '/' });
+                EffectManager.instance.Fetch(pathParts[pathParts.Length - 1], unit.transform.position, transform.rotation, true);
             }
         }
     }
