@@ -233,14 +233,14 @@ public class NavController : MonoBehaviour
 			// 3+4=7.
 			if (nav_mesh_agent.hasPath)
 			{
-				float num2 = 0f;
+				float pathLength = 0f;
 				for (int j = 0; j < nav_mesh_agent.path.corners.Length - 1; j++)
 				{
-					Vector3 a = nav_mesh_agent.path.corners[j];
-					Vector3 b = nav_mesh_agent.path.corners[j + 1];
-					num2 += Vector3.Distance(a, b);
+					Vector3 corner = nav_mesh_agent.path.corners[j];
+					Vector3 nextCorner = nav_mesh_agent.path.corners[j + 1];
+					pathLength += Vector3.Distance(corner, nextCorner);
 				}
-				remainDistance = num2;
+				remainDistance = pathLength;
 			}
 		}
 	}
@@ -258,24 +258,24 @@ public class NavController : MonoBehaviour
 	public void NavStart()
 	{
 		bool useFreeCamera = GlobalUtil.GetUseFreeCamera();
-		WorldMap_PC_Controller component = base.gameObject.GetComponent<WorldMap_PC_Controller>();
-		if (component != null)
+		WorldMap_PC_Controller pcController = base.gameObject.GetComponent<WorldMap_PC_Controller>();
+		if (pcController != null)
 		{
 			// A character whose state forbids moving is left untouched: no camera reset, no path
 			// and no state change.
-			if (!component.pcState.CanMove())
+			if (!pcController.pcState.CanMove())
 			{
 				return;
 			}
-			if (useFreeCamera && component.IsLocalPlayer())
+			if (useFreeCamera && pcController.IsLocalPlayer())
 			{
 				MainCameraManager.instance.ResetCameraRotate(true);
 			}
 		}
 		else if (useFreeCamera)
 		{
-			WorldMap_PC_LobbyController component2 = base.gameObject.GetComponent<WorldMap_PC_LobbyController>();
-			if (component2 != null && component2.IsLocalPlayer())
+			WorldMap_PC_LobbyController lobbyController = base.gameObject.GetComponent<WorldMap_PC_LobbyController>();
+			if (lobbyController != null && lobbyController.IsLocalPlayer())
 			{
 				MainCameraManager.instance.ResetCameraRotate(true);
 			}
@@ -304,8 +304,8 @@ public class NavController : MonoBehaviour
 				LogMgr.LogWarning(LogEnum.Default, "[ReCalculatePath] Navigation 경로 계산을 다시 한번 더 합니다.");
 				ReCalculatePath(curr_point.destination, CalcPath.corners, CalcPath);
 			}
-			bool flag = nav_mesh_agent.SetPath(CalcPath);
-			if (!flag)
+			bool isPathSet = nav_mesh_agent.SetPath(CalcPath);
+			if (!isPathSet)
 			{
 				LogMgr.LogWarning(LogEnum.Default, "[Error] NavMeshPath SetPath");
 			}
@@ -353,22 +353,22 @@ public class NavController : MonoBehaviour
 	public void NavStart(Vector3 _targetPos, float _moveSpeed, float _attackArea = 0f)
 	{
 		bool useFreeCamera = GlobalUtil.GetUseFreeCamera();
-		WorldMap_PC_Controller component = base.gameObject.GetComponent<WorldMap_PC_Controller>();
-		if (component != null)
+		WorldMap_PC_Controller pcController = base.gameObject.GetComponent<WorldMap_PC_Controller>();
+		if (pcController != null)
 		{
-			if (!component.pcState.CanMove())
+			if (!pcController.pcState.CanMove())
 			{
 				return;
 			}
-			if (useFreeCamera && component.IsLocalPlayer())
+			if (useFreeCamera && pcController.IsLocalPlayer())
 			{
 				MainCameraManager.instance.ResetCameraRotate(false);
 			}
 		}
 		else if (useFreeCamera)
 		{
-			WorldMap_PC_LobbyController component2 = base.gameObject.GetComponent<WorldMap_PC_LobbyController>();
-			if (component2 != null && component2.IsLocalPlayer())
+			WorldMap_PC_LobbyController lobbyController = base.gameObject.GetComponent<WorldMap_PC_LobbyController>();
+			if (lobbyController != null && lobbyController.IsLocalPlayer())
 			{
 				MainCameraManager.instance.ResetCameraRotate(false);
 			}
@@ -501,18 +501,18 @@ public class NavController : MonoBehaviour
 			isMoving = false;
 			if (GlobalUtil.GetUseFreeCamera())
 			{
-				WorldMap_PC_Controller component = base.gameObject.GetComponent<WorldMap_PC_Controller>();
-				if (component != null)
+				WorldMap_PC_Controller pcController = base.gameObject.GetComponent<WorldMap_PC_Controller>();
+				if (pcController != null)
 				{
-					if (component.IsLocalPlayer())
+					if (pcController.IsLocalPlayer())
 					{
 						MainCameraManager.instance.ResetCameraRotate(false);
 					}
 				}
 				else
 				{
-					WorldMap_PC_LobbyController component2 = base.gameObject.GetComponent<WorldMap_PC_LobbyController>();
-					if (component2 != null && component2.IsLocalPlayer())
+					WorldMap_PC_LobbyController lobbyController = base.gameObject.GetComponent<WorldMap_PC_LobbyController>();
+					if (lobbyController != null && lobbyController.IsLocalPlayer())
 					{
 						MainCameraManager.instance.ResetCameraRotate(false);
 					}
@@ -589,18 +589,18 @@ public class NavController : MonoBehaviour
 		isMoving = true;
 		if (GlobalUtil.GetUseFreeCamera())
 		{
-			WorldMap_PC_Controller component = base.gameObject.GetComponent<WorldMap_PC_Controller>();
-			if (component != null)
+			WorldMap_PC_Controller pcController = base.gameObject.GetComponent<WorldMap_PC_Controller>();
+			if (pcController != null)
 			{
-				if (component.IsLocalPlayer())
+				if (pcController.IsLocalPlayer())
 				{
 					MainCameraManager.instance.ResetCameraRotate(true);
 				}
 			}
 			else
 			{
-				WorldMap_PC_LobbyController component2 = base.gameObject.GetComponent<WorldMap_PC_LobbyController>();
-				if (component2 != null && component2.IsLocalPlayer())
+				WorldMap_PC_LobbyController lobbyController = base.gameObject.GetComponent<WorldMap_PC_LobbyController>();
+				if (lobbyController != null && lobbyController.IsLocalPlayer())
 				{
 					MainCameraManager.instance.ResetCameraRotate(true);
 				}
@@ -630,18 +630,18 @@ public class NavController : MonoBehaviour
 		isMoving = false;
 		if (GlobalUtil.GetUseFreeCamera())
 		{
-			WorldMap_PC_Controller component = base.gameObject.GetComponent<WorldMap_PC_Controller>();
-			if (component != null)
+			WorldMap_PC_Controller pcController = base.gameObject.GetComponent<WorldMap_PC_Controller>();
+			if (pcController != null)
 			{
-				if (component.IsLocalPlayer())
+				if (pcController.IsLocalPlayer())
 				{
 					MainCameraManager.instance.ResetCameraRotate(false);
 				}
 			}
 			else
 			{
-				WorldMap_PC_LobbyController component2 = base.gameObject.GetComponent<WorldMap_PC_LobbyController>();
-				if (component2 != null && component2.IsLocalPlayer())
+				WorldMap_PC_LobbyController lobbyController = base.gameObject.GetComponent<WorldMap_PC_LobbyController>();
+				if (lobbyController != null && lobbyController.IsLocalPlayer())
 				{
 					MainCameraManager.instance.ResetCameraRotate(false);
 				}
@@ -721,12 +721,12 @@ public class NavController : MonoBehaviour
 	/// </summary>
 	public float GetRemainDistance()
 	{
-		float num = 0f;
+		float pathLength = 0f;
 		for (int i = 0; i < CalcPath.corners.Length - 1; i++)
 		{
-			num += Vector3.Distance(CalcPath.corners[i], CalcPath.corners[i + 1]);
+			pathLength += Vector3.Distance(CalcPath.corners[i], CalcPath.corners[i + 1]);
 		}
-		return num;
+		return pathLength;
 	}
 
 	/// <summary>
@@ -767,11 +767,11 @@ public class NavController : MonoBehaviour
 		// A zero destination is treated as no destination and skips the correction.
 		if (!(_final_dest == Vector3.zero) && PathGuideManager.instance != null)
 		{
-			Vector3 vector = PathGuideManager.instance.Modify_Destination(CommonMethod.GetCurrentSceneName(), _final_dest, _final_dest);
-			if (vector != Vector3.zero)
+			Vector3 guideDestination = PathGuideManager.instance.Modify_Destination(CommonMethod.GetCurrentSceneName(), _final_dest, _final_dest);
+			if (guideDestination != Vector3.zero)
 			{
 				_pathContainer.ClearCorners();
-				CalculatePath(vector, _pathContainer);
+				CalculatePath(guideDestination, _pathContainer);
 			}
 		}
 	}
@@ -785,8 +785,8 @@ public class NavController : MonoBehaviour
 		}
 		if (PathGuideManager.instance != null)
 		{
-			Vector3 vector = PathGuideManager.instance.Modify_Destination(CommonMethod.GetCurrentSceneName(), pathEnd, _final_dest);
-			if (vector != Vector3.zero)
+			Vector3 guideDestination = PathGuideManager.instance.Modify_Destination(CommonMethod.GetCurrentSceneName(), pathEnd, _final_dest);
+			if (guideDestination != Vector3.zero)
 			{
 				// A waypoint count of -1 is raised to 0 once the guide manager redirects the path.
 				if (_currentPoint != null && _currentPoint._remainPathWayCount == -1)
@@ -794,7 +794,7 @@ public class NavController : MonoBehaviour
 					_currentPoint._remainPathWayCount = 0;
 				}
 				_pathContainer.ClearCorners();
-				CalculatePath(vector, _pathContainer);
+				CalculatePath(guideDestination, _pathContainer);
 			}
 		}
 	}
