@@ -494,12 +494,12 @@ namespace Network
             {
                 packet.userid = "LocalUser";
                 CommandResult result = new CommandResult();
-                CmdResult res2 = Dispatch(packet.cmdString, JsonMapper.ToJson(packet));
+                CmdResult localResult = Dispatch(packet.cmdString, JsonMapper.ToJson(packet));
                 result.cmd = packet.cmd;
                 result.cmdString = packet.cmdString;
-                result.cmdResult = res2.m_cmdResult;
-                result.data = res2.m_datajsonString;
-                result.subParams = res2.m_subParams;
+                result.cmdResult = localResult.m_cmdResult;
+                result.data = localResult.m_datajsonString;
+                result.subParams = localResult.m_subParams;
 
                 NetCommandFunction<T> t = new NetCommandFunction<T>(res, ExecutePreCommonResponse, ExecutePostCommonResponse, RES_Contents);
                 t.Execute(result);
@@ -541,12 +541,12 @@ namespace Network
             {
                 packet.userid = "LocalUser";
                 CommandResult result = new CommandResult();
-                CmdResult res2 = Dispatch(packet.cmdString, JsonMapper.ToJson(packet));
+                CmdResult localResult = Dispatch(packet.cmdString, JsonMapper.ToJson(packet));
                 result.cmd = packet.cmd;
                 result.cmdString = packet.cmdString;
-                result.cmdResult = res2.m_cmdResult;
-                result.data = res2.m_datajsonString;
-                result.subParams = res2.m_subParams;
+                result.cmdResult = localResult.m_cmdResult;
+                result.data = localResult.m_datajsonString;
+                result.subParams = localResult.m_subParams;
 
                 NetCommandFunction<T> t = new NetCommandFunction<T>(res, ExecutePreCommonResponse, ExecutePostCommonResponse, RES_Contents);
                 t.Execute(result);
