@@ -140,35 +140,35 @@ public class Packet_ErrorMessage
     }
 
     /// <summary>
-    /// Disconnect reasons not listed here leave text null, so nothing is shown and the player stays
+    /// Disconnect reasons not listed here leave message null, so nothing is shown and the player stays
     /// in the current scene.
     /// </summary>
     public static void Disconnect_Error(E_DISCONNECTERR_PACKET _error)
     {
-        string text = null;
+        string message = null;
         switch (_error)
         {
             case E_DISCONNECTERR_PACKET.SCI_NEW_LOGIN:
-                text = CommonMethod.GetLocalText("SysMsg_Multiple_device_connect");
+                message = CommonMethod.GetLocalText("SysMsg_Multiple_device_connect");
                 break;
             case E_DISCONNECTERR_PACKET.SCI_DUPLICATED_LOGIN:
-                text = CommonMethod.GetLocalText("SysMsg_Already_Connect_user");
+                message = CommonMethod.GetLocalText("SysMsg_Already_Connect_user");
                 break;
             case E_DISCONNECTERR_PACKET.SCI_DUPLICATED_CHECKIN:
-                text = CommonMethod.GetLocalText("SysMsg_overlap_checkin");
+                message = CommonMethod.GetLocalText("SysMsg_overlap_checkin");
                 break;
             case E_DISCONNECTERR_PACKET.SCI_SQL_CHARACTER_NOTEXIST:
-                text = CommonMethod.GetLocalText("SysMsg_Character_not_info");
+                message = CommonMethod.GetLocalText("SysMsg_Character_not_info");
                 break;
         }
         // The tooltip is opened before the return to title, and the same text is also passed on to
         // the return-to-title call.
-        if (text != null)
+        if (message != null)
         {
-            CommonMethod.CreateEventOpenTooltip(text);
+            CommonMethod.CreateEventOpenTooltip(message);
             if (WorldMap_PacketManager.instance != null)
             {
-                WorldMap_PacketManager.instance.Disconnect_GoTitle(text);
+                WorldMap_PacketManager.instance.Disconnect_GoTitle(message);
             }
         }
     }
@@ -291,10 +291,10 @@ public class Packet_ErrorMessage
                 result = new VoidPDelegate<E_ERR_PACKET>(Packet_ErrorMessage.ShowErrorMessage_Tooltip);
                 if (WorldMap_FieldManager.instance != null)
                 {
-                    WorldMap_PC_Controller localPlayerController2 = WorldMap_FieldManager.instance.GetLocalPlayerController();
-                    if (localPlayerController2 != null)
+                    WorldMap_PC_Controller localPlayerController = WorldMap_FieldManager.instance.GetLocalPlayerController();
+                    if (localPlayerController != null)
                     {
-                        localPlayerController2.SetIsWarp(false, -1);
+                        localPlayerController.SetIsWarp(false, -1);
                     }
                 }
                 break;
@@ -394,18 +394,18 @@ public class Packet_ErrorMessage
                 Packet_ErrorMessage.CastleOccupationInit();
                 if (WorldMap_FieldManager.instance != null)
                 {
-                    WorldMap_PC_Controller localPlayerController3 = WorldMap_FieldManager.instance.GetLocalPlayerController();
-                    if (localPlayerController3 != null)
+                    WorldMap_PC_Controller localPlayerController = WorldMap_FieldManager.instance.GetLocalPlayerController();
+                    if (localPlayerController != null)
                     {
-                        localPlayerController3.SetIsWarp(false, -1);
+                        localPlayerController.SetIsWarp(false, -1);
                     }
                 }
                 if (WorldMapLobby.instance != null)
                 {
-                    WorldMap_PC_LobbyController localPlayerController4 = WorldMapLobby.instance.GetLocalPlayerController();
-                    if (localPlayerController4 != null)
+                    WorldMap_PC_LobbyController localLobbyController = WorldMapLobby.instance.GetLocalPlayerController();
+                    if (localLobbyController != null)
                     {
-                        localPlayerController4.SetIsWarp(false, -1);
+                        localLobbyController.SetIsWarp(false, -1);
                     }
                 }
                 break;
@@ -413,18 +413,18 @@ public class Packet_ErrorMessage
                 result = new VoidPDelegate<E_ERR_PACKET>(Packet_ErrorMessage.ShowErrorMessage_Tooltip);
                 if (WorldMap_FieldManager.instance != null)
                 {
-                    WorldMap_PC_Controller localPlayerController5 = WorldMap_FieldManager.instance.GetLocalPlayerController();
-                    if (localPlayerController5 != null)
+                    WorldMap_PC_Controller localPlayerController = WorldMap_FieldManager.instance.GetLocalPlayerController();
+                    if (localPlayerController != null)
                     {
-                        localPlayerController5.SetIsWarp(false, -1);
+                        localPlayerController.SetIsWarp(false, -1);
                     }
                 }
                 if (WorldMapLobby.instance != null)
                 {
-                    WorldMap_PC_LobbyController localPlayerController6 = WorldMapLobby.instance.GetLocalPlayerController();
-                    if (localPlayerController6 != null)
+                    WorldMap_PC_LobbyController localLobbyController = WorldMapLobby.instance.GetLocalPlayerController();
+                    if (localLobbyController != null)
                     {
-                        localPlayerController6.SetIsWarp(false, -1);
+                        localLobbyController.SetIsWarp(false, -1);
                     }
                 }
                 break;
@@ -449,7 +449,7 @@ public class Packet_ErrorMessage
         return result;
     }
 
-    private static void DirectShowErrorMessage(E_ERR_PACKET _error, int num)
+    private static void DirectShowErrorMessage(E_ERR_PACKET _error, int _questId)
     {
         if (_error != E_ERR_PACKET.ERR_PORTAL_CONDITION_NOTCOMPLETQUEST)
         {
@@ -457,8 +457,8 @@ public class Packet_ErrorMessage
         }
         // The quest title is looked up from addinfo. If no quest exists for that id, the GetData
         // result is used without a check.
-        string text = CommonMethod.GetQuestLocalText(TableManager.instance.tableDataQuestMMO.GetData(num).localize_questtitle) + " " + CommonMethod.GetLocalText("IDS_System_NotMoveQuest");
-        CommonMethod.CreateEventOpenTooltip(text);
+        string message = CommonMethod.GetQuestLocalText(TableManager.instance.tableDataQuestMMO.GetData(_questId).localize_questtitle) + " " + CommonMethod.GetLocalText("IDS_System_NotMoveQuest");
+        CommonMethod.CreateEventOpenTooltip(message);
         if (WorldMap_FieldManager.instance != null)
         {
             WorldMap_PC_Controller localPlayerController = WorldMap_FieldManager.instance.GetLocalPlayerController();
@@ -475,12 +475,12 @@ public class Packet_ErrorMessage
     /// </summary>
     private static string GetErrorMessage(E_ERR_PACKET _errorType)
     {
-        string text = CommonMethod.GetLocalTextPacketError((int)_errorType);
-        if (string.IsNullOrEmpty(text))
+        string message = CommonMethod.GetLocalTextPacketError((int)_errorType);
+        if (string.IsNullOrEmpty(message))
         {
-            text = string.Format("Fail Message Find!!!!!. Error Message ID = {0}, Error Type = {1}", (int)_errorType, _errorType);
+            message = string.Format("Fail Message Find!!!!!. Error Message ID = {0}, Error Type = {1}", (int)_errorType, _errorType);
         }
-        return text;
+        return message;
     }
 
     private static void ShowErrorMessage_Tooltip(E_ERR_PACKET _errorType)
@@ -563,10 +563,10 @@ public class Packet_ErrorMessage
         {
             if (WorldMapLobby.instance != null)
             {
-                WorldMap_PC_LobbyController localPlayerController2 = WorldMapLobby.instance.GetLocalPlayerController();
-                if (localPlayerController2 != null)
+                WorldMap_PC_LobbyController localLobbyController = WorldMapLobby.instance.GetLocalPlayerController();
+                if (localLobbyController != null)
                 {
-                    localPlayerController2.SetIsWarp(false, -1);
+                    localLobbyController.SetIsWarp(false, -1);
                 }
             }
         }
