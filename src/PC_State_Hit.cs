@@ -104,9 +104,9 @@ public class PC_State_Hit : PC_AbstractState
         if (stateMgr.unit.nav.enabled)
         {
             // Pushes backward one unit per second for as long as the agent is enabled.
-            Vector3 vector3 = gameObject.transform.forward * -1f * Time.deltaTime;
+            Vector3 pushBack = gameObject.transform.forward * -1f * Time.deltaTime;
 
-            gameObject.transform.position += vector3;
+            gameObject.transform.position += pushBack;
             stateMgr.unit.nav.destination = transform.position;
 
 
