@@ -40,40 +40,40 @@ public class PortalTrigger_Field : PortalTrigger
 		{
 			return;
 		}
-		WorldMap_PC_Controller component = col.GetComponent<WorldMap_PC_Controller>();
-		if (component == null)
+		WorldMap_PC_Controller pcController = col.GetComponent<WorldMap_PC_Controller>();
+		if (pcController == null)
 		{
 			return;
 		}
 		// Only idle or moving players can warp; any other state ignores the portal.
-		if (!component.IsIdleOrMoveState())
+		if (!pcController.IsIdleOrMoveState())
 		{
 			return;
 		}
 		bool isNavigation = false;
-		if (component != null)
+		if (pcController != null)
 		{
-			isNavigation = component.IsNavigation();
+			isNavigation = pcController.IsNavigation();
 		}
 		// Remote players' controllers also carry colliders, so only the local player may start a
 		// warp.
-		if (!WorldMap_FieldManager.instance.CheckLocalPlayer(component.objectID))
+		if (!WorldMap_FieldManager.instance.CheckLocalPlayer(pcController.objectID))
 		{
 			return;
 		}
-		if (component.IsBattleState)
+		if (pcController.IsBattleState)
 		{
-			component.BattleStateMessage(1);
+			pcController.BattleStateMessage(1);
 			return;
 		}
 		// Cached here because the send methods called later from popup buttons need the controller
 		// that entered.
-		conLocal_PC = component;
+		conLocal_PC = pcController;
 		// While SupportManager reports an animation, autopilot is only stopped and no warp starts;
 		// the player has to enter again.
 		if (SupportManager.instance.IsAnimation && isNavigation)
 		{
-			component.Navigation_Stop(eSTATUSPLAYER_AUTOPILOT.EVENT_CLICK, false);
+			pcController.Navigation_Stop(eSTATUSPLAYER_AUTOPILOT.EVENT_CLICK, false);
 			return;
 		}
 		E_SceneType portalSceneType = WorldMap_PortalManager.instance.GetPortalSceneType(portalIndex);
@@ -85,10 +85,10 @@ public class PortalTrigger_Field : PortalTrigger
 			{
 				return;
 			}
-			TableDataSceneInfo data = TableManager.instance.tableDataSceneInfo.GetData(arrivalPortalData.sceneNum);
-			if (data != null)
+			TableDataSceneInfo arrivalScene = TableManager.instance.tableDataSceneInfo.GetData(arrivalPortalData.sceneNum);
+			if (arrivalScene != null)
 			{
-				string message = CommonMethod.GetLocalText("SysMsg_Another_In", CommonMethod.GetLocalText(data.localizeName));
+				string message = CommonMethod.GetLocalText("SysMsg_Another_In", CommonMethod.GetLocalText(arrivalScene.localizeName));
 				EventPartyMove(portalSceneType, message, portalIndex);
 			}
 		}
@@ -101,21 +101,21 @@ public class PortalTrigger_Field : PortalTrigger
 			{
 				return;
 			}
-			TableDataPortal arrivalPortalData2 = WorldMap_PortalManager.GetArrivalPortalData(portalIndex);
-			if (arrivalPortalData2 == null)
+			TableDataPortal arrivalPortalData = WorldMap_PortalManager.GetArrivalPortalData(portalIndex);
+			if (arrivalPortalData == null)
 			{
 				return;
 			}
-			TableDataSceneInfo data2 = TableManager.instance.tableDataSceneInfo.GetData(departurePortalData.sceneNum);
-			if (data2 == null)
+			TableDataSceneInfo departureScene = TableManager.instance.tableDataSceneInfo.GetData(departurePortalData.sceneNum);
+			if (departureScene == null)
 			{
 				return;
 			}
-			TableDataSceneInfo data3 = TableManager.instance.tableDataSceneInfo.GetData(arrivalPortalData2.sceneNum);
-			if (data3 != null)
+			TableDataSceneInfo arrivalScene = TableManager.instance.tableDataSceneInfo.GetData(arrivalPortalData.sceneNum);
+			if (arrivalScene != null)
 			{
-				string message2 = CommonMethod.GetLocalText("SysMsg_Another_In", CommonMethod.GetLocalText(data3.localizeName));
-				EventPartyMove(portalSceneType, message2, portalIndex);
+				string message = CommonMethod.GetLocalText("SysMsg_Another_In", CommonMethod.GetLocalText(arrivalScene.localizeName));
+				EventPartyMove(portalSceneType, message, portalIndex);
 			}
 		}
 		else if (portalSceneType == E_SceneType.DUNGEON)
@@ -128,8 +128,8 @@ public class PortalTrigger_Field : PortalTrigger
 	public override void OnTriggerExit(Collider col)
 	{
 		base.OnTriggerExit(col);
-		WorldMap_PC_Controller component = col.GetComponent<WorldMap_PC_Controller>();
-		if (!(component == null) && WorldMap_FieldManager.instance.CheckLocalPlayer(component.objectID))
+		WorldMap_PC_Controller pcController = col.GetComponent<WorldMap_PC_Controller>();
+		if (!(pcController == null) && WorldMap_FieldManager.instance.CheckLocalPlayer(pcController.objectID))
 		{
 			// Leaving the trigger closes any confirmation popup or dungeon sign board that
 			// entering opened.
