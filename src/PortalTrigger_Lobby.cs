@@ -37,24 +37,24 @@ public class PortalTrigger_Lobby : PortalTrigger
 	/// </summary>
 	public override void OnTriggerEnter(Collider col)
 	{
-		WorldMap_PC_LobbyController component = col.GetComponent<WorldMap_PC_LobbyController>();
-		if (component == null)
+		WorldMap_PC_LobbyController lobbyController = col.GetComponent<WorldMap_PC_LobbyController>();
+		if (lobbyController == null)
 		{
 			return;
 		}
 		bool isNavigation = false;
-		if (component != null)
+		if (lobbyController != null)
 		{
-			isNavigation = component.IsNavigation();
+			isNavigation = lobbyController.IsNavigation();
 		}
-		if (!WorldMapLobby.instance.CheckLocalPlayer(component.objectID))
+		if (!WorldMapLobby.instance.CheckLocalPlayer(lobbyController.objectID))
 		{
 			return;
 		}
-		con_LocalPCLobby = component;
+		con_LocalPCLobby = lobbyController;
 		if (SupportManager.instance.IsAnimation && isNavigation)
 		{
-			component.Navigation_Stop(eSTATUSPLAYER_AUTOPILOT.EVENT_CLICK);
+			lobbyController.Navigation_Stop(eSTATUSPLAYER_AUTOPILOT.EVENT_CLICK);
 		}
 		else
 		{
@@ -84,49 +84,49 @@ public class PortalTrigger_Lobby : PortalTrigger
 				{
 					return;
 				}
-				TableDataSceneInfo data = TableManager.instance.tableDataSceneInfo.GetData(departurePortalData.sceneNum);
-				if (data == null)
+				TableDataSceneInfo departureScene = TableManager.instance.tableDataSceneInfo.GetData(departurePortalData.sceneNum);
+				if (departureScene == null)
 				{
 					return;
 				}
-				TableDataSceneInfo data2 = TableManager.instance.tableDataSceneInfo.GetData(arrivalPortalData.sceneNum);
-				if (data2 != null)
+				TableDataSceneInfo arrivalScene = TableManager.instance.tableDataSceneInfo.GetData(arrivalPortalData.sceneNum);
+				if (arrivalScene != null)
 				{
 					//Exit Portal Scene Load Data
 					PlayerPrefs.SetInt("PortalIndex", portalIndex);
-					string message = CommonMethod.GetLocalText("SysMsg_Another_In", CommonMethod.GetLocalText(data2.localizeName));
+					string message = CommonMethod.GetLocalText("SysMsg_Another_In", CommonMethod.GetLocalText(arrivalScene.localizeName));
 					EventPartyMove(eDest, message, portalIndex);
 				}
 			}
 			else if (eDest == E_SceneType.PRIVATELOBBY)
 			{
-				string message2 = CommonMethod.GetLocalText("IDS_MMO_Msg_ToPerLobby");
+				string message = CommonMethod.GetLocalText("IDS_MMO_Msg_ToPerLobby");
 				// Portal index 0 is passed because private lobby paths never read it.
-				EventPartyMove(eDest, message2, 0);
+				EventPartyMove(eDest, message, 0);
 			}
 			else if (eDest == E_SceneType.GUILDLOBBY)
 			{
-				TableDataPortal departurePortalData2 = WorldMap_PortalManager.GetDeparturePortalData(portalIndex);
-				if (departurePortalData2 == null)
+				TableDataPortal departurePortalData = WorldMap_PortalManager.GetDeparturePortalData(portalIndex);
+				if (departurePortalData == null)
 				{
 					return;
 				}
-				TableDataPortal arrivalPortalData2 = WorldMap_PortalManager.GetArrivalPortalData(portalIndex);
-				if (arrivalPortalData2 == null)
+				TableDataPortal arrivalPortalData = WorldMap_PortalManager.GetArrivalPortalData(portalIndex);
+				if (arrivalPortalData == null)
 				{
 					return;
 				}
-				TableDataSceneInfo data3 = TableManager.instance.tableDataSceneInfo.GetData(departurePortalData2.sceneNum);
-				if (data3 == null)
+				TableDataSceneInfo departureScene = TableManager.instance.tableDataSceneInfo.GetData(departurePortalData.sceneNum);
+				if (departureScene == null)
 				{
 					return;
 				}
-				TableDataSceneInfo data4 = TableManager.instance.tableDataSceneInfo.GetData(arrivalPortalData2.sceneNum);
-				if (data4 != null)
+				TableDataSceneInfo arrivalScene = TableManager.instance.tableDataSceneInfo.GetData(arrivalPortalData.sceneNum);
+				if (arrivalScene != null)
 				{
 					PlayerPrefs.SetInt("PortalIndex", portalIndex);
-					string message3 = CommonMethod.GetLocalText("SysMsg_Another_In", CommonMethod.GetLocalText(data4.localizeName));
-					EventPartyMove(eDest, message3, portalIndex);
+					string message = CommonMethod.GetLocalText("SysMsg_Another_In", CommonMethod.GetLocalText(arrivalScene.localizeName));
+					EventPartyMove(eDest, message, portalIndex);
 				}
 			}
 			else if (eDest == E_SceneType.DUNGEON)
@@ -139,8 +139,8 @@ public class PortalTrigger_Lobby : PortalTrigger
 	public override void OnTriggerExit(Collider col)
 	{
 		base.OnTriggerExit(col);
-		WorldMap_PC_LobbyController component = col.GetComponent<WorldMap_PC_LobbyController>();
-		if (!(component == null) && WorldMapLobby.instance.CheckLocalPlayer(component.objectID))
+		WorldMap_PC_LobbyController lobbyController = col.GetComponent<WorldMap_PC_LobbyController>();
+		if (!(lobbyController == null) && WorldMapLobby.instance.CheckLocalPlayer(lobbyController.objectID))
 		{
 			CommonMethod.CreateEventCloseTitlePopup_OneBtn();
 			UI_WorldMap.instance.CloseDungeonSignBoard();
@@ -189,8 +189,8 @@ public class PortalTrigger_Lobby : PortalTrigger
 		// warp packet arrives. The y of forward is sent in the slot next to x, not z.
 		Request_Move packet = new Request_Move(WorldMap_CM_Protocol.LOBBY_CM_HERO_MAPMOVE, base.transform.position.x, base.transform.position.z, base.transform.forward.x, base.transform.forward.y);
 		WorldMap_PacketManager.instance.SendPacket(packet);
-		Request_MapPortalWarp packet2 = new Request_MapPortalWarp(WorldMap_CM_Protocol.LOBBY_CM_MAP_PORTALWARP);
-		WorldMap_PacketManager.instance.SendPacket(packet2);
+		Request_MapPortalWarp warpPacket = new Request_MapPortalWarp(WorldMap_CM_Protocol.LOBBY_CM_MAP_PORTALWARP);
+		WorldMap_PacketManager.instance.SendPacket(warpPacket);
 		LogMgr.LogWarning(LogEnum.Default, "[Send Packet] LOBBY_CM_MAP_PORTALWARP~~~{0}", System.DateTime.Now);
 	}
 
@@ -202,8 +202,8 @@ public class PortalTrigger_Lobby : PortalTrigger
 	{
 		Request_Move packet = new Request_Move(WorldMap_CM_Protocol.LOBBY_CM_HERO_MAPMOVE, base.transform.position.x, base.transform.position.z, base.transform.forward.x, base.transform.forward.y);
 		WorldMap_PacketManager.instance.SendPacket(packet);
-		Request_MapPortalWarp packet2 = new Request_MapPortalWarp(WorldMap_CM_Protocol.LOBBY_CM_MAP_PORTALWARP);
-		WorldMap_PacketManager.instance.SendPacket(packet2);
+		Request_MapPortalWarp warpPacket = new Request_MapPortalWarp(WorldMap_CM_Protocol.LOBBY_CM_MAP_PORTALWARP);
+		WorldMap_PacketManager.instance.SendPacket(warpPacket);
 		LogMgr.LogWarning(LogEnum.Default, "[Send Packet] LOBBY_CM_MAP_PORTALWARP~~~{0}", System.DateTime.Now);
 	}
 
