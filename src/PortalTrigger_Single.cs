@@ -41,10 +41,10 @@ public class PortalTrigger_Single : PortalTrigger
 		// stopped.
 		if (isNavigation)
 		{
-			PC_LobbyController playerController2 = lobby.GetPCController();
-			if (playerController2 != null)
+			PC_LobbyController playerController = lobby.GetPCController();
+			if (playerController != null)
 			{
-				playerController2.Navigation_Stop(eSTATUSPLAYER_AUTOPILOT.ENTER_PORTAL);
+				playerController.Navigation_Stop(eSTATUSPLAYER_AUTOPILOT.ENTER_PORTAL);
 			}
 
 			//--------------------로비포탈-----------------------
