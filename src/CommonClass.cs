@@ -865,8 +865,7 @@ public class CommonClass
                     // skipped.
                     if (_item.list_random_option[i].statusID <= 0)
                         continue;
-                    int temp = i;
-                    be.RandomAbility.Add(new RStatV((int)_item.list_random_option[i].statusID, (float)_item.list_random_option[i].value, temp));
+                    be.RandomAbility.Add(new RStatV((int)_item.list_random_option[i].statusID, (float)_item.list_random_option[i].value, i));
                 }
             }
 
@@ -923,8 +922,7 @@ public class CommonClass
                 {
                     if (_item.sRandomOption[i].statusID <= 0)
                         continue;
-                    int temp = i;
-                    be.RandomAbility.Add(new RStatV((int)_item.sRandomOption[i].statusID, (float)_item.sRandomOption[i].value, temp));
+                    be.RandomAbility.Add(new RStatV((int)_item.sRandomOption[i].statusID, (float)_item.sRandomOption[i].value, i));
                 }
             }
 
