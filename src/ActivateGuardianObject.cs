@@ -54,7 +54,7 @@ public class ActivateGuardianObject : GadgetObject
     this.slider.transform.rotation = Quaternion.identity;
     this.activateEffect.SetActive(true);
     // Started by name so Deactivate can stop it with StopCoroutine.
-    this.StartCoroutine("Play", (object) obj);
+    this.StartCoroutine("Play", obj);
   }
 
   public void Deactivate()
