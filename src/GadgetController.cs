@@ -88,7 +88,7 @@ public class GadgetController : MonoBehaviour
   public bool IsEffectVisible()
   {
     // Only effect draw type 3 shows hit effects.
-    if (GameOption.instance.GetEffectDrawType() == 3)
+    if (GameOption.instance.GetEffectDrawType() == (int)EffectDrawType.ALL)
       return true;
     return false;
   }
