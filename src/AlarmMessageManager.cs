@@ -26,9 +26,9 @@ public class AlarmMessageManager : MonoBehaviour
 				instance_ = (AlarmMessageManager)UnityEngine.Object.FindObjectOfType(typeof(AlarmMessageManager));
 				if (instance_ == null)
 				{
-					GameObject gameObject = new GameObject();
-					gameObject.name = "AlarmMessageManager";
-					instance_ = gameObject.AddComponent<AlarmMessageManager>();
+					GameObject managerObject = new GameObject();
+					managerObject.name = "AlarmMessageManager";
+					instance_ = managerObject.AddComponent<AlarmMessageManager>();
 				}
 			}
 			return instance_;
