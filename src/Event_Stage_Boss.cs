@@ -553,7 +553,7 @@ public class Event_Stage_Boss : Event_Stage
             UI_MonsterInfo.instance.Activate(table.monster_type, unitData.name, 0, 0);
             UI_MonsterInfo.instance.SetHp(unitData.hp, unitData.hp, unitData.maxHp, table.monster_type, 0, true);
         }
-        var eve = EventManager.instance.CreateEventRegisterT<UI_InGameSwtichMonsterInfo.EventParamSwitchMonsterInfo>(11, 10, EventManager.eEventDisseminate.None);
+        var eve = EventManager.instance.CreateEventRegisterT<UI_InGameSwtichMonsterInfo.EventParamSwitchMonsterInfo>(EventManager.Event.InGame, (int)InGameManager.InGameEvent.UI_REFRESH_MONSTER_HP_BAR, EventManager.eEventDisseminate.None);
         eve.SetInfo(unitData.hp, unitData.hp, unitData);
 
         lst_bossState.ForEach(boss =>
@@ -597,7 +597,7 @@ public class Event_Stage_Boss : Event_Stage
             UI_MonsterInfo.instance.Activate(unitData.unitId, unitData.name, 0, 0);
             UI_MonsterInfo.instance.SetHp(unitData.hp, unitData.hp, unitData.maxHp, unitData.unitId, 0, true);
         }
-        var eve = EventManager.instance.CreateEventRegisterT<UI_InGameSwtichMonsterInfo.EventParamSwitchMonsterInfo>(11, 10, EventManager.eEventDisseminate.None);
+        var eve = EventManager.instance.CreateEventRegisterT<UI_InGameSwtichMonsterInfo.EventParamSwitchMonsterInfo>(EventManager.Event.InGame, (int)InGameManager.InGameEvent.UI_REFRESH_MONSTER_HP_BAR, EventManager.eEventDisseminate.None);
         eve.SetInfo(unitData.hp, unitData.hp, unitData);
 
         lst_bossState.ForEach(boss =>
