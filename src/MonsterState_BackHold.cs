@@ -112,7 +112,7 @@ public class MonsterState_BackHold : MonsterState_Abstract
 		{
 			UI_MonsterInfo.instance.SetHp(num2, this.unitData.hp, this.unitData.maxHp, this.unitData.monster_type, 0u, true);
 		}
-		((UI_InGameSwtichMonsterInfo.EventParamSwitchMonsterInfo)EventManager.instance.CreateEventRegister<UI_InGameSwtichMonsterInfo.EventParamSwitchMonsterInfo>(11, 10, EventManager.eEventDisseminate.None).event_param).SetInfo(num2, this.unitData.hp, this.unitData);
+		((UI_InGameSwtichMonsterInfo.EventParamSwitchMonsterInfo)EventManager.instance.CreateEventRegister<UI_InGameSwtichMonsterInfo.EventParamSwitchMonsterInfo>(EventManager.Event.InGame, (int)InGameManager.InGameEvent.UI_REFRESH_MONSTER_HP_BAR, EventManager.eEventDisseminate.None).event_param).SetInfo(num2, this.unitData.hp, this.unitData);
 		// Passes the attacker to the throw area so throw hits are credited to it.
 		this._area.SetUnitData(hitData);
 	}
