@@ -195,6 +195,6 @@ public class MonsterState_Chase : MonsterState_Abstract
 		{
 			UI_MonsterInfo.instance.SetHp(num, this.unitData.hp, this.unitData.maxHp, this.unitData.monster_type, 0u, true);
 		}
-		((UI_InGameSwtichMonsterInfo.EventParamSwitchMonsterInfo)EventManager.instance.CreateEventRegister<UI_InGameSwtichMonsterInfo.EventParamSwitchMonsterInfo>(11, 10, EventManager.eEventDisseminate.None).event_param).SetInfo(num, this.unitData.hp, this.unitData);
+		((UI_InGameSwtichMonsterInfo.EventParamSwitchMonsterInfo)EventManager.instance.CreateEventRegister<UI_InGameSwtichMonsterInfo.EventParamSwitchMonsterInfo>(EventManager.Event.InGame, (int)InGameManager.InGameEvent.UI_REFRESH_MONSTER_HP_BAR, EventManager.eEventDisseminate.None).event_param).SetInfo(num, this.unitData.hp, this.unitData);
 	}
 }
