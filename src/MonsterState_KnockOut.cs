@@ -110,7 +110,7 @@ public class MonsterState_KnockOut : MonsterState_Abstract
             UI_MonsterInfo.instance.SetHp(beforeHp, unitData.hp, this.unitData.maxHp, unitData.monster_type);
         
         // Raises the monster info switch event with HP before and after this hit.
-        var temp_ = EventManager.instance.CreateEventRegisterT<UI_InGameSwtichMonsterInfo.EventParamSwitchMonsterInfo>(11, 10, EventManager.eEventDisseminate.None);
+        var temp_ = EventManager.instance.CreateEventRegisterT<UI_InGameSwtichMonsterInfo.EventParamSwitchMonsterInfo>(EventManager.Event.InGame, (int)InGameManager.InGameEvent.UI_REFRESH_MONSTER_HP_BAR, EventManager.eEventDisseminate.None);
         temp_.SetInfo(beforeHp, unitData.hp, unitData);
         if (0 >= unitData.hp)
         {
