@@ -80,7 +80,7 @@ public class MonsterState_Stun : MonsterState_Abstract
         if (UI_MonsterInfo.instance != null)
             UI_MonsterInfo.instance.SetHp(beforeHp, unitData.hp, unitData.maxHp, unitData.monster_type);
 
-        var temp_ = EventManager.instance.CreateEventRegisterT<UI_InGameSwtichMonsterInfo.EventParamSwitchMonsterInfo>(11, 10, EventManager.eEventDisseminate.None);
+        var temp_ = EventManager.instance.CreateEventRegisterT<UI_InGameSwtichMonsterInfo.EventParamSwitchMonsterInfo>(EventManager.Event.InGame, (int)InGameManager.InGameEvent.UI_REFRESH_MONSTER_HP_BAR, EventManager.eEventDisseminate.None);
         // Death is not checked here, so a stunned unit can sit at 0 HP until its state changes.
         temp_.SetInfo(beforeHp, unitData.hp, unitData);
     }
