@@ -32,8 +32,8 @@ public class PC_SinmuController : PlayerUnitController2
             }
 
             var ege = EventManager.instance.CreateEventRegister(
-                11,
-                23,
+                EventManager.Event.InGame,
+                (int)InGameManager.InGameEvent.SetCurrentUnitInfoData,
                 EventManager.eEventDisseminate.None);
             ege.event_param.param = null;
         }
@@ -70,13 +70,13 @@ public class PC_SinmuController : PlayerUnitController2
         float hit = attackUnitData.GetDamage(1, unitData, attackUnitData.GetCriticalDamage(), 0);
         unitData.HitDamage((int)hit);
 
-        // Player-controlled companions always raise event 24; auto-controlled ones raise event 25
+        // Player-controlled companions always raise SetUserInfoHP; auto-controlled ones raise SetUserInfoHP_Sub
         // only in STORY stages.
         if (!isAutoChar)
         {
             var ege = EventManager.instance.CreateEventRegister(
-                    11,
-                    24,
+                    EventManager.Event.InGame,
+                    (int)InGameManager.InGameEvent.SetUserInfoHP,
                     EventManager.eEventDisseminate.None);
             ege.event_param.param = gameObject;
         }
@@ -85,8 +85,8 @@ public class PC_SinmuController : PlayerUnitController2
             if (Main.stageType == E_StageEventType.STORY)
             {
                 var ege = EventManager.instance.CreateEventRegister(
-                    11,
-                    25,
+                    EventManager.Event.InGame,
+                    (int)InGameManager.InGameEvent.SetUserInfoHP_Sub,
                     EventManager.eEventDisseminate.None);
                 ege.event_param.param = gameObject;
             }
