@@ -211,8 +211,8 @@ public class PC_StateManager : MonoBehaviour
 					unit.unitData.hp <= 0)
 				{
 					var eventData = EventManager.instance.CreateEventRegister(
-						11,
-						7,
+						EventManager.Event.InGame,
+						(int)InGameManager.InGameEvent.PlayerKiller,
 						EventManager.eEventDisseminate.None);
 
 					eventData.event_param.param = new PlayerKillerInfo(hitData.unitData.unitId, unit.unitData.unitId);
