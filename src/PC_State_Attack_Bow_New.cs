@@ -376,16 +376,16 @@ public class PC_State_Attack_Bow_New : PC_AbstractState
 		if(!con.isAutoChar)
 		{
 			//나도 맞았다.
-			EventManager.instance.CreateEventRegister ((ushort)11, 
-			                                           (ushort)24, 
+			EventManager.instance.CreateEventRegister (EventManager.Event.InGame, 
+			                                           (int)InGameManager.InGameEvent.SetUserInfoHP, 
 			                                           EventManager.eEventDisseminate.None).event_param.param = this.gameObject;
 		}
 		else
 		{
 			//스토리 맵일때 나도 맞았다.
 			if(Main.stageType == E_StageEventType.STORY)
-				EventManager.instance.CreateEventRegister ((ushort)11, 
-				                                           (ushort)25, 
+				EventManager.instance.CreateEventRegister (EventManager.Event.InGame, 
+				                                           (int)InGameManager.InGameEvent.SetUserInfoHP_Sub, 
 				                                           EventManager.eEventDisseminate.None).event_param.param = this.gameObject;
 		}
 		
