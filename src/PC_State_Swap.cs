@@ -96,7 +96,7 @@ public class PC_State_Swap : PC_AbstractState
             if(UI_UserInfo.instance != null)
                 UI_UserInfo.instance.Swap(info2.e_character, info.e_character);
 
-            EventManager.instance.CreateEventRegisterReturnParam<UI_InGameUserInfo.EventParamSwap>(11/*로비*/, 20/*Swap*/, EventManager.eEventDisseminate.None).SetInfo(info2.e_character, info.e_character);
+            EventManager.instance.CreateEventRegisterReturnParam<UI_InGameUserInfo.EventParamSwap>(EventManager.Event.InGame/*로비*/, (int)InGameManager.InGameEvent.Swap, EventManager.eEventDisseminate.None).SetInfo(info2.e_character, info.e_character);
         }
     }
 
