@@ -22,7 +22,7 @@ public class UI_Count : MonoBehaviour
     {
         if (UI_Common.instance != null)
         {
-            EventManager.EventObject eventObj = EventManager.instance.CreateEventObject(3, 22, this.gameObject);
+            EventManager.EventObject eventObj = EventManager.instance.CreateEventObject(EventManager.EventType.TOOLTIP, (int)UI_Common.CommonEvent.OpenPopup_Count, this.gameObject);
             eventObj.SetEventFunc(typeof(UI_Common).GetHashCode(), 0, new EventManager.EventFunc(EventSetCount), true);
         }
     }
