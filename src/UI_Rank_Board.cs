@@ -130,15 +130,15 @@ public class UI_Rank_Board : MonoBehaviour
 
 	private void CreateEventState()
 	{
-		EventManager.EventObject eventObject = EventManager.instance.CreateEventObject(3, 152, base.gameObject);
+		EventManager.EventObject eventObject = EventManager.instance.CreateEventObject(EventManager.EventType.TOOLTIP, (int)UI_Common.CommonEvent.OpenRankBoard, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_Common).GetHashCode(), 0, new EventManager.EventFunc(this.RankBoard_OpenPopUP), true);
-		eventObject = EventManager.instance.CreateEventObject(3, 153, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.EventType.TOOLTIP, (int)UI_Common.CommonEvent.CloseRankBoard, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_Common).GetHashCode(), 0, new EventManager.EventFunc(this.RankBoard_ClosePopUP), true);
-		eventObject = EventManager.instance.CreateEventObject(3, 154, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.EventType.TOOLTIP, (int)UI_Common.CommonEvent.SelectRankBoard, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_Common).GetHashCode(), 0, new EventManager.EventFunc(this.Set_SelectDepth0), true);
-		eventObject = EventManager.instance.CreateEventObject(3, 155, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.EventType.TOOLTIP, (int)UI_Common.CommonEvent.SelectRankBoard_Depth1, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_Common).GetHashCode(), 0, new EventManager.EventFunc(this.Set_SelectDepth1), true);
-		eventObject = EventManager.instance.CreateEventObject(3, 156, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.EventType.TOOLTIP, (int)UI_Common.CommonEvent.SelectRankBoard_Depth1_CharName, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_Common).GetHashCode(), 0, new EventManager.EventFunc(this.Set_SelectDepth1_CharName), true);
 	}
 
