@@ -29,19 +29,19 @@ public class UI_Device_Info : MonoBehaviour
    
     /// <summary>
     /// The event state must exist before the event objects that register functions under it.
-    /// Channels 99, 100 and 101 carry network level, battery percent and battery fraction.
+    /// Channels U_PING, BatteryState and BatteryStateIOS carry network level, battery percent and battery fraction.
     /// </summary>
     void Start()
     {
         CreateEventState();
 
-        EventManager.EventObject _eventObject = EventManager.instance.CreateEventObject(20, 99, this.gameObject);
+        EventManager.EventObject _eventObject = EventManager.instance.CreateEventObject((int)EventGroups.EventGroupUI, (int)EventEnums.UIEvent.U_PING, this.gameObject);
         _eventObject.SetEventFunc(typeof(UI_Device_Info).GetHashCode(), (int)CommonState.Default, NetStateSetting, true);
 
-        _eventObject = EventManager.instance.CreateEventObject(20, 100, this.gameObject);
+        _eventObject = EventManager.instance.CreateEventObject((int)GameEventType.UnityInformation, (int)GameEventAction_UnityInfomation.BatteryState, this.gameObject);
         _eventObject.SetEventFunc(typeof(UI_Device_Info).GetHashCode(), (int)CommonState.Default, BatterySetting, true);
 
-        _eventObject = EventManager.instance.CreateEventObject(20, 101, this.gameObject);
+        _eventObject = EventManager.instance.CreateEventObject((int)GameEventType.UnityInformation, (int)GameEventAction_UnityInfomation.BatteryStateIOS, this.gameObject);
         _eventObject.SetEventFunc(typeof(UI_Device_Info).GetHashCode(), (int)CommonState.Default, BatterySettingIso, true);
 
         // Starts with the lowest signal sprite until the first network event arrives; this also
@@ -71,9 +71,9 @@ public class UI_Device_Info : MonoBehaviour
 
     void OnDestroy()
     {
-        EventManager.instance.ReleaseEventObject(20, 99);
-        EventManager.instance.ReleaseEventObject(20, 100);
-        EventManager.instance.ReleaseEventObject(20, 101);
+        EventManager.instance.ReleaseEventObject((int)EventGroups.EventGroupUI, (int)EventEnums.UIEvent.U_PING);
+        EventManager.instance.ReleaseEventObject((int)GameEventType.UnityInformation, (int)GameEventAction_UnityInfomation.BatteryState);
+        EventManager.instance.ReleaseEventObject((int)GameEventType.UnityInformation, (int)GameEventAction_UnityInfomation.BatteryStateIOS);
 
         EventManager.instance.ReleaseEventState(typeof(UI_Device_Info).GetHashCode());
     }
