@@ -45,7 +45,7 @@ public class UI_GuildStrengthScrollItemGeneral : MonoBehaviour {
 
 	private void RegisterEvent()
 	{
-		EventManager.EventObject event_obj = EventManager.instance.CreateEventObject (7, 24, gameObject);
+		EventManager.EventObject event_obj = EventManager.instance.CreateEventObject ((int)EventManager.eEventIndexer.UI3_GuildStrengthManagementPanel, (int)UI_GuildStrengthManagementManager.GuildStrengthEvent.ClickedGeneralScrollItem, gameObject);
 		// Every entry listens for the selection broadcast so only the chosen one keeps its
 		// highlight.
 		event_obj.SetEventFunc (typeof(UI_GuildStrengthManagementManager).GetHashCode (), ((int)UI_GuildStrengthManagementManager.e_AddEvent.USED_MATERIAL_SELECTED).ToString (), EventClicked);
@@ -91,18 +91,18 @@ public class UI_GuildStrengthScrollItemGeneral : MonoBehaviour {
 		// Unlocked entries send the selection event with the id; locked ones send the unlock
 		// request instead.
 		if (!locked) {
-			EventManager.EventParam event_param = EventManager.instance.CreateEventRegister (7, 24).event_param;
+			EventManager.EventParam event_param = EventManager.instance.CreateEventRegister ((int)EventManager.eEventIndexer.UI3_GuildStrengthManagementPanel, (int)UI_GuildStrengthManagementManager.GuildStrengthEvent.ClickedGeneralScrollItem).event_param;
 			event_param.param = id;
 
 		} else {
-			EventManager.EventParam event_param = EventManager.instance.CreateEventRegister (7, 26).event_param;
+			EventManager.EventParam event_param = EventManager.instance.CreateEventRegister ((int)EventManager.eEventIndexer.UI3_GuildStrengthManagementPanel, (int)UI_GuildStrengthManagementManager.GuildStrengthEvent.ClickedLockedGeneralScollItem).event_param;
 			event_param.param = id;
 		}
 	}
 
 	private void CreateEventPress()
 	{
-		EventManager.instance.CreateEventRegister<EventManager.EventParam> (7, 43);
+		EventManager.instance.CreateEventRegister<EventManager.EventParam> ((int)EventManager.eEventIndexer.UI3_GuildStrengthManagementPanel, (int)UI_GuildStrengthManagementManager.GuildStrengthEvent.PressScrollItem);
 	}
 
 	/// <summary>
