@@ -54,13 +54,13 @@ public class UI_GuildStrengthScrollItemTower : MonoBehaviour {
 	private void CreateEventRelease()
 	{
 		// Sends the tower guid so the screen can select that tower.
-		EventManager.EventParam event_param = EventManager.instance.CreateEventRegister (7, 7).event_param;
+		EventManager.EventParam event_param = EventManager.instance.CreateEventRegister ((int)EventManager.eEventIndexer.UI3_GuildStrengthManagementPanel, (int)UI_GuildStrengthManagementManager.GuildStrengthEvent.ClickedTower).event_param;
 		event_param.param = guid;
 	}
 
 	private void CreateEventPress()
 	{
 		// The press event carries no id; it only signals that some entry was pressed.
-		EventManager.instance.CreateEventRegister<EventManager.EventParam> (7, 43);
+		EventManager.instance.CreateEventRegister<EventManager.EventParam> ((int)EventManager.eEventIndexer.UI3_GuildStrengthManagementPanel, (int)UI_GuildStrengthManagementManager.GuildStrengthEvent.PressScrollItem);
 	}
 }
