@@ -54,7 +54,7 @@ public class UI_GuildStrengthScrollItemChangingTower : MonoBehaviour {
 	public void CreateEventClicked()
 	{
 		// Sends the unit's reference id so the screen knows which unit was tapped.
-		EventManager.Event e = EventManager.instance.CreateEvent (7, 14);
+		EventManager.Event e = EventManager.instance.CreateEvent ((int)EventManager.eEventIndexer.UI3_GuildStrengthManagementPanel, (int)UI_GuildStrengthManagementManager.GuildStrengthEvent.ClickedSelectChangeTower);
 		e.event_param = EventManager.instance.CreateEventParam <EventManager.EventParam>();
 		e.event_param.param = id;
 
