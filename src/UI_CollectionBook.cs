@@ -304,16 +304,16 @@ public class UI_CollectionBook : MonoBehaviour
 	/// </summary>
 	private void Termi()
 	{
-		EventManager.instance.ReleaseEventObject(21, 102);
-		EventManager.instance.ReleaseEventObject(21, 103);
-		EventManager.instance.ReleaseEventObject(21, 104);
-		EventManager.instance.ReleaseEventObject(21, 105);
-		EventManager.instance.ReleaseEventObject(21, 106);
-		EventManager.instance.ReleaseEventObject(21, 107);
-		EventManager.instance.ReleaseEventObject(21, 108);
-		EventManager.instance.ReleaseEventObject(21, 109);
-		EventManager.instance.ReleaseEventObject(21, 110);
-		EventManager.instance.ReleaseEventObject(21, 184);
+		EventManager.instance.ReleaseEventObject((int)FSMState.Inventory, 102);
+		EventManager.instance.ReleaseEventObject((int)FSMState.Inventory, 103);
+		EventManager.instance.ReleaseEventObject((int)FSMState.Inventory, 104);
+		EventManager.instance.ReleaseEventObject((int)FSMState.Inventory, 105);
+		EventManager.instance.ReleaseEventObject((int)FSMState.Inventory, 106);
+		EventManager.instance.ReleaseEventObject((int)FSMState.Inventory, (int)SupportEventType.COLLECTION_BOOK_POPUP_SETTING);
+		EventManager.instance.ReleaseEventObject((int)FSMState.Inventory, (int)SupportEventType.COLLECTION_BOOK_ATTEMPT_SETTING);
+		EventManager.instance.ReleaseEventObject((int)FSMState.Inventory, (int)SupportEventType.COLLECTION_BOOK_WEALTH_SETTING);
+		EventManager.instance.ReleaseEventObject((int)FSMState.Inventory, (int)SupportEventType.COLLECTION_BOOK_ADD_SETTING);
+		EventManager.instance.ReleaseEventObject((int)FSMState.Inventory, 184);
 		EventManager.instance.ReleaseEventState(typeof(UI_CollectionBook).GetHashCode());
 		_lstCollectionBook.Clear();
 		_lstCollectionArea.Clear();
@@ -328,25 +328,25 @@ public class UI_CollectionBook : MonoBehaviour
 	private void EventSetting()
 	{
 		CreateEventState();
-		EventManager.EventObject eventObject = EventManager.instance.CreateEventObject(21, 102, base.gameObject);
+		EventManager.EventObject eventObject = EventManager.instance.CreateEventObject((int)FSMState.Inventory, 102, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_CollectionBook).GetHashCode(), 0, AreaListItemClick, true);
-		eventObject = EventManager.instance.CreateEventObject(21, 103, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject((int)FSMState.Inventory, 103, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_CollectionBook).GetHashCode(), 0, SubAreaListItemClick, true);
-		eventObject = EventManager.instance.CreateEventObject(21, 104, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject((int)FSMState.Inventory, 104, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_CollectionBook).GetHashCode(), 0, ItemInfoClick, true);
-		eventObject = EventManager.instance.CreateEventObject(21, 105, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject((int)FSMState.Inventory, 105, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_CollectionBook).GetHashCode(), 0, MoveClick, true);
-		eventObject = EventManager.instance.CreateEventObject(21, 106, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject((int)FSMState.Inventory, 106, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_CollectionBook).GetHashCode(), 0, LevelUpClick, true);
-		eventObject = EventManager.instance.CreateEventObject(21, 107, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject((int)FSMState.Inventory, (int)SupportEventType.COLLECTION_BOOK_POPUP_SETTING, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_CollectionBook).GetHashCode(), 0, MonsterDataLoadSuccess, true);
-		eventObject = EventManager.instance.CreateEventObject(21, 108, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject((int)FSMState.Inventory, (int)SupportEventType.COLLECTION_BOOK_ATTEMPT_SETTING, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_CollectionBook).GetHashCode(), 0, LevelUpSuccess, true);
-		eventObject = EventManager.instance.CreateEventObject(21, 110, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject((int)FSMState.Inventory, (int)SupportEventType.COLLECTION_BOOK_ADD_SETTING, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_CollectionBook).GetHashCode(), 0, ItemUseSuccess, true);
-		eventObject = EventManager.instance.CreateEventObject(21, 109, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject((int)FSMState.Inventory, (int)SupportEventType.COLLECTION_BOOK_WEALTH_SETTING, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_CollectionBook).GetHashCode(), 0, GroupRewardSuccess, true);
-		eventObject = EventManager.instance.CreateEventObject(21, 184, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject((int)FSMState.Inventory, 184, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_CollectionBook).GetHashCode(), 0, OpenMonsterInfo, true);
 	}
 
