@@ -18,14 +18,14 @@ public class UI_CollectionBookListItem : MonoBehaviour
 			// Area and sub-area entries raise the same event group with different codes, 102 and
 			// 103. Any other TYPE sends nothing but still advances the tutorial below.
 			EventManager.Event toServer = EventManager.instance.CreateEventRegister<EventManager.EventParam>(
-			21 , 102 , EventManager.eEventDisseminate.None);
+			(int)FSMState.Inventory , 102 , EventManager.eEventDisseminate.None);
 			toServer.event_param.param = idx;
 			
 		}
 		else if(TYPE.Equals(UI_CollectionBook.CollectionBookItemType.SUB_AREA))
 		{
             EventManager.Event toServer = EventManager.instance.CreateEventRegister<EventManager.EventParam>(
-			21 , 103 , EventManager.eEventDisseminate.None);
+			(int)FSMState.Inventory , 103 , EventManager.eEventDisseminate.None);
 			toServer.event_param.param = idx;
 		}
 
@@ -46,7 +46,7 @@ public class UI_CollectionBookListItem : MonoBehaviour
         
         int idx = int.Parse(transform.name);
         EventManager.Event toServer = EventManager.instance.CreateEventRegister<EventManager.EventParam>(
-            21 , 105 , EventManager.eEventDisseminate.None);
+            (int)FSMState.Inventory , 105 , EventManager.eEventDisseminate.None);
         toServer.event_param.param = idx;
 		
 	}
@@ -55,7 +55,7 @@ public class UI_CollectionBookListItem : MonoBehaviour
 	{
 		int idx = int.Parse(transform.name);
         EventManager.Event toServer = EventManager.instance.CreateEventRegister<EventManager.EventParam>(
-            21 , 106 , EventManager.eEventDisseminate.None);
+            (int)FSMState.Inventory , 106 , EventManager.eEventDisseminate.None);
         toServer.event_param.param = idx;
 // TUTORIAL BEG
 		if(TutorialManager.instance != null && TutorialManager.instance.IsTutorial())
@@ -77,7 +77,7 @@ public class UI_CollectionBookListItem : MonoBehaviour
         item_info_param.idx = Idx;
         item_info_param.value = true;
         EventManager.Event toServer = EventManager.instance.CreateEventRegister<EventManager.EventParam>(
-            21 , 104 , EventManager.eEventDisseminate.None);
+            (int)FSMState.Inventory , 104 , EventManager.eEventDisseminate.None);
         toServer.event_param.param = item_info_param;
 	}
 	
@@ -89,7 +89,7 @@ public class UI_CollectionBookListItem : MonoBehaviour
         item_info_param.idx = Idx;
         item_info_param.value = false;
         EventManager.Event toServer = EventManager.instance.CreateEventRegister<EventManager.EventParam>(
-            21 , 104 , EventManager.eEventDisseminate.None);
+            (int)FSMState.Inventory , 104 , EventManager.eEventDisseminate.None);
         toServer.event_param.param = item_info_param;
 	}
 	
@@ -102,7 +102,7 @@ public class UI_CollectionBookListItem : MonoBehaviour
 		if(TYPE.Equals(UI_CollectionBook.CollectionBookItemType.MONSTER))
 		{
             EventManager.Event toServer = EventManager.instance.CreateEventRegister<EventManager.EventParam>(
-            21 , 184 , EventManager.eEventDisseminate.None);
+            (int)FSMState.Inventory , 184 , EventManager.eEventDisseminate.None);
             toServer.event_param.param = idx;
 		}
 		
