@@ -112,7 +112,7 @@ public class UI_Pvp : MonoBehaviour
     {
         // These keys must match the ones created in EventSetting: object (22, 111) and the state
         // keyed by this type's hash.
-        EventManager.instance.ReleaseEventObject(22, 111);
+        EventManager.instance.ReleaseEventObject((int)FSMState.PVP, (int)PVPEvent.PACKET_REWARD);
         EventManager.instance.ReleaseEventState(typeof(UI_Pvp).GetHashCode());
     }
 
@@ -121,7 +121,7 @@ public class UI_Pvp : MonoBehaviour
         // The state is created before the event object registers its function against the same
         // type hash.
         CreateEventState();
-        EventManager.EventObject eventObject = EventManager.instance.CreateEventObject(22, 111, base.gameObject);
+        EventManager.EventObject eventObject = EventManager.instance.CreateEventObject((int)FSMState.PVP, (int)PVPEvent.PACKET_REWARD, base.gameObject);
         eventObject.SetEventFunc(typeof(UI_Pvp).GetHashCode(), 0, FreebattleRewardSuccess, true);
     }
 
