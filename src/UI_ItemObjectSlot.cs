@@ -1183,13 +1183,13 @@ public class UI_ItemObjectSlot : MonoBehaviour
         if (isDontTouch == true)
             return;
 
-        // Opens the market item popup through event 24/113, with this item in the INVEN popup
+        // Opens the market item popup through event Market_IteminfoPopup, with this item in the INVEN popup
         // type.
         UI_Market.ItemInfoData _data = new UI_Market.ItemInfoData();
         _data.ItemInfo = itemInfo;
         _data.type = UI_Market.ITEM_POPUP_TYPE.INVEN;
 
-        EventManager.Event _e = EventManager.instance.CreateEventRegister<EventManager.EventParam>(24, 113, EventManager.eEventDisseminate.None);
+        EventManager.Event _e = EventManager.instance.CreateEventRegister<EventManager.EventParam>(EventManager.eEventType.EventType_World, (int)EventManager.eEventNetWork.Market_IteminfoPopup, EventManager.eEventDisseminate.None);
         _e.event_param.param = _data;
         return;
     }
