@@ -27,7 +27,7 @@ public class UI_WayOfAsceticismBG : MonoBehaviour
 
     private void RegisterEvent()
     {
-        EventManager.EventObject eobj = EventManager.instance.CreateEventObject(14, (int)UI_WayOfAsceticismManager.WayOfAsceticismEvent.Init, gameObject);
+        EventManager.EventObject eobj = EventManager.instance.CreateEventObject(EventManager.eEventType.WayOfAsceticism, (int)UI_WayOfAsceticismManager.WayOfAsceticismEvent.Init, gameObject);
         eobj.SetEventFunc(typeof(UI_WayOfAsceticismManager).GetHashCode(), (int)UI_WayOfAsceticismManager.WayOfAsceticismState.Main, EventInit, true);
     }
 
