@@ -89,7 +89,7 @@ public class UI_WayOfAsceticismManager : MonoBehaviour
     {
         // Releases every handler object on channel 14, including those of the background and stage
         // info panels, together with this state.
-        EventManager.instance.ReleaseEventObject(14);
+        EventManager.instance.ReleaseEventObject(EventManager.eEventType.WayOfAsceticism);
         EventManager.instance.ReleaseEventState(typeof(UI_WayOfAsceticismManager).GetHashCode());
     }
 
