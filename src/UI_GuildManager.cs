@@ -352,7 +352,7 @@ public class UI_GuildManager : MonoBehaviour
 	{
 		// Releases what Start and CreateEventState registered under event group 5 and this class's
 		// key, so no handler outlives the object.
-		EventManager.instance.ReleaseEventObject(5);
+		EventManager.instance.ReleaseEventObject(EventManager.eEventLocalObject.GuildManager);
 		EventManager.instance.ReleaseEventState(typeof(UI_GuildManager).GetHashCode());
 	}
 
