@@ -130,8 +130,8 @@ namespace UnityEngine.SceneManagement.BeginingNotice
 
             EventManager.EventObject event_object =
                     EventManager.instance.CreateEventObject(
-                        23,
-                        0,
+                        EventManager.EventType.TUTORIAL,
+                        (int)BeginingNoticeEvent.ImplementNextBeginingNotice,
                         gameObject);
 
             event_object.SetEventFunc(
