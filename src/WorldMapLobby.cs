@@ -1413,7 +1413,7 @@ public class WorldMapLobby : MonoBehaviour
                         info.GiftCheck = recv.m_bGetGroupReward;
                         info.Count = recv.m_nCount;
                         info.monsterlst = recv.m_list;
-                        EventManager.Event _event = EventManager.instance.CreateEventRegister<EventManager.EventParam>(21, 107);
+                        EventManager.Event _event = EventManager.instance.CreateEventRegister<EventManager.EventParam>((int)FSMState.Inventory, (int)SupportEventType.COLLECTION_BOOK_POPUP_SETTING);
                         _event.event_param.param = info;
                     }
                 }
@@ -1430,7 +1430,7 @@ public class WorldMapLobby : MonoBehaviour
                         info.equipitemlst = recv.m_listEquips;
                         info.costCount = recv.m_nCountCosts;
                         info.costitemlst = recv.m_listCosts;
-                        EventManager.Event _event = EventManager.instance.CreateEventRegister<EventManager.EventParam>(21, 108);
+                        EventManager.Event _event = EventManager.instance.CreateEventRegister<EventManager.EventParam>((int)FSMState.Inventory, (int)SupportEventType.COLLECTION_BOOK_ATTEMPT_SETTING);
                         _event.event_param.param = info;
                     }
                 }
@@ -1444,7 +1444,7 @@ public class WorldMapLobby : MonoBehaviour
                         info.monsterlst = new List<CSPACKET_MONSTERBOOKINFO>();
                         info.monsterlst.Add(recv.m_sInfo);
                         info.Count = 0;
-                        EventManager.Event _event = EventManager.instance.CreateEventRegister<EventManager.EventParam>(21, 110);
+                        EventManager.Event _event = EventManager.instance.CreateEventRegister<EventManager.EventParam>((int)FSMState.Inventory, (int)SupportEventType.COLLECTION_BOOK_ADD_SETTING);
                         _event.event_param.param = info;
                     }
                 }
@@ -1457,7 +1457,7 @@ public class WorldMapLobby : MonoBehaviour
 						UI_CollectionBook.ReciveCollectionBookInfo info = new UI_CollectionBook.ReciveCollectionBookInfo();
 						info.GroupId = (int)recv.m_nGroupID;
 						info.wealthlst = recv.m_listWealths;
-						EventManager.Event _event = EventManager.instance.CreateEventRegister<EventManager.EventParam>(21, 109);
+						EventManager.Event _event = EventManager.instance.CreateEventRegister<EventManager.EventParam>((int)FSMState.Inventory, (int)SupportEventType.COLLECTION_BOOK_WEALTH_SETTING);
 						_event.event_param.param = info;
 					}
 				}
@@ -2305,7 +2305,7 @@ public class WorldMapLobby : MonoBehaviour
 					Receive_AuctionRegister recv = _packet as Receive_AuctionRegister;
 					if(recv != null)
 					{
-						EventManager.Event _event = EventManager.instance.CreateEventRegister<EventManager.EventParam>(24, 121);
+						EventManager.Event _event = EventManager.instance.CreateEventRegister<EventManager.EventParam>(EventManager.eEventType.EventType_World, (int)EventManager.eEventNetWork.Market_RegisterSuccess);
 						_event.event_param.param = recv;
 					}
 				}
@@ -2315,7 +2315,7 @@ public class WorldMapLobby : MonoBehaviour
 					Receive_AuctionReRegister recv = _packet as Receive_AuctionReRegister;
 					if(recv != null)
 					{
-						EventManager.Event _event = EventManager.instance.CreateEventRegister<EventManager.EventParam>(24, 122);
+						EventManager.Event _event = EventManager.instance.CreateEventRegister<EventManager.EventParam>(EventManager.eEventType.EventType_World, (int)EventManager.eEventNetWork.Market_ReRegisterSuccess);
 						_event.event_param.param = recv;
 					}
 				}
@@ -2325,7 +2325,7 @@ public class WorldMapLobby : MonoBehaviour
 					Receive_AuctionUnRegister recv = _packet as Receive_AuctionUnRegister;
 					if(recv != null)
 					{
-						EventManager.Event _event = EventManager.instance.CreateEventRegister<EventManager.EventParam>(24, 124);
+						EventManager.Event _event = EventManager.instance.CreateEventRegister<EventManager.EventParam>(EventManager.eEventType.EventType_World, (int)EventManager.eEventNetWork.Market_UnRegisterSuccess);
 						_event.event_param.param = recv;
 					}
 				}
@@ -2335,7 +2335,7 @@ public class WorldMapLobby : MonoBehaviour
 					Receive_AuctionSearch recv = _packet as Receive_AuctionSearch;
 					if(recv != null)
 					{
-						EventManager.Event _event = EventManager.instance.CreateEventRegister<EventManager.EventParam>(24, 115);
+						EventManager.Event _event = EventManager.instance.CreateEventRegister<EventManager.EventParam>(EventManager.eEventType.EventType_World, (int)EventManager.eEventNetWork.Market_SearchCategorySuccess);
 						_event.event_param.param = recv;
 					}
 				}
@@ -2345,7 +2345,7 @@ public class WorldMapLobby : MonoBehaviour
 					Receive_AuctionSearchByNick recv = _packet as Receive_AuctionSearchByNick;
 					if(recv != null)
 					{
-						EventManager.Event _event = EventManager.instance.CreateEventRegister<EventManager.EventParam>(24, 116);
+						EventManager.Event _event = EventManager.instance.CreateEventRegister<EventManager.EventParam>(EventManager.eEventType.EventType_World, (int)EventManager.eEventNetWork.Market_SearchByNickNameSuccess);
 						_event.event_param.param = recv;
 					}
 				}
@@ -2355,7 +2355,7 @@ public class WorldMapLobby : MonoBehaviour
 					Receive_AuctionSearchMineSell recv = _packet as Receive_AuctionSearchMineSell;
 					if(recv != null)
 					{
-						EventManager.Event _event = EventManager.instance.CreateEventRegister<EventManager.EventParam>(24, 117);
+						EventManager.Event _event = EventManager.instance.CreateEventRegister<EventManager.EventParam>(EventManager.eEventType.EventType_World, (int)EventManager.eEventNetWork.Market_SearchMineSellSuccess);
 						_event.event_param.param = recv;
 					}
 				}
@@ -2365,7 +2365,7 @@ public class WorldMapLobby : MonoBehaviour
 					Receive_AuctionSearchMineSold recv = _packet as Receive_AuctionSearchMineSold;
 					if(recv != null)
 					{
-						EventManager.Event _event = EventManager.instance.CreateEventRegister<EventManager.EventParam>(24, 118);
+						EventManager.Event _event = EventManager.instance.CreateEventRegister<EventManager.EventParam>(EventManager.eEventType.EventType_World, (int)EventManager.eEventNetWork.Market_SearchMineSoldSuccess);
 						_event.event_param.param = recv;
 					}
 				}
@@ -2375,7 +2375,7 @@ public class WorldMapLobby : MonoBehaviour
 					Receive_AuctionBuy recv = _packet as Receive_AuctionBuy;
 					if(recv != null)
 					{
-						EventManager.Event _event = EventManager.instance.CreateEventRegister<EventManager.EventParam>(24, 120);
+						EventManager.Event _event = EventManager.instance.CreateEventRegister<EventManager.EventParam>(EventManager.eEventType.EventType_World, (int)EventManager.eEventNetWork.Market_BuyItemSuccess);
 						_event.event_param.param = recv;
 					}
 				}
@@ -2385,7 +2385,7 @@ public class WorldMapLobby : MonoBehaviour
 					Receive_AuctionSettleup recv = _packet as Receive_AuctionSettleup;
 					if(recv != null)
 					{
-						EventManager.Event _event = EventManager.instance.CreateEventRegister<EventManager.EventParam>(24, 126);
+						EventManager.Event _event = EventManager.instance.CreateEventRegister<EventManager.EventParam>(EventManager.eEventType.EventType_World, (int)EventManager.eEventNetWork.Market_SoldItemSucess);
 						_event.event_param.param = recv;
 					}
 				}
@@ -2395,7 +2395,7 @@ public class WorldMapLobby : MonoBehaviour
 					Receive_MakeItemLimitInfo recv = _packet as Receive_MakeItemLimitInfo;
 					if(recv != null)
 					{
-						EventManager.Event _event = EventManager.instance.CreateEventRegister<EventManager.EventParam>(26, 132);
+						EventManager.Event _event = EventManager.instance.CreateEventRegister<EventManager.EventParam>((int)EVENT_OBJECT.UI_NORMALMAKEITEM, (int)EVENT_OBJECT_ID.MAKEITEM_QUANTITY);
 						_event.event_param.param = recv;
 					}
 				}
@@ -2405,7 +2405,7 @@ public class WorldMapLobby : MonoBehaviour
 					Receive_MakeItem recv = _packet as Receive_MakeItem;
 					if(recv != null)
 					{
-						EventManager.Event _event = EventManager.instance.CreateEventRegister<EventManager.EventParam>(26, 130);
+						EventManager.Event _event = EventManager.instance.CreateEventRegister<EventManager.EventParam>((int)EVENT_OBJECT.UI_NORMALMAKEITEM, (int)EVENT_OBJECT_ID.ITEM_MAKE_SUCCESS);
 						_event.event_param.param = recv;
 					}
 				}
@@ -2427,7 +2427,7 @@ public class WorldMapLobby : MonoBehaviour
 					Receive_FreeBattle_Reward recv = _packet as Receive_FreeBattle_Reward;
 					if(recv != null)
 					{
-						EventManager.Event _event = EventManager.instance.CreateEventRegister<EventManager.EventParam>(22, 111);
+						EventManager.Event _event = EventManager.instance.CreateEventRegister<EventManager.EventParam>((int)FSMState.PVP, (int)PVPEvent.PACKET_REWARD);
 						_event.event_param.param = recv;
 					}
 				}
@@ -3523,7 +3523,7 @@ public class WorldMapLobby : MonoBehaviour
 					Receive_Guild_Donation recv = (Receive_Guild_Donation)_packet;
 					if(recv != null)
 					{
-						EventManager.Event _Event = EventManager.instance.CreateEventRegister<EventManager.EventParam>(10, 178);
+						EventManager.Event _Event = EventManager.instance.CreateEventRegister<EventManager.EventParam>((int)MMO.GLOBAL_EVENT.GUILD_SERVER, (int)MMO.MINOR50_EVENT.GUILD_DONATION);
 						_Event.event_param.param = recv;
 					}
 				}
