@@ -20,7 +20,7 @@ public class UI_StoreScrollViewItemSelectGoods : UI_ScrollItem
         ui_container.GetNGUI<UIButton>(transform.name).onClick.Add(new EventDelegate(() =>
         {
             EventManager.Event e = EventManager.instance.CreateEventRegister(
-                12, 13, EventManager.eEventDisseminate.None);
+                (int)EventManager.UIType.Store, (int)UI_StoreManager.StoreEvent.ClickedSelectGoodsItem, EventManager.eEventDisseminate.None);
             // The event is registered before param is set, so whatever consumes it must read the
             // param later, not on registration.
             e.event_param.param = store_item;
