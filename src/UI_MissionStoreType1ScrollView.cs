@@ -17,9 +17,9 @@ public class UI_MissionStoreType1ScrollView : UI_ScrollView<UI_MissionStoreType1
         not_unload = true;
         base.Start();
 
-        // Group 12, id 2 is the store event; this view only reacts when the package type is
+        // SetMenuTypeButton is the store event; this view only reacts when the package type is
         // MISSION_TYPE1.
-        var event_ = EventManager.instance.CreateEventObject(12, 2, gameObject);
+        var event_ = EventManager.instance.CreateEventObject((int)EventManager.UIType.Store, (int)UI_StoreManager.StoreEvent.SetMenuTypeButton, gameObject);
         event_.SetEventFunc(typeof(UI_StoreManager).GetHashCode(), 2, param_ =>
         {
             var pack_info_ = param_.param as RES_ShopMissionPackageEntity;
