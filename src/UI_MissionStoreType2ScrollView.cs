@@ -19,7 +19,7 @@ public class UI_MissionStoreType2ScrollView : UI_ScrollView<UI_MissionStoreType2
         base.Start();
 
         // Same store event as the type 1 view; this handler only accepts MISSION_TYPE2 packages.
-        var event_ = EventManager.instance.CreateEventObject(12, 2, gameObject);
+        var event_ = EventManager.instance.CreateEventObject((int)EventManager.UIType.Store, (int)UI_StoreManager.StoreEvent.SetMenuTypeButton, gameObject);
         event_.SetEventFunc(typeof(UI_StoreManager).GetHashCode(), 2, param_ =>
         {
             var pack_info_ = param_.param as RES_ShopMissionPackageEntity;
