@@ -31,15 +31,15 @@ public class UI_StoreScrollViewType3 : UI_ScrollView<UI_StoreScrollViewItemType3
         
         base.Awake();
 
-        // Objects 0 and 2 in the store group get the same handlers, so the view reacts to either
+        // Objects InitStore and SetMenuTypeButton in the store group get the same handlers, so the view reacts to either
         // event source.
-        EventManager.EventObject event_ = EventManager.instance.CreateEventObject(EVENT_GROUP_STORE, 0, gameObject);
+        EventManager.EventObject event_ = EventManager.instance.CreateEventObject(EVENT_GROUP_STORE, (int)UI_StoreManager.StoreEvent.InitStore, gameObject);
         event_.SetEventFunc(typeof(UI_StoreManager).GetHashCode(), (int)UI_STATE.POPUP + ", " + (int)UI_POPUP_STATE._STORE, EventInitStore);
         // The false flag on the popup-only key appears to register this as the non-matching case,
         // hiding the view when the popup is not the store.
         event_.SetEventFunc(typeof(UI_StoreManager).GetHashCode(), (int)UI_STATE.POPUP, EventOff, false);
 
-        event_ = EventManager.instance.CreateEventObject(EVENT_GROUP_STORE, 2, gameObject);
+        event_ = EventManager.instance.CreateEventObject(EVENT_GROUP_STORE, (int)UI_StoreManager.StoreEvent.SetMenuTypeButton, gameObject);
         event_.SetEventFunc(typeof(UI_StoreManager).GetHashCode(), (int)UI_STATE.POPUP + ", " + (int)UI_POPUP_STATE._STORE, EventInitStore);
         event_.SetEventFunc(typeof(UI_StoreManager).GetHashCode(), (int)UI_STATE.POPUP, EventOff, false);
     }
