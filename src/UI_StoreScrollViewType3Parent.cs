@@ -22,11 +22,11 @@ public class UI_StoreScrollViewType3Parent : MonoBehaviour
         ui_container.GetNGUI<UISprite>(SPT_LEFT);
 
 
-        EventManager.EventObject event_ = EventManager.instance.CreateEventObject(EVENT_GROUP_STORE, 0, gameObject);
+        EventManager.EventObject event_ = EventManager.instance.CreateEventObject(EVENT_GROUP_STORE, (int)UI_StoreManager.StoreEvent.InitStore, gameObject);
         event_.SetEventFunc(typeof(UI_StoreManager).GetHashCode(), (int)UI_STATE.POPUP + ", " + (int)UI_POPUP_STATE._STORE, EventInitStore);
         event_.SetEventFunc(typeof(UI_StoreManager).GetHashCode(), (int)UI_STATE.POPUP, EventOff, false);
 
-        event_ = EventManager.instance.CreateEventObject(EVENT_GROUP_STORE, 2, gameObject);
+        event_ = EventManager.instance.CreateEventObject(EVENT_GROUP_STORE, (int)UI_StoreManager.StoreEvent.SetMenuTypeButton, gameObject);
         event_.SetEventFunc(typeof(UI_StoreManager).GetHashCode(), (int)UI_STATE.POPUP + ", " + (int)UI_POPUP_STATE._STORE, EventInitStore);
         event_.SetEventFunc(typeof(UI_StoreManager).GetHashCode(), (int)UI_STATE.POPUP, EventOff, false);
 
