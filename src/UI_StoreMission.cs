@@ -21,9 +21,9 @@ public class UI_StoreMission : MonoBehaviour
         // Each event object registers one handler; the bool passed last appears to pick whether
         // the handler runs on the matching Mission tab or on any other tab, so this pair shows the
         // tab on Mission and hides it otherwise.
-        EventManager.EventObject event_Object = EventManager.instance.CreateEventObject((int)EventType.RES_SHOP_LOAD, 0, this.gameObject);
+        EventManager.EventObject event_Object = EventManager.instance.CreateEventObject((int)EventType.RES_SHOP_LOAD, (int)UI_StoreManager.StoreEvent.InitStore, this.gameObject);
         event_Object.SetEventFunc(typeof(UI_StoreManager).GetHashCode(), (int)StoreData.StoreTabType.Mission, _param => { gameObject.SetActive(true); }, true);
-        event_Object = EventManager.instance.CreateEventObject((int)EventType.RES_SHOP_LOAD, 0, this.gameObject);
+        event_Object = EventManager.instance.CreateEventObject((int)EventType.RES_SHOP_LOAD, (int)UI_StoreManager.StoreEvent.InitStore, this.gameObject);
         event_Object.SetEventFunc(typeof(UI_StoreManager).GetHashCode(), (int)StoreData.StoreTabType.Mission, _param => { gameObject.SetActive(false); }, false);
 
         // 선택 미션패키지 결과 받음
