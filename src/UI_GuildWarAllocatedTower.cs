@@ -50,7 +50,7 @@ public class UI_GuildWarAllocatedTower : MonoBehaviour
 		ui_container.GetNGUI<UILabel>( LB_NAME );
 
 		// 塔
-		EventManager.EventObject e = EventManager.instance.CreateEventObject( 8/*GuildWar*/, 38/*BattlefieldManager*/, gameObject );
+		EventManager.EventObject e = EventManager.instance.CreateEventObject( EventManager.eEventPerformer.GUILDWAR_MANAGER, EventManager.eEventPerformer.UI_GUILD_WAR_PANEL, gameObject );
 		// Towers react to id 10 where fighters react to 13, so tower and fighter arrows switch
 		// apart from each other.
 		e.SetEventFunc( typeof( UI_GuildWarManager ).GetHashCode(), 10, EventOnArrow, true );
@@ -72,8 +72,8 @@ public class UI_GuildWarAllocatedTower : MonoBehaviour
 	public void CreateEventOnClick()
 	{
 		EventManager.Event e = EventManager.instance.CreateEventRegister<EventManager.EventParam>(
-			8/*GuildWar*/,
-			10,
+			EventManager.eEventPerformer.GUILDWAR_MANAGER,
+			EventManager.eEventPerformer.UI_GUILD_WAR_ALLOCATED_TOWER,
 			EventManager.eEventDisseminate.None
 		);
 		// Sends the tower's own GameObject rather than its index.
