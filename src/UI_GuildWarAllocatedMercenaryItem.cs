@@ -30,7 +30,7 @@ public class UI_GuildWarAllocatedMercenaryItem : MonoBehaviour
 		ui_container.GetNGUI<UILabel>( LB_NAME_MON );
 
 		// 塔
-		EventManager.EventObject e = EventManager.instance.CreateEventObject( 8/*GuildWar*/, 38/*BattlefieldManager*/, gameObject );
+		EventManager.EventObject e = EventManager.instance.CreateEventObject( EventManager.eEventPerformer.GUILDWAR_MANAGER, EventManager.eEventPerformer.UI_GUILD_WAR_PANEL, gameObject );
 		// The same event id 13 is bound twice, with true and false, so the arrow is shown on one
 		// flag and hidden on the other.
 		e.SetEventFunc( typeof( UI_GuildWarManager ).GetHashCode(), 13, EventOnArrow, true );
