@@ -67,10 +67,10 @@ public class UI_GuildWarDraggingItem : MonoBehaviour
 	private void RegisterEvent()
 	{
 		EventManager.EventObject e;
-		e = EventManager.instance.CreateEventObject( 8/*GuildWar*/, 38/*BattlefieldManager*/, gameObject );
+		e = EventManager.instance.CreateEventObject( EventManager.eEventPerformer.GUILDWAR_MANAGER, EventManager.eEventPerformer.UI_GUILD_WAR_PANEL, gameObject );
 		e.SetEventFunc( typeof( UI_GuildWarManager ).GetHashCode(), 7, EventActivate, true );
 
-		e = EventManager.instance.CreateEventObject( 8/*GuildWar*/, 38/*BattlefieldManager*/, gameObject );
+		e = EventManager.instance.CreateEventObject( EventManager.eEventPerformer.GUILDWAR_MANAGER, EventManager.eEventPerformer.UI_GUILD_WAR_PANEL, gameObject );
 			// The "!" prefix binds the opposite of event 7, so the item hides whenever the
 			// activate condition is not met.
 			e.SetEventFunc( typeof( UI_GuildWarManager ).GetHashCode(), "!" + 7.ToString(), EventInActivate );
