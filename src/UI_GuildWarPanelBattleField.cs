@@ -61,7 +61,7 @@ public class UI_GuildWarPanelBattleField : MonoBehaviour
 		// Handlers are registered under two UI event ids; the change-field handlers are set on
 		// both, so this panel reacts to either id.
 		EventManager.EventObject evObj = EventManager.instance.CreateEventObject( 
-			8/*GuildWar*/, 
+			EventManager.eEventPerformer.GUILDWAR_MANAGER, 
 			(int)EventManager.eUIEvent.GuildWar_UI_PanelField, 
 			gameObject);
 		evObj.SetEventFunc(
@@ -76,7 +76,7 @@ public class UI_GuildWarPanelBattleField : MonoBehaviour
 			true);
 
 		evObj = EventManager.instance.CreateEventObject(
-			8/*GuildWar*/, 
+			EventManager.eEventPerformer.GUILDWAR_MANAGER, 
 			(int)EventManager.eUIEvent.GuildWar_UI_PanelBattleField, 
 			gameObject
 		);
