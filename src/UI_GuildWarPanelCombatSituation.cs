@@ -125,7 +125,7 @@ public class UI_GuildWarPanelCombatSituation : MonoBehaviour {
 		}
 
 		EventManager.EventObject evObj = EventManager.instance.CreateEventObject( 
-			8/*GuildWar*/, 
+			EventManager.eEventPerformer.GUILDWAR_MANAGER, 
 			(int)EventManager.eUIEvent.GuildWar_UI_PanelCombatSituation, 
 			gameObject);
 		evObj.SetEventFunc(
@@ -136,7 +136,7 @@ public class UI_GuildWarPanelCombatSituation : MonoBehaviour {
 
 		// Same event id is registered again for the close handler with false as the last argument.
 		evObj = EventManager.instance.CreateEventObject(
-			8/*GuildWar*/,
+			EventManager.eEventPerformer.GUILDWAR_MANAGER,
 			(int)EventManager.eUIEvent.GuildWar_UI_PanelCombatSituation,
 			gameObject);
 		evObj.SetEventFunc(
@@ -270,7 +270,7 @@ public class UI_GuildWarPanelCombatSituation : MonoBehaviour {
 	void CreateEventClickedCloseButton()
 	{
 		EventManager.instance.CreateEventRegister<EventManager.EventParam>(
-			8/*GuildWar*/, 
+			EventManager.eEventPerformer.GUILDWAR_MANAGER, 
 			(int)EventManager.eUIEvent.GuildWar_UI_ClosePanelCombatSituation,
 			EventManager.eEventDisseminate.None);
 	}
@@ -278,7 +278,7 @@ public class UI_GuildWarPanelCombatSituation : MonoBehaviour {
 	void CreateEventClickedInvationButton()
 	{
 		EventManager.instance.CreateEventRegister(
-			8/*GuildWar*/, 
+			EventManager.eEventPerformer.GUILDWAR_MANAGER, 
 			(int)EventManager.eUIEvent.GuildWar_UI_PanelInvation,
 			EventManager.eEventDisseminate.None);
 	}
