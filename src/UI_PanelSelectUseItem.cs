@@ -66,15 +66,15 @@ public class UI_PanelSelectUseItem : MonoBehaviour
 
 	private void RegisterEventObject()
 	{
-		EventManager.EventObject eventObject = EventManager.instance.CreateEventObject(EventManager.eEventType.UI, 139, base.gameObject);
+		EventManager.EventObject eventObject = EventManager.instance.CreateEventObject(EventManager.eEventType.UI, (int)UI_Common.EventTooltip.OPEN_SELECT_USEITEM, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_Common).GetHashCode(), 0, new EventManager.EventFunc(this.EventOpenSelectUseItem), true);
-		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventType.UI, 140, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventType.UI, (int)UI_Common.EventTooltip.CLOSE_SELECT_USEITEM, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_Common).GetHashCode(), 0, new EventManager.EventFunc(this.EventCloseSelectUseItem), true);
 	}
 
 	public void CreateEventCloseSelectUseItem()
 	{
-		EventManager.Event @event = EventManager.instance.CreateEvent(EventManager.eEventType.UI, 140, EventManager.eEventDisseminate.None);
+		EventManager.Event @event = EventManager.instance.CreateEvent(EventManager.eEventType.UI, (int)UI_Common.EventTooltip.CLOSE_SELECT_USEITEM, EventManager.eEventDisseminate.None);
 		@event.event_param = EventManager.instance.CreateEventParam<EventParamPopupLevelUp>();
 		EventManager.instance.RegisterEvent(@event);
 	}
