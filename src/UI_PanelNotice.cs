@@ -28,9 +28,9 @@ public class UI_PanelNotice : MonoBehaviour
 		this.panel_width = (int)this.ui_container.GetNGUI<UIPanel>("Panel_T").finalClipRegion.z;
 		this.ui_container.GetNGUI<UILabel>(UI_PanelNotice.LB_NOTICE);
 		this.ui_container.GetNGUI<TweenPosition>(UI_PanelNotice.TP_NOTICE).AddOnFinished(new EventDelegate.Callback(this.TweenEnd));
-		EventManager.EventObject eventObject = EventManager.instance.CreateEventObject(EventManager.eEventType.UI, 76, base.gameObject);
+		EventManager.EventObject eventObject = EventManager.instance.CreateEventObject(EventManager.eEventType.UI, (int)UI_Common.EventTooltip.OPEN_NOTICE, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_Common).GetHashCode(), 0, new EventManager.EventFunc(this.EventOpen), true);
-		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventType.UI, 77, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventType.UI, (int)UI_Common.EventTooltip.CLOSE_NOTICE, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_Common).GetHashCode(), 0, new EventManager.EventFunc(this.EventClose), true);
 	}
 
@@ -82,7 +82,7 @@ public class UI_PanelNotice : MonoBehaviour
 		else
 		{
 			// Queue empty: the close event hides the panel.
-			EventManager.instance.CreateEventRegister(EventManager.eEventType.UI, 77, EventManager.eEventDisseminate.None);
+			EventManager.instance.CreateEventRegister(EventManager.eEventType.UI, (int)UI_Common.EventTooltip.CLOSE_NOTICE, EventManager.eEventDisseminate.None);
 		}
 	}
 }
