@@ -131,10 +131,10 @@ public class UI_PanelGuildWarNotice : MonoBehaviour
 				CommonMethod.GetLocalText("IDS_Notice3_Killed")
 			}
 		};
-		// UI events 82 and 83 open and close this panel.
-		EventManager.EventObject eventObject = EventManager.instance.CreateEventObject(EventManager.eEventType.UI, 82, base.gameObject);
+		// UI events OPEN_GUILDWARNOTICE and CLOSE_GUILDWARNOTICE open and close this panel.
+		EventManager.EventObject eventObject = EventManager.instance.CreateEventObject(EventManager.eEventType.UI, (int)UI_Common.EventTooltip.OPEN_GUILDWARNOTICE, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_Common).GetHashCode(), 0, new EventManager.EventFunc(this.EventOpen), true);
-		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventType.UI, 83, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventType.UI, (int)UI_Common.EventTooltip.CLOSE_GUILDWARNOTICE, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_Common).GetHashCode(), 0, new EventManager.EventFunc(this.EventClose), true);
 	}
 
