@@ -1,15 +1,15 @@
 using UnityEngine;
 
 /// <summary>
-/// Panel that is only shown and hidden by UI events 88 and 89.
+/// Panel that is only shown and hidden by UI events OPEN_LOADING and CLOSE_LOADING.
 /// </summary>
 public class UI_PanelLoading : MonoBehaviour
 {
 	private void Awake()
 	{
-		EventManager.EventObject eventObject = EventManager.instance.CreateEventObject(EventManager.eEventType.UI, 88, base.gameObject);
+		EventManager.EventObject eventObject = EventManager.instance.CreateEventObject(EventManager.eEventType.UI, (int)UI_Common.EventTooltip.OPEN_LOADING, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_Common).GetHashCode(), 0, new EventManager.EventFunc(this.EventOpen), true);
-		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventType.UI, 89, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventType.UI, (int)UI_Common.EventTooltip.CLOSE_LOADING, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_Common).GetHashCode(), 0, new EventManager.EventFunc(this.EventClose), true);
 	}
 
