@@ -57,7 +57,7 @@ public class UI_PanelMonsterAdvent : MonoBehaviour
 			// move_delete. The callback was already read into the condition below only if the
 			// close is deferred. If the event is handled at once, move_delete is null by then and
 			// the action is skipped.
-			EventManager.instance.CreateEventRegister(EventManager.eEventType.UI, 79, EventManager.eEventDisseminate.None);
+			EventManager.instance.CreateEventRegister(EventManager.eEventType.UI, (int)UI_Common.EventTooltip.CLOSE_MONSTERADVENT, EventManager.eEventDisseminate.None);
 			if (this.move_delete != null)
 			{
 				this.move_delete();
@@ -68,9 +68,9 @@ public class UI_PanelMonsterAdvent : MonoBehaviour
 		this.ui_container.GetNGUI<UILabel>(UI_PanelMonsterAdvent.LB_DESC);
 		this.ui_container.GetNGUI<TweenScale>(UI_PanelMonsterAdvent.TS);
 		this.ui_container.GetNGUI<TweenAlpha>(UI_PanelMonsterAdvent.TA);
-		EventManager.EventObject eventObject = EventManager.instance.CreateEventObject(EventManager.eEventType.UI, 78, base.gameObject);
+		EventManager.EventObject eventObject = EventManager.instance.CreateEventObject(EventManager.eEventType.UI, (int)UI_Common.EventTooltip.OPEN_MONSTERADVENT, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_Common).GetHashCode(), 0, new EventManager.EventFunc(this.EventOpen), true);
-		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventType.UI, 79, base.gameObject);
+		eventObject = EventManager.instance.CreateEventObject(EventManager.eEventType.UI, (int)UI_Common.EventTooltip.CLOSE_MONSTERADVENT, base.gameObject);
 		eventObject.SetEventFunc(typeof(UI_Common).GetHashCode(), 0, new EventManager.EventFunc(this.EventClose), true);
 	}
 
@@ -110,6 +110,6 @@ public class UI_PanelMonsterAdvent : MonoBehaviour
 
 	private void InvokeClosePanel()
 	{
-		EventManager.instance.CreateEventRegister(EventManager.eEventType.UI, 79, EventManager.eEventDisseminate.None);
+		EventManager.instance.CreateEventRegister(EventManager.eEventType.UI, (int)UI_Common.EventTooltip.CLOSE_MONSTERADVENT, EventManager.eEventDisseminate.None);
 	}
 }
