@@ -46,7 +46,7 @@ public static class NickTitleData
 		{
 			// The notice is raised whenever any grade still holds an unseen title, not only when
 			// this notify added one.
-			EventManager.instance.CreateEventRegister(eEventType.Account_UI_Visible, 8, EventManager.eEventDisseminate.None).event_param.param = NoticeType.CALL_TITLE;
+			EventManager.instance.CreateEventRegister(eEventType.Account_UI_Visible, (int)NoticeManager.eNoticeEvent.Current_CallTitle, EventManager.eEventDisseminate.None).event_param.param = NoticeType.CALL_TITLE;
 		}
 	}
 
