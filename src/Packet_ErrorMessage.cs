@@ -207,11 +207,11 @@ public class Packet_ErrorMessage
                 result = new VoidPDelegate<E_ERR_PACKET>(Packet_ErrorMessage.ShowErrorMessage_Tooltip);
                 // These event registrations pass numeric arguments that are kept exactly as
                 // written. Changing them changes which listener reacts.
-                EventManager.instance.CreateEventRegister(EventManager.eMajorEventDefine.EMED_SUCCESIS_ENTER_GUILDARREST, 89, EventManager.eEventDisseminate.None);
+                EventManager.instance.CreateEventRegister(EventManager.eMajorEventDefine.EMED_SUCCESIS_ENTER_GUILDARREST, (int)UI_GuildManager.GuildEvent.MMO_Guild_Not_Exist, EventManager.eEventDisseminate.None);
                 break;
             case E_ERR_PACKET.ERR_SHOP_VERSION_DIFFERENT:
                 result = new VoidPDelegate<E_ERR_PACKET>(Packet_ErrorMessage.ShowErrorMessage_Tooltip);
-                EventManager.instance.CreateEventRegister(EventManager.eMajorEventDefine.EMED_UPDATE_SHOP, 19, EventManager.eEventDisseminate.None);
+                EventManager.instance.CreateEventRegister(EventManager.eMajorEventDefine.EMED_UPDATE_SHOP, (int)UI_StoreManager.StoreEvent.MMO_Version_Changed, EventManager.eEventDisseminate.None);
                 break;
             case E_ERR_PACKET.ERR_WARP_EQUALPOSITION:
             case E_ERR_PACKET.ERR_WARP_NOTEXIST_SECTOR:
@@ -265,7 +265,7 @@ public class Packet_ErrorMessage
                 break;
             case E_ERR_PACKET.ERR_AUCTION_UNREGISTER_SOLD:
                 result = new VoidPDelegate<E_ERR_PACKET>(Packet_ErrorMessage.ShowErrorMessage_Tooltip);
-                EventManager.instance.CreateEventRegister<EventManager.EventParam>(EventManager.eMajorEventDefine.EMED_AUCTION_END_SUCCESS, 128, EventManager.eEventDisseminate.None);
+                EventManager.instance.CreateEventRegister<EventManager.EventParam>(EventManager.eMajorEventDefine.EMED_AUCTION_END_SUCCESS, (int)EventManager.eEventNetWork.Market_SelllistReset, EventManager.eEventDisseminate.None);
                 break;
             case E_ERR_PACKET.ERR_QUEST_DIRECTMOVE_EXCEPTION1:
             case E_ERR_PACKET.ERR_QUEST_DIRECTMOVE_EXCEPTION2:
@@ -375,7 +375,7 @@ public class Packet_ErrorMessage
                 break;
             case E_ERR_PACKET.ERR_HERO_CHARACTER_CHANGE_SAMESTUFF:
                 result = new VoidPDelegate<E_ERR_PACKET>(Packet_ErrorMessage.ShowErrorMessage_Tooltip);
-                EventManager.instance.CreateEventRegister(EventManager.eMajorEventDefine.EMED_CHANGESTUFF, 67, EventManager.eEventDisseminate.None);
+                EventManager.instance.CreateEventRegister(EventManager.eMajorEventDefine.EMED_CHANGESTUFF, (int)LOCAL_EVENT.NETWORK_EVENT_CHARACTER_SELECT_CHANGE_CHARACTER_FAIL, EventManager.eEventDisseminate.None);
                 break;
             case E_ERR_PACKET.ERR_TITLE_FAIL_TO_CHANGE:
             case E_ERR_PACKET.ERR_TITLE_HAVENT_THE_TITLE:
