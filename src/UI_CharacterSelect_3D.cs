@@ -143,11 +143,11 @@ public class UI_CharacterSelect_3D : MonoBehaviour
         // releases it under the same check.
         if (NetworkData.UserInfo.instance.data != null)
         {
-            EventManager.EventObject evt_obj_1 = EventManager.instance.CreateEventObject(EventManager.EventType.Event_UI, 65, gameObject);
+            EventManager.EventObject evt_obj_1 = EventManager.instance.CreateEventObject(EventManager.EventType.Event_UI, (int)UI_Common.CommonEvent.ResultAddCharacter, gameObject);
             evt_obj_1.SetEventFunc(typeof(UI_Common).GetHashCode(), (int)UI_Common.EVENT_SUBCODE.RESULT_OK, EventResultAddCharacter);
         }
 
-        EventManager.EventObject evt_obj_2 = EventManager.instance.CreateEventObject(EventManager.EventType.Event_UI, 66, gameObject);
+        EventManager.EventObject evt_obj_2 = EventManager.instance.CreateEventObject(EventManager.EventType.Event_UI, (int)UI_Common.CommonEvent.ResultAddCharacterFail, gameObject);
         evt_obj_2.SetEventFunc(typeof(UI_Common).GetHashCode(), (int)UI_Common.EVENT_SUBCODE.RESULT_OK, EventResultAddCharacterFail);
 
 
@@ -205,10 +205,10 @@ public class UI_CharacterSelect_3D : MonoBehaviour
     {
         if (NetworkData.UserInfo.instance.data != null)
         {
-            EventManager.instance.ReleaseEventObject(EventManager.EventType.Event_UI, 65);
+            EventManager.instance.ReleaseEventObject(EventManager.EventType.Event_UI, (int)UI_Common.CommonEvent.ResultAddCharacter);
         }
 
-        EventManager.instance.ReleaseEventObject(EventManager.EventType.Event_UI, 66);
+        EventManager.instance.ReleaseEventObject(EventManager.EventType.Event_UI, (int)UI_Common.CommonEvent.ResultAddCharacterFail);
 
         // Throws if Init was never reached, because dicCharacterData is then still null.
         dicCharacterData.Clear();
