@@ -38,7 +38,7 @@ public class UI_GuildSelectingButtonPanel : MonoBehaviour
 
 	private void RegisterEvent()
 	{
-		EventManager.EventObject e = EventManager.instance.CreateEventObject((int)eEventType.WINDOW, 2, gameObject);
+		EventManager.EventObject e = EventManager.instance.CreateEventObject((int)eEventType.WINDOW, (int)UI_GuildManager.GuildEvent.Refresh, gameObject);
 		e.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), (int)eEventUIGuildManager.REFRESH_ALL_GUILD, this.EventRefreshMyGuild);
 		e.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), (int)eEventUIGuildManager.REFRESH_GULID_SEARCH, this.EventRefreshGuildSearch);
 		e.SetEventFunc(typeof(UI_GuildManager).GetHashCode(), (int)eEventUIGuildManager.REFRESH_ENJOY_SEARCH, this.EventRefreshEnjoySearch);
@@ -54,7 +54,7 @@ public class UI_GuildSelectingButtonPanel : MonoBehaviour
 
 	public void CreateEventOnClick()
 	{
-		var e = EventManager.instance.CreateEvent((int)eEventType.WINDOW, 80, EventManager.eEventDisseminate.None);
+		var e = EventManager.instance.CreateEvent((int)eEventType.WINDOW, (int)UI_GuildManager.GuildEvent.ClickedSelectingPanelButton, EventManager.eEventDisseminate.None);
 		e.event_param = EventManager.instance.CreateEventParam<EventManager.EventParam>();
 		// The payload is this button's panel enum; the receiver chooses the panel from it.
 		e.event_param.param = clicked_panel;
