@@ -1291,7 +1291,7 @@ public class UI_MainCategory : MonoBehaviour
 
 		if (GuildData.IsGuild())
 		{
-			EventManager.instance.CreateEventRegister<EventManager.EventParam>((int)EventSubscriber.GUILD_WAR_INFO, 2);
+			EventManager.instance.CreateEventRegister<EventManager.EventParam>((int)EventSubscriber.GUILD_WAR_INFO, (int)UI_GuildLobbyManager.GuildLobbyEvent.ClickedGuildWarButton);
 		}
 		else
 		{
