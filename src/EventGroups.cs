@@ -4,5 +4,5 @@
 /// </summary>
 public enum EventGroups
 {
-    EventGroupUI = 20,    // the device info's key, as its receiver, UI_Device_Info, registers it (CreateEventObject(20, 99/100/101))
+    EventGroupUI = 20,    // the device info's key, as its receiver, UI_Device_Info, registers it (subs 99/100/101)
 }

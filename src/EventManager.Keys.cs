@@ -104,12 +104,12 @@ public partial class EventManager
         public const int Event_UI = 120;
         public const int OnSmithyEvent = 234;
         public const int SealedMemory = 83; // the sealed memory's panels and its manager's EVENT_GROUP.EventGroup_SealedMemory: one key
-        // The main key of the tooltip and popup events: 3, as the receivers that name it by number register it
-        // (UI_Rank_Board, UI_Count: CreateEventObject(3, CommonEvent id)).
+        // The main key of the tooltip and popup events: 3, as their receivers (UI_Rank_Board, UI_Count) register it
+        // with a CommonEvent id.
         public const int TOOLTIP = 3;
         public const int TOOLTIP_EXCEPTION = 289;
         // The start-up notices' next step (CreateEventImplementNextBeginingNotice): 23, the key its one receiver,
-        // BeginingNoticeManager, registers (CreateEventObject(23, ImplementNextBeginingNotice)).
+        // BeginingNoticeManager, registers with ImplementNextBeginingNotice.
         public const int TUTORIAL = 23;
     }
 
@@ -219,7 +219,7 @@ public partial class EventManager
 
     public enum UIType
     {
-        Store = 12,    // UI_StoreManager's events: the store's panels and WorldMapLobby name them by number (12, StoreEvent)
+        Store = 12,    // UI_StoreManager's events: the store's panels and WorldMapLobby raise them (12, StoreEvent)
     }
 
     public enum UIWindowEvent

@@ -205,7 +205,7 @@ public class Packet_ErrorMessage
                 break;
             case E_ERR_PACKET.ERR_GUILD_NOT_EXIST:
                 result = new VoidPDelegate<E_ERR_PACKET>(Packet_ErrorMessage.ShowErrorMessage_Tooltip);
-                // These event registrations pass numeric arguments that are kept exactly as
+                // These event registrations pass key values that are kept exactly as
                 // written. Changing them changes which listener reacts.
                 EventManager.instance.CreateEventRegister(EventManager.eMajorEventDefine.EMED_SUCCESIS_ENTER_GUILDARREST, (int)UI_GuildManager.GuildEvent.MMO_Guild_Not_Exist, EventManager.eEventDisseminate.None);
                 break;

@@ -722,8 +722,7 @@ public class WorldMapLobby : MonoBehaviour
                         SupportManager support = SupportManager.instance;
                         support.SetUpgradeClass(recv.nUpgradable > 0 ? true : false);
 
-                        // The event register numbers 19, 11 are used as given; the notice type is
-                        // attached as the parameter.
+                        // The notice type is attached as the parameter.
                         EventManager.instance.CreateEventRegister(EventManager.eEvent.NOTICE, (int)NoticeManager.eNoticeEvent.Currnet_UpgradeClass).event_param.param = NoticeType.UPGRADE_CLASS;
                     }
                 }
