@@ -2628,7 +2628,6 @@ public partial class WorldMap_FieldManager : MonoBehaviour {
                             NetworkData.UserInfo.instance.SetGoods(WealthType.Gold, packet.gold);
                             NetworkData.UserInfo.instance.SetGoods(WealthType.Crystal, packet.cash_green);
                             NetworkData.UserInfo.instance.SetGoods(WealthType.Cash, packet.cash_red);
-                            NetworkData.UserInfo.instance.SetGoods(WealthType.PKGold, packet.cash_red);
                         }
 
                         if (NetworkData.UserInfo.instance != null) {

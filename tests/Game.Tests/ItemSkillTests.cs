@@ -101,6 +101,25 @@ namespace Game.Tests
             }
         }
 
+        // In the field, a reset's reply sets the gold, crystals and cash that it carries; the PK gold stays as it was.
+        [Fact]
+        public void AResetInTheFieldKeepsThePkGold()
+        {
+            using (Player p = Player.ToLobby("18028", "Sage28"))
+            {
+                lock (GameServer.Server.Gate)
+                    GameServer.State.HeroByName("Sage28").Goods[(int)WealthType.PKGold] = 7;
+                p.Do("wait 10", "click LobbyUI/Btn_GoToField");
+                Assert.True(p.Until(() => p.Scene == "Level_Field_A" && NetworkData.UserInfo.instance.GetGoods(WealthType.PKGold) == 7, 20000));
+                p.Do("click UI_WorldMap/UI/Common/Top_Right/btn_Menu", "wait 20", "click UI_WorldMap/UI/UI_MainCategory/Left/Step_Top/Frame/Slot/0/Top_182/btn_icon", "wait 20",
+                    "click " + Screen + "/Skill_Center/Panel_SkillDesc/Btn_OpenUpgradeSkill", "wait 3", "click " + Confirm);
+                Assert.True(p.Until(() => p.Do("show " + Points).Contains("LB_havePoint \"4/5\"")));
+                p.Do("wait 20", "click " + Points + "/Btn_ResetPoint", "wait 3", "click " + Screen + "/PopupGroup/Panel_ResetPoint/Group_Popup/Btn_Confirm");
+                Assert.True(p.Until(() => p.Do("show " + Points).Contains("LB_havePoint \"5/5\"")));
+                Assert.Equal(7, NetworkData.UserInfo.instance.GetGoods(WealthType.PKGold));
+            }
+        }
+
         // A skill book (Skill_SecretBook) put in the skill from its book slot shows there, comes out again, and one sold
         // from the popup's sale tab leaves the list for its 300 gold.
         [Fact]
