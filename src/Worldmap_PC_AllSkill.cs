@@ -3304,7 +3304,7 @@ public class Worldmap_PC_AllSkill : MonoBehaviour
         if (mainTargetHit.lstElementDamage == null)
         {
             mainTargetHit.objectID = explosionTargetPacket.info.objectID;
-            mainTargetHit.hp = explosionTargetPacket.info.objectID;
+            mainTargetHit.hp = explosionTargetPacket.info.hp;
             mainTargetHit.damage = explosionTargetPacket.info.damage;
             mainTargetHit.damageType = explosionTargetPacket.info.damageType;
             mainTargetHit.actionType = 0;

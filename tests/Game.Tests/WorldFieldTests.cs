@@ -378,6 +378,36 @@ namespace Game.Tests
             }
         }
 
+        // Another player's archer beside the hero shoots its explosion arrow at the hero (the reply: the hero left at 60 HP); its
+        // strike's list leaves the hero out, so the hero takes the arrow's reply: 60 HP.
+        [Fact]
+        public void AnExplosionStrikeWithoutItsTargetGivesTheTargetTheArrowsHp()
+        {
+            using (Player p = ToField_("7198", "Marked"))
+            {
+                GameServer.Hero archer = SocialTests.OtherHero("Bomber");
+                uint me = WorldMap_FieldManager.instance.GetLocalPlayerController().objectID, it;
+                lock (GameServer.Server.Gate)
+                {
+                    archer.Class = 10103001;
+                    GameServer.Place place = archer.Part<GameServer.Place>();
+                    (place.Scene, place.Region, archer.X, archer.Z) = (2002, 502, 120f, 50f);
+                    GameServer.World.ExpectArrival(archer);
+                    it = GameServer.World.ObjectId(archer);
+                }
+                using TcpClient tcp = Connect(p, archer);
+                Assert.True(p.Until(() => WorldMap_FieldManager.instance.GetPlayer(it) != null));
+                lock (GameServer.Server.Gate)
+                {
+                    GameServer.Session s = GameServer.State.SessionOf(ServerHero("Marked"));
+                    s.Send(MMO.WorldMap_SM_Protocol.FIELD_SM_SKILL_ARCHER_TARGET, w => w.U32(it).F32(120f).F32(50f).F32(1f).F32(0f).U16(3404).U32(0)
+                        .U32(me).U8(0).I32(40).U32(60).Zeros(16).U16(0));
+                    s.Send(MMO.WorldMap_SM_Protocol.FIELD_SM_SKILLSTRUCK, w => w.U32(it).U16(3404).U16(0));
+                }
+                Assert.True(p.Until(() => p.Do("show UI_WorldMap/UI/Common/Top_Left/UI_UserInfo/GaugeBar").Contains("lbl_Hp \"60\"")));
+            }
+        }
+
         // The first skill's button sends it; the reply starts its cool-down on the button, which refuses a touch; its hit (an event of
         // the skill's animation clip, which only the engine's animation fires: the test fires it, as the clip would)
         // strikes the wolf beside the entry.
