@@ -80,8 +80,7 @@ public class RES_GuildWarHistoryEntity
         opponentMarkId = (int)mmo_guild_war_history_.opponentMarkId;
         opponentMasterNick = mmo_guild_war_history_.opponentMasterNick;
         opponentCharType = (int)mmo_guild_war_history_.opponentCharType;
-        // opponentCharLevel is read from the packet's opponentCharType field.
-        opponentCharLevel = (int)mmo_guild_war_history_.opponentCharType;
+        opponentCharLevel = (int)mmo_guild_war_history_.opponentCharLevel;
 
         score = (int)mmo_guild_war_history_.score;
         destroy = (int)mmo_guild_war_history_.destroy;
