@@ -48,8 +48,8 @@ public class SkillObject : MonoBehaviour
 
     public virtual void Initialize(TableDataSkillInfo info)
     {
-        // Level 1 row is tried first, then level 0; if both are missing only a warning is logged
-        // and the next lines read from a null row.
+        // Level 1 row is tried first, then level 0; if both are missing a warning is logged and
+        // the knockback values are left as they are.
         TableDataSkillLevelUp<int> skillLevelUpData = TableManager.instance.tableSkillLevelUp.GetData(info.reference_id, 1);
         if (skillLevelUpData == null)
         {
@@ -57,6 +57,7 @@ public class SkillObject : MonoBehaviour
             if (skillLevelUpData == null)
             {
                 LogMgr.LogWarning(LogEnum.Default, string.Format("[SkillObject : Initialize] Not Found Skill Data. ID {0}", info.reference_id));
+                return;
             }
         }
         // isknockper is compared against a roll of 1 to 10000 in SkillHitSend, so 2500 means a 25%
@@ -107,6 +108,7 @@ public class SkillObject : MonoBehaviour
             if (skillLevelUpData == null)
             {
                 LogMgr.LogWarning(LogEnum.Default, string.Format("[SkillObject : SetData] Not Found Skill Data. ID {0}", skill_id_));
+                return;
             }
         }
         isknock = skillLevelUpData.Isknock;

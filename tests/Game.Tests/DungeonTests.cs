@@ -517,5 +517,16 @@ namespace Game.Tests
                 p.Do("click UI_WorldMap/UI/Common/Bottom_Right/UI_Buttons/Btn_ATTACK", "wait 80");
             Assert.True(p.Until(() => p.Do("show " + Manager + "/Dungeon_Result").Contains("Dungeon cleared"), 20000));
         }
+
+        // A monster's skill whose id has no level-up row (LevelUpInfo_Skill) is set up with no knockback.
+        [Fact]
+        public void AMonsterSkillWithNoLevelUpRowIsSetWithNoKnockback()
+        {
+            using Player p = Player.Launch("8345");
+            Assert.True(p.Until(() => p.Scene == "Login"));
+            SkillObject skill = new UnityEngine.GameObject("MonsterSkill").AddComponent<SkillObject>();
+            skill.SetData(999999);
+            Assert.Equal((0, 0), (skill.isknock, skill.isknockper));
+        }
     }
 }
