@@ -149,8 +149,7 @@ public class StatusInfo
 
 	/// <summary>
 	/// Every orb with a nonzero chance gets its own roll, and one of the orbs that passed is then
-	/// picked uniformly. If none pass, list is empty and list[0] throws, so callers must handle
-	/// that case.
+	/// picked uniformly. If none pass, 0 (the Orb table's None row) is returned.
 	/// </summary>
 	public int GetOrbIndex()
 	{
@@ -163,7 +162,7 @@ public class StatusInfo
 			}
 		}
 		int index = UnityEngine.Random.Range(0, list.Count);
-		return list[index];
+		return (list.Count > 0) ? list[index] : 0;
 	}
 
 	public int GetOrbMount(int typeIndex)

@@ -528,5 +528,16 @@ namespace Game.Tests
             skill.SetData(999999);
             Assert.Equal((0, 0), (skill.isknock, skill.isknockper));
         }
+
+        // A monster whose drop list holds only orbs of no chance (MonsterStatus' empty orb columns) drops the None orb.
+        [Fact]
+        public void AMonsterWithNoOrbChanceDropsTheNoneOrb()
+        {
+            using Player p = Player.Launch("8346");
+            Assert.True(p.Until(() => p.Scene == "Login"));
+            StatusInfoData monster = new StatusInfoData();
+            monster.lst_dropOrb.Add(new DropOrbInfo(0, 0f));
+            Assert.Equal(0, monster.GetOrbIndex());
+        }
     }
 }
