@@ -733,10 +733,10 @@ public partial class SupportManager : MonoBehaviour
 	{
 		// The window is built only on the first reply; later replies just reload the title data
 		// and reopen the existing window.
+		netCheck = false;
 		if (!IsNickNameTitle)
 		{
 			IsNickNameTitle = true;
-			netCheck = false;
 			UI_Chatting.instance.StopChat_UI();
 
 			GameObject prefab =

@@ -155,6 +155,22 @@ namespace Game.Tests
             }
         }
 
+        // The titles asked for again while their screen is open: once it is closed, the menu's entry opens it again.
+        [Fact]
+        public void TheTitlesReopenAfterASecondRequestWhileOpen()
+        {
+            using (Player p = Player.ToLobby("18027", "Smith27"))
+            {
+                const string Title = "SupportManager/UI_NickNameTitle(Clone)", Open = "click UI_WorldMap/UI/UI_MainCategory/Left/Step_Top/Frame/Slot/0/Top_183/btn_icon";
+                p.Do("click UI_WorldMap/UI/Common/Top_Right/btn_Menu", "wait 20", Open, "wait 10");
+                Assert.True(p.Until(() => p.Active(Title)));
+                SupportManager.instance.OpenNickNameTitle();
+                Assert.True(p.Until(() => !SupportManager.instance.netCheck));
+                p.Do("click " + Title + "/Panel_TopMenu/BackGroup/Btn_Back", "wait 5", "click UI_WorldMap/UI/Common/Top_Right/btn_Menu", "wait 20", Open);
+                Assert.True(p.Until(() => p.Active(Title)));
+            }
+        }
+
         // The options' rename (the bag holds System_Variable 5015's ticket): an empty name and a name a hero has get the game's refusal (the error
         // table's text in a tooltip); a new one is the hero's, on its name tag, for one ticket.
         [Fact]
