@@ -123,20 +123,18 @@ public class UI_DayAttandanceReward : MonoBehaviour
         string localKey = isDay2Up ? "IDS_Attend_Count_02" : "IDS_Attend_Count_01";
         itemExplain = CommonMethod.GetLocalText(localKey);
 
+        // The reward icon and name are filled by the popup through ref, before the explanation text
+        // is built.
+        popupAttend.GetAttendNormalReward(attendNormalTable, ref itemIconName, ref itemName);
+
         if (isDay2Up)
         {
-            // itemName is still empty here because it is filled only below, so [n1] becomes an
-            // empty string.
             itemExplain = itemExplain.Replace("[n1]", itemName).Replace("[n2]", itemCount);
         }
         else
         {
             itemExplain = itemExplain.Replace("[n1]", itemCount);
         }
-
-        // The reward icon and name are filled by the popup through ref, after the explanation text
-        // is built.
-        popupAttend.GetAttendNormalReward(attendNormalTable, ref itemIconName, ref itemName);
 
         selectReward.gameObject.SetActive(true);
         selectReward.SetItemInfo(itemIconName, itemName, itemExplain);

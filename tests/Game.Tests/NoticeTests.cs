@@ -46,6 +46,16 @@ namespace Game.Tests
             Assert.True(p.Until(() => p.Do("show SupportManager/UI_PVP(Clone)/Panel_Main").Contains("Value1 \"Guided\"")));
         }
 
+        // A day of the attendance popup touched shows its reward's tip: the item's name and count.
+        [Fact]
+        public void AnAttendanceDaysTipNamesItsReward()
+        {
+            using Player p = Player.ToLobby("8261", "Attender", false);
+            Assert.True(p.Until(() => p.Active(Player.Attendance)));
+            p.Do("click " + Player.Attendance + "/AttendNormal/DayReward_2/Button", "wait 2");
+            Assert.Contains("ItemExplain \"Gold x 200\"", p.Do("show " + Player.Attendance + "/AttendNormal/DayReward_2/SelectReward"));
+        }
+
         // The red dots (NoticeManager): the achievements the lobby's quest info counts as reached mark the menu's achievements slot.
         [Fact]
         public void AReachedAchievementMarksTheMenusAchievementsSlotWithItsRedDot()
