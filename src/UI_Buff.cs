@@ -204,9 +204,8 @@ public class UI_Buff : MonoBehaviour {
         int BuffCount = 0;
         for (int i = 0; i < list_buff_icons.Count; ++i)
         {
-            // Only the first ten list entries are checked, whether active or not. An active entry
-            // at index 10 or later gets no slot, even when earlier slots are free.
-            if (i >= 10)
+            // Stops once the ten slots are filled; an active entry past them gets no slot.
+            if (BuffCount >= 10)
                 break;
             if(list_buff_icons[i].Active)
             {

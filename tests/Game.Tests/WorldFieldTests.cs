@@ -324,6 +324,20 @@ namespace Game.Tests
             }
         }
 
+        // Eleven buffs come and ten go: the one left takes a free slot of the HUD's buff row, whose count shows it.
+        [Fact]
+        public void ABuffRegisteredAfterTenOthersTakesAFreeSlot()
+        {
+            using (Player p = ToField_("7198", "Buffed"))
+            {
+                for (int id = 1; id <= 11; id++)
+                    UI_UserInfo_mmo.instance.RegisterBuffIcon(id, 60f, 0f);
+                for (int id = 1; id <= 10; id++)
+                    UI_UserInfo_mmo.instance.UnRegisterBuffIcon(id);
+                Assert.Contains("txt_BuffCount \"1\"", p.Do("show UI_WorldMap/UI/Common/Top_Left/UI_UserInfo/Top_Left/Buff/spt_Buff"));
+            }
+        }
+
         // The tanker's guard and a grab: its dodge button held is its guard, whose buff the server shows (its
         // icon on the HUD) and ends; its blow stuns the wolf, and the attack button's grab (the battle catch: a stunned
         // monster near the hero, on the field's ground) holds it; its two hits (events of the grab's clip: the test fires
