@@ -823,8 +823,8 @@ public class UI_CharacterSelect_3D : MonoBehaviour
         {
             case 10101001: return 0;
             case 10102001: return 1;
-            case 10103001: return 2;
-            case 10104001: return 3;
+            case 10103001: return 3;
+            case 10104001: return 2;
             default: return 0;
         }
     }
@@ -884,17 +884,17 @@ public class UI_CharacterSelect_3D : MonoBehaviour
             jobName[1].text = CommonMethod.GetLocalText(jobStepData.stepName);
         }
 
-        // Sorcerer id goes to slot 3 and Archer to slot 2, matching the enum order.
+        // Sorcerer id goes to slot 2 and Archer to slot 3, matching the enum order.
         jobStepData = TableManager.instance.tableDataJobStep.GetData(10104001, 1);
         if (jobStepData != null)
         {
-            jobName[3].text = CommonMethod.GetLocalText(jobStepData.stepName);
+            jobName[2].text = CommonMethod.GetLocalText(jobStepData.stepName);
         }
 
         jobStepData = TableManager.instance.tableDataJobStep.GetData(10103001, 1);
         if (jobStepData != null)
         {
-            jobName[2].text = CommonMethod.GetLocalText(jobStepData.stepName);
+            jobName[3].text = CommonMethod.GetLocalText(jobStepData.stepName);
         }
     }
 
