@@ -126,10 +126,9 @@ public class UI_PopupRestore : MonoBehaviour {
                         RemoveRestoreListItem(eventParam);
                     }
                 }
-                // The wait is inside the null check, so with a null list the loop never yields.
                 RestoreListView.Refresh();
-                yield return new WaitForSeconds(1f);
             }
+            yield return new WaitForSeconds(1f);
 		}
 	}
 

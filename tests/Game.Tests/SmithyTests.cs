@@ -54,6 +54,20 @@ namespace Game.Tests
             }
         }
 
+        // The restore box opened with no list shows no rows, and the game runs on.
+        [Fact]
+        public void RestoreBoxWithoutAListOpensEmpty()
+        {
+            using (Player p = Player.ToLobby("18345", "Forge45"))
+            {
+                const string Box = "SupportManager/UI_PopupRestore(Clone)/PanelRestoreItemsInfo/ScrollView";
+                System.Threading.Tasks.Task open = System.Threading.Tasks.Task.Run(() => SupportManager.instance.OnRestoreItemListPacketReceived((System.Collections.Generic.List<CSPACKET_RESTOREBOX_ITEM_INFO>)null));
+                Assert.True(open.Wait(5000));
+                Assert.True(p.Active(Box));
+                Assert.DoesNotContain("UI_RestoreListItem", p.Do("wait 40", "show " + Box));
+            }
+        }
+
         // The main menu's Crafting row opens the crafting screen on Normal_MakeItem's sword (three of the five ore, 1,000 gold); made, it is a second sword in the bag.
         // A second try, with two ore left, is the game's own refusal: the make button dims (its collider off) and a touch sends nothing.
         [Fact]
