@@ -1922,13 +1922,12 @@ public class UI_Rank_Board : MonoBehaviour
 			container.topCharacterBattlePowerList.Add(this.CharacterDataChange((int)receive_Rank_Character_Battlepower_List.nCharacterType, receive_Rank_Character_Battlepower_List.listRank[i]));
 		}
 		this.charBattlePower = container.characterBattlePowerList;
-		// On an empty list charType is -1, the lookup below returns null, and none of the three
-		// following steps run. That includes RankBoard_OpenPopUP_After, so the window does not
-		// become visible from this reply.
+		// On an empty list charType is -1 and nothing is cached, so the empty list just received is
+		// used: the window still opens, and shows no rows for that class.
 		int charType = this.SetData_RankBattleCharacter(container.topCharacterBattlePowerList);
 		// If this charType was already cached, the lookup returns the earlier list, not the one
 		// just received.
-		System.Collections.Generic.List<RES_CharacterBattlePowerEntity> rankBattleCharacter = this.GetRankBattleCharacter(charType);
+		System.Collections.Generic.List<RES_CharacterBattlePowerEntity> rankBattleCharacter = this.GetRankBattleCharacter(charType) ?? container.topCharacterBattlePowerList;
 		if (rankBattleCharacter != null)
 		{
 			// Order matters. The open step shows the window and reapplies the selection first. The
@@ -1954,7 +1953,7 @@ public class UI_Rank_Board : MonoBehaviour
 		this.charExperience = container.characterBattlePowerList;
 		// Same empty-list and first-list-wins rules as in the battle power reply.
 		int charType = this.SetData_RankExperienceCharacter(container.topCharacterBattlePowerList);
-		System.Collections.Generic.List<RES_CharacterBattlePowerEntity> rankExperienceCharacter = this.GetRankExperienceCharacter(charType);
+		System.Collections.Generic.List<RES_CharacterBattlePowerEntity> rankExperienceCharacter = this.GetRankExperienceCharacter(charType) ?? container.topCharacterBattlePowerList;
 		if (rankExperienceCharacter != null)
 		{
 			this.RankBoard_OpenPopUP_After();

@@ -57,5 +57,19 @@ namespace Game.Tests
             p.Do("click " + Board + "Depth_0/Grid/Rank_Depth0(Clone)#3");
             Assert.True(p.Until(() => p.Do("show " + Board + "Depth_3/Depth_3_PVP").Contains("lbl_power \"30\"")));
         }
+
+        // No hero of the run plays a sorcerer: the power list's sorcerer row shows an empty list, not the list shown before it.
+        [Fact]
+        public void AClassThatNoHeroPlaysShowsAnEmptyList()
+        {
+            using Player p = Player.ToLobby("8235", "Lonely");
+            const string Board = "UI_Common/UI_Rank_Board/Frame/";
+            p.Do("click UI_WorldMap/UI/Common/Top_Right/btn_Menu", "wait 20",
+                "click UI_WorldMap/UI/UI_MainCategory/Right/Step_Top/Frame/Slot/0/Top_5/btn_icon", "wait 30");
+            Assert.Contains("Rank_Slot(Clone)", p.Do("show " + Board + "Depth_3/Depth_3_Char"));
+            p.Do("click " + Board + "Depth_1/Depth_1_Char/Table/Rank_Depth1(Clone)#1/Border", "wait 10",
+                "click " + Board + "Depth_1/Depth_1_Char/Table/Rank_Depth1(Clone)/ChildList/Rank_Depth2(Clone)#4");
+            Assert.True(p.Until(() => !p.Do("show " + Board + "Depth_3/Depth_3_Char").Contains("Rank_Slot(Clone)")));
+        }
     }
 }
