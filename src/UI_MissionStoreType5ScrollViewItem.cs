@@ -59,8 +59,8 @@ public class UI_MissionStoreType5ScrollViewItem : UI_ScrollItem
             ui_container.GetNGUI<UISprite>(SPT_ICON1).height = atlas_sprite.height;
         }
         ui_container.GetNGUI<UILabel>(LB_COST1).text = info.rewardCount1.ToString();
-        // The title is shown as is, without lookup through GetLocalText.
-        ui_container.GetNGUI<UILabel>(LB_CONDITION1).text = info.rewardMailTitle;
+        // The title is a Localize key; its "[n]" takes missionNum, as in the weekly row.
+        ui_container.GetNGUI<UILabel>(LB_CONDITION1).text = CommonMethod.GetLocalText(info.rewardMailTitle).Replace("[n]", info.missionNum.ToString());
 
         RES_ShopPurchasePackageMissionEntity packageMission = StoreData._packet_result.purchasePackageMissionList.Find(x => x.missionId == info.missionPackageId);
         // Without progress data: zero progress, disabled button, no received mark and no dot.
