@@ -108,10 +108,10 @@ public class UI_GuildPanelSelectGuildIcon : MonoBehaviour {
 				scroll_item.GetComponent<UI_GuildScrollItemInSelectGuildIconPanel>().SetScrollItem(entity.reference_id, entity.sprite_name, event_param.selected_icon == entity.reference_id , GuildData.GetGuildEntity().level < entity.use_level, entity.use_level);
 			}
 		} 
-		// Runs the scroll reset before the grid reposition, in the reverse of the order used by
-		// the member panel.
-		scroll_view.ResetPosition();
+		// The rows are placed before the scroll view resets to their bounds, as in the member
+		// panel.
 		grid.Reposition();
+		scroll_view.ResetPosition();
 	}
 	
 	void EventRefreshSelectGuildIcon(EventManager.EventParam event_param_)
