@@ -156,17 +156,18 @@ public class UI_StoreScrollViewItem : MonoBehaviour
 
         UISpriteData sprite_data = ui_container.GetNGUI<UISprite>(SPT_ITEM_ICON).GetAtlasSprite();
 
-        // Without atlas data for the icon the rest of the row is left as the previous item drew
-        // it.
+        // Without atlas data for the icon only its sizing is skipped; the rest of the row is
+        // still drawn for this item.
         if(sprite_data == null)
         {
             LogMgr.Log(LogEnum.SetStoreItem, "SetStoreItem UISpriteData is null, icon path : " + item.icon);
-            return;
         }
-        
-        // Sizes the icon to its atlas sprite so icons of different sizes are not stretched.
-        ui_container.GetNGUI<UISprite>(SPT_ITEM_ICON).width = sprite_data.width;
-        ui_container.GetNGUI<UISprite>(SPT_ITEM_ICON).height = sprite_data.height;
+        else
+        {
+            // Sizes the icon to its atlas sprite so icons of different sizes are not stretched.
+            ui_container.GetNGUI<UISprite>(SPT_ITEM_ICON).width = sprite_data.width;
+            ui_container.GetNGUI<UISprite>(SPT_ITEM_ICON).height = sprite_data.height;
+        }
 
         // Tag 1 shows the sale tag and tag 2 the hot tag; any other value hides both.
         ui_container.GetNGUI<UISprite>(SPT_TAG_SALE).gameObject.SetActive(item.GetTag() == 1);
