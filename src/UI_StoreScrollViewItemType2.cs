@@ -185,18 +185,19 @@ public class UI_StoreScrollViewItemType2 : UI_ScrollItem
 
         UISpriteData sprite_data = ui_container.GetNGUI<UISprite>(SPT_ITEM_ICON).GetAtlasSprite();
 
-        // With no atlas sprite the rest of the entry is left unset, keeping whatever an earlier
-        // item put there.
+        // With no atlas sprite only the icon's sizing is skipped; the rest of the entry is still
+        // set for this item.
         if (sprite_data == null)
         {
             LogMgr.Log(LogEnum.SetStoreItem, "SetStoreItem UISpriteData is null, icon path : " + item.icon);
-            return;
         }
-
-        // The icon takes the atlas sprite's native size so differently sized icons are not
-        // stretched.
-        ui_container.GetNGUI<UISprite>(SPT_ITEM_ICON).width = sprite_data.width;
-        ui_container.GetNGUI<UISprite>(SPT_ITEM_ICON).height = sprite_data.height;
+        else
+        {
+            // The icon takes the atlas sprite's native size so differently sized icons are not
+            // stretched.
+            ui_container.GetNGUI<UISprite>(SPT_ITEM_ICON).width = sprite_data.width;
+            ui_container.GetNGUI<UISprite>(SPT_ITEM_ICON).height = sprite_data.height;
+        }
 
         CommonMethod.SetSprite(ui_container.GetNGUI<UISprite>(SPT_ITEM_ICON_BG), item.icon_bg);
 

@@ -70,6 +70,17 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AReusedRowShowsThePriceOfAnItemWhoseIconTheAtlasLacks()
+        {
+            using Player kim = Player.ToLobby("7404", "Kip");
+            kim.Do("click UI_WorldMap/UI/Common/Top_Right/btn_Menu", "wait 20", "click UI_WorldMap/UI/UI_MainCategory/Right/Step_Top/Frame/Slot/0/Top_10/btn_icon");
+            Assert.True(kim.Until(() => kim.Do("show " + Rows + "#1").Contains("LabelCost \"500\"")));
+            UnityEngine.GameObject.Find(Rows).GetComponent<UI_StoreScrollViewItemType2>().SetScrollItem(new StoreData.StoreItem
+                { title = "IDS_Shop_Goods_1001", icon = "UI/Atlas/Shop/icon_none", icon_bg = "", cost_id = Gold, cost = 700, shop_type = ShopType.NORMAL });
+            Assert.Contains("LabelCost \"700\"", kim.Do("show " + Rows + "#1"));
+        }
+
+        [Fact]
         public void TheCostumeShopSellsTheClassesCostume()
         {
             using Player cory = Player.ToLobby("7403", "Cory", classButton: "Btn_Archer");
