@@ -183,16 +183,17 @@ public class UI_StoreScrollViewItemType1 : UI_ScrollItem
         CommonMethod.SetSprite(ui_container.GetNGUI<UISprite>(SPT_ITEM_ICON), item.icon);
         var icon_sprite_data = ui_container.GetNGUI<UISprite>(SPT_ITEM_ICON).GetAtlasSprite();
 
-        // If the icon name is missing from the atlas, the row stops here and the tags, prices and
-        // limits keep the values of the previously bound item.
+        // If the icon name is missing from the atlas, only the icon's sizing is skipped; the tags,
+        // prices and limits are still set for this item.
         if (icon_sprite_data == null)
         {
             LogMgr.Log(LogEnum.SetStoreItem, "SetStoreItem UISpriteData is null, icon path : " + item.icon);
-            return;
         }
-
-        ui_container.GetNGUI<UISprite>(SPT_ITEM_ICON).width = icon_sprite_data.width;
-        ui_container.GetNGUI<UISprite>(SPT_ITEM_ICON).height = icon_sprite_data.height;
+        else
+        {
+            ui_container.GetNGUI<UISprite>(SPT_ITEM_ICON).width = icon_sprite_data.width;
+            ui_container.GetNGUI<UISprite>(SPT_ITEM_ICON).height = icon_sprite_data.height;
+        }
 
         CommonMethod.SetSprite(ui_container.GetNGUI<UISprite>(SPT_ITEM_ICON_BG), item.icon_bg);
         ui_container.GetNGUI<UIButton>(SPT_ITEM_ICON_BG).normalSprite = CommonMethod.GetPathSpriteName(item.icon_bg);
