@@ -41,6 +41,8 @@ public class WorldMap_UnitDetectArea : WorldMap_UnitweaponArea
         {
            lst_target.Remove( col.gameObject );
         }
+
+        lst_allTarget.Remove( col );
     }
 
     /// <summary> 탐색된 타겟들이 유효하지 않은게 있는지 검사 해주는 함수 </summary>

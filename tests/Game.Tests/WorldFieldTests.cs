@@ -501,6 +501,22 @@ namespace Game.Tests
             }
         }
 
+        // The wolf that the hero walks away from leaves its detect area's targets, and stays out after a target update.
+        [Fact]
+        public void AWolfLeftBehindStaysOutOfTheDetectAreasTargets()
+        {
+            using (Player p = ToField_("7199", "Strider"))
+            {
+                WorldMap_PC_Controller pc = WorldMap_FieldManager.instance.GetLocalPlayerController();
+                Transform wolf = WorldMap_FieldManager.instance.GetMonster(907001).transform;
+                Assert.True(p.Until(() => pc.targetDetectArea.FindTarget(wolf)));
+                p.Do("stick -1 0 60", "wait 70");
+                Assert.False(pc.targetDetectArea.FindTarget(wolf));
+                pc.targetDetectArea.UpdateTargetList();
+                Assert.False(pc.targetDetectArea.FindTarget(wolf));
+            }
+        }
+
         // The quick slot and the auto-hunt: the wolf's strike back leaves the hero 70 of its 100 HP; the empty quick
         // slot's button opens the bag's consumables, where the potion is set in the slot, whose button then heals the hero.
         // The auto button starts the hunt: the hero's AI finds the wolf in its detect area and attacks it by itself until
