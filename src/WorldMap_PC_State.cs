@@ -129,6 +129,7 @@ public partial class Worldmap_PC_State : MonoBehaviour
         RegisterCanCancel();
         RegisterCanMove();
         RegistryPossibleDemonform();
+        RegisttyBattleState();
 
         mining = transform.Find("root_bone/Bip001/Bip001 Pelvis/Bip001 Spine/Bip001 Spine1/Bip001 Neck/Bip001 R Clavicle/Bip001 R UpperArm/Bip001 R Forearm/Bip001 R Hand/Mining");
         // When the bone path is missing, Initialize returns before curState is set to IDLE. The
@@ -156,6 +157,7 @@ public partial class Worldmap_PC_State : MonoBehaviour
         dic_canCancel.Clear();
         dic_CanMove.Clear();
         list_possibleState_demonform.Clear();
+        lst_battleState.Clear();
     }
 
     // Use This to Registry Action(c#)

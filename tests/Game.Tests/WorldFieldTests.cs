@@ -501,6 +501,23 @@ namespace Game.Tests
             }
         }
 
+        // The hero's blow leaves it in battle (no portal, no dungeon) once the attack ends; the next blow kills the wolf.
+        [Fact]
+        public void TheHeroIsInBattleWhenItsBlowEnds()
+        {
+            using (Player p = ToField_("7198", "Striker"))
+            {
+                WorldMap_PC_Controller pc = WorldMap_FieldManager.instance.GetLocalPlayerController();
+                p.Do("wait 30", Attack);
+                Assert.True(p.Until(() => pc.pcState.curState == E_PC_State.ATTACK));
+                pc.SetBattleState(false);
+                Assert.True(p.Until(() => pc.pcState.curState != E_PC_State.ATTACK));
+                Assert.True(pc.IsBattleState);
+                p.Do("wait 40", Attack);
+                Assert.True(p.Until(() => p.Active("UI_WorldMap/UI/Field/UI_FieldDrop/Drop_Exp/Exp0")));
+            }
+        }
+
         // The wolf that the hero walks away from leaves its detect area's targets, and stays out after a target update.
         [Fact]
         public void AWolfLeftBehindStaysOutOfTheDetectAreasTargets()
