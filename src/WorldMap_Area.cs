@@ -130,8 +130,7 @@ public class WorldMap_Area
     }
 
     /// <summary>
-    /// When nothing matches, this returns the scene of the last area checked that had a scene row,
-    /// not null; null comes back only if the list is null, empty or has no scene rows.
+    /// Returns null when no area of the region has a scene row of that name.
     /// </summary>
     public static TableDataSceneInfo GetFieldAreaSceneInfo(int _regionCode, string _sceneName)
     {
@@ -152,12 +151,12 @@ public class WorldMap_Area
                 sceneInfo = TableManager.instance.tableDataSceneInfo.GetData(fieldData.sceneNumber);
                 if(sceneInfo != null && string.Equals(sceneInfo.sceneName, _sceneName))
                 {
-                    break;
+                    return sceneInfo;
                 }
             }
         }
 
-        return sceneInfo;
+        return null;
     }
     #endregion
 

@@ -28,5 +28,15 @@ namespace Game.Tests
             Assert.Equal("Sold^ gold added", CommonMethod.GetLocalText(7001));
             Assert.Equal(string.Empty, CommonMethod.GetLocalText("IDS_Not_There"));
         }
+
+        // A region's scene row is found by its scene's name; the scene of another region finds none.
+        [Fact]
+        public void ARegionsSceneRowIsFoundByItsNameAndNoneForAnotherRegionsScene()
+        {
+            using Player p = Player.Launch("8302");
+            Assert.True(p.Until(() => p.Scene == "Login"));
+            Assert.Equal(2002, WorldMap_Area.GetFieldAreaSceneInfo(502, "Level_Field_A").reference_id);
+            Assert.Null(WorldMap_Area.GetFieldAreaSceneInfo(502, "Level_ComLobby_A"));
+        }
     }
 }
