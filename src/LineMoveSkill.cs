@@ -42,11 +42,11 @@ public class LineMoveSkill : SkillObject
 
         lst_targets.Clear();
 
-        hitTime = hitInterval;
         curTime = 0;
         effectPlayTime = GlobalUtil.GetParticleSystemDuration(gameObject) + 0.1f;
         // Example: a 0.9 s particle gives 1.0 s, and hitCount 5 gives 0.2 s between hits.
         hitInterval = effectPlayTime / hitCount;
+        hitTime = hitInterval;
 
         skillId = data.currentUseSkillID;
         unitData = data;

@@ -27,14 +27,12 @@ public class WarriorSkillB : SkillObject
     {
         base.Activate(data);
         lst_targets.Clear();
-        // This reads hitInterval before it is recalculated below, so it uses the value from the
-        // previous activation.
-        hitTime = hitInterval;
         curTime = 0f;
         effectPlayTime = GlobalUtil.GetParticleSystemDuration(gameObject) + 0.1f;
         // For example, a 1.9 second effect plus 0.1 gives 2.0, split over 4 hits is 0.5 seconds
         // between hits. hitCount must not be zero.
         hitInterval = effectPlayTime / hitCount;
+        hitTime = hitInterval;
         unitData = data;
     }
 
