@@ -106,10 +106,9 @@ public class PC_BowController : PlayerUnitController2
         Ray ray = UnityEngine.Camera.main.ScreenPointToRay(touchPosition);
         RaycastHit hit;
 
-        // The mask is inverted, so the ray hits every layer except Enemy, and whatever collider it
-        // hits is passed as the touched object.
+        // The ray hits only the Enemy layer, and the enemy collider it hits is passed as the touched
+        // object.
         LayerMask enemy = 1 << LayerMask.NameToLayer("Enemy");
-        enemy = ~enemy;
         if (Physics.Raycast(ray, out hit, Mathf.Infinity, enemy) == false)
         {
             return;
