@@ -75,8 +75,8 @@ public class TableDataBaseRune<TWO_KEY> : ITableDataTwokey<TWO_KEY> where TWO_KE
     #endregion // Interface
 
     /// <summary>
-    /// This builds a new rune from b's key, status and icon. a's values are not used, and any field
-    /// not listed keeps its default.
+    /// This builds a new rune from b's key, status and icon, with the status values of a and b
+    /// summed. Any field not listed keeps its default.
     /// </summary>
     public static TableDataBaseRune<TWO_KEY> operator +(TableDataBaseRune<TWO_KEY> a, TableDataBaseRune<TWO_KEY> b)
     {
@@ -86,7 +86,7 @@ public class TableDataBaseRune<TWO_KEY> : ITableDataTwokey<TWO_KEY> where TWO_KE
             reference_code = b.reference_code,
             two_key = b.two_key,
             statusID = b.statusID,
-            statusValue = b.statusValue,
+            statusValue = a.statusValue + b.statusValue,
             icon_name = b.icon_name,
         };
     }
