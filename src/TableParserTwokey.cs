@@ -100,7 +100,8 @@ public class TableParserTwokey<TWO_KEY, TABLE_DATA> where TWO_KEY : struct where
 
     /// <summary>
     /// A row whose group already exists goes straight into the inner map, and a repeated second key
-    /// there throws. That check is not made for the first row of a group.
+    /// there throws, but for a repeated zero key in the code map, which takes the next automatic key.
+    /// That check is not made for the first row of a group.
     /// </summary>
     protected void AddData(TABLE_DATA _data)
     {
@@ -126,8 +127,10 @@ public class TableParserTwokey<TWO_KEY, TABLE_DATA> where TWO_KEY : struct where
             }
         }
 
+        // In the code map, a zero second key that the code's group holds already takes the next
+        // automatic key, the group's count.
         if (dic_tableData_string.ContainsKey(_data.reference_code))
-            dic_tableData_string[_data.reference_code].Add(_data.two_key, _data);
+            dic_tableData_string[_data.reference_code].Add(!_CheckInvalidTwokeyValue(_data.two_key) && dic_tableData_string[_data.reference_code].ContainsKey(_data.two_key) ? (TWO_KEY)((object)dic_tableData_string[_data.reference_code].Count) : _data.two_key, _data);
         else
         {
             Dictionary<TWO_KEY, TABLE_DATA> dic_twoKey = new Dictionary<TWO_KEY, TABLE_DATA>();
