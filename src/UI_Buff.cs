@@ -120,9 +120,8 @@ public class UI_Buff : MonoBehaviour {
     }
 
     /// <summary>
-    /// The first reusable entry wins. Either an inactive one or one with a matching id, whichever
-    /// comes first in the list. An inactive entry met first is taken even if a matching active one
-    /// comes later.
+    /// An active entry with a matching id is refreshed; otherwise the first inactive entry is
+    /// reused.
     /// </summary>
     public void RegisterBuff(TableDataWorldBuff _buffData, float _lifeTime, float[] _buffValue)
     {
@@ -135,8 +134,9 @@ public class UI_Buff : MonoBehaviour {
 			
             if (list_buff_icons[i].Active == false)
             {
-                buffInfo = list_buff_icons[i];
-                break;
+                if (buffInfo == null)
+                    buffInfo = list_buff_icons[i];
+                continue;
             }
 
             if (list_buff_icons[i].com.statusId == _buffData.reference_id)

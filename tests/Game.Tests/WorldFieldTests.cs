@@ -338,6 +338,22 @@ namespace Game.Tests
             }
         }
 
+        // A world buff renewed while a hidden entry sits before its icon keeps its one icon, which its end hides.
+        [Fact]
+        public void ARenewedWorldBuffKeepsOneIconWhichItsEndHides()
+        {
+            using (Player p = ToField_("7186", "Renewer"))
+            {
+                TableDataWorldBuff blessing = TableManager.instance.tableDataWorldBuff.GetData(2007);
+                UI_UserInfo_mmo.instance.RegisterBuffIcon(1, 60f, 0f);
+                UI_UserInfo_mmo.instance.RegisterBuff(blessing, 60f, new float[10]);
+                UI_UserInfo_mmo.instance.UnRegisterBuffIcon(1);
+                UI_UserInfo_mmo.instance.RegisterBuff(blessing, 60f, new float[10]);
+                UI_UserInfo_mmo.instance.UnRegisterBuff(2007);
+                Assert.DoesNotContain("img_buffOn", p.Do("show UI_WorldMap/UI/Common/Top_Left/UI_UserInfo/Top_Left/Buff/spt_Buff"));
+            }
+        }
+
         // The tanker's guard and a grab: its dodge button held is its guard, whose buff the server shows (its
         // icon on the HUD) and ends; its blow stuns the wolf, and the attack button's grab (the battle catch: a stunned
         // monster near the hero, on the field's ground) holds it; its two hits (events of the grab's clip: the test fires
