@@ -512,8 +512,9 @@ public class UI_VehicleManager : MonoBehaviour
 
     public void LevelUp(int _id, int _newLevel)
     {
-        // Each call creates a new panel and overwrites levelupPanel, so only the latest one is
-        // destroyed later.
+        // A new level-up's panel takes the place of the last one's, and of its auto-close timer.
+        OnClickLevelUpPanel();
+        StopCoroutine("AutoCloseLevelupPanel");
         levelupPanel = Object.Instantiate<GameObject>(RENNOTIA.AssetBundleManager.instance.Load("Prefabs/OutGame/OutGame_Common/Panel_Vehicle_LevelUp", false, false) as GameObject);
         if (levelupPanel == null)
         {

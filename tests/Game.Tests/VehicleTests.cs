@@ -57,5 +57,28 @@ namespace Game.Tests
             p.Do(Ride);
             Assert.True(p.Until(() => hero.transform.Find("Vehicle") == null && !hero.isRide));
         }
+
+        // Two level-ups within the level-up panel's 2.5 seconds (the horse's, then the wolf's): the second's panel takes
+        // the first's place, one panel shown, and 2.5 seconds after the second none is left.
+        [Fact]
+        public void ASecondLevelUpsPanelTakesTheFirstsPlace()
+        {
+            using Player p = Player.ToLobby("18015", "Rider15");
+            const string Panel = Screen + "Panel_Vehicle_LevelUp(Clone)";
+            p.Do(Ride);
+            Assert.True(p.Until(() => p.Active(Screen + "VehicleList/Grid/2001")));
+            foreach (string mount in new[] { "1001", "2001" })
+            {
+                p.Do("click " + Screen + "VehicleList/Grid/" + mount, "click " + Screen + "Buttons/btn_Summon");
+                Assert.True(p.Until(() => p.Active(Reveal + "SkipButton")));
+                p.Do("click " + Reveal + "SkipButton", "wait 2", "click " + Reveal + "CloseButton", "wait 35");
+            }
+            p.Do("click " + Screen + "VehicleList/Grid/1001", "click " + Screen + "Buttons/btn_LevelUp");
+            Assert.True(p.Until(() => p.Active(Panel)));
+            p.Do("wait 35", "click " + Screen + "VehicleList/Grid/2001", "click " + Screen + "Buttons/btn_LevelUp", "wait 45");
+            Assert.Equal(2, p.Do("show " + Screen.TrimEnd('/')).Split("Panel_Vehicle_LevelUp(Clone)").Length);
+            p.Do("wait 45");
+            Assert.False(p.Active(Panel));
+        }
     }
 }
