@@ -22,8 +22,6 @@ public class UI_UnitDetailSkill : MonoBehaviour {
     {
         skillID = id;
         skillLevel = level;
-        // The lookup below always uses id 0, whatever id is passed in.
-        skillID = 0;
         ITableDataResources resourcesData = TableManager.instance.tableResources.GetData(skillID);
 
         if (resourcesData == null)
