@@ -92,8 +92,8 @@ public class UI_InvenItemSlot : MonoBehaviour
         SetBgGradeText(_item.item_type, _item.table_id, size_);
         SetBgGrade(_item.item_type, _item.table_id, size_);
 
-        // Only equipment sets partType and grade decorations. Other items keep the previous
-        // partType and decorations, which matters when slots are reused in a scrolling list.
+        // Only equipment shows grade decorations; other items hide them and take their own kind as
+        // partType, so a reused slot keeps nothing of its last item.
         if (ProductType.Equip == _item.item_type) {
             SetPartsType((int)_item.item_kind);
             // With active_ set to false this only hides the gem markers; the item is not read.
@@ -104,7 +104,9 @@ public class UI_InvenItemSlot : MonoBehaviour
             }
         }
         else {
+            SetPartsType((int)_item.item_kind);
             SetGemViewSlot(null, false);
+            SetGradeDeco(0);
         }
 
         if ( ItemSlotSize.Big == slotSize ) {
