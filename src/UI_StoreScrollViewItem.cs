@@ -175,9 +175,9 @@ public class UI_StoreScrollViewItem : MonoBehaviour
 
 
 
-        // The package cost widgets appear only for sale type 0 in the package shop; the package
-        // branch below depends on this.
-        ui_container.GetNGUI<UILabel>(LB_PACKAGE_NORMAL_COST).gameObject.SetActive(((int)item.sale_type == 0) && (item.shop_type == ShopType.PACKAGE));
+        // The package cost widgets appear only for sale type 0 in the package shop, the cost label
+        // for Sale too; the package branch below depends on this.
+        ui_container.GetNGUI<UILabel>(LB_PACKAGE_NORMAL_COST).gameObject.SetActive(((int)item.sale_type == 0 || item.sale_type == StoreData.StoreItem.SaleType.Sale) && (item.shop_type == ShopType.PACKAGE));
         ui_container.GetNGUI<UISprite>(SPT_PACKAGE_NORMAL_COST).gameObject.SetActive(((int)item.sale_type == 0) && (item.shop_type == ShopType.PACKAGE));
         ui_container.GetNGUI<UILabel>(LB_REMAINED_TIME).gameObject.SetActive(item.sale_type == StoreData.StoreItem.SaleType.Free);
 
