@@ -83,9 +83,9 @@ public class UI_StoreScrollViewType1 : UI_ScrollView<UI_StoreScrollViewItemType1
             list_ = StoreData.dic_store_item[(int)param_.param];
         }
 
-        // Network refreshes show the whole category without the level and on-off filter used on
-        // tab open.
-        SetListInfo(list_);
+        // Network refreshes list only items the player's level allows and that are switched on, as
+        // on tab open.
+        SetListInfo(list_?.FindAll(item => item.needLevel <= NetworkData.UserInfo.instance.GetLevel() && item.onOff != 0));
 
         if (TutorialManager.instance != null && TutorialManager.instance.IsTutorial())
         {
