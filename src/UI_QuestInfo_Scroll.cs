@@ -674,9 +674,7 @@ public class UI_QuestInfo_Scroll : MonoBehaviour {
             {
                 if (questInfo.QuestID > 0)
                 {
-                    CommonMethod.CreateEventOpenPopupTwoButtonCost(CommonMethod.GetLocalText("IDS_System_Chat_Notice_001"), CommonMethod.GetLocalText("IDS_Quest_DirectMove"),
-                                                      questInfo.QuestScroll.directMoveTicketFee, questInfo.QuestScroll.directMoveTicketID,
-                                                      CommonMethod.GetLocalText("IDS_QuestInfo_Title_DirectMove"), Request_DirectMove);
+                    QuestGuideManager.instance.Request_QuestProgress(questInfo.QuestID, questInfo.eQuestType, 0, true);
                 }
             }
         }
