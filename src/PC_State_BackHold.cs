@@ -25,7 +25,7 @@ public class PC_State_BackHold : PC_AbstractState
 		if( targetT == null )
 		{
 			LogMgr.LogWarning( LogEnum.Default,"@@@@@@@@@ backHoldTarget = null stateMgr.SetState(E_PC_State.ATTACK); @@@@@@@@@@@@" );
-			stateMgr.SetState(E_PC_State.ATTACK);
+			stateMgr.SetState(E_PC_State.ATTACK, true);
 			return;
 		}
 
@@ -57,7 +57,7 @@ public class PC_State_BackHold : PC_AbstractState
 
 			// hitType에 따라서 백홀드를 할 수도 있고 아닐수도 있다.
 			if ( mc.battleAttribute.hitType == E_Monster_Hit_Type.HIT_PASS ) {
-				stateMgr.SetState(E_PC_State.ATTACK);
+				stateMgr.SetState(E_PC_State.ATTACK, true);
 				return ;
 			}
 

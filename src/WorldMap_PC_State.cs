@@ -2228,7 +2228,7 @@ public partial class Worldmap_PC_State : MonoBehaviour
         {
             if (_state.targetObject == null)
             {
-                ChangeState(E_PC_State.ATTACK);
+                ChangeStateForce(E_PC_State.ATTACK);
                 return;
             }
 
@@ -2240,14 +2240,14 @@ public partial class Worldmap_PC_State : MonoBehaviour
         grabTargetMonster = controller.backHoldTarget.GetComponent<WorldMap_Monster_Controller>();
         if (grabTargetMonster == null)
         {
-            ChangeState(E_PC_State.ATTACK);
+            ChangeStateForce(E_PC_State.ATTACK);
             return;
         }
 
         // Monsters with HIT_PASS cannot be grabbed, so the state becomes a normal attack instead.
         if (grabTargetMonster.battleAttribute.hitType == E_Monster_Hit_Type.HIT_PASS)
         {
-            ChangeState(E_PC_State.ATTACK);
+            ChangeStateForce(E_PC_State.ATTACK);
             return;
         }
 

@@ -385,6 +385,24 @@ namespace Game.Tests
             }
         }
 
+        // The grab of a stunned monster whose hit type lets blows pass (it cannot be held) falls back to a blow: the
+        // hero is not left in the grab.
+        [Fact]
+        public void TheGrabOfAMonsterThatCannotBeHeldFallsBackToABlow()
+        {
+            using (Player p = ToFieldAs("7186", "Holder", "Btn_Tanker"))
+            {
+                WorldMap_PC_Controller pc = WorldMap_FieldManager.instance.GetLocalPlayerController();
+                p.Do("wait 30", Attack, "wait 40");
+                WorldMap_Monster_Controller wolf = WorldMap_FieldManager.instance.GetMonster(907001).GetComponent<WorldMap_Monster_Controller>();
+                Assert.True(p.Until(() => wolf.buffState.CheckBuff(StateAttribute.STUN)));
+                wolf.battleAttribute.hitType = E_Monster_Hit_Type.HIT_PASS;
+                p.Do(Attack);
+                Assert.True(p.Until(() => pc.grabInfo != null));
+                Assert.NotEqual(E_PC_State.BACKHOLD, pc.pcState.curState);
+            }
+        }
+
 
         // The archer: its arrow strikes the wolf it aims at (the hit shown when the arrow flies, an event
         // of the attack's clip: the test fires it); its first skill (3401, the arrow rain, aimed at the wolf) cools down
