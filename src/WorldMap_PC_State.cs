@@ -753,7 +753,7 @@ public partial class Worldmap_PC_State : MonoBehaviour
 
     private void UpdateInfo(WorldMap_PlayerState _state)
     {
-        // Unlike UpdatePlayerState, a missing handler is skipped silently.
+        // As in UpdatePlayerState, a missing handler is skipped silently.
         if (dic_UpdateInfo.ContainsKey(_state.nextState) == false)
         {
             return;
@@ -775,9 +775,13 @@ public partial class Worldmap_PC_State : MonoBehaviour
 
     public void UpdatePlayerState(WorldMap_PlayerState state)
     {
-        // Indexes by the current state without a ContainsKey check. VICTORY, VEHICLE_IDLE,
-        // VEHICLE_MOVE and PULLED have no UpdateInfo entry, so a call while in one of them throws
-        // KeyNotFoundException.
+        // VICTORY, VEHICLE_IDLE, VEHICLE_MOVE and PULLED have no UpdateInfo entry, so a call while
+        // in one of them is skipped, as in UpdateInfo.
+        if (dic_UpdateInfo.ContainsKey(curState) == false)
+        {
+            return;
+        }
+
         dic_UpdateInfo[curState](state);
     }
 

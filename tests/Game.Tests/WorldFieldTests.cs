@@ -403,6 +403,20 @@ namespace Game.Tests
             }
         }
 
+        // The victory pose (a dungeon's clear), which has no state update of its own, takes an update of its state.
+        [Fact]
+        public void AStateUpdateInTheVictoryPoseIsSkipped()
+        {
+            using (Player p = ToField_("7187", "Victor"))
+            {
+                WorldMap_PC_Controller pc = WorldMap_FieldManager.instance.GetLocalPlayerController();
+                pc.ShowVictoryAction();
+                Assert.Equal(E_PC_State.VICTORY, pc.pcState.curState);
+                pc.pcState.UpdatePlayerState(new WorldMap_PlayerState { nextState = E_PC_State.VICTORY });
+                Assert.Equal(E_PC_State.VICTORY, pc.pcState.curState);
+            }
+        }
+
 
         // The archer: its arrow strikes the wolf it aims at (the hit shown when the arrow flies, an event
         // of the attack's clip: the test fires it); its first skill (3401, the arrow rain, aimed at the wolf) cools down
