@@ -3134,7 +3134,7 @@ public partial class Worldmap_PC_State : MonoBehaviour
         NavMesh.Raycast(transform.position, beforeTargetPos, out navMeshHit, NavMesh.AllAreas);
 
         // 0.5f은 navMESH 조절용 추가함. 네비제외 지역에 꼈을 때 처리.
-        knockEndPos = navMeshHit.position + navMeshHit.position.normalized * -0.5f;
+        knockEndPos = navMeshHit.position + (navMeshHit.position - transform.position).normalized * -0.5f;
     }
 }
 #endregion
