@@ -671,11 +671,11 @@ public class UnitController : MonoBehaviour
 
 	public void ChangeNavMesh_DestPosition(Vector3 _tranPos)
 	{
-		// The agent is turned off while the destination is set, then put back in its earlier
+		// The agent is turned on while the destination is set, then put back in its earlier
 		// enabled state.
 		bool isEnable = navMeshAgent.enabled;
 
-		navMeshAgent.enabled = false;
+		navMeshAgent.enabled = true;
 		navMeshAgent.destination = _tranPos;
 		navMeshAgent.enabled = isEnable;
 	}
