@@ -165,11 +165,11 @@ public class WorldMap_ChainArrow_Chain : ArcherProjectile
 				// position.
 				if (struck.actionType > 0)
 				{
-					componentInChildren.KnockDownHit(componentLocal.transform, componentLocal.objectID, struck.newPos, struck.damageType, struck.damage, struck.hp, 1, struck.actionType, struck.lstElementDamage);
+					componentInChildren.KnockDownHit(unitData.transform, (componentLocal != null) ? componentLocal.objectID : 0u, struck.newPos, struck.damageType, struck.damage, struck.hp, 1, struck.actionType, struck.lstElementDamage);
 				}
 				else
 				{
-					componentInChildren.Hit(unitData.transform, componentLocal.objectID, struck.damageType, struck.damage, struck.hp, 1, struck.lstElementDamage);
+					componentInChildren.Hit(unitData.transform, (componentLocal != null) ? componentLocal.objectID : 0u, struck.damageType, struck.damage, struck.hp, 1, struck.lstElementDamage);
 				}
 			}
 		}
