@@ -69,8 +69,7 @@ public class WorldMap_GagetState_Abstract : MonoBehaviour
 
     public void ChangeState(e_StateWorldGadget _changeState, e_StateWorldGadget _nextState)
     {
-        // _nextState is not used here.
-        stateMgr.ChangeState(_changeState);
+        stateMgr.ChangeState(_changeState, _nextState);
     }
 
     public virtual void Hit()
